@@ -1,0 +1,6 @@
+namespace ESPORT.BLLv3.Forms
+{
+    public partial class FormsManager : BaseManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ESPORT.BLLv3.ShoppingCartManager
+{
+    public partial class ShoppingCartManager : BaseManager
+    {
+    }
+}

@@ -1,0 +1,263 @@
+using ESPORT.Contracts;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Shared.Pagamentos.Interfaces;
+using ESPORT.Enums;
+using ESPORT.Resources;
+using Shared.Integration;
+using ESPORT.DataModel;
+
+namespace ESPORT.BLLv3.Users
+{
+    public partial class UserShopping : BaseManager
+    {
+        /// <summary>
+        /// Builds the shopping order view for the member portal: status, cart lines grouped by
+        /// package type, payment details, invoices and any mobile-wallet switch on offer. The
+        /// result always comes from the first row the query yields, so the caller receives one
+        /// order. With no rows, the [0] index throws ArgumentOutOfRangeException.
+        /// </summary>
+        public Contracts.UserShopping GetUserShopping(UserShoppingInputParameters input, Dictionary<string, IMBWayPaymentsReferenceRequest> MBWayProviders)
+        {
+            // The reference time is UTC shifted one hour forward, and ccm_validade is compared
+            // against it. For example, 10:00 UTC gives 11:00, so an order with ccm_validade 10:30
+            // already counts as expired. Changing this offset moves every expiry decision by the
+            // same amount.
+            var now = DateTime.Now.ToUniversalTime().AddHours(1);
+
+            // The ToList() on the master table loads the rows into memory before the projection.
+            // The projection therefore runs as LINQ to Objects, which is what allows the ?.
+            // operators, the resource lookups and Taxes.GetPaymentPeriods inside it. The nested
+            // db.portalpacotes lookup for the family runs as a separate query for each activity
+            // line.
+            return
+                (
+                    from p in this.db.portalcarrinhocompras_master.ToList()
+                    select new Contracts.UserShopping
+                    {
+                        // The order of the status checks matters. A status requested in input wins
+                        // outright. Otherwise a Confirmed order whose ccm_validade is at or before
+                        // the shifted time is reported as ExpiredAndWithoutPayment. Any other
+                        // order reports its stored ccm_estado, and .Value throws
+                        // InvalidOperationException when that column is null.
+                        Id = p.ccm_id,
+                        Date = p.ccm_dtinsert,
+                        Status = input.Status == ShoppingCartStatus.ExpiredAndWithoutPayment ? ShoppingCartStatus.ExpiredAndWithoutPayment.ToString()
+                                : input.Status == ShoppingCartStatus.Confirmed ? ShoppingCartStatus.Confirmed.ToString()
+                                : (p.ccm_validade <= now && p.ccm_estado == (int)ShoppingCartStatus.Confirmed) ? ShoppingCartStatus.ExpiredAndWithoutPayment.ToString()
+                                : ((ShoppingCartStatus)p.ccm_estado.Value).ToString(),
+                        Cart = new ShoppingCart
+                        {
+                            Currency = Internal.Currency,
+                            CurrencySymbol = Internal.CurrencySymbol,
+                            TotalValue = p.ccm_valortotal ?? 0,
+                            Expiration = p.ccm_validade,
+                            Activities = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Activity)
+                                    let family = a.portalpacotes.pac_familiapacid != null
+                                        ? this.db.portalpacotes.FirstOrDefault(c => c.pac_id == a.portalpacotes.pac_familiapacid)
+                                        : null
+                                    select new ShoppingCartActivityItem
+                                    {
+                                        // Each activity line needs its enrollment (cc_insid,
+                                        // ins_indid) and its enrollment's tax. The .Value reads
+                                        // and the tax_inicio/tax_termino casts throw when those
+                                        // are null, while missing age limits fall back to 0 and
+                                        // 100. Family is filled only when pac_familiapacid is set
+                                        // and the matching package exists; otherwise it stays
+                                        // null.
+                                        PackageId = a.portalpacotes.pac_id,
+                                        PackageExclusionGroup = a.portalpacotes.pac_grupo,
+                                        Title = a.portalpacotes.pac_titulo,
+                                        Text = a.portalpacotes.pac_texto,
+                                        Subtitle = a.portalpacotes.pac_subtitulo,
+                                        Footer = a.portalpacotes.pac_rodape,
+                                        Quantity = a.cc_qt,
+                                        HasContract = a.spoinscricoes.spotaxas?.spotaxdocumentos?.spocontratosmodelos != null,//tem contrato associado
+                                        ContractSigned = (a.spoinscricoes.ins_assutente ?? 0) == 1,//contrato assinado?
+                                        EnrollmentId  = a.cc_insid.Value,
+                                        StartDate = a.spoinscricoes.ins_inicio,
+                                        EnrollmentPersonId = a.spoinscricoes.ins_indid.Value,
+                                        EnrollmentCanceled = a.spoinscricoes.ins_jacancelou == true,
+                                        EnrollmentCanceledDate = a.spoinscricoes.ins_jacancelou == true
+                                        ? a.spoinscricoes.ins_cancelarem : (DateTime?) null,
+                                        Family = family != null ? new Activity
+                                                                                             {
+                                                                                                 Id = family.pac_id,
+                                                                                                 Title = family.pac_titulo,
+                                                                                                 Subtitle = family.pac_subtitulo,
+                                                                                                 Text = family.pac_texto,
+                                                                                                 Footer = family.pac_rodape,
+                                                                                                 Mobile = family.pac_mobile,
+                                                                                                 Popup = family.pac_popup,
+                                                                                                 StartDate = family.pac_inicio,
+                                                                                                 EndDate = family.pac_termino,
+                                                                                                 Favorite = family.pac_favorito ?? false,
+                                                                                                 Order = family.pac_ordem ?? 1,
+                                                                                                 CardSizePortal = family.pac_tamanhoportal ?? 1,
+                                                                                                 CardSizeSA = family.pac_tamanhosa ?? 1,
+                                                                                                 Filter = family.pac_filtro,
+                                                                                                 Translations =
+                                                                                                    family.portalpacotes_traducoes.Select(c => new ActivityTranslation
+                                                                                                    {
+                                                                                                        LanguageCode = c.tpac_paisid,
+                                                                                                        Title = c.tpac_titulo,
+                                                                                                        Subtitle = c.tpac_subtitulo,
+                                                                                                        Footer = c.tpac_rodape,
+                                                                                                        Text = c.tpac_texto,
+                                                                                                        Mobile = c.tpac_mobile,
+                                                                                                        Popup = c.tpac_popup
+                                                                                                    }).ToList(),
+                                                                                                 Images = family.portalpacotes_images.Select(c => new ActivityImage
+                                                                                                 {
+                                                                                                     Id = c.Id,
+                                                                                                     Name = c.FileName,
+                                                                                                     Description = c.ImageDescription,
+                                                                                                     Title = c.ImageTitle,
+                                                                                                     MimeType = c.MimeType
+                                                                                                 }).ToList()
+                                                                                             } : null,
+                                        Tax = new Tax
+                                        {
+                                            Description = a.spoinscricoes.spotaxas.tax_descricao,
+                                            Id = a.spoinscricoes.spotaxas.tax_id,
+                                            Price = a.spoinscricoes.spotaxas.tax_preco,
+                                            Periodicity = Utilities.GetResourceWithCulture(typeof(Resources.External), a.spoinscricoes.spotaxas.tax_unidmed, input.Language),
+                                            MeasureUnitOfUse = a.spoinscricoes.spotaxas.tax_unidut,
+                                            Type = a.spoinscricoes.spotaxas.tax_tipo,
+                                            StartDate = (DateTime)a.spoinscricoes.spotaxas.tax_inicio,
+                                            EndDate = (DateTime)a.spoinscricoes.spotaxas.tax_termino,
+                                            MinimumAge = a.spoinscricoes.spotaxas.tax_idademin ?? 0,
+                                            MaximumAge = a.spoinscricoes.spotaxas.tax_idademax ?? 100,
+                                            Center = new Center
+                                            {
+                                                Description = a.spoinscricoes.spocenproj.spocentros.cen_descricao,
+                                                Id = a.spocentros.cen_id
+                                            },
+                                            PaymentPeriods = Taxes.GetPaymentPeriods(a.spoinscricoes.spotaxas, a.spoinscricoes, input.Language)
+                                        },
+                                        Value = a.cc_valor.GetValueOrDefault(0),
+                                        DebtDescription = a.cc_debtdesc,
+                                        Translations = a.portalpacotes.portalpacotes_traducoes.Select(c => new ActivityTranslation
+                                        {
+                                                LanguageCode = c.tpac_paisid,
+                                                Title = c.tpac_titulo,
+                                                Subtitle = c.tpac_subtitulo,
+                                                Footer = c.tpac_rodape,
+                                                Text = c.tpac_texto,
+                                                Mobile = c.tpac_mobile,
+                                                Popup = c.tpac_popup
+                                        }).ToList(),
+                                        Images = a.portalpacotes.portalpacotes_images.Select(c => new ActivityImage
+                                        {
+                                                Id = c.Id,
+                                                Name = c.FileName,
+                                                Description = c.ImageDescription,
+                                                Title = c.ImageTitle,
+                                                MimeType = c.MimeType
+                                        }).ToList()
+                                    }).ToList(),
+                            Tickets = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Ticket).ToList()
+                                       select new ShoppingCartTicketItem
+                                     {
+                                        // The ticket package id is the week id from the linked
+                                        // week/event row, narrowed to short to fit the ticket
+                                        // item's PackageId.
+                                        PackageId = (short)a.portalrelsemanaevento.se_semanaid,
+                                        Description = a.portalrelsemanaevento.portalsemanas.se_titulo,
+                                        StartDate = a.portalrelsemanaevento.se_inicio,
+                                        EndDate = a.portalrelsemanaevento.se_termino,
+                                        Quantity = a.cc_qt,
+                                        Value = a.cc_valor ?? 0
+                                    }).ToList(),
+
+                           Debts = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Debt).ToList()
+                                    select new ShoppingCartDebtItem
+                                    {
+                                        // A debt line takes its id from the linked portaldividas
+                                        // row. Its description and value come from the cart line
+                                        // itself, with a missing value read as 0.
+                                        PackageId = a.portaldividas.div_id,
+                                        Description = a.cc_debtdesc,
+                                        Value = a.cc_valor.GetValueOrDefault(0)
+                                    }).ToList(),
+                            Reservations = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Reservation).ToList()
+                                            select new ShoppingCartReservationItem
+                                            {
+                                       // A reservation line may link several reservation rows, and
+                                       // only the first id is used. With none linked, PackageId
+                                       // gets the default value of its type instead of failing.
+                                       PackageId = a.portalreservas.Select(c => c.Id).FirstOrDefault(),
+                                       Date = a.cc_renovardata,
+                                       Description = a.cc_debtdesc,
+                                       Value = a.cc_valor.GetValueOrDefault(0)
+                                   }).ToList(),
+                           Services = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Service).ToList()
+                                       select new ShoppingCartServiceItem
+                                  {
+                                      // Unlike the reservation case, the service fields read
+                                      // members of FirstOrDefault() directly. A service line with
+                                      // no linked emission row therefore throws
+                                      // NullReferenceException rather than yielding defaults. Each
+                                      // of the three reads re-runs FirstOrDefault() over the same
+                                      // collection.
+                                      PackageId = a.portal_Emissoes_Contas_Servicos.FirstOrDefault().ecs_id,
+                                      Description = a.portal_Emissoes_Contas_Servicos.FirstOrDefault().portalemissoes_tiposservico.tes_descricao,
+                                      InvoiceReference = a.portal_Emissoes_Contas_Servicos.FirstOrDefault().emi_id,
+                                      Value = a.cc_valor.GetValueOrDefault(0)
+                                  }).ToList()
+                        },
+                        PaymentType = new PaymentType
+                        {
+                            Id = p.spoPagServEmissoesDetalhes?.psd_mpid,
+                            Description = p.spoPagServEmissoesDetalhes?.spomeiospagamento?.mp_descricao
+                        },
+                        MBReference = new MBReference
+                        {
+                            Id = p.spoPagServEmissoesDetalhes?.psd_id,
+                            Entity = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_entidade : null,
+                            Reference = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_referencia.ToString().PadLeft(9, '0') : null,
+                            PaymentLimitDate = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_datalimite : null,
+                            Value = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_valormin : null,
+                            SIBSId = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_sibsid : null,
+                            PaymentType = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? (byte)6 : (byte)33
+                        },
+                        MBWay = new ESPORT.Contracts.MBWay
+                        {
+                            PhoneNumber = p.spoPagServEmissoesDetalhes?.psd_mpid == 33 ? p.spoPagServEmissoesDetalhes?.psd_MBWayPhone : null,
+                            SIBSId = p.spoPagServEmissoesDetalhes?.psd_mpid == 33 ? p.spoPagServEmissoesDetalhes?.psd_sibsid : null
+                        },
+                        Documents = new List<Contracts.Document>(),
+                        Invoice = p.spodocumentos_master != null && p.spodocumentos_master.Count > 0
+                                ? p.spodocumentos_master.Select(c => c.MainInvoice).ToList()
+                                : (p.spoPagServEmissoesDetalhes?.spoPagServDetalhesDocumentos?.Select(c => c.spodocumentos_master.MainInvoice).ToList()),
+                        UpdatePaymentMethods = p.ccm_estado != (int)ShoppingCartStatus.Confirmed
+                        || p.spoPagServEmissoesDetalhes?.psd_mpid != 6 ? new List<PaymentMethod>() :
+                        MBWayProviders == null
+                        || !MBWayProviders.Any(c => c.Value.MBWayBaseRequest.CanDelete)
+                        || !MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.MBWayBaseRequest.CanDelete ? new List<PaymentMethod> ()
+                        : new List<PaymentMethod> {
+                            new PaymentMethod
+                            {
+                                // This branch is reached only when the order is still Confirmed,
+                                // the saved payment row has psd_mpid 6, and at least one provider
+                                // reports CanDelete. Every FirstOrDefault here re-scans the
+                                // dictionary with the same predicate, so all fields come from the
+                                // same first matching provider in enumeration order. Provider is
+                                // that provider object's namespace with the "Shared.Pagamentos."
+                                // prefix removed. In every other case UpdatePaymentMethods is an
+                                // empty list, never null.
+                                Id = MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.MBWayBaseRequest.MPO_ID,
+                                Description = MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.MBWayBaseRequest.MPO_Descricao,
+                                Provider = MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.GetType().Namespace.ToString().Replace("Shared.Pagamentos.", ""),
+                                PaymentType = (int)EPaymentType.MBWay,
+                                PaymentTypeDescription = External.MBWay,
+                                MBWayMinutesToAccept = MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.MBWayBaseRequest.ValidadeMinutos
+                            }
+                        }
+                    }
+                ).ToList()[0];
+        }
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace ESPORT.BLLv3.Users
+{
+    public partial class UserShopping : BaseManager
+    {
+    }
+}

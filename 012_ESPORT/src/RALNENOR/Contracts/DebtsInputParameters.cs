@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace RALNENOR.Contracts
+{
+    /// <summary>
+    /// A null MinHierarchyLevel leaves the level unset.
+    /// </summary>
+    [DataContract]
+    public class DebtsInputParameters : GeneralInputParameters
+    {
+        [DataMember]
+        public string DebtDate { get; set; }
+
+        [DataMember]
+        public short? MinHierarchyLevel { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using System.IO;
+using System.Runtime.Serialization;
+
+namespace RALNENOR.Contracts
+{
+    /// <summary>
+    /// Document Stream
+    /// </summary>
+    [DataContract]
+    public class Document
+    {
+        /// <summary>
+        /// Document Stream - base_64
+        /// </summary>
+        [DataMember]
+        public string PDF { get; set; }
+
+    }
+}

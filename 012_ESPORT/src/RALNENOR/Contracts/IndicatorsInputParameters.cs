@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace RALNENOR.Contracts
+{
+    [DataContract]
+    public class IndicatorsInputParameters : GeneralInputParameters
+    {
+        /// <summary>
+        /// A null DaysBefore leaves the lookback unset.
+        /// </summary>
+        [DataMember]
+        public string CenterId { get; set; }
+
+        [DataMember]
+        public int? DaysBefore { get; set; }
+    }
+}

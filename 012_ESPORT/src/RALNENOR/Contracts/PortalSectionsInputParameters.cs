@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace RALNENOR.Contracts
+{
+    [DataContract]
+    public class PortalSectionsInputParameters : GeneralInputParameters
+    {
+        /// <summary>
+        /// Form Id (PWE Contents), Kiosk, 4500...
+        /// </summary>
+        [DataMember]
+        public string Form { get; set; }
+    }
+}

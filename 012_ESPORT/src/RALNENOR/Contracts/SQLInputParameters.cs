@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace RALNENOR.Contracts
+{
+    /// <summary>
+    /// Query text and connection name are both passed as strings.
+    /// </summary>
+    [DataContract]
+    public class SQLInputParameters : GeneralInputParameters
+    {
+        [DataMember]
+        public string Query { get; set; }
+
+        [DataMember]
+        public string ConnectionName { get; set; }
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace RALNENOR.Contracts
+{
+    /// <summary>
+    /// ShoppingCartServiceItem data
+    /// </summary>
+    [DataContract]
+    public class ShoppingCartServiceItem
+    {
+        /// <summary>
+        /// Date of a bill for this cart item
+        /// </summary>
+        [DataMember]
+        public DateTime? BillDate { get; set; }
+
+        /// <summary>
+        /// Max date of a bill for this cart item
+        /// </summary>
+        [DataMember]
+        public DateTime? MaxBillDate { get; set; }
+
+        /// <summary>
+        /// The quantity. 
+        /// </summary>
+        [DataMember]
+        public decimal? Quantity { get; set; }
+
+        /// <summary>
+        /// The value
+        /// </summary>
+        [DataMember]
+        public decimal Value { get; set; }
+
+        /// <summary>
+        /// The date of the reservation
+        /// </summary>
+        [DataMember]
+        public DateTime? StartDate { get; set; }
+
+        /// <summary>
+        /// Start hour of the Cart Item (using best dimension: HH:mm)
+        /// </summary>
+        [DataMember]
+        public string StartHour { get; set; }
+
+        /// <summary>
+        /// End hour of the Cart Item (using best dimension: HH:mm)
+        /// </summary>
+        [DataMember]
+        public string EndHour { get; set; }
+
+        /// <summary>
+        /// Debt description (for custom items)
+        /// </summary>
+        [DataMember]
+        public string DebtDescription { get; set; }
+
+        /// <summary>
+        /// EnrollmentId (for fast search on the enrollment)
+        /// </summary>
+        [DataMember]
+        public Guid EnrollmentId { get; set; } // Inscrição
+
+        /// <summary>
+        /// Flag to indicate the date the enrollment will start
+        /// </summary>
+        [DataMember]
+        public bool ChooseDate { get; set; } // Inscrição
+
+        /// <summary>
+        /// Flag to indicate the enrollment is canceled
+        /// </summary>
+        [DataMember]
+        public bool EnrollmentCanceled { get; set; }
+        
+        /// <summary>
+        /// Flag to show the date of cancelation
+        /// </summary>
+        [DataMember]
+        public DateTime? EnrollmentCanceledDate { get; set; }
+        
+        /// <summary>
+        /// The center of the cart item
+        /// </summary>
+        [DataMember]
+        public Center Center { get; set; }
+
+        /// <summary>
+        /// The professional
+        /// </summary>
+        [DataMember]
+        public string Professional { get; set; }
+
+        /// <summary>
+        /// The project
+        /// </summary>
+        [DataMember]
+        public Project Project { get; set; }
+        
+        /// <summary>
+        /// The VAT
+        /// </summary>
+        [DataMember]
+        public Tax Tax { get; set; }
+
+        /// <summary>
+        /// The facility
+        /// </summary>
+        [DataMember]
+        public Facility Facility { get; set; }
+
+        /// <summary>
+        /// The image of the shopping cart item
+        /// </summary>
+        [DataMember]
+        public ReservationImage Image { get; set; }
+    }
+}

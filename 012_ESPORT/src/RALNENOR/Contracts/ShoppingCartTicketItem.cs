@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace RALNENOR.Contracts
+{
+    /// <summary>
+    /// ShoppingCartTicketItem data
+    /// </summary>
+    [DataContract]
+    public class ShoppingCartTicketItem
+    {
+        /// <summary>
+        /// Package ID
+        /// </summary>
+        [DataMember]
+        public int PackageId { get; set; } // Inscrição
+
+        /// <summary>
+        /// Package segment ID
+        /// </summary>
+        [DataMember]
+        public int? PackageSegmentId { get; set; } // Inscrição
+
+        /// <summary>
+        /// Title of the ticket
+        /// </summary>
+        [DataMember]
+        public string Title { get; set; }
+
+        /// <summary>
+        /// Subtitle of the ticket
+        /// </summary>
+        [DataMember]
+        public string Subtitle { get; set; }
+
+        /// <summary>
+        /// Text of the ticket
+        /// </summary>
+        [DataMember]
+        public string Text { get; set; }
+
+        /// <summary>
+        /// Footer text of the ticket
+        /// </summary>
+        [DataMember]
+        public string Footer { get; set; }
+
+        /// <summary>
+        /// Popup text of the ticket
+        /// </summary>
+        [DataMember]
+        public string Popup { get; set; }
+
+        /// <summary>
+        /// Start date of the Cart Item
+        /// </summary>
+        [DataMember]
+        public DateTime? StartDate { get; set; }
+
+        /// <summary>
+        /// Minimum date
+        /// </summary>
+        [DataMember]
+        public DateTime? MinDate { get; set; }
+
+        /// <summary>
+        /// Max date
+        /// </summary>
+        [DataMember]
+        public DateTime? MaxDate { get; set; }
+
+        /// <summary>
+        /// Start hour of the Cart Item (using best dimension: HH:mm)
+        /// </summary>
+        [DataMember]
+        public string StartHour { get; set; }
+
+        /// <summary>
+        /// End hour of the Cart Item (using best dimension: HH:mm)
+        /// </summary>
+        [DataMember]
+        public string EndHour { get; set; }
+
+        /// <summary>
+        /// The quantity. 
+        /// </summary>
+        [DataMember]
+        public decimal? Quantity { get; set; }
+
+        /// <summary>
+        /// The value
+        /// </summary>
+        [DataMember]
+        public decimal Value { get; set; }
+
+        /// <summary>
+        /// Debt description (for custom items)
+        /// </summary>
+        [DataMember]
+        public string DebtDescription { get; set; }
+
+        /// <summary>
+        /// EnrollmentId (for fast search on the enrollment)
+        /// </summary>
+        [DataMember]
+        public Guid EnrollmentId { get; set; } // Inscrição
+
+        /// <summary>
+        /// The service
+        /// </summary>
+        [DataMember]
+        public Ticket Family { get; set; }
+
+        /// <summary>
+        /// The center of the cart item
+        /// </summary>
+        [DataMember]
+        public Center Center { get; set; }
+
+        /// <summary>
+        /// The tax of the cart item
+        /// </summary>
+        [DataMember]
+        public Tax Tax { get; set; }
+
+        /// <summary>
+        /// The event of the ticket
+        /// </summary>
+        [DataMember]
+        public Event Event { get; set; }
+
+        /// <summary>
+        /// Unavailable dates for the ticket
+        /// </summary>
+        [DataMember]
+        public List<DateTime?> UnavailableDates { get; set; }
+
+        /// <summary>
+        /// The translations for the ticket
+        /// </summary>
+        public List<TicketTranslation> Translations { get; set; }
+
+        /// <summary>
+        /// The images of the ticket
+        /// </summary>
+        [DataMember]
+        public List<TicketImage> Images { get; set; }
+    }
+}

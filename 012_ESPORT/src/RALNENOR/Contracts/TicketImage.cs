@@ -1,0 +1,47 @@
+using System.Runtime.Serialization;
+
+namespace RALNENOR.Contracts
+{
+    /// <summary>
+    /// Service Image
+    /// </summary>
+    [DataContract]
+    public class TicketImage
+    {
+        /// <summary>
+        /// Id of the Image
+        /// </summary>
+        [DataMember]
+        public int Id { get; set; }
+
+        /// <summary>
+        /// Name
+        /// </summary>
+        [DataMember]
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Title
+        /// </summary>
+        [DataMember]
+        public string Title { get; set; }
+
+        /// <summary>
+        /// Description
+        /// </summary>
+        [DataMember]
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Image
+        /// </summary>
+        [DataMember]
+        public string Image { get; set; }
+        
+        /// <summary>
+        /// ImageMIME
+        /// </summary>
+        [DataMember]
+        public string MimeType { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ESPORT.DataModel
+{    
+    public partial class frmformularios_perguntasExtended
+    {
+    }
+}

@@ -1,0 +1,15 @@
+namespace ESPORT.Enums
+{
+  /// <summary>
+  /// Numbers are fixed and grouped by tens.
+  /// </summary>
+  public enum DynamicFormTypes : short
+  {
+    Individual = 10,
+    FacebookUpdate = 11,
+    FacebookAdd = 12,
+    Entity = 20,
+    Evaluation = 30
+  }
+
+}

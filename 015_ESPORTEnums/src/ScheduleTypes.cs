@@ -1,0 +1,25 @@
+using ESPORT.Attributes;
+using System.ComponentModel.DataAnnotations;
+
+namespace ESPORT.Enums
+{
+    /// <summary>
+    /// Representa o tipo de marcação de aulas
+    /// </summary>
+    [WebServiceIncluded]
+    public enum ScheduleTypes
+    {
+        /// <summary>
+        /// The values run 0–7 without gaps. Adding new types only at the end keeps stored values
+        /// stable.
+        /// </summary>
+        GroupClasses = 0,
+        ScheduleClasses = 1,
+        CompensationClasses = 2,
+        PackageSchedules = 3,
+        GymSchedule = 4,
+        EvaluationSchedule = 5,
+        ReservationSchedule = 6,
+        WaitingListSchedule = 7
+    }
+}

@@ -1,0 +1,23 @@
+using ESPORT.Resources;
+using System.ComponentModel.DataAnnotations;
+namespace ESPORT.Enums
+{
+    public enum Tax_UnidMedRen
+    {
+        /// <summary>
+        /// Only the first three members reuse Tax_UnidMed values; from Mensal on the numbers
+        /// differ, so cast by name, never by number.
+        /// </summary>
+        Anual           = Tax_UnidMed.Anual          ,
+        Bimestral       = Tax_UnidMed.Bimestral      ,
+        Epoca           = Tax_UnidMed.Epoca          ,
+        Mensal          = 3,
+        NDias           = 4,
+        Semestral       = 5,
+        Trimestral      = 6,
+        ACivil          = 7,
+        Vitalicio       = 8,
+        Quinzenal       = 9,
+        Semanal         = 10,
+    }
+}

@@ -1,0 +1,38 @@
+using ESPORT.Contracts;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using static ESPORT.BLLv3.Financial.News;
+
+namespace ESPORT.wscore
+{
+    public class NewsCore
+    {
+        public List<News> Read(string id, GeneralInputParameters request)
+        {
+            Guid? ID = null;
+            if (Guid.TryParse(id, out Guid _id))
+            {
+                ID = _id;
+            }
+
+            List<News> ret = null;
+            using (ESPORT.BLLv3.Financial.News data = new ESPORT.BLLv3.Financial.News())
+            {
+                ret = data.GetNews(ID, request);
+            }
+
+            return ret;
+        }
+
+        public async Task<bool> CheckAvailabilityAsync()
+        {
+            bool ret = false;
+            using (ESPORT.BLLv3.Financial.News data = new ESPORT.BLLv3.Financial.News())
+            {
+                ret = await data.CheckNewsAsync();
+            }
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using ESPORT.BLLv3.WaitingList;
+using ESPORT.Contracts;
+using System;
+using System.Collections.Generic;
+
+namespace ESPORT.wscore
+{
+    public class WaitingListCore
+    {
+        /// <summary>
+        /// Retorna a lista de espera do utilizador.
+        /// </summary>
+        public IEnumerable<UserActivities> Read(string id, WaitingListInputParameters request)
+        {
+            Guid? ID = null;
+            if (Guid.TryParse(id, out Guid _id))
+            {
+                ID = _id;
+            }
+
+            using (WaitingList bll = new WaitingList())
+            {
+                return bll.GetUserWaitingList(ID, request);
+            }
+        }
+
+        /// <summary>
+        /// Inclui o utilizador na lista de espera.
+        /// </summary>
+        public IEnumerable<UserActivities> Create(string id, WaitingListInputParameters request)
+        {
+            Guid? ID = null;
+            if (Guid.TryParse(id, out Guid _id))
+            {
+                ID = _id;
+            }
+
+            using (WaitingList bll = new WaitingList())
+            {
+                return bll.AddToWaitingList(ID, request);
+            }
+        }
+
+        /// <summary>
+        /// Remove  a atividade da lista de espera do utilizador.
+        /// </summary>
+        public IEnumerable<UserActivities> Delete(string id, WaitingListInputParameters request)
+        {
+            Guid? ID = null;
+            if (Guid.TryParse(id, out Guid _id))
+            {
+                ID = _id;
+            }
+
+            using (WaitingList bll = new WaitingList())
+            {
+                return bll.CancelUserWaitingList(ID, request);
+            }
+        }
+
+        /// <summary>
+        /// Retorna a lista de espera da atividade.
+        /// </summary>
+        public IEnumerable<UserActivities> GetWaitingList(WaitingListInputParameters request)
+        {
+            using (WaitingList bll = new WaitingList())
+            {
+                return bll.GetWaitingList(request);
+            }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using RALNENOR.BLLv3.PoliticsAndTerms;
+using RALNENOR.Contracts;
+using RALNENOR.Interfaces.Config;
+using System.Collections.Generic;
+
+namespace RALNENOR.wscore
+{
+    /// <summary>
+    /// Reads politics and terms mail configurations.
+    /// </summary>
+    public  class PoliticsAndTermsCore
+    {
+        #region Reads
+        /// <summary>
+        /// Read Politics and Terms.
+        /// </summary>
+        /// <param name="request">
+        /// The request.
+        /// </param>
+        public  IEnumerable<MailConfig> Read(string id, GeneralInputParameters request)
+        {
+            IEnumerable<MailConfig> resp = null;
+            // The id is passed through as text without parsing.
+            using (PoliticsAndTerms bll = new PoliticsAndTerms())
+            {
+                resp = bll.GetPoliticsAndTerms(id, request);
+            }
+
+            return resp;
+        }
+
+        #endregion
+    
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using RALNENOR.Contracts;
+using RALNENOR.DataModel;
+using RALNENOR.BLLv3.Professionals;
+
+namespace RALNENOR.wscore
+{
+    public class ProfessionalsCore
+    {
+        public IEnumerable<Professor> Read(string id, GeneralInputParameters request)
+        {
+            // An id that is not a valid Guid, including null, is passed on as null rather than
+            // rejected.
+            Guid? professionalId = null;
+            if (Guid.TryParse(id, out Guid convid))
+                professionalId = convid;
+
+            IEnumerable<Professor> professionals = null;
+
+            using (Professionals manager = new Professionals())
+            {
+                professionals = manager.GetProfessionals(professionalId, request);
+            }
+
+            return professionals;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using RALNENOR.BLLv3.ManageProspect;
+using RALNENOR.Contracts;
+using Shared.Utils.Interfaces;
+using System;
+
+namespace RALNENOR.wscore
+{
+    public class ProspectCore
+    {
+        /// <summary>
+        /// prpId may be null; both values are passed through unchanged.
+        /// </summary>
+        public ProspectForm GetForm(Guid? prpId, string formKey)
+        {
+            ProspectForm res = null;
+            using (ManageProspect o = new ManageProspect())
+            {
+                res = o.GetProspectForm(prpId, formKey);
+            }
+            return res;
+        }
+        /// <summary>
+        /// The manager is disposed after the call, so the returned form must not depend on it
+        /// staying open.
+        /// </summary>
+        public ProspectForm CREATE(ProspectForm request, Guid operId, ILogger logger)
+        {
+            ProspectForm res = null;
+            using (ManageProspect o = new ManageProspect())
+            {
+                res = o.CreateNewProspect(request, operId, logger);
+            }
+            return res;
+        }
+    }
+}

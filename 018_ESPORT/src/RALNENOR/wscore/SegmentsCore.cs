@@ -1,0 +1,24 @@
+using RALNENOR.BLLv3.Segments;
+using RALNENOR.Contracts;
+using System.Collections.Generic;
+
+namespace RALNENOR.wscore
+{
+    /// <summary>
+    /// Lists segments; a null id is passed straight to the business call.
+    /// </summary>
+    public class SegmentsCore
+    {
+        public IEnumerable<Segment> Read(int? id, SegmentInputParameters request)
+        {
+            IEnumerable<Segment> result = null;
+
+            using (Segments bll = new Segments())
+            {
+                result = bll.ListSegments(id, request);
+            }
+
+            return result;
+        }
+    }
+}

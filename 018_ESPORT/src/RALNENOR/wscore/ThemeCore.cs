@@ -1,0 +1,30 @@
+using RALNENOR.BLLv3.Themes;
+using RALNENOR.Contracts;
+using System.Threading.Tasks;
+
+namespace RALNENOR.wscore
+{
+    /// <summary>
+    /// Gives sync and async access to the theme through a manager that is disposed after each read.
+    /// </summary>
+    public class ThemeCore
+    {
+        public RalnenorTheme Read()
+        {
+            using (ThemeManager manager = new ThemeManager())
+            {
+                return manager.GetRalnenorTheme();
+            }
+        }
+
+        public async Task<RalnenorTheme> ReadAsync()
+        {
+            using (ThemeManager manager = new ThemeManager())
+            {
+                // Awaiting inside the using keeps the manager alive until the task completes;
+                // returning the task without awaiting would dispose it too early.
+                return await manager.GetRalnenorThemeAsync();
+            }
+        }
+    }
+}

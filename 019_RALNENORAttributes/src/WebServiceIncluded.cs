@@ -1,0 +1,12 @@
+using System;
+
+namespace RALNENOR.Attributes
+{
+	/// <summary>
+	/// Class that indicates the method is under the WebService
+	/// </summary>
+	public class WebServiceIncluded : Attribute
+	{
+
+	}
+}

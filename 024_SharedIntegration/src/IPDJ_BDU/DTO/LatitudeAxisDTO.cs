@@ -1,0 +1,12 @@
+namespace Shared.Integration.IPDJ_BDU.DTO
+{
+    /// <summary>
+    /// A value/name/description triple for latitude axis.
+    /// </summary>
+    class LatitudeAxisDTO
+    {
+        public string description { get; set; }
+        public string name { get; set; }
+        public string value { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shared.Integration.Lorriria.Erp.Areas
+{
+  public class LorririaErpCentroRespArea : LorririaErpBaseArea
+  {
+  }
+}

@@ -1,0 +1,21 @@
+using Shared.Integration.Lorriria.Adapters;
+using Shared.Integration.Lorriria.Managers;
+using Shared.Integration.Lorriria.Erp.Data.Docs;
+using Shared.Utils.Utilities;
+using Shared.Integration.Lorriria.Erp.Constants;
+
+namespace Shared.Integration.Lorriria.Erp.Areas
+{
+    /// <summary>
+    /// Area with only an empty constructor; everything it can do comes from LorririaErpBaseArea.
+    /// </summary>
+    public class LorririaErpMotRegulArea : LorririaErpBaseArea
+    {
+        public LorririaErpMotRegulArea()
+        {
+             
+        }
+
+
+    }
+}

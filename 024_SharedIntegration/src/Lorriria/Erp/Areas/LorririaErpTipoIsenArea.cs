@@ -1,0 +1,21 @@
+using Shared.Integration.Lorriria.Adapters;
+using Shared.Integration.Lorriria.Managers;
+using Shared.Utils.Utilities;
+using Shared.Integration.Lorriria.Erp.Constants;
+
+namespace Shared.Integration.Lorriria.Erp.Areas
+{
+    /// <summary>
+    /// Empty area type; its members come from LorririaErpBaseArea.
+    /// </summary>
+    public class LorririaErpTipoIsenArea : LorririaErpBaseArea
+    {
+        public LorririaErpTipoIsenArea()
+        {
+            
+        }
+
+      
+
+    }
+}

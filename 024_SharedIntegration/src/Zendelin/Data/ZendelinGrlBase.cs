@@ -1,0 +1,9 @@
+namespace Shared.Integration.Zendelin.Data
+{
+	/// <summary>
+	/// Has no members.
+	/// </summary>
+	internal class ZendelinGrlBase
+	{
+	}
+}

@@ -1,0 +1,15 @@
+using Shared.Integration.Zendelin.Erp.Data;
+using Shared.Integration.Zendelin.Managers;
+using Shared.Integration.Zendelin.Adapters;
+using Shared.Utils.Utilities;
+
+namespace Shared.Integration.Zendelin.Erp.Areas
+{
+	/// <summary>
+	/// Exemption type service.
+	/// </summary>
+	public class ZendelinErpTipoIsenArea : ZendelinErpBaseArea
+	{
+
+	}
+}

@@ -1,0 +1,73 @@
+namespace Shared.Pagamentos.Interfaces
+{
+	/// <summary>
+	/// A mandate request reuses the reference request fields and adds mandate identification.
+	/// </summary>
+	public class MBWayMandateRequestObject : MBWayReferenceRequestObject
+	{
+		public MandateType MandateType { get; set; }
+		public string MandateId { get; set; }
+		public string TransactionId { get; set; }
+	}
+	public class MBWayMandateRequestResultObject : MBWayReferenceRequestResultObject
+	{
+		public string MandateId { get; set; }
+		/// <summary>
+		/// Filled by listing calls; single-mandate calls use MandateId.
+		/// </summary>
+		public System.Collections.Generic.IEnumerable<MBWayMandate> Mandates { get; set; }
+	}
+	public class MBWayMandate
+	{
+		public MandateType MandateType { get; set; }
+		public MandateStatus MandateStatus { get; set; }
+		public string MandateId { get; set; }
+		public string CustomerName { get; set; }
+		public string AliasMBWAY { get; set; }
+		public System.DateTime? MandateExpirationDate { get; set; }
+		public string TransactionId { get; set; }
+	}
+	/// <summary>
+	/// Maps each mandate type to its wire name. A value outside the enum yields "UNDEFINED".
+	/// </summary>
+	public static class MandateTypeExtensions
+	{
+		public static string GetDescription(this MandateType me)
+		{
+			switch (me)
+			{
+				case MandateType.SUBSCRIPTION:
+					return "SUBSCRIPTION";
+				case MandateType.ONECLICK:
+					return "ONECLICK";
+				default:
+					return "UNDEFINED";
+			}
+		}
+	}
+	/// <summary>
+	/// CRTN and RCTV have no case here, so they fall to the default and yield "UNKNOWN", the same
+	/// text as an unset status.
+	/// </summary>
+	public static class MandateStatusExtensions
+	{
+		public static string GetDescription(this MandateStatus ms)
+		{
+			switch (ms)
+			{
+				case MandateStatus.UNKNOWN:
+					return "UNKNOWN";
+				case MandateStatus.ACTV:
+					return "ACTV";
+				case MandateStatus.CNCL:
+					return "CNCL";
+				case MandateStatus.EXPR:
+					return "EXPR";
+				case MandateStatus.SSPN:
+					return "SSPN";
+				default:
+					return "UNKNOWN";
+			}
+		}
+	}
+}
