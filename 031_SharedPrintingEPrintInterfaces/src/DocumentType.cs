@@ -6,18 +6,20 @@ namespace Shared.Printing.EPrint.Interfaces
     /// </summary>
     public enum DocumentType
     {
-        PrintClassico = 0,
-        PrintEmpresarial = 1,
-        PrintInternacional = 2,
-        PrintProfissional = 3,
-        PrintA5 = 4,
-        PrintTalao60mm = 5,
-        PrintTalao75mm = 6,
-        PrintTalao80mm = 7,
-        PrintPersonalizado = 8,
-        PrintTalaoGaltalor = 9,
-        PrintA4Galtalor = 10,
-        PrintA5Galtalor = 11,
-        PrintOutrosModelos = 12
+        Predefinido = 0,
+        Empresarial = 1,
+        Internacional = 2,
+        Profissional = 3,
+        ClassicoA5 = 4,
+        Talao60mm = 5,
+        Talao75mm = 6,
+        Talao80mm = 7,
+        Personalizado = 8,
+        ClassicoTalaoGaltaLor = 9,
+        ClassicoA4Galtalor = 10,
+        ClassicoA5Galtalor = 11,
+        OutrosModelos = 12,
+        PDF = 13,
+        Voucher = 14
     }
 }

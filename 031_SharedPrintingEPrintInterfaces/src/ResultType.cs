@@ -5,8 +5,12 @@ namespace Shared.Printing.EPrint.Interfaces
     /// </summary>
     public enum ResultType
     {
-        FILE = 0,
-        IMAGE = 1,
-        STREAM = 2,
+        File = 0,
+        BMPFile = 1,
+        Stream = 2,
+        Browser = 3,
+        ByteArray = 4,
+        PrintFile = 5,
+        Base64 = 6
     }
 }
