@@ -35,7 +35,7 @@ namespace ESPORT.Enums
     public static string GetAmaNameSpaceUri (this FormulariosTiposPergunta enumValue)
     {
       // intervalo de QUESTIONÁRIOS AMA
-      if (enumValue < FormulariosTiposPergunta.Ama_Estatuto_Socio || enumValue > FormulariosTiposPergunta.Ama_Respostas_de_seleção_multipla_Checkbox)
+      if (enumValue < FormulariosTiposPergunta.NIC || enumValue > FormulariosTiposPergunta.NumeroTelemovel)
       {
         // The range test uses the numeric order of the members, so new AMA members must stay
         // between these two bounds.

@@ -1,6 +1,6 @@
 using System;
 
-namespace RALNENOR.Attributes
+namespace ESPORT.Attributes
 {
 	/// <summary>
 	/// Class that indicates the namespace of an AMA structure.

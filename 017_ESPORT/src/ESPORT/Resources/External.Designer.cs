@@ -1768,5 +1768,428 @@ namespace ESPORT.Resources {
                 return ResourceManager.GetString("CartaoDeCidadao", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Anonimizado.
+        /// </summary>
+        public static string Anonimizado {
+            get {
+                return ResourceManager.GetString("Anonimizado", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Anulado.
+        /// </summary>
+        public static string Anulado {
+            get {
+                return ResourceManager.GetString("Anulado", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ativo.
+        /// </summary>
+        public static string Ativo {
+            get {
+                return ResourceManager.GetString("Ativo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Banido.
+        /// </summary>
+        public static string Banido {
+            get {
+                return ResourceManager.GetString("Banido", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Debt.
+        /// </summary>
+        public static string Debt {
+            get {
+                return ResourceManager.GetString("Debt", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Deixar ativo.
+        /// </summary>
+        public static string DeixarAtivo {
+            get {
+                return ResourceManager.GetString("DeixarAtivo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Desativar.
+        /// </summary>
+        public static string Desativar {
+            get {
+                return ResourceManager.GetString("Desativar", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Dia da semana.
+        /// </summary>
+        public static string DiaDaSemana {
+            get {
+                return ResourceManager.GetString("DiaDaSemana", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Falha no pagamento.
+        /// </summary>
+        public static string FalhaNoPagamento {
+            get {
+                return ResourceManager.GetString("FalhaNoPagamento", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Falha no pagamento (nada por pagar).
+        /// </summary>
+        public static string FalhaNoPagamento_NadaPorPagar_ {
+            get {
+                return ResourceManager.GetString("FalhaNoPagamento_NadaPorPagar_", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Feminino.
+        /// </summary>
+        public static string Feminino {
+            get {
+                return ResourceManager.GetString("Feminino", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Foto.
+        /// </summary>
+        public static string Foto {
+            get {
+                return ResourceManager.GetString("Foto", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Indicar a taxa.
+        /// </summary>
+        public static string IndicarATaxa {
+            get {
+                return ResourceManager.GetString("IndicarATaxa", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M01.
+        /// </summary>
+        public static string M01 {
+            get {
+                return ResourceManager.GetString("M01", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M02.
+        /// </summary>
+        public static string M02 {
+            get {
+                return ResourceManager.GetString("M02", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M03.
+        /// </summary>
+        public static string M03 {
+            get {
+                return ResourceManager.GetString("M03", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M04.
+        /// </summary>
+        public static string M04 {
+            get {
+                return ResourceManager.GetString("M04", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M05.
+        /// </summary>
+        public static string M05 {
+            get {
+                return ResourceManager.GetString("M05", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M06.
+        /// </summary>
+        public static string M06 {
+            get {
+                return ResourceManager.GetString("M06", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M07.
+        /// </summary>
+        public static string M07 {
+            get {
+                return ResourceManager.GetString("M07", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M08.
+        /// </summary>
+        public static string M08 {
+            get {
+                return ResourceManager.GetString("M08", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M09.
+        /// </summary>
+        public static string M09 {
+            get {
+                return ResourceManager.GetString("M09", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M10.
+        /// </summary>
+        public static string M10 {
+            get {
+                return ResourceManager.GetString("M10", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M11.
+        /// </summary>
+        public static string M11 {
+            get {
+                return ResourceManager.GetString("M11", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M12.
+        /// </summary>
+        public static string M12 {
+            get {
+                return ResourceManager.GetString("M12", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M13.
+        /// </summary>
+        public static string M13 {
+            get {
+                return ResourceManager.GetString("M13", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M14.
+        /// </summary>
+        public static string M14 {
+            get {
+                return ResourceManager.GetString("M14", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M15.
+        /// </summary>
+        public static string M15 {
+            get {
+                return ResourceManager.GetString("M15", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M16.
+        /// </summary>
+        public static string M16 {
+            get {
+                return ResourceManager.GetString("M16", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M20.
+        /// </summary>
+        public static string M20 {
+            get {
+                return ResourceManager.GetString("M20", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to M99.
+        /// </summary>
+        public static string M99 {
+            get {
+                return ResourceManager.GetString("M99", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Masculino.
+        /// </summary>
+        public static string Masculino {
+            get {
+                return ResourceManager.GetString("Masculino", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MB WAY.
+        /// </summary>
+        public static string MBWay {
+            get {
+                return ResourceManager.GetString("MBWay", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Não foi possível efectuar a operação desejada..
+        /// </summary>
+        public static string NaoFoiPossivelEfectuarAOperacaoDesejada {
+            get {
+                return ResourceManager.GetString("NaoFoiPossivelEfectuarAOperacaoDesejada", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Nenhum.
+        /// </summary>
+        public static string Nenhum {
+            get {
+                return ResourceManager.GetString("Nenhum", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to NIF.
+        /// </summary>
+        public static string NIF {
+            get {
+                return ResourceManager.GetString("NIF", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No dia.
+        /// </summary>
+        public static string NoDia {
+            get {
+                return ResourceManager.GetString("NoDia", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Nome.
+        /// </summary>
+        public static string Nome {
+            get {
+                return ResourceManager.GetString("Nome", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Observações.
+        /// </summary>
+        public static string Observacoes {
+            get {
+                return ResourceManager.GetString("Observacoes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Portuguese (Portugal).
+        /// </summary>
+        public static string portuguesePortugal {
+            get {
+                return ResourceManager.GetString("portuguesePortugal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Prefiro não dizer.
+        /// </summary>
+        public static string PrefiroNaoDizer {
+            get {
+                return ResourceManager.GetString("PrefiroNaoDizer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Quarta-feira.
+        /// </summary>
+        public static string QuartaFeira {
+            get {
+                return ResourceManager.GetString("QuartaFeira", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Quinta-feira.
+        /// </summary>
+        public static string QuintaFeira {
+            get {
+                return ResourceManager.GetString("QuintaFeira", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Segunda-feira.
+        /// </summary>
+        public static string SegundaFeira {
+            get {
+                return ResourceManager.GetString("SegundaFeira", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sexta-feira.
+        /// </summary>
+        public static string SextaFeira {
+            get {
+                return ResourceManager.GetString("SextaFeira", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terça-feira.
+        /// </summary>
+        public static string TercaFeira {
+            get {
+                return ResourceManager.GetString("TercaFeira", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Todos os dias.
+        /// </summary>
+        public static string TodosOsDias {
+            get {
+                return ResourceManager.GetString("TodosOsDias", resourceCulture);
+            }
+        }
     }
 }

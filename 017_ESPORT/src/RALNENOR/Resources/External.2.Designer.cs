@@ -1,4 +1,4 @@
-namespace RALNENOR.Resources {
+namespace ESPORT.Resources {
     public partial class External {
         
         public static string TemUmDescontoDe_perc_ {

@@ -1,4 +1,4 @@
-namespace RALNENOR.Resources {
+namespace ESPORT.Resources {
     public partial class External {
         
         /// <summary>

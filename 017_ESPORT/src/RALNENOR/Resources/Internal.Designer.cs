@@ -1,4 +1,4 @@
-namespace RALNENOR.Resources {
+namespace ESPORT.Resources {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -26,7 +26,7 @@ namespace RALNENOR.Resources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("RALNENOR.Resources.Internal", typeof(Internal).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ESPORT.Resources.Internal", typeof(Internal).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
