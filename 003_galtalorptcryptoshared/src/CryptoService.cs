@@ -1,0 +1,10 @@
+namespace galtalor.pt.crypto.shared
+{
+    public class CryptoService : ICryptoService
+    {
+        public ICryptoProvider GetCriptoProvider(string key)
+        {
+            return new PublicProvider(key);
+        }
+    }
+}
