@@ -125,7 +125,7 @@ namespace galtalor.pt.secure
             ICryptoService cryptoService = new galtalor.pt.crypto.shared.CryptoService();
             // Encrypts with the public key from KeyStore. Decrypt passes no key to a different
             // CryptoService.
-            var publicKey = KeyStore.Keys.GetPublicKey();
+            var publicKey = crypto.KeyStore.Keys.GetPublicKey();
             return cryptoService.GetCriptoProvider(publicKey).EncryptToBase64(text, encoding);
         }
 

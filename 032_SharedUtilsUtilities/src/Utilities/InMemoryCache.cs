@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Runtime.Caching;
 
-namespace Utilities
+namespace Shared.Utils.Utilities
 {
     /// <summary>
     /// Every InMemoryCache writes to the one process-wide MemoryCache.Default, so instances with
@@ -26,11 +26,11 @@ namespace Utilities
             /// Default lifetime, kept when the constructor gets zero or a negative number.
             /// </summary>
             int minutes = 30;
-            public InMemoryCache(int ttlInMinutes)
+            public InMemoryCache(int MINUTES)
             {
-                if (ttlInMinutes > 0)
+                if (MINUTES > 0)
                 {
-                    minutes = ttlInMinutes;
+                    minutes = MINUTES;
                 }
             }
 
