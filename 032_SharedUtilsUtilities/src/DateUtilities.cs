@@ -64,6 +64,30 @@ namespace Shared.Utils.Utilities
             return FirstDayOfMonth(monthsNext + 1, date).AddDays(-1);
         }
 
+        public static DateTime ToEndOfMonth(this DateTime date)
+        {
+            return LastDayOfMonth(0, date);
+        }
+
+        /// <summary>
+        /// The date of the week's first day (startOfWeek) on or before date.
+        /// </summary>
+        public static DateTime StartOfWeek(this DateTime date, DayOfWeek startOfWeek)
+        {
+            return date.AddDays(-(((int)date.DayOfWeek - (int)startOfWeek + 7) % 7)).Date;
+        }
+
+        /// <summary>
+        /// Age in whole years on the date at.
+        /// </summary>
+        public static int GetAge(this DateTime birthDate, DateTime at)
+        {
+            int age = at.Year - birthDate.Year;
+            if (birthDate > at.AddYears(-age))
+                age--;
+            return age;
+        }
+
         /// <summary>
         /// Reads day/month/year dates (Portuguese culture); null when the text is empty or not a date.
         /// </summary>

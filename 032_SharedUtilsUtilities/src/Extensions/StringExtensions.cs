@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Shared.Utils.Utilities;
 
 namespace Shared.Utils.Extensions
@@ -13,6 +14,27 @@ namespace Shared.Utils.Extensions
         public static string RemoveSpecialCharacters(this string text)
         {
             return StringUtilities.RemoveSpecialCharacters(text);
+        }
+
+        public static string RemoveWhitespace(this string text)
+        {
+            return new string(text.Where(c => !char.IsWhiteSpace(c)).ToArray());
+        }
+
+        /// <summary>
+        /// A valid NIF of a person: starts with 1, 2, 3 or 45.
+        /// </summary>
+        public static bool IsValidNIFIndividual(this string nif)
+        {
+            return FieldValidationUtilities.IsValidNIF(nif) && ("123".Contains(nif[0]) || nif.StartsWith("45"));
+        }
+
+        /// <summary>
+        /// A valid NIF of a company or other body: starts with 5, 6, 7, 8 or 9 (but not 45).
+        /// </summary>
+        public static bool IsValidNIFEntity(this string nif)
+        {
+            return FieldValidationUtilities.IsValidNIF(nif) && "56789".Contains(nif[0]);
         }
     }
 }
