@@ -13,8 +13,7 @@ using System.Web.UI.WebControls;
 
 namespace ESPORT.BLL
 {
-	[Serializable()]
-    public class Dividas
+    public partial class Dividas
     {
 
         /// <summary>

@@ -25,8 +25,7 @@ using System.IO;
 
 namespace ESPORT.BLL
 {
-    [Serializable]
-    public class PdfGenerator
+    public partial class PdfGenerator
     {
         // ##############################################
         //         PEDIDO DE ANONIMIZAÇÃO

@@ -9,7 +9,6 @@ namespace ESPORT.BLL
 {
     public partial class PdfGenerator
     {
-        private int _index;
 
         #region Desenho de Detalhes formato A4
 

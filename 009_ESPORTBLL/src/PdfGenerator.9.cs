@@ -3,7 +3,6 @@ using System.Linq;
 
 namespace ESPORT.BLL
 {
-    [Serializable]
     public partial class PdfGenerator
     {
         /// <summary>

@@ -1,13 +1,12 @@
-using RALNENOR.DataModel;
-using RALNENOR.Enums;
+using ESPORT.DataModel;
+using ESPORT.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace RALNENOR.BLL
+namespace ESPORT.BLL
 {
-    [Serializable]
-    public class Dividas
+    public partial class Dividas
     {
         /// <summary>
         /// Returns the last day of the billing period that starts at InitialDate, moved up to

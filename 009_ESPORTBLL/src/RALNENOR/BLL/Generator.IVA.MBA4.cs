@@ -1,12 +1,12 @@
 using dbAutoTrack.PDFWriter;
 using dbAutoTrack.PDFWriter.Graphics;
-using RALNENOR.DataModel;
+using ESPORT.DataModel;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
-namespace RALNENOR.BLL
+namespace ESPORT.BLL
 {
 	public partial class PdfGenerator
 	{

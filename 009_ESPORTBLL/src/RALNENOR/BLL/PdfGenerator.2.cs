@@ -1,11 +1,11 @@
 using dbAutoTrack.PDFWriter;
 using dbAutoTrack.PDFWriter.Graphics;
-using RALNENOR.DataModel.Model;
-using RALNENOR.Enums.BackOffice;
-using RALNENOR.Interfaces;
-using RALNENOR.Interfaces.Report;
-using RALNENOR.Resources;
-using RALNENOR.Utilities.Extenders;
+using ESPORT.DataModel.Model;
+using ESPORT.Enums.BackOffice;
+using ESPORT.Interfaces;
+using ESPORT.Interfaces.Report;
+using ESPORT.Resources;
+using ESPORT.Utilities.Extenders;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;
 using System;
@@ -13,11 +13,10 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Drawing;
 
-namespace RALNENOR.BLL
+namespace ESPORT.BLL
 {
     public partial class PdfGenerator
     {
-        private int _index;
 
         /// <summary>
         /// Draws the A5 header box with document type and number, copy labels and issue

@@ -1,16 +1,16 @@
 using dbAutoTrack;
 using dbAutoTrack.PDFWriter;
 using dbAutoTrack.PDFWriter.Graphics;
-using RALNENOR.DataModel;
-using RALNENOR.Enums;
-using RALNENOR.Interfaces;
-using RALNENOR.Resources;
+using ESPORT.DataModel;
+using ESPORT.Enums;
+using ESPORT.Interfaces;
+using ESPORT.Resources;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
-namespace RALNENOR.BLL
+namespace ESPORT.BLL
 {
     public partial class PdfGenerator
     {

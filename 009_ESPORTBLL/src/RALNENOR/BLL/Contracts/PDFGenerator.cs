@@ -3,11 +3,11 @@ using dbAutoTrack.PDFWriter.Form;
 using dbAutoTrack.PDFWriter.Graphics;
 using dbAutoTrack.PDFWriter.Graphics.ImageProcessor;
 using dbAutoTrack.PDFWriter.Text;
-using RALNENOR.DataModel;
-using RALNENOR.DataModel.Model.Common;
-using RALNENOR.DataModel.Model.Contracts;
-using RALNENOR.Enums;
-using RALNENOR.Interfaces;
+using ESPORT.DataModel;
+using ESPORT.DataModel.Model.Common;
+using ESPORT.DataModel.Model.Contracts;
+using ESPORT.Enums;
+using ESPORT.Interfaces;
 using Shared.Utils.Utilities;
 using System;
 using System.Collections.Generic;
@@ -17,7 +17,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace RALNENOR.BLL.Contracts
+namespace ESPORT.BLL.Contracts
 {
     public class PdfGenerator
     {
