@@ -4,8 +4,6 @@ using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
 using ESPORT.Utilities;
-using Shared.Utils.Extensions.Enums;
-using Shared.Utils.Extensions.Exception;
 using System.Xml;
 
 namespace ESPORT.BLL

@@ -10,7 +10,7 @@ using ESPORT.Interfaces;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Newtonsoft.Json;
-using Utilities.CacheHelper;
+using static Shared.Utils.Utilities.CacheHelper;
 using Font = iTextSharp.text.Font;
 using Image = iTextSharp.text.Image;
 

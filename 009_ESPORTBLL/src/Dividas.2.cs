@@ -11,20 +11,29 @@ namespace ESPORT.BLL
     public partial class Dividas
     {
         /// <summary>
+        /// The organisation's debt rows up to _DebtsUntil, as spo_selectDividasEntidade returns them.
+        /// </summary>
+        public static IEnumerable<spo_selectDividasEntidade_Result> GetEntityDebts(ESDataModel ctx, bool? _Responsabilities, Guid _Ent_ID, DateTime? _ObtainmentDate, DateTime _DebtsUntil, string _CenterID, Guid? _ProjectID, Guid? _Ins_Id, bool _ConsiderarDocs, DateTime? _dataSimulacao)
+        {
+            var total = new System.Data.Entity.Core.Objects.ObjectParameter("ValorTotalEmDivida", typeof(decimal));
+            return ctx.spo_selectDividasEntidade(_Responsabilities, _Ent_ID, _ObtainmentDate, _DebtsUntil, _CenterID, _ProjectID, _Ins_Id, _ConsiderarDocs, false, _dataSimulacao, total);
+        }
+
+        /// <summary>
         /// Flattens the payer debts into one parent-linked list for a tree view. Level 0 is the
         /// payer (organisation or individual). Level 1 is a fee header. Level 2 is an individual
         /// charge, or a document or exam row that sits directly under the payer. Each row's
         /// ParentID points at the ListID of the row above it. ListIDs are fresh Guids on every
         /// call, so they only hold within one result.
         /// </summary>
-        public static List<Spo_selectDividasEntidade> GetEntityDebtsWrapped(ESDataModel ctx, bool? _Responsabilities, Guid _Ent_ID, DateTime? _ObtainmentDate, DateTime _DebtsUntil, string _CenterID, Guid? _ProjectID, Guid? _Ins_Id, bool _ConsiderarDocs, List<Guid> _lstIDs, DateTime? _dataSimulacao)
+        public static List<Spo_selectDividasEntidade> GetEntityDebtsWrapped(ESDataModel ctx, bool? _Responsabilities, Guid _Ent_ID, DateTime? _ObtainmentDate, DateTime _DebtsUntil, string _CenterID = null, Guid? _ProjectID = null, Guid? inscid = null, bool _ConsiderarDocs = true, List<Guid> _lstIDs = null, DateTime? _dataSimulacao = null)
         {
             try
             {
                 List<Spo_selectDividasEntidade> rDividas = new List<Spo_selectDividasEntidade>();
                 List<spo_selectDividasEntidade_Result> dividas = null;
                 // When a list of ids is given, each id is used in turn as the Ins_Id filter and
-                // the results are joined, so _Ins_Id itself is not used. A null list runs a single
+                // the results are joined, so inscid itself is not used. A null list runs a single
                 // query with _Ins_Id.
                 if (_lstIDs != null)
                 {
@@ -36,7 +45,7 @@ namespace ESPORT.BLL
                     }
                 }
                 else
-                    dividas = GetEntityDebts(ctx, _Responsabilities, _Ent_ID, _ObtainmentDate, _DebtsUntil, _CenterID, _ProjectID, _Ins_Id, _ConsiderarDocs, _dataSimulacao).ToList();
+                    dividas = GetEntityDebts(ctx, _Responsabilities, _Ent_ID, _ObtainmentDate, _DebtsUntil, _CenterID, _ProjectID, inscid, _ConsiderarDocs, _dataSimulacao).ToList();
 
                 // Organisation payers come first. Rows without ins_entid are left out here and
                 // reach the output only through the individual loop further down.

@@ -9,7 +9,7 @@ using ESPORT.Interfaces;
 using ESPORT.Enums;
 using System.ComponentModel.DataAnnotations;
 using Shared.Utils.Utilities;
-using TypeExtender;
+using Extender;
 using ESPORT.Resources;
 using static ESPORT.DataModel.Filters;
 

@@ -105,10 +105,26 @@ namespace ESPORT.BLL
         /// Issues invoices with both extra flags false; the charges returned through the out list
         /// are discarded.
         /// </summary>
-        public static void doInvoiceIssue(Guid userInvoice, bool IndividualInInvoiceProcess, List<PaymentData> PaymentWaysList, string change, string changeValue, List<Spo_selectDividasIndividuo> DividasList, string BillingCenter, spo_selectIndividuo_Result IndCurrent, List<spomeiospagamento> PossiblePW, Configuration oConf200, Seller Vendor, Guid UserId, string ESportGlobalConnectionString, ref bool CarregouUL, ref List<spodocumentos_master> LstMasters, ref ESDataModel ctx)
+        public static void doInvoiceIssue(Guid userInvoice, bool IndividualInInvoiceProcess, List<PaymentData> PaymentWaysList, string change, string changeValue, List<Spo_selectDividasIndividuo> DividasList, string BillingCenter, spo_selectIndividuo_Result IndCurrent, List<spomeiospagamento> PossiblePW, Configuration oConf200, Seller Vendor, Guid UserId, string ESportGlobalConnectionString, out bool CarregouUL, out List<spodocumentos_master> LstMasters, ref ESDataModel ctx)
         {
             List<Spo_selectDividasIndividuo> TaxDividaslst;
+            CarregouUL = false;
+            LstMasters = null;
             doInvoiceIssue(userInvoice,IndividualInInvoiceProcess, PaymentWaysList, change, changeValue, DividasList, BillingCenter, IndCurrent, PossiblePW, oConf200, Vendor, UserId, ESportGlobalConnectionString, ref CarregouUL, ref LstMasters, ref ctx,false,out TaxDividaslst,false);
+        }
+
+        /// <summary>
+        /// Issues an organisation's invoices without stopping at deductions; the messages, the
+        /// exception and the two results come back through out.
+        /// </summary>
+        public static void doEntityInvoiceIssue(Guid userInvoice, bool EntityInInvoiceProcess, out string MessageType, out string WindowTitle, out string MessageTitle, out string MessageToPresent, out string MessageDetails, out Exception RegisteredException, List<PaymentData> PaymentWaysList, string change, string changeValue, List<Spo_selectDividasEntidade> DividasList, string BillingCenter, spo_selectEntidade_Result CurrentEntity, List<spomeiospagamento> PossiblePW, Configuration oConf200, Seller Vendor, Guid UserId, string ESportGlobalConnectionString, out bool CarregouUL, out List<spodocumentos_master> LstMasters, ref ESDataModel ctx)
+        {
+            MessageType = WindowTitle = MessageTitle = MessageToPresent = MessageDetails = null;
+            RegisteredException = null;
+            CarregouUL = false;
+            LstMasters = null;
+            bool issueSuccess = false;
+            doEntityInvoiceIssue(userInvoice, EntityInInvoiceProcess, ref MessageType, ref WindowTitle, ref MessageTitle, ref MessageToPresent, ref MessageDetails, ref RegisteredException, PaymentWaysList, change, changeValue, DividasList, BillingCenter, CurrentEntity, PossiblePW, oConf200, Vendor, UserId, ESportGlobalConnectionString, ref CarregouUL, ref LstMasters, ref ctx, false, ref issueSuccess, out List<Spo_selectDividasEntidade> TaxDividaslst);
         }
 
         /// <summary>

@@ -11,6 +11,28 @@ namespace ESPORT.BLL
 	public partial class Dividas
 	{
 		/// <summary>
+		/// The person's debts as a tree for a payment screen; see GetIndividualDebtsWrapping.
+		/// </summary>
+		public static List<Spo_selectDividasIndividuo> GetIndividualDebtsWrapped(ESDataModel ctx, bool? informerDetails, Guid individualID, DateTime? obtainmentDate, DateTime debtsUntil, string centerID = null, Guid? projectID = null, Guid? enrollmentID = null, bool considerarDocs = true, DateTime? dataSimulacao = null, List<Guid> insIds = null)
+		{
+			return GetIndividualDebtsWrapping(ctx, informerDetails, individualID, obtainmentDate, debtsUntil, centerID, projectID, enrollmentID, considerarDocs, dataSimulacao, insIds);
+		}
+
+		public static List<Spo_selectDividasIndividuo> GetIndividualDebtsWrapped(ESDataModel ctx, bool? informerDetails, Guid individualID, DateTime? obtainmentDate, DateTime debtsUntil, Guid? inscid)
+		{
+			return GetIndividualDebtsWrapping(ctx, informerDetails, individualID, obtainmentDate, debtsUntil, null, null, inscid, true, null, null);
+		}
+
+		/// <summary>
+		/// The person's debt rows up to _DebtsUntil, as spo_selectDividasIndividuo returns them.
+		/// </summary>
+		public static IEnumerable<spo_selectDividasIndividuo_Result> GetIndividualDebts(ESDataModel ctx, bool? _Responsabilities, Guid _Ind_ID, DateTime? _ObtainmentDate, DateTime _DebtsUntil, string _CenterID, Guid? _ProjectID, Guid? _Ins_Id, bool _ConsiderarDocs, DateTime? _DataSimulacao)
+		{
+			var total = new System.Data.Entity.Core.Objects.ObjectParameter("ValorTotalEmDivida", typeof(decimal));
+			return ctx.spo_selectDividasIndividuo(_Responsabilities, _Ind_ID, _ObtainmentDate, _DebtsUntil, _CenterID, _ProjectID, _Ins_Id, _ConsiderarDocs, false, _DataSimulacao, null, total);
+		}
+
+		/// <summary>
 		/// Flattens the person's debt rows into a tree held in one list, linked by ListID and
 		/// ParentID, for a payment screen. The person is level 0, a recurring-fee header is level
 		/// 1, and periods, charges, invoices and documents are level 2. ListIDs are new Guids on

@@ -4,6 +4,7 @@ using System.Data.Entity;
 using System.Globalization;
 using System.Linq;
 using ESPORT.DataModel;
+using Galtalor.RSA;
 
 namespace ESPORT.BLL
 {

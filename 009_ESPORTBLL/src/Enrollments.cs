@@ -16,6 +16,15 @@ namespace ESPORT.BLL
     public class Enrollments
     {
         /// <summary>
+        /// The document a ticket enrolment is issued with: a proof of purchase, or an invitation.
+        /// </summary>
+        public enum DocumentType
+        {
+            Comprovativo,
+            Convite
+        }
+
+        /// <summary>
         /// Insert a complete package enrollment with ticket
         /// </summary>
         public static Guid InsertPackageTicketEnrollments(ref ESDataModel ctxTrx, portalbilpacotes ticket, DateTime date, int? quantity, Guid indID, Guid FirstUser)

@@ -18,7 +18,7 @@ using Shared.Printing.EPrint.Interfaces;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;
 using Telerik.Web.UI;
-using TypeExtender;
+using Extender;
 using ZXing;
 using Task = System.Threading.Tasks.Task;
 using Telerik.Web.UI.PivotGrid.Core;

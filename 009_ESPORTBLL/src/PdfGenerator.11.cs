@@ -27,7 +27,7 @@ using System.Data.Entity;
 using System.Drawing;
 using System.Linq;
 using System.Security.Cryptography;
-using TypeExtender;
+using Extender;
 
 namespace ESPORT.BLL
 {

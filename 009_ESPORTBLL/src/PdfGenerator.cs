@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ESPORT.DataModel;
-using dbATPDFWriter;
-using ESPORT.Resources.Compraresa;
-using ESPORT.Resources.Compraresa.PrintUtilities;
-using Esport.Shared.Utilities;
+using dbAutoTrack.PDFWriter;
 using ESPORT.Resources;
 using ESPORT.Enums;
 
@@ -31,15 +28,15 @@ namespace ESPORT.BLL
             string AppCertNumber, string MBLogoPath, string ImgAnuladoPath, string EntidadeMB, empresa company, 
             string title = null, string filePath = null)
         {
-            // Passes segundaVia false, so this overload only prints the original copy; every other
-            // argument is forwarded unchanged, including null title and filePath.
+            // Passes _talao false, so the document's layout decides between receipt and page; every
+            // other argument is forwarded unchanged, including null title and filePath.
             return ImprimeDocumentos(
                     NomeUtilizador, Documentos,
                     AppCertNumber,
                     MBLogoPath: MBLogoPath,
                     ImgAnuladoPath: ImgAnuladoPath,
                     EntidadeMB: EntidadeMB,
-                    segundaVia: false,
+                    _talao: false,
                     company: company,
                     title: title,
                     filePath: filePath);
