@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
-using ESPORT.Utilities;
 using System.Xml;
 
 namespace ESPORT.BLL

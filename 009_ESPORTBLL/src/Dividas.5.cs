@@ -1,4 +1,3 @@
-using ESPORT.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

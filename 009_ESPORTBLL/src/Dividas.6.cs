@@ -13,7 +13,6 @@ using System.Data.Entity.Infrastructure;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Web;
-using Telerik.Web.UI;
 using TXTextControl;
 using TXTextControl.DocumentServer;
 

@@ -1,8 +1,4 @@
-using Galtalor.Sx.Base;
-using Galtalor.Sx.Comum;
-using Galtalor.Sx.RefDictionary;
 using ESPORT.DataModel;
-using ESPORT.Interfaces.BLL;
 using ESPORT.Resources;
 using Shared.Utils.Utilities;
 using System;

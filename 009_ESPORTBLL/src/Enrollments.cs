@@ -7,7 +7,6 @@ using System.ServiceModel.Web;
 using System.Data.Entity.Core.Objects;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
-using ESPORT.Util;
 using ESPORT.DataModel;
 using System.Net;
 

@@ -17,11 +17,8 @@ using Shared.Printing.EPrint.Document;
 using Shared.Printing.EPrint.Interfaces;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;
-using Telerik.Web.UI;
 using Extender;
-using ZXing;
 using Task = System.Threading.Tasks.Task;
-using Telerik.Web.UI.PivotGrid.Core;
 
 namespace ESPORT.BLL
 {

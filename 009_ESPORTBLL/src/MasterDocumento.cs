@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ESPORT.DataModel;
 using ESPORT.Resources;
-using ESPORT.Utilities;
-using ESPORT.Utilities.MB;
-using ESPORT.BLL.Utilities;
 #endregion
 
 namespace ESPORT.BLL

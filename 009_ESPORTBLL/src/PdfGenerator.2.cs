@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using dbAutoTrack.PDFWriter;
 using dbAutoTrack.PDFWriter.Graphics;
-using ESPORT.BLL.Espelho;
 using ESPORT.DataModel;
 using Shared.Printing.EPrint.Interfaces;
 using Shared.Printing.EPrint.Print;

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using System.Linq.Dynamic;
 using System.Runtime.Serialization.Json;
 
 namespace ESPORT.BLL

@@ -1,11 +1,8 @@
 using dbAutoTrack.PDFWriter;
 using dbAutoTrack.PDFWriter.Graphics;
 using ESPORT.DataModel.Model;
-using ESPORT.Enums.BackOffice;
 using ESPORT.Interfaces;
-using ESPORT.Interfaces.Report;
 using ESPORT.Resources;
-using ESPORT.Utilities.Extenders;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;
 using System;

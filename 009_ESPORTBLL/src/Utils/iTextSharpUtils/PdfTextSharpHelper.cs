@@ -5,7 +5,6 @@ using System.Linq;
 using System.Drawing;
 using System.Drawing.Imaging;
 using iTextSharp.text.pdf;
-using iTextSharp.text.pdf.parser;
 
 
 namespace ESPORT.BLL.Utils.iTextSharpUtils
