@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Shared.Pagamentos.Exceptions;
 using Shared.Pagamentos.Interfaces;
 using System;
 using System.Collections.Generic;

@@ -174,6 +174,7 @@ namespace Shared.Pagamentos.EasyPay
             if (status != null && status.ToString() == "ok")
             {
                 returnValue.MandateId = (string) responseData["id"];
+                returnValue.ProviderOrderID = returnValue.MandateId;
                 returnValue.Mandates = new List<MBWayMandate>()
                 {
                     ConvertToMBWayMandate(responseData)

@@ -10,8 +10,6 @@ namespace Shared.Pagamentos.EasyPay
 {
     public partial class Shared_Pagamentos_EasyPayV2 : IMBPaymentsReferenceRequest, IMBWayPaymentsReferenceRequest, IVisaPaymentsReferenceRequest, IDDPaymentsRequest
     {
-        public static bool IsDebug = false;
-
         #region DD Mandate
 
         private static bool GetDDMandate(string url, string accountId, string apiKey, string orderID, string name, string email, string phone, decimal? min_value, decimal? max_value, string IBAN, string account_holder, ref string strID, ref string reference_adc, ref string entity, ref string reference, ref string errMSG, ref Dictionary<string, dynamic> result)

@@ -11,8 +11,9 @@ namespace Shared.Pagamentos.EasyPay
         /// partly filled even when it returns false, because strId and orderId are set before the
         /// status check.
         /// </summary>
-        public static bool HandleNotification(string body, string HeaderCode, string easypayCode, ref string strId, ref string orderId, ref string errMSG, ref Dictionary<string, dynamic> result, ref Exception exception, ref bool chargeBack)
+        public static bool HandleNotification(string body, string HeaderCode, string easypayCode, out string strId, out string orderId, out string errMSG, out Dictionary<string, dynamic> result, out Exception exception, out bool chargeBack)
         {
+            strId = orderId = errMSG = null; result = new Dictionary<string, dynamic>(); exception = null; chargeBack = false;
 
             try
             {
@@ -30,7 +31,6 @@ namespace Shared.Pagamentos.EasyPay
                 // below reports it.
                 if (result["status"] != "success" || (result["type"] != "capture" && result["type"] != "refund" && result["type"] != "chargeback"))
                 {
-                    // Appends to any text the caller already put in errMSG.
                     for (int i = 0; i < result["messages"].Count; i++)
                     {
                         errMSG += result["messages"][i] + Environment.NewLine;

@@ -6,7 +6,6 @@ using System.Net.Security;
 using System.Xml.Serialization;
 using Shared.Pagamentos.Interfaces;
 using Newtonsoft.Json;
-using static Shared.Utils.Utilities.Shared_Utilities;
 
 namespace Shared.Pagamentos.EasyPay
 {
@@ -23,7 +22,7 @@ namespace Shared.Pagamentos.EasyPay
             List<MBListRequestResultObject> lres = new List<MBListRequestResultObject>();
 
             var oList = GetDetails(request.RequestUrl, request.EasypayV2_AccountId, request.EasypayV2_ApiKey, request.StartDate, request.EndDate, "");
-            foreach (var I in oList)
+            foreach (dynamic I in oList)
             {
 
                 // The method comparison ignores case, and entries with no "method" are skipped.

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Shared.Pagamentos;
 using Easypay;
 using Newtonsoft.Json;
-using Easypay.response;
-using Easypay.request;
 using Shared.Pagamentos.Interfaces;
 using Shared.Utils.Utilities;
 

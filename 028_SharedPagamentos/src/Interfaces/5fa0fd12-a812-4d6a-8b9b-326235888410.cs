@@ -11,7 +11,11 @@ namespace Shared.Pagamentos.Interfaces
 		EXPR = 3,
 		CNCL = 4,
 		CRTN = 5,
-		RCTV = 6
+		RCTV = 6,
+		Active = ACTV,
+		Valid = ACTV,
+		Expired = EXPR,
+		Deactivated = CNCL
 	}
 	/// <summary>
 	/// Stored as a short.
@@ -19,6 +23,8 @@ namespace Shared.Pagamentos.Interfaces
 	public enum MandateType : short
 	{
 		SUBSCRIPTION = 0,
-		ONECLICK = 1
+		ONECLICK = 1,
+		MaximumPayments = SUBSCRIPTION,
+		Permanent = SUBSCRIPTION
 	}
 }
