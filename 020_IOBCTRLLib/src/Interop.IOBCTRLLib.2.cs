@@ -343,7 +343,7 @@ namespace IOBCTRLLib {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("26D6FAA0-34E3-4623-8386-4C286E7E1B4D")]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(34)))]
-    public class IOBCtrlClass : _DIOBCtrl, IOBCTRLLib.IOBCtrl, IOBCTRLLib._DIOBCtrlEvents_Event {
+    public partial class IOBCtrlClass : _DIOBCtrl, IOBCTRLLib.IOBCtrl, IOBCTRLLib._DIOBCtrlEvents_Event {
         
         /// <summary>
         /// These externs have no managed body and are bound to the COM object by DispId. Each

@@ -57,7 +57,9 @@ namespace IOBCTRLLib
         /// Every add and remove locks this instance. That serializes changes to the shared list and
         /// connection point across all event kinds, not only Keyboard.
         /// </summary>
-        public void add_Keyboard(_DIOBCtrlEvents_KeyboardEventHandler EventSink)
+        public event _DIOBCtrlEvents_KeyboardEventHandler Keyboard
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -78,7 +80,7 @@ namespace IOBCTRLLib
                 eventSinkHelper.m_dwCookie = dwCookie;
                 // Only the Keyboard slot is set. The other delegate slots stay null, which is how
                 // the remove methods tell which event a helper serves.
-                eventSinkHelper.m_KeyboardDelegate = EventSink;
+                eventSinkHelper.m_KeyboardDelegate = value;
                 // Adding the same delegate twice creates two helpers and two cookies, so it needs
                 // two removes.
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
@@ -93,7 +95,7 @@ namespace IOBCTRLLib
         /// equals EventSink. A delegate that was never added, or a remove before any add, does
         /// nothing.
         /// </summary>
-        public void remove_Keyboard(_DIOBCtrlEvents_KeyboardEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -115,7 +117,7 @@ namespace IOBCTRLLib
                             {
                                 // Delegate equality compares target and method, so a new delegate
                                 // built over the same instance method still matches.
-                                if (eventSinkHelper.m_KeyboardDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_KeyboardDelegate.Equals(value))
                                 {
                                     // The helper leaves the list before Unadvise. If Unadvise
                                     // throws, the entry is already gone and the lock is still
@@ -154,10 +156,13 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_Keyboard, filling only the Reader slot.
         /// </summary>
-        public void add_Reader(_DIOBCtrlEvents_ReaderEventHandler EventSink)
+        public event _DIOBCtrlEvents_ReaderEventHandler Reader
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -170,7 +175,7 @@ namespace IOBCTRLLib
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(eventSinkHelper, out dwCookie);
                 eventSinkHelper.m_dwCookie = dwCookie;
-                eventSinkHelper.m_ReaderDelegate = EventSink;
+                eventSinkHelper.m_ReaderDelegate = value;
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
             finally
@@ -181,7 +186,7 @@ namespace IOBCTRLLib
         /// <summary>
         /// Same matching and release rules as remove_Keyboard, applied to the Reader slot.
         /// </summary>
-        public void remove_Reader(_DIOBCtrlEvents_ReaderEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -197,7 +202,7 @@ namespace IOBCTRLLib
                             _DIOBCtrlEvents_SinkHelper eventSinkHelper = (_DIOBCtrlEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                             if (eventSinkHelper.m_ReaderDelegate != null)
                             {
-                                if (eventSinkHelper.m_ReaderDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_ReaderDelegate.Equals(value))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(index);
                                     this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -220,10 +225,13 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_Keyboard, filling only the Edit slot.
         /// </summary>
-        public void add_Edit(_DIOBCtrlEvents_EditEventHandler EventSink)
+        public event _DIOBCtrlEvents_EditEventHandler Edit
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -236,7 +244,7 @@ namespace IOBCTRLLib
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(eventSinkHelper, out dwCookie);
                 eventSinkHelper.m_dwCookie = dwCookie;
-                eventSinkHelper.m_EditDelegate = EventSink;
+                eventSinkHelper.m_EditDelegate = value;
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
             finally
@@ -247,7 +255,7 @@ namespace IOBCTRLLib
         /// <summary>
         /// Same matching and release rules as remove_Keyboard, applied to the Edit slot.
         /// </summary>
-        public void remove_Edit(_DIOBCtrlEvents_EditEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -263,7 +271,7 @@ namespace IOBCTRLLib
                             _DIOBCtrlEvents_SinkHelper eventSinkHelper = (_DIOBCtrlEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                             if (eventSinkHelper.m_EditDelegate != null)
                             {
-                                if (eventSinkHelper.m_EditDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_EditDelegate.Equals(value))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(index);
                                     this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -286,10 +294,13 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_Keyboard, filling only the ComOpen slot.
         /// </summary>
-        public void add_ComOpen(_DIOBCtrlEvents_ComOpenEventHandler EventSink)
+        public event _DIOBCtrlEvents_ComOpenEventHandler ComOpen
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -302,7 +313,7 @@ namespace IOBCTRLLib
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(eventSinkHelper, out dwCookie);
                 eventSinkHelper.m_dwCookie = dwCookie;
-                eventSinkHelper.m_ComOpenDelegate = EventSink;
+                eventSinkHelper.m_ComOpenDelegate = value;
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
             finally
@@ -313,7 +324,7 @@ namespace IOBCTRLLib
         /// <summary>
         /// Same matching and release rules as remove_Keyboard, applied to the ComOpen slot.
         /// </summary>
-        public void remove_ComOpen(_DIOBCtrlEvents_ComOpenEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -329,7 +340,7 @@ namespace IOBCTRLLib
                             _DIOBCtrlEvents_SinkHelper eventSinkHelper = (_DIOBCtrlEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                             if (eventSinkHelper.m_ComOpenDelegate != null)
                             {
-                                if (eventSinkHelper.m_ComOpenDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_ComOpenDelegate.Equals(value))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(index);
                                     this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -352,10 +363,13 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_Keyboard, filling only the ComClosed slot.
         /// </summary>
-        public void add_ComClosed(_DIOBCtrlEvents_ComClosedEventHandler EventSink)
+        public event _DIOBCtrlEvents_ComClosedEventHandler ComClosed
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -368,7 +382,7 @@ namespace IOBCTRLLib
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(eventSinkHelper, out dwCookie);
                 eventSinkHelper.m_dwCookie = dwCookie;
-                eventSinkHelper.m_ComClosedDelegate = EventSink;
+                eventSinkHelper.m_ComClosedDelegate = value;
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
             finally
@@ -379,7 +393,7 @@ namespace IOBCTRLLib
         /// <summary>
         /// Same matching and release rules as remove_Keyboard, applied to the ComClosed slot.
         /// </summary>
-        public void remove_ComClosed(_DIOBCtrlEvents_ComClosedEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -395,7 +409,7 @@ namespace IOBCTRLLib
                             _DIOBCtrlEvents_SinkHelper eventSinkHelper = (_DIOBCtrlEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                             if (eventSinkHelper.m_ComClosedDelegate != null)
                             {
-                                if (eventSinkHelper.m_ComClosedDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_ComClosedDelegate.Equals(value))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(index);
                                     this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -418,10 +432,13 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_Keyboard, filling only the BoardClosed slot.
         /// </summary>
-        public void add_BoardClosed(_DIOBCtrlEvents_BoardClosedEventHandler EventSink)
+        public event _DIOBCtrlEvents_BoardClosedEventHandler BoardClosed
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -434,7 +451,7 @@ namespace IOBCTRLLib
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(eventSinkHelper, out dwCookie);
                 eventSinkHelper.m_dwCookie = dwCookie;
-                eventSinkHelper.m_BoardClosedDelegate = EventSink;
+                eventSinkHelper.m_BoardClosedDelegate = value;
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
             finally
@@ -445,7 +462,7 @@ namespace IOBCTRLLib
         /// <summary>
         /// Same matching and release rules as remove_Keyboard, applied to the BoardClosed slot.
         /// </summary>
-        public void remove_BoardClosed(_DIOBCtrlEvents_BoardClosedEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -461,7 +478,7 @@ namespace IOBCTRLLib
                             _DIOBCtrlEvents_SinkHelper eventSinkHelper = (_DIOBCtrlEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                             if (eventSinkHelper.m_BoardClosedDelegate != null)
                             {
-                                if (eventSinkHelper.m_BoardClosedDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_BoardClosedDelegate.Equals(value))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(index);
                                     this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -487,10 +504,13 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_Keyboard, filling only the BoardOpen slot.
         /// </summary>
-        public void add_BoardOpen(_DIOBCtrlEvents_BoardOpenEventHandler EventSink)
+        public event _DIOBCtrlEvents_BoardOpenEventHandler BoardOpen
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -503,7 +523,7 @@ namespace IOBCTRLLib
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(eventSinkHelper, out dwCookie);
                 eventSinkHelper.m_dwCookie = dwCookie;
-                eventSinkHelper.m_BoardOpenDelegate = EventSink;
+                eventSinkHelper.m_BoardOpenDelegate = value;
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
             finally
@@ -514,7 +534,7 @@ namespace IOBCTRLLib
         /// <summary>
         /// Same matching and release rules as remove_Keyboard, applied to the BoardOpen slot.
         /// </summary>
-        public void remove_BoardOpen(_DIOBCtrlEvents_BoardOpenEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -530,7 +550,7 @@ namespace IOBCTRLLib
                             _DIOBCtrlEvents_SinkHelper eventSinkHelper = (_DIOBCtrlEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                             if (eventSinkHelper.m_BoardOpenDelegate != null)
                             {
-                                if (eventSinkHelper.m_BoardOpenDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_BoardOpenDelegate.Equals(value))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(index);
                                     this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -553,10 +573,13 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_Keyboard, filling only the Bio slot.
         /// </summary>
-        public void add_Bio(_DIOBCtrlEvents_BioEventHandler EventSink)
+        public event _DIOBCtrlEvents_BioEventHandler Bio
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -569,7 +592,7 @@ namespace IOBCTRLLib
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(eventSinkHelper, out dwCookie);
                 eventSinkHelper.m_dwCookie = dwCookie;
-                eventSinkHelper.m_BioDelegate = EventSink;
+                eventSinkHelper.m_BioDelegate = value;
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
             finally
@@ -580,7 +603,7 @@ namespace IOBCTRLLib
         /// <summary>
         /// Same matching and release rules as remove_Keyboard, applied to the Bio slot.
         /// </summary>
-        public void remove_Bio(_DIOBCtrlEvents_BioEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -596,7 +619,7 @@ namespace IOBCTRLLib
                             _DIOBCtrlEvents_SinkHelper eventSinkHelper = (_DIOBCtrlEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                             if (eventSinkHelper.m_BioDelegate != null)
                             {
-                                if (eventSinkHelper.m_BioDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_BioDelegate.Equals(value))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(index);
                                     this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -619,11 +642,14 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_Keyboard, filling only the BioNew slot. BioNew and Bio have separate
         /// slots and separate subscriptions.
         /// </summary>
-        public void add_BioNew(_DIOBCtrlEvents_BioNewEventHandler EventSink)
+        public event _DIOBCtrlEvents_BioNewEventHandler BioNew
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -636,7 +662,7 @@ namespace IOBCTRLLib
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(eventSinkHelper, out dwCookie);
                 eventSinkHelper.m_dwCookie = dwCookie;
-                eventSinkHelper.m_BioNewDelegate = EventSink;
+                eventSinkHelper.m_BioNewDelegate = value;
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
             finally
@@ -648,7 +674,7 @@ namespace IOBCTRLLib
         /// Same matching and release rules as remove_Keyboard, applied to the BioNew slot. A Bio
         /// handler never matches here even if it wraps the same method.
         /// </summary>
-        public void remove_BioNew(_DIOBCtrlEvents_BioNewEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -664,7 +690,7 @@ namespace IOBCTRLLib
                             _DIOBCtrlEvents_SinkHelper eventSinkHelper = (_DIOBCtrlEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                             if (eventSinkHelper.m_BioNewDelegate != null)
                             {
-                                if (eventSinkHelper.m_BioNewDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_BioNewDelegate.Equals(value))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(index);
                                     this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -687,10 +713,13 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// Same pattern as add_Keyboard, filling only the BioVerify slot.
         /// </summary>
-        public void add_BioVerify(_DIOBCtrlEvents_BioVerifyEventHandler EventSink)
+        public event _DIOBCtrlEvents_BioVerifyEventHandler BioVerify
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -703,7 +732,7 @@ namespace IOBCTRLLib
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(eventSinkHelper, out dwCookie);
                 eventSinkHelper.m_dwCookie = dwCookie;
-                eventSinkHelper.m_BioVerifyDelegate = EventSink;
+                eventSinkHelper.m_BioVerifyDelegate = value;
                 this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
             finally
@@ -714,7 +743,7 @@ namespace IOBCTRLLib
         /// <summary>
         /// Same matching and release rules as remove_Keyboard, applied to the BioVerify slot.
         /// </summary>
-        public void remove_BioVerify(_DIOBCtrlEvents_BioVerifyEventHandler EventSink)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -730,7 +759,7 @@ namespace IOBCTRLLib
                             _DIOBCtrlEvents_SinkHelper eventSinkHelper = (_DIOBCtrlEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                             if (eventSinkHelper.m_BioVerifyDelegate != null)
                             {
-                                if (eventSinkHelper.m_BioVerifyDelegate.Equals(EventSink))
+                                if (eventSinkHelper.m_BioVerifyDelegate.Equals(value))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(index);
                                     this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -753,6 +782,7 @@ namespace IOBCTRLLib
                 Monitor.Exit(this);
             }
         }
+        }
         /// <summary>
         /// The container must implement IConnectionPointContainer, or this cast throws at
         /// construction rather than at the first add.
@@ -763,9 +793,8 @@ namespace IOBCTRLLib
         }
         public void Dispose()
         {
-            // Runs the finalization cleanup now. Suppressing finalization afterwards keeps it from
-            // running a second time when the object is collected.
-            this.Finalize();
+            // The provider declares no finalizer, so there is no finalization cleanup to run;
+            // suppressing finalization keeps the collector from queueing it.
             GC.SuppressFinalize(this);
         }
     }

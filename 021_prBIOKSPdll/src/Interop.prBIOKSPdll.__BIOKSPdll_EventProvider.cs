@@ -53,7 +53,9 @@ namespace prBIOKSPdll
         /// Subscribes handler to TCPClose through a new advised helper. Every add method in this
         /// class follows the same steps.
         /// </summary>
-        public void add_TCPClose(__BIOKSPdll_TCPCloseEventHandler handler)
+        public event __BIOKSPdll_TCPCloseEventHandler TCPClose
+        {
+        add
         {
             // All add and remove methods lock the same object, so the helper list, the connection
             // point and the first and last transitions change under one lock. Other code that
@@ -79,7 +81,7 @@ namespace prBIOKSPdll
                 // which is how the remove methods tell helpers for different events apart. A null
                 // handler is still advised and stored, but no remove call can match it, because
                 // the remove loops skip null fields.
-                _SinkHelper.m_TCPCloseDelegate = handler;
+                _SinkHelper.m_TCPCloseDelegate = value;
                 // The list length is the number of live subscriptions across all events, and the
                 // remove methods use it to detect the last one.
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
@@ -89,7 +91,7 @@ namespace prBIOKSPdll
         /// Unsubscribes the first helper holding handler for TCPClose. Every remove method in this
         /// class follows the same steps.
         /// </summary>
-        public void remove_TCPClose(__BIOKSPdll_TCPCloseEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -111,7 +113,7 @@ namespace prBIOKSPdll
                     // matches. Multicast delegates match only when their invocation lists are
                     // equal.
                     if (_SinkHelper.m_TCPCloseDelegate != null &&
-                        _SinkHelper.m_TCPCloseDelegate.Equals(handler))
+                        _SinkHelper.m_TCPCloseDelegate.Equals(value))
                     {
                         // The helper leaves the list before Unadvise runs. If Unadvise throws, the
                         // helper stays out of the list and the release block below is not reached.
@@ -141,12 +143,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each TCPError event.
         /// </summary>
-        public void add_TCPError(__BIOKSPdll_TCPErrorEventHandler handler)
+        public event __BIOKSPdll_TCPErrorEventHandler TCPError
+        {
+        add
         {
             lock (this)
             {
@@ -156,14 +161,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_TCPErrorDelegate = handler;
+                _SinkHelper.m_TCPErrorDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Removing a handler that was never added for TCPError returns without changing anything.
         /// </summary>
-        public void remove_TCPError(__BIOKSPdll_TCPErrorEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -174,7 +179,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_TCPErrorDelegate != null &&
-                        _SinkHelper.m_TCPErrorDelegate.Equals(handler))
+                        _SinkHelper.m_TCPErrorDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -189,12 +194,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// The first add of any kind, including AnsTestNodeLink, opens the shared connection point,
         /// and later adds reuse it.
         /// </summary>
-        public void add_AnsTestNodeLink(__BIOKSPdll_AnsTestNodeLinkEventHandler handler)
+        public event __BIOKSPdll_AnsTestNodeLinkEventHandler AnsTestNodeLink
+        {
+        add
         {
             lock (this)
             {
@@ -204,7 +212,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsTestNodeLinkDelegate = handler;
+                _SinkHelper.m_AnsTestNodeLinkDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -212,7 +220,7 @@ namespace prBIOKSPdll
         /// Only one AnsTestNodeLink subscription is removed per call, so a handler added twice
         /// needs two calls.
         /// </summary>
-        public void remove_AnsTestNodeLink(__BIOKSPdll_AnsTestNodeLinkEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -223,7 +231,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsTestNodeLinkDelegate != null &&
-                        _SinkHelper.m_AnsTestNodeLinkDelegate.Equals(handler))
+                        _SinkHelper.m_AnsTestNodeLinkDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -238,12 +246,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// If Advise throws, no helper for AnsHotReset is kept and the subscription count stays the
         /// same.
         /// </summary>
-        public void add_AnsHotReset(__BIOKSPdll_AnsHotResetEventHandler handler)
+        public event __BIOKSPdll_AnsHotResetEventHandler AnsHotReset
+        {
+        add
         {
             lock (this)
             {
@@ -253,7 +264,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsHotResetDelegate = handler;
+                _SinkHelper.m_AnsHotResetDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -261,7 +272,7 @@ namespace prBIOKSPdll
         /// If this was the last subscription of any kind, the connection point is released and the
         /// next add looks it up again.
         /// </summary>
-        public void remove_AnsHotReset(__BIOKSPdll_AnsHotResetEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -272,7 +283,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsHotResetDelegate != null &&
-                        _SinkHelper.m_AnsHotResetDelegate.Equals(handler))
+                        _SinkHelper.m_AnsHotResetDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -287,12 +298,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// A null handler is still advised and counted for AnsGetFirmwareVersion, and no remove
         /// call can find it again.
         /// </summary>
-        public void add_AnsGetFirmwareVersion(__BIOKSPdll_AnsGetFirmwareVersionEventHandler handler)
+        public event __BIOKSPdll_AnsGetFirmwareVersionEventHandler AnsGetFirmwareVersion
+        {
+        add
         {
             lock (this)
             {
@@ -302,14 +316,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsGetFirmwareVersionDelegate = handler;
+                _SinkHelper.m_AnsGetFirmwareVersionDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Called before any add, the null list makes this return at once.
         /// </summary>
-        public void remove_AnsGetFirmwareVersion(__BIOKSPdll_AnsGetFirmwareVersionEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -320,7 +334,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsGetFirmwareVersionDelegate != null &&
-                        _SinkHelper.m_AnsGetFirmwareVersionDelegate.Equals(handler))
+                        _SinkHelper.m_AnsGetFirmwareVersionDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -335,12 +349,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Each AnsGetFirmwareVersion3 subscription gets its own cookie, so it can be unadvised
         /// without touching other subscriptions.
         /// </summary>
-        public void add_AnsGetFirmwareVersion3(__BIOKSPdll_AnsGetFirmwareVersion3EventHandler handler)
+        public event __BIOKSPdll_AnsGetFirmwareVersion3EventHandler AnsGetFirmwareVersion3
+        {
+        add
         {
             lock (this)
             {
@@ -350,7 +367,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsGetFirmwareVersion3Delegate = handler;
+                _SinkHelper.m_AnsGetFirmwareVersion3Delegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -358,7 +375,7 @@ namespace prBIOKSPdll
         /// Matching checks only the AnsGetFirmwareVersion3 field, so the same handler registered
         /// for another event stays subscribed there.
         /// </summary>
-        public void remove_AnsGetFirmwareVersion3(__BIOKSPdll_AnsGetFirmwareVersion3EventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -369,7 +386,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsGetFirmwareVersion3Delegate != null &&
-                        _SinkHelper.m_AnsGetFirmwareVersion3Delegate.Equals(handler))
+                        _SinkHelper.m_AnsGetFirmwareVersion3Delegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -384,12 +401,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsGetConfig subscriptions count toward the shared total that decides when the
         /// connection point is released.
         /// </summary>
-        public void add_AnsGetConfig(__BIOKSPdll_AnsGetConfigEventHandler handler)
+        public event __BIOKSPdll_AnsGetConfigEventHandler AnsGetConfig
+        {
+        add
         {
             lock (this)
             {
@@ -399,7 +419,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsGetConfigDelegate = handler;
+                _SinkHelper.m_AnsGetConfigDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -407,7 +427,7 @@ namespace prBIOKSPdll
         /// While subscriptions to other events remain, removing the last AnsGetConfig handler
         /// leaves the connection point open.
         /// </summary>
-        public void remove_AnsGetConfig(__BIOKSPdll_AnsGetConfigEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -418,7 +438,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsGetConfigDelegate != null &&
-                        _SinkHelper.m_AnsGetConfigDelegate.Equals(handler))
+                        _SinkHelper.m_AnsGetConfigDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -433,12 +453,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each AnsSetConfig event.
         /// </summary>
-        public void add_AnsSetConfig(__BIOKSPdll_AnsSetConfigEventHandler handler)
+        public event __BIOKSPdll_AnsSetConfigEventHandler AnsSetConfig
+        {
+        add
         {
             lock (this)
             {
@@ -448,7 +471,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsSetConfigDelegate = handler;
+                _SinkHelper.m_AnsSetConfigDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -456,7 +479,7 @@ namespace prBIOKSPdll
         /// Removing a handler that was never added for AnsSetConfig returns without changing
         /// anything.
         /// </summary>
-        public void remove_AnsSetConfig(__BIOKSPdll_AnsSetConfigEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -467,7 +490,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsSetConfigDelegate != null &&
-                        _SinkHelper.m_AnsSetConfigDelegate.Equals(handler))
+                        _SinkHelper.m_AnsSetConfigDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -482,12 +505,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// The first add of any kind, including AnsGetConfigNet, opens the shared connection point,
         /// and later adds reuse it.
         /// </summary>
-        public void add_AnsGetConfigNet(__BIOKSPdll_AnsGetConfigNetEventHandler handler)
+        public event __BIOKSPdll_AnsGetConfigNetEventHandler AnsGetConfigNet
+        {
+        add
         {
             lock (this)
             {
@@ -497,7 +523,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsGetConfigNetDelegate = handler;
+                _SinkHelper.m_AnsGetConfigNetDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -505,7 +531,7 @@ namespace prBIOKSPdll
         /// Only one AnsGetConfigNet subscription is removed per call, so a handler added twice
         /// needs two calls.
         /// </summary>
-        public void remove_AnsGetConfigNet(__BIOKSPdll_AnsGetConfigNetEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -516,7 +542,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsGetConfigNetDelegate != null &&
-                        _SinkHelper.m_AnsGetConfigNetDelegate.Equals(handler))
+                        _SinkHelper.m_AnsGetConfigNetDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -531,12 +557,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// If Advise throws, no helper for AnsSetConfigNet is kept and the subscription count stays
         /// the same.
         /// </summary>
-        public void add_AnsSetConfigNet(__BIOKSPdll_AnsSetConfigNetEventHandler handler)
+        public event __BIOKSPdll_AnsSetConfigNetEventHandler AnsSetConfigNet
+        {
+        add
         {
             lock (this)
             {
@@ -546,7 +575,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsSetConfigNetDelegate = handler;
+                _SinkHelper.m_AnsSetConfigNetDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -554,7 +583,7 @@ namespace prBIOKSPdll
         /// If this was the last subscription of any kind, the connection point is released and the
         /// next add looks it up again.
         /// </summary>
-        public void remove_AnsSetConfigNet(__BIOKSPdll_AnsSetConfigNetEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -565,7 +594,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsSetConfigNetDelegate != null &&
-                        _SinkHelper.m_AnsSetConfigNetDelegate.Equals(handler))
+                        _SinkHelper.m_AnsSetConfigNetDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -580,12 +609,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// A null handler is still advised and counted for AnsFactoryConfig, and no remove call can
         /// find it again.
         /// </summary>
-        public void add_AnsFactoryConfig(__BIOKSPdll_AnsFactoryConfigEventHandler handler)
+        public event __BIOKSPdll_AnsFactoryConfigEventHandler AnsFactoryConfig
+        {
+        add
         {
             lock (this)
             {
@@ -595,14 +627,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsFactoryConfigDelegate = handler;
+                _SinkHelper.m_AnsFactoryConfigDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Called before any add, the null list makes this return at once.
         /// </summary>
-        public void remove_AnsFactoryConfig(__BIOKSPdll_AnsFactoryConfigEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -613,7 +645,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsFactoryConfigDelegate != null &&
-                        _SinkHelper.m_AnsFactoryConfigDelegate.Equals(handler))
+                        _SinkHelper.m_AnsFactoryConfigDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -628,12 +660,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Each AnsActivateDigitalOutput subscription gets its own cookie, so it can be unadvised
         /// without touching other subscriptions.
         /// </summary>
-        public void add_AnsActivateDigitalOutput(__BIOKSPdll_AnsActivateDigitalOutputEventHandler handler)
+        public event __BIOKSPdll_AnsActivateDigitalOutputEventHandler AnsActivateDigitalOutput
+        {
+        add
         {
             lock (this)
             {
@@ -643,7 +678,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsActivateDigitalOutputDelegate = handler;
+                _SinkHelper.m_AnsActivateDigitalOutputDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -651,7 +686,7 @@ namespace prBIOKSPdll
         /// Matching checks only the AnsActivateDigitalOutput field, so the same handler registered
         /// for another event stays subscribed there.
         /// </summary>
-        public void remove_AnsActivateDigitalOutput(__BIOKSPdll_AnsActivateDigitalOutputEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -662,7 +697,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsActivateDigitalOutputDelegate != null &&
-                        _SinkHelper.m_AnsActivateDigitalOutputDelegate.Equals(handler))
+                        _SinkHelper.m_AnsActivateDigitalOutputDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -677,12 +712,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsSwitchDigitalOutput subscriptions count toward the shared total that decides when the
         /// connection point is released.
         /// </summary>
-        public void add_AnsSwitchDigitalOutput(__BIOKSPdll_AnsSwitchDigitalOutputEventHandler handler)
+        public event __BIOKSPdll_AnsSwitchDigitalOutputEventHandler AnsSwitchDigitalOutput
+        {
+        add
         {
             lock (this)
             {
@@ -692,7 +730,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsSwitchDigitalOutputDelegate = handler;
+                _SinkHelper.m_AnsSwitchDigitalOutputDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -700,7 +738,7 @@ namespace prBIOKSPdll
         /// While subscriptions to other events remain, removing the last AnsSwitchDigitalOutput
         /// handler leaves the connection point open.
         /// </summary>
-        public void remove_AnsSwitchDigitalOutput(__BIOKSPdll_AnsSwitchDigitalOutputEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -711,7 +749,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsSwitchDigitalOutputDelegate != null &&
-                        _SinkHelper.m_AnsSwitchDigitalOutputDelegate.Equals(handler))
+                        _SinkHelper.m_AnsSwitchDigitalOutputDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -726,12 +764,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each OnStatusDigitalOutput event.
         /// </summary>
-        public void add_OnStatusDigitalOutput(__BIOKSPdll_OnStatusDigitalOutputEventHandler handler)
+        public event __BIOKSPdll_OnStatusDigitalOutputEventHandler OnStatusDigitalOutput
+        {
+        add
         {
             lock (this)
             {
@@ -741,7 +782,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_OnStatusDigitalOutputDelegate = handler;
+                _SinkHelper.m_OnStatusDigitalOutputDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -749,7 +790,7 @@ namespace prBIOKSPdll
         /// Removing a handler that was never added for OnStatusDigitalOutput returns without
         /// changing anything.
         /// </summary>
-        public void remove_OnStatusDigitalOutput(__BIOKSPdll_OnStatusDigitalOutputEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -760,7 +801,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_OnStatusDigitalOutputDelegate != null &&
-                        _SinkHelper.m_OnStatusDigitalOutputDelegate.Equals(handler))
+                        _SinkHelper.m_OnStatusDigitalOutputDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -775,12 +816,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// The first add of any kind, including AnsActivateRelay, opens the shared connection
         /// point, and later adds reuse it.
         /// </summary>
-        public void add_AnsActivateRelay(__BIOKSPdll_AnsActivateRelayEventHandler handler)
+        public event __BIOKSPdll_AnsActivateRelayEventHandler AnsActivateRelay
+        {
+        add
         {
             lock (this)
             {
@@ -790,7 +834,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsActivateRelayDelegate = handler;
+                _SinkHelper.m_AnsActivateRelayDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -798,7 +842,7 @@ namespace prBIOKSPdll
         /// Only one AnsActivateRelay subscription is removed per call, so a handler added twice
         /// needs two calls.
         /// </summary>
-        public void remove_AnsActivateRelay(__BIOKSPdll_AnsActivateRelayEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -809,7 +853,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsActivateRelayDelegate != null &&
-                        _SinkHelper.m_AnsActivateRelayDelegate.Equals(handler))
+                        _SinkHelper.m_AnsActivateRelayDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -824,12 +868,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// If Advise throws, no helper for AnsSwitchRelay is kept and the subscription count stays
         /// the same.
         /// </summary>
-        public void add_AnsSwitchRelay(__BIOKSPdll_AnsSwitchRelayEventHandler handler)
+        public event __BIOKSPdll_AnsSwitchRelayEventHandler AnsSwitchRelay
+        {
+        add
         {
             lock (this)
             {
@@ -839,7 +886,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsSwitchRelayDelegate = handler;
+                _SinkHelper.m_AnsSwitchRelayDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -847,7 +894,7 @@ namespace prBIOKSPdll
         /// If this was the last subscription of any kind, the connection point is released and the
         /// next add looks it up again.
         /// </summary>
-        public void remove_AnsSwitchRelay(__BIOKSPdll_AnsSwitchRelayEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -858,7 +905,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsSwitchRelayDelegate != null &&
-                        _SinkHelper.m_AnsSwitchRelayDelegate.Equals(handler))
+                        _SinkHelper.m_AnsSwitchRelayDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -873,12 +920,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// A null handler is still advised and counted for OnStatusRelay, and no remove call can
         /// find it again.
         /// </summary>
-        public void add_OnStatusRelay(__BIOKSPdll_OnStatusRelayEventHandler handler)
+        public event __BIOKSPdll_OnStatusRelayEventHandler OnStatusRelay
+        {
+        add
         {
             lock (this)
             {
@@ -888,14 +938,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_OnStatusRelayDelegate = handler;
+                _SinkHelper.m_OnStatusRelayDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Called before any add, the null list makes this return at once.
         /// </summary>
-        public void remove_OnStatusRelay(__BIOKSPdll_OnStatusRelayEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -906,7 +956,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_OnStatusRelayDelegate != null &&
-                        _SinkHelper.m_OnStatusRelayDelegate.Equals(handler))
+                        _SinkHelper.m_OnStatusRelayDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -921,12 +971,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Each AnsClearDisplay subscription gets its own cookie, so it can be unadvised without
         /// touching other subscriptions.
         /// </summary>
-        public void add_AnsClearDisplay(__BIOKSPdll_AnsClearDisplayEventHandler handler)
+        public event __BIOKSPdll_AnsClearDisplayEventHandler AnsClearDisplay
+        {
+        add
         {
             lock (this)
             {
@@ -936,7 +989,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsClearDisplayDelegate = handler;
+                _SinkHelper.m_AnsClearDisplayDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -944,7 +997,7 @@ namespace prBIOKSPdll
         /// Matching checks only the AnsClearDisplay field, so the same handler registered for
         /// another event stays subscribed there.
         /// </summary>
-        public void remove_AnsClearDisplay(__BIOKSPdll_AnsClearDisplayEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -955,7 +1008,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsClearDisplayDelegate != null &&
-                        _SinkHelper.m_AnsClearDisplayDelegate.Equals(handler))
+                        _SinkHelper.m_AnsClearDisplayDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -970,12 +1023,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsWriteDisplay subscriptions count toward the shared total that decides when the
         /// connection point is released.
         /// </summary>
-        public void add_AnsWriteDisplay(__BIOKSPdll_AnsWriteDisplayEventHandler handler)
+        public event __BIOKSPdll_AnsWriteDisplayEventHandler AnsWriteDisplay
+        {
+        add
         {
             lock (this)
             {
@@ -985,7 +1041,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsWriteDisplayDelegate = handler;
+                _SinkHelper.m_AnsWriteDisplayDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -993,7 +1049,7 @@ namespace prBIOKSPdll
         /// While subscriptions to other events remain, removing the last AnsWriteDisplay handler
         /// leaves the connection point open.
         /// </summary>
-        public void remove_AnsWriteDisplay(__BIOKSPdll_AnsWriteDisplayEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1004,7 +1060,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsWriteDisplayDelegate != null &&
-                        _SinkHelper.m_AnsWriteDisplayDelegate.Equals(handler))
+                        _SinkHelper.m_AnsWriteDisplayDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1019,12 +1075,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsWriteDisplay2 has its own delegate field, separate from AnsWriteDisplay, so
         /// subscribing here does not subscribe to the other.
         /// </summary>
-        public void add_AnsWriteDisplay2(__BIOKSPdll_AnsWriteDisplay2EventHandler handler)
+        public event __BIOKSPdll_AnsWriteDisplay2EventHandler AnsWriteDisplay2
+        {
+        add
         {
             lock (this)
             {
@@ -1034,7 +1093,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsWriteDisplay2Delegate = handler;
+                _SinkHelper.m_AnsWriteDisplay2Delegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1042,7 +1101,7 @@ namespace prBIOKSPdll
         /// Removing from AnsWriteDisplay2 never touches AnsWriteDisplay helpers, because only this
         /// field is compared.
         /// </summary>
-        public void remove_AnsWriteDisplay2(__BIOKSPdll_AnsWriteDisplay2EventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1053,7 +1112,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsWriteDisplay2Delegate != null &&
-                        _SinkHelper.m_AnsWriteDisplay2Delegate.Equals(handler))
+                        _SinkHelper.m_AnsWriteDisplay2Delegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1068,12 +1127,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each AnsActivateBacklight event.
         /// </summary>
-        public void add_AnsActivateBacklight(__BIOKSPdll_AnsActivateBacklightEventHandler handler)
+        public event __BIOKSPdll_AnsActivateBacklightEventHandler AnsActivateBacklight
+        {
+        add
         {
             lock (this)
             {
@@ -1083,7 +1145,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsActivateBacklightDelegate = handler;
+                _SinkHelper.m_AnsActivateBacklightDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1091,7 +1153,7 @@ namespace prBIOKSPdll
         /// Removing a handler that was never added for AnsActivateBacklight returns without
         /// changing anything.
         /// </summary>
-        public void remove_AnsActivateBacklight(__BIOKSPdll_AnsActivateBacklightEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1102,7 +1164,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsActivateBacklightDelegate != null &&
-                        _SinkHelper.m_AnsActivateBacklightDelegate.Equals(handler))
+                        _SinkHelper.m_AnsActivateBacklightDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1117,12 +1179,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// The first add of any kind, including AnsSwitchBacklight, opens the shared connection
         /// point, and later adds reuse it.
         /// </summary>
-        public void add_AnsSwitchBacklight(__BIOKSPdll_AnsSwitchBacklightEventHandler handler)
+        public event __BIOKSPdll_AnsSwitchBacklightEventHandler AnsSwitchBacklight
+        {
+        add
         {
             lock (this)
             {
@@ -1132,7 +1197,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsSwitchBacklightDelegate = handler;
+                _SinkHelper.m_AnsSwitchBacklightDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1140,7 +1205,7 @@ namespace prBIOKSPdll
         /// Only one AnsSwitchBacklight subscription is removed per call, so a handler added twice
         /// needs two calls.
         /// </summary>
-        public void remove_AnsSwitchBacklight(__BIOKSPdll_AnsSwitchBacklightEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1151,7 +1216,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsSwitchBacklightDelegate != null &&
-                        _SinkHelper.m_AnsSwitchBacklightDelegate.Equals(handler))
+                        _SinkHelper.m_AnsSwitchBacklightDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1166,12 +1231,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// If Advise throws, no helper for OnDigitalInput is kept and the subscription count stays
         /// the same.
         /// </summary>
-        public void add_OnDigitalInput(__BIOKSPdll_OnDigitalInputEventHandler handler)
+        public event __BIOKSPdll_OnDigitalInputEventHandler OnDigitalInput
+        {
+        add
         {
             lock (this)
             {
@@ -1181,7 +1249,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_OnDigitalInputDelegate = handler;
+                _SinkHelper.m_OnDigitalInputDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1189,7 +1257,7 @@ namespace prBIOKSPdll
         /// If this was the last subscription of any kind, the connection point is released and the
         /// next add looks it up again.
         /// </summary>
-        public void remove_OnDigitalInput(__BIOKSPdll_OnDigitalInputEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1200,7 +1268,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_OnDigitalInputDelegate != null &&
-                        _SinkHelper.m_OnDigitalInputDelegate.Equals(handler))
+                        _SinkHelper.m_OnDigitalInputDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1215,12 +1283,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// A null handler is still advised and counted for AnsGetStatusReader, and no remove call
         /// can find it again.
         /// </summary>
-        public void add_AnsGetStatusReader(__BIOKSPdll_AnsGetStatusReaderEventHandler handler)
+        public event __BIOKSPdll_AnsGetStatusReaderEventHandler AnsGetStatusReader
+        {
+        add
         {
             lock (this)
             {
@@ -1230,14 +1301,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsGetStatusReaderDelegate = handler;
+                _SinkHelper.m_AnsGetStatusReaderDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Called before any add, the null list makes this return at once.
         /// </summary>
-        public void remove_AnsGetStatusReader(__BIOKSPdll_AnsGetStatusReaderEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1248,7 +1319,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsGetStatusReaderDelegate != null &&
-                        _SinkHelper.m_AnsGetStatusReaderDelegate.Equals(handler))
+                        _SinkHelper.m_AnsGetStatusReaderDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1263,12 +1334,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Each AnsOpticBarrier subscription gets its own cookie, so it can be unadvised without
         /// touching other subscriptions.
         /// </summary>
-        public void add_AnsOpticBarrier(__BIOKSPdll_AnsOpticBarrierEventHandler handler)
+        public event __BIOKSPdll_AnsOpticBarrierEventHandler AnsOpticBarrier
+        {
+        add
         {
             lock (this)
             {
@@ -1278,7 +1352,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsOpticBarrierDelegate = handler;
+                _SinkHelper.m_AnsOpticBarrierDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1286,7 +1360,7 @@ namespace prBIOKSPdll
         /// Matching checks only the AnsOpticBarrier field, so the same handler registered for
         /// another event stays subscribed there.
         /// </summary>
-        public void remove_AnsOpticBarrier(__BIOKSPdll_AnsOpticBarrierEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1297,7 +1371,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsOpticBarrierDelegate != null &&
-                        _SinkHelper.m_AnsOpticBarrierDelegate.Equals(handler))
+                        _SinkHelper.m_AnsOpticBarrierDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1312,12 +1386,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsEnableOptBar subscriptions count toward the shared total that decides when the
         /// connection point is released.
         /// </summary>
-        public void add_AnsEnableOptBar(__BIOKSPdll_AnsEnableOptBarEventHandler handler)
+        public event __BIOKSPdll_AnsEnableOptBarEventHandler AnsEnableOptBar
+        {
+        add
         {
             lock (this)
             {
@@ -1327,7 +1404,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsEnableOptBarDelegate = handler;
+                _SinkHelper.m_AnsEnableOptBarDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1335,7 +1412,7 @@ namespace prBIOKSPdll
         /// While subscriptions to other events remain, removing the last AnsEnableOptBar handler
         /// leaves the connection point open.
         /// </summary>
-        public void remove_AnsEnableOptBar(__BIOKSPdll_AnsEnableOptBarEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1346,7 +1423,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsEnableOptBarDelegate != null &&
-                        _SinkHelper.m_AnsEnableOptBarDelegate.Equals(handler))
+                        _SinkHelper.m_AnsEnableOptBarDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1361,12 +1438,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each AnsDisableOptBar event.
         /// </summary>
-        public void add_AnsDisableOptBar(__BIOKSPdll_AnsDisableOptBarEventHandler handler)
+        public event __BIOKSPdll_AnsDisableOptBarEventHandler AnsDisableOptBar
+        {
+        add
         {
             lock (this)
             {
@@ -1376,7 +1456,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsDisableOptBarDelegate = handler;
+                _SinkHelper.m_AnsDisableOptBarDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1384,7 +1464,7 @@ namespace prBIOKSPdll
         /// Removing a handler that was never added for AnsDisableOptBar returns without changing
         /// anything.
         /// </summary>
-        public void remove_AnsDisableOptBar(__BIOKSPdll_AnsDisableOptBarEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1395,7 +1475,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsDisableOptBarDelegate != null &&
-                        _SinkHelper.m_AnsDisableOptBarDelegate.Equals(handler))
+                        _SinkHelper.m_AnsDisableOptBarDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1410,12 +1490,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// The first add of any kind, including AnsOutputUART, opens the shared connection point,
         /// and later adds reuse it.
         /// </summary>
-        public void add_AnsOutputUART(__BIOKSPdll_AnsOutputUARTEventHandler handler)
+        public event __BIOKSPdll_AnsOutputUARTEventHandler AnsOutputUART
+        {
+        add
         {
             lock (this)
             {
@@ -1425,7 +1508,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsOutputUARTDelegate = handler;
+                _SinkHelper.m_AnsOutputUARTDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1433,7 +1516,7 @@ namespace prBIOKSPdll
         /// Only one AnsOutputUART subscription is removed per call, so a handler added twice needs
         /// two calls.
         /// </summary>
-        public void remove_AnsOutputUART(__BIOKSPdll_AnsOutputUARTEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1444,7 +1527,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsOutputUARTDelegate != null &&
-                        _SinkHelper.m_AnsOutputUARTDelegate.Equals(handler))
+                        _SinkHelper.m_AnsOutputUARTDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1459,12 +1542,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// If Advise throws, no helper for AnsInputUART is kept and the subscription count stays
         /// the same.
         /// </summary>
-        public void add_AnsInputUART(__BIOKSPdll_AnsInputUARTEventHandler handler)
+        public event __BIOKSPdll_AnsInputUARTEventHandler AnsInputUART
+        {
+        add
         {
             lock (this)
             {
@@ -1474,7 +1560,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsInputUARTDelegate = handler;
+                _SinkHelper.m_AnsInputUARTDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1482,7 +1568,7 @@ namespace prBIOKSPdll
         /// If this was the last subscription of any kind, the connection point is released and the
         /// next add looks it up again.
         /// </summary>
-        public void remove_AnsInputUART(__BIOKSPdll_AnsInputUARTEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1493,7 +1579,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsInputUARTDelegate != null &&
-                        _SinkHelper.m_AnsInputUARTDelegate.Equals(handler))
+                        _SinkHelper.m_AnsInputUARTDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1508,12 +1594,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// A null handler is still advised and counted for AnsUserNum, and no remove call can find
         /// it again.
         /// </summary>
-        public void add_AnsUserNum(__BIOKSPdll_AnsUserNumEventHandler handler)
+        public event __BIOKSPdll_AnsUserNumEventHandler AnsUserNum
+        {
+        add
         {
             lock (this)
             {
@@ -1523,14 +1612,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsUserNumDelegate = handler;
+                _SinkHelper.m_AnsUserNumDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Called before any add, the null list makes this return at once.
         /// </summary>
-        public void remove_AnsUserNum(__BIOKSPdll_AnsUserNumEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1541,7 +1630,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsUserNumDelegate != null &&
-                        _SinkHelper.m_AnsUserNumDelegate.Equals(handler))
+                        _SinkHelper.m_AnsUserNumDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1556,12 +1645,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Each AnsUserGet subscription gets its own cookie, so it can be unadvised without
         /// touching other subscriptions.
         /// </summary>
-        public void add_AnsUserGet(__BIOKSPdll_AnsUserGetEventHandler handler)
+        public event __BIOKSPdll_AnsUserGetEventHandler AnsUserGet
+        {
+        add
         {
             lock (this)
             {
@@ -1571,7 +1663,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsUserGetDelegate = handler;
+                _SinkHelper.m_AnsUserGetDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1579,7 +1671,7 @@ namespace prBIOKSPdll
         /// Matching checks only the AnsUserGet field, so the same handler registered for another
         /// event stays subscribed there.
         /// </summary>
-        public void remove_AnsUserGet(__BIOKSPdll_AnsUserGetEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1590,7 +1682,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsUserGetDelegate != null &&
-                        _SinkHelper.m_AnsUserGetDelegate.Equals(handler))
+                        _SinkHelper.m_AnsUserGetDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1605,12 +1697,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsUserChk subscriptions count toward the shared total that decides when the connection
         /// point is released.
         /// </summary>
-        public void add_AnsUserChk(__BIOKSPdll_AnsUserChkEventHandler handler)
+        public event __BIOKSPdll_AnsUserChkEventHandler AnsUserChk
+        {
+        add
         {
             lock (this)
             {
@@ -1620,7 +1715,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsUserChkDelegate = handler;
+                _SinkHelper.m_AnsUserChkDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1628,7 +1723,7 @@ namespace prBIOKSPdll
         /// While subscriptions to other events remain, removing the last AnsUserChk handler leaves
         /// the connection point open.
         /// </summary>
-        public void remove_AnsUserChk(__BIOKSPdll_AnsUserChkEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1639,7 +1734,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsUserChkDelegate != null &&
-                        _SinkHelper.m_AnsUserChkDelegate.Equals(handler))
+                        _SinkHelper.m_AnsUserChkDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1654,12 +1749,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each AnsUserAdd event.
         /// </summary>
-        public void add_AnsUserAdd(__BIOKSPdll_AnsUserAddEventHandler handler)
+        public event __BIOKSPdll_AnsUserAddEventHandler AnsUserAdd
+        {
+        add
         {
             lock (this)
             {
@@ -1669,7 +1767,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsUserAddDelegate = handler;
+                _SinkHelper.m_AnsUserAddDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1677,7 +1775,7 @@ namespace prBIOKSPdll
         /// Removing a handler that was never added for AnsUserAdd returns without changing
         /// anything.
         /// </summary>
-        public void remove_AnsUserAdd(__BIOKSPdll_AnsUserAddEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1688,7 +1786,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsUserAddDelegate != null &&
-                        _SinkHelper.m_AnsUserAddDelegate.Equals(handler))
+                        _SinkHelper.m_AnsUserAddDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1703,12 +1801,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// The first add of any kind, including AnsUserDel, opens the shared connection point, and
         /// later adds reuse it.
         /// </summary>
-        public void add_AnsUserDel(__BIOKSPdll_AnsUserDelEventHandler handler)
+        public event __BIOKSPdll_AnsUserDelEventHandler AnsUserDel
+        {
+        add
         {
             lock (this)
             {
@@ -1718,7 +1819,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsUserDelDelegate = handler;
+                _SinkHelper.m_AnsUserDelDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1726,7 +1827,7 @@ namespace prBIOKSPdll
         /// Only one AnsUserDel subscription is removed per call, so a handler added twice needs two
         /// calls.
         /// </summary>
-        public void remove_AnsUserDel(__BIOKSPdll_AnsUserDelEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1737,7 +1838,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsUserDelDelegate != null &&
-                        _SinkHelper.m_AnsUserDelDelegate.Equals(handler))
+                        _SinkHelper.m_AnsUserDelDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1752,12 +1853,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsUserDelAll has its own delegate field, separate from AnsUserDel, so subscribing here
         /// does not subscribe to the other.
         /// </summary>
-        public void add_AnsUserDelAll(__BIOKSPdll_AnsUserDelAllEventHandler handler)
+        public event __BIOKSPdll_AnsUserDelAllEventHandler AnsUserDelAll
+        {
+        add
         {
             lock (this)
             {
@@ -1767,7 +1871,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsUserDelAllDelegate = handler;
+                _SinkHelper.m_AnsUserDelAllDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1775,7 +1879,7 @@ namespace prBIOKSPdll
         /// If this was the last subscription of any kind, the connection point is released and the
         /// next add looks it up again.
         /// </summary>
-        public void remove_AnsUserDelAll(__BIOKSPdll_AnsUserDelAllEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1786,7 +1890,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsUserDelAllDelegate != null &&
-                        _SinkHelper.m_AnsUserDelAllDelegate.Equals(handler))
+                        _SinkHelper.m_AnsUserDelAllDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1801,12 +1905,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// A null handler is still advised and counted for OnTrack, and no remove call can find it
         /// again.
         /// </summary>
-        public void add_OnTrack(__BIOKSPdll_OnTrackEventHandler handler)
+        public event __BIOKSPdll_OnTrackEventHandler OnTrack
+        {
+        add
         {
             lock (this)
             {
@@ -1816,14 +1923,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_OnTrackDelegate = handler;
+                _SinkHelper.m_OnTrackDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Called before any add, the null list makes this return at once.
         /// </summary>
-        public void remove_OnTrack(__BIOKSPdll_OnTrackEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1834,7 +1941,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_OnTrackDelegate != null &&
-                        _SinkHelper.m_OnTrackDelegate.Equals(handler))
+                        _SinkHelper.m_OnTrackDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1849,12 +1956,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Each OnKey subscription gets its own cookie, so it can be unadvised without touching
         /// other subscriptions.
         /// </summary>
-        public void add_OnKey(__BIOKSPdll_OnKeyEventHandler handler)
+        public event __BIOKSPdll_OnKeyEventHandler OnKey
+        {
+        add
         {
             lock (this)
             {
@@ -1864,7 +1974,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_OnKeyDelegate = handler;
+                _SinkHelper.m_OnKeyDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1872,7 +1982,7 @@ namespace prBIOKSPdll
         /// Matching checks only the OnKey field, so the same handler registered for another event
         /// stays subscribed there.
         /// </summary>
-        public void remove_OnKey(__BIOKSPdll_OnKeyEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1883,7 +1993,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_OnKeyDelegate != null &&
-                        _SinkHelper.m_OnKeyDelegate.Equals(handler))
+                        _SinkHelper.m_OnKeyDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1898,12 +2008,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsAutonomousIdentify subscriptions count toward the shared total that decides when the
         /// connection point is released.
         /// </summary>
-        public void add_AnsAutonomousIdentify(__BIOKSPdll_AnsAutonomousIdentifyEventHandler handler)
+        public event __BIOKSPdll_AnsAutonomousIdentifyEventHandler AnsAutonomousIdentify
+        {
+        add
         {
             lock (this)
             {
@@ -1913,7 +2026,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsAutonomousIdentifyDelegate = handler;
+                _SinkHelper.m_AnsAutonomousIdentifyDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1921,7 +2034,7 @@ namespace prBIOKSPdll
         /// While subscriptions to other events remain, removing the last AnsAutonomousIdentify
         /// handler leaves the connection point open.
         /// </summary>
-        public void remove_AnsAutonomousIdentify(__BIOKSPdll_AnsAutonomousIdentifyEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1932,7 +2045,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsAutonomousIdentifyDelegate != null &&
-                        _SinkHelper.m_AnsAutonomousIdentifyDelegate.Equals(handler))
+                        _SinkHelper.m_AnsAutonomousIdentifyDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1947,12 +2060,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsAutonomousIdentifyV2 has its own delegate field, separate from AnsAutonomousIdentify,
         /// so each must be subscribed on its own.
         /// </summary>
-        public void add_AnsAutonomousIdentifyV2(__BIOKSPdll_AnsAutonomousIdentifyV2EventHandler handler)
+        public event __BIOKSPdll_AnsAutonomousIdentifyV2EventHandler AnsAutonomousIdentifyV2
+        {
+        add
         {
             lock (this)
             {
@@ -1962,7 +2078,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsAutonomousIdentifyV2Delegate = handler;
+                _SinkHelper.m_AnsAutonomousIdentifyV2Delegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -1970,7 +2086,7 @@ namespace prBIOKSPdll
         /// Removing from AnsAutonomousIdentifyV2 never touches AnsAutonomousIdentify helpers,
         /// because only this field is compared.
         /// </summary>
-        public void remove_AnsAutonomousIdentifyV2(__BIOKSPdll_AnsAutonomousIdentifyV2EventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -1981,7 +2097,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsAutonomousIdentifyV2Delegate != null &&
-                        _SinkHelper.m_AnsAutonomousIdentifyV2Delegate.Equals(handler))
+                        _SinkHelper.m_AnsAutonomousIdentifyV2Delegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -1996,12 +2112,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each AnsLock event.
         /// </summary>
-        public void add_AnsLock(__BIOKSPdll_AnsLockEventHandler handler)
+        public event __BIOKSPdll_AnsLockEventHandler AnsLock
+        {
+        add
         {
             lock (this)
             {
@@ -2011,14 +2130,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsLockDelegate = handler;
+                _SinkHelper.m_AnsLockDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Removing a handler that was never added for AnsLock returns without changing anything.
         /// </summary>
-        public void remove_AnsLock(__BIOKSPdll_AnsLockEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2029,7 +2148,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsLockDelegate != null &&
-                        _SinkHelper.m_AnsLockDelegate.Equals(handler))
+                        _SinkHelper.m_AnsLockDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2044,12 +2163,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// The first add of any kind, including AnsOfflineMode, opens the shared connection point,
         /// and later adds reuse it.
         /// </summary>
-        public void add_AnsOfflineMode(__BIOKSPdll_AnsOfflineModeEventHandler handler)
+        public event __BIOKSPdll_AnsOfflineModeEventHandler AnsOfflineMode
+        {
+        add
         {
             lock (this)
             {
@@ -2059,7 +2181,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsOfflineModeDelegate = handler;
+                _SinkHelper.m_AnsOfflineModeDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2067,7 +2189,7 @@ namespace prBIOKSPdll
         /// Only one AnsOfflineMode subscription is removed per call, so a handler added twice needs
         /// two calls.
         /// </summary>
-        public void remove_AnsOfflineMode(__BIOKSPdll_AnsOfflineModeEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2078,7 +2200,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsOfflineModeDelegate != null &&
-                        _SinkHelper.m_AnsOfflineModeDelegate.Equals(handler))
+                        _SinkHelper.m_AnsOfflineModeDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2093,12 +2215,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// If Advise throws, no helper for AnsGetTALog1 is kept and the subscription count stays
         /// the same.
         /// </summary>
-        public void add_AnsGetTALog1(__BIOKSPdll_AnsGetTALog1EventHandler handler)
+        public event __BIOKSPdll_AnsGetTALog1EventHandler AnsGetTALog1
+        {
+        add
         {
             lock (this)
             {
@@ -2108,7 +2233,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsGetTALog1Delegate = handler;
+                _SinkHelper.m_AnsGetTALog1Delegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2116,7 +2241,7 @@ namespace prBIOKSPdll
         /// If this was the last subscription of any kind, the connection point is released and the
         /// next add looks it up again.
         /// </summary>
-        public void remove_AnsGetTALog1(__BIOKSPdll_AnsGetTALog1EventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2127,7 +2252,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsGetTALog1Delegate != null &&
-                        _SinkHelper.m_AnsGetTALog1Delegate.Equals(handler))
+                        _SinkHelper.m_AnsGetTALog1Delegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2142,12 +2267,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsGetTALog2 has its own delegate field, separate from AnsGetTALog1, so subscribing to
         /// one does not subscribe to the other.
         /// </summary>
-        public void add_AnsGetTALog2(__BIOKSPdll_AnsGetTALog2EventHandler handler)
+        public event __BIOKSPdll_AnsGetTALog2EventHandler AnsGetTALog2
+        {
+        add
         {
             lock (this)
             {
@@ -2157,14 +2285,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsGetTALog2Delegate = handler;
+                _SinkHelper.m_AnsGetTALog2Delegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Called before any add, the null list makes this return at once.
         /// </summary>
-        public void remove_AnsGetTALog2(__BIOKSPdll_AnsGetTALog2EventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2175,7 +2303,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsGetTALog2Delegate != null &&
-                        _SinkHelper.m_AnsGetTALog2Delegate.Equals(handler))
+                        _SinkHelper.m_AnsGetTALog2Delegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2190,12 +2318,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Each AnsGetTALogCount subscription gets its own cookie, so it can be unadvised without
         /// touching other subscriptions.
         /// </summary>
-        public void add_AnsGetTALogCount(__BIOKSPdll_AnsGetTALogCountEventHandler handler)
+        public event __BIOKSPdll_AnsGetTALogCountEventHandler AnsGetTALogCount
+        {
+        add
         {
             lock (this)
             {
@@ -2205,7 +2336,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsGetTALogCountDelegate = handler;
+                _SinkHelper.m_AnsGetTALogCountDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2213,7 +2344,7 @@ namespace prBIOKSPdll
         /// Matching checks only the AnsGetTALogCount field, so the same handler registered for
         /// another event stays subscribed there.
         /// </summary>
-        public void remove_AnsGetTALogCount(__BIOKSPdll_AnsGetTALogCountEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2224,7 +2355,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsGetTALogCountDelegate != null &&
-                        _SinkHelper.m_AnsGetTALogCountDelegate.Equals(handler))
+                        _SinkHelper.m_AnsGetTALogCountDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2239,12 +2370,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsDelAllTALog subscriptions count toward the shared total that decides when the
         /// connection point is released.
         /// </summary>
-        public void add_AnsDelAllTALog(__BIOKSPdll_AnsDelAllTALogEventHandler handler)
+        public event __BIOKSPdll_AnsDelAllTALogEventHandler AnsDelAllTALog
+        {
+        add
         {
             lock (this)
             {
@@ -2254,7 +2388,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsDelAllTALogDelegate = handler;
+                _SinkHelper.m_AnsDelAllTALogDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2262,7 +2396,7 @@ namespace prBIOKSPdll
         /// While subscriptions to other events remain, removing the last AnsDelAllTALog handler
         /// leaves the connection point open.
         /// </summary>
-        public void remove_AnsDelAllTALog(__BIOKSPdll_AnsDelAllTALogEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2273,7 +2407,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsDelAllTALogDelegate != null &&
-                        _SinkHelper.m_AnsDelAllTALogDelegate.Equals(handler))
+                        _SinkHelper.m_AnsDelAllTALogDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2288,12 +2422,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each IdentificationRequest event.
         /// </summary>
-        public void add_IdentificationRequest(__BIOKSPdll_IdentificationRequestEventHandler handler)
+        public event __BIOKSPdll_IdentificationRequestEventHandler IdentificationRequest
+        {
+        add
         {
             lock (this)
             {
@@ -2303,7 +2440,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_IdentificationRequestDelegate = handler;
+                _SinkHelper.m_IdentificationRequestDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2311,7 +2448,7 @@ namespace prBIOKSPdll
         /// Removing a handler that was never added for IdentificationRequest returns without
         /// changing anything.
         /// </summary>
-        public void remove_IdentificationRequest(__BIOKSPdll_IdentificationRequestEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2322,7 +2459,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_IdentificationRequestDelegate != null &&
-                        _SinkHelper.m_IdentificationRequestDelegate.Equals(handler))
+                        _SinkHelper.m_IdentificationRequestDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2337,12 +2474,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// IdentificationRequestV2 has its own delegate field, separate from IdentificationRequest,
         /// so each must be subscribed on its own.
         /// </summary>
-        public void add_IdentificationRequestV2(__BIOKSPdll_IdentificationRequestV2EventHandler handler)
+        public event __BIOKSPdll_IdentificationRequestV2EventHandler IdentificationRequestV2
+        {
+        add
         {
             lock (this)
             {
@@ -2352,7 +2492,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_IdentificationRequestV2Delegate = handler;
+                _SinkHelper.m_IdentificationRequestV2Delegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2360,7 +2500,7 @@ namespace prBIOKSPdll
         /// Only one IdentificationRequestV2 subscription is removed per call, so a handler added
         /// twice needs two calls.
         /// </summary>
-        public void remove_IdentificationRequestV2(__BIOKSPdll_IdentificationRequestV2EventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2371,7 +2511,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_IdentificationRequestV2Delegate != null &&
-                        _SinkHelper.m_IdentificationRequestV2Delegate.Equals(handler))
+                        _SinkHelper.m_IdentificationRequestV2Delegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2386,12 +2526,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// If Advise throws, no helper for AnsGetCrashInfo is kept and the subscription count stays
         /// the same.
         /// </summary>
-        public void add_AnsGetCrashInfo(__BIOKSPdll_AnsGetCrashInfoEventHandler handler)
+        public event __BIOKSPdll_AnsGetCrashInfoEventHandler AnsGetCrashInfo
+        {
+        add
         {
             lock (this)
             {
@@ -2401,7 +2544,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsGetCrashInfoDelegate = handler;
+                _SinkHelper.m_AnsGetCrashInfoDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2409,7 +2552,7 @@ namespace prBIOKSPdll
         /// If this was the last subscription of any kind, the connection point is released and the
         /// next add looks it up again.
         /// </summary>
-        public void remove_AnsGetCrashInfo(__BIOKSPdll_AnsGetCrashInfoEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2420,7 +2563,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsGetCrashInfoDelegate != null &&
-                        _SinkHelper.m_AnsGetCrashInfoDelegate.Equals(handler))
+                        _SinkHelper.m_AnsGetCrashInfoDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2435,12 +2578,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// A null handler is still advised and counted for AnsClearCrashInfo, and no remove call
         /// can find it again.
         /// </summary>
-        public void add_AnsClearCrashInfo(__BIOKSPdll_AnsClearCrashInfoEventHandler handler)
+        public event __BIOKSPdll_AnsClearCrashInfoEventHandler AnsClearCrashInfo
+        {
+        add
         {
             lock (this)
             {
@@ -2450,14 +2596,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsClearCrashInfoDelegate = handler;
+                _SinkHelper.m_AnsClearCrashInfoDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Called before any add, the null list makes this return at once.
         /// </summary>
-        public void remove_AnsClearCrashInfo(__BIOKSPdll_AnsClearCrashInfoEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2468,7 +2614,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsClearCrashInfoDelegate != null &&
-                        _SinkHelper.m_AnsClearCrashInfoDelegate.Equals(handler))
+                        _SinkHelper.m_AnsClearCrashInfoDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2483,12 +2629,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Each OnCrashInfo subscription gets its own cookie, so it can be unadvised without
         /// touching other subscriptions.
         /// </summary>
-        public void add_OnCrashInfo(__BIOKSPdll_OnCrashInfoEventHandler handler)
+        public event __BIOKSPdll_OnCrashInfoEventHandler OnCrashInfo
+        {
+        add
         {
             lock (this)
             {
@@ -2498,7 +2647,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_OnCrashInfoDelegate = handler;
+                _SinkHelper.m_OnCrashInfoDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2506,7 +2655,7 @@ namespace prBIOKSPdll
         /// Matching checks only the OnCrashInfo field, so the same handler registered for another
         /// event stays subscribed there.
         /// </summary>
-        public void remove_OnCrashInfo(__BIOKSPdll_OnCrashInfoEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2517,7 +2666,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_OnCrashInfoDelegate != null &&
-                        _SinkHelper.m_OnCrashInfoDelegate.Equals(handler))
+                        _SinkHelper.m_OnCrashInfoDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2532,12 +2681,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// AnsSendGCR subscriptions count toward the shared total that decides when the connection
         /// point is released.
         /// </summary>
-        public void add_AnsSendGCR(__BIOKSPdll_AnsSendGCREventHandler handler)
+        public event __BIOKSPdll_AnsSendGCREventHandler AnsSendGCR
+        {
+        add
         {
             lock (this)
             {
@@ -2547,7 +2699,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsSendGCRDelegate = handler;
+                _SinkHelper.m_AnsSendGCRDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2555,7 +2707,7 @@ namespace prBIOKSPdll
         /// While subscriptions to other events remain, removing the last AnsSendGCR handler leaves
         /// the connection point open.
         /// </summary>
-        public void remove_AnsSendGCR(__BIOKSPdll_AnsSendGCREventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2566,7 +2718,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsSendGCRDelegate != null &&
-                        _SinkHelper.m_AnsSendGCRDelegate.Equals(handler))
+                        _SinkHelper.m_AnsSendGCRDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2581,12 +2733,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each AnsSendTrama event.
         /// </summary>
-        public void add_AnsSendTrama(__BIOKSPdll_AnsSendTramaEventHandler handler)
+        public event __BIOKSPdll_AnsSendTramaEventHandler AnsSendTrama
+        {
+        add
         {
             lock (this)
             {
@@ -2596,7 +2751,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_AnsSendTramaDelegate = handler;
+                _SinkHelper.m_AnsSendTramaDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2604,7 +2759,7 @@ namespace prBIOKSPdll
         /// Removing a handler that was never added for AnsSendTrama returns without changing
         /// anything.
         /// </summary>
-        public void remove_AnsSendTrama(__BIOKSPdll_AnsSendTramaEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2615,7 +2770,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_AnsSendTramaDelegate != null &&
-                        _SinkHelper.m_AnsSendTramaDelegate.Equals(handler))
+                        _SinkHelper.m_AnsSendTramaDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2630,12 +2785,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// The first add of any kind, including OnFrameDelay, opens the shared connection point,
         /// and later adds reuse it.
         /// </summary>
-        public void add_OnFrameDelay(__BIOKSPdll_OnFrameDelayEventHandler handler)
+        public event __BIOKSPdll_OnFrameDelayEventHandler OnFrameDelay
+        {
+        add
         {
             lock (this)
             {
@@ -2645,7 +2803,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_OnFrameDelayDelegate = handler;
+                _SinkHelper.m_OnFrameDelayDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2653,7 +2811,7 @@ namespace prBIOKSPdll
         /// Only one OnFrameDelay subscription is removed per call, so a handler added twice needs
         /// two calls.
         /// </summary>
-        public void remove_OnFrameDelay(__BIOKSPdll_OnFrameDelayEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2664,7 +2822,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_OnFrameDelayDelegate != null &&
-                        _SinkHelper.m_OnFrameDelayDelegate.Equals(handler))
+                        _SinkHelper.m_OnFrameDelayDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2679,12 +2837,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// If Advise throws, no helper for OnFrameError is kept and the subscription count stays
         /// the same.
         /// </summary>
-        public void add_OnFrameError(__BIOKSPdll_OnFrameErrorEventHandler handler)
+        public event __BIOKSPdll_OnFrameErrorEventHandler OnFrameError
+        {
+        add
         {
             lock (this)
             {
@@ -2694,7 +2855,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_OnFrameErrorDelegate = handler;
+                _SinkHelper.m_OnFrameErrorDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2702,7 +2863,7 @@ namespace prBIOKSPdll
         /// If this was the last subscription of any kind, the connection point is released and the
         /// next add looks it up again.
         /// </summary>
-        public void remove_OnFrameError(__BIOKSPdll_OnFrameErrorEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2713,7 +2874,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_OnFrameErrorDelegate != null &&
-                        _SinkHelper.m_OnFrameErrorDelegate.Equals(handler))
+                        _SinkHelper.m_OnFrameErrorDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2728,12 +2889,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// A null handler is still advised and counted for OnInstructionError, and no remove call
         /// can find it again.
         /// </summary>
-        public void add_OnInstructionError(__BIOKSPdll_OnInstructionErrorEventHandler handler)
+        public event __BIOKSPdll_OnInstructionErrorEventHandler OnInstructionError
+        {
+        add
         {
             lock (this)
             {
@@ -2743,14 +2907,14 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_OnInstructionErrorDelegate = handler;
+                _SinkHelper.m_OnInstructionErrorDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
         /// <summary>
         /// Called before any add, the null list makes this return at once.
         /// </summary>
-        public void remove_OnInstructionError(__BIOKSPdll_OnInstructionErrorEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2761,7 +2925,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_OnInstructionErrorDelegate != null &&
-                        _SinkHelper.m_OnInstructionErrorDelegate.Equals(handler))
+                        _SinkHelper.m_OnInstructionErrorDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2776,12 +2940,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Each NodeConnected subscription gets its own cookie, so it can be unadvised without
         /// touching other subscriptions.
         /// </summary>
-        public void add_NodeConnected(__BIOKSPdll_NodeConnectedEventHandler handler)
+        public event __BIOKSPdll_NodeConnectedEventHandler NodeConnected
+        {
+        add
         {
             lock (this)
             {
@@ -2791,7 +2958,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_NodeConnectedDelegate = handler;
+                _SinkHelper.m_NodeConnectedDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2799,7 +2966,7 @@ namespace prBIOKSPdll
         /// Matching checks only the NodeConnected field, so the same handler registered for
         /// NodeDisconnected or NodeTimeOut stays subscribed there.
         /// </summary>
-        public void remove_NodeConnected(__BIOKSPdll_NodeConnectedEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2810,7 +2977,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_NodeConnectedDelegate != null &&
-                        _SinkHelper.m_NodeConnectedDelegate.Equals(handler))
+                        _SinkHelper.m_NodeConnectedDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2825,12 +2992,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// NodeDisconnected subscriptions count toward the shared total that decides when the
         /// connection point is released.
         /// </summary>
-        public void add_NodeDisconnected(__BIOKSPdll_NodeDisconnectedEventHandler handler)
+        public event __BIOKSPdll_NodeDisconnectedEventHandler NodeDisconnected
+        {
+        add
         {
             lock (this)
             {
@@ -2840,7 +3010,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_NodeDisconnectedDelegate = handler;
+                _SinkHelper.m_NodeDisconnectedDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2848,7 +3018,7 @@ namespace prBIOKSPdll
         /// While subscriptions to other events remain, removing the last NodeDisconnected handler
         /// leaves the connection point open.
         /// </summary>
-        public void remove_NodeDisconnected(__BIOKSPdll_NodeDisconnectedEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2859,7 +3029,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_NodeDisconnectedDelegate != null &&
-                        _SinkHelper.m_NodeDisconnectedDelegate.Equals(handler))
+                        _SinkHelper.m_NodeDisconnectedDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2874,12 +3044,15 @@ namespace prBIOKSPdll
                 }
             }
         }
+        }
 
         /// <summary>
         /// Adding the same handler twice advises two helpers, so that handler then runs twice for
         /// each NodeTimeOut event.
         /// </summary>
-        public void add_NodeTimeOut(__BIOKSPdll_NodeTimeOutEventHandler handler)
+        public event __BIOKSPdll_NodeTimeOutEventHandler NodeTimeOut
+        {
+        add
         {
             lock (this)
             {
@@ -2889,7 +3062,7 @@ namespace prBIOKSPdll
                 int _dwCookie = 0;
                 this.m_ConnectionPoint.Advise(_SinkHelper, out _dwCookie);
                 _SinkHelper.m_dwCookie = _dwCookie;
-                _SinkHelper.m_NodeTimeOutDelegate = handler;
+                _SinkHelper.m_NodeTimeOutDelegate = value;
                 this.m_aEventSinkHelpers.Add(_SinkHelper);
             }
         }
@@ -2897,7 +3070,7 @@ namespace prBIOKSPdll
         /// Removing a handler that was never added for NodeTimeOut returns without changing
         /// anything.
         /// </summary>
-        public void remove_NodeTimeOut(__BIOKSPdll_NodeTimeOutEventHandler handler)
+        remove
         {
             lock (this)
             {
@@ -2908,7 +3081,7 @@ namespace prBIOKSPdll
                 {
                     __BIOKSPdll_SinkHelper _SinkHelper = (__BIOKSPdll_SinkHelper)this.m_aEventSinkHelpers[_index];
                     if (_SinkHelper.m_NodeTimeOutDelegate != null &&
-                        _SinkHelper.m_NodeTimeOutDelegate.Equals(handler))
+                        _SinkHelper.m_NodeTimeOutDelegate.Equals(value))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(_index);
                         m_ConnectionPoint.Unadvise(_SinkHelper.m_dwCookie);
@@ -2922,6 +3095,7 @@ namespace prBIOKSPdll
                     }
                 }
             }
+        }
         }
 
         /// <summary>

@@ -11,7 +11,8 @@ namespace Shared.AccessControl.Interfaces.CitizenCard
         public int ReaderNumber { get; set; }
 
         /// <summary>
-        /// 0 card removed, 1 card inserted, 2 card read, 3 card removed after a read.
+        /// 0 card removed, 1 card inserted; in access-control mode 2 card read (with TaxNumber) and 3
+        /// card removed.
         /// </summary>
         public int ReaderState { get; set; }
 
