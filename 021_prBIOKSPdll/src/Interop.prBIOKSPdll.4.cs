@@ -124,9 +124,6 @@ namespace prBIOKSPdll
     public delegate void __BIOKSPdll_AnsSwitchDigitalOutputEventHandler(ref byte uiAppId, ref byte uiNodeId);
 
     [System.Runtime.InteropServices.ComVisible(false)]
-    public delegate void __BIOKSPdll_AnsSwitchRelayEventHandler(ref byte uiAppId, ref byte uiNodeId);
-
-    [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void __BIOKSPdll_AnsTestNodeLinkEventHandler(ref byte uiAppId, ref byte uiNodeId);
 
     [System.Runtime.InteropServices.ComVisible(false)]
@@ -180,9 +177,6 @@ namespace prBIOKSPdll
 
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void __BIOKSPdll_OnStatusDigitalOutputEventHandler(ref byte uiAppId, ref byte uiNodeId, ref byte NumOut, ref byte Status);
-
-    [System.Runtime.InteropServices.ComVisible(false)]
-    public delegate void __BIOKSPdll_OnStatusRelayEventHandler(ref byte uiAppId, ref byte uiNodeId, ref byte NumRelay, ref byte Status);
 
     /// <summary>
     /// This is the only event with no parameters. It cannot name the application or node it
