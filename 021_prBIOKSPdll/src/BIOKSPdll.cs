@@ -163,4 +163,13 @@ namespace prBIOKSPdll
 
     [ComVisible(false)]
     public delegate void __BIOKSPdll_AnsSendGCREventHandler(ref byte uiAppId, ref byte uiNodeId, ref string sGCR, ref string sETB);
+
+    [ComVisible(false)]
+    public delegate void __BIOKSPdll_AnsInputUARTEventHandler(ref byte uiAppId, ref byte uiNodeId, ref byte NumUART, ref string Ins, ref string Data);
+
+    [ComVisible(false)]
+    public delegate void __BIOKSPdll_OnKeyEventHandler(ref byte uiAppId, ref byte uiNodeId, ref string Key);
+
+    [ComVisible(false)]
+    public delegate void __BIOKSPdll_OnTrackEventHandler(ref byte uiAppId, ref byte uiNodeId, ref string Track);
 }

@@ -124,6 +124,9 @@ namespace prBIOKSPdll
     public delegate void __BIOKSPdll_AnsSwitchDigitalOutputEventHandler(ref byte uiAppId, ref byte uiNodeId);
 
     [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void __BIOKSPdll_AnsSwitchRelayEventHandler(ref byte uiAppId, ref byte uiNodeId);
+
+    [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void __BIOKSPdll_AnsTestNodeLinkEventHandler(ref byte uiAppId, ref byte uiNodeId);
 
     [System.Runtime.InteropServices.ComVisible(false)]
@@ -177,6 +180,9 @@ namespace prBIOKSPdll
 
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void __BIOKSPdll_OnStatusDigitalOutputEventHandler(ref byte uiAppId, ref byte uiNodeId, ref byte NumOut, ref byte Status);
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void __BIOKSPdll_OnStatusRelayEventHandler(ref byte uiAppId, ref byte uiNodeId, ref byte NumRelay, ref byte Status);
 
     /// <summary>
     /// This is the only event with no parameters. It cannot name the application or node it

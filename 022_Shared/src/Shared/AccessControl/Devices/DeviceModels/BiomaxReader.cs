@@ -26,6 +26,47 @@ namespace Shared.AccessControl.Devices.DeviceModels {
 
         #region Methods
         /// <summary>
+        /// Opens the terminal at the device's IPV4 (one BIOKSPdll per address, shared by its
+        /// nodes), wires the terminal's events to this class's handlers and registers the device
+        /// as a node on port device.port. The parameters ACRMODE and HEXDECMODE switch on the
+        /// identifier conversions.
+        /// </summary>
+        public bool OpenReader(IDevice device, Dictionary<int, string> configuration) {
+            LstConfigurations = configuration ?? LstConfigurations;
+            try {
+                BioKSPDevice _BioKSP = FindReader(device.IPV4);
+                if (_BioKSP == null) {
+                    BIOKSPdll _BioDevice = new BIOKSPdll();
+                    byte _Error = _BioDevice.OpenPortTCP(device.IPV4);
+                    if (_Error != 0) {
+                        MakeError(_Error, "OpenPortTCP");
+                        return false;
+                    }
+                    _BioDevice.AnsSwitchRelay += BIODevice_AnsSwitchRelay;
+                    _BioDevice.OnStatusRelay += BIODevice_OnStatusRelay;
+                    _BioDevice.OnKey += BIODevice_OnKey;
+                    _BioDevice.AnsInputUART += ReadersBiomax_AnsInputUART;
+                    _BioDevice.OnTrack += ReadersBiomax_OnTrack;
+                    _BioKSP = new BioKSPDevice() { DeviceID = device.id, IPAddress = device.IPV4, BIONode = new List<BioKSPNode>(), LstDevices = new List<Device>(), BIODevice = _BioDevice };
+                    _lstBioKSP.Add(_BioKSP);
+                }
+                string _parameters = (device.parameters ?? string.Empty).ToUpper();
+                _BioKSP.BIONode.Add(new BioKSPNode() {
+                    deviceID = device.id,
+                    reader = device.port,
+                    acronymModeEnabled = _parameters.Contains(ACRONYM_MODE),
+                    hexToDecEnabled = _parameters.Contains(HEXDEC_MODE)
+                });
+                _BioKSP.LstDevices.Add((Device)device);
+            }
+            catch (Exception e) {
+                this.EventLogWriter("Biomax-2 (OpenReader) ex: " + e.Message, true);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Opening type 'A' switches the relay on, 'F' switches it off, and 'T' fires a timed
         /// pulse. Any other type sends nothing and returns true. Most failures are swallowed and
         /// also return true; false comes back only from a library exception or a nonzero final
