@@ -149,6 +149,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Innux
                 // Case is kept, so "04:A1-b2" becomes "04A1b2".
                 string uid = removeNonHexCharacters(value);
                 EventLogWriter("INNUX TURNSTYLE Leitura de ( " + deviceID + " ) valor normalizado ( " + uid + " )", true);
+                AccessControl.LstReadings.Add(new Reading() { Id = transactionId, Date = DateTime.Now, DeviceId = deviceID, Identifier = uid, Processed = false });
             }
             else
             {

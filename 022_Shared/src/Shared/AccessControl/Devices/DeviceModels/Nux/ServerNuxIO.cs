@@ -134,6 +134,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
                 string normalizedValue = removeNonHexCharacters(value);
 
                 this.EventLogWriter("INNUX TURNLINE Leitura de ( " + ((int)readerID).ToString() + " ) valor normalizado ( " + normalizedValue + " )", success: true);
+                AccessControl.LstReadings.Add(new Reading() { Id = Guid.NewGuid(), Date = DateTime.Now, DeviceId = readerID, Identifier = normalizedValue, Processed = false });
             }
         }
 
