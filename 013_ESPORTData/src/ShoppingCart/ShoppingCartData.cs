@@ -16,9 +16,9 @@ namespace ESPORT.Data.ShoppingCart
     public class ShoppingCartResponse : BaseResponse
     {
         /// <summary>
-        /// Contracts.ShoppingCart is qualified because this namespace bears the same name.
+        /// ESPORT.Contracts.ShoppingCart is qualified because this namespace bears the same name.
         /// </summary>
-        public Contracts.ShoppingCart ShoppingCart { get; set; }
+        public ESPORT.Contracts.ShoppingCart ShoppingCart { get; set; }
 
      }
 }

@@ -16,6 +16,6 @@ namespace ESPORT.Data.Staff
         /// <summary>
         /// The fully qualified name avoids a clash with this namespace.
         /// </summary>
-        public IEnumerable<Contracts.Staff> Staff { get; set; }
+        public IEnumerable<ESPORT.Contracts.Staff> Staff { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts {
+namespace ESPORT.Contracts {
     /// <summary>
     /// The Get flags pick which counts are produced. Hour is a non-nullable int, so an omitted
     /// value is zero.

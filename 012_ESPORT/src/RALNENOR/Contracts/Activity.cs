@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using static RALNENOR.Enums.BusinessEnums;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// Service

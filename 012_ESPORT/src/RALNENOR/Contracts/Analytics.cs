@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// Campaign and source data that travels with a sign-up. Every field is optional text.

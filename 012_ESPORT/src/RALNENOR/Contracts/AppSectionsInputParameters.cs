@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts {
+namespace ESPORT.Contracts {
     /// <summary>
     /// IncludeImages defaults to true, so images come back unless the caller sends false.
     /// </summary>

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// ExpiresOn is a string, so the consumer has to parse the expiry.

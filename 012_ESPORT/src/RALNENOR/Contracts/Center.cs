@@ -1,6 +1,7 @@
+using System;
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// Center data
@@ -151,5 +152,17 @@ namespace RALNENOR.Contracts
         /// </summary>
         [DataMember]
         public int ClosingHour { get; set; }
+
+        [DataMember]
+        public DateTime StartDate { get; set; }
+
+        [DataMember]
+        public DateTime EndDate { get; set; }
+
+        /// <summary>
+        /// This has no DataMember, so the logo is never serialized and arrives as null on the
+        /// receiving side.
+        /// </summary>
+        public byte[] Logo { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 using System.IO;
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// Document Stream

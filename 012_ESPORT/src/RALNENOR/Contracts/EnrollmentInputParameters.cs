@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// Nullable ids and flags mean "not given". RenewFrom is a real DateTime, while Date stays a

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// A null ProjectId means no project was chosen. Date is text parsed elsewhere.

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// A null IndId means the request does not name an individual, which is the case

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// Source follows a "source-imgid" format, and 's' is applied when no source is given. For

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     [DataContract]
     public class IndicatorsInputParameters : GeneralInputParameters

@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.Serialization;
-using RALNENOR.Enums;
+using ESPORT.Enums;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// Value is a decimal to keep currency amounts exact. Booleans default to false when omitted,

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
-using RALNENOR.Enums;
+using ESPORT.Enums;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// GetAll is a plain bool, so an omitted value means false.

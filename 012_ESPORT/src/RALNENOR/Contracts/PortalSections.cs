@@ -1,9 +1,9 @@
-using RALNENOR.Enums;
+using ESPORT.Enums;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts {
+namespace ESPORT.Contracts {
 	/// <summary>
 	/// With no Order set on the members, DataContractSerializer writes them alphabetically, not in
 	/// the order declared. Adding a member never needs reordering.

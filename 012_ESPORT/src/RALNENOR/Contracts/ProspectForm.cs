@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using RALNENOR.Enums;
+using ESPORT.Enums;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// Sign-up form for a prospect. Each field comes as a trio of value, visible flag and required

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts {
+namespace ESPORT.Contracts {
     /// <summary>
     /// A null RcId means no card id was given.
     /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// A null Date means no date was supplied.

@@ -1,9 +1,9 @@
-using RALNENOR.Enums;
+using ESPORT.Enums;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
 	/// <summary>
 	/// Only members marked [DataMember] go on the wire. Each member's wire name is its property

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace RALNENOR.Contracts {
+namespace ESPORT.Contracts {
     /// <summary>
     /// All fields are strings, including the dates, so validation happens in the consumer.
     /// </summary>

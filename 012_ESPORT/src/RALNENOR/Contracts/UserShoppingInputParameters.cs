@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
-using RALNENOR.Enums;
+using ESPORT.Enums;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// A null Status leaves the shopping status unset, unlike a non-nullable enum.
