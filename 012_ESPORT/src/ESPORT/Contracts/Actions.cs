@@ -35,6 +35,10 @@ namespace ESPORT.Contracts {
         Portal = 1,
 
         ResetPassword = 2,
+
+        Site = Portal,
+
+        ResetPwd = ResetPassword,
     }
 
     /// <summary>
@@ -50,7 +54,17 @@ namespace ESPORT.Contracts {
         
         UPDATE=2,
 
-        DELETE=3
+        DELETE=3,
+
+        Read = READ,
+
+        Insert = CREATE,
+
+        Delete = DELETE,
+
+        List = READ,
+
+        PreenxerCamposEPedido = 4
     }
 
     /// <summary>
@@ -103,9 +117,19 @@ namespace ESPORT.Contracts {
         EmailOrVAT = 12,
 
         /// <summary>
-        /// Numbers 0 to 13 are in use; add new entries after the last one.
+        /// Numbers 0 to 18 are in use; add new entries after the last one.
         /// </summary>
-        ExternalSource =13
+        ExternalSource =13,
+
+        VatForMember = 14,
+
+        VatForRegister = 15,
+
+        VatOrEmailForRegister = 16,
+
+        CardForRegister = 17,
+
+        VatForPartnerForRegister = 18
     }
 
     /// <summary>
@@ -123,7 +147,13 @@ namespace ESPORT.Contracts {
 
         UpdateData = 3,
 
-        AnonymousUser = 4
+        AnonymousUser = 4,
+
+        NewMemberForRegister = 5,
+
+        NewMemberForRegisterWithoutEmail = 6,
+
+        NoMemberForPartner = 7
     }
 
     /// <summary>
@@ -153,7 +183,23 @@ namespace ESPORT.Contracts {
         
         PreRegistered = 9,
         
-        Anonymous = 10
+        Anonymous = 10,
+
+        NIF = 11,
+
+        NIFEmlOrPhoneInvalid = 12,
+
+        NIFWithValidEmailOrPhone = 13,
+
+        ActiveUserWithEmail = 14,
+
+        NIFWithVCSet = 15,
+
+        NIFWithVCConfirmed = 16,
+
+        NifCodeWrong = 17,
+
+        Partner = 18
     }
 
     /// <summary>
@@ -166,6 +212,10 @@ namespace ESPORT.Contracts {
         /// </summary>
         QRCode = 0,
 
-        SecurityCode = 1
+        SecurityCode = 1,
+
+        Ticket = 2,
+
+        NIP = 3
     }
 }
