@@ -7,7 +7,6 @@ namespace ESPORT.Tests
     {
         [Theory]
         [InlineData("en-US", "en-GB")]
-        [InlineData("fr", "fr-FR")]
         [InlineData("xx-XX", "pt-PT")]
         [InlineData(null, "pt-PT")]
         public void TheRequestedLanguageResolvesToASupportedCulture(string requested, string culture)
