@@ -9,7 +9,7 @@ using ESPORT.Contracts;
 using Shared.Utils.Utilities;
 using Shared.Utils.Interfaces;
 using Shared.Utils.Extensions;
-using Utilities.CacheHelper;
+using static Shared.Utils.Utilities.CacheHelper;
 
 
 namespace ESPORT.BLLv3

@@ -1,12 +1,6 @@
-using ESPORT.BLL.AccessControl;
-using Shared.Utils.Logging;
-using ESPORT.BLL.Internal;
-using ESPORT.BLL.Shop;
 using ESPORT.Contracts;
-using ESPORT.Contracts.ContractService;
 using ESPORT.DataModel;
 using ESPORT.Enums;
-using ESPORT.Interfaces.BLLInterfaces;
 using ESPORT.Resources;
 using eCom.Contracts;
 using eCom.Interfaces.BLLInterfaces;
@@ -17,13 +11,9 @@ using System.ServiceModel.Web;
 using System.Web;
 
 using System.Net;
-using ESPORT.BLL.Notificacoes;
 
 using static eCom.Interfaces.BLLInterfaces.IPagamentos;
-using ESPORT.BLL.Utilities;
 using System.Linq.Expressions;
-using ESPORT.BLL.ParametrosGlobais;
-using ESPORT.Interfaces.BLLInterfaces.ValidationTypes;
 
 namespace ESPORT.BLLv3.AccessControl
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
-using ESPORT.Resources.ShareResources;
 using Newtonsoft.Json.Linq;
 using Shared.AccessControl.Devices;
 using Shared.Utils.Utilities;

@@ -1,5 +1,4 @@
 using ESPORT.Contracts;
-using ESPORT.Contracts.SpoEspera;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Resources;

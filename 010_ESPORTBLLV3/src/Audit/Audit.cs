@@ -4,7 +4,6 @@ using System.Net.Mail;
 
 using ESPORT.DataModel;
 using System.Data.Entity.Validation;
-using ESPORT.Utilities;
 using ESPORT.Contracts;
 
 namespace ESPORT.BLLv3.Audit

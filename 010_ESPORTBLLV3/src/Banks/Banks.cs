@@ -4,8 +4,6 @@ using System.Linq;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using System.Data.Entity.Validation;
-using ESPORT.Contracts.BusinessInterface;
-using ESPORT.Utilities;
 using ESPORT.Resources;
 
 namespace ESPORT.BLLv3.Banks

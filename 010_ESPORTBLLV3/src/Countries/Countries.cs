@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using ESPORT.Utils;
 
 namespace ESPORT.BLLv3.Countries
 {

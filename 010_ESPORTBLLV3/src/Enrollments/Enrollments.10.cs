@@ -1,47 +1,11 @@
 using ESPORT.Attributes;
-using ESPORT.BLLv3.AcessControl;
-using ESPORT.BLLv3.Buildings;
-using ESPORT.BLLv3.Checkin;
-using ESPORT.BLLv3.Clients;
-using ESPORT.BLLv3.Configs;
-using ESPORT.BLLv3.CulturalActivities;
-using ESPORT.BLLv3.EWPs;
-using ESPORT.BLLv3.Evaluations;
-using ESPORT.BLLv3.Formations;
-using ESPORT.BLLv3.HelpCenter;
-using ESPORT.BLLv3.HiPay;
 using ESPORT.BLLv3.Integration;
-using ESPORT.BLLv3.Integration.EwpSignature;
-using ESPORT.BLLv3.Jobs;
-using ESPORT.BLLv3.Logs;
-using ESPORT.BLLv3.Notifications;
-using ESPORT.BLLv3.Occurrences;
-using ESPORT.BLLv3.Printing;
-using ESPORT.BLLv3.Reports;
-using ESPORT.BLLv3.Sports;
-using ESPORT.BLLv3.StudentNumberGenerator;
-using ESPORT.BLLv3.StudyCycles;
-using ESPORT.BLLv3.Taxes;
-using ESPORT.BLLv3.Taxes2;
-using ESPORT.BLLv3.Taxes3;
-using ESPORT.BLLv3.TimeTables;
-using ESPORT.Contracts.WebServiceRepository;
-using ESPORT.Contracts.WebServiceRepository.Enrollments;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
-using ESPORT.Resources.CulturalActivities;
-using ESPORT.Resources.Enrollments;
-using ESPORT.Resources.Occurrences;
-using ESPORT.Resources.Taxes;
-using ESPORT.Resources.Taxes3;
-using ESPORT.COM.Shared;
 using Shared.Integration;
 using Shared.Licenciamento.CPATV1.Hash256;
-using Shared.Pagamentos.EasyPay.Interfaces;
 using Shared.Pagamentos.PagamentosInterfaces;
-using Shared.Printing.EPrint.Document.RawCodes;
-using Shared.Printing.EPrint.Document.Support;
 using Shared.Printing.EPrint.Interfaces;
 using Shared.SSO.SSOInterfaces;
 using Shared.Utils.Extensions;
@@ -53,12 +17,11 @@ using System.Data.Entity;
 using System.Transactions;
 using ESPORT.Data;
 using System.Data.Entity.Core.Objects;
-using ESPORT.BLLv3.Exceptions;
 using ESPORT.BLL;
 
 namespace ESPORT.BLLv3.Enrollments
 {
-    public class Enrollments : BaseManager
+    public partial class Enrollments : BaseManager
     {
         #region SetSuspensionEnrollment
         private static bool SetSuspensionEnrollment(ESDataModel db, EnrollementData data, spoinscricoes inscription, spotsuspensoes suspension, sposuspensoes newSuspension, ref int nPeriods, bool automaticProcess = false)

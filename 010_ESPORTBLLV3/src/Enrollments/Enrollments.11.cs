@@ -1,4 +1,3 @@
-using ESPORT.BLLv3.ClientDebts;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using ESPORT.BLL;
 using ESPORT.DataModel;
 using ESPORT.Contracts;
-using ESPORT.Contracts.Rss;
-using ESPORT.Data.Repositories.EnumTipos;
 using ESPORT.Resources;
 using Shared.Utils.Extensions;
 using System.Web.Script.Serialization;
@@ -12,7 +10,7 @@ using ESPORT.Interfaces;
 
 namespace ESPORT.BLLv3.Enrollments
 {
-    public class Enrollments : BaseManager
+    public partial class Enrollments : BaseManager
     {
         public bool IsEnrollmentRenewable(spoinscricoes ins)
         {

@@ -1,11 +1,5 @@
 using ESPORT.BLL;
-using ESPORT.BLLv3.ETickets;
-using ESPORT.BLLv3.Mails;
 using ESPORT.Contracts;
-using ESPORT.Contracts.DataContracts.Devices;
-using ESPORT.Contracts.DataContracts.Linkcode;
-using ESPORT.Contracts.DataContracts.MyBalance;
-using ESPORT.Contracts.DataContracts.XEntitiesSBO;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using Shared.Utils.Utilities;

@@ -2,17 +2,12 @@ namespace ESPORT.BLLv3.Enrollments
 {
     using ESPORT.Attributes;
     using ESPORT.COM;
-    using ESPORT.COM.Interfaces.Integration.Intranet;
-    using ESPORT.COM.Interfaces.Payment;
-    using ESPORT.Contract;
-    using ESPORT.Contract.Messages;
     using ESPORT.DataModel;
     using ESPORT.Enums;
     using ESPORT.Interfaces;
     using Microsoft.AspNet.Identity;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
-    using Shared.Integration.Intranet;
     using Shared.Utils.Utilities;
     using System;
     using System.Collections.Generic;

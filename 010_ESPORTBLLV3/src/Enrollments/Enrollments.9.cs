@@ -4,25 +4,16 @@ using System.Linq;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
-using ESPORT.BLLv3.CommonCode;
 using System.Transactions;
 using Shared.AccessControl.Devices;
 using System.Data.Entity;
 using ESPORT.Resources;
-using ESPORT.COM.Services;
 using System.Runtime.Serialization.Json;
 using Shared.Utils.Utilities;
 using Shared.Utils.Interfaces;
-using ESPORT.BLLv3.Sports;
-using ESPORT.BLLv3.ClientDebts;
-using ESPORT.BLLv3.Invoices;
 using QRCoder;
 using Shared.SSO.SSOInterfaces;
-using ESPORT.BLLv3.MVCDiretiva;
 using System.Runtime.Caching;
-using ESPORT.Contracts.Enrollments;
-using ESPORT.Contracts.Registrations;
-using ESPORT.BLLv3.Registrations;
 
 namespace ESPORT.BLLv3.Enrollments
 {

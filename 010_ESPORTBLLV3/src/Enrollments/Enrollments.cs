@@ -5,7 +5,6 @@ using System.Linq;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;
-using Shared.Utils.Contracts;
 using ESPORT.Data;
 using static ESPORT.COM.BCPausas;
 using System.Data.Entity;
@@ -17,7 +16,7 @@ namespace ESPORT.BLLv3.Enrollments
     /// This reads enrollment rows through the db context inherited from BaseManager and maps them
     /// to Enrollment contracts.
     /// </summary>
-    public class Enrollments : BaseManager
+    public partial class Enrollments : BaseManager
     {
         /// <summary>
         /// Returns enrollments of any member, or only the one with this id when id is given, with

@@ -1,9 +1,8 @@
-using ESPORT.ClassLibrary;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using System;
 using System.Linq;
-using Utilities.CacheHelper;
+using static Shared.Utils.Utilities.CacheHelper;
 
 namespace ESPORT.BLLv3.Images
 {

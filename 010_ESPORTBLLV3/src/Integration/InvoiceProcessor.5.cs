@@ -11,7 +11,7 @@ using System.Linq;
 
 namespace ESPORT.BLLv3.Integration
 {
-    public class InvoiceProcessor : BaseManager
+    public partial class InvoiceProcessor : BaseManager
     {
         /// <summary>
         /// Sends every document issued by company 1 to the external system. It first makes sure the

@@ -13,7 +13,7 @@ using System.Linq;
 namespace ESPORT.BLLv3.Integration
 {
     //Post documents
-    public class InvoiceProcessor : BaseManager
+    public partial class InvoiceProcessor : BaseManager
     {
         #region Integration
 

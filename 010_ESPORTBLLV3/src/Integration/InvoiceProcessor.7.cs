@@ -1,6 +1,5 @@
 using ESPORT.BLL;
 using ESPORT.BLLv3.Integration.Data;
-using ESPORT.DataAccess;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using Shared.Integration;
@@ -13,7 +12,7 @@ using System.Linq;
 
 namespace ESPORT.BLLv3.Integration
 {
-    public class InvoiceProcessor : BaseManager
+    public partial class InvoiceProcessor : BaseManager
     {
         /// <summary>
         /// Sends each document in the list to the external accounting system, one at a time and in

@@ -1,6 +1,5 @@
 using ESPORT.BLLv3.Integration.Data;
 using ESPORT.DataModel;
-using ESPORT.Integration.Interfaces;
 using Shared.Integration.Interfaces;
 using System;
 using System.Collections.Generic;

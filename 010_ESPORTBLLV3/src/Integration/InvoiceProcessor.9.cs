@@ -14,7 +14,7 @@ namespace ESPORT.BLLv3.Integration
     /// <summary>
     /// Classe que faz a gestão das integrações de documentos. Ex: Emissão de talões
     /// </summary>
-    public class InvoiceProcessor : BaseManager
+    public partial class InvoiceProcessor : BaseManager
     {
         /// <summary>
         /// Mapear objeto para permitir assinar através do cSign

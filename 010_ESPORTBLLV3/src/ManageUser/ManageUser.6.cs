@@ -2,9 +2,7 @@ namespace ESPORT.BLLv3.ManageUser
 {
     using System.ServiceModel.Web;
 
-    using Contracts;
 
-    using DataModel;
     using System;
     using System.Collections.Generic;
     using System.Data.Entity;
@@ -17,14 +15,7 @@ namespace ESPORT.BLLv3.ManageUser
 
     using QRCoder;
 
-    using BLLv3.Adyen;
-    using BLLv3.Product;
-    using BLLv3.Users;
-    using BLLv3.Integrations;
-    using BLLv3.Consents;
-    using BLL.Util;
     using eCom;
-    using Enums;
     using eCom.DataContracts;
     using eCom.Interfaces;
     using ESPORT.COM;

@@ -1,13 +1,5 @@
-using ESPORT.Attributes.Model;
 using ESPORT.AUTH;
-using ESPORT.BLL.Cache;
-using ESPORT.BLL.RSA;
-using ESPORT.COM.DataExchangeFramework;
 using ESPORT.Contracts;
-using ESPORT.Contracts.Encyclopaedia;
-using ESPORT.Contracts.RESTFul;
-using ESPORT.Contracts.RESTFul.ManageUserController.Responses;
-using ESPORT.DataModel.Extensions;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
 using ESPORT.Resources;

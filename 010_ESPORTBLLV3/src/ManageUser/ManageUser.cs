@@ -2,24 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using ESPORT.Entities;
 using System.Net;
 using System.ServiceModel.Web;
 using ESPORT.Enums;
 using ESPORT.Resources;
 using Shared.Utils.Utilities;
 using ESPORT.Contracts;
-using ESPORT.BLLv3.Utilities;
-using ESPORT.BLLv3.Transactions;
 using ESPORT.DataModel;
 using Shared.Utils.Extensions;
 using ESPORT.BLLv3.Messenger;
-using Shared.Utils.Contracts;
 using Msg = ESPORT.Resources;
 using eCom.Contracts;
 using Shared.Utils.Interfaces;
 using spAssinalaProvasDeVidaCP_Result = ESPORT.Entities.spAssinalaProvasDeVidaCP_Result;
-using ESPORT.BLLv3.CP_Incentives.Contracts;
 
 namespace ESPORT.BLLv3.ManageUser
 {

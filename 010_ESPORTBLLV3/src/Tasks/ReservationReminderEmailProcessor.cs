@@ -18,7 +18,6 @@ namespace ESPORT.BLLv3.Tasks
 {
     using static ESPORT.BLLv3.Identity.IdentityHelper;
     using Shared.Utils.Extensions;
-    using Enums;
 
     public class ReservationReminderEmailProcessor : IMailProcessor
     {

@@ -5,7 +5,6 @@ using Shared.Utils.Utilities;
 using ESPORT.COM;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
-using ESPORT.Interfaces.Users;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -6,7 +6,6 @@ using ESPORT.DataModel;
 using System.ServiceModel.Web;
 using System.Net;
 using ESPORT.Enums;
-using ESPORT.Data.Implementation;
 
 namespace ESPORT.BLLv3.Users
 {

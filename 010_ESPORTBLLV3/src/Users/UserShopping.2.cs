@@ -1,12 +1,8 @@
-using ESPORT.BLLv3.BOPersonServices;
-using ESPORT.BLLv3.Policies;
 using ESPORT.Contracts;
 using ESPORT.Data;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using Shared.Pagamentos.PagamentosInterfaces;
-using Shared.Pagamentos.PagamentosInterfaces.Processes;
-using Shared.Pagamentos.PagamentosInterfaces.Responses;
 using Shared.Utils.Extensions;
 using System;
 using System.Collections.Generic;

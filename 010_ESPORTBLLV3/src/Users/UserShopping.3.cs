@@ -13,7 +13,7 @@ using System.Linq;
 
 namespace ESPORT.BLLv3.Users
 {
-	public class UserShopping : BaseManager
+	public partial class UserShopping : BaseManager
 	{
 		/// <summary>
 		/// Obter lista da atividade

@@ -5,24 +5,18 @@ using System.Data.Entity.Validation;
 using System.Linq;
 
 using ESPORT.Resources;
-using ESPORT.Utils;
 using ESPORT.DataModel;
 using ESPORT.Contracts;
 using System.Web.Script.Serialization;
 using ESPORT.AUTH;
-using ESPORT.Utils.Extensions;
 using ESPORT.BLL;
 
 using Shared.Pagamentos.HiPay;
-using Shared.Pagamentos.Integration;
 using Shared.Pagamentos.SIBS;
 using Shared.Pagamentos.Interfaces;
-using ESPORT.BLL.Financial;
 using Shared.Utils.Interfaces;
 using Shared.Pagamentos.EasyPay;
-using Shared.Pagamentos.EasyPay.MBWay.referencenumber;
 using Shared.Pagamentos.MEO;
-using Shared.Pagamentos.OneClick;
 
 namespace ESPORT.BLLv3.Users
 {

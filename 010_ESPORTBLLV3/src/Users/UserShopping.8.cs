@@ -1,5 +1,4 @@
 using ESPORT.BLLv3.Documents;
-using ESPORT.BLLv3.General;
 using ESPORT.BLLv3.PaymentMethods;
 using ESPORT.Contracts;
 using ESPORT.DataModel;

@@ -21,7 +21,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 using System.Xml;
-using Shared.Utils.Enum;
 using ESPORT.BLLv3.Messenger;
 using eCom.DataContracts;
 using System.Reflection;
@@ -30,14 +29,11 @@ using System.Runtime.InteropServices;
 using Shared.Utils.Extensions;
 using System.Web.Mvc;
 using System.ServiceModel.Web;
-using ESPORT.Integration;
 using System.Security.Claims;
 using System.IdentityModel.Tokens.Jwt;
 using System.Web;
-using ESPORT.SSO;
 using Newtonsoft.Json.Serialization;
 using ESPORT.BLLv3.RGPD;
-using ESPORT.DataModel.Enums;
 
 namespace ESPORT.BLLv3.Users
 {

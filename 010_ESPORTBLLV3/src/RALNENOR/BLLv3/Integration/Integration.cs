@@ -2,14 +2,14 @@ using System;
 using System.Linq;
 
 using RALNENOR.DataModel;
-using RALNENOR.BLLv3.Integration.Data;
+using ESPORT.BLLv3.Integration.Data;
 using Shared.Integration.Interfaces;
 using Shared.Integration.Interfaces.Data;
 using Shared.Integration.Common;
 using Shared.Integration.Enums;
 using Shared.Utils.Utilities;
 
-namespace RALNENOR.BLLv3.Integration
+namespace ESPORT.BLLv3.Integration
 {
     public class Integration : BaseManager
     {
