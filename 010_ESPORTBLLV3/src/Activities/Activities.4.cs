@@ -34,7 +34,7 @@ namespace ESPORT.BLLv3.Activities
 
         
         
-        public List<PaymentPeriod> GetPaymentPeriods(DateTime enrollmentDate, Enums.Tax_UnidMed unidMed, int? ndays, string lang)
+        public List<PaymentPeriod> GetPaymentPeriods(DateTime enrollmentDate, ESPORT.Enums.Tax_UnidMed unidMed, int? ndays, string lang)
         {
             var lst = new List<PaymentPeriod>();
             // Periods are anchored to the first day of the enrollment month, so 17/03/2021 gives

@@ -1,4 +1,3 @@
-using AUTH = ESPORT.AUTH;
 using BLL = ESPORT.BLLv3;
 using COM = ESPORT.COM;
 using CONTRACTS = ESPORT.Contracts;
@@ -446,7 +445,7 @@ namespace ESPORT.BLLv3.Configurations
             if (string.IsNullOrWhiteSpace(license)) return false;
             // The separator and the two 5s must match ComputeLicense, or keys that were issued
             // will never verify.
-            var hash = Shared.Licenciamento.CPATV1.Hash256.Coder.HashLicense(countryCode, vatNo, productCode, "-", 5, 5);
+            var hash = galtalor.pt.secure.HashCoder.HashLicense(countryCode, vatNo, productCode, "-", 5, 5);
             // The comparison is exact and case-sensitive, and surrounding spaces make the key
             // fail.
             return license.Equals(hash);
@@ -458,7 +457,7 @@ namespace ESPORT.BLLv3.Configurations
             {
                 // Any failure is swallowed and returns null, so callers must treat null as "could
                 // not compute".
-                license = Shared.Licenciamento.CPATV1.Hash256.Coder.HashLicense(countryCode, vatNo, productCode, "-", 5, 5);
+                license = galtalor.pt.secure.HashCoder.HashLicense(countryCode, vatNo, productCode, "-", 5, 5);
             }
             catch { }
             return license;
@@ -472,7 +471,7 @@ namespace ESPORT.BLLv3.Configurations
                 // An unknown licId gives a null product name, which is passed on to the hash
                 // unchanged.
                 var productCode = GetLicenseProductName(licId);
-                license = Shared.Licenciamento.CPATV1.Hash256.Coder.HashLicense(countryCode, vatNo, productCode, "-", 5, 5);
+                license = galtalor.pt.secure.HashCoder.HashLicense(countryCode, vatNo, productCode, "-", 5, 5);
             }
             catch { }
             return license;

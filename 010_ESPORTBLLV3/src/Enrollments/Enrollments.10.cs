@@ -4,7 +4,6 @@ using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
 using Shared.Integration;
-using Shared.Licenciamento.CPATV1.Hash256;
 using Shared.Pagamentos.PagamentosInterfaces;
 using Shared.Printing.EPrint.Interfaces;
 using Shared.SSO.SSOInterfaces;

@@ -15,7 +15,6 @@ using QRCoder;
 using Shared.SSO.SSOInterfaces;
 using System.Drawing.Imaging;
 using Microsoft.Owin.Security;
-using Microsoft.AspNet.Identity.Owin;
 using System.Data.Entity;
 using Shared.Utils.Extensions;
 using ESPORT.COM;

@@ -24,11 +24,9 @@ using System.Drawing.Text;
 using System.IdentityModel.Tokens.Jwt;
 using Microsoft.IdentityModel.Tokens;
 using System.Security.Claims;
-using ESPORT.AUTH;
 using static ESPORT.Utilities.Utils;
 using Galtalor.RSA;
 using Microsoft.AspNet.Identity;
-using Shared.Licenciamento.CPATV1.Hash256;
 using Shared.Integration;
 
 namespace ESPORT.BLLv3.ManageUser

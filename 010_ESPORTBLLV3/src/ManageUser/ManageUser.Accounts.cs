@@ -1,4 +1,3 @@
-using ESPORT.AUTH;
 using ESPORT.Contracts;
 using ESPORT.Enums;
 using ESPORT.Interfaces;

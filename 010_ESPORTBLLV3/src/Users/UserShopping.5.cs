@@ -8,7 +8,6 @@ using ESPORT.Resources;
 using ESPORT.DataModel;
 using ESPORT.Contracts;
 using System.Web.Script.Serialization;
-using ESPORT.AUTH;
 using ESPORT.BLL;
 
 using Shared.Pagamentos.HiPay;
