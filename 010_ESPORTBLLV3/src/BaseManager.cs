@@ -79,7 +79,7 @@ namespace ESPORT.BLLv3
         private IEnumerable<FormularioBDContainer> GetPostalCodes()
         {
             var queryType = FormulariosTiposQueries.HistoricoCodigosPostais;
-            var qryKey = queryType.GetDescription();
+            var qryKey = queryType.GetEnumDescription();
             
             var queryString = db.frmformularios_queries.Find(qryKey)?.qry_query ?? "";
 
@@ -113,7 +113,7 @@ namespace ESPORT.BLLv3
         private IEnumerable<FormularioBDContainer> GetCountries()
         {
             var queryType = FormulariosTiposQueries.Paises;
-            var qryKey = queryType.GetDescription();
+            var qryKey = queryType.GetEnumDescription();
 
             var queryString = db.frmformularios_queries.Find(qryKey)?.qry_query ?? "";
             queryString += " ORDER BY Texto";

@@ -163,11 +163,11 @@ namespace ESPORT.BLLv3.Activities
                                     {
                                         Id = c.spotaxas.spocenproj.spocentros.cen_codigo,
                                         Description = c.spotaxas.spocenproj.spocentros.cen_descricao,
-                                        Project = new Project
-                                        {
-                                            Id = c.spotaxas.spocenproj.spoprojectos.prj_id,
-                                            Description = c.spotaxas.spocenproj.spoprojectos.prj_descricao,
-                                        }
+                                    },
+                                    Project = new Project
+                                    {
+                                        Id = c.spotaxas.spocenproj.spoprojectos.prj_id,
+                                        Name = c.spotaxas.spocenproj.spoprojectos.prj_descricao,
                                     },
                                     CounterParty = c.spotaxas.spocontrapartes != null? new CounterParty()
                                     {

@@ -84,7 +84,7 @@ namespace ESPORT.BLLv3.ManageUser
                 person.ind_nome = request.IndNome;
 
             if (formDetails.FirstOrDefault(e => "ind_sexo".Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase)) is  { frd_visivel: true })
-                person.ind_sexo = request.IndSexo == Gender.M ? "M" : "F";
+                person.ind_sexo = request.IndSexo == Gender.Male ? "M" : "F";
 
             if (formDetails.FirstOrDefault(e => "ind_telemovel1".Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase)) is  { frd_visivel: true })
                 person.ind_telemovel1 = request.IndTelemovel1?.RemoveWhitespace();
@@ -93,7 +93,7 @@ namespace ESPORT.BLLv3.ManageUser
                 person.ind_telurgencia = request.IndTelUrgencia;
 
             if (formDetails.FirstOrDefault(e => "ind_sexo".Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase)) is  { frd_visivel: true })
-                person.ind_sexo = request.IndSexo == Gender.M ? "M" : "F";
+                person.ind_sexo = request.IndSexo == Gender.Male ? "M" : "F";
             
             if (formDetails.FirstOrDefault(e => "ind_titular".Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase)) is  { frd_visivel: true })
                 person.ind_titular = request.IndNibTitular;

@@ -231,7 +231,7 @@ namespace ESPORT.BLLv3.ManageUser
                 // frd_default.
                 if (ind.ind_dtnasc.HasValue)
                 {
-                    form.IndDtNasc = ind.ind_dtnasc.Value.ToJsonDate();
+                    form.IndDtNasc = DateUtils.ToJsonDate(ind.ind_dtnasc.Value);
                 }
             }
             else if (form.IndDtNascRequired && !form.IndDtNascVisible)
@@ -283,7 +283,7 @@ namespace ESPORT.BLLv3.ManageUser
             {
                 // Only "F" maps to female. Any other stored value, including null or lowercase
                 // "f", becomes male.
-                form.IndSexo = ind.ind_sexo == "F" ? Enums.Gender.F : Enums.Gender.M;
+                form.IndSexo = ind.ind_sexo == "F" ? Enums.Gender.Female : Enums.Gender.Male;
             }
             else if (form.IndSexoRequired && !form.IndSexoVisible)
             {
@@ -291,11 +291,11 @@ namespace ESPORT.BLLv3.ManageUser
                 // including blank, rejects the form.
                 if (sexo.frd_default == "M")
                 {
-                    form.IndSexo = Enums.Gender.M;
+                    form.IndSexo = Enums.Gender.Male;
                 }
                 else if (sexo.frd_default == "F")
                 {
-                    form.IndSexo = Enums.Gender.F;
+                    form.IndSexo = Enums.Gender.Female;
                 }
                 else
                 {

@@ -142,7 +142,7 @@ namespace ESPORT.BLLv3.ManageUser
                 newPerson.ind_morada1 = request.IndMorada1;
                 newPerson.ind_morada2 = request.IndMorada2;
                 newPerson.ind_codpostal = request.IndCodPostal;
-                newPerson.ind_dtnasc = request.IndDtNasc.FromJsonNullableDate();
+                newPerson.ind_dtnasc = DateUtils.FromJsonNullableDate(request.IndDtNasc);
                 newPerson.ind_enceducacao = request.IndEncEducacao;
                 newPerson.ind_telurgencia = request.IndTelUrgencia;
                 // Any value other than Male is stored as "F".

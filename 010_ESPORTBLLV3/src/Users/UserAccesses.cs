@@ -228,7 +228,7 @@ namespace ESPORT.BLLv3.Users
                         AccessMessages.TryGetValue(m.mov_dmsgcod ?? "", out string message) ? message : null,
                         m.pro_nome,
                         m.pro_id,
-                        (input.UserId.HasValue ? LoadProjectImage(m.pro_id ?? default) : null),
+                        (input.UsrId.HasValue ? LoadProjectImage(m.pro_id ?? default) : null),
                         m.mov_sessconsumo,
                         m.mov_ulconsumo,
                         m.mov_sentido,
