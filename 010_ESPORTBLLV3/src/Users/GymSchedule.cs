@@ -6,6 +6,7 @@ using ESPORT.COM;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using System;
+using DayOfWeek = System.DayOfWeek;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Entity;

@@ -3,6 +3,7 @@ using ESPORT.DataModel;
 using ESPORT.Enums;
 using Shared.Utils.Utilities;
 using System;
+using DayOfWeek = System.DayOfWeek;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
