@@ -522,7 +522,17 @@ namespace Npgsql
                         + " ELSE " + Scalar(c.Else) + " END";
                 }
                 case DbExpressionKind.Cast:
-                    return "CAST(" + Scalar(((DbCastExpression)e).Argument) + " AS " + PgType(e.ResultType) + ")";
+                {
+                    // To an integer SQL Server truncates where PostgreSQL rounds.
+                    var arg = ((DbCastExpression)e).Argument;
+                    var sql = Scalar(arg);
+                    var from = IsPrimitive(arg.ResultType) ? Kind(arg.ResultType) : PrimitiveTypeKind.String;
+                    var to = Kind(e.ResultType);
+                    if ((from == PrimitiveTypeKind.Decimal || from == PrimitiveTypeKind.Double || from == PrimitiveTypeKind.Single)
+                        && (to == PrimitiveTypeKind.Int16 || to == PrimitiveTypeKind.Int32 || to == PrimitiveTypeKind.Int64 || to == PrimitiveTypeKind.Byte))
+                        sql = "trunc(" + sql + ")";
+                    return "CAST(" + sql + " AS " + PgType(e.ResultType) + ")";
+                }
                 case DbExpressionKind.In:
                 {
                     var i = (DbInExpression)e;
