@@ -48,7 +48,10 @@ namespace Shared.Integration.Enums
         [Description("PAR-Q")]
         ParQ = 2,
         [Description("Declaração de Consentimento")]
-        Consents = 3
+        Consents = 3,
+        Mandate = SDD,
+        Parq = ParQ,
+        ConsentsDeclaration = Consents
     }
     /// <summary>
     /// Classificação de Entidaddes
@@ -58,7 +61,9 @@ namespace Shared.Integration.Enums
         [Description("Individuo")]
         Individuo = 0,
         [Description("Entidade")]
-        Entidade = 1
+        Entidade = 1,
+        Personal = Individuo,
+        Entity = Entidade
     }
     public enum GenderType : short
     {
@@ -68,7 +73,9 @@ namespace Shared.Integration.Enums
         /// </summary>
         Undefined = 0,
         Male = 1,
-        Femail = 2
+        Femail = 2,
+        NA = Undefined,
+        Female = Femail
     }
     /// <summary>
     /// Texto dos documentos de identificação
@@ -102,6 +109,13 @@ namespace Shared.Integration.Enums
         P = 4,
         [Description("Bilhete de Identidade Militar")]
         BIM = 5,
+        Outro = 6,
+        CarteiraProf = 7,
+        NA = NIF,
+        QTAG = NIF,
+        IDCARD = BI,
+        NOIDENTIFICATION = Outro,
+        NIPC = CarteiraProf,
     }
     public enum MaritalStatusType : short
     {
@@ -122,7 +136,8 @@ namespace Shared.Integration.Enums
         [Description("Separado judicialmente")]
         Separated = 5,
         [Description("União de facto")]
-        Partnership = 6
+        Partnership = 6,
+        NA = Undefined
     }
     /// <summary>
     /// There is no member with value 0, so default(MeioPagamento) is not a defined payment method
@@ -155,6 +170,7 @@ namespace Shared.Integration.Enums
         [System.ComponentModel.DataAnnotations.Display(Name = "Outros")]
         [System.ComponentModel.Description("Outros")]
         Outros = 7,
+        Outro = Outros,
         /// <summary>
         /// Values jump to 10, 20, 50 and 51; the gaps are not members, so casting 8, 9 and the like
         /// gives an undefined value.

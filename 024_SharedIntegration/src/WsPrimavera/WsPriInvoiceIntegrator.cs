@@ -242,5 +242,38 @@ namespace Shared.Integration.WsPrimavera
         }
 
         #endregion
+    
+        #region Not Supported Operations
+
+        public IDocument CreateReceipt(IDocument receipt)
+        {
+            var guid = Guid.NewGuid();
+            receipt.mas_idexterno = guid.ToString();
+            var priDoc = this.TranslateDocFromEsport(receipt);
+            var result = this.GetSoapClient().CriarDocumentoVenda(emp, priDoc);
+            return TranslateDocToEsport(receipt, result);
+        }
+
+        public IDocument SimulateInvoice(IDocument invoice)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IDocument ConsultInvoice(int detail, int externalId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnumerable<IDocument> GetReceipts(int detail, int anodoc, int? iddocp, int idtpdocum, string codserv, string datapag, int idpagamentop)
+        {
+            throw new NotSupportedException();
+        }
+
+        public byte[] GetPDF(int arg)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
     }
 }

@@ -1,5 +1,5 @@
 using RestSharp;
-using Shared.Integration.Common.Configuration;
+using static Shared.Integration.Common.Configuration;
 using Shared.Integration.IPDJ_BDU.DTO;
 using System;
 using System.Collections.Generic;

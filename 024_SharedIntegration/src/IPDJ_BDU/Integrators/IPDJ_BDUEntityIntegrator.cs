@@ -179,5 +179,25 @@ namespace Shared.Integration.IPDJ_BDU.Integrators
         {
             return new OperationResult() { IsSuccess = true };
         }
+    
+        public System.Threading.Tasks.Task<IDataEntity> GetAsync(string filter)
+        {
+            return System.Threading.Tasks.Task.Run(() => Get(filter));
+        }
+
+        public IDataEntity Find(params string[] args)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IDataEntity Find(IDataEntity item)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnumerable<IDataEntity> List(params string[] args)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

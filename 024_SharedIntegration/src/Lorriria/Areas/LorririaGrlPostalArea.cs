@@ -150,7 +150,7 @@ namespace Shared.Integration.Lorriria.Areas
                         new XElement("requests",
                             new XAttribute("id", "1"),
                             new XElement("fields",
-                                new XAttribute("aplic", Constants.GrlAreas.GRLPOSTAL),
+                                new XAttribute("aplic", GrlAreas.GRLPOSTAL),
                                 new XAttribute("npag", npag)),
                                     conditionFilter,
                                     new XElement("field", new XAttribute("name", GrlPostalMarkers.GRLNUMPOST)),

@@ -176,7 +176,7 @@ namespace Shared.Integration.Lorriria.Areas
                         new XElement("requests",
                             new XAttribute("id", "1"),
                             new XElement("fields",
-                                new XAttribute("aplic", Constants.GrlAreas.GRLSITIOS),
+                                new XAttribute("aplic", GrlAreas.GRLSITIOS),
                                 new XAttribute("npag", npag)),
                                     conditionFilter,
                                     new XElement("field", new XAttribute("name", GrlSitiosMarkers.GRLFREGUESIA)),

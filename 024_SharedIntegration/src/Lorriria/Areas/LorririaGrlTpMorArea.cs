@@ -125,7 +125,7 @@ namespace Shared.Integration.Lorriria.Areas
                         new XElement("requests",
                             new XAttribute("id", "1"),
                             new XElement("fields",
-                                new XAttribute("aplic", Constants.GrlAreas.GRLTPMOR),
+                                new XAttribute("aplic", GrlAreas.GRLTPMOR),
                                 new XAttribute("npag", npag)),
                                     conditionFilter,
                                     new XElement("field", new XAttribute("name", GrlTpMorMarkers.GRLTPMORADA)),

@@ -12,7 +12,7 @@ using Shared.Integration.FEAP.Data;
 using System.IO;
 using Shared.Integration.Interfaces.Data;
 using System.Linq;
-using Shared.Integration.Common.Configuration;
+using static Shared.Integration.Common.Configuration;
 using Shared.Utils.Utilities.Email;
 using Shared.Utils.Utilities;
 

@@ -2,7 +2,7 @@ namespace Shared.Integration.XISConnect.Data
 {
     using System;
     using System.Xml.Serialization;
-    using Shared.Integration.Common.Configuration;
+    using static Shared.Integration.Common.Configuration;
     using Shared.Integration.Interfaces;
 
     /// <summary>

@@ -439,5 +439,20 @@ namespace Shared.Integration.XISConnect.Integrators
         }
 
 		#endregion
-	}
+	
+        public IDataDocument Find(params string[] args)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IDataDocument Find(IDataDocument item)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IOperationResult Delete(IDataDocument item)
+        {
+            throw new NotSupportedException();
+        }
+    }
 }

@@ -192,4 +192,43 @@ namespace Shared.Integration.Zendelin.Constants
         ///<summary>Designação do Tipo de Morada</summary>
         TPMORDESIG = 1,
     }
+    /// <summary>
+    /// Areas (tables) of the GRL service, sent as the aplic of a consult and read back as the
+    /// record element names.
+    /// </summary>
+    public enum GrlAreas : short
+    {
+        GRLENT = 0,
+        GRLFFREG = 1,
+        GRLIDENT = 2,
+        GRLNACI = 3,
+        GRLPAIS = 4,
+        GRLPOSTAL = 5,
+        GRLSITIOS = 6,
+        GRLTPMOR = 7,
+    }
+    /// <summary>
+    /// Filters of the GRLENT area.
+    /// </summary>
+    public enum EntMarkers : short
+    {
+        ///<summary>N.o de Atividade Profissional</summary>
+        NUMFENTI = 0,
+        ///<summary>N.o de Contribuinte</summary>
+        NUMCONTRIB = 1,
+        ///<summary>N.o do Cartão de Cidadão</summary>
+        CCNUMCC = 2,
+    }
+    /// <summary>
+    /// Unprefixed counterpart of GrlFregMarkers.
+    /// </summary>
+    public enum FregMarkers : short
+    {
+        ///<summary>Freguesia</summary>
+        FREGUESIA = 0,
+        ///<summary>Designação da Freguesia</summary>
+        DESIGFREG = 1,
+        ///<summary>Nível de Freguesia</summary>
+        NIVELFREG = 2,
+    }
 }

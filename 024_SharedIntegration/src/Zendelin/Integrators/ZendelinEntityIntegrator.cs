@@ -247,5 +247,25 @@ namespace Shared.Integration.Zendelin.Integrators
 
             return toReturn;
         }
+    
+        public IOperationResult Delete(IDataEntity item)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IDataEntity Find(params string[] args)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IDataEntity Find(IDataEntity item)
+        {
+            throw new NotSupportedException();
+        }
+
+        public System.Threading.Tasks.Task<IDataEntity> GetAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

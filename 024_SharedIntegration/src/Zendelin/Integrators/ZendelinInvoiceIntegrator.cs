@@ -4,7 +4,7 @@ namespace Shared.Integration.Zendelin.Integrators
     using Shared.Integration.Zendelin.Erp.Areas;
     using Shared.Integration.Zendelin.Erp.Data;
     using Shared.Integration.Zendelin.Translators;
-    using Shared.Integration.Common.Configuration;
+    using static Shared.Integration.Common.Configuration;
     using Shared.Integration.Interfaces;
     using Shared.Integration.Interfaces.Data;
     using Shared.Utils.Utilities;

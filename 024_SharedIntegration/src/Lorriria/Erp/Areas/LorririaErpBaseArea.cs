@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using Shared.Integration.Common.Configuration;
+using static Shared.Integration.Common.Configuration;
 
 namespace Shared.Integration.Lorriria.Erp.Areas
 {

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Shared.Integration.Lorriria.Adapters;
 using Shared.Integration.Lorriria.Constants;
-using Shared.Integration.Lorriria.Data.TypeMaps;
+using static Shared.Integration.Lorriria.Data.TypeMaps;
 using Shared.Integration.Lorriria.Erp.Data;
 using Shared.Integration.Lorriria.Managers;
 using Shared.Integration.Enums;
