@@ -91,7 +91,7 @@ namespace Shared.Integration.Lorriria.Managers {
         /// <param name="doc">The doc.</param>
         /// <param name="sessionId">The session id.</param>
         /// <param name="consultParam">The consult param.</param>
-        public static void AddConsultBlock(XDocument doc, string sessionId, string consultParam) {
+        public static bool AddConsultBlock(XDocument doc, string sessionId, string consultParam) {
             // Requires a Body, which only the Create*Envelope methods provide.
             XElement xBody = doc.Descendants(soapenv + "Body").FirstOrDefault();
 
@@ -109,6 +109,8 @@ namespace Shared.Integration.Lorriria.Managers {
                         new XElement("in0", xattr, consultParam),
                         new XElement("in1", xint, sessionId)
             ));
+
+            return true;
         }
 
         /// <summary>
