@@ -221,6 +221,16 @@ namespace Shared.Integration.WsPrimavera
             return outDoc;
         }
 
+        private IDocument TranslateDocToEsport(CabecDocPRI priDoc)
+        {
+            IDocument outDoc = new WsPriDocument();
+            outDoc.mas_idexterno = priDoc.ChaveControlo;
+            outDoc.mas_seriedocext = Convert.ToInt32(priDoc.Serie);
+            outDoc.mas_numerodocext = Convert.ToInt32(priDoc.NumDocPrim);
+            outDoc.mas_totalexterno = (decimal)priDoc.TotalDoc;
+            return outDoc;
+        }
+
         private wsVendasSoapClient GetSoapClient()
         {
             // One client is shared across all instances through a static field and is rebuilt only
