@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using RestSharp;
 using Shared.AccessControl.Interfaces;
 using Shared.Integration.Common;
-using Shared.Integration.Common.Extensions;
 using Shared.Integration.Interfaces;
 
 namespace Shared.Integration.SkiData

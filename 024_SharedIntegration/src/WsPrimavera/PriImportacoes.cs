@@ -1,5 +1,4 @@
 using Shared.AccessControl.Interfaces;
-using Shared.Integration.WsPrimavera.wsDocumentosService;
 using Shared.Integration.WsPrimavera.wsPri;
 using Shared.Utils.Interfaces;
 using Shared.Utils.Utilities;

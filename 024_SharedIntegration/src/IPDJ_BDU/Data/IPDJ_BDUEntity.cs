@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using Shared.Integration.Common;
 using Shared.Integration.Enums;
-using Shared.Integration.Extensions;
 using Shared.Integration.Interfaces.Data;
 
 namespace Shared.Integration.IPDJ_BDU.Data

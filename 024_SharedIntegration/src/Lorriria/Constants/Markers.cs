@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Shared.Integration.Settings;
 
 namespace Shared.Integration.Lorriria.Constants
 {

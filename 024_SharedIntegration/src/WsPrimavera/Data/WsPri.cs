@@ -1,10 +1,6 @@
 using Shared.AccessControl.Interfaces;
 using Shared.Integration.Enums;
-using Shared.Integration.Extensions;
-using Shared.Integration.Helpers;
 using Shared.Integration.Interfaces;
-using Shared.Integration.Loggers;
-using Shared.Integration.Services;
 using Shared.Integration.WsPrimavera.wsPri;
 using Shared.Utils.Interfaces;
 using Shared.Utils.Utilities;

@@ -3,7 +3,6 @@ using System.Linq;
 using Shared.Integration.Zendelin.Data;
 using Shared.Integration.Zendelin.Managers;
 using System.Xml.Linq;
-using Shared.Integration.Zendelin.Base;
 using System.Xml;
 using Shared.Integration.Interfaces;
 using Shared.Integration.Common;

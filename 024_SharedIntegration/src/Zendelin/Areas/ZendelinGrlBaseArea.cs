@@ -1,4 +1,3 @@
-using Shared.Integration.Zendelin.Exceptions;
 using Shared.Integration.Zendelin.Constants;
 using Shared.Integration.Zendelin.Adapters;
 using Shared.Integration.Zendelin.Managers;

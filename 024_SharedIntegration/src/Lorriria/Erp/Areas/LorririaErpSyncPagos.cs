@@ -1,6 +1,5 @@
 using Shared.Integration.Lorriria.Adapters;
 using Shared.Integration.Lorriria.Constants;
-using Shared.Integration.Lorriria.Erp.Constants;
 using Shared.Integration.Lorriria.Erp.Data;
 using Shared.Integration.Lorriria.Managers;
 using Shared.Utils.Utilities;

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Shared.Integration.Lorriria.Adapters;
-using Shared.Integration.Lorriria.Erp.Constants;
 using Shared.Integration.Lorriria.Constants;
 using Shared.Integration.Lorriria.Erp.Data;
-using Shared.Integration.Lorriria.Erp.Data.Codigos;
 using Shared.Integration.Lorriria.Managers;
 using Shared.Utils.Utilities;
 

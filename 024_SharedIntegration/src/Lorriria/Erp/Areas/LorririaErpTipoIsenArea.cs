@@ -1,7 +1,6 @@
 using Shared.Integration.Lorriria.Adapters;
 using Shared.Integration.Lorriria.Managers;
 using Shared.Utils.Utilities;
-using Shared.Integration.Lorriria.Erp.Constants;
 
 namespace Shared.Integration.Lorriria.Erp.Areas
 {

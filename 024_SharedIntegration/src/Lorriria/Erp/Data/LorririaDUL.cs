@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Shared.Integration.FEAP.Data;
-using Shared.Integration.Extensions;
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Schema;
 using Shared.Integration.Interfaces;

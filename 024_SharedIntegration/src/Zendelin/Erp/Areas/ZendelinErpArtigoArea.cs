@@ -2,7 +2,6 @@ using Shared.Integration.Zendelin.Adapters;
 using Shared.Integration.Zendelin.Constants;
 using Shared.Integration.Zendelin.Erp.Data;
 using Shared.Integration.Zendelin.Managers;
-using Shared.Integration.Zendelin.Utils;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;
 
