@@ -11,7 +11,6 @@ using System.IO;
 using Shared.Integration.Interfaces.Data;
 using System.Linq;
 using static Shared.Integration.Common.Configuration;
-using Shared.Utils.Utilities.Email;
 using Shared.Utils.Utilities;
 
 namespace Shared.Integration.Lorriria.Integrators
