@@ -4,7 +4,7 @@ using Shared.Integration.XISConnect.Data;
 using Shared.Integration.XISConnect.Integrators;
 using System.Collections.Generic;
 
-namespace Shared.Integration.XISConnect
+namespace Shared.Integration.XISConnect.Integrators
 {
     public class XISConnectDataIntegrator : IDataIntegrator
     {
