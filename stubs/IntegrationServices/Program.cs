@@ -277,7 +277,7 @@ namespace IntegrationServices
                 int id = ParseInt((string)header.Element("IDDOC"));
                 if (!erpDocuments.TryGetValue(id, out XElement kept))
                     return ErpException("404", "Documento inexistente: " + id);
-                var keptHeader = kept.Element("DOC_CABECALHO");
+                var keptHeader = kept.Descendants("DOC_CABECALHO").First();
                 keptHeader.SetElementValue("SITUACAO", 9);
                 keptHeader.SetElementValue("ACCAO", "A");
                 keptHeader.SetElementValue("DATAANUL", (string)header.Element("DATAANUL"));
@@ -308,7 +308,11 @@ namespace IntegrationServices
             {
                 decimal total = ParseDecimal((string)l.Element("TOTAL"))
                                 ?? (ParseDecimal((string)l.Element("QUANTIDADE")) ?? 0) * (ParseDecimal((string)l.Element("VALUNIT")) ?? 0) - (ParseDecimal((string)l.Element("VALORDESC")) ?? 0);
-                return new XElement("DOC_LINE", l.Elements().Where(e => e.Name != "TOTAL"),
+                // The ERP answers every line field; numbers left out (or sent blank) read 0.
+                return new XElement("DOC_LINE",
+                    new[] { "ORDEM", "IDARTIGO", "IDPRODUTO", "QUANTIDADE", "VALUNIT", "IDDESC", "TAXADESC", "QTDDESC", "VALORDESC", "SOMAVALOR" }
+                        .Select(n => new XElement(n, string.IsNullOrWhiteSpace((string)l.Element(n)) ? "0" : (string)l.Element(n))),
+                    new XElement("DESCRICAO", (string)l.Element("DESCRICAO")),
                     new XElement("IDLINHA", action == "E" ? nextLine++ : 0),
                     new XElement("TOTAL", total.ToString("0.00", CultureInfo.InvariantCulture)));
             }).ToList();
@@ -324,6 +328,7 @@ namespace IntegrationServices
                         header.Elements().Where(e => e.Name != "IDDOC"),
                         new XElement("TOTALDOC", totalDoc.ToString("0.00", CultureInfo.InvariantCulture)),
                         new XElement("SITUACAO", 1),
+                        new XElement("IDMOTIVOANUL", 0),
                         new XElement("HASH", Convert.ToBase64String(Guid.NewGuid().ToByteArray())),
                         new XElement("CERTIFICADO", "0000"),
                         new XElement("VERSAOCHAVEPRIVADA", 1),
@@ -596,7 +601,9 @@ namespace IntegrationServices
                 case "add":
                     string key = (nextXisKey++).ToString();
                     var added = new XElement(item);
-                    SetChild(added, "pKey", key);
+                    // pKey comes first in the service's elements.
+                    added.Elements("pKey").Remove();
+                    added.AddFirst(new XElement("pKey", key));
                     store[key] = added;
                     return "INFO: " + label + " criado com sucesso '" + key + "'.";
                 case "update":
