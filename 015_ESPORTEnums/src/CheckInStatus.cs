@@ -11,6 +11,19 @@ namespace ESPORT.Enums
     CanCheckin,
     CantCheckin,
     Scheduled,
-    Reserved
+    Reserved,
+    NodBook,
+    Booked,
+    Waiting,
+    Available
+  }
+
+  /// <summary>
+  /// The check-in state a movement stores in mov_checkin: 1 booked, 2 on the waiting list.
+  /// </summary>
+  public enum CheckInStatus : short
+  {
+    Marcado = 1,
+    Reserva = 2
   }
 }

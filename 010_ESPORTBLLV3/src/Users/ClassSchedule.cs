@@ -6,6 +6,7 @@ namespace ESPORT.BLLv3.Users
     using ESPORT.Enums;
     using Shared.Utils.Utilities;
     using System;
+    using DayOfWeek = System.DayOfWeek;
     using System.Collections.Generic;
     using System.Data.Entity;
     using System.Linq;

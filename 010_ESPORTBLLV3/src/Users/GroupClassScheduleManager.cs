@@ -7,6 +7,7 @@ namespace ESPORT.BLLv3.Users
     using Shared.Utils.Extensions;
     using Shared.Utils.Utilities;
     using System;
+    using DayOfWeek = System.DayOfWeek;
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
