@@ -2,7 +2,7 @@ using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Resources;
-using eCom.Contracts;
+using eCom.DataContracts;
 using eCom.Interfaces.BLLInterfaces;
 using System;
 using System.Data.Entity;

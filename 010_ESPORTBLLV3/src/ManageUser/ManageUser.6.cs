@@ -465,6 +465,15 @@ namespace ESPORT.BLLv3.ManageUser
 
 
         /// <summary>
+        /// The messaging service keeps opt-outs: a consent given is sent as not blacked, and the reverse.
+        /// </summary>
+        private static List<BlackListConsent> InvertValues(List<BlackListConsent> consents)
+        {
+            consents.ForEach(c => c.IsBlacked = !c.IsBlacked);
+            return consents;
+        }
+
+        /// <summary>
         /// The insert consents.
         /// </summary>
         /// <param name="ctxTrx">
@@ -531,7 +540,7 @@ namespace ESPORT.BLLv3.ManageUser
 
                 Task.Factory.StartNew(async () =>
                 {
-                    pol = await PostInfoAsync(link);
+                    pol = await new eComBox.ComBox().SetPolicyAsync(link);
                 });
                 // Consent rows were added to the class context, so they are saved here and not by
                 // ctxTrx.

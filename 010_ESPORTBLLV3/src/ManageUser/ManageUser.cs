@@ -12,7 +12,7 @@ using ESPORT.DataModel;
 using Shared.Utils.Extensions;
 using ESPORT.BLLv3.Messenger;
 using Msg = ESPORT.Resources;
-using eCom.Contracts;
+using eCom.DataContracts;
 using Shared.Utils.Interfaces;
 using spAssinalaProvasDeVidaCP_Result = ESPORT.Entities.spAssinalaProvasDeVidaCP_Result;
 
