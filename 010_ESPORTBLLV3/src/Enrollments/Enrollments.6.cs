@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Data.Entity.Validation;
 using System.Linq;
 using static ESPORT.BLLv3.Enrollments.Enrollments;
-using static ESPORT.Contracts.DataContracts.ESResultTransactions;
 
 namespace ESPORT.BLLv3.Enrollments
 {

@@ -6,9 +6,7 @@ using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Data;
-using static ESPORT.COM.BCPausas;
 using System.Data.Entity;
-using static ESPORT.COM.BCHorarios;
 
 namespace ESPORT.BLLv3.Enrollments
 {

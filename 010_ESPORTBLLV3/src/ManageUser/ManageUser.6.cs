@@ -1,5 +1,10 @@
 namespace ESPORT.BLLv3.ManageUser
 {
+    using ESPORT.Contracts;
+    using ESPORT.DataModel;
+    using ESPORT.BLLv3.Users;
+    using ESPORT.BLLv3.Consents;
+    using ESPORT.Enums;
     using System.ServiceModel.Web;
 
 

@@ -24,7 +24,6 @@ using System.Drawing.Text;
 using System.IdentityModel.Tokens.Jwt;
 using Microsoft.IdentityModel.Tokens;
 using System.Security.Claims;
-using static ESPORT.Utilities.Utils;
 using Galtalor.RSA;
 using Microsoft.AspNet.Identity;
 using Shared.Integration;

@@ -16,7 +16,7 @@ using Shared.Utils.Utilities;
 
 namespace ESPORT.BLLv3.Tasks
 {
-    using static ESPORT.BLLv3.Identity.IdentityHelper;
+    using ESPORT.Enums;
     using Shared.Utils.Extensions;
 
     public class ReservationReminderEmailProcessor : IMailProcessor

@@ -9,7 +9,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Net;
 using System.ServiceModel.Web;
-using static ESPORT.Enums.Enumerations;
 
 namespace ESPORT.BLLv3.Users
 {

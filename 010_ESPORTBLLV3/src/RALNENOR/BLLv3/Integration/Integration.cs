@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-using RALNENOR.DataModel;
+using ESPORT.DataModel;
 using ESPORT.BLLv3.Integration.Data;
 using Shared.Integration.Interfaces;
 using Shared.Integration.Interfaces.Data;
