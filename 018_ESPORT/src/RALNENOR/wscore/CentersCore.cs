@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.BLLv3.Centers;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Centers;
+using ESPORT.Contracts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Centre queries. List and Read pass the id as text; the user and project lookups parse it to

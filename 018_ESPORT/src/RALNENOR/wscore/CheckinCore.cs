@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.Contracts;
+using ESPORT.Contracts;
 using Shared.Utils.Interfaces;
-using RALNENOR.BLLv3.Users;
+using ESPORT.BLLv3.Users;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class CheckinCore
     {

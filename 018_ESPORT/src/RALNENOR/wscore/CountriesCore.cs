@@ -1,8 +1,8 @@
-using RALNENOR.Contracts;
-using RALNENOR.BLLv3.Countries;
+using ESPORT.Contracts;
+using ESPORT.BLLv3.Countries;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Country lookups, live and cached.

@@ -1,8 +1,8 @@
-using RALNENOR.BLLv3.Centers;
-using RALNENOR.Contracts;
-using RALNENOR.BLLv3.Debts;
+using ESPORT.BLLv3.Centers;
+using ESPORT.Contracts;
+using ESPORT.BLLv3.Debts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Reads debts for the id and request; the id is not parsed here.

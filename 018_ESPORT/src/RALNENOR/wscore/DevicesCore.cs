@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using RALNENOR.BLLv3.Devices;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Devices;
+using ESPORT.Contracts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Reads devices for the id; the result is returned as is.

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using RALNENOR.BLLv3.Enums;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Enums;
+using ESPORT.Contracts;
 
  
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class EnumsCore
     {

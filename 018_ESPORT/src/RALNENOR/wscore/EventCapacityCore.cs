@@ -1,7 +1,7 @@
 using System;
-using RALNENOR.Contracts;
+using ESPORT.Contracts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Reads event capacity for the event id.
@@ -23,7 +23,7 @@ namespace RALNENOR.wscore
 
             // The fully qualified name is needed because this contract type is also called
             // EventCapacity.
-            using (RALNENOR.BLLv3.EventCapacity.EventCapacity bll = new RALNENOR.BLLv3.EventCapacity.EventCapacity())
+            using (ESPORT.BLLv3.EventCapacity.EventCapacity bll = new ESPORT.BLLv3.EventCapacity.EventCapacity())
             {
                 resp = bll.GetEventCapacity(guid, request);
             }

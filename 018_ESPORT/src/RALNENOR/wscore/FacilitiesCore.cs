@@ -1,9 +1,9 @@
 using System; 
-using RALNENOR.Contracts;
-using RALNENOR.BLLv3.Facilities;
+using ESPORT.Contracts;
+using ESPORT.BLLv3.Facilities;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Lists facilities for a centre.

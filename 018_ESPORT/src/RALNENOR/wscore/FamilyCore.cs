@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.BLLv3.Devices;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Devices;
+using ESPORT.Contracts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Family reads, updates and cart follow-up after a family is created.

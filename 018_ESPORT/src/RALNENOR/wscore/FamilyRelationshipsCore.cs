@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using RALNENOR.BLLv3.Centers;
-using RALNENOR.Contracts;
-using RALNENOR.BLLv3.Devices;
+using ESPORT.BLLv3.Centers;
+using ESPORT.Contracts;
+using ESPORT.BLLv3.Devices;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Reads family relationships; the id is passed unparsed.

@@ -1,9 +1,9 @@
-using RALNENOR.BLLv3.Financial;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Financial;
+using ESPORT.Contracts;
 using System;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Financial reads; the id is always passed as text.

@@ -1,10 +1,10 @@
-using RALNENOR.BLLv3.ManageUser;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.ManageUser;
+using ESPORT.Contracts;
 using Shared.Utils.Interfaces;
 using System;
 using System.Threading.Tasks;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// User profile and IBAN updates; operId identifies who performed the operation.

@@ -1,8 +1,8 @@
-using RALNENOR.BLLv3.Mpos;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Mpos;
+using ESPORT.Contracts;
 using System;
  
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Records traces; the id parameter is accepted but never passed to the tracer.

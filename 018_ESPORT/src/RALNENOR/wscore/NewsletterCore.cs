@@ -1,7 +1,7 @@
-using RALNENOR.Contracts;
-using RALNENOR.BLLv3.Newsletter;
+using ESPORT.Contracts;
+using ESPORT.BLLv3.Newsletter;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Newsletter signup: the mail is inserted using the id and the request.

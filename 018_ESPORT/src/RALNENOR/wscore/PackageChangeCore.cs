@@ -1,9 +1,9 @@
-using RALNENOR.BLLv3.Packages;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Packages;
+using ESPORT.Contracts;
 using System;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Package changes; every call returns the resulting cart activity items.

@@ -1,8 +1,8 @@
-using RALNENOR.BLLv3.ParQ;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.ParQ;
+using ESPORT.Contracts;
 using System;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Updates the health questionnaire, recording FirstUser with the change.

@@ -1,9 +1,9 @@
-using RALNENOR.BLLv3.Payments;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Payments;
+using ESPORT.Contracts;
 using System;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Payment operations. Read and Delete take a configuration list; Create and Update take a

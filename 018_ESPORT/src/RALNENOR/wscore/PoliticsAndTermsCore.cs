@@ -1,9 +1,9 @@
-using RALNENOR.BLLv3.PoliticsAndTerms;
-using RALNENOR.Contracts;
-using RALNENOR.Interfaces.Config;
+using ESPORT.BLLv3.PoliticsAndTerms;
+using ESPORT.Contracts;
+using ESPORT.Interfaces.Config;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Reads politics and terms mail configurations.

@@ -1,8 +1,8 @@
-using RALNENOR.BLLv3.PortalSlides;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.PortalSlides;
+using ESPORT.Contracts;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class PortalSlidesCore
     {

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.Contracts;
-using RALNENOR.DataModel;
-using RALNENOR.BLLv3.Professionals;
+using ESPORT.Contracts;
+using ESPORT.DataModel;
+using ESPORT.BLLv3.Professionals;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class ProfessionalsCore
     {

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.BLLv3.Projects;
-using RALNENOR.Contracts;
-using RALNENOR.DataModel;
+using ESPORT.BLLv3.Projects;
+using ESPORT.Contracts;
+using ESPORT.DataModel;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class ProjectsCore
     {

@@ -1,9 +1,9 @@
-using RALNENOR.BLLv3.ManageProspect;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.ManageProspect;
+using ESPORT.Contracts;
 using Shared.Utils.Interfaces;
 using System;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class ProspectCore
     {

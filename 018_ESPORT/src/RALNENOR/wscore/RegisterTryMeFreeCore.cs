@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.BLLv3.ManageUser;
-using RALNENOR.Contracts;
-using RALNENOR.DataModel;
+using ESPORT.BLLv3.ManageUser;
+using ESPORT.Contracts;
+using ESPORT.DataModel;
 using Shared.Utils.Interfaces;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class RegisterTryMeFreeCore
     {

@@ -1,9 +1,9 @@
-using RALNENOR.BLLv3.Reporting;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Reporting;
+using ESPORT.Contracts;
 using System;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Thin facade over the Reporting business object; each method opens a fresh instance, makes

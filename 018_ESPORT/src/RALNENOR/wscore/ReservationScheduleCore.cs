@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using RALNENOR.Contracts;
-using RALNENOR.BLLv3.ReservationSchedule;
+using ESPORT.Contracts;
+using ESPORT.BLLv3.ReservationSchedule;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class ReservationScheduleCore
     {

@@ -1,8 +1,8 @@
-using RALNENOR.BLLv3.PortalSections;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.PortalSections;
+using ESPORT.Contracts;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class SASectionsCore
     {

@@ -1,7 +1,7 @@
-using RALNENOR.BLLv3.SEPA;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.SEPA;
+using ESPORT.Contracts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Reads direct debit info for the request; null is returned if the call yields null.

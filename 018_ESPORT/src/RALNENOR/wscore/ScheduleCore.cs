@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.Contracts;
-using RALNENOR.DataModel;
-using RALNENOR.BLLv3.Users;
-using RALNENOR.BLLv3.Schedules;
+using ESPORT.Contracts;
+using ESPORT.DataModel;
+using ESPORT.BLLv3.Users;
+using ESPORT.BLLv3.Schedules;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class ScheduleCore
     {

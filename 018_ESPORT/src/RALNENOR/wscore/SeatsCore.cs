@@ -1,7 +1,7 @@
-using RALNENOR.BLLv3.Seats;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Seats;
+using ESPORT.Contracts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Seat operations; each method returns the business object's string result directly from

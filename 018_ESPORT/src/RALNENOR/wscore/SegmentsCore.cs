@@ -1,8 +1,8 @@
-using RALNENOR.BLLv3.Segments;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Segments;
+using ESPORT.Contracts;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Lists segments; a null id is passed straight to the business call.

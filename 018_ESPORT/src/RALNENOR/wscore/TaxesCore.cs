@@ -1,9 +1,9 @@
-using RALNENOR.BLLv3;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3;
+using ESPORT.Contracts;
 using System;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class TaxesCore
     {

@@ -1,8 +1,8 @@
-using RALNENOR.BLLv3.Themes;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Themes;
+using ESPORT.Contracts;
 using System.Threading.Tasks;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Gives sync and async access to the theme through a manager that is disposed after each read.

@@ -1,7 +1,7 @@
-using RALNENOR.BLLv3.Seats;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Seats;
+using ESPORT.Contracts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Reads a typology from the seats library.

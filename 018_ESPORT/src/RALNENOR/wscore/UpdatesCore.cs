@@ -1,8 +1,8 @@
-using RALNENOR.BLLv3.Updates;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Updates;
+using ESPORT.Contracts;
 using System.Collections.Generic;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Returns the list from GetMostRecentUpdate as it is, with no filtering here.

@@ -1,7 +1,7 @@
-using RALNENOR.BLLv3.Users;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Users;
+using ESPORT.Contracts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Updates a user card tag; the id is passed as raw text.

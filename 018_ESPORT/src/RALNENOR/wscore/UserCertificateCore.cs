@@ -1,8 +1,8 @@
-using RALNENOR.BLLv3.Users;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Users;
+using ESPORT.Contracts;
 using System;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class UserCertificateCore
     {
@@ -10,13 +10,13 @@ namespace RALNENOR.wscore
         /// Contracts and BLL both define UserCertificate, so both are fully qualified to avoid
         /// ambiguity.
         /// </summary>
-        public RALNENOR.Contracts.UserCertificate Read(string id, UserCertificateInputParameters request)
+        public ESPORT.Contracts.UserCertificate Read(string id, UserCertificateInputParameters request)
         {
             Guid? userId = null;
             if (Guid.TryParse(id, out Guid convid))
                 userId = convid;
 
-            using (RALNENOR.BLLv3.Users.UserCertificate manager = new RALNENOR.BLLv3.Users.UserCertificate())
+            using (ESPORT.BLLv3.Users.UserCertificate manager = new ESPORT.BLLv3.Users.UserCertificate())
             {
                 return manager.GetUserCertificate(userId, request);
             }
@@ -25,12 +25,12 @@ namespace RALNENOR.wscore
         /// firstUser is passed as the creating user; an invalid id gives a null userId, not an
         /// exception.
         /// </summary>
-        public RALNENOR.Contracts.UserCertificate Create(string id, UserCertificateInputParameters request, Guid firstUser)
+        public ESPORT.Contracts.UserCertificate Create(string id, UserCertificateInputParameters request, Guid firstUser)
         {
             Guid? userId = null;
             if (Guid.TryParse(id, out Guid convid))
                 userId = convid;
-            using (RALNENOR.BLLv3.Users.UserCertificate manager = new RALNENOR.BLLv3.Users.UserCertificate())
+            using (ESPORT.BLLv3.Users.UserCertificate manager = new ESPORT.BLLv3.Users.UserCertificate())
             {
                 return manager.CreateUserCertificate(userId, request, firstUser);
             }

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.Contracts;
-using RALNENOR.BLLv3.Users;
+using ESPORT.Contracts;
+using ESPORT.BLLv3.Users;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class UserReservationsCore
     {
@@ -11,15 +11,15 @@ namespace RALNENOR.wscore
         /// The result type and the manager share the name UserReservations, hence the full
         /// namespaces.
         /// </summary>
-        public IEnumerable<RALNENOR.Contracts.UserReservations> Read(string id, GeneralInputParameters request)
+        public IEnumerable<ESPORT.Contracts.UserReservations> Read(string id, GeneralInputParameters request)
         {
-            IEnumerable<RALNENOR.Contracts.UserReservations> userReservations = null;
+            IEnumerable<ESPORT.Contracts.UserReservations> userReservations = null;
 
             Guid? userId = null;
             if (Guid.TryParse(id, out Guid convid))
                 userId = convid;
 
-            using (RALNENOR.BLLv3.Users.UserReservations manager = new RALNENOR.BLLv3.Users.UserReservations())
+            using (ESPORT.BLLv3.Users.UserReservations manager = new ESPORT.BLLv3.Users.UserReservations())
             {
                 userReservations = manager.GetUserReservations(userId, request);               
             }

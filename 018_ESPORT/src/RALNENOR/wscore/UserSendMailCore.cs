@@ -1,12 +1,12 @@
 using System;
-using RALNENOR.Contracts;
-using RALNENOR.BLLv3.Users;
+using ESPORT.Contracts;
+using ESPORT.BLLv3.Users;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class UserSendMailCore
     {
-        public RALNENOR.Contracts.UserSendMail Read(string id, UserSendMailInputParameters request)
+        public ESPORT.Contracts.UserSendMail Read(string id, UserSendMailInputParameters request)
         {
             Guid? userId = null;
             if (Guid.TryParse(id, out Guid convid))
@@ -20,9 +20,9 @@ namespace RALNENOR.wscore
         /// <summary>
         /// Despite the name Read, this calls UserSendEMail and so sends mail.
         /// </summary>
-        public RALNENOR.Contracts.UserSendMail Read(Guid? id, UserSendMailInputParameters request)
+        public ESPORT.Contracts.UserSendMail Read(Guid? id, UserSendMailInputParameters request)
         {
-            using (RALNENOR.BLLv3.Users.UserSendMail manager = new RALNENOR.BLLv3.Users.UserSendMail())
+            using (ESPORT.BLLv3.Users.UserSendMail manager = new ESPORT.BLLv3.Users.UserSendMail())
             {
                 return manager.UserSendEMail(id, request);
             }

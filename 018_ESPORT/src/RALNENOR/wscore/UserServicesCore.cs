@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.Contracts;
-using RALNENOR.BLLv3.Users;
+using ESPORT.Contracts;
+using ESPORT.BLLv3.Users;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class UserServicesCore
     {
@@ -11,15 +11,15 @@ namespace RALNENOR.wscore
         /// Qualified names separate the contract UserServices from the BLL manager of the same
         /// name.
         /// </summary>
-        public IEnumerable<RALNENOR.Contracts.UserServices> Read(string id, GeneralInputParameters request)
+        public IEnumerable<ESPORT.Contracts.UserServices> Read(string id, GeneralInputParameters request)
         {
-            IEnumerable<RALNENOR.Contracts.UserServices> userServices = null;
+            IEnumerable<ESPORT.Contracts.UserServices> userServices = null;
 
             Guid? userId = null;
             if (Guid.TryParse(id, out Guid convid))
                 userId = convid;
 
-            using (RALNENOR.BLLv3.Users.UserServices manager = new RALNENOR.BLLv3.Users.UserServices())
+            using (ESPORT.BLLv3.Users.UserServices manager = new ESPORT.BLLv3.Users.UserServices())
             {
                 userServices = manager.GetUserServices(userId, request);               
             }

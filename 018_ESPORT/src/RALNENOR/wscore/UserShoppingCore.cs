@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using RALNENOR.BLLv3.Users;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Users;
+using ESPORT.Contracts;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class UserShoppingCore
     {
@@ -12,13 +12,13 @@ namespace RALNENOR.wscore
         /// An invalid id turns into a null userId, and the manager is disposed after the result is
         /// returned.
         /// </summary>
-        public IEnumerable<RALNENOR.Contracts.UserShopping> Read(string id, UserShoppingInputParameters request)
+        public IEnumerable<ESPORT.Contracts.UserShopping> Read(string id, UserShoppingInputParameters request)
         {
             Guid? userId = null;
             if (Guid.TryParse(id, out Guid convid))
                 userId = convid;
 
-            using (RALNENOR.BLLv3.Users.UserShopping manager = new RALNENOR.BLLv3.Users.UserShopping())
+            using (ESPORT.BLLv3.Users.UserShopping manager = new ESPORT.BLLv3.Users.UserShopping())
             {
                 return manager.GetUserShopping(userId, request);
             }
