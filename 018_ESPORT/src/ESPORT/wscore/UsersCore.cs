@@ -363,7 +363,7 @@ namespace ESPORT.wscore
         /// Builds the dashboard from several managers, each nested inside the one before, so all
         /// stay open until the final return and are disposed in reverse order.
         /// </summary>
-        public UserDashboard GetUserDashBoard(string id, UserDashboardParameters userDashboardParameters)
+        public UserDashboard GetUserDashBoard(string id, UserDashboardParameters userDashboardParameters, ILogger Logger)
         {
             Guid? idv = null;
             if (Guid.TryParse(id, out Guid idvv))
@@ -414,7 +414,7 @@ namespace ESPORT.wscore
                                             userDashboard.Financial = f.GetFinancial(idv.ToString(), userDashboardParameters.FinancialInputParameters);
                                             using (ESPORT.BLLv3.PaymentMethods.RecurringPayments rp = new ESPORT.BLLv3.PaymentMethods.RecurringPayments())
                                             {
-                                                userDashboard.RecurringPayments = rp.GetMandate(idv, userDashboardParameters.RecurringPaymentsInputParameters);
+                                                userDashboard.RecurringPayments = rp.GetMandate(idv, userDashboardParameters.RecurringPaymentsInputParameters, Logger);
                                                 // Reached on every path, since the check-in branch
                                                 // is optional and every other section is always
                                                 // filled.

@@ -16,7 +16,7 @@ namespace ESPORT.wscore
         {
             using (Projects manager = new Projects())
             {
-                manager.GetRalnenorProjects(null, new ProjectsInputParameters());
+                manager.GetEsportProjects(null, new ProjectsInputParameters());
             }
         }
 
@@ -30,10 +30,10 @@ namespace ESPORT.wscore
 
             using (Projects manager = new Projects())
             {
-                // AppType 2 without a tree request takes the GetRalnenorProjects path; any other
+                // AppType 2 without a tree request takes the GetEsportProjects path; any other
                 // combination uses GetProjects.
                 if (input.AppType == 2 && !input.GetTree)
-                    projects = manager.GetRalnenorProjects(projectId, input);
+                    projects = manager.GetEsportProjects(projectId, input);
                 else
                     projects = manager.GetProjects(projectId, input);
             }

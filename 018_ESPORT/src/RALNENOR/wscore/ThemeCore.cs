@@ -13,7 +13,7 @@ namespace ESPORT.wscore
         {
             using (ThemeManager manager = new ThemeManager())
             {
-                return manager.GetRalnenorTheme();
+                return manager.GetEsportTheme();
             }
         }
 
@@ -23,7 +23,7 @@ namespace ESPORT.wscore
             {
                 // Awaiting inside the using keeps the manager alive until the task completes;
                 // returning the task without awaiting would dispose it too early.
-                return await manager.GetRalnenorThemeAsync();
+                return await manager.GetEsportThemeAsync();
             }
         }
     }
