@@ -9,7 +9,7 @@ namespace ESPORT.wscore
     /// </summary>
     public class ThemeCore
     {
-        public RalnenorTheme Read()
+        public EsportTheme Read()
         {
             using (ThemeManager manager = new ThemeManager())
             {
@@ -17,7 +17,7 @@ namespace ESPORT.wscore
             }
         }
 
-        public async Task<RalnenorTheme> ReadAsync()
+        public async Task<EsportTheme> ReadAsync()
         {
             using (ThemeManager manager = new ThemeManager())
             {
