@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -148,7 +147,7 @@ namespace ESPORT.Web
             Start();
             HttpRequest req = context.Request;
             HttpResponse resp = context.Response;
-            string path = req.AppRelativeCurrentExecutionFilePath.TrimStart('~', '/').TrimEnd('/');
+            string path = (req.AppRelativeCurrentExecutionFilePath + req.PathInfo).TrimStart('~', '/').TrimEnd('/');
             string id = req.QueryString["id"];
             if (!Routes.TryGetValue(path, out MethodInfo method))
             {
@@ -281,7 +280,7 @@ namespace ESPORT.Web
                         members = members ?? (Dictionary<string, object>)ReadJson(body, typeof(Dictionary<string, object>));
                         value = members.Where(m => m.Key.Equals(name, StringComparison.OrdinalIgnoreCase)).Select(m => m.Value == null ? null : System.Convert.ToString(m.Value, System.Globalization.CultureInfo.InvariantCulture)).FirstOrDefault();
                     }
-                    value = value ?? ConfigurationManager.AppSettings[name];
+                    value = value ?? System.Configuration.ConfigurationManager.AppSettings[name];
                     if (value != null)
                         args[i] = Convert(value, t, name);
                     else if (p.HasDefaultValue)
