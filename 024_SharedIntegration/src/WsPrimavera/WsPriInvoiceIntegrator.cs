@@ -221,6 +221,16 @@ namespace Shared.Integration.WsPrimavera
             return outDoc;
         }
 
+        private IDocument TranslateDocToEsport(CabecDocPRI priDoc)
+        {
+            IDocument outDoc = new WsPriDocument();
+            outDoc.mas_idexterno = priDoc.ChaveControlo;
+            outDoc.mas_seriedocext = Convert.ToInt32(priDoc.Serie);
+            outDoc.mas_numerodocext = Convert.ToInt32(priDoc.NumDocPrim);
+            outDoc.mas_totalexterno = (decimal)priDoc.TotalDoc;
+            return outDoc;
+        }
+
         private wsVendasSoapClient GetSoapClient()
         {
             // One client is shared across all instances through a static field and is rebuilt only
@@ -239,6 +249,39 @@ namespace Shared.Integration.WsPrimavera
             BasicHttpBinding basicHttpBinding = new BasicHttpBinding();
             EndpointAddress endpointAddress = new EndpointAddress(wsURL);
             wsPriClient = new wsVendasSoapClient(basicHttpBinding, endpointAddress);
+        }
+
+        #endregion
+    
+        #region Not Supported Operations
+
+        public IDocument CreateReceipt(IDocument receipt)
+        {
+            var guid = Guid.NewGuid();
+            receipt.mas_idexterno = guid.ToString();
+            var priDoc = this.TranslateDocFromEsport(receipt);
+            var result = this.GetSoapClient().CriarDocumentoVenda(emp, priDoc);
+            return TranslateDocToEsport(receipt, result);
+        }
+
+        public IDocument SimulateInvoice(IDocument invoice)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IDocument ConsultInvoice(int detail, int externalId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnumerable<IDocument> GetReceipts(int detail, int anodoc, int? iddocp, int idtpdocum, string codserv, string datapag, int idpagamentop)
+        {
+            throw new NotSupportedException();
+        }
+
+        public byte[] GetPDF(int arg)
+        {
+            throw new NotSupportedException();
         }
 
         #endregion

@@ -4,16 +4,13 @@ using System.Diagnostics;
 using Shared.Integration.Lorriria.Adapters;
 using Shared.Integration.Lorriria.Erp.Data;
 using Shared.Integration.Lorriria.Erp.Areas;
-using Shared.Integration.Lorriria.Extensions;
 using Shared.Integration.Lorriria.Translators;
-using Shared.Integration.Lorriria.Translators.Xml;
 using Shared.Integration.Interfaces;
 using Shared.Integration.FEAP.Data;
 using System.IO;
 using Shared.Integration.Interfaces.Data;
 using System.Linq;
-using Shared.Integration.Common.Configuration;
-using Shared.Utils.Utilities.Email;
+using static Shared.Integration.Common.Configuration;
 using Shared.Utils.Utilities;
 
 namespace Shared.Integration.Lorriria.Integrators
