@@ -1,10 +1,13 @@
 namespace ESPORT.BLLv3.ManageUser
 {
+    using ESPORT.Contracts;
+    using ESPORT.DataModel;
+    using ESPORT.BLLv3.Users;
+    using ESPORT.BLLv3.Consents;
+    using ESPORT.Enums;
     using System.ServiceModel.Web;
 
-    using Contracts;
 
-    using DataModel;
     using System;
     using System.Collections.Generic;
     using System.Data.Entity;
@@ -17,14 +20,7 @@ namespace ESPORT.BLLv3.ManageUser
 
     using QRCoder;
 
-    using BLLv3.Adyen;
-    using BLLv3.Product;
-    using BLLv3.Users;
-    using BLLv3.Integrations;
-    using BLLv3.Consents;
-    using BLL.Util;
     using eCom;
-    using Enums;
     using eCom.DataContracts;
     using eCom.Interfaces;
     using ESPORT.COM;
@@ -151,7 +147,7 @@ namespace ESPORT.BLLv3.ManageUser
                 newPerson.ind_morada1 = request.IndMorada1;
                 newPerson.ind_morada2 = request.IndMorada2;
                 newPerson.ind_codpostal = request.IndCodPostal;
-                newPerson.ind_dtnasc = request.IndDtNasc.FromJsonNullableDate();
+                newPerson.ind_dtnasc = DateUtils.FromJsonNullableDate(request.IndDtNasc);
                 newPerson.ind_enceducacao = request.IndEncEducacao;
                 newPerson.ind_telurgencia = request.IndTelUrgencia;
                 // Any value other than Male is stored as "F".
@@ -474,6 +470,15 @@ namespace ESPORT.BLLv3.ManageUser
 
 
         /// <summary>
+        /// The messaging service keeps opt-outs: a consent given is sent as not blacked, and the reverse.
+        /// </summary>
+        private static List<BlackListConsent> InvertValues(List<BlackListConsent> consents)
+        {
+            consents.ForEach(c => c.IsBlacked = !c.IsBlacked);
+            return consents;
+        }
+
+        /// <summary>
         /// The insert consents.
         /// </summary>
         /// <param name="ctxTrx">
@@ -540,7 +545,7 @@ namespace ESPORT.BLLv3.ManageUser
 
                 Task.Factory.StartNew(async () =>
                 {
-                    pol = await PostInfoAsync(link);
+                    pol = await new eComBox.ComBox().SetPolicyAsync(link);
                 });
                 // Consent rows were added to the class context, so they are saved here and not by
                 // ctxTrx.

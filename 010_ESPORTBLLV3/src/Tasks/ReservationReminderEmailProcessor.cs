@@ -16,9 +16,8 @@ using Shared.Utils.Utilities;
 
 namespace ESPORT.BLLv3.Tasks
 {
-    using static ESPORT.BLLv3.Identity.IdentityHelper;
+    using ESPORT.Enums;
     using Shared.Utils.Extensions;
-    using Enums;
 
     public class ReservationReminderEmailProcessor : IMailProcessor
     {

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using RALNENOR.BLLv3.Projects;
-using RALNENOR.Contracts;
-using RALNENOR.DataModel;
+using ESPORT.BLLv3.Projects;
+using ESPORT.Contracts;
+using ESPORT.DataModel;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     public class ProjectsCore
     {
@@ -16,7 +16,7 @@ namespace RALNENOR.wscore
         {
             using (Projects manager = new Projects())
             {
-                manager.GetRalnenorProjects(null, new ProjectsInputParameters());
+                manager.GetEsportProjects(null, new ProjectsInputParameters());
             }
         }
 
@@ -30,10 +30,10 @@ namespace RALNENOR.wscore
 
             using (Projects manager = new Projects())
             {
-                // AppType 2 without a tree request takes the GetRalnenorProjects path; any other
+                // AppType 2 without a tree request takes the GetEsportProjects path; any other
                 // combination uses GetProjects.
                 if (input.AppType == 2 && !input.GetTree)
-                    projects = manager.GetRalnenorProjects(projectId, input);
+                    projects = manager.GetEsportProjects(projectId, input);
                 else
                     projects = manager.GetProjects(projectId, input);
             }

@@ -1,29 +1,29 @@
-using RALNENOR.BLLv3.Themes;
-using RALNENOR.Contracts;
+using ESPORT.BLLv3.Themes;
+using ESPORT.Contracts;
 using System.Threading.Tasks;
 
-namespace RALNENOR.wscore
+namespace ESPORT.wscore
 {
     /// <summary>
     /// Gives sync and async access to the theme through a manager that is disposed after each read.
     /// </summary>
     public class ThemeCore
     {
-        public RalnenorTheme Read()
+        public EsportTheme Read()
         {
             using (ThemeManager manager = new ThemeManager())
             {
-                return manager.GetRalnenorTheme();
+                return manager.GetEsportTheme();
             }
         }
 
-        public async Task<RalnenorTheme> ReadAsync()
+        public async Task<EsportTheme> ReadAsync()
         {
             using (ThemeManager manager = new ThemeManager())
             {
                 // Awaiting inside the using keeps the manager alive until the task completes;
                 // returning the task without awaiting would dispose it too early.
-                return await manager.GetRalnenorThemeAsync();
+                return await manager.GetEsportThemeAsync();
             }
         }
     }
