@@ -7,6 +7,7 @@ using System.ServiceModel.Web;
 using System.Data.Entity.Core.Objects;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
+using ESPORT.Contracts;
 using ESPORT.DataModel;
 using System.Net;
 
