@@ -2,7 +2,6 @@ using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Resources;
 using Shared.Printing.EPrint.Document;
-using Shared.Printing.EPrint.Implementations;
 using Shared.Printing.EPrint.Interfaces;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;
