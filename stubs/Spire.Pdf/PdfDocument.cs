@@ -27,7 +27,7 @@ namespace Spire.Pdf
             if (GlobalFontSettings.FallbackFontResolver == null)
                 GlobalFontSettings.FallbackFontResolver = new FailsafeFontResolver();
             Document = PdfReader.Open(new MemoryStream(bytes), PdfDocumentOpenMode.Modify);
-            Form = Document.AcroForm != null ? new PdfForm() : null;
+            Form = Document.Internals.Catalog.Elements.ContainsKey("/AcroForm") ? new PdfForm() : null;
             var text = UglyToad.PdfPig.PdfDocument.Open(bytes);
             Pages.Clear();
             for (int i = 0; i < Document.PageCount; i++)
