@@ -15,6 +15,7 @@ using ESPORT.BLLv3.Txs;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;
+using PaymentType = ESPORT.Enums.PaymentType;
 using Shared.Pagamentos.Interfaces;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;

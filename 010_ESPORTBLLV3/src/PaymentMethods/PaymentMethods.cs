@@ -3,6 +3,7 @@ using Shared.Utils.Extensions;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;
+using PaymentType = ESPORT.Enums.PaymentType;
 using ESPORT.Resources;
 using ESPORT.BLLv3.ShoppingCartManager;
 using System;

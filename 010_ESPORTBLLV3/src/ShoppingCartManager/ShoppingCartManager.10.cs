@@ -12,7 +12,7 @@ using System.ServiceModel.Web;
 
 namespace ESPORT.BLLv3.ShoppingCartManager;
 
-public class ShoppingCartManager : BaseManager
+public partial class ShoppingCartManager : BaseManager
 {
     #region utilities
     /// <summary>

@@ -23,7 +23,7 @@ using System.Security.AccessControl;
 
 namespace ESPORT.BLLv3.ShoppingCartManager
 {
-    public class ShoppingCartManager : ESPORT.BLL.BaseManager
+    public partial class ShoppingCartManager : BaseManager
     {
         /// <summary>
         /// Removes all cart lines of the package item.Id. Shared insurance and mandatory fees are

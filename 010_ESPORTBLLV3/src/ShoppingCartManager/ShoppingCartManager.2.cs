@@ -2,6 +2,7 @@ using ESPORT.BLL;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;
+using DayOfWeek = System.DayOfWeek;
 using ESPORT.Integration.ServicePrecario;
 using ESPORT.Resources;
 using ESPORT.Utilities;

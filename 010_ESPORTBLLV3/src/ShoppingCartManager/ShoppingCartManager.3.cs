@@ -13,6 +13,7 @@ using ESPORT.Contracts;
 using ESPORT.Resources;
 using Shared.Utils.Extensions;
 using ESPORT.Enums;
+using DayOfWeek = System.DayOfWeek;
 using Shared.Pagamentos.SIBS;
 using Shared.Pagamentos.EasyPay;
 using Shared.Pagamentos.MEO;

@@ -27,7 +27,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 {
     public partial class ShoppingCartManager
     {
-        public IEnumerable<Contracts.Configuration> Config
+        public IEnumerable<Contracts.Configuration> ParsedConfig
         {
             get
             {

@@ -6,7 +6,7 @@ using ESPORT.DataModel;
 
 namespace ESPORT.BLLv3.ShoppingCartManager
 {
-    public class ShoppingCartManager : BaseManager
+    public partial class ShoppingCartManager : BaseManager
     {
         private void AddVoucher(portalcarrinhocompras_master master, ShoppingCartVoucherInputParameters item, ShoppingCartInputParameters request, Guid userID, Guid FirstUser, List<spoepocas> LstEpo, Shared.Utils.Interfaces.ILogger logger)
         {

@@ -13,7 +13,7 @@ using System.ServiceModel.Web;
 
 namespace ESPORT.BLLv3.ShoppingCartManager
 {
-    public class ShoppingCartManager:BaseManager
+    public partial class ShoppingCartManager:BaseManager
     {
         private void AddTicket(portalcarrinhocompras_master mast, ShoppingCartTicketInputParameters item, Guid userID, Guid FirstUser, List<spoepocas> LstEpo)
         {

@@ -14,13 +14,9 @@ using System.Web;
 
 namespace ESPORT.BLLv3.ShoppingCartManager
 {
-    public class ShoppingCartManager : BaseManager
+    public partial class ShoppingCartManager : BaseManager
     {
         public static IEnumerable<Configuration> _configurations { get; private set; }
-        private readonly ScheduledManager CartScheduler;
-        private readonly int ConfigurationTTL;
-        private static bool _isCheckingForExpiredCarts;
-        public static DateTime _configurationTimestamp;
 
         public IEnumerable<Configuration> Config
         {
@@ -30,7 +26,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 {
                     using (ESPORT.BLLv3.Configurations.Configurations _configurations = new Configurations.Configurations())
                     {
-                        ShoppingCartManager._configurations = _configurations.ListConfigurations();
+                        ShoppingCartManager._configurations = _configurations.ListConfigurations(null);
 
                         _configurationTimestamp = DateTime.Now;
                     }
