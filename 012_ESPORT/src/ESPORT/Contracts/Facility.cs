@@ -46,5 +46,23 @@ namespace ESPORT.Contracts
 
 		[DataMember]
 		public bool IsEvaluation { get; set; }
+
+		[DataMember]
+		public Guid? FacilityId { get; set; }
+
+		[DataMember]
+		public string Type { get; set; }
+
+		[DataMember]
+		public bool CanBePaidLate { get; set; }
+
+		[DataMember]
+		public FileDto Thumb { get; set; }
+
+		[DataMember]
+		public bool? IsReadyToUseWithoutBooking { get; set; }
+
+		[DataMember]
+		public bool? AppAccess { get; set; }
 	}
 }

@@ -93,5 +93,8 @@ namespace ESPORT.Contracts
 			// This must stay consistent with Equals, so it hashes the Id only.
 			return this.Id.GetHashCode();
 		}
+
+		[DataMember]
+		public string Description { get; set; }
 	}
 }

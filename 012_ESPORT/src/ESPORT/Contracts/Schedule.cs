@@ -122,5 +122,17 @@ namespace ESPORT.Contracts
 
 		[DataMember]
 		public string ToHour { get; set; }
+
+		[DataMember]
+		public DateTime? StartDate { get; set; }
+
+		[DataMember]
+		public DateTime? EndDate { get; set; }
+
+		[DataMember]
+		public DateTime? BillingDate { get; set; }
+
+		[DataMember]
+		public bool Status { get; set; }
 	}
 }

@@ -112,5 +112,35 @@ namespace ESPORT.Contracts
 
 		[DataMember]
 		public DateTime? ShowFromDate { get; set; }
+
+		[DataMember]
+		public Guid? TaxId { get; set; }
+
+		[DataMember]
+		public int? TaxFormationId { get; set; }
+
+		[DataMember]
+		public string Acronym { get; set; }
+
+		[DataMember]
+		public string Subject { get; set; }
+
+		[DataMember]
+		public string Code { get; set; }
+
+		[DataMember]
+		public string Name { get; set; }
+
+		[DataMember]
+		public string Service { get; set; }
+
+		[DataMember]
+		public string ServiceType { get; set; }
+
+		[DataMember]
+		public decimal? VAT { get; set; }
+
+		[DataMember]
+		public bool Visible { get; set; }
 	}
 }

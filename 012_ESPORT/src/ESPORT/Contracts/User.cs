@@ -568,6 +568,24 @@ namespace ESPORT.Contracts
 
         [DataMember]
         public List<Document> Documents { get; set; }
+
+        [DataMember]
+        public Guid? OperatorId { get; set; }
+
+        [DataMember]
+        public User User { get; set; }
+
+        [DataMember]
+        public Payment Payment { get; set; }
+
+        [DataMember]
+        public string Details { get; set; }
+
+        [DataMember]
+        public User Individual { get; set; }
+
+        [DataMember]
+        public ShoppingCart ShoppingCart { get; set; }
     }
 
     /// <summary>
@@ -719,6 +737,21 @@ namespace ESPORT.Contracts
 
         [DataMember]
         public bool HasItems { get; set; }
+
+        [DataMember]
+        public int Id { get; set; }
+
+        [DataMember]
+        public string System { get; set; }
+
+        [DataMember]
+        public DateTime? Date { get; set; }
+
+        [DataMember]
+        public string ExpiredDate { get; set; }
+
+        [DataMember]
+        public string Response { get; set; }
     }
 
     /// <summary>

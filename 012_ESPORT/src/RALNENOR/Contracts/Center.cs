@@ -164,5 +164,8 @@ namespace ESPORT.Contracts
         /// receiving side.
         /// </summary>
         public byte[] Logo { get; set; }
+
+        [DataMember]
+        public Project Project { get; set; }
     }
 }

@@ -102,6 +102,33 @@ namespace ESPORT.Contracts
 		public List<ShoppingCartVoucherItem> Vouchers { get; set; }
 		[DataMember]
 		public List<ShoppingCartDebtItem> Debts { get; set; }
+
+		[DataMember]
+		public Guid? Id { get; set; }
+
+		[DataMember]
+		public string PromoCode { get; set; }
+
+		[DataMember]
+		public bool HasConsents { get; set; }
+
+		[DataMember]
+		public DateTime? ConsentsDate { get; set; }
+
+		[DataMember]
+		public int? CongelamentoId { get; set; }
+
+		[DataMember]
+		public int TotalTickets { get; set; }
+
+		[DataMember]
+		public int TotalDebts { get; set; }
+
+		[DataMember]
+		public int TotalReservations { get; set; }
+
+		[DataMember]
+		public int TotalServices { get; set; }
 	}
 
 	/// <summary>
@@ -121,5 +148,14 @@ namespace ESPORT.Contracts
 		public ShoppingCartTicketItem Ticket { get; set; }
 		[DataMember]
 		public ShoppingCartActivityItem Activity { get; set; }
+
+		[DataMember]
+		public List<ShoppingCartTicketItem> Tickets { get; set; }
+
+		[DataMember]
+		public List<ShoppingCartActivityItem> Activities { get; set; }
+
+		[DataMember]
+		public List<ShoppingCartDebtItem> Debts { get; set; }
 	}
 }

@@ -195,5 +195,59 @@ namespace ESPORT.Contracts
         /// </summary>
         [DataMember]
         public List<ActivityImage> Images { get; set; }
+
+        [DataMember]
+        public Guid? ItemId { get; set; }
+
+        [DataMember]
+        public string ItemType { get; set; }
+
+        [DataMember]
+        public Guid? RootAssemblyId { get; set; }
+
+        [DataMember]
+        public FileDto Image { get; set; }
+
+        [DataMember]
+        public FileDto Thumb { get; set; }
+
+        [DataMember]
+        public string Description { get; set; }
+
+        [DataMember]
+        public DateTime? FinishDate { get; set; }
+
+        [DataMember]
+        public string PlaceIdentification { get; set; }
+
+        [DataMember]
+        public int? EventId { get; set; }
+
+        [DataMember]
+        public int? SpoServiceId { get; set; }
+
+        [DataMember]
+        public decimal? UnitPrice { get; set; }
+
+        [DataMember]
+        public decimal? TotalPrice { get; set; }
+
+        [DataMember]
+        public decimal RefundPrice { get; set; }
+
+        [DataMember]
+        public string EnrollmentCanceledReason { get; set; }
+
+        [DataMember]
+        public string ErrorMessage { get; set; }
+
+        [DataMember]
+        public bool IsActivity { get; set; }
+
+        [DataMember]
+        public string MarkAs { get; set; }
+
+        [DataMember]
+        public DateTime? ValidationDate { get; set; }
     }
 }

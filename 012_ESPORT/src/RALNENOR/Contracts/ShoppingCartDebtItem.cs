@@ -80,5 +80,65 @@ namespace ESPORT.Contracts
         /// </summary>
         [DataMember]
         public Tax Tax { get; set; }
+
+        [DataMember]
+        public int Id { get; set; }
+
+        [DataMember]
+        public Guid? ItemId { get; set; }
+
+        [DataMember]
+        public int? CartRootId { get; set; }
+
+        [DataMember]
+        public int? ExecutionId { get; set; }
+
+        [DataMember]
+        public int? DebtId { get; set; }
+
+        [DataMember]
+        public int? PackageId { get; set; }
+
+        [DataMember]
+        public int? ProductId { get; set; }
+
+        [DataMember]
+        public string Description { get; set; }
+
+        [DataMember]
+        public DateTime? Date { get; set; }
+
+        [DataMember]
+        public string PeriodString { get; set; }
+
+        [DataMember]
+        public int? Semester { get; set; }
+
+        [DataMember]
+        public int? Year { get; set; }
+
+        [DataMember]
+        public Guid? TaxId { get; set; }
+
+        [DataMember]
+        public decimal? UnitPrice { get; set; }
+
+        [DataMember]
+        public decimal? Total { get; set; }
+
+        [DataMember]
+        public decimal Refund { get; set; }
+
+        [DataMember]
+        public decimal? VAT { get; set; }
+
+        [DataMember]
+        public bool? OneClick { get; set; }
+
+        [DataMember]
+        public string ReclectorId { get; set; }
+
+        [DataMember]
+        public string VisaCheckoutCallId { get; set; }
     }
 }

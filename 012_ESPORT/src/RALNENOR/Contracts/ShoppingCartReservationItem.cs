@@ -110,5 +110,71 @@ namespace ESPORT.Contracts
         /// </summary>
         [DataMember]
         public ReservationImage Image { get; set; }
+
+        [DataMember]
+        public int Id { get; set; }
+
+        [DataMember]
+        public int? CartRootId { get; set; }
+
+        [DataMember]
+        public Guid? InscricaoId { get; set; }
+
+        [DataMember]
+        public int? ExecutionId { get; set; }
+
+        [DataMember]
+        public int? PackageId { get; set; }
+
+        [DataMember]
+        public int? ProductId { get; set; }
+
+        [DataMember]
+        public string Description { get; set; }
+
+        [DataMember]
+        public Guid? UnityId { get; set; }
+
+        [DataMember]
+        public Guid? SemesterId { get; set; }
+
+        [DataMember]
+        public string UnitName { get; set; }
+
+        [DataMember]
+        public int? BookingId { get; set; }
+
+        [DataMember]
+        public DateTime? EndDate { get; set; }
+
+        [DataMember]
+        public decimal? UnitPrice { get; set; }
+
+        [DataMember]
+        public decimal? Total { get; set; }
+
+        [DataMember]
+        public decimal Refund { get; set; }
+
+        [DataMember]
+        public decimal? VAT { get; set; }
+
+        [DataMember]
+        public string MarkAs { get; set; }
+
+        [DataMember]
+        public DateTime? Date { get; set; }
+
+        [DataMember]
+        public DateTime? StartTime { get; set; }
+
+        [DataMember]
+        public DateTime? EndTime { get; set; }
+
+        [DataMember]
+        public int? ResidentId { get; set; }
+
+        [DataMember]
+        public string ResidentDescription { get; set; }
     }
 }

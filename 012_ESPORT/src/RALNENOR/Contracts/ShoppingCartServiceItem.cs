@@ -116,5 +116,59 @@ namespace ESPORT.Contracts
         /// </summary>
         [DataMember]
         public ReservationImage Image { get; set; }
+
+        [DataMember]
+        public int Id { get; set; }
+
+        [DataMember]
+        public int? CartRootId { get; set; }
+
+        [DataMember]
+        public Guid? InscricaoId { get; set; }
+
+        [DataMember]
+        public int? ExecutionId { get; set; }
+
+        [DataMember]
+        public int? PackageId { get; set; }
+
+        [DataMember]
+        public int? ProductId { get; set; }
+
+        [DataMember]
+        public string Description { get; set; }
+
+        [DataMember]
+        public Guid? UnityId { get; set; }
+
+        [DataMember]
+        public Guid? SemesterId { get; set; }
+
+        [DataMember]
+        public string UnitName { get; set; }
+
+        [DataMember]
+        public int? BookingId { get; set; }
+
+        [DataMember]
+        public DateTime? EndDate { get; set; }
+
+        [DataMember]
+        public decimal? UnitPrice { get; set; }
+
+        [DataMember]
+        public decimal? Total { get; set; }
+
+        [DataMember]
+        public decimal Refund { get; set; }
+
+        [DataMember]
+        public decimal? VAT { get; set; }
+
+        [DataMember]
+        public string MarkAs { get; set; }
+
+        [DataMember]
+        public int? InvoiceReference { get; set; }
     }
 }

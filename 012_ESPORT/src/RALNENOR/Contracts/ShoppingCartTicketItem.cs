@@ -146,5 +146,119 @@ namespace ESPORT.Contracts
         /// </summary>
         [DataMember]
         public List<TicketImage> Images { get; set; }
+
+        [DataMember]
+        public int Id { get; set; }
+
+        [DataMember]
+        public Guid? ItemId { get; set; }
+
+        [DataMember]
+        public string ItemType { get; set; }
+
+        [DataMember]
+        public Guid? RootAssemblyId { get; set; }
+
+        [DataMember]
+        public FileDto Image { get; set; }
+
+        [DataMember]
+        public FileDto Thumb { get; set; }
+
+        [DataMember]
+        public string Description { get; set; }
+
+        [DataMember]
+        public DateTime? EndDate { get; set; }
+
+        [DataMember]
+        public DateTime? FinishDate { get; set; }
+
+        [DataMember]
+        public string PlaceIdentification { get; set; }
+
+        [DataMember]
+        public int? EventId { get; set; }
+
+        [DataMember]
+        public int? SpoServiceId { get; set; }
+
+        [DataMember]
+        public decimal? UnitPrice { get; set; }
+
+        [DataMember]
+        public decimal? TotalPrice { get; set; }
+
+        [DataMember]
+        public decimal RefundPrice { get; set; }
+
+        [DataMember]
+        public decimal? VAT { get; set; }
+
+        [DataMember]
+        public int? ProductId { get; set; }
+
+        [DataMember]
+        public DateTime? BillDate { get; set; }
+
+        [DataMember]
+        public bool EnrollmentCanceled { get; set; }
+
+        [DataMember]
+        public DateTime? EnrollmentCanceledDate { get; set; }
+
+        [DataMember]
+        public DateTime? ActivityDate { get; set; }
+
+        [DataMember]
+        public DateTime? ActivityStartTime { get; set; }
+
+        [DataMember]
+        public DateTime? ActivityEndTime { get; set; }
+
+        [DataMember]
+        public int? ActivityId { get; set; }
+
+        [DataMember]
+        public string ActivityName { get; set; }
+
+        [DataMember]
+        public string ActivityUnitName { get; set; }
+
+        [DataMember]
+        public string RoomTitle { get; set; }
+
+        [DataMember]
+        public string TicketDescription { get; set; }
+
+        [DataMember]
+        public string TicketDescription2 { get; set; }
+
+        [DataMember]
+        public string SeatDescription { get; set; }
+
+        [DataMember]
+        public string BuyerCustomerTaxID { get; set; }
+
+        [DataMember]
+        public string NIF { get; set; }
+
+        [DataMember]
+        public string PersonDocumentId { get; set; }
+
+        [DataMember]
+        public string CustomerAddress { get; set; }
+
+        [DataMember]
+        public string CustomerCity { get; set; }
+
+        [DataMember]
+        public int? CustomerCountry { get; set; }
+
+        [DataMember]
+        public string CustomerPostCode { get; set; }
+
+        [DataMember]
+        public TicketFile TermsConditions { get; set; }
     }
 }

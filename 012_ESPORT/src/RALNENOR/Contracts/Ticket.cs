@@ -166,5 +166,8 @@ namespace ESPORT.Contracts
         /// </summary>
         [DataMember]
         public Dictionary<DateTime, int> Capacities { get; set; }
+
+        [DataMember]
+        public TicketFile TermsConditions { get; set; }
     }
 }
