@@ -14,7 +14,6 @@ using ESPORT.Interfaces.DataModel;
 using ESPORT.Resources;
 using Shared.Printing.Contracts;
 using Shared.Printing.Enums;
-using Shared.Utils.Entities;
 using Shared.Utils.Extensions;
 using Shared.Pagamentos.Contracts;
 using ESPORT.COM;

@@ -360,7 +360,7 @@ namespace ESPORT.BLLv3.Forms
                 }
                 // The question text is the enum description of the type, so every preset question
                 // starts with its standard label.
-                var newp = new frmformularios_perguntas() { per_frmid = frmID, per_status = true, per_pergunta = EnumExtensions.GetDescription((FormulariosTiposPergunta)tip.per_tipo), per_tipo = tip.per_tipo };
+                var newp = new frmformularios_perguntas() { per_frmid = frmID, per_status = true, per_pergunta = EnumExtensions.GetEnumDescription((FormulariosTiposPergunta)tip.per_tipo), per_tipo = tip.per_tipo };
                 newp.per_ordem = ++ordem;
                 newp.per_preencheautom = tip.per_preencheautom;
                 newp.per_mandatorio = true;

@@ -281,7 +281,7 @@ namespace ESPORT.BLLv3.Forms
                 string Sql = db.frmformularios_queries.FirstOrDefault(c => c.qry_id == result).qry_query;
                 // Country queries are not run against the database. They get a null Results,
                 // matching the in-memory country list used in GetIndAnswers.
-                if (result == FormulariosTiposQueries.PAIS.GetDescription() || result == FormulariosTiposQueries.PAISPORTIND.GetDescription()) 
+                if (result == FormulariosTiposQueries.PAIS.GetEnumDescription() || result == FormulariosTiposQueries.PAISPORTIND.GetEnumDescription()) 
                 {
                     query.Add(new FormsQueries() { QueryId = result, Results = null});
                 }

@@ -13,8 +13,6 @@ using Shared.Pagamentos.HiPay;
 using Shared.Pagamentos.MEO;
 using Shared.Pagamentos.MEO.Enums;
 using Shared.Pagamentos.SIBS;
-using Shared.Utils.Cryptography;
-using Shared.Utils.Mail;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity.Validation;

@@ -32,7 +32,6 @@ using Shared.Integration;
 using System.Net;
 using ESPORT.Contracts.Tickets;
 using ESPORT.Contracts.UtilizadorPass;
-using Shared.Utils.Cryptography;
 using Shared.Licenciamento.CPATV1.Hash256;
 using System.Net.Http;
 using ESPORT.Contracts.Carrinho;

@@ -8,8 +8,6 @@ using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces.USR;
 using ESPORT.Resources;
-using Shared.Utils.Extensions.Utilities;
-using Shared.Utils.Interfaces.Log;
 using Shared.Utils.Utilities;
 using System;
 using System.Collections.Generic;

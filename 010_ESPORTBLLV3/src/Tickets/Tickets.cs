@@ -7,7 +7,6 @@ namespace ESPORT.BLLv3.Tickets
     using Shared.Utils.Utilities;
     using ESPORT.Contracts;
     using ESPORT.Resources;
-    using ESPORT.BLLv3.Taxes;
     using ESPORT.DataModel;
 
     /// <summary>
@@ -56,7 +55,7 @@ namespace ESPORT.BLLv3.Tickets
             // 1999 with an end on or after the start date is taken.
             var lstEncerramentos = db.spohorarios_detalhe.Include("spohorarios_master").Where(c => c.hod_status == true && c.spohorarios_master.hom_status == true && c.spohorarios_master.hom_thorid == 1999 && c.hod_datafim >= startDate.Date).ToList();
 
-            using (var tx = new ESPORT.BLLv3.Taxes.Taxes())
+            using (var tx = new ESPORT.BLLv3.Taxes())
             {
                 // Each selected ticket may run extra queries for its family package, the
                 // configuration flag and payment periods, so the cost grows with the number of
