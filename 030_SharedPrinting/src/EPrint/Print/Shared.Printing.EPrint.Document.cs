@@ -9,7 +9,6 @@ using TXTextControl.DocumentServer;
 using System.Drawing.Printing;
 using System.Diagnostics.Eventing.Reader;
 using System.Windows.Forms;
-using Shared.Utils.PDFUtilities;
 using Size = System.Drawing.Size;
 using NReco.PdfGenerator;
 
