@@ -11,5 +11,9 @@ namespace dbAutoTrack.PDFWriter
     /// <summary>How an image fills its box: Normalize/Normalized/Fit/Zoom keep the aspect ratio, Stretch fills, Clip keeps the natural size.</summary>
     public enum SizeMode { Normalize, Normalized, Fit, Zoom, Stretch, Clip }
 
+    public enum PageSize { A4, A5, PageA4, PageA5, Letter }
+
+    public enum PageOrientation { Portrait, Landscape }
+
     public enum PDFVersion { Version13, Version14, V1_4, V1_5, Version15, v16, Version16, V1_6, V1_7 }
 }

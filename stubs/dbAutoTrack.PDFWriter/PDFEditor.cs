@@ -28,6 +28,8 @@ namespace dbAutoTrack.PDFWriter
         public bool Compress { get; set; } = true;
         public PDFVersion Version { get; set; } = PDFVersion.Version14;
         public string Creator { get; set; }
+        public string Title { get; set; }
+        public string Author { get; set; }
         public string LicenseKey { get; set; }
         public PDFDigitalSignature DigitalSignature { get; set; }
         public SecurityManager SecurityManager { get; set; }
@@ -105,6 +107,8 @@ namespace dbAutoTrack.PDFWriter
         {
             if (document == null) CreateNewDocument();
             if (!string.IsNullOrEmpty(Creator)) document.Info.Creator = Creator;
+            if (!string.IsNullOrEmpty(Title)) document.Info.Title = Title;
+            if (!string.IsNullOrEmpty(Author)) document.Info.Author = Author;
             document.Options.CompressContentStreams = Compress;
             document.Version = Version == PDFVersion.Version13 ? 13
                 : Version == PDFVersion.V1_5 || Version == PDFVersion.Version15 ? 15

@@ -23,6 +23,15 @@ namespace dbAutoTrack.PDFWriter
             Height = height;
         }
 
+        /// <summary>A page of a standard size (A4 595x842, A5 420x595, Letter 612x792 points), turned for landscape.</summary>
+        public Page(PageSize size, PageOrientation orientation = PageOrientation.Portrait)
+        {
+            float w = size == PageSize.A5 || size == PageSize.PageA5 ? 420 : size == PageSize.Letter ? 612 : 595;
+            float h = size == PageSize.A5 || size == PageSize.PageA5 ? 595 : size == PageSize.Letter ? 792 : 842;
+            Width = orientation == PageOrientation.Landscape ? h : w;
+            Height = orientation == PageOrientation.Landscape ? w : h;
+        }
+
         internal Page(PDFEditor editor, PdfSharp.Pdf.PdfPage source, int index)
         {
             Editor = editor;

@@ -28,6 +28,10 @@ namespace dbAutoTrack.PDFWriter.Graphics
             return pen;
         }
 
+        public void DrawLine(float x1, float y1, float x2, float y2) => DrawLine(x1, y1, x2, y2, 1f);
+
+        public void DrawLine(float x1, float y1, float x2, float y2, float width) => DrawLine(x1, y1, x2, y2, width, LineStyle.Solid, PDFColor.Black);
+
         public void DrawLine(float x1, float y1, float x2, float y2, float width, LineStyle style, RGBColor color)
         {
             var pen = Pen(width, style, color);
@@ -47,12 +51,16 @@ namespace dbAutoTrack.PDFWriter.Graphics
             Steps.Add(g => g.DrawRectangle(brush, x, y, width, height));
         }
 
-        public void DrawString(string text, PDFFont font, RGBColor color, float x, float y)
+        /// <summary>Text with its top-left corner at (x, y), in the font at the given size.</summary>
+        public void DrawString(float x, float y, string text, RGBColor color, PDFFont font, float size)
         {
-            var xf = font.ToXFont(font.Size);
+            var xf = font.ToXFont(size);
             var brush = new XSolidBrush((color ?? PDFColor.Black).ToXColor());
             Steps.Add(g => g.DrawString(text ?? "", xf, brush, x, y + (float)xf.GetHeight() * 0.78f));
         }
+
+        public void DrawImage(Image image, float x, float y, float width, float height) =>
+            DrawImage(image, x, y, width, height, PictureAlignment.Center, SizeMode.Normalize);
 
         /// <summary>Draws the image in the box (x, y, width, height), fitted as sizeMode says and placed as alignment says.</summary>
         public void DrawImage(Image image, float x, float y, float width, float height, PictureAlignment alignment, SizeMode sizeMode)
@@ -98,15 +106,22 @@ namespace dbAutoTrack.PDFWriter.Graphics
             return XImage.FromStream(ImageProcessor.ImageEncoder.Encode(image, Imaging.ImageCodecInfo.Png));
         }
 
-        /// <summary>Draws the table with its top-left corner at (x, y); the border frames the given height.</summary>
-        public void DrawTable(float x, float y, float height, Table table)
+        /// <summary>
+        /// Draws the table with its top-left corner at (x, y), as many rows as fit in the given height (at
+        /// least one), framed by its border. Returns the rows that did not fit as a table of their own, or
+        /// null when all were drawn.
+        /// </summary>
+        public Table DrawTable(float x, float y, float height, Table table)
         {
             float top = y;
             float pad = table.CellPadding;
-            if (table.BackColor != null) FillRectangle(x, y, table.Width, height, table.BackColor);
-            foreach (var row in table.Rows.ToList())
+            var rows = table.Rows.ToList();
+            int drawn = 0;
+            while (drawn < rows.Count && (drawn == 0 || top - y + table.RowHeight(rows[drawn]) <= height + 0.01f))
             {
+                var row = rows[drawn++];
                 float rh = table.RowHeight(row);
+                FillRectangle(x, top, table.Width, rh, table.BackColor);
                 FillRectangle(x, top, table.Width, rh, row.BackColor);
                 foreach (var (cell, left, width) in table.Layout(row).ToList())
                 {
@@ -120,7 +135,7 @@ namespace dbAutoTrack.PDFWriter.Graphics
                     }
                     if (string.IsNullOrEmpty(cell.Text)) continue;
                     var font = table.CellFont(cell);
-                    var lines = table.Lines(cell.Text, font, width - 2 * pad);
+                    var lines = table.Lines(cell.Text, font, width - 2 * pad, cell.Wrap);
                     float lh = (float)font.GetHeight();
                     float block = lines.Count * lh;
                     float ty;
@@ -141,13 +156,28 @@ namespace dbAutoTrack.PDFWriter.Graphics
                             : x + left + pad;
                         double baseline = ty + i * lh + lh * 0.78;
                         Steps.Add(g => g.DrawString(text, font, brush, tx, baseline));
+                        if (cell.TextUnderline)
+                        {
+                            var pen = new XPen(((XSolidBrush)brush).Color, 0.5);
+                            Steps.Add(g => g.DrawLine(pen, tx, baseline + 1.5, tx + tw, baseline + 1.5));
+                        }
                     }
                 }
                 top += rh;
             }
             var border = table.Border;
             if (border != null && border.LineWidth > 0)
-                DrawRectangle(x, y, table.Width, height, border.LineWidth, border.LineStyle, border.LineColor);
+                DrawRectangle(x, y, table.Width, top - y, border.LineWidth, border.LineStyle, border.LineColor);
+            if (drawn >= rows.Count)
+                return null;
+            var rest = new Table
+            {
+                CellPadding = table.CellPadding, Border = table.Border, Font = table.Font, FontSize = table.FontSize,
+                BackColor = table.BackColor, PageRowIndex = table.PageRowIndex + drawn,
+            };
+            rest.Columns.AddRange(table.Columns);
+            rest.Rows.AddRange(rows.Skip(drawn));
+            return rest;
         }
 
         private static TextAlignment Horizontal(ContentAlignment content)

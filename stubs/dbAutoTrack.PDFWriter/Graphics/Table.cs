@@ -24,6 +24,14 @@ namespace dbAutoTrack.PDFWriter.Graphics
         }
 
         public TableStyle(PDFFont font, float fontSize, RGBColor borderColor) : this(font, fontSize, new Border(0, borderColor)) { }
+
+        public TableStyle(PDFFont font, float fontSize, RGBColor borderColor, TextAlignment textAlign) : this(font, fontSize, borderColor)
+        {
+            TextAlign = textAlign;
+        }
+
+        /// <summary>Alignment of the cells added with this style, unless the cell sets its own.</summary>
+        public TextAlignment? TextAlign { get; set; }
     }
 
     public class Column
@@ -54,9 +62,11 @@ namespace dbAutoTrack.PDFWriter.Graphics
 
         public Cell Add(string text) => Add(text, 1, null);
 
+        public Cell Add(string text, TableStyle style) => Add(text, 1, style);
+
         public Cell Add(string text, int colSpan, TableStyle style)
         {
-            var c = new Cell(text) { ColSpan = Math.Max(1, colSpan), Style = style, Row = row };
+            var c = new Cell(text) { ColSpan = Math.Max(1, colSpan), Style = style, Row = row, textAlign = style?.TextAlign };
             base.Add(c);
             return c;
         }
@@ -95,6 +105,9 @@ namespace dbAutoTrack.PDFWriter.Graphics
         public float ImageHeight { get; set; }
         public PictureAlignment PictureAlign { get; set; }
         public SizeMode SizeMode { get; set; }
+        /// <summary>False keeps the text on one line.</summary>
+        public bool Wrap { get; set; } = true;
+        public bool TextUnderline { get; set; }
     }
 
     public class Row
@@ -113,6 +126,8 @@ namespace dbAutoTrack.PDFWriter.Graphics
         public ContentAlignment ContentAlign { get; set; } = ContentAlignment.MiddleLeft;
         public RGBColor BackColor { get; set; }
         public RGBColor ForeColor { get; set; }
+        /// <summary>Rows are never split across pages, so this holds always.</summary>
+        public bool KeepTogether { get; set; } = true;
     }
 
     public class Table : IDisposable
@@ -124,6 +139,9 @@ namespace dbAutoTrack.PDFWriter.Graphics
         public PDFFont Font { get; set; }
         public float FontSize { get; set; }
         public RGBColor BackColor { get; set; }
+
+        /// <summary>For the rest of a table that DrawTable could not fit: the number (from 1) of its first row in the whole table.</summary>
+        public int PageRowIndex { get; internal set; } = 1;
 
         public float Width => Columns.Sum(c => c.Width);
 
@@ -165,11 +183,16 @@ namespace dbAutoTrack.PDFWriter.Graphics
             }
         }
 
-        internal List<string> Lines(string text, XFont font, float width)
+        internal List<string> Lines(string text, XFont font, float width, bool wrap = true)
         {
             var result = new List<string>();
             foreach (var para in (text ?? "").Replace("\r\n", "\n").Split('\n'))
             {
+                if (!wrap)
+                {
+                    result.Add(para);
+                    continue;
+                }
                 var words = para.Split(' ');
                 string line = "";
                 foreach (var word in words)
@@ -193,9 +216,9 @@ namespace dbAutoTrack.PDFWriter.Graphics
             float h = row.Height;
             foreach (var (cell, _, width) in Layout(row))
             {
-                if (string.IsNullOrEmpty(cell.Text)) continue;
+                if (string.IsNullOrEmpty(cell.Text) || !cell.Wrap && !cell.Text.Contains("\n")) continue;
                 var font = CellFont(cell);
-                int n = Lines(cell.Text, font, width - 2 * CellPadding).Count;
+                int n = Lines(cell.Text, font, width - 2 * CellPadding, cell.Wrap).Count;
                 if (n > 1)
                     h = Math.Max(h, (float)(n * font.GetHeight()) + 2 * CellPadding);
             }
