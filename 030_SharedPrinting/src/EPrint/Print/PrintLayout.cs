@@ -128,6 +128,24 @@ namespace Shared.Printing.EPrint.Print
 				next = DrawLines(document, lines, next, page.Graphics);
 			}
 			while (next < lines.Length);
+
+			if (!IsSlip)
+			{
+				// The footer is measured first: it stands at FooterTop, or higher when it would not fit
+				// below it, and on a page of its own when the lines leave no room for it.
+				float linesEnd = y;
+				y = 0;
+				DrawFooter(document, pages.Count, pages.Count, new Page(PageWidth, PageHeight).Graphics);
+				float footerHeight = y;
+				if (linesEnd + footerHeight > PageHeight - 25)
+				{
+					var page = new Page(PageWidth, PageHeight);
+					pages.Add(page);
+					DrawHeader(document, pages.Count, 0, copia, page.Graphics);
+					linesEnd = y;
+				}
+				y = Math.Max(linesEnd, Math.Min(FooterTop, PageHeight - 25 - footerHeight));
+			}
 			DrawFooter(document, pages.Count, pages.Count, pages.Last().Graphics);
 
 			foreach (var page in pages)
@@ -301,7 +319,7 @@ namespace Shared.Printing.EPrint.Print
 			}
 			table.Rows.Add(head);
 
-			float limit = IsSlip ? float.MaxValue : FooterTop - 10;
+			float limit = IsSlip ? float.MaxValue : PageHeight - 25;
 			int i = first;
 			for (; i < lines.Length; i++)
 			{
@@ -345,8 +363,6 @@ namespace Shared.Printing.EPrint.Print
 		{
 			var g = (PDFGraphics)_thisGraphics;
 			var footer = _document.DocumentFooter.First();
-			if (!IsSlip)
-				y = Math.Max(y, FooterTop);
 
 			// VAT summary beside (or, on a slip, above) the totals.
 			float half = IsSlip ? Inner : Inner / 2 - 5;
@@ -392,33 +408,43 @@ namespace Shared.Printing.EPrint.Print
 			totalsY += Pairs(g, totals, totalsX, totalsY, half, half * 0.6f);
 			totalsY += Text(g, Label("Total") + " " + footer.totalDocumento.ToString("0.00") + " €", totalsX, totalsY, half, FontSize + 2, true, TextAlignment.Right, TitleBackColor, TitleTextColor);
 			y = Math.Max(y + iva.Height, totalsY) + 4;
-			y += Text(g, footer.valorPorExtenso, Margin, y, Inner, FontSize - 1, false, TextAlignment.Left) + 2;
+
+			// On a page the QR code stands at the left of the blocks that follow; on a slip below them.
+			float left = Margin, width = Inner, qrEnd = y;
+			if (!IsSlip && !QRCodeTop && !string.IsNullOrWhiteSpace(_document.ATCUD))
+			{
+				qrEnd = DrawQRCode(g, _document, y);
+				left = Margin + Math.Max(QRSize, 110) + 10;
+				width = Inner - (left - Margin);
+			}
+			y += Text(g, footer.valorPorExtenso, left, y, width, FontSize - 1, false, TextAlignment.Left) + 2;
 
 			// Multibanco reference to pay by.
 			var client = _document.DocumentClient.First();
 			if (!string.IsNullOrWhiteSpace(client.referenciaMBCliente))
 			{
-				float mbWidth = Math.Min(Inner, 200);
-				g.DrawImage(Document.Properties.Resource.MB, Margin, y, 30, 30, PictureAlignment.Center, SizeMode.Normalize);
+				float mbWidth = Math.Min(width, 200);
+				g.DrawImage(Document.Properties.Resource.MB, left, y, 30, 30, PictureAlignment.Center, SizeMode.Normalize);
 				y += Math.Max(30, Pairs(g, new[]
 				{
 					P("Entidade", _document.entidadeMBDocumento),
 					P("Referência", client.referenciaMBCliente),
 					P("Valor", client.referenciaMBValor?.ToString("0.00")),
 					P("Data limite", _document.dataLimiteDePagamentoMBDocumento > DateTime.MinValue ? _document.dataLimiteDePagamentoMBDocumento.ToShortDateString() : null),
-				}, Margin + 34, y, mbWidth - 34, (mbWidth - 34) * 0.45f)) + 4;
+				}, left + 34, y, mbWidth - 34, (mbWidth - 34) * 0.45f)) + 4;
 			}
 
 			// Notes and payment methods; "<br />" and CRLF both break lines.
 			if (!string.IsNullOrWhiteSpace(_document.observacoesDocumento))
-				y += Pairs(g, new[] { P("Observações", _document.observacoesDocumento.Replace("<br />", Environment.NewLine)) }, Margin, y, Inner, IsSlip ? Inner * 0.35f : 80) + 4;
+				y += Pairs(g, new[] { P("Observações", _document.observacoesDocumento.Replace("<br />", Environment.NewLine)) }, left, y, width, IsSlip ? width * 0.35f : 80) + 4;
 			if (!string.IsNullOrWhiteSpace(_document.meiosPagamento))
-				y += Pairs(g, new[] { P("Meios de pagamento", _document.meiosPagamento.Replace("<br />", Environment.NewLine)) }, Margin, y, Inner, IsSlip ? Inner * 0.35f : 80) + 4;
+				y += Pairs(g, new[] { P("Meios de pagamento", _document.meiosPagamento.Replace("<br />", Environment.NewLine)) }, left, y, width, IsSlip ? width * 0.35f : 80) + 4;
 
-			y += Text(g, Label("Os bens transmitidos e serviços prestados constantes nesta fatura foram colocados à disposição do adquirente na data da mesma"), Margin, y, Inner, FontSize - 2, false, TextAlignment.Center) + 2;
+			y += Text(g, Label("Os bens transmitidos e serviços prestados constantes nesta fatura foram colocados à disposição do adquirente na data da mesma"), left, y, width, FontSize - 2, false, TextAlignment.Center) + 2;
 
-			if (!QRCodeTop)
+			if (IsSlip && !QRCodeTop)
 				y = DrawQRCode(g, _document, y);
+			y = Math.Max(y, qrEnd);
 
 			// Hash characters 0, 10, 20 and 30 with the certificate number.
 			string crypt = _document.criptaDocumento ?? "";

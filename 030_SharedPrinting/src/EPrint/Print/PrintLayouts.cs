@@ -77,7 +77,7 @@ namespace Shared.Printing.EPrint.Print
 			Margin = DocumentData.HeaderPagina.MargemEsquerdaA5;
 			HeaderTop = DocumentData.HeaderPagina.TopoHeaderA5 + 10;
 			DetailsTop = DocumentData.CorpoPagina.TopoDetalhesA5;
-			FooterTop = DocumentData.FooterPagina.TopoFooterA5 - 120;
+			FooterTop = DocumentData.FooterPagina.TopoFooterA5;
 			FontSize = 7;
 			LogoHeight = 40;
 			QRSize = 70;
