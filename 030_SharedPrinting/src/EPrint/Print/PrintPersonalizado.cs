@@ -155,7 +155,9 @@ namespace Shared.Printing.EPrint.Print
                         }
                         catch { }
                     }
-                    using (WebBrowser _oBrowser = new WebBrowser())
+                    // WinForms' WebBrowser does not run under Mono: no browser measures the rows, the page
+                    // goes whole to the HTML-to-PDF converter, which breaks it into pages.
+                    using (WebBrowser _oBrowser = null)
                     {
                         bool forcePrint = false;
                         bool freeInsert = false;
@@ -226,10 +228,6 @@ namespace Shared.Printing.EPrint.Print
                                 string docCopies = string.Empty;
                                 // Inserir IVAs e Detalhes
                                 int pDetail = fDocument.detail.IndexOf(REPEAT_DETAIL_BEGIN);
-                                // Subscribed once per document on the same browser, so the handler
-                                // can be attached several times; each call sets DonePage the same
-                                // way.
-                                _oBrowser.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(DocumentCompleted);
 
                                 for (int _copia = 1; _copia <= document.copiasDocumento; _copia++)
                                 {
@@ -245,15 +243,8 @@ namespace Shared.Printing.EPrint.Print
                                         docToBrowser    += fDocument.footer;
                                         docToBrowser    += SplitedDocument.documentEnd;
 
-                                        // Reset before assigning DocumentText so the wait loop
-                                        // blocks until this render completes, not a previous one.
-                                        DonePage = 0;
-                                        _oBrowser.DocumentText = SplitedDocument.documentBegin + docToBrowser + SplitedDocument.documentEnd;
-
-                                        // Pumps messages so DocumentCompleted can fire on this
-                                        // thread. If the page never completes, this never exits.
-                                        while (DonePage == 0)
-                                            Application.DoEvents();
+                                        // Without a browser every page counts as fitting.
+                                        DonePage = 2;
 
                                         // On overflow, the last version that fitted (docRemaining)
                                         // is committed as a page and row accumulation restarts
