@@ -29,7 +29,17 @@ namespace dbAutoTrack.PDFWriter
             lock (Sync)
             {
                 if (GlobalFontSettings.FontResolver == null)
-                    GlobalFontSettings.FontResolver = new SystemFontResolver();
+                {
+                    try
+                    {
+                        GlobalFontSettings.FontResolver = new SystemFontResolver();
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // PDFsharp allows no new resolver once fonts were resolved (by another stand-in's
+                        // fallback resolver): that one keeps serving.
+                    }
+                }
             }
         }
 
