@@ -1,25 +1,16 @@
 using Galtalor.RSA;
-using ESPORT.BLLv3.Environment;
-using ESPORT.BLLv3.Financeiro;
-using ESPORT.BLLv3.Pagamentos;
-using ESPORT.BLLv3.Parceiro;
 using ESPORT.COM;
 using ESPORT.Contracts;
 using ESPORT.Data;
 using ESPORT.DataModel;
-using ESPORT.DataModel.ExtendedProperties;
 using ESPORT.Enums;
 using QRCoder;
 using Shared.AccessControl.Devices;
-using Shared.Integration.SOAP;
 using Shared.Pagamentos;
 using Shared.Pagamentos.EasyPay;
 using Shared.Pagamentos.HiPay;
 using Shared.Pagamentos.MEO;
-using Shared.Pagamentos.SIBS.Debit;
-using Shared.Printing.EPrint.Client;
 using Shared.Printing.EPrint.Document;
-using Shared.Printing.EPrint.Document.Table;
 using Shared.SSO.SSOInterfaces;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;
@@ -240,7 +231,7 @@ namespace ESPORT.BLLv3.ManageUser
                 // frd_default.
                 if (ind.ind_dtnasc.HasValue)
                 {
-                    form.IndDtNasc = ind.ind_dtnasc.Value.ToJsonDate();
+                    form.IndDtNasc = DateUtils.ToJsonDate(ind.ind_dtnasc.Value);
                 }
             }
             else if (form.IndDtNascRequired && !form.IndDtNascVisible)
@@ -292,7 +283,7 @@ namespace ESPORT.BLLv3.ManageUser
             {
                 // Only "F" maps to female. Any other stored value, including null or lowercase
                 // "f", becomes male.
-                form.IndSexo = ind.ind_sexo == "F" ? Enums.Gender.F : Enums.Gender.M;
+                form.IndSexo = ind.ind_sexo == "F" ? Enums.Gender.Female : Enums.Gender.Male;
             }
             else if (form.IndSexoRequired && !form.IndSexoVisible)
             {
@@ -300,11 +291,11 @@ namespace ESPORT.BLLv3.ManageUser
                 // including blank, rejects the form.
                 if (sexo.frd_default == "M")
                 {
-                    form.IndSexo = Enums.Gender.M;
+                    form.IndSexo = Enums.Gender.Male;
                 }
                 else if (sexo.frd_default == "F")
                 {
-                    form.IndSexo = Enums.Gender.F;
+                    form.IndSexo = Enums.Gender.Female;
                 }
                 else
                 {
