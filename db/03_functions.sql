@@ -1,0 +1,426 @@
+-- The stored procedures of the function imports, as PL/pgSQL functions with their signatures: IN parameters in the
+-- model's order (p_<name>), INOUT parameters by the names the callers give them (they come back as one row), result
+-- columns as the *_Result types name them. Bodies: the plain read where the name says it, else no rows.
+-- A function that returns rows AND has output parameters takes the output parameters as IN parameters here.
+
+CREATE FUNCTION dbo.spo_MAR_insertMarcacaoServicos(p_iduser uuid, p_ind_id uuid, p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_tax_pacote boolean, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_marcada boolean, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_test_encerramento boolean, p_ins_pacote boolean, p_select boolean, p_pode boolean, p_hom_id uuid) RETURNS TABLE("result" int, "hom_id" uuid, "hod_id" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_MAR_insertMarcacaoRecinto(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_ins_id uuid, p_cen_id text, p_prof_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_pro_id uuid, p_test_encerramento boolean, INOUT "pode" boolean, INOUT "hom_id" uuid, INOUT "hom_idmarcacao" uuid, INOUT "return" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateIndividuoInscricaoHorario(p_iduser uuid, p_inh_id uuid, p_inh_termino timestamp) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateIndividuoInscricaoHorariosReset(p_iduser uuid, p_ins_id uuid, p_ins_inicio timestamp, p_data_reset timestamp) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectIndividuoExtractoSuspensoes(p_ind_id uuid, p_inicio timestamp, p_termino timestamp) RETURNS TABLE("sus_id" uuid, "sus_indid" uuid, "sus_status" boolean, "sus_tsusid" int, "sus_anomes" text, "sus_dadata" timestamp, "sus_adata" timestamp, "sus_todas" boolean, "sus_obs" text, "sus_valorsusp" numeric, "sus_nperiodos" int, "sus_opinsert" uuid, "sus_dtinsert" timestamp, "sus_opmodified" uuid, "sus_dtmodified" timestamp, "tsus_id" int, "tsus_descricao" text, "tsus_status" boolean, "tsus_tipo" text, "tsus_indicacao" text, "tsus_todas" text, "tsus_fcontagem" text, "tsus_naceites" int, "tsus_percabater" numeric, "tsus_valorminimo" numeric, "tsus_nperiodos" smallint, "tsus_opinsert" uuid, "tsus_dtinsert" timestamp, "tsus_opmodified" uuid, "tsus_dtmodified" timestamp) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectIndividuoInscricoesSuspensao(p_ind_id uuid, p_dataini timestamp, p_datafim timestamp, p_ins_ids text, p_tsus_tipo text) RETURNS TABLE("ins_id" uuid, "ins_cprid" uuid, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_preco" numeric, "ins_quant" numeric, "inicio" timestamp, "termino" timestamp, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_respindid" uuid, "ins_respentid" uuid, "ins_mpid" int, "ins_cobrador" uuid, "ins_prmid" uuid, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_percentagem" numeric, "ins_jarenovou" smallint, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_nib" text, "ins_refsdd" text, "ins_sddemissao" smallint, "ins_sddvmax" numeric, "ins_sdddtmax" timestamp, "ins_obs" text, "tax_id" uuid, "tax_descricao" text, "tax_tipo" text, "tax_unidmed" text, "tax_ndias" int, "tax_epoespecial" text, "tax_terceiro" boolean, "ins_cacifo" int, "tax_protemp" text, "ins_npagam" int, "cen_descforma" text, "cen_descacumulaveis" boolean, "cpr_cenid" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertIndividuoSuspensao(p_iduser uuid, p_ind_id uuid, p_dataini timestamp, p_datafim timestamp, p_idinscricoes text, p_sus_obs text, p_tsus_id int, p_tsus_tipo text, p_tsus_indicacao text, p_tsus_todas text, p_tsus_fcontagem text, p_tsus_naceites int, p_tsus_percabater numeric, p_tsus_valorminimo numeric, p_tsus_nperiodos smallint, p_tsus_valortotal boolean, p_processoautomatico boolean, p_poranomes boolean, p_disponiveis int) RETURNS TABLE("sus_id" uuid, "sus_anomes" text, "sus_dadata" timestamp, "sus_adata" timestamp, "sus_valor_susp" numeric, "sus_nperiodos" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectCentrosProjectosHorarios(p_cen_id text, p_pro_id uuid, p_data_inicio timestamp, p_umdia boolean, p_selfservice boolean, p_ind_id uuid, p_idade int) RETURNS TABLE("tipohori" int, "thor_descricao" text, "dia_semana" smallint, "horaini" text, "horafim" text, "pro_nome" text, "pro_sigla" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_cor" text, "hor_nome" text, "hor_maxinsc" int, "hor_insc_ea" int, "hor_insc_es" int, "hor_overbooking" int, "hom_idademin" int, "hom_idademax" int, "hor_id" uuid, "hod_id" uuid, "pro_id" uuid, "ind_id" uuid, "rec_id" uuid, "hod_dtini" timestamp, "ind_nome" text, "rec_nome" text, "newhor" boolean, "althor" boolean, "dtinicio" timestamp, "dttermino" timestamp, "controlovagas" boolean, "lotcheckin" int, "hom_nxpsemana" smallint) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectBilLotacao(p_bid_id uuid, p_tax_id uuid, p_data timestamp) RETURNS SETOF numeric LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertBilIdentificadores(p_iduser uuid, p_bid_identificador text, p_bid_insid uuid, p_bid_bevid uuid, p_bid_thoid uuid, p_bid_qtacumulada numeric, p_qrcode boolean, p_bid_dataevento timestamp, p_bid_tdeid int, p_bid_estado int, p_bid_nreserva text) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectDividasIndividuo(p_responsabilidades boolean, p_indid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_finalconsumerportaldebts boolean, p_valortotalemdivida numeric) RETURNS TABLE("ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text, "ins_pacid" int, "ins_bilid" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectIndividuo(p_ind_id uuid, p_selects text) RETURNS TABLE("ind_id" uuid, "ind_pais" text, "ind_ncont" text, "ind_foto" uuid, "ind_nome" text, "ind_nomecartao" text, "ncartao" text, "ind_facebookid" bigint, "ind_email" text, "ind_email1" text, "ind_telemovel1" text, "ind_telemovel2" text, "ind_morada1" text, "ind_morada2" text, "ind_codpostal" text, "ind_dtnasc" timestamp, "idade" int, "anos" int, "mes" int, "ind_sexo" text, "genero" text, "ind_profissao" text, "ind_entid" uuid, "ent_nome" text, "ind_entidade" text, "ind_refsdd" text, "ind_nib" text, "ind_refmb" text, "ind_refulmb" text, "ind_segid" int, "ind_datasegid" timestamp, "seg_descricao" text, "ind_estado" int, "ind_dataestado" timestamp, "est_descricao" text, "ind_disc" text, "dor_id" int, "dor_dor" text, "dor_objectivo" text, "ind_pontos" int, "ind_ulsaldo" numeric, "ind_ultvisita" timestamp, "ind_refind" uuid, "ind_indidgc" uuid, "ind_indidpt" uuid, "ind_indiduv" uuid, "ind_termoresp" boolean, "ind_termorespvalidade" timestamp, "ind_cenidinsc" text, "ind_cenidreceita" text, "ind_socion" int, "ind_sociol" text, "ind_notas" text, "ind_msginterna" text, "ind_entregue" boolean, "ind_dataentregue" timestamp, "ind_opentregue" uuid, "ind_bloqueado" boolean, "ind_opbloqueado" uuid, "ind_dtbloqueado" timestamp, "ind_dtproxcontacto" timestamp, "ind_indidproxcontacto" uuid, "ind_frmversao" int, "ind_anonimo" int, "ind_opinsert" uuid, "ind_dtinsert" timestamp, "ind_opmodified" uuid, "ind_dtmodified" timestamp, "ind_emailfacturacao" boolean, "tempo_anos" int, "tempo_meses" int, "suspensao_ini" timestamp, "suspensao_fim" timestamp, "saldo" numeric, "saldo_sdd" numeric, "saldo_mb" numeric, "n_visitas" int, "m_visitas" numeric, "n_contactos" int, "m_contactos" numeric, "fez_avaliacao" boolean, "ult_avaliacao" timestamp, "pro_avaliacao" timestamp, "identificador" text, "ind_temdocumentos" boolean, "ind_clonadode" uuid, "ind_externalid" text, "ind_naopesquisavel" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertDocumentoMPagamento(p_iduser uuid, p_mpag_empid int, p_mpag_centro text, p_mpag_codtd text, p_mpag_numero int, p_mpag_mpid int, p_mpag_sigla text, p_mpag_valor numeric, p_mpag_mpnumero text, p_mpag_entidade text, p_mpag_sddnemissao int, p_mpag_data timestamp, INOUT "mpag_id" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertULMovimento(p_ul_indid uuid, p_ul_entid uuid, p_ul_data timestamp, p_ul_manual boolean, p_ul_tipo int, p_ul_descricao text, p_ul_valor numeric, p_ul_insid uuid, p_ul_movid uuid, p_ul_mpagid uuid, p_ul_cdeid uuid, p_iduser uuid, p_ul_abate boolean, p_ul_actualizains boolean, p_ul_homid uuid) RETURNS SETOF uuid LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_MAR_updateMarcacaoRecintos(p_hom_id uuid, p_hod_id uuid, p_hom_insid uuid, p_tipo int, p_estado boolean, p_status boolean, p_tecnico uuid, p_recinto uuid, p_data_ini timestamp, p_data_fim timestamp, p_observacoes text, p_frequencias text, p_masculinos int, p_femininos int, p_hod_doccdeid uuid, p_hod_doccentro text, p_hod_doccodtd text, p_hod_docempid int, p_hod_docnumero int, p_emite_abatimento boolean, p_iduser uuid) RETURNS TABLE("result" int, "hod_doccdeid" uuid, "hod_doccentro" text, "hod_doccodtd" text, "hod_docempid" int, "hod_docnumero" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_MAR_updateMarcacaoServicos(p_hod_id uuid, p_tipo int, p_estado boolean, p_status boolean, p_tecnico uuid, p_recinto uuid, p_data_ini timestamp, p_data_fim timestamp, p_observacoes text, p_iduser uuid, p_actualizatecnico boolean, p_actualizarecinto boolean) RETURNS TABLE("result" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectDocumentoMeiosPagamento(p_mpag_centro text, p_mpag_codtd text, p_mpag_empid int, p_mpag_numero int) RETURNS TABLE("mpag_id" uuid, "mpag_centro" text, "mpag_codtd" text, "mpag_empid" int, "mpag_numero" int, "mpag_mpid" int, "mpag_sigla" text, "mpag_mpnumero" text, "mpag_entidade" text, "mpag_data" timestamp, "mpag_valor" numeric, "mpag_opinsert" uuid, "mpag_dtinsert" timestamp, "mpag_opmodified" uuid, "mpag_dtmodified" timestamp, "mp_id" int, "mp_descricao" text, "mp_icone" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectInscricaoHorario(p_ins_id uuid, p_tax_unidut text, p_dataini timestamp, p_datafim timestamp) RETURNS TABLE("descricao" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateInscricao(p_iduser uuid, p_ins_id uuid, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_ptindid uuid, p_caf_id int, p_ins_preco numeric, p_ins_descod int, p_ins_desperc numeric, p_ins_obs text, INOUT "alterada" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectBilIdentificadoresDocumento(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_ins_ids text) RETURNS TABLE("bid_identificador" text, "bid_insid" uuid, "bid_qtacumulada" numeric, "tax_descricao" text, "valido_ate" timestamp, "bid_bevid" uuid, "tax_id" uuid, "ins_indid" uuid, "cma_empid" int, "cma_centro" text, "cma_codtd" text, "cma_numero" int, "bid_id" uuid, "bid_estado" smallint) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.sposign_insertSignedContract(p_indid uuid, p_doctype text, p_docid text, p_docfile bytea, p_userid uuid, p_parq_cardio boolean, p_parq_peitocom boolean, p_parq_peitosem boolean, p_parq_equilibrio boolean, p_parq_ossos boolean, p_parq_pressao boolean, p_parq_outra boolean) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.sposign_selectSignedContract(p_docid text, p_doctype text, INOUT "docfile" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_assignIDCard(p_idutilizador uuid, p_ind_id uuid, p_car_oldnum text, p_car_chave text, p_car_codbarras text, p_car_dtinicio timestamp, p_car_dttermino timestamp, p_car_tipo text, p_car_cenid text, INOUT "car_numero" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertContacto(p_iduser uuid, p_tipocontacto text, p_idprospect uuid, p_datacontacto timestamp, p_formacontacto text, p_origemutente boolean, p_estadonovo int, p_pratdesp boolean, p_pratdesptempo int, p_pratdespforma text, p_disc text, p_dorid int, p_workflowid int, p_assunto text, p_notas text, p_agendacontacto boolean, p_agendadata timestamp, p_agendaforma text, p_iduserinsert uuid, p_dtinsert timestamp, INOUT "idcontacto" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectInscricaoHorariosDetalhe(p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_tax_id uuid, p_tax_unidut text, p_data timestamp, p_mov_disid int) RETURNS TABLE("tmp_id" int, "tmp_homid" uuid, "tmp_hodid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_thor" text, "tmp_insh" boolean, "tmp_diasemana" smallint, "tmp_horaini" text, "tmp_horafim" text, "tmp_tolant" int, "tmp_toldep" int, "tmp_homlt" boolean, "tmp_taxid" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertProspect(p_iduser uuid, p_idcentro text, p_consultor uuid, p_nome text, p_sexo text, p_datanasc timestamp, p_telemovel1 text, p_telemovel2 text, p_facebookid bigint, p_email1 text, p_email2 text, p_formaentrada int, p_promocao uuid, p_redesocial text, p_refindpro uuid, p_refindind uuid, p_refentpro uuid, p_refentent uuid, p_entidade text, p_entidadenif text, p_pratdesp boolean, p_pratdesptempo int, p_pratdespforma text, p_disc text, p_dorid int, p_estado int, p_ultcontacto timestamp, p_marcaproximo boolean, p_formacomunicacao text, p_proximocontacto timestamp, p_notas text, p_pais text, p_ncont text, p_uri text, p_utm_source text, p_utm_medium text, p_utm_campaign text, p_utm_term text, p_utm_content text, INOUT "idprospect" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectInscricaoHorariosDetalheTodos(p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_tax_id uuid, p_tax_unidut text, p_dataini timestamp, p_datafim timestamp) RETURNS TABLE("tmp_id" int, "tmp_insid" uuid, "tmp_homid" uuid, "tmp_hodid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_controlovagas" boolean, "tmp_hor_maxinsc" int, "tmp_hor_insc_ea" int, "tmp_hor_overbooking" int, "tmp_lotcheckin" int, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_procor" text, "tmp_cenid" text, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_thor" int, "tmp_apaga" boolean, "tmp_insh" boolean, "tmp_diasemana" smallint, "tmp_dataini" timestamp, "tmp_datafim" timestamp, "tmp_horaini" text, "tmp_horafim" text, "tmp_tolant" int, "tmp_toldep" int, "tmp_homlt" boolean, "tmp_taxid" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_deleteCACheckin(p_iduser uuid, p_mov_id uuid, p_ins_id uuid, p_mov_data timestamp, p_mov_checkin smallint, p_mov_dmsgcod text, p_mov_sentido text) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertIndividuoCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_profid uuid, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_tax_unidut text, p_tax_confirmapro boolean, p_selfservice boolean, p_mov_regonline smallint, p_mov_id uuid, p_dtconfchk timestamp) RETURNS SETOF int LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateIndividuoReservaCheckin(p_iduser uuid, p_mov_id uuid) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectDividasEntidade(p_responsabilidades boolean, p_entid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_valortotalemdivida numeric) RETURNS TABLE("ent_nome" text, "ent_sigla" text, "ent_pais" text, "ent_ncont" text, "ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_entid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectProjectosHierarquiaAbaixoSemCentro(p_pro_id uuid, p_data timestamp, p_inactivos boolean) RETURNS TABLE("pro_id" uuid, "pro_nome" text, "pro_tipo" text, "pro_nivelhierarquia" smallint, "pro_hierarquia" uuid, "pro_logo" uuid, "pro_tolant" int, "pro_toldep" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectCentrosProjectosHorariosIntervaloIdades(p_cen_id text, p_pro_id uuid, p_data_inicio timestamp, p_umdia boolean, p_selfservice boolean, p_ind_id uuid, p_idademin int, p_idademax int) RETURNS TABLE("tipohori" int, "thor_descricao" text, "dia_semana" smallint, "horaini" text, "horafim" text, "pro_nome" text, "pro_sigla" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_cor" text, "hor_nome" text, "hor_maxinsc" int, "hor_insc_ea" int, "hor_insc_es" int, "hor_overbooking" int, "hom_idademin" int, "hom_idademax" int, "hor_id" uuid, "hod_id" uuid, "pro_id" uuid, "ind_id" uuid, "rec_id" uuid, "hod_dtini" timestamp, "ind_nome" text, "rec_nome" text, "newhor" boolean, "althor" boolean, "dtinicio" timestamp, "dttermino" timestamp, "controlovagas" boolean, "hom_nxpsemana" smallint, "lotcheckin" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectEncerramentos(p_cenid text, p_dataini timestamp, p_datafim timestamp, p_inactivos boolean) RETURNS TABLE("hom_id" uuid, "hod_id" uuid, "cen_id" text, "rec_id" uuid, "feriado" boolean, "nomeferiado" text, "data" timestamp, "horaini" text, "horafim" text, "hom_status" boolean, "hom_inicio" timestamp, "hom_termino" timestamp, "rec_nome" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_WS_selectIndividuoHorariosCheckin(p_cen_id text, p_ind_id uuid, p_data timestamp) RETURNS TABLE("cen_id" text, "ins_id" uuid, "ins_sessoes_disponiveis" numeric, "ins_sessoes_validadata" timestamp, "cpr_id" uuid, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "tax_id" uuid, "tax_pt" boolean, "tax_abatecheckin" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidut" text, "hor_id" uuid, "hod_id" uuid, "hor_nome" text, "horaini" text, "horafim" text, "hor_duracao_media" int, "hor_lotcheckin" int, "hor_lotactual" int, "hor_ul" boolean, "hor_ul_valor" numeric, "hor_profid" uuid, "hor_profnome" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectProjectosSub(p_idprojpai uuid) RETURNS TABLE("parente" text, "pro_id" uuid, "pro_nome" text, "pro_sigla" text, "pro_objectivos" text, "pro_link" text, "tem_subprojectos" boolean, "pro_logo" uuid, "pro_anexo" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectProjetoCentroTaxas(p_iduser uuid, p_cen_id text, p_pro_id uuid, p_data timestamp, p_tax_status boolean) RETURNS TABLE("tax_id" uuid, "tax_descricao" text, "tax_status" boolean, "tax_cprid" uuid, "tax_tipo" text, "tax_unidmed" text, "tax_quant" numeric, "tax_preco" numeric, "tax_unidut" text, "tax_pt" boolean, "tax_nxpsemana" smallint, "tax_nxpinscricao" smallint, "tax_nxpmes" smallint, "tax_nxpsemanahor" smallint, "tax_segmentos" text, "tax_ninscritos" int, "tax_dtmodified" timestamp, "tax_tipoutilizacao" smallint, "tax_terminada" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_deleteTaxa(p_iduser uuid, p_tax_id uuid, p_todas boolean) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_WS_selectCentrosProjectosTaxas(p_cen_ids text, p_censsplitter text, p_pro_ids text, p_prossplitter text, p_tax_unidut text, p_selfservice boolean, p_get_children boolean, p_ind_id uuid) RETURNS TABLE("id" uuid, "parentid" uuid, "parent_descricao" text, "descricao" text, "hierarchy" int, "cen_id" text, "tax_preco" numeric, "tax_regras" text, "tax_idademin" int, "tax_idademax" int, "link" text, "podemarcar" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_WS_selectProjectos(p_cen_ids text, p_censsplitter text, p_pro_ids text, p_prossplitter text, p_seg_id int, p_tipo text, p_get_children boolean, p_idade_anos int) RETURNS TABLE("id" text, "pai" text, "parentid" text, "cen_id" text, "cen_descricao" text, "pro_id" uuid, "cpr_id" uuid, "pro_nome" text, "pro_sigla" text, "pro_cor" text, "pro_objectivos" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_nivelhierarquia" smallint, "pro_hierarquia" uuid, "cpr_inicio" timestamp, "cpr_termino" timestamp, "pro_temhorarios" boolean, "pro_podeinscrever" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_WS_selectRecintosCentros(p_cen_ids text, p_censsplitter text, p_rec_id uuid, p_seg_id int, p_pro_id uuid) RETURNS TABLE("rec_ordem" int, "cpr_cenid" text, "cpr_id" uuid, "pro_id" uuid, "pro_hierarquia" uuid, "pro_nome" text, "id" uuid, "rec_id" uuid, "rec_nome" text, "rec_indfoto" uuid, "rec_recid" uuid, "parentid" uuid, "rec_lotacao" int, "rec_nivel" smallint, "rec_cenid" text, "rec_obs" text, "link" text, "podemarcar" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_WS_selectCentros(p_cen_ids text, p_censsplitter text) RETURNS TABLE("cen_id" text, "cen_descricao" text, "cen_sigla" text, "cen_latitude" numeric, "cen_longitude" numeric, "cen_abertura" timestamp, "cen_esport" timestamp, "cen_encerra" timestamp, "cen_morada1" text, "cen_morada2" text, "cen_codpostal" text, "cen_email" text, "cen_email1" text, "cen_telefone1" text, "cen_telefone2" text, "cen_website" text, "cen_obs" text, "cp_localidade" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_anonymizeIndividuos(p_ind_id uuid, p_userid uuid, p_tipoanon int) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_CHK_selectIndividuosHorario(p_hom_id uuid, p_data_inicio timestamp, p_hora_inicio text, p_useblank boolean) RETURNS TABLE("data_registo" timestamp, "hora_inicial" text, "alu_indid" uuid, "nome_aluno" text, "foto_aluno" uuid, "dias_ausencia" int, "nome_projecto" text, "id_professor" uuid, "nome_professor" text, "foto_professor" uuid, "lotacao" int, "ninscritos" int, "controlovagas" boolean, "id" uuid, "hom_id" uuid, "hom_indid" uuid, "hod_id" uuid, "mov_id" uuid, "mov_insid" uuid, "mov_checkin" smallint, "mov_dmsgcod" text, "mov_sentido" text, "mov_status" boolean, "mov_regonline" smallint, "mov_data" timestamp) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectAulas(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertIndividuoInscricao(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_cpr_id uuid, p_pro_nome text, p_tax_id uuid, p_tax_pontosins int, p_prm_id uuid, p_ins_tipo text, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_preco numeric, p_ins_quant numeric, p_ins_respindid uuid, p_ins_descod int, p_ins_desperc numeric, p_ins_desfamcod int, p_ins_desfamperc numeric, p_ins_desprocod1 int, p_ins_desproperc1 numeric, p_ins_despronper1 smallint, p_ins_despropon1 int, p_ins_desprocod2 int, p_ins_desproperc2 numeric, p_ins_despronper2 smallint, p_ins_despropon2 int, p_ins_desprocod3 int, p_ins_desproperc3 numeric, p_ins_despronper3 smallint, p_ins_despropon3 int, p_ins_desprocod4 int, p_ins_desproperc4 numeric, p_ins_despronper4 smallint, p_ins_despropon4 int, p_ins_desprocod5 int, p_ins_desproperc5 numeric, p_ins_despronper5 smallint, p_ins_despropon5 int, p_ins_desprocod6 int, p_ins_desproperc6 numeric, p_ins_despronper6 smallint, p_ins_despropon6 int, p_ins_ivacod int, p_ins_ivaperc numeric, p_ins_mpid int, p_ins_protemp text, p_ins_percemp numeric, p_ins_respentid uuid, p_ins_docempid int, p_ins_doccentro text, p_ins_doccodtd text, p_ins_docnumero int, p_valor_liquidado numeric, p_ins_dataultdeb timestamp, p_ins_ptindid uuid, p_ins_tsusid int, p_ins_susid uuid, p_ins_susinsid uuid, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_pago smallint, p_ins_renovoude uuid, p_ins_obs text, p_ins_cacifo int, p_ins_transferencia boolean, p_ins_cobrador uuid, p_ind_dtnasc timestamp, p_processoautomatico boolean, p_ins_datatransferencia timestamp, p_ins_sddemissao smallint, p_ins_insid uuid, p_ind_socion int, p_ins_id uuid) RETURNS TABLE("retvalue" int, "ins_id" uuid, "ins_preco" numeric, "ins_quant" numeric, "ins_pago" smallint, "tax_id" uuid, "tax_descricao" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertIndividuoInscricaoHorarios(p_iduser uuid, p_ins_id uuid, p_hom_id uuid, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_acbhid uuid) RETURNS TABLE("retvalue" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertDocumentoAbatimento(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_cpr_id uuid, p_pro_nome text, p_tax_id uuid, p_tax_pontosins int, p_prm_id uuid, p_ins_tipo text, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_preco numeric, p_ins_quant numeric, p_ins_respindid uuid, p_ins_descod int, p_ins_desperc numeric, p_ins_desfamcod int, p_ins_desfamperc numeric, p_ins_desprocod1 int, p_ins_desproperc1 numeric, p_ins_despronper1 smallint, p_ins_despropon1 int, p_ins_desprocod2 int, p_ins_desproperc2 numeric, p_ins_despronper2 smallint, p_ins_despropon2 int, p_ins_desprocod3 int, p_ins_desproperc3 numeric, p_ins_despronper3 smallint, p_ins_despropon3 int, p_ins_desprocod4 int, p_ins_desproperc4 numeric, p_ins_despronper4 smallint, p_ins_despropon4 int, p_ins_desprocod5 int, p_ins_desproperc5 numeric, p_ins_despronper5 smallint, p_ins_despropon5 int, p_ins_desprocod6 int, p_ins_desproperc6 numeric, p_ins_despronper6 smallint, p_ins_despropon6 int, p_ins_ivacod int, p_ins_ivaperc numeric, p_ins_mpid int, p_ins_sddemissao smallint, p_ins_cobrador uuid, p_tax_protemp text, p_ins_respentid uuid, p_ins_dataultdeb timestamp, p_ins_ptindid uuid, p_ins_tsusid int, p_ins_susid uuid, p_ins_susinsid uuid, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_pago smallint, p_ins_obs text, p_processoautomatico boolean, p_ins_insid uuid, p_ins_id uuid) RETURNS TABLE("retvalue" int, "ins_id" uuid, "ins_preco" numeric, "ins_quant" numeric, "ins_pago" smallint, "tax_id" uuid, "tax_descricao" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertDocumentoDetalhe(p_cde_empid int, p_cde_centro text, p_cde_codtd text, p_cde_numero int, p_cde_nordem int, p_cde_insid uuid, p_cde_descricao text, p_cde_descricao2 text, p_cde_quant numeric, p_cde_punit numeric, p_cde_descod int, p_cde_desperc numeric, p_cde_desfamcod int, p_cde_desfamperc numeric, p_cde_desprocod int, p_cde_desproperc numeric, p_cde_valordesconto numeric, p_cde_desqtcod int, p_cde_desqtperc numeric, p_cde_valordescquant numeric, p_cde_valormulta numeric, p_cde_codti int, p_cde_perciva numeric, p_cde_obs text, p_cde_statusestorno boolean, p_cde_estempid int, p_cde_estcentro text, p_cde_estcodtd text, p_cde_estnumero int, p_cde_cdeid uuid, p_cde_nsessoes int, p_cde_e13 boolean, p_cde_reserveidrp int, p_cde_id uuid) RETURNS TABLE("cde_id" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertDocumentoDetalheJustificacao(p_jus_cdeid uuid, p_jus_dtinicio timestamp, p_jus_dttermino timestamp, p_jus_anomes text, p_jus_anomesdif text, p_jus_quant numeric, p_jus_punit numeric, p_jus_descod int, p_jus_desperc numeric, p_jus_desfamcod int, p_jus_desfamperc numeric, p_jus_desprocod int, p_jus_desproperc numeric, p_jus_valordesconto numeric, p_jus_desqtcod int, p_jus_desqtperc numeric, p_jus_valordescquant numeric, p_jus_valormulta numeric, p_jus_codti int, p_jus_perciva numeric, p_tax_unidmed text, p_ins_id uuid, p_cde_codtd text, p_jus_id uuid) RETURNS TABLE("jus_id" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertDocumentoFactura(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_cma_motivo text, p_cma_via smallint, p_cma_indid uuid, p_cma_entid uuid, p_cma_nome text, p_cma_pais text, p_cma_nif text, p_cma_morada text, p_cma_codpostal text, p_cma_visnum int, p_cma_visstr text, p_cma_iliquido numeric, p_cma_desconto numeric, p_cma_ivacodregiao text, p_cma_ivaisento numeric, p_cma_ivareduzido numeric, p_cma_ivaintermedio numeric, p_cma_ivanormal numeric, p_cma_ivaoutros numeric, p_cma_softwarecertificatenumber text, p_cma_cripta text, p_cma_keyversion int, p_cma_obs text, p_cma_oldnum text, p_ultdata_tdo timestamp, p_valor_liquidado numeric, p_vendedor uuid, p_config_numeracao text, p_iduser uuid) RETURNS TABLE("cma_dataemi" timestamp, "ins_id" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertDocumentoIVA(p_diva_empid int, p_diva_centro text, p_diva_codtd text, p_diva_numero int, p_diva_ivacod int, p_diva_codregiao text, p_diva_codtaxa text, p_diva_perciva numeric, p_diva_incidencia numeric, p_diva_valoriva numeric, p_diva_id uuid) RETURNS TABLE("diva_id" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertDocumentoMaster(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_cma_motivo text, p_cma_via smallint, p_cma_indid uuid, p_cma_entid uuid, p_cma_nome text, p_cma_pais text, p_cma_nif text, p_cma_morada text, p_cma_codpostal text, p_cma_visnum int, p_cma_visstr text, p_cma_iliquido numeric, p_cma_desconto numeric, p_cma_ivacodregiao text, p_cma_ivaisento numeric, p_cma_ivareduzido numeric, p_cma_ivaintermedio numeric, p_cma_ivanormal numeric, p_cma_ivaoutros numeric, p_cma_softwarecertificatenumber text, p_cma_cripta text, p_cma_keyversion int, p_cma_obs text, p_cma_oldnum text, p_ultdata_tdo timestamp, p_vendedor uuid, p_config_numeracao text, p_iduser uuid) RETURNS TABLE("cma_dataemi" timestamp) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateTDocumento(p_tdo_empid int, p_tdo_deleg text, p_tdo_codtd text, p_tdo_descricao text, p_tdo_ultnum int, p_tdo_natureza text, p_tdo_ncopias smallint, p_tdo_destino text, p_tdo_cntclassificar boolean, p_tdo_cntcodigo text, p_tdo_cripta text, p_tdo_ultemitido timestamp, p_iduser uuid) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectIndividuoExtractoFinanceiro(p_ind_id uuid, p_ent_id uuid, p_dataini timestamp, p_datafim timestamp, p_empid int, p_centro text, p_codtd text, p_numero int) RETURNS TABLE("cma_empid" int, "cma_centro" text, "cma_codtd" text, "cma_numero" int, "cma_status" boolean, "cma_statusestorno" boolean, "cma_motivo" text, "cma_estorno" text, "cma_estempid" int, "cma_estcentro" text, "cma_estcodtd" text, "cma_estnumero" int, "cma_via" smallint, "cma_indid" uuid, "cma_visnum" int, "cma_visstr" text, "cma_dataemi" timestamp, "cma_iliquido" numeric, "cma_desconto" numeric, "cma_ivacodregiao" text, "cma_ivaisento" numeric, "cma_ivareduzido" numeric, "cma_ivaintermedio" numeric, "cma_ivanormal" numeric, "cma_ivaoutros" numeric, "cma_total" numeric, "cma_cripta" text, "cma_idcedis" text, "cma_obs" text, "cma_oldnum" text, "cma_tercdoc" text, "cma_opinsert" uuid, "cma_dtinsert" timestamp, "cma_opmodified" uuid, "cma_dtmodified" timestamp, "cde_id" uuid, "cde_empid" int, "cde_centro" text, "cde_codtd" text, "cde_numero" int, "cde_insid" uuid, "cde_descricao" text, "cde_descricao2" text, "cde_quant" numeric, "cde_punit" numeric, "cde_descod" int, "cde_desperc" numeric, "cde_desfamcod" int, "cde_desfamperc" numeric, "cde_desprocod" int, "cde_desproperc" numeric, "cde_valordesconto" numeric, "cde_desqtcod" int, "cde_desqtperc" numeric, "cde_valordescquant" numeric, "cde_valormulta" numeric, "cde_codti" int, "cde_perciva" numeric, "cde_obs" text, "cde_statusestorno" boolean, "cde_estempid" int, "cde_estcentro" text, "cde_estcodtd" text, "cde_estnumero" int, "cde_e13" boolean, "cde_reserveidrp" int, "tipo_linha" text, "id" text, "pai" text, "descricao" text, "saldo" numeric, "tdo_descricao" text, "mp_id" int, "mp_descricao" text, "mp_icone" text, "ins_quant" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_ptindid" uuid, "ins_tipo" text, "ins_mpid" int, "ins_obs" text, "tax_tipo" text, "tax_unidmed" text, "tax_terceiro" boolean, "ins_indid" uuid, "ins_indnome" text, "ins_opmodified" text, "ins_dtmodified" timestamp) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertIntCntMaster(p_iduser uuid, p_cntm_empresa boolean, p_cntm_cenid text, p_cntm_data timestamp, p_cntm_cntid int, p_cntm_status boolean, p_cnmt_ficheiro text, p_cntm_datainicial timestamp, p_cntm_datafinal timestamp, p_cntm_ndocumentos int, p_cntm_tdebito numeric, p_cntm_tcredito numeric) RETURNS TABLE("resultado" boolean, "idprocessamento" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateCntDocumento(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_cma_cntmid int, p_processado boolean, p_mpprocessado boolean) RETURNS TABLE("result" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectDocumentoDetalhes(p_cde_empid int, p_cde_centro text, p_cde_codtd text, p_cde_numero int) RETURNS TABLE("cde_id" uuid, "cde_centro" text, "cde_codtd" text, "cde_empid" int, "cde_numero" int, "cde_nordem" int, "cde_insid" uuid, "cde_descricao" text, "cde_descricao2" text, "cde_quant" numeric, "cde_punit" numeric, "cde_descod" int, "cde_desperc" numeric, "cde_desfamcod" int, "cde_desfamperc" numeric, "cde_desprocod" int, "cde_desproperc" numeric, "cde_valordesconto" numeric, "cde_desqtcod" int, "cde_desqtperc" numeric, "cde_valordescquant" numeric, "cde_valormulta" numeric, "cde_codti" int, "cde_perciva" numeric, "cde_obs" text, "cde_statusestorno" boolean, "cde_estcentro" text, "cde_estcodtd" text, "cde_estempid" int, "cde_estnumero" int, "cde_cdeid" uuid, "cde_reserveidrp" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateFacturaRecVerde(p_iduser uuid, p_empid int, p_centro text, p_codtd text, p_numero int, p_rec_numero text, p_rec_data timestamp, p_rec_valor numeric) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectIndividuoInscricoesAbatimento(p_ind_id uuid, p_ent_id uuid, p_ins_id uuid, p_soactuais boolean) RETURNS TABLE("ins_id" uuid, "ins_cprid" uuid, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_preco" numeric, "ins_quant" numeric, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_respindid" uuid, "ins_respentid" uuid, "ins_mpid" int, "ins_prmid" uuid, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_percentagem" numeric, "ins_jarenovou" smallint, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_nib" text, "ins_refsdd" text, "ins_sddemissao" smallint, "ins_sddvmax" numeric, "ins_sdddtmax" timestamp, "ins_obs" text, "tax_id" uuid, "tax_descricao" text, "tax_unidmed" text, "tax_tipo" text, "tax_terceiro" boolean, "tax_protemp" text, "pro_tipo" text, "cma_dataemi" timestamp, "cpr_cenid" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertPontosMovimento(p_iduser uuid, p_idutente uuid, p_data timestamp, p_manual boolean, p_tipo int, p_descricao text, p_pontos int, p_idinscricao uuid, p_idmovimento uuid, p_idcheckin uuid, p_iddocdetalhe uuid) RETURNS SETOF uuid LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectIndividuoInscricoes(p_ind_id uuid) RETURNS TABLE("tipo" int, "cen_id" text, "cen_descricao" text, "pro_id" uuid, "cpr_id" uuid, "pro_nome" text, "pro_nivelhierarquia" int, "ins_txpid" uuid, "tax_id" uuid, "tax_descricao" text, "tax_terceiro" boolean, "tax_unidmedren" text, "tax_unidmed" text, "tax_unidut" text, "tax_validaca" boolean, "tax_renovapara" uuid, "ins_id" uuid, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_mpid" int, "mp_descricao" text, "mp_icone" text, "ins_nib" text, "ins_refsdd" text, "ins_respindid" uuid, "ins_respentid" uuid, "ins_npagam" int, "ins_pago" smallint, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_jarenovou" boolean, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_motid" int, "mot_descricao" text, "ins_mpinicio" timestamp, "ins_percentagem" numeric, "ins_preco" numeric, "desconto" numeric, "cor" text, "sessoes" numeric, "ins_transferencia" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectConfiguracao(p_id int, INOUT "valor" text, INOUT "tipo" text, INOUT "maximo" int, INOUT "possiveis" text) LANGUAGE plpgsql AS $$
+BEGIN
+    SELECT c.spo_valor INTO "valor" FROM dbo.spoconf c WHERE c.spo_id = p_id;
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectIndividuoHorariosCheckin(p_cen_id text, p_ind_id uuid, p_data timestamp, p_dia_todo boolean, p_selfservice boolean, p_online smallint) RETURNS TABLE("tmp_id" uuid, "tmp_homid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_proconfirmacaopro" boolean, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_thor" text, "tmp_apaga" boolean, "tmp_insh" boolean, "tmp_dahora" text, "tmp_ahora" text, "tmp_lotcheckin" int, "tmp_lotcheckinonline" int, "tmp_lotactual" int, "tmp_prologo" uuid, "tmp_duracaomedia" int, "tmp_cprid" uuid, "tmp_hodid" uuid, "tmp_sessoes" numeric, "tmp_insid" uuid, "tmp_acumulasessoes" boolean, "tmp_uniquidpro" uuid, "tmp_taxunidut" text, "tmp_taxpt" boolean, "tmp_marcada" boolean, "tmp_reservada" boolean, "tmp_valido_ate" timestamp, "tmp_taxid" uuid, "tmp_abatecheckin" boolean, "tmp_taxtipo" text, "tmp_taxunidmed" text, "tmp_ul" boolean, "tmp_valorul" numeric, "tmp_movid" uuid, "tmp_online" boolean, "tmp_insdataultdeb" timestamp, "tmp_insinicio" timestamp, "tmp_marcada_acompanhante" boolean, "tmp_reservada_acompanhante" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectAulasGrupo(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid, p_mapa_de_aulas boolean) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text, "protipo" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_UpdateVagas(p_hom_ids text) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectDocumentoProximo(p_tdo_empid int, p_tdo_deleg text, p_tdo_codtd text, p_config_numeracao text) RETURNS TABLE("tdo_nproximo" int, "tdo_ultemitido" timestamp, "tdo_ultcripta" text, "tdo_codvalidacaoserieat" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateInscricaoRenovacao(p_user_id uuid, p_ins_id uuid, p_tax_id uuid, p_tax_unidmedren text, p_data_inicio timestamp, p_renovada text) RETURNS TABLE("estado" int, "hom_id" uuid, "hom_descricao" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectEntidade(p_ent_id uuid) RETURNS TABLE("ent_id" uuid, "ent_pais" text, "ent_ncont" text, "ent_logo" uuid, "ent_nome" text, "ent_sigla" text, "ent_contacto" text, "ent_telefone" text, "ent_extensao" text, "ent_email" text, "ent_email1" text, "ent_telefone1" text, "ent_telefone2" text, "ent_morada1" text, "ent_morada2" text, "ent_codpostal" text, "ent_refsdd" text, "ent_nib" text, "ent_refmb" text, "ent_refulmb" text, "ent_segid" int, "ent_datasegid" timestamp, "seg_descricao" text, "ent_estid" int, "ent_dataestado" timestamp, "est_descricao" text, "ent_nfuncionarios" int, "ent_indidgc" uuid, "ent_indiduv" uuid, "ent_refind" uuid, "ent_cenidinsc" text, "ent_cenidreceita" text, "ent_przpagamento" int, "ent_limcredito" numeric, "ent_facebookid" bigint, "ent_notas" text, "ent_msginterna" text, "ent_entregue" boolean, "ent_ulsaldo" numeric, "ent_dataentregue" timestamp, "ent_opentregue" uuid, "ent_bloqueado" boolean, "ent_opbloqueado" uuid, "ent_dtbloqueado" timestamp, "ent_externalid" text, "ent_frmversao" int, "ent_opinsert" uuid, "ent_dtinsert" timestamp, "ent_opmodified" uuid, "ent_dtmodified" timestamp, "saldo" numeric, "saldo_sdd" numeric, "saldo_mb" numeric, "cliente_anos" int, "cliente_meses" int, "membros_act" int, "membros_ass" int, "membros_des" int, "prospects_num" int, "ratio_membros_act" numeric, "ratio_membros_des" numeric, "ratio_prospects" numeric, "contactos_num" int, "contactos_med" numeric, "ent_temdocumentos" boolean, "ent_clonadode" uuid, "ent_recebeagenda" boolean, "ent_emailfacturacao" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectEmpresa(p_emp_id int) RETURNS TABLE("emp_id" int, "emp_companyname" text, "emp_businessname" text, "emp_taxregistrationcountry" text, "emp_taxregistrationnumber" text, "emp_buildingnumber" text, "emp_streetname" text, "emp_addressdetail" text, "emp_city" text, "emp_postalcode" text, "emp_region" text, "emp_country" text, "emp_currencycode" text, "emp_productcompanytaxid" text, "emp_softwarecertificatenumber" text, "emp_productid" text, "emp_productversion" text, "emp_conservatorycity" text, "emp_conservatorynumber" text, "emp_capital" numeric, "emp_headercomment" text, "emp_telephone" text, "emp_fax" text, "emp_email" text, "emp_website" text, "emp_latitude" numeric, "emp_longitude" numeric, "emp_obs" text, "emp_tipoterceiro" text, "emp_entid" uuid, "emp_opmodified" uuid, "emp_dtmodified" timestamp, "emp_telephoneinfo" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN QUERY SELECT t.emp_id, t.emp_companyname, t.emp_businessname, t.emp_taxregistrationcountry, t.emp_taxregistrationnumber, t.emp_buildingnumber, t.emp_streetname, t.emp_addressdetail, t.emp_city, t.emp_postalcode, t.emp_region, t.emp_country, t.emp_currencycode, t.emp_productcompanytaxid, t.emp_softwarecertificatenumber, t.emp_productid, t.emp_productversion, t.emp_conservatorycity, t.emp_conservatorynumber, t.emp_capital, t.emp_headercomment, t.emp_telephone, t.emp_fax, t.emp_email, t.emp_website, t.emp_latitude, t.emp_longitude, t.emp_obs, t.emp_tipoterceiro, t.emp_entid, t.emp_opmodified, t.emp_dtmodified, t.emp_telephoneinfo FROM dbo.empresa t WHERE t.emp_id = p_emp_id;
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_contrato(p_ind_id uuid, p_ins_id uuid) RETURNS TABLE("contrato" int, "inu_rverde" boolean, "inicio_contrato" timestamp, "car_visnum" int, "car_visstr" text, "seg_descricao" text, "ind_nome" text, "ind_nomecartao" text, "ifo_foto" bytea, "sex_descricao" text, "ecv_descricao" text, "ind_ncont" text, "ind_doctipo" int, "doc_descricao" text, "ind_docnum" text, "ind_docdata" timestamp, "ind_doclocal" text, "ind_titular" text, "ind_nib" text, "ind_refsdd" text, "nome_banco" text, "agencia" text, "entidadecredora" text, "bic_banco" text, "ind_profissao" text, "ind_entidade" text, "ind_telemovel1" text, "ind_telemovel2" text, "ind_telurgencia" text, "ind_enceducacao" text, "ind_email" text, "ind_email1" text, "tax_nxpmes" smallint, "nxpmes_ext" text, "tax_nxpsemana" smallint, "nxpsemana_ext" text, "validade" text, "ins_valor" numeric, "ins_valor_ext" text, "tax_duracao" int, "tax_unidmedren" text, "tax_unidmed" text, "pro_nome" text, "tax_descricao" text, "cen_descricao" text, "cen_local" text, "ind_morada1" text, "ind_morada2" text, "ind_codpostal" text, "cp_descricao" text, "ind_dtnasc" timestamp, "idade" int, "ind_socion" int, "ind_sociol" text, "ins_contrato" int, "pai_descricao" text, "con_descricao" text, "car_chave" text, "ins_preco" numeric, "ins_inicio" timestamp, "ins_termino" timestamp, "docu_nomeficheirocomextensao" text, "dia" int, "mes" text, "mes_int" int, "ano" int, "pt_nome" text, "pt_morada" text, "pt_localidade" text, "pt_ncont" text, "pt_bitipo" int, "pt_bi" text, "pt_biemi" timestamp, "pt_doclocal" text, "emp_companyname" text, "emp_businessname" text, "emp_streetname" text, "emp_taxregistrationnumber" text, "emp_buildingnumber" text, "emp_addressdetail" text, "emp_city" text, "emp_country" text, "emp_productcompanytaxid" text, "emp_conservatorycity" text, "emp_conservatorynumber" text, "emp_capital" numeric, "emp_headercomment" text, "ins_joia" int, "emp_postalcode" text, "emp_currencycode" text, "emp_telephone" text, "emp_telephoneinfo" text, "hom_descricao" text, "ind_adicional1" text, "emp_companyname1" text, "emp_businessname1" text, "emp_streetname1" text, "emp_taxregistrationnumber1" text, "emp_buildingnumber1" text, "emp_addressdetail1" text, "emp_city1" text, "emp_country1" text, "emp_productcompanytaxid1" text, "emp_conservatorycity1" text, "emp_conservatorynumber1" text, "emp_capital1" numeric, "emp_headercomment1" text, "emp_postalcode1" text, "emp_currencycode1" text, "emp_telefphone1" text, "emp_telefphoneinfo1" text, "ind_idsaft" int, "ind_pais" text, "ind_colaborador" boolean, "ind_user" boolean, "ind_facebookid" bigint, "ind_externalid" text, "ind_sexo" text, "ind_estcivil" text, "ind_refmb" text, "ind_refulmb" text, "ind_datasegid" timestamp, "ind_estado" int, "ind_dataestado" timestamp, "ind_disc" text, "ind_pontos" int, "ind_ulsaldo" numeric, "ind_ultvisita" timestamp, "ind_formaentrada" int, "ind_redesocial" text, "ind_termoresp" boolean, "ind_termorespvalidade" timestamp, "ind_cenidinsc" text, "ind_cenidreceita" text, "ind_notas" text, "ind_msginterna" text, "ind_entregue" boolean, "ind_dataentregue" timestamp, "ind_bloqueado" boolean, "ind_dtproxcontacto" timestamp, "ind_contacnt" text, "ind_contacntadicional" text, "ind_recebemail" boolean, "tecnico" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectProfissionalHorariosCheckin(p_cen_id text, p_tec_id uuid, p_data timestamp, p_todos boolean) RETURNS TABLE("tmp_id" uuid, "tmp_homid" uuid, "tmp_homdescricao" text, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_cendescricao" text, "tmp_apaga" boolean, "tmp_dahora" text, "tmp_ahora" text, "tmp_prologo" uuid, "tmp_duracaomedia" int, "tmp_cprid" uuid, "tmp_hodid" uuid, "tmp_hodhodid" uuid, "tmp_marcado" boolean, "tmp_ntecnicosmarcados" smallint, "tmp_marcadoprofid" uuid, "tmp_marcadoprofnome" text, "tmp_marcadoprofnomecar" text, "tmp_procafd" boolean, "tmp_certificado" int, "tmp_profid" uuid, "tmp_profidsubstituido" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertProfissionalCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_profid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_mov_substituido uuid, p_mov_id uuid) RETURNS SETOF int LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectControloDeAcessos(p_identificador text, p_serverid int, p_deviceid int, p_msgdisid int, p_cenid text, p_npassback smallint, p_sentido text, p_validapassback boolean, p_controloponto boolean, p_data timestamp, p_operador uuid, p_manual boolean, p_projeto uuid) RETURNS TABLE("mov_dmsgcod" text, "mov_data" timestamp, "cartao" text, "ind_id" uuid, "ind_nome" text, "mov_sentido" text, "mov_sesssaldo" numeric, "mov_sessconsumo" numeric, "mov_ulsaldo" numeric, "mov_ulconsumo" numeric, "mov_ponsaldo" int, "mov_ponconsumo" int, "pro_nome" text, "ind_msginterna" text, "ind_estado" int, "ind_foto" uuid, "mov_emdivida" numeric, "mov_insid" uuid, "mov_disid" int, "ind_dtnasc" timestamp, "mov_id" uuid, "mov_toalhas" smallint, "mov_cacifo" int, "mov_cenid" text, "tax_descricao" text, "ins_qtconsumida" int, "ins_qtacumulada" int, "acompanhante" boolean, "hom_descricao" text, "ins_dataultdeb" timestamp) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectNumPeriodosInscricao(p_datadividas timestamp, p_insid uuid, p_insinicio timestamp, p_instermino timestamp, p_insultdeb timestamp, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_jacancelou boolean, p_ins_cancelarem timestamp, p_ins_datatransferencia timestamp, p_ins_tipo text, p_taxtipo text, p_taxunidmed text, p_ndias smallint, p_spoproporcionalini boolean, p_spoproporcionalformaini text, p_dia1ini int, p_perc1ini numeric, p_dia2ini int, p_perc2ini numeric, p_dia3ini int, p_perc3ini numeric, p_dia4ini int, p_perc4ini numeric, p_spoproporcionalfim boolean, p_spoproporcionalformafim text, p_dia1fim int, p_perc1fim numeric, p_dia2fim int, p_perc2fim numeric, p_dia3fim int, p_perc3fim numeric, p_dia4fim int, p_perc4fim numeric, p_ins_japago numeric, p_tax_unidmedren text, p_tax_quant numeric, p_tax_fixos boolean, p_tax_per01 numeric, p_tax_qtpost01 numeric, p_tax_fixo01 int, p_tax_per02 numeric, p_tax_qtpost02 numeric, p_tax_fixo02 int, p_tax_per03 numeric, p_tax_qtpost03 numeric, p_tax_fixo03 int, p_tax_per04 numeric, p_tax_qtpost04 numeric, p_tax_fixo04 int, p_tax_per05 numeric, p_tax_qtpost05 numeric, p_tax_fixo05 int, p_tax_per06 numeric, p_tax_qtpost06 numeric, p_tax_fixo06 int, p_tax_per07 numeric, p_tax_qtpost07 numeric, p_tax_fixo07 int, p_tax_per08 numeric, p_tax_qtpost08 numeric, p_tax_fixo08 int, p_tax_per09 numeric, p_tax_qtpost09 numeric, p_tax_fixo09 int, p_tax_per10 numeric, p_tax_qtpost10 numeric, p_tax_fixo10 int, p_tax_per11 numeric, p_tax_qtpost11 numeric, p_tax_fixo11 int, p_tax_per12 numeric, p_tax_qtpost12 numeric, p_tax_fixo12 int, p_epo_inicio timestamp, p_epo_termino timestamp) RETURNS TABLE("nperiodos" numeric) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateDividasInscricoes(p_insid uuid, p_taxid uuid, p_cprid uuid, p_indid uuid, p_entid uuid, p_anomes text, p_valoract numeric, p_recalcular boolean, p_inicializar boolean) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectHorarioFuncionamento(p_tipo text, p_rec_id uuid, p_cen_id text, p_tax_id uuid, p_pro_id uuid, p_hom_id uuid, p_cpr_id uuid, p_data timestamp) RETURNS TABLE("hom_id" uuid, "hom_cenid" text, "hom_recid" uuid, "hom_indid" uuid, "hom_taxid" uuid, "hom_thorid" int, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_overbooking" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_duracaomedia" int, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_status" boolean, "hom_uteid" uuid, "hom_grpid" uuid, "hom_insid" uuid, "hom_cprid" uuid, "hom_pacote" boolean, "hom_evento" boolean, "hom_lt" boolean, "hom_ulivre" boolean, "hom_idmarcacao" text, "hom_nxpsemana" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_dtmodified" timestamp, "rec_nome" text, "hod_id" uuid, "hod_recid" uuid, "hod_dataini" timestamp, "hod_datafim" timestamp, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_duracao_min" int, "hod_hodid" uuid, "hod_status" boolean, "hod_estado" boolean, "hod_obs" text, "hod_obsanu" text, "hod_opinsert" uuid, "hod_dtinsert" timestamp, "hod_opmodified" uuid, "hod_dtmodified" timestamp, "master_ins" text, "master_upd" text, "detalhe_ins" text, "detalhe_upd" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectUserCentrosTipoProjetoTaxas(p_iduser uuid, p_cen_ids text, p_pro_id uuid, p_pro_tipos text, p_pro_tipopros text, p_data timestamp, p_tax_id uuid, p_inactivos boolean) RETURNS TABLE("tax_id" uuid, "tax_descricao" text, "tax_status" boolean, "tax_cprid" uuid, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "pro_tipo" text, "tax_selfservice" boolean, "tax_vending" boolean, "tax_atribuirident" boolean, "tax_bilgrupo" boolean, "tax_teclavenda" text, "bev_id" uuid, "tho_id" uuid, "bev_lotmaximavenda" int, "rec_lotacao" int, "tax_inicio" timestamp, "tax_termino" timestamp, "tax_epoespecial" text, "bev_tmaid" int, "tax_dtmodified" timestamp, "tax_opmodified" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_insertIndividuoTransferencia(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_cpr_id uuid, p_pro_nome text, p_tax_id uuid, p_tax_pontosins int, p_prm_id uuid, p_ins_tipo text, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_preco numeric, p_ins_quant numeric, p_ins_respindid uuid, p_ins_descod int, p_ins_desperc numeric, p_ins_desfamcod int, p_ins_desfamperc numeric, p_ins_desprocod1 int, p_ins_desproperc1 numeric, p_ins_despronper1 smallint, p_ins_despropon1 int, p_ins_desprocod2 int, p_ins_desproperc2 numeric, p_ins_despronper2 smallint, p_ins_despropon2 int, p_ins_desprocod3 int, p_ins_desproperc3 numeric, p_ins_despronper3 smallint, p_ins_despropon3 int, p_ins_desprocod4 int, p_ins_desproperc4 numeric, p_ins_despronper4 smallint, p_ins_despropon4 int, p_ins_desprocod5 int, p_ins_desproperc5 numeric, p_ins_despronper5 smallint, p_ins_despropon5 int, p_ins_desprocod6 int, p_ins_desproperc6 numeric, p_ins_despronper6 smallint, p_ins_despropon6 int, p_ins_ivacod int, p_ins_ivaperc numeric, p_ins_mpid int, p_ins_sddemissao smallint, p_ins_protemp text, p_ins_percemp numeric, p_ins_respentid uuid, p_ins_docempid int, p_ins_doccentro text, p_ins_doccodtd text, p_ins_docnumero int, p_valor_liquidado numeric, p_ins_dataultdeb timestamp, p_ins_ptindid uuid, p_ins_tsusid int, p_ins_susid uuid, p_ins_susinsid uuid, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_pago smallint, p_ins_renovoude uuid, p_ins_obs text, p_ins_cacifo int, p_ins_old uuid, p_ins_cobrador uuid, p_ind_dtnasc timestamp, p_ind_socion int) RETURNS TABLE("emite_abatimento" boolean, "valor_abatimento" numeric, "valor_acrescimo" numeric, "ins_id" uuid, "retvalue" int) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_updateInscricaoCancelamento(p_iduser uuid, p_ins_id uuid, p_ins_cancelarem timestamp, p_mot_id int, p_mot_divida boolean, p_ins_obs text, p_cancelar boolean, p_ins_transferencia uuid, INOUT "cancelada" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_WS_selectProjectoTaxas(p_cen_ids text, p_pro_id uuid, p_tax_id uuid, p_seg_id int, p_ind_id uuid, p_data timestamp, p_idade int) RETURNS TABLE("tax_id" uuid, "tax_idsaft" int, "tax_descricao" text, "tax_status" boolean, "tax_obrigatoria" boolean, "tax_seguro" boolean, "tax_cprid" uuid, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_recprincipal" boolean, "tax_inicio" timestamp, "tax_termino" timestamp, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_epoespecial" text, "tax_acumulasessoes" boolean, "tax_acumsessoesren" boolean, "tax_diasvalidade" int, "tax_todoscentros" boolean, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_duracao" int, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_mp" int, "tax_unidut" text, "tax_pt" boolean, "tax_confirmapro" boolean, "tax_cacifo" boolean, "tax_toalhas" smallint, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_nxpinscricao" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_abateul" boolean, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_anexo" uuid, "tax_mincontrato" uuid, "tax_regras" text, "tax_opinsert" uuid, "tax_dtinsert" timestamp, "tax_opmodified" uuid, "tax_dtmodified" timestamp, "tax_inscricao" boolean, "tax_tolant" int, "tax_tolpost" int, "tax_tolantren" int, "tax_tolpostren" int, "tax_idademin" int, "tax_idademax" int, "cen_id" text, "pro_id" uuid, "pro_nome" text, "epo_prox_pode" boolean, "epo_inicio" timestamp, "epoant_termino" timestamp, "mp_id" int, "mp_descricao" text, "mp_sigla" text, "mp_icone" text, "prm_descricao" text, "minuta_docu_nomeficheirocomextensao" text) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectInscreverProjecto(p_cen_id text, p_so_com_taxas boolean) RETURNS TABLE("cpr_cenid" text, "pro_id" uuid, "pro_nome" text, "pro_sigla" text, "pro_nivelhierarquia" int, "pro_hierarquia" uuid, "pro_tipoprojecto" text, "cpr_id" uuid, "cpr_inicio" timestamp, "cpr_termino" timestamp, "pode_inscrever" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectInscreverTaxa(p_cen_id text, p_pro_id uuid, p_pro_nivel int, p_ind_id uuid, p_ind_segid int, p_inscricao boolean) RETURNS TABLE("tax_id" uuid, "tax_descricao" text, "tax_obrigatoria" boolean, "tax_seguro" boolean, "cpr_id" uuid, "cpr_proid" uuid, "tax_descfam" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_duracao" int, "tax_pontosins" int, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_mincontrato" uuid, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_cacifo" boolean, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "pro_nivelhierarquia" int, "pro_hierarquia" uuid, "tax_inicio" timestamp, "tax_termino" timestamp, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_unidut" text, "tax_mp" int, "tax_protemp" text, "tax_percemp" numeric, "tax_entid" uuid, "tax_epoespecial" text, "tax_pacote" boolean, "tax_inscricao" boolean, "tax_tolant" int, "tax_tolpost" int, "tax_tolantren" int, "tax_tolpostren" int, "prm_descricao" text, "prm_individuos" boolean, "prm_image" uuid, "prm_formaaplicacao" text, "prm_desid1" int, "prm_percdesc1" numeric, "prm_nperiodos1" smallint, "prm_pontos1" int, "prm_desid2" int, "prm_percdesc2" numeric, "prm_nperiodos2" smallint, "prm_pontos2" int, "prm_desid3" int, "prm_percdesc3" numeric, "prm_nperiodos3" smallint, "prm_pontos3" int, "prm_desid4" int, "prm_percdesc4" numeric, "prm_nperiodos4" smallint, "prm_pontos4" int, "prm_desid5" int, "prm_percdesc5" numeric, "prm_nperiodos5" smallint, "prm_pontos5" int, "prm_desid6" int, "prm_percdesc6" numeric, "prm_nperiodos6" smallint, "prm_pontos6" int, "desconto" text, "descontoid" int, "descontoperc" numeric, "proid" uuid, "proname" text, "escolhida" boolean) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectInscreverTaxaHorarios(p_cen_id text, p_pro_id uuid, p_tax_id uuid, p_tax_unidut text, p_tax_ndias int, p_data_inicio timestamp, p_selfservice boolean, p_ind_id uuid, p_listaespera boolean) RETURNS TABLE("tmp_id" uuid, "tmp_homid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_homcontrolovagas" boolean, "tmp_hommaxinsc" int, "tmp_homoverbooking" int, "tmp_hominsc_ea" int, "tmp_hominsc_es" int, "tmp_homvagas_so" int, "tmp_homvagas_co" int, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_dtinicio" timestamp, "tmp_dttermino" timestamp, "tmp_proid" uuid, "tmp_pronome" text, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_tipohor" text, "tmp_apaga" boolean, "tmp_automatica" boolean, "tmp_inserir" boolean, "tmp_espera" boolean, "tmp_esperaposicao" int, "esp_id" uuid) LANGUAGE plpgsql AS $$
+BEGIN
+    RETURN;
+END $$;

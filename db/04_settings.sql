@@ -1,0 +1,33 @@
+-- Settings rows that start-up and the jobs read by fixed id, with plain values.
+-- No licence rows (licenciamento stays empty).
+
+-- The company (empresa 1): documents, themes and invoicing read it by id.
+INSERT INTO dbo.empresa (emp_id, emp_companyname, emp_businessname, emp_taxregistrationcountry, emp_country, emp_currencycode)
+VALUES (1, 'Empresa', 'Empresa', 'PT', 'PT', 'EUR');
+
+-- Text of mail configuration 1 (Companies reads mail_id 1).
+INSERT INTO dbo.mailconfig (mail_id, mail_description, mail_text) VALUES (1, 'Geral', '');
+
+-- spoconf: spo_valor holds the value as text.
+INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES
+    (7,     'Início das séries AT', NULL),
+    (230,   'Prefixo 00 nos números de telefone (S/N)', 'N'),
+    (231,   'Prefixo internacional nos números de telefone (S/N)', 'N'),
+    (400,   'Termo da quota por idade máxima', NULL),
+    (840,   'Permite repor pagamentos (1 = sim)', '1'),
+    (841,   'Permite repor pagamentos online (1 = sim)', '1'),
+    (918,   'Pasta dos ficheiros de registos', ''),
+    (920,   'Numeração de documentos', '1'),
+    (2028,  'Id da aplicação de autenticação Microsoft', NULL),
+    (3050,  'Campo de mensagens', NULL),
+    (3170,  'Número máximo de visitantes', '999999'),
+    (3171,  'Número máximo de visitas', '999999'),
+    (4100,  'Número máximo de listas de espera em simultâneo', '0'),
+    (4120,  'Antecedência de horários', NULL),
+    (4230,  'Centro/projeto das reservas', NULL),
+    (4400,  'Prazo de pagamento (dias)', '30'),
+    (4800,  'Limite do controlo de acessos', '180'),
+    (5000,  'Bilhete único por inscrição (true/false)', 'false'),
+    (5009,  'Imprime a morada nos documentos (true/false)', 'false'),
+    (5010,  'Encerrado ao público à segunda-feira (true/false)', 'false'),
+    (90104, 'Usa questionário PAR-Q (true/false)', 'false');
