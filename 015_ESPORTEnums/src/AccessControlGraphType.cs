@@ -18,7 +18,11 @@ namespace ESPORT.Enums
     LastWeekErrors = 10,
     LastMonthErrors = 11,
     AccessResume = 12,
-    ErrorsResume = 13
+    ErrorsResume = 13,
+    AccessErrors = 14,
+    AccessRemotelyPermited = 15,
+    AccessUnauthorized = 16,
+    AccessUnknown = 17,
   }
 
 }

@@ -19,6 +19,9 @@ namespace ESPORT.Enums
     CertificadoCovid,
     [EnumResourceDescription("Outros", typeof(Resources.External))]
     Outros,
+    [EnumResourceDescription("Cookies", typeof(Resources.External))]
+    Cookies,
+    EnvioInformacaoPontoSituacaoAutomatico,
   }
 
 }

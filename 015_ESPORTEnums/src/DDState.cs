@@ -17,7 +17,16 @@ namespace ESPORT.Enums
     FailedForPay = 3,
     [EnumResourceDescription("FalhaNoPagamento_NadaPorPagar_", typeof(Resources.External))]
     // ReSharper disable once InconsistentNaming
-    FailedNoPay = 4
+    FailedNoPay = 4,
+    INVALID = 5,
+    OK = 6,
+    PAYED = 7,
+    PENDING = 8,
+    SDD_Direct_Debit_cancelled = 9,
+    SDD_Direct_Debit_pending = 10,
+    SDD_Direct_Debit_processed = 11,
+    SDD_Direct_Debit_resolved = 12,
+    SDD_Direct_Debit_sent = 13,
   }
 
 }

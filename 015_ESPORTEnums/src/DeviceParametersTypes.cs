@@ -14,5 +14,9 @@ namespace ESPORT.Enums
 		[Description("CC=")] CC,
 		[Description("OP=")] OPERATOR,
 		[Description("CNT=")] CENTERS,
+		/// <summary>
+		/// Another name for CENTERS, same value and prefix.
+		/// </summary>
+		[Description("CNT=")] Centers = CENTERS,
 	}
 }

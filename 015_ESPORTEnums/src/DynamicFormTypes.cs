@@ -9,7 +9,10 @@ namespace ESPORT.Enums
     FacebookUpdate = 11,
     FacebookAdd = 12,
     Entity = 20,
-    Evaluation = 30
+    Evaluation = 30,
+    FormularioRecursosAssumidoEntidade = 31,
+    FormulariodeRecursosOrganizac = 32,
+    SubscriptionForm = 33,
   }
 
 }

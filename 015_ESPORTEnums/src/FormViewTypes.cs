@@ -155,5 +155,6 @@ namespace ESPORT.Enums
         [Display(Name = "Vouchers")][Description("/Vouchers/Index")] Vouchers = 73,
         [Display(Name = "Formulário de inscrição")][Description("/Activity/Form")] ActivityForm = 74,
         [Display(Name = "Pagamentos Recorrentes")][Description("/Activity/RecurringPayment")] RecurringPayment = 75,
+        [Display(Name = "Mensagem de email")][Description("MessageEmail")] MessageEmail = 76,
     }
 }

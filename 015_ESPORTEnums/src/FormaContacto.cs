@@ -21,5 +21,6 @@ namespace ESPORT.Enums
         Sitio = 6,
 
         Interna = 7,
+        Internet = 8,
     }
 }

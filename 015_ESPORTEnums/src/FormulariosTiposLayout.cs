@@ -14,6 +14,12 @@ namespace ESPORT.Enums
         [Description("Botões de Escolha")] Checkbox = 1,
         [Description("Caixa de Selecção")] Dropdown = 2,
         [Description("Interruptor")] Switch = 3,
-        [Description("Auto-completar")] Typeahead = 4
+        [Description("Auto-completar")] Typeahead = 4,
+        /// <summary>
+        /// Other names of the layouts above, with the same numbers and labels.
+        /// </summary>
+        [Description("Caixa de Selecção")] Combo = Dropdown,
+        [Description("Botões de Selecção")] Radio = RadioButton,
+        [Description("Auto-completar")] AutoComplete = Typeahead,
     }
 }

@@ -16,7 +16,17 @@ namespace ESPORT.Enums
         [Description("Habilitações Literárias")] Education = 3,
         [Description("Países")] Countries = 4,
         [Description("Parentescos")] Relationships = 5,
-        [Description("Tipo de Documento")] DocTypes = 6
-
+        [Description("Tipo de Documento")] DocTypes = 6,
+        /// <summary>
+        /// From here the Description is the key of the query row (frmformularios_queries) that the code looks up.
+        /// </summary>
+        [Description("Distrito_Concelho")] Distrito_Concelho = 7,
+        [Description("HistoricoCodigosPostais")] HistoricoCodigosPostais = 8,
+        [Description("PAIS")] PAIS = 9,
+        [Description("PAISPORTIND")] PAISPORTIND = 10,
+        [Description("Pais")] Pais = 11,
+        [Description("Paises")] Paises = 12,
+        [Description("Personalizada")] Personalizada = 13,
+        [Description("StateReasonsAssiduidade")] StateReasonsAssiduidade = 14,
     }
 }

@@ -9,7 +9,10 @@ namespace ESPORT.Enums
     {
         CheckDigit,
         Tranches,
-        Ficheiro
+        Ficheiro,
+        DataLimitePagamento,
+        Documentos_Recibos,
+        Nenhuma,
     }
 
     [WebServiceIncluded]

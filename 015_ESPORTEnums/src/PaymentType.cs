@@ -96,7 +96,18 @@ namespace ESPORT.Enums
         /// 99 stands for a payment split across several types.
         /// </summary>
         [Description("MULTI")]
-        MULTI = 99
-
+        MULTI = 99,
+        /// <summary>
+        /// Visa is another name for VISA (same number and label). The online payment kinds that follow
+        /// have no tipo_doc_pagamento row, so they take numbers past MULTI.
+        /// </summary>
+        [Description("Visa")]
+        Visa = VISA,
+        [Description("Referência Multibanco")]
+        Referencia = 100,
+        [Description("Visa")]
+        VisaPayment = 101,
+        [Description("Valor Nulo")]
+        ValorNulo = 102,
     }
 }

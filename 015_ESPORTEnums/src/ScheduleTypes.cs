@@ -20,6 +20,14 @@ namespace ESPORT.Enums
         GymSchedule = 4,
         EvaluationSchedule = 5,
         ReservationSchedule = 6,
-        WaitingListSchedule = 7
+        WaitingListSchedule = 7,
+        CheckIn = 8,
+        Evaluation = 9,
+        Group = 10,
+        Gym = 11,
+        HORARIO = 12,
+        Planner = 13,
+        PlayersSelection = 14,
+        Scheduled = 15,
     }
 }

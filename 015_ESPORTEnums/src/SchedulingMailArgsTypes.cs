@@ -14,6 +14,16 @@ namespace ESPORT.Enums
         [Description("seg=")]
         Segments = 1,
         [Description("status=")]
-        Status = 2
+        Status = 2,
+        /// <summary>
+        /// The ICS invitation marker: the reminder job reads the files after "ICSFILE", and both writers
+        /// put that same marker in front of the invitation, so the three names share one value.
+        /// </summary>
+        [Description("ICSFILE")]
+        ICSFILE = 3,
+        [Description("ICSFILE")]
+        Attachment = ICSFILE,
+        [Description("ICSFILE")]
+        SchedulingMailArgsType1 = ICSFILE,
     }
 }

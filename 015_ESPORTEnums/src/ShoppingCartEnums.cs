@@ -23,7 +23,14 @@ namespace ESPORT.Enums
         Pending = 2,
         Expired = 3,
         Canceled = 4,
-        PaidOnEsport = 5
+        PaidOnEsport = 5,
+        Cancelled = 6,
+        Confirmed = 7,
+        EstadoCancelados = 8,
+        EstadoTodas = 9,
+        ExpiredAndWithoutPayment = 10,
+        Inactive = 11,
+        Open = 12,
     }
 
     [WebServiceIncluded]
@@ -33,6 +40,20 @@ namespace ESPORT.Enums
         /// Session is 0, the default, which suits a cart not yet tied to a user.
         /// </summary>
         Session = 0,
-        User = 1
+        User = 1,
+        AutoService = 2,
+        B2B = 3,
+        B2C = 4,
+        BySessionID = 5,
+        ByUserID = 6,
+        Default = 7,
+        Family = 8,
+        FichaSocio = 9,
+        Guest = 10,
+        Institutional = 11,
+        Online = 12,
+        Personal = 13,
+        Purchase = 14,
+        UserPortal = 15,
     }
 }

@@ -48,5 +48,121 @@ namespace ESPORT.Enums
         Quinzenal = 15,
         [Description("Semanal")]
         Semanal = 16,
+        [Description("A")]
+        A = 17,
+        [Description("Ano")]
+        Ano = 18,
+        [Description("Ano Civil")]
+        AnoCivil = 19,
+        [Description("Anos")]
+        Anos = 20,
+        [Description("BILHETE COMBO")]
+        BILHETE_COMBO = 21,
+        [Description("Bimestre")]
+        Bimestre = 22,
+        [Description("Bimestres")]
+        Bimestres = 23,
+        [Description("C")]
+        C = 24,
+        [Description("Candidatura Homologada")]
+        CandidaturaHomologada = 25,
+        [Description("Conta Unica")]
+        ContaUnica = 26,
+        [Description("Day")]
+        Day = 27,
+        [Description("Diario")]
+        Diario = 28,
+        [Description("Dias")]
+        Dias = 29,
+        [Description("Epoca Desportiva")]
+        EpocaDesportiva = 30,
+        [Description("Epocas")]
+        Epocas = 31,
+        [Description("Epocas Especiais")]
+        Epocas_Especiais = 32,
+        [Description("Fim De Semana")]
+        FimDeSemana = 33,
+        [Description("Horas")]
+        Horas = 34,
+        [Description("M")]
+        M = 35,
+        [Description("MP")]
+        MP = 36,
+        [Description("Mediacao")]
+        Mediacao = 37,
+        [Description("Mensais")]
+        Mensais = 38,
+        [Description("Mes")]
+        Mes = 39,
+        [Description("Meses")]
+        Meses = 40,
+        [Description("Metros")]
+        Metros = 41,
+        [Description("Modalidade Candidato")]
+        ModalidadeCandidato = 42,
+        [Description("Modalidade Detail")]
+        ModalidadeDetail = 43,
+        [Description("NA")]
+        NA = 44,
+        [Description("Nenhum")]
+        Nenhum = 45,
+        [Description("One Week")]
+        OneWeek = 46,
+        [Description("P")]
+        P = 47,
+        [Description("Periodo")]
+        Periodo = 48,
+        [Description("Q")]
+        Q = 49,
+        [Description("Quinzena")]
+        Quinzena = 50,
+        [Description("R")]
+        R = 51,
+        [Description("Refeicoes")]
+        Refeicoes = 52,
+        [Description("Refeicoes Def")]
+        RefeicoesDef = 53,
+        [Description("SDias")]
+        SDias = 54,
+        [Description("SEMANAL")]
+        SEMANAL = 55,
+        [Description("Semestrais")]
+        Semestrais = 56,
+        [Description("Semestre")]
+        Semestre = 57,
+        [Description("Semestre Extensivo")]
+        SemestreExtensivo = 58,
+        [Description("Semestres")]
+        Semestres = 59,
+        [Description("Sessoes")]
+        Sessoes = 60,
+        [Description("Trimestrais")]
+        Trimestrais = 61,
+        [Description("Trimestre")]
+        Trimestre = 62,
+        [Description("Trimestres")]
+        Trimestres = 63,
+        [Description("Two Week")]
+        TwoWeek = 64,
+        [Description("U")]
+        U = 65,
+        [Description("ULTIMOSXDIAS")]
+        ULTIMOSXDIAS = 66,
+        [Description("Unica")]
+        Unica = 67,
+        [Description("Universal")]
+        Universal = 68,
+        [Description("Utilizacao")]
+        Utilizacao = 69,
+        [Description("Utilizacao Anual")]
+        UtilizacaoAnual = 70,
+        [Description("VA")]
+        VA = 71,
+        [Description("W")]
+        W = 72,
+        [Description("data")]
+        data = 73,
+        [Description("declarac")]
+        declarac = 74,
     }
 }

@@ -20,6 +20,16 @@ namespace ESPORT.Enums
         [Description("Utilização Livre")]
         UL = 4,
         [Description("Outros")]
-        Other = 5
+        Other = 5,
+        [Description("Clubs")]
+        Clubs = 6,
+        [Description("Group Sports")]
+        GroupSports = 7,
+        [Description("Scheduled")]
+        Scheduled = 8,
+        [Description("Unexpected")]
+        Unexpected = 9,
+        [Description("Unexpected With Pass")]
+        UnexpectedWithPass = 10,
     }
 }
