@@ -5,5 +5,14 @@ namespace eCom.Interfaces.BLLInterfaces
     /// </summary>
     public interface IPagamentos
     {
+        /// <summary>
+        /// Check-in states a movement stores in mov_checkin: 1 a checked-in booking, 2 the general
+        /// check-in (the same numbers as CheckInStatus and the gym schedule's tests).
+        /// </summary>
+        public static class MovimentoCheckIn
+        {
+            public const short Check = 1;
+            public const short CheckInGeral = 2;
+        }
     }
 }
