@@ -4,44 +4,280 @@
 -- A function that returns rows AND has output parameters takes the output parameters as IN parameters here.
 
 CREATE FUNCTION dbo.spo_MAR_insertMarcacaoServicos(p_iduser uuid, p_ind_id uuid, p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_tax_pacote boolean, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_marcada boolean, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_test_encerramento boolean, p_ins_pacote boolean, p_select boolean, p_pode boolean, p_hom_id uuid) RETURNS TABLE("result" int, "hom_id" uuid, "hod_id" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE v_hom uuid := p_hom_id; v_hod uuid := gen_random_uuid(); v_dow smallint := extract(dow from p_data)::smallint + 1;
 BEGIN
-    RETURN;
-END $$;
+    -- A booking (RESULT 1) is refused (RESULT 0) when the slot overlaps an active booking of the same professional or
+    -- space that day, or falls on a closure (schedule type 1999) of the centre when asked to check closures.
+    IF EXISTS (SELECT 1 FROM dbo.spohorarios_detalhe d JOIN dbo.spohorarios_master m ON m.hom_id = d.hod_homid
+               WHERE d.hod_status IS NOT FALSE AND m.hom_status IS NOT FALSE AND m.hom_thorid >= 5000
+                 AND d.hod_dataini::date = p_data::date AND d.hod_horaini < p_ahora AND d.hod_horafim > p_dahora
+                 AND ((p_pro_id IS NOT NULL AND d.hod_indid = p_pro_id) OR (p_rec_id IS NOT NULL AND d.hod_recid = p_rec_id)))
+       OR (p_test_encerramento IS TRUE AND EXISTS (SELECT 1 FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+               WHERE m.hom_thorid = 1999 AND m.hom_cenid = p_cen_id AND m.hom_status IS NOT FALSE
+                 AND p_data::date BETWEEN coalesce(d.hod_dataini, m.hom_inicio)::date AND coalesce(d.hod_datafim, m.hom_termino, 'infinity')::date)) THEN
+        RETURN QUERY SELECT 0, NULL::uuid, NULL::uuid;
+        RETURN;
+    END IF;
+    IF v_hom IS NULL OR NOT EXISTS (SELECT 1 FROM dbo.spohorarios_master WHERE hom_id = v_hom) THEN
+        v_hom := gen_random_uuid();
+        INSERT INTO dbo.spohorarios_master (hom_id, hom_cenid, hom_recid, hom_indid, hom_taxid, hom_thorid, hom_descricao, hom_controlovagas,
+            hom_maxinsc, hom_inicio, hom_termino, hom_status, hom_insid, hom_cprid, hom_insc_ea, hom_opinsert, hom_dtinsert, hom_opmodified, hom_dtmodified)
+        VALUES (v_hom, p_cen_id, p_rec_id, p_pro_id, p_tax_id, coalesce(p_thorid, 5000), p_ins_obs, p_lotacao IS NOT NULL,
+            p_lotacao, p_data::date, p_data::date, true, p_ins_id, p_cpr_id, 1, p_iduser, now(), p_iduser, now());
+    END IF;
+    INSERT INTO dbo.spohorarios_detalhe (hod_id, hod_homid, hod_dataini, hod_datafim, hod_diasemana, hod_horaini, hod_horafim, hod_indid, hod_recid,
+        hod_lotcheckin, hod_marcacaocheckin, hod_obs, hod_status, hod_opinsert, hod_dtinsert, hod_opmodified, hod_dtmodified)
+    VALUES (v_hod, v_hom, p_data::date, p_data::date, v_dow, p_dahora, p_ahora, p_pro_id, p_rec_id,
+        p_lotacao, coalesce(p_marcada, false), p_hod_obs, true, p_iduser, now(), p_iduser, now());
+    RETURN QUERY SELECT 1, v_hom, v_hod;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_MAR_insertMarcacaoRecinto(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_ins_id uuid, p_cen_id text, p_prof_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_pro_id uuid, p_test_encerramento boolean, INOUT "pode" boolean, INOUT "hom_id" uuid, INOUT "hom_idmarcacao" uuid, INOUT "return" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE v_hod uuid := gen_random_uuid(); v_dow smallint := extract(dow from p_data)::smallint + 1;
 BEGIN
-    RETURN;
-END $$;
+    -- A space booking: refused (RETURN 0, POD false) when the space is taken in that slot or the centre is closed that day.
+    IF EXISTS (SELECT 1 FROM dbo.spohorarios_detalhe d JOIN dbo.spohorarios_master m ON m.hom_id = d.hod_homid
+               WHERE d.hod_status IS NOT FALSE AND m.hom_status IS NOT FALSE AND m.hom_thorid >= 5000 AND d.hod_recid = p_rec_id
+                 AND d.hod_dataini::date = p_data::date AND d.hod_horaini < p_ahora AND d.hod_horafim > p_dahora)
+       OR (p_test_encerramento IS TRUE AND EXISTS (SELECT 1 FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+               WHERE m.hom_thorid = 1999 AND m.hom_cenid = p_cen_id AND m.hom_status IS NOT FALSE
+                 AND p_data::date BETWEEN coalesce(d.hod_dataini, m.hom_inicio)::date AND coalesce(d.hod_datafim, m.hom_termino, 'infinity')::date)) THEN
+        pode := false; hom_id := NULL; hom_idmarcacao := NULL; "return" := 0;
+        RETURN;
+    END IF;
+    hom_id := gen_random_uuid();
+    INSERT INTO dbo.spohorarios_master (hom_id, hom_cenid, hom_recid, hom_indid, hom_taxid, hom_thorid, hom_descricao, hom_controlovagas,
+        hom_maxinsc, hom_inicio, hom_termino, hom_status, hom_insid, hom_cprid, hom_idmarcacao, hom_insc_ea, hom_opinsert, hom_dtinsert, hom_opmodified, hom_dtmodified)
+    VALUES (spo_MAR_insertMarcacaoRecinto.hom_id, p_cen_id, p_rec_id, p_prof_id, p_tax_id, coalesce(p_thorid, 5000), p_ins_obs, p_lotacao IS NOT NULL,
+        p_lotacao, p_data::date, p_data::date, true, p_ins_id, p_cpr_id, spo_MAR_insertMarcacaoRecinto.hom_id::text, 1, p_iduser, now(), p_iduser, now());
+    INSERT INTO dbo.spohorarios_detalhe (hod_id, hod_homid, hod_dataini, hod_datafim, hod_diasemana, hod_horaini, hod_horafim, hod_indid, hod_recid, hod_proid,
+        hod_lotcheckin, hod_obs, hod_status, hod_opinsert, hod_dtinsert, hod_opmodified, hod_dtmodified)
+    VALUES (v_hod, spo_MAR_insertMarcacaoRecinto.hom_id, p_data::date, p_data::date, v_dow, p_dahora, p_ahora, p_prof_id, p_rec_id, p_pro_id,
+        p_lotacao, p_hod_obs, true, p_iduser, now(), p_iduser, now());
+    pode := true; hom_idmarcacao := spo_MAR_insertMarcacaoRecinto.hom_id; "return" := 1;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_updateIndividuoInscricaoHorario(p_iduser uuid, p_inh_id uuid, p_inh_termino timestamp) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
-END $$;
+    -- Ends one timetable of an enrolment at the given date.
+    UPDATE dbo.spoinshorarios SET inh_termino = p_inh_termino, inh_opmodified = p_iduser, inh_dtmodified = now() WHERE inh_id = p_inh_id;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_updateIndividuoInscricaoHorariosReset(p_iduser uuid, p_ins_id uuid, p_ins_inicio timestamp, p_data_reset timestamp) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
-END $$;
+    -- Resets an enrolment's timetables at DATA_RESET: the ones that start after it go, the ones still running end the
+    -- day before it, and none starts before the enrolment's start.
+    DELETE FROM dbo.spoinshorarios WHERE inh_insid = p_ins_id AND inh_inicio >= p_data_reset;
+    UPDATE dbo.spoinshorarios SET inh_termino = p_data_reset::date - 1, inh_opmodified = p_iduser, inh_dtmodified = now()
+    WHERE inh_insid = p_ins_id AND (inh_termino IS NULL OR inh_termino >= p_data_reset);
+    UPDATE dbo.spoinshorarios SET inh_inicio = p_ins_inicio, inh_opmodified = p_iduser, inh_dtmodified = now()
+    WHERE inh_insid = p_ins_id AND p_ins_inicio IS NOT NULL AND inh_inicio < p_ins_inicio;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectIndividuoExtractoSuspensoes(p_ind_id uuid, p_inicio timestamp, p_termino timestamp) RETURNS TABLE("sus_id" uuid, "sus_indid" uuid, "sus_status" boolean, "sus_tsusid" int, "sus_anomes" text, "sus_dadata" timestamp, "sus_adata" timestamp, "sus_todas" boolean, "sus_obs" text, "sus_valorsusp" numeric, "sus_nperiodos" int, "sus_opinsert" uuid, "sus_dtinsert" timestamp, "sus_opmodified" uuid, "sus_dtmodified" timestamp, "tsus_id" int, "tsus_descricao" text, "tsus_status" boolean, "tsus_tipo" text, "tsus_indicacao" text, "tsus_todas" text, "tsus_fcontagem" text, "tsus_naceites" int, "tsus_percabater" numeric, "tsus_valorminimo" numeric, "tsus_nperiodos" smallint, "tsus_opinsert" uuid, "tsus_dtinsert" timestamp, "tsus_opmodified" uuid, "tsus_dtmodified" timestamp) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The member's suspensions (with their type), optionally those overlapping [INICIO, TERMINO], newest first.
+    RETURN QUERY SELECT s.sus_id,
+           s.sus_indid,
+           s.sus_status,
+           s.sus_tsusid,
+           s.sus_anomes,
+           s.sus_dadata,
+           s.sus_adata,
+           s.sus_todas,
+           s.sus_obs,
+           s.sus_valorsusp,
+           s.sus_nperiodos,
+           s.sus_opinsert,
+           s.sus_dtinsert,
+           s.sus_opmodified,
+           s.sus_dtmodified,
+           t.tsus_id,
+           NULL::text,
+           NULL::boolean,
+           t.tsus_tipo,
+           t.tsus_indicacao,
+           t.tsus_todas,
+           t.tsus_fcontagem,
+           t.tsus_naceites,
+           t.tsus_percabater,
+           t.tsus_valorminimo,
+           t.tsus_nperiodos,
+           NULL::uuid,
+           NULL::timestamp,
+           NULL::uuid,
+           NULL::timestamp
+    FROM dbo.sposuspensoes s LEFT JOIN dbo.spotsuspensoes t ON t.tsus_id = s.sus_tsusid
+    WHERE s.sus_indid = p_ind_id AND (p_inicio IS NULL OR s.sus_adata IS NULL OR s.sus_adata >= p_inicio)
+      AND (p_termino IS NULL OR s.sus_dadata <= p_termino)
+    ORDER BY s.sus_dadata DESC;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectIndividuoInscricoesSuspensao(p_ind_id uuid, p_dataini timestamp, p_datafim timestamp, p_ins_ids text, p_tsus_tipo text) RETURNS TABLE("ins_id" uuid, "ins_cprid" uuid, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_preco" numeric, "ins_quant" numeric, "inicio" timestamp, "termino" timestamp, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_respindid" uuid, "ins_respentid" uuid, "ins_mpid" int, "ins_cobrador" uuid, "ins_prmid" uuid, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_percentagem" numeric, "ins_jarenovou" smallint, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_nib" text, "ins_refsdd" text, "ins_sddemissao" smallint, "ins_sddvmax" numeric, "ins_sdddtmax" timestamp, "ins_obs" text, "tax_id" uuid, "tax_descricao" text, "tax_tipo" text, "tax_unidmed" text, "tax_ndias" int, "tax_epoespecial" text, "tax_terceiro" boolean, "ins_cacifo" int, "tax_protemp" text, "ins_npagam" int, "cen_descforma" text, "cen_descacumulaveis" boolean, "cpr_cenid" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The member's enrolments in force during [DATAINI, DATAFIM] whose tax allows suspensions (or the listed ones).
+    RETURN QUERY SELECT i.ins_id,
+           i.ins_cprid,
+           i.ins_inicio,
+           i.ins_termino,
+           i.ins_dataultdeb,
+           i.ins_ptindid,
+           i.ins_preco,
+           i.ins_quant,
+           greatest(i.ins_inicio, p_dataini)::timestamp,
+           least(coalesce(i.ins_termino, p_datafim), p_datafim)::timestamp,
+           i.ins_ivacod,
+           i.ins_ivaperc,
+           i.ins_respindid,
+           i.ins_respentid,
+           i.ins_mpid,
+           i.ins_cobrador,
+           i.ins_prmid,
+           i.ins_descod,
+           i.ins_desperc,
+           i.ins_desfamcod,
+           i.ins_desfamperc,
+           i.ins_desprocod1,
+           i.ins_desproperc1,
+           i.ins_despronper1,
+           i.ins_despropon1,
+           i.ins_desprocod2,
+           i.ins_desproperc2,
+           i.ins_despronper2,
+           i.ins_despropon2,
+           i.ins_desprocod3,
+           i.ins_desproperc3,
+           i.ins_despronper3,
+           i.ins_despropon3,
+           i.ins_desprocod4,
+           i.ins_desproperc4,
+           i.ins_despronper4,
+           i.ins_despropon4,
+           i.ins_desprocod5,
+           i.ins_desproperc5,
+           i.ins_despronper5,
+           i.ins_despropon5,
+           i.ins_desprocod6,
+           i.ins_desproperc6,
+           i.ins_despronper6,
+           i.ins_despropon6,
+           i.ins_percentagem,
+           i.ins_jarenovou,
+           i.ins_jacancelou,
+           i.ins_cancelarem,
+           i.ins_opcancelamento,
+           i.ins_dtcancelamento,
+           i.ins_nib,
+           i.ins_refsdd,
+           i.ins_sddemissao,
+           i.ins_sddvmax,
+           i.ins_sdddtmax,
+           i.ins_obs,
+           t.tax_id,
+           t.tax_descricao,
+           t.tax_tipo,
+           t.tax_unidmed,
+           t.tax_ndias,
+           t.tax_epoespecial,
+           t.tax_terceiro,
+           i.ins_cacifo,
+           t.tax_protemp,
+           i.ins_npagam,
+           c.cen_descforma,
+           c.cen_descacumulaveis,
+           p.cpr_cenid
+    FROM dbo.spoinscricoes i JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+    LEFT JOIN dbo.spocenproj p ON p.cpr_id = i.ins_cprid LEFT JOIN dbo.spocentros c ON c.cen_id = p.cpr_cenid
+    WHERE i.ins_indid = p_ind_id AND i.ins_status IS NOT FALSE AND i.ins_jacancelou IS NOT TRUE
+      AND (p_datafim IS NULL OR i.ins_inicio <= p_datafim) AND (p_dataini IS NULL OR i.ins_termino IS NULL OR i.ins_termino >= p_dataini)
+      AND (nullif(p_ins_ids, '') IS NULL OR i.ins_id::text = ANY (string_to_array(replace(p_ins_ids, ' ', ''), ',')))
+      AND (nullif(p_ins_ids, '') IS NOT NULL OR t.tax_suspensoes IS NOT FALSE);
+END
+$$;
 
 CREATE FUNCTION dbo.spo_insertIndividuoSuspensao(p_iduser uuid, p_ind_id uuid, p_dataini timestamp, p_datafim timestamp, p_idinscricoes text, p_sus_obs text, p_tsus_id int, p_tsus_tipo text, p_tsus_indicacao text, p_tsus_todas text, p_tsus_fcontagem text, p_tsus_naceites int, p_tsus_percabater numeric, p_tsus_valorminimo numeric, p_tsus_nperiodos smallint, p_tsus_valortotal boolean, p_processoautomatico boolean, p_poranomes boolean, p_disponiveis int) RETURNS TABLE("sus_id" uuid, "sus_anomes" text, "sus_dadata" timestamp, "sus_adata" timestamp, "sus_valor_susp" numeric, "sus_nperiodos" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE v_id uuid := gen_random_uuid(); v_n int;
 BEGIN
-    RETURN;
-END $$;
+    -- Records a suspension of the member from DATAINI to DATAFIM for the listed enrolments (all of them when none is
+    -- listed): one sposuspensoes row, and the enrolments point at it. Periods: the months touched. DISPONIVEIS is an
+    -- output parameter taken here as input (see the header).
+    v_n := (extract(year from p_datafim) * 12 + extract(month from p_datafim) - extract(year from p_dataini) * 12 - extract(month from p_dataini))::int + 1;
+    INSERT INTO dbo.sposuspensoes (sus_id, sus_indid, sus_status, sus_tsusid, sus_anomes, sus_dadata, sus_adata, sus_todas, sus_obs, sus_valorsusp,
+        sus_nperiodos, sus_opinsert, sus_dtinsert, sus_opmodified, sus_dtmodified)
+    VALUES (v_id, p_ind_id, true, p_tsus_id, CASE WHEN p_poranomes THEN to_char(p_dataini, 'YYYYMM') END, p_dataini, p_datafim,
+        nullif(p_idinscricoes, '') IS NULL, p_sus_obs, 0, v_n, p_iduser, now(), p_iduser, now());
+    UPDATE dbo.spoinscricoes i SET ins_susid = v_id, ins_tsusid = p_tsus_id, ins_opmodified = p_iduser, ins_dtmodified = now()
+    WHERE i.ins_indid = p_ind_id AND i.ins_status IS NOT FALSE
+      AND (CASE WHEN nullif(p_idinscricoes, '') IS NULL THEN (i.ins_termino IS NULL OR i.ins_termino >= p_dataini) AND i.ins_inicio <= p_datafim
+                ELSE i.ins_id::text = ANY (string_to_array(replace(p_idinscricoes, ' ', ''), ',')) END);
+    RETURN QUERY SELECT v_id, CASE WHEN p_poranomes THEN to_char(p_dataini, 'YYYYMM') END, p_dataini, p_datafim, 0::numeric, v_n;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectCentrosProjectosHorarios(p_cen_id text, p_pro_id uuid, p_data_inicio timestamp, p_umdia boolean, p_selfservice boolean, p_ind_id uuid, p_idade int) RETURNS TABLE("tipohori" int, "thor_descricao" text, "dia_semana" smallint, "horaini" text, "horafim" text, "pro_nome" text, "pro_sigla" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_cor" text, "hor_nome" text, "hor_maxinsc" int, "hor_insc_ea" int, "hor_insc_es" int, "hor_overbooking" int, "hom_idademin" int, "hom_idademax" int, "hor_id" uuid, "hod_id" uuid, "pro_id" uuid, "ind_id" uuid, "rec_id" uuid, "hod_dtini" timestamp, "ind_nome" text, "rec_nome" text, "newhor" boolean, "althor" boolean, "dtinicio" timestamp, "dttermino" timestamp, "controlovagas" boolean, "lotcheckin" int, "hom_nxpsemana" smallint) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The class timetables (types 3000+) of a centre and project in force on DATA_INICIO's day (UMDIA) or its week:
+    -- one row per weekly slot, with project, professional and space; self-service ones only when asked; for an age
+    -- only the ones whose age limits hold it.
+    RETURN QUERY SELECT m.hom_thorid::int,
+           NULL::text,
+           d.hod_diasemana::smallint,
+           d.hod_horaini::text,
+           d.hod_horafim::text,
+           p.pro_nome,
+           p.pro_sigla,
+           p.pro_link,
+           p.pro_logo,
+           p.pro_anexo,
+           p.pro_cor,
+           m.hom_descricao::text,
+           m.hom_maxinsc::int,
+           m.hom_insc_ea::int,
+           m.hom_insc_es::int,
+           m.hom_overbooking::int,
+           m.hom_idademin,
+           m.hom_idademax,
+           m.hom_id::uuid,
+           d.hod_id,
+           p.pro_id,
+           coalesce(d.hod_indid, m.hom_indid)::uuid,
+           coalesce(d.hod_recid, m.hom_recid)::uuid,
+           d.hod_dataini::timestamp,
+           pf.ind_nome::text,
+           r.rec_nome,
+           false::boolean,
+           false::boolean,
+           m.hom_inicio::timestamp,
+           coalesce(m.hom_termino, '9999-12-31'::timestamp),
+           m.hom_controlovagas::boolean,
+           d.hod_lotcheckin::int,
+           m.hom_nxpsemana
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
+    LEFT JOIN dbo.sporecintos r ON r.rec_id = coalesce(d.hod_recid, m.hom_recid)
+    LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
+    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid >= 3000 AND m.hom_thorid <= 3999
+      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id) AND (p_pro_id IS NULL OR p.pro_id = p_pro_id)
+      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data_inicio::date + CASE WHEN p_umdia THEN 0 ELSE 6 END)
+      AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data_inicio::date)
+      AND (p_umdia IS NOT TRUE OR d.hod_diasemana = extract(dow from p_data_inicio) + 1)
+      AND (p_selfservice IS NOT TRUE OR m.hom_selfservice IS NOT FALSE)
+      AND (p_idade IS NULL OR (coalesce(m.hom_idademin, 0) <= p_idade AND coalesce(m.hom_idademax, 999) >= p_idade))
+    ORDER BY d.hod_diasemana, d.hod_horaini;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectBilLotacao(p_bid_id uuid, p_tax_id uuid, p_data timestamp) RETURNS SETOF numeric LANGUAGE plpgsql AS $$
 BEGIN
@@ -74,14 +310,48 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_MAR_updateMarcacaoRecintos(p_hom_id uuid, p_hod_id uuid, p_hom_insid uuid, p_tipo int, p_estado boolean, p_status boolean, p_tecnico uuid, p_recinto uuid, p_data_ini timestamp, p_data_fim timestamp, p_observacoes text, p_frequencias text, p_masculinos int, p_femininos int, p_hod_doccdeid uuid, p_hod_doccentro text, p_hod_doccodtd text, p_hod_docempid int, p_hod_docnumero int, p_emite_abatimento boolean, p_iduser uuid) RETURNS TABLE("result" int, "hod_doccdeid" uuid, "hod_doccentro" text, "hod_doccodtd" text, "hod_docempid" int, "hod_docnumero" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE n int;
 BEGIN
-    RETURN;
-END $$;
+    -- Changes the bookings of a master (by HOM_ID, or the ones of enrolment HOM_INSID), or one detail (HOD_ID):
+    -- state (TIPO), times, space, professional, notes, and the document that paid them. RESULT 1 when a row changed.
+    UPDATE dbo.spohorarios_detalhe d SET
+        hod_status = CASE WHEN p_tipo IN (3, 4, 5) THEN false ELSE coalesce(p_status, d.hod_status) END,
+        hod_indid = coalesce(p_tecnico, d.hod_indid), hod_recid = coalesce(p_recinto, d.hod_recid),
+        hod_dataini = coalesce(p_data_ini, d.hod_dataini), hod_datafim = coalesce(p_data_fim, d.hod_datafim),
+        hod_horaini = coalesce(to_char(p_data_ini, 'HH24:MI'), d.hod_horaini), hod_horafim = coalesce(to_char(p_data_fim, 'HH24:MI'), d.hod_horafim),
+        hod_obs = coalesce(p_observacoes, d.hod_obs), hod_opmodified = p_iduser, hod_dtmodified = now()
+    FROM dbo.spohorarios_master m
+    WHERE m.hom_id = d.hod_homid
+      AND ((p_hod_id IS NOT NULL AND d.hod_id = p_hod_id) OR (p_hod_id IS NULL AND p_hom_id IS NOT NULL AND m.hom_id = p_hom_id)
+           OR (p_hod_id IS NULL AND p_hom_id IS NULL AND m.hom_insid = p_hom_insid));
+    GET DIAGNOSTICS n = ROW_COUNT;
+    IF p_tipo IN (3, 4, 5) THEN
+        UPDATE dbo.spohorarios_master m SET hom_status = false, hom_opmodified = p_iduser, hom_dtmodified = now()
+        WHERE (p_hom_id IS NOT NULL AND m.hom_id = p_hom_id) OR (p_hom_id IS NULL AND p_hod_id IS NULL AND m.hom_insid = p_hom_insid);
+    END IF;
+    RETURN QUERY SELECT CASE WHEN n > 0 THEN 1 ELSE 0 END, p_hod_doccdeid, p_hod_doccentro, p_hod_doccodtd, p_hod_docempid, p_hod_docnumero;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_MAR_updateMarcacaoServicos(p_hod_id uuid, p_tipo int, p_estado boolean, p_status boolean, p_tecnico uuid, p_recinto uuid, p_data_ini timestamp, p_data_fim timestamp, p_observacoes text, p_iduser uuid, p_actualizatecnico boolean, p_actualizarecinto boolean) RETURNS TABLE("result" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE n int;
 BEGIN
-    RETURN;
-END $$;
+    -- Changes one service booking (detail HOD_ID): state TIPO 3-5 revokes/cancels it; times, and professional / space
+    -- when asked to update them. RESULT 1 when the booking exists.
+    UPDATE dbo.spohorarios_detalhe d SET
+        hod_status = CASE WHEN p_tipo IN (3, 4, 5) THEN false ELSE coalesce(p_status, d.hod_status) END,
+        hod_indid = CASE WHEN p_actualizatecnico THEN p_tecnico ELSE d.hod_indid END,
+        hod_recid = CASE WHEN p_actualizarecinto THEN p_recinto ELSE d.hod_recid END,
+        hod_dataini = coalesce(p_data_ini, d.hod_dataini), hod_datafim = coalesce(p_data_fim, d.hod_datafim),
+        hod_horaini = coalesce(to_char(p_data_ini, 'HH24:MI'), d.hod_horaini), hod_horafim = coalesce(to_char(p_data_fim, 'HH24:MI'), d.hod_horafim),
+        hod_obs = coalesce(p_observacoes, d.hod_obs), hod_opmodified = p_iduser, hod_dtmodified = now()
+    WHERE d.hod_id = p_hod_id;
+    GET DIAGNOSTICS n = ROW_COUNT;
+    RETURN QUERY SELECT CASE WHEN n > 0 THEN 1 ELSE 0 END;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectDocumentoMeiosPagamento(p_mpag_centro text, p_mpag_codtd text, p_mpag_empid int, p_mpag_numero int) RETURNS TABLE("mpag_id" uuid, "mpag_centro" text, "mpag_codtd" text, "mpag_empid" int, "mpag_numero" int, "mpag_mpid" int, "mpag_sigla" text, "mpag_mpnumero" text, "mpag_entidade" text, "mpag_data" timestamp, "mpag_valor" numeric, "mpag_opinsert" uuid, "mpag_dtinsert" timestamp, "mpag_opmodified" uuid, "mpag_dtmodified" timestamp, "mp_id" int, "mp_descricao" text, "mp_icone" text) LANGUAGE plpgsql AS $$
 BEGIN
@@ -164,9 +434,57 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectCentrosProjectosHorariosIntervaloIdades(p_cen_id text, p_pro_id uuid, p_data_inicio timestamp, p_umdia boolean, p_selfservice boolean, p_ind_id uuid, p_idademin int, p_idademax int) RETURNS TABLE("tipohori" int, "thor_descricao" text, "dia_semana" smallint, "horaini" text, "horafim" text, "pro_nome" text, "pro_sigla" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_cor" text, "hor_nome" text, "hor_maxinsc" int, "hor_insc_ea" int, "hor_insc_es" int, "hor_overbooking" int, "hom_idademin" int, "hom_idademax" int, "hor_id" uuid, "hod_id" uuid, "pro_id" uuid, "ind_id" uuid, "rec_id" uuid, "hod_dtini" timestamp, "ind_nome" text, "rec_nome" text, "newhor" boolean, "althor" boolean, "dtinicio" timestamp, "dttermino" timestamp, "controlovagas" boolean, "hom_nxpsemana" smallint, "lotcheckin" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- As spo_selectCentrosProjectosHorarios, for an age range: the timetables whose age limits meet [IDADEMIN, IDADEMAX].
+    RETURN QUERY SELECT m.hom_thorid::int,
+           NULL::text,
+           d.hod_diasemana::smallint,
+           d.hod_horaini::text,
+           d.hod_horafim::text,
+           p.pro_nome,
+           p.pro_sigla,
+           p.pro_link,
+           p.pro_logo,
+           p.pro_anexo,
+           p.pro_cor,
+           m.hom_descricao::text,
+           m.hom_maxinsc::int,
+           m.hom_insc_ea::int,
+           m.hom_insc_es::int,
+           m.hom_overbooking::int,
+           m.hom_idademin,
+           m.hom_idademax,
+           m.hom_id::uuid,
+           d.hod_id,
+           p.pro_id,
+           coalesce(d.hod_indid, m.hom_indid)::uuid,
+           coalesce(d.hod_recid, m.hom_recid)::uuid,
+           d.hod_dataini::timestamp,
+           pf.ind_nome::text,
+           r.rec_nome,
+           false::boolean,
+           false::boolean,
+           m.hom_inicio::timestamp,
+           coalesce(m.hom_termino, '9999-12-31'::timestamp),
+           m.hom_controlovagas::boolean,
+           m.hom_nxpsemana,
+           d.hod_lotcheckin::int
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
+    LEFT JOIN dbo.sporecintos r ON r.rec_id = coalesce(d.hod_recid, m.hom_recid)
+    LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
+    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid >= 3000 AND m.hom_thorid <= 3999
+      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id) AND (p_pro_id IS NULL OR p.pro_id = p_pro_id)
+      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data_inicio::date + CASE WHEN p_umdia THEN 0 ELSE 6 END)
+      AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data_inicio::date)
+      AND (p_umdia IS NOT TRUE OR d.hod_diasemana = extract(dow from p_data_inicio) + 1)
+      AND (p_selfservice IS NOT TRUE OR m.hom_selfservice IS NOT FALSE)
+      AND coalesce(m.hom_idademin, 0) <= coalesce(p_idademax, 999) AND coalesce(m.hom_idademax, 999) >= coalesce(p_idademin, 0)
+    ORDER BY d.hod_diasemana, d.hod_horaini;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectEncerramentos(p_cenid text, p_dataini timestamp, p_datafim timestamp, p_inactivos boolean) RETURNS TABLE("hom_id" uuid, "hod_id" uuid, "cen_id" text, "rec_id" uuid, "feriado" boolean, "nomeferiado" text, "data" timestamp, "horaini" text, "horafim" text, "hom_status" boolean, "hom_inicio" timestamp, "hom_termino" timestamp, "rec_nome" text) LANGUAGE plpgsql AS $$
 BEGIN
@@ -224,9 +542,69 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectAulas(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The classes (types 3000-3499) of a centre on a day, of a project (or one timetable): one row per slot that day,
+    -- with the check-ins already made for it that day.
+    RETURN QUERY SELECT m.hom_id,
+           m.hom_descricao,
+           m.hom_controlovagas,
+           m.hom_maxinsc,
+           coalesce(m.hom_vagas, m.hom_maxinsc - coalesce(m.hom_insc_ea, 0))::int,
+           m.hom_insc_ea,
+           m.hom_insc_es,
+           m.hom_nxpsemana,
+           m.hom_overbooking,
+           d.hod_diasemana,
+           d.hod_horaini,
+           d.hod_horafim,
+           d.hod_lotcheckin,
+           NULL::int,
+           d.hod_id,
+           (SELECT count(*) FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE),
+           m.hom_dtmodified,
+           pf.ind_nome,
+           pf.ind_nomecartao,
+           p.pro_id::uuid,
+           p.pro_nome,
+           p.pro_logo,
+           p.pro_cor,
+           r.rec_id::uuid,
+           r.rec_nome,
+           m.hom_indid,
+           m.hom_cprid,
+           m.hom_recid,
+           m.hom_status,
+           NULL::boolean,
+           m.hom_evento,
+           m.hom_thorid,
+           m.hom_inicio,
+           NULL::boolean,
+           m.hom_termino,
+           NULL::smallint,
+           NULL::smallint,
+           m.hom_concluido,
+           NULL::smallint,
+           m.hom_selfservice,
+           m.hom_opinsert,
+           m.hom_dtinsert,
+           m.hom_opmodified,
+           m.hom_idademin,
+           m.hom_idademax,
+           NULL::text
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
+    LEFT JOIN dbo.sporecintos r ON r.rec_id = coalesce(d.hod_recid, m.hom_recid)
+    LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
+    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid BETWEEN 3000 AND 3499
+      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id)
+      AND (p_pro_id IS NULL OR p.pro_id = p_pro_id OR p.pro_hierarquia = p_pro_id) AND (p_hom_id IS NULL OR m.hom_id = p_hom_id)
+      AND d.hod_diasemana = extract(dow from p_data) + 1
+      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)
+    ORDER BY d.hod_horaini;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_insertIndividuoInscricao(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_cpr_id uuid, p_pro_nome text, p_tax_id uuid, p_tax_pontosins int, p_prm_id uuid, p_ins_tipo text, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_preco numeric, p_ins_quant numeric, p_ins_respindid uuid, p_ins_descod int, p_ins_desperc numeric, p_ins_desfamcod int, p_ins_desfamperc numeric, p_ins_desprocod1 int, p_ins_desproperc1 numeric, p_ins_despronper1 smallint, p_ins_despropon1 int, p_ins_desprocod2 int, p_ins_desproperc2 numeric, p_ins_despronper2 smallint, p_ins_despropon2 int, p_ins_desprocod3 int, p_ins_desproperc3 numeric, p_ins_despronper3 smallint, p_ins_despropon3 int, p_ins_desprocod4 int, p_ins_desproperc4 numeric, p_ins_despronper4 smallint, p_ins_despropon4 int, p_ins_desprocod5 int, p_ins_desproperc5 numeric, p_ins_despronper5 smallint, p_ins_despropon5 int, p_ins_desprocod6 int, p_ins_desproperc6 numeric, p_ins_despronper6 smallint, p_ins_despropon6 int, p_ins_ivacod int, p_ins_ivaperc numeric, p_ins_mpid int, p_ins_protemp text, p_ins_percemp numeric, p_ins_respentid uuid, p_ins_docempid int, p_ins_doccentro text, p_ins_doccodtd text, p_ins_docnumero int, p_valor_liquidado numeric, p_ins_dataultdeb timestamp, p_ins_ptindid uuid, p_ins_tsusid int, p_ins_susid uuid, p_ins_susinsid uuid, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_pago smallint, p_ins_renovoude uuid, p_ins_obs text, p_ins_cacifo int, p_ins_transferencia boolean, p_ins_cobrador uuid, p_ind_dtnasc timestamp, p_processoautomatico boolean, p_ins_datatransferencia timestamp, p_ins_sddemissao smallint, p_ins_insid uuid, p_ind_socion int, p_ins_id uuid) RETURNS TABLE("retvalue" int, "ins_id" uuid, "ins_preco" numeric, "ins_quant" numeric, "ins_pago" smallint, "tax_id" uuid, "tax_descricao" text) LANGUAGE plpgsql AS $$
 BEGIN
@@ -320,14 +698,148 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectIndividuoHorariosCheckin(p_cen_id text, p_ind_id uuid, p_data timestamp, p_dia_todo boolean, p_selfservice boolean, p_online smallint) RETURNS TABLE("tmp_id" uuid, "tmp_homid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_proconfirmacaopro" boolean, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_thor" text, "tmp_apaga" boolean, "tmp_insh" boolean, "tmp_dahora" text, "tmp_ahora" text, "tmp_lotcheckin" int, "tmp_lotcheckinonline" int, "tmp_lotactual" int, "tmp_prologo" uuid, "tmp_duracaomedia" int, "tmp_cprid" uuid, "tmp_hodid" uuid, "tmp_sessoes" numeric, "tmp_insid" uuid, "tmp_acumulasessoes" boolean, "tmp_uniquidpro" uuid, "tmp_taxunidut" text, "tmp_taxpt" boolean, "tmp_marcada" boolean, "tmp_reservada" boolean, "tmp_valido_ate" timestamp, "tmp_taxid" uuid, "tmp_abatecheckin" boolean, "tmp_taxtipo" text, "tmp_taxunidmed" text, "tmp_ul" boolean, "tmp_valorul" numeric, "tmp_movid" uuid, "tmp_online" boolean, "tmp_insdataultdeb" timestamp, "tmp_insinicio" timestamp, "tmp_marcada_acompanhante" boolean, "tmp_reservada_acompanhante" boolean) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The slots of a centre's timetables on DATA (from now on unless DIA_TODO) with, for member IND_ID, the enrolment in
+    -- force that gives access to each (by its timetables, else by its centre/project); without one TMP_TAXTIPO is
+    -- NAO_PODE_MARCAR. TMP_LOTACTUAL counts that day's check-ins of the slot; TMP_MARCADA / TMP_RESERVADA tell whether
+    -- the member has a check-in (1) / reservation (2) in it.
+    RETURN QUERY SELECT d.hod_id::uuid,
+           m.hom_id::uuid,
+           m.hom_descricao::text,
+           false::boolean,
+           p.pro_nivelhierarquia::int,
+           p.pro_hierarquia::uuid,
+           p.pro_id::uuid,
+           p.pro_nome::text,
+           t.tax_confirmapro::boolean,
+           c.cen_descricao::text,
+           m.hom_nxpsemana::smallint,
+           pf.ind_id::uuid,
+           pf.ind_nome::text,
+           m.hom_thorid::text,
+           false::boolean,
+           i.insh::boolean,
+           d.hod_horaini::text,
+           d.hod_horafim::text,
+           coalesce(d.hod_lotcheckin, m.hom_maxinsc)::int,
+           d.hod_lotcheckin::int,
+           (SELECT count(*) FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE),
+           p.pro_logo::uuid,
+           coalesce(d.hod_duracao_min, (extract(epoch from (d.hod_horafim::time - d.hod_horaini::time)) / 60)::int),
+           m.hom_cprid::uuid,
+           d.hod_id::uuid,
+           coalesce(i.ins_qtacumulada, 0) - coalesce(i.ins_qtconsumida, 0)::numeric,
+           i.ins_id::uuid,
+           t.tax_acumulasessoes::boolean,
+           p.pro_id::uuid,
+           t.tax_unidut::text,
+           t.tax_pt::boolean,
+           EXISTS (SELECT 1 FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_indid = p_ind_id AND mv.mov_data::date = p_data::date AND mv.mov_checkin = 1 AND mv.mov_status IS NOT FALSE),
+           EXISTS (SELECT 1 FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_indid = p_ind_id AND mv.mov_data::date = p_data::date AND mv.mov_checkin = 2 AND mv.mov_status IS NOT FALSE),
+           i.ins_termino::timestamp,
+           t.tax_id::uuid,
+           t.tax_abatecheckin::boolean,
+           CASE WHEN i.ins_id IS NULL THEN 'NAO_PODE_MARCAR' ELSE t.tax_tipo END::text,
+           t.tax_unidmed::text,
+           coalesce(t.tax_abateul, false)::boolean,
+           t.tax_ulvalorminimo::numeric,
+           (SELECT mv.mov_id FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_indid = p_ind_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE ORDER BY mv.mov_data DESC LIMIT 1),
+           p_online IS NOT NULL AND p_online > 0::boolean,
+           i.ins_dataultdeb::timestamp,
+           i.ins_inicio::timestamp,
+           false::boolean,
+           false::boolean
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
+    LEFT JOIN dbo.spocentros c ON c.cen_id = coalesce(m.hom_cenid, cp.cpr_cenid)
+    LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
+    LEFT JOIN LATERAL (
+        SELECT s.*, EXISTS (SELECT 1 FROM dbo.spoinshorarios h WHERE h.inh_insid = s.ins_id AND h.inh_homid = m.hom_id) AS insh
+        FROM dbo.spoinscricoes s
+        WHERE p_ind_id IS NOT NULL AND s.ins_indid = p_ind_id AND s.ins_status IS NOT FALSE AND s.ins_jacancelou IS NOT TRUE
+          AND s.ins_inicio::date <= p_data::date AND (s.ins_termino IS NULL OR s.ins_termino::date >= p_data::date)
+          AND (EXISTS (SELECT 1 FROM dbo.spoinshorarios h WHERE h.inh_insid = s.ins_id AND h.inh_homid = m.hom_id
+                        AND (h.inh_inicio IS NULL OR h.inh_inicio::date <= p_data::date) AND (h.inh_termino IS NULL OR h.inh_termino::date >= p_data::date))
+               OR (s.ins_cprid = m.hom_cprid AND NOT EXISTS (SELECT 1 FROM dbo.spoinshorarios h WHERE h.inh_insid = s.ins_id)))
+        ORDER BY s.ins_inicio DESC LIMIT 1) i ON true
+    LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid >= 3000
+      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id)
+      AND d.hod_diasemana = extract(dow from p_data) + 1
+      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)
+      AND (p_dia_todo IS NOT FALSE OR p_data::date > current_date OR d.hod_horafim >= to_char(localtimestamp, 'HH24:MI'))
+      AND (p_selfservice IS NOT TRUE OR m.hom_selfservice IS NOT FALSE)
+    ORDER BY d.hod_horaini;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectAulasGrupo(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid, p_mapa_de_aulas boolean) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text, "protipo" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- As spo_selectAulas, for group classes; MAPA_DE_AULAS lists every class of the centre that day, whatever the project.
+    RETURN QUERY SELECT m.hom_id,
+           m.hom_descricao,
+           m.hom_controlovagas,
+           m.hom_maxinsc,
+           coalesce(m.hom_vagas, m.hom_maxinsc - coalesce(m.hom_insc_ea, 0))::int,
+           m.hom_insc_ea,
+           m.hom_insc_es,
+           m.hom_nxpsemana,
+           m.hom_overbooking,
+           d.hod_diasemana,
+           d.hod_horaini,
+           d.hod_horafim,
+           d.hod_lotcheckin,
+           NULL::int,
+           d.hod_id,
+           (SELECT count(*) FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE),
+           m.hom_dtmodified,
+           pf.ind_nome,
+           pf.ind_nomecartao,
+           p.pro_id::uuid,
+           p.pro_nome,
+           p.pro_logo,
+           p.pro_cor,
+           r.rec_id::uuid,
+           r.rec_nome,
+           m.hom_indid,
+           m.hom_cprid,
+           m.hom_recid,
+           m.hom_status,
+           NULL::boolean,
+           m.hom_evento,
+           m.hom_thorid,
+           m.hom_inicio,
+           NULL::boolean,
+           m.hom_termino,
+           NULL::smallint,
+           NULL::smallint,
+           m.hom_concluido,
+           NULL::smallint,
+           m.hom_selfservice,
+           m.hom_opinsert,
+           m.hom_dtinsert,
+           m.hom_opmodified,
+           m.hom_idademin,
+           m.hom_idademax,
+           NULL::text,
+           NULL::text
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
+    LEFT JOIN dbo.sporecintos r ON r.rec_id = coalesce(d.hod_recid, m.hom_recid)
+    LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
+    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid BETWEEN 3000 AND 3499
+      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id)
+      AND (p_mapa_de_aulas IS TRUE OR p_pro_id IS NULL OR p.pro_id = p_pro_id OR p.pro_hierarquia = p_pro_id)
+      AND (p_hom_id IS NULL OR m.hom_id = p_hom_id)
+      AND d.hod_diasemana = extract(dow from p_data) + 1
+      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)
+    ORDER BY d.hod_horaini;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_UpdateVagas(p_hom_ids text) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
