@@ -281,13 +281,27 @@ $$;
 
 CREATE FUNCTION dbo.spo_selectBilLotacao(p_bid_id uuid, p_tax_id uuid, p_data timestamp) RETURNS SETOF numeric LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
-END $$;
+    -- The occupancy of an event (or of a tax's events) on a date: the quantity of its valid tickets for that day.
+    RETURN NEXT (SELECT coalesce(sum(coalesce(b.bid_qtacumulada, 1)), 0) FROM dbo.bilidentificadores b
+                 LEFT JOIN dbo.spoinscricoes i ON i.ins_id = b.bid_insid
+                 WHERE b.bid_status IS NOT FALSE AND (p_bid_id IS NULL OR b.bid_bevid = p_bid_id) AND (p_tax_id IS NULL OR i.ins_txpid = p_tax_id)
+                   AND (p_data IS NULL OR b.bid_dataevento IS NULL OR b.bid_dataevento::date = p_data::date));
+END
+$$;
 
 CREATE FUNCTION dbo.spo_insertBilIdentificadores(p_iduser uuid, p_bid_identificador text, p_bid_insid uuid, p_bid_bevid uuid, p_bid_thoid uuid, p_bid_qtacumulada numeric, p_qrcode boolean, p_bid_dataevento timestamp, p_bid_tdeid int, p_bid_estado int, p_bid_nreserva text) RETURNS void LANGUAGE plpgsql AS $$
+DECLARE v_num int;
 BEGIN
-    RETURN;
-END $$;
+    -- Issues a ticket of an enrolment for an event: the next ticket number; its identifier is the one given, else the
+    -- number (QR code: a new guid).
+    SELECT coalesce(max(bid_numero), 0) + 1 INTO v_num FROM dbo.bilidentificadores;
+    INSERT INTO dbo.bilidentificadores (bid_id, bid_numero, bid_identificador, bid_status, bid_estado, bid_insid, bid_bevid, bid_thoid, bid_qtacumulada,
+        bid_qtconsumida, bid_dataevento, bid_tdeid, bid_nreserva, bid_opinsert, bid_dtinsert, bid_opmodified, bid_dtmodified)
+    VALUES (gen_random_uuid(), v_num, coalesce(nullif(p_bid_identificador, ''), CASE WHEN p_qrcode THEN replace(gen_random_uuid()::text, '-', '') ELSE lpad(v_num::text, 10, '0') END),
+        true, coalesce(p_bid_estado, 0), p_bid_insid, p_bid_bevid, p_bid_thoid, p_bid_qtacumulada, 0, p_bid_dataevento, p_bid_tdeid, p_bid_nreserva,
+        p_iduser, now(), p_iduser, now());
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectDividasIndividuo(p_responsabilidades boolean, p_indid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_finalconsumerportaldebts boolean, p_valortotalemdivida numeric) RETURNS TABLE("ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text, "ins_pacid" int, "ins_bilid" int) LANGUAGE plpgsql AS $$
 BEGIN
@@ -359,9 +373,16 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectInscricaoHorario(p_ins_id uuid, p_tax_unidut text, p_dataini timestamp, p_datafim timestamp) RETURNS TABLE("descricao" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The timetables of an enrolment in force in [DATAINI, DATAFIM], one text line each ("Description - day hh:mm-hh:mm").
+    RETURN QUERY SELECT m.hom_descricao || ' - ' || (ARRAY['Dom','Seg','Ter','Qua','Qui','Sex','Sab'])[d.hod_diasemana] || ' ' || d.hod_horaini || '-' || d.hod_horafim
+    FROM dbo.spoinshorarios h JOIN dbo.spohorarios_master m ON m.hom_id = h.inh_homid JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    WHERE h.inh_insid = p_ins_id AND d.hod_status IS NOT FALSE
+      AND (p_datafim IS NULL OR h.inh_inicio IS NULL OR h.inh_inicio <= p_datafim) AND (p_dataini IS NULL OR h.inh_termino IS NULL OR h.inh_termino >= p_dataini)
+    ORDER BY d.hod_diasemana, d.hod_horaini;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_updateInscricao(p_iduser uuid, p_ins_id uuid, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_ptindid uuid, p_caf_id int, p_ins_preco numeric, p_ins_descod int, p_ins_desperc numeric, p_ins_obs text, INOUT "alterada" boolean) LANGUAGE plpgsql AS $$
 BEGIN
@@ -369,59 +390,203 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectBilIdentificadoresDocumento(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_ins_ids text) RETURNS TABLE("bid_identificador" text, "bid_insid" uuid, "bid_qtacumulada" numeric, "tax_descricao" text, "valido_ate" timestamp, "bid_bevid" uuid, "tax_id" uuid, "ins_indid" uuid, "cma_empid" int, "cma_centro" text, "cma_codtd" text, "cma_numero" int, "bid_id" uuid, "bid_estado" smallint) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The tickets of the enrolments paid by a document (or of the listed enrolments).
+    RETURN QUERY SELECT b.bid_identificador,
+           b.bid_insid,
+           b.bid_qtacumulada,
+           t.tax_descricao,
+           coalesce(b.bid_dataevento, i.ins_termino)::timestamp,
+           b.bid_bevid,
+           t.tax_id,
+           i.ins_indid,
+           p_cma_empid::int,
+           p_cma_centro::text,
+           p_cma_codtd::text,
+           p_cma_numero::int,
+           b.bid_id,
+           b.bid_estado
+    FROM dbo.bilidentificadores b JOIN dbo.spoinscricoes i ON i.ins_id = b.bid_insid LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+    WHERE b.bid_status IS NOT FALSE
+      AND ((nullif(p_ins_ids, '') IS NOT NULL AND i.ins_id::text = ANY (string_to_array(replace(p_ins_ids, ' ', ''), ',')))
+           OR (nullif(p_ins_ids, '') IS NULL AND EXISTS (SELECT 1 FROM dbo.spodocumentos_detalhe cd WHERE cd.cde_insid = i.ins_id
+               AND cd.cde_empid = p_cma_empid AND cd.cde_centro = p_cma_centro AND cd.cde_codtd = p_cma_codtd AND cd.cde_numero = p_cma_numero)))
+    ORDER BY b.bid_numero;
+END
+$$;
 
 CREATE FUNCTION dbo.sposign_insertSignedContract(p_indid uuid, p_doctype text, p_docid text, p_docfile bytea, p_userid uuid, p_parq_cardio boolean, p_parq_peitocom boolean, p_parq_peitosem boolean, p_parq_equilibrio boolean, p_parq_ossos boolean, p_parq_pressao boolean, p_parq_outra boolean) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
-END $$;
+    -- Keeps a signed document (contract, consent ...) of a member: the file in spoprodocumentos, named DOCTYPE_DOCID.pdf;
+    -- a newer signature of the same document replaces the older. The PAR-Q answers have no column to go to.
+    DELETE FROM dbo.spoprodocumentos WHERE docu_nomeficheirocomextensao = p_doctype || '_' || p_docid || '.pdf';
+    INSERT INTO dbo.spoprodocumentos (docu_id, docu_data, docu_nomeficheirocomextensao, docu_opinsert, docu_dtinsert, docu_opmodified, docu_dtmodified)
+    VALUES (gen_random_uuid(), p_docfile, p_doctype || '_' || p_docid || '.pdf', p_userid, now(), p_userid, now());
+END
+$$;
 
 CREATE FUNCTION dbo.sposign_selectSignedContract(p_docid text, p_doctype text, INOUT "docfile" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The signed document DOCTYPE/DOCID kept by sposign_insertSignedContract, as base64 text in DOCFILE.
+    SELECT encode(d.docu_data, 'base64') INTO docfile FROM dbo.spoprodocumentos d
+    WHERE d.docu_nomeficheirocomextensao = p_doctype || '_' || p_docid || '.pdf' ORDER BY d.docu_dtinsert DESC LIMIT 1;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_assignIDCard(p_idutilizador uuid, p_ind_id uuid, p_car_oldnum text, p_car_chave text, p_car_codbarras text, p_car_dtinicio timestamp, p_car_dttermino timestamp, p_car_tipo text, p_car_cenid text, INOUT "car_numero" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- Gives the member a new card (type U unless given): the next card number, the member's earlier cards of that type
+    -- go inactive; the number comes back in CAR_NUMERO.
+    SELECT coalesce(max(c.car_numero), 0) + 1 INTO car_numero FROM dbo.spocartoes c;
+    UPDATE dbo.spocartoes SET car_status = false, car_opmodified = p_idutilizador, car_dtmodified = now()
+    WHERE car_indid = p_ind_id AND car_tipo = coalesce(p_car_tipo, 'U') AND car_status IS NOT FALSE;
+    INSERT INTO dbo.spocartoes (car_indid, car_numero, car_chave, car_codbarras, car_dtinicio, car_dttermino, car_tipo, car_status, car_visnum,
+        car_opinsert, car_dtinsert, car_opmodified, car_dtmodified)
+    VALUES (p_ind_id, spo_assignIDCard.car_numero, nullif(p_car_chave, ''), nullif(p_car_codbarras, ''), p_car_dtinicio, p_car_dttermino,
+        coalesce(p_car_tipo, 'U'), true, spo_assignIDCard.car_numero::text, p_idutilizador, now(), p_idutilizador, now());
+END
+$$;
 
 CREATE FUNCTION dbo.spo_insertContacto(p_iduser uuid, p_tipocontacto text, p_idprospect uuid, p_datacontacto timestamp, p_formacontacto text, p_origemutente boolean, p_estadonovo int, p_pratdesp boolean, p_pratdesptempo int, p_pratdespforma text, p_disc text, p_dorid int, p_workflowid int, p_assunto text, p_notas text, p_agendacontacto boolean, p_agendadata timestamp, p_agendaforma text, p_iduserinsert uuid, p_dtinsert timestamp, INOUT "idcontacto" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- A contact (spocontactos) with a member (type I), an entity (E) or a prospect (else); its id comes back in IDCONTACTO.
+    idcontacto := gen_random_uuid();
+    INSERT INTO dbo.spocontactos (inf_id, inf_data, inf_formacontacto, inf_prpid, inf_indid, inf_entid, inf_origemutente, inf_assunto, inf_notas,
+        inf_novoestado, inf_pratdesp, inf_pratdesptempo, inf_pratdespforma, inf_disc, inf_dorid, inf_wkfid, inf_marcaproximo, inf_formacomunicacao,
+        inf_proximocontacto, inf_opinsert, inf_dtinsert, inf_opmodified, inf_dtmodified)
+    VALUES (spo_insertContacto.idcontacto, coalesce(p_datacontacto, localtimestamp), p_formacontacto,
+        CASE WHEN upper(p_tipocontacto) NOT IN ('I', 'E') THEN p_idprospect END, CASE WHEN upper(p_tipocontacto) = 'I' THEN p_idprospect END,
+        CASE WHEN upper(p_tipocontacto) = 'E' THEN p_idprospect END, p_origemutente, p_assunto, p_notas, p_estadonovo, p_pratdesp, p_pratdesptempo,
+        p_pratdespforma, p_disc, p_dorid, p_workflowid, p_agendacontacto, p_agendaforma, p_agendadata,
+        coalesce(p_iduserinsert, p_iduser), coalesce(p_dtinsert, now()), p_iduser, now());
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectInscricaoHorariosDetalhe(p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_tax_id uuid, p_tax_unidut text, p_data timestamp, p_mov_disid int) RETURNS TABLE("tmp_id" int, "tmp_homid" uuid, "tmp_hodid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_thor" text, "tmp_insh" boolean, "tmp_diasemana" smallint, "tmp_horaini" text, "tmp_horafim" text, "tmp_tolant" int, "tmp_toldep" int, "tmp_homlt" boolean, "tmp_taxid" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The weekly slots open to an enrolment on DATA (timetables of its centre and project), marking the ones the
+    -- enrolment holds (TMP_INSH).
+    RETURN QUERY SELECT row_number() OVER (ORDER BY d.hod_diasemana, d.hod_horaini)::int, m.hom_id, d.hod_id, m.hom_descricao, false, p.pro_nivelhierarquia::int,
+           p.pro_hierarquia, p.pro_id, p.pro_nome, c.cen_descricao, m.hom_nxpsemana, pf.ind_id, pf.ind_nome, m.hom_thorid::text,
+           EXISTS (SELECT 1 FROM dbo.spoinshorarios h WHERE h.inh_insid = p_ins_id AND h.inh_homid = m.hom_id AND (h.inh_termino IS NULL OR h.inh_termino >= coalesce(p_data, localtimestamp))),
+           d.hod_diasemana, d.hod_horaini, d.hod_horafim, p.pro_tolant::int, p.pro_toldep::int, m.hom_thorid >= 4000, m.hom_taxid
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
+    LEFT JOIN dbo.spocentros c ON c.cen_id = coalesce(m.hom_cenid, cp.cpr_cenid) LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
+    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid >= 3000
+      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id) AND (p_pro_id IS NULL OR p.pro_id = p_pro_id)
+      AND (m.hom_taxid IS NULL OR p_tax_id IS NULL OR m.hom_taxid = p_tax_id)
+      AND (p_data IS NULL OR ((m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)));
+END
+$$;
 
 CREATE FUNCTION dbo.spo_insertProspect(p_iduser uuid, p_idcentro text, p_consultor uuid, p_nome text, p_sexo text, p_datanasc timestamp, p_telemovel1 text, p_telemovel2 text, p_facebookid bigint, p_email1 text, p_email2 text, p_formaentrada int, p_promocao uuid, p_redesocial text, p_refindpro uuid, p_refindind uuid, p_refentpro uuid, p_refentent uuid, p_entidade text, p_entidadenif text, p_pratdesp boolean, p_pratdesptempo int, p_pratdespforma text, p_disc text, p_dorid int, p_estado int, p_ultcontacto timestamp, p_marcaproximo boolean, p_formacomunicacao text, p_proximocontacto timestamp, p_notas text, p_pais text, p_ncont text, p_uri text, p_utm_source text, p_utm_medium text, p_utm_campaign text, p_utm_term text, p_utm_content text, INOUT "idprospect" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE v_id uuid := gen_random_uuid();
 BEGIN
-    RETURN;
-END $$;
+    -- A new prospect (spoprospectind) with its contact details; its id comes back in IDPROSPECT.
+    INSERT INTO dbo.spoprospectind (prp_id, prp_nome, prp_sexo, prp_dtnasc, prp_telemovel1, prp_telemovel2, prp_facebookid, prp_email, prp_email1,
+        prp_refindind, prp_disc, prp_dorid, prp_pais, prp_ncont, prp_explicacao, prp_anonimo, prp_opinsert, prp_dtinsert, prp_opmodified, prp_dtmodified)
+    VALUES (v_id, p_nome, p_sexo, p_datanasc, p_telemovel1, p_telemovel2, p_facebookid::text, p_email1, p_email2,
+        coalesce(p_refindind::text, p_refindpro::text), p_disc, p_dorid, p_pais, p_ncont, p_notas, 0, p_iduser, now(), p_iduser, now());
+    idprospect := v_id::text;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectInscricaoHorariosDetalheTodos(p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_tax_id uuid, p_tax_unidut text, p_dataini timestamp, p_datafim timestamp) RETURNS TABLE("tmp_id" int, "tmp_insid" uuid, "tmp_homid" uuid, "tmp_hodid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_controlovagas" boolean, "tmp_hor_maxinsc" int, "tmp_hor_insc_ea" int, "tmp_hor_overbooking" int, "tmp_lotcheckin" int, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_procor" text, "tmp_cenid" text, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_thor" int, "tmp_apaga" boolean, "tmp_insh" boolean, "tmp_diasemana" smallint, "tmp_dataini" timestamp, "tmp_datafim" timestamp, "tmp_horaini" text, "tmp_horafim" text, "tmp_tolant" int, "tmp_toldep" int, "tmp_homlt" boolean, "tmp_taxid" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- As spo_selectInscricaoHorariosDetalhe over [DATAINI, DATAFIM], with places and the timetable's own period.
+    RETURN QUERY SELECT row_number() OVER (ORDER BY d.hod_diasemana, d.hod_horaini)::int,
+           p_ins_id::uuid,
+           m.hom_id::uuid,
+           d.hod_id::uuid,
+           m.hom_descricao::text,
+           false::boolean,
+           m.hom_controlovagas::boolean,
+           m.hom_maxinsc::int,
+           m.hom_insc_ea::int,
+           m.hom_overbooking::int,
+           d.hod_lotcheckin::int,
+           p.pro_nivelhierarquia::int,
+           p.pro_hierarquia::uuid,
+           p.pro_id::uuid,
+           p.pro_nome::text,
+           p.pro_cor::text,
+           c.cen_id::text,
+           c.cen_descricao::text,
+           m.hom_nxpsemana::smallint,
+           pf.ind_id::uuid,
+           pf.ind_nome::text,
+           m.hom_thorid::int,
+           false::boolean,
+           EXISTS (SELECT 1 FROM dbo.spoinshorarios h WHERE h.inh_insid = p_ins_id AND h.inh_homid = m.hom_id)::boolean,
+           d.hod_diasemana::smallint,
+           m.hom_inicio::timestamp,
+           m.hom_termino::timestamp,
+           d.hod_horaini::text,
+           d.hod_horafim::text,
+           p.pro_tolant::int,
+           p.pro_toldep::int,
+           m.hom_thorid >= 4000::boolean,
+           m.hom_taxid::uuid
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
+    LEFT JOIN dbo.spocentros c ON c.cen_id = coalesce(m.hom_cenid, cp.cpr_cenid) LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
+    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid >= 3000
+      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id) AND (p_pro_id IS NULL OR p.pro_id = p_pro_id)
+      AND (m.hom_taxid IS NULL OR p_tax_id IS NULL OR m.hom_taxid = p_tax_id)
+      AND (p_datafim IS NULL OR m.hom_inicio IS NULL OR m.hom_inicio::date <= p_datafim::date)
+      AND (p_dataini IS NULL OR m.hom_termino IS NULL OR m.hom_termino::date >= p_dataini::date);
+END
+$$;
 
 CREATE FUNCTION dbo.spo_deleteCACheckin(p_iduser uuid, p_mov_id uuid, p_ins_id uuid, p_mov_data timestamp, p_mov_checkin smallint, p_mov_dmsgcod text, p_mov_sentido text) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
-END $$;
+    -- Undoes a check-in: the movement goes inactive and a session it consumed goes back to the enrolment.
+    UPDATE dbo.spoinscricoes i SET ins_qtconsumida = greatest(coalesce(i.ins_qtconsumida, 0) - 1, 0)
+    FROM dbo.spotaxas t, dbo.spomovime mv
+    WHERE i.ins_id = coalesce(p_ins_id, mv.mov_insid) AND mv.mov_id = p_mov_id AND mv.mov_status IS NOT FALSE AND coalesce(mv.mov_checkin, 1) = 1
+      AND t.tax_id = i.ins_txpid AND (t.tax_acumulasessoes OR upper(t.tax_unidmed) IN ('SENHAS', 'SENHASSESSOES'));
+    UPDATE dbo.spomovime SET mov_status = false, mov_dmsgcod = coalesce(p_mov_dmsgcod, mov_dmsgcod), mov_opmodified = p_iduser, mov_dtmodified = now()
+    WHERE mov_id = p_mov_id;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_insertIndividuoCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_profid uuid, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_tax_unidut text, p_tax_confirmapro boolean, p_selfservice boolean, p_mov_regonline smallint, p_mov_id uuid, p_dtconfchk timestamp) RETURNS SETOF int LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE v_id uuid := coalesce(p_mov_id, gen_random_uuid());
 BEGIN
-    RETURN;
-END $$;
+    -- Records a member's entry (spomovime): a reservation (check-in state 2) when made online for a later time, else a
+    -- check-in (1); the enrolment's consumed sessions grow by one for session-counted taxes, and the member's and the
+    -- enrolment's last visit move to it. MOV_ID and DTCONFCHK are output parameters taken here as input (see the header).
+    INSERT INTO dbo.spomovime (mov_id, mov_status, mov_carnumero, mov_indid, mov_insid, mov_data, mov_dmsgcod, mov_scaidentity, mov_disid, mov_sentido,
+        mov_cenid, mov_cprid, mov_homid, mov_hodid, mov_checkin, mov_regonline, mov_duracao, mov_profid, mov_manual, mov_emdivida, mov_sesssaldo,
+        mov_sessconsumo, mov_ulsaldo, mov_ulconsumo, mov_ponsaldo, mov_ponconsumo, mov_sdd, mov_empresa, mov_motivo, mov_msgdisid,
+        mov_opinsert, mov_dtinsert, mov_opmodified, mov_dtmodified)
+    VALUES (v_id, true, p_mov_carnumero, p_mov_indid, p_ins_id, coalesce(p_mov_data, localtimestamp), p_mov_dmsgcod, p_mov_scaidentity, p_mov_disid, p_mov_sentido,
+        p_mov_cenid, p_mov_cprid, p_mov_homid, p_mov_hodid, CASE WHEN p_selfservice AND p_mov_data > localtimestamp THEN 2 ELSE 1 END, p_mov_regonline,
+        p_mov_duracao, p_mov_profid, p_mov_manual, p_mov_emdivida, p_mov_sesssaldo, p_mov_sessconsumo, p_mov_ulsaldo, p_mov_ulconsumo, p_mov_ponsaldo,
+        p_mov_ponconsumo, p_mov_sdd, p_mov_empresa, p_mov_motivo, p_mov_msgdisid, p_mov_opinsert, now(), p_mov_opinsert, now());
+    UPDATE dbo.spoinscricoes i SET ins_ultvisita = coalesce(p_mov_data, localtimestamp),
+        ins_qtconsumida = coalesce(i.ins_qtconsumida, 0) + CASE WHEN t.tax_acumulasessoes OR upper(t.tax_unidmed) IN ('SENHAS', 'SENHASSESSOES') THEN 1 ELSE 0 END
+    FROM dbo.spotaxas t WHERE i.ins_id = p_ins_id AND t.tax_id = i.ins_txpid;
+    UPDATE dbo.spoindividuos SET ind_ultvisita = coalesce(p_mov_data, localtimestamp) WHERE ind_id = p_mov_indid;
+    RETURN NEXT 0;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_updateIndividuoReservaCheckin(p_iduser uuid, p_mov_id uuid) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
-END $$;
+    -- Turns a reservation (check-in state 2) into a check-in (1).
+    UPDATE dbo.spomovime SET mov_checkin = 1, mov_opmodified = p_iduser, mov_dtmodified = now() WHERE mov_id = p_mov_id;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectDividasEntidade(p_responsabilidades boolean, p_entid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_valortotalemdivida numeric) RETURNS TABLE("ent_nome" text, "ent_sigla" text, "ent_pais" text, "ent_ncont" text, "ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_entid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text) LANGUAGE plpgsql AS $$
 BEGIN
@@ -429,9 +594,17 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectProjectosHierarquiaAbaixoSemCentro(p_pro_id uuid, p_data timestamp, p_inactivos boolean) RETURNS TABLE("pro_id" uuid, "pro_nome" text, "pro_tipo" text, "pro_nivelhierarquia" smallint, "pro_hierarquia" uuid, "pro_logo" uuid, "pro_tolant" int, "pro_toldep" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- Project PRO_ID and every project below it at any depth, whatever the centre; inactive or ended ones only when asked.
+    RETURN QUERY WITH RECURSIVE h AS (
+        SELECT p.* FROM dbo.spoprojectos p WHERE p.pro_id = p_pro_id
+        UNION ALL SELECT c.* FROM dbo.spoprojectos c JOIN h ON c.pro_hierarquia = h.pro_id AND c.pro_id <> h.pro_id)
+    SELECT h.pro_id, h.pro_nome, h.pro_tipo, h.pro_nivelhierarquia, h.pro_hierarquia, h.pro_logo, h.pro_tolant::int, h.pro_toldep::int FROM h
+    WHERE p_inactivos IS TRUE OR (h.pro_status IS NOT FALSE AND (p_data IS NULL OR h.pro_termino IS NULL OR h.pro_termino >= p_data))
+    ORDER BY h.pro_nivelhierarquia, h.pro_nome;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectCentrosProjectosHorariosIntervaloIdades(p_cen_id text, p_pro_id uuid, p_data_inicio timestamp, p_umdia boolean, p_selfservice boolean, p_ind_id uuid, p_idademin int, p_idademax int) RETURNS TABLE("tipohori" int, "thor_descricao" text, "dia_semana" smallint, "horaini" text, "horafim" text, "pro_nome" text, "pro_sigla" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_cor" text, "hor_nome" text, "hor_maxinsc" int, "hor_insc_ea" int, "hor_insc_es" int, "hor_overbooking" int, "hom_idademin" int, "hom_idademax" int, "hor_id" uuid, "hod_id" uuid, "pro_id" uuid, "ind_id" uuid, "rec_id" uuid, "hod_dtini" timestamp, "ind_nome" text, "rec_nome" text, "newhor" boolean, "althor" boolean, "dtinicio" timestamp, "dttermino" timestamp, "controlovagas" boolean, "hom_nxpsemana" smallint, "lotcheckin" int) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
@@ -487,59 +660,247 @@ END
 $$;
 
 CREATE FUNCTION dbo.spo_selectEncerramentos(p_cenid text, p_dataini timestamp, p_datafim timestamp, p_inactivos boolean) RETURNS TABLE("hom_id" uuid, "hod_id" uuid, "cen_id" text, "rec_id" uuid, "feriado" boolean, "nomeferiado" text, "data" timestamp, "horaini" text, "horafim" text, "hom_status" boolean, "hom_inicio" timestamp, "hom_termino" timestamp, "rec_nome" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The closures (timetables of type 1999) of a centre, or of its spaces, that meet [DATAINI, DATAFIM]: one row per
+    -- closed slot (inactive ones too when asked).
+    RETURN QUERY SELECT m.hom_id,
+           d.hod_id,
+           m.hom_cenid::text,
+           coalesce(d.hod_recid, m.hom_recid)::uuid,
+           d.hod_horaini IS NULL OR d.hod_horaini = '00:00'::boolean,
+           m.hom_descricao::text,
+           coalesce(d.hod_dataini, m.hom_inicio)::timestamp,
+           d.hod_horaini::text,
+           d.hod_horafim::text,
+           m.hom_status,
+           m.hom_inicio,
+           m.hom_termino,
+           r.rec_nome
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.sporecintos r ON r.rec_id = coalesce(d.hod_recid, m.hom_recid)
+    WHERE m.hom_thorid = 1999 AND (p_cenid IS NULL OR m.hom_cenid = p_cenid) AND (p_inactivos IS TRUE OR m.hom_status IS NOT FALSE)
+      AND (p_datafim IS NULL OR coalesce(d.hod_dataini, m.hom_inicio)::date <= p_datafim::date)
+      AND (p_dataini IS NULL OR coalesce(d.hod_datafim, m.hom_termino, d.hod_dataini, m.hom_inicio)::date >= p_dataini::date)
+    ORDER BY 7;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_WS_selectIndividuoHorariosCheckin(p_cen_id text, p_ind_id uuid, p_data timestamp) RETURNS TABLE("cen_id" text, "ins_id" uuid, "ins_sessoes_disponiveis" numeric, "ins_sessoes_validadata" timestamp, "cpr_id" uuid, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "tax_id" uuid, "tax_pt" boolean, "tax_abatecheckin" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidut" text, "hor_id" uuid, "hod_id" uuid, "hor_nome" text, "horaini" text, "horafim" text, "hor_duracao_media" int, "hor_lotcheckin" int, "hor_lotactual" int, "hor_ul" boolean, "hor_ul_valor" numeric, "hor_profid" uuid, "hor_profnome" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- For the web service: the slots of DATA the member may check into (those of spo_selectIndividuoHorariosCheckin with an
+    -- enrolment), with sessions left and current occupancy.
+    RETURN QUERY SELECT p_cen_id, x.tmp_insid, x.tmp_sessoes, x.tmp_valido_ate, x.tmp_cprid, x.tmp_proid, x.tmp_pronome, x.tmp_prologo, x.tmp_taxid,
+           x.tmp_taxpt, x.tmp_abatecheckin, x.tmp_taxtipo, x.tmp_taxunidmed, x.tmp_taxunidut, x.tmp_homid, x.tmp_hodid, x.tmp_homdescricao, x.tmp_dahora,
+           x.tmp_ahora, x.tmp_duracaomedia, x.tmp_lotcheckin, x.tmp_lotactual, x.tmp_ul, x.tmp_valorul, x.tmp_profissionalid, x.tmp_profissional
+    FROM dbo.spo_selectIndividuoHorariosCheckin(p_cen_id, p_ind_id, p_data, true, false, NULL) x
+    WHERE x.tmp_insid IS NOT NULL;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectProjectosSub(p_idprojpai uuid) RETURNS TABLE("parente" text, "pro_id" uuid, "pro_nome" text, "pro_sigla" text, "pro_objectivos" text, "pro_link" text, "tem_subprojectos" boolean, "pro_logo" uuid, "pro_anexo" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The active sub-projects directly under project IDPROJPAI (the top-level ones when none), with whether they have
+    -- sub-projects of their own.
+    RETURN QUERY SELECT pa.pro_nome, p.pro_id, p.pro_nome, p.pro_sigla, p.pro_objectivos, p.pro_link,
+           EXISTS (SELECT 1 FROM dbo.spoprojectos s WHERE s.pro_hierarquia = p.pro_id AND s.pro_status IS NOT FALSE), p.pro_logo, p.pro_anexo
+    FROM dbo.spoprojectos p LEFT JOIN dbo.spoprojectos pa ON pa.pro_id = p.pro_hierarquia
+    WHERE p.pro_status IS NOT FALSE AND p.pro_id <> coalesce(p_idprojpai, '00000000-0000-0000-0000-000000000000')
+      AND (CASE WHEN p_idprojpai IS NULL THEN p.pro_hierarquia IS NULL ELSE p.pro_hierarquia = p_idprojpai END)
+    ORDER BY p.pro_nome;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectProjetoCentroTaxas(p_iduser uuid, p_cen_id text, p_pro_id uuid, p_data timestamp, p_tax_status boolean) RETURNS TABLE("tax_id" uuid, "tax_descricao" text, "tax_status" boolean, "tax_cprid" uuid, "tax_tipo" text, "tax_unidmed" text, "tax_quant" numeric, "tax_preco" numeric, "tax_unidut" text, "tax_pt" boolean, "tax_nxpsemana" smallint, "tax_nxpinscricao" smallint, "tax_nxpmes" smallint, "tax_nxpsemanahor" smallint, "tax_segmentos" text, "tax_ninscritos" int, "tax_dtmodified" timestamp, "tax_tipoutilizacao" smallint, "tax_terminada" boolean) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The taxes of a project at a centre (active ones, or of the given state), in force on DATA when given, with how
+    -- many enrolments in force use each.
+    RETURN QUERY SELECT t.tax_id,
+           t.tax_descricao,
+           t.tax_status,
+           t.tax_cprid,
+           t.tax_tipo,
+           t.tax_unidmed,
+           t.tax_quant,
+           t.tax_preco,
+           t.tax_unidut,
+           t.tax_pt,
+           t.tax_nxpsemana,
+           t.tax_nxpinscricao,
+           t.tax_nxpmes,
+           t.tax_nxpsemanahor,
+           NULL::text,
+           (SELECT count(*) FROM dbo.spoinscricoes i WHERE i.ins_txpid = t.tax_id AND i.ins_status IS NOT FALSE AND (i.ins_termino IS NULL OR i.ins_termino >= coalesce(p_data, localtimestamp)))::int,
+           t.tax_dtmodified,
+           t.tax_tipoutilizacao,
+           t.tax_termino IS NOT NULL AND t.tax_termino < coalesce(p_data, localtimestamp)::boolean
+    FROM dbo.spotaxas t JOIN dbo.spocenproj cp ON cp.cpr_id = t.tax_cprid
+    WHERE (p_cen_id IS NULL OR cp.cpr_cenid = p_cen_id) AND (p_pro_id IS NULL OR cp.cpr_proid = p_pro_id)
+      AND (p_tax_status IS NULL OR coalesce(t.tax_status, true) = p_tax_status)
+      AND (p_data IS NULL OR ((t.tax_inicio IS NULL OR t.tax_inicio <= p_data) AND (t.tax_termino IS NULL OR t.tax_termino >= p_data)))
+    ORDER BY t.tax_descricao;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_deleteTaxa(p_iduser uuid, p_tax_id uuid, p_todas boolean) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
-END $$;
+    -- Removes a tax (TODAS: also the taxes cloned from it); a tax that enrolments use is only made inactive.
+    UPDATE dbo.spotaxas t SET tax_status = false, tax_opmodified = p_iduser, tax_dtmodified = now()
+    WHERE (t.tax_id = p_tax_id OR (p_todas AND t.tax_clonepai = p_tax_id)) AND EXISTS (SELECT 1 FROM dbo.spoinscricoes i WHERE i.ins_txpid = t.tax_id);
+    DELETE FROM dbo.spotaxas t
+    WHERE (t.tax_id = p_tax_id OR (p_todas AND t.tax_clonepai = p_tax_id)) AND NOT EXISTS (SELECT 1 FROM dbo.spoinscricoes i WHERE i.ins_txpid = t.tax_id);
+END
+$$;
 
 CREATE FUNCTION dbo.spo_WS_selectCentrosProjectosTaxas(p_cen_ids text, p_censsplitter text, p_pro_ids text, p_prossplitter text, p_tax_unidut text, p_selfservice boolean, p_get_children boolean, p_ind_id uuid) RETURNS TABLE("id" uuid, "parentid" uuid, "parent_descricao" text, "descricao" text, "hierarchy" int, "cen_id" text, "tax_preco" numeric, "tax_regras" text, "tax_idademin" int, "tax_idademax" int, "link" text, "podemarcar" boolean) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- For the web service: a tree of the listed centres' projects (listed ones, and sub-projects when GET_CHILDREN) and
+    -- their active taxes (of unit of use TAX_UNIDUT when given): project rows, then tax rows under their project.
+    RETURN QUERY
+    SELECT p.pro_id, p.pro_hierarquia, pa.pro_nome, p.pro_nome, p.pro_nivelhierarquia::int, cp.cpr_cenid, NULL::numeric, NULL::text, NULL::int, NULL::int, p.pro_link, false
+    FROM dbo.spocenproj cp JOIN dbo.spoprojectos p ON p.pro_id = cp.cpr_proid LEFT JOIN dbo.spoprojectos pa ON pa.pro_id = p.pro_hierarquia
+    WHERE cp.cpr_status IS NOT FALSE AND p.pro_status IS NOT FALSE AND (p_selfservice IS NOT TRUE OR p.pro_selfservice IS NOT FALSE)
+      AND (nullif(p_cen_ids, '') IS NULL OR cp.cpr_cenid = ANY (string_to_array(replace(p_cen_ids, ' ', ''), coalesce(nullif(p_censsplitter, ''), ','))))
+      AND (nullif(p_pro_ids, '') IS NULL OR p.pro_id::text = ANY (string_to_array(replace(p_pro_ids, ' ', ''), coalesce(nullif(p_prossplitter, ''), ',')))
+           OR (p_get_children IS TRUE AND p.pro_hierarquia::text = ANY (string_to_array(replace(p_pro_ids, ' ', ''), coalesce(nullif(p_prossplitter, ''), ',')))))
+    UNION ALL
+    SELECT t.tax_id, p.pro_id, p.pro_nome, t.tax_descricao, coalesce(p.pro_nivelhierarquia, 0) + 1, cp.cpr_cenid, t.tax_preco, t.tax_regras, t.tax_idademin,
+           t.tax_idademax, NULL::text, t.tax_selfservice IS NOT FALSE
+    FROM dbo.spotaxas t JOIN dbo.spocenproj cp ON cp.cpr_id = t.tax_cprid JOIN dbo.spoprojectos p ON p.pro_id = cp.cpr_proid
+    WHERE t.tax_status IS NOT FALSE AND (nullif(p_tax_unidut, '') IS NULL OR t.tax_unidut = p_tax_unidut)
+      AND (p_selfservice IS NOT TRUE OR t.tax_selfservice IS NOT FALSE)
+      AND (t.tax_inicio IS NULL OR t.tax_inicio <= localtimestamp) AND (t.tax_termino IS NULL OR t.tax_termino >= current_date)
+      AND (nullif(p_cen_ids, '') IS NULL OR cp.cpr_cenid = ANY (string_to_array(replace(p_cen_ids, ' ', ''), coalesce(nullif(p_censsplitter, ''), ','))))
+      AND (nullif(p_pro_ids, '') IS NULL OR p.pro_id::text = ANY (string_to_array(replace(p_pro_ids, ' ', ''), coalesce(nullif(p_prossplitter, ''), ',')))
+           OR (p_get_children IS TRUE AND p.pro_hierarquia::text = ANY (string_to_array(replace(p_pro_ids, ' ', ''), coalesce(nullif(p_prossplitter, ''), ',')))));
+END
+$$;
 
 CREATE FUNCTION dbo.spo_WS_selectProjectos(p_cen_ids text, p_censsplitter text, p_pro_ids text, p_prossplitter text, p_seg_id int, p_tipo text, p_get_children boolean, p_idade_anos int) RETURNS TABLE("id" text, "pai" text, "parentid" text, "cen_id" text, "cen_descricao" text, "pro_id" uuid, "cpr_id" uuid, "pro_nome" text, "pro_sigla" text, "pro_cor" text, "pro_objectivos" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_nivelhierarquia" smallint, "pro_hierarquia" uuid, "cpr_inicio" timestamp, "cpr_termino" timestamp, "pro_temhorarios" boolean, "pro_podeinscrever" boolean) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- For the web service: the active projects at the listed centres (the listed projects, and their sub-projects when
+    -- GET_CHILDREN), of a type when given, with whether they have class timetables.
+    RETURN QUERY SELECT (cp.cpr_cenid || '_' || p.pro_id::text), (cp.cpr_cenid || '_' || coalesce(p.pro_hierarquia::text, '')),
+           p.pro_hierarquia::text, cp.cpr_cenid, c.cen_descricao, p.pro_id, cp.cpr_id, p.pro_nome, p.pro_sigla, p.pro_cor, p.pro_objectivos, p.pro_link,
+           p.pro_logo, p.pro_anexo, p.pro_nivelhierarquia, p.pro_hierarquia, cp.cpr_inicio, cp.cpr_termino,
+           EXISTS (SELECT 1 FROM dbo.spohorarios_master m WHERE m.hom_cprid = cp.cpr_id AND m.hom_status IS NOT FALSE AND m.hom_thorid >= 3000),
+           EXISTS (SELECT 1 FROM dbo.spotaxas t WHERE t.tax_cprid = cp.cpr_id AND t.tax_status IS NOT FALSE)
+    FROM dbo.spocenproj cp JOIN dbo.spoprojectos p ON p.pro_id = cp.cpr_proid LEFT JOIN dbo.spocentros c ON c.cen_id = cp.cpr_cenid
+    WHERE cp.cpr_status IS NOT FALSE AND p.pro_status IS NOT FALSE
+      AND (nullif(p_cen_ids, '') IS NULL OR cp.cpr_cenid = ANY (string_to_array(replace(p_cen_ids, ' ', ''), coalesce(nullif(p_censsplitter, ''), ','))))
+      AND (nullif(p_pro_ids, '') IS NULL OR p.pro_id::text = ANY (string_to_array(replace(p_pro_ids, ' ', ''), coalesce(nullif(p_prossplitter, ''), ',')))
+           OR (p_get_children IS TRUE AND p.pro_hierarquia::text = ANY (string_to_array(replace(p_pro_ids, ' ', ''), coalesce(nullif(p_prossplitter, ''), ',')))))
+      AND (nullif(p_tipo, '') IS NULL OR p.pro_tipo = p_tipo)
+    ORDER BY p.pro_nivelhierarquia, p.pro_nome;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_WS_selectRecintosCentros(p_cen_ids text, p_censsplitter text, p_rec_id uuid, p_seg_id int, p_pro_id uuid) RETURNS TABLE("rec_ordem" int, "cpr_cenid" text, "cpr_id" uuid, "pro_id" uuid, "pro_hierarquia" uuid, "pro_nome" text, "id" uuid, "rec_id" uuid, "rec_nome" text, "rec_indfoto" uuid, "rec_recid" uuid, "parentid" uuid, "rec_lotacao" int, "rec_nivel" smallint, "rec_cenid" text, "rec_obs" text, "link" text, "podemarcar" boolean) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- For the web service: the active spaces of the listed centres (or the one space), with the centre-project they are
+    -- booked through when PRO_ID is given.
+    RETURN QUERY SELECT NULL::int, r.rec_cenid, cp.cpr_id, p.pro_id, p.pro_hierarquia, p.pro_nome, r.rec_id, r.rec_id, r.rec_nome, NULL::uuid, NULL::uuid,
+           NULL::uuid, r.rec_lotacao, 0::smallint, r.rec_cenid, r.rec_obs, NULL::text, r.rec_selfservice IS NOT FALSE
+    FROM dbo.sporecintos r LEFT JOIN dbo.spocenproj cp ON p_pro_id IS NOT NULL AND cp.cpr_cenid = r.rec_cenid AND cp.cpr_proid = p_pro_id
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = cp.cpr_proid
+    WHERE r.rec_status IS NOT FALSE AND (p_rec_id IS NULL OR r.rec_id = p_rec_id)
+      AND (nullif(p_cen_ids, '') IS NULL OR r.rec_cenid = ANY (string_to_array(replace(p_cen_ids, ' ', ''), coalesce(nullif(p_censsplitter, ''), ','))))
+    ORDER BY r.rec_nome;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_WS_selectCentros(p_cen_ids text, p_censsplitter text) RETURNS TABLE("cen_id" text, "cen_descricao" text, "cen_sigla" text, "cen_latitude" numeric, "cen_longitude" numeric, "cen_abertura" timestamp, "cen_esport" timestamp, "cen_encerra" timestamp, "cen_morada1" text, "cen_morada2" text, "cen_codpostal" text, "cen_email" text, "cen_email1" text, "cen_telefone1" text, "cen_telefone2" text, "cen_website" text, "cen_obs" text, "cp_localidade" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- For the web service: the active centres, or the listed ones (split by CENSSPLITTER), with their locality.
+    RETURN QUERY SELECT c.cen_id,
+           c.cen_descricao,
+           c.cen_sigla,
+           c.cen_latitude::numeric,
+           c.cen_longitude::numeric,
+           c.cen_abertura::timestamp,
+           NULL::timestamp,
+           c.cen_encerra::timestamp,
+           c.cen_morada1,
+           c.cen_morada2,
+           c.cen_codpostal,
+           c.cen_email,
+           c.cen_email1,
+           c.cen_telefone1,
+           c.cen_telefone2,
+           c.cen_website,
+           c.cen_obs,
+           cp.cp_localidade
+    FROM dbo.spocentros c LEFT JOIN dbo.spocodpostal cp ON cp.cp_codigo = c.cen_codpostal
+    WHERE c.cen_status IS NOT FALSE
+      AND (nullif(p_cen_ids, '') IS NULL OR c.cen_id = ANY (string_to_array(replace(p_cen_ids, ' ', ''), coalesce(nullif(p_censsplitter, ''), ','))))
+    ORDER BY c.cen_descricao;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_anonymizeIndividuos(p_ind_id uuid, p_userid uuid, p_tipoanon int) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
-END $$;
+    -- Removes a member's personal data (name, contacts, addresses, ids, bank data, photo), keeping the record under
+    -- anonymity type TIPOANON.
+    UPDATE dbo.spoindividuos SET ind_nome = 'ANONIMO', ind_nomecartao = 'ANONIMO', ind_email = NULL, ind_email1 = NULL, ind_telemovel1 = NULL,
+        ind_telemovel2 = NULL, ind_telurgencia = NULL, ind_morada1 = NULL, ind_morada2 = NULL, ind_codpostal = NULL, ind_ncont = NULL, ind_nib = NULL,
+        ind_docnum = NULL, ind_dtnasc = NULL, ind_facebookid = NULL, ind_foto = NULL, ind_profissao = NULL, ind_msginterna = NULL,
+        ind_anonimo = p_tipoanon, ind_opmodified = p_userid, ind_dtmodified = now()
+    WHERE ind_id = p_ind_id;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_CHK_selectIndividuosHorario(p_hom_id uuid, p_data_inicio timestamp, p_hora_inicio text, p_useblank boolean) RETURNS TABLE("data_registo" timestamp, "hora_inicial" text, "alu_indid" uuid, "nome_aluno" text, "foto_aluno" uuid, "dias_ausencia" int, "nome_projecto" text, "id_professor" uuid, "nome_professor" text, "foto_professor" uuid, "lotacao" int, "ninscritos" int, "controlovagas" boolean, "id" uuid, "hom_id" uuid, "hom_indid" uuid, "hod_id" uuid, "mov_id" uuid, "mov_insid" uuid, "mov_checkin" smallint, "mov_dmsgcod" text, "mov_sentido" text, "mov_status" boolean, "mov_regonline" smallint, "mov_data" timestamp) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The attendance list of a timetable on a day: the members enrolled in it (by timetable or by its centre/project),
+    -- each with that day's movement in the slot starting at HORA_INICIO (USEBLANK: also those without one).
+    RETURN QUERY SELECT mv.mov_data::timestamp,
+           d.hod_horaini::text,
+           a.ind_id::uuid,
+           a.ind_nome::text,
+           a.ind_foto::uuid,
+           (p_data_inicio::date - coalesce(i.ins_ultvisita, i.ins_inicio)::date),
+           p.pro_nome::text,
+           pf.ind_id::uuid,
+           pf.ind_nome::text,
+           pf.ind_foto::uuid,
+           coalesce(d.hod_lotcheckin, m.hom_maxinsc)::int,
+           m.hom_insc_ea::int,
+           m.hom_controlovagas::boolean,
+           coalesce(mv.mov_id, i.ins_id)::uuid,
+           m.hom_id::uuid,
+           m.hom_indid::uuid,
+           d.hod_id::uuid,
+           mv.mov_id,
+           mv.mov_insid,
+           mv.mov_checkin,
+           mv.mov_dmsgcod,
+           mv.mov_sentido,
+           mv.mov_status,
+           mv.mov_regonline,
+           mv.mov_data
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
+    LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
+    JOIN dbo.spoinscricoes i ON i.ins_status IS NOT FALSE AND i.ins_jacancelou IS NOT TRUE
+         AND i.ins_inicio::date <= p_data_inicio::date AND (i.ins_termino IS NULL OR i.ins_termino::date >= p_data_inicio::date)
+         AND (EXISTS (SELECT 1 FROM dbo.spoinshorarios h WHERE h.inh_insid = i.ins_id AND h.inh_homid = m.hom_id
+                      AND (h.inh_termino IS NULL OR h.inh_termino::date >= p_data_inicio::date)) OR i.ins_cprid = m.hom_cprid)
+    JOIN dbo.spoindividuos a ON a.ind_id = i.ins_indid
+    LEFT JOIN dbo.spomovime mv ON mv.mov_hodid = d.hod_id AND mv.mov_indid = a.ind_id AND mv.mov_data::date = p_data_inicio::date
+    WHERE m.hom_id = p_hom_id AND d.hod_diasemana = extract(dow from p_data_inicio) + 1
+      AND (p_hora_inicio IS NULL OR d.hod_horaini = p_hora_inicio) AND (p_useblank IS TRUE OR mv.mov_id IS NOT NULL)
+    ORDER BY a.ind_nome;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectAulas(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
@@ -843,8 +1204,17 @@ $$;
 
 CREATE FUNCTION dbo.spo_UpdateVagas(p_hom_ids text) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
-END $$;
+    -- Recounts the places of the listed timetables: enrolled = enrolments in force now with that timetable; places left =
+    -- maximum minus enrolled.
+    UPDATE dbo.spohorarios_master m SET
+        hom_insc_ea = x.n, hom_vagas = coalesce(m.hom_maxinsc, 0) - x.n
+    FROM (SELECT m2.hom_id, (SELECT count(DISTINCT h.inh_insid) FROM dbo.spoinshorarios h JOIN dbo.spoinscricoes i ON i.ins_id = h.inh_insid
+                              WHERE h.inh_homid = m2.hom_id AND i.ins_status IS NOT FALSE AND i.ins_jacancelou IS NOT TRUE
+                                AND (h.inh_termino IS NULL OR h.inh_termino >= current_date) AND (i.ins_termino IS NULL OR i.ins_termino >= current_date))::int AS n
+          FROM dbo.spohorarios_master m2 WHERE m2.hom_id::text = ANY (string_to_array(replace(p_hom_ids, ' ', ''), ','))) x
+    WHERE m.hom_id = x.hom_id;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectDocumentoProximo(p_tdo_empid int, p_tdo_deleg text, p_tdo_codtd text, p_config_numeracao text) RETURNS TABLE("tdo_nproximo" int, "tdo_ultemitido" timestamp, "tdo_ultcripta" text, "tdo_codvalidacaoserieat" text) LANGUAGE plpgsql AS $$
 BEGIN
@@ -873,19 +1243,131 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectProfissionalHorariosCheckin(p_cen_id text, p_tec_id uuid, p_data timestamp, p_todos boolean) RETURNS TABLE("tmp_id" uuid, "tmp_homid" uuid, "tmp_homdescricao" text, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_cendescricao" text, "tmp_apaga" boolean, "tmp_dahora" text, "tmp_ahora" text, "tmp_prologo" uuid, "tmp_duracaomedia" int, "tmp_cprid" uuid, "tmp_hodid" uuid, "tmp_hodhodid" uuid, "tmp_marcado" boolean, "tmp_ntecnicosmarcados" smallint, "tmp_marcadoprofid" uuid, "tmp_marcadoprofnome" text, "tmp_marcadoprofnomecar" text, "tmp_procafd" boolean, "tmp_certificado" int, "tmp_profid" uuid, "tmp_profidsubstituido" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The class slots of a centre on DATA that professional TEC_ID gives (all professionals' when TODOS), with whether his
+    -- attendance is already recorded.
+    RETURN QUERY SELECT d.hod_id::uuid,
+           m.hom_id::uuid,
+           m.hom_descricao::text,
+           p.pro_nivelhierarquia::int,
+           p.pro_hierarquia::uuid,
+           p.pro_id::uuid,
+           p.pro_nome::text,
+           c.cen_descricao::text,
+           false::boolean,
+           d.hod_horaini::text,
+           d.hod_horafim::text,
+           p.pro_logo::uuid,
+           d.hod_duracao_min::int,
+           m.hom_cprid::uuid,
+           d.hod_id::uuid,
+           NULL::uuid,
+           mv.mov_id IS NOT NULL::boolean,
+           (mv.mov_id IS NOT NULL)::int,
+           mv.mov_profid::uuid,
+           pm.ind_nome::text,
+           pm.ind_nomecartao::text,
+           p.pro_procafdmandatorio::boolean,
+           NULL::int,
+           coalesce(d.hod_indid, m.hom_indid)::uuid,
+           mv.mov_substituido::uuid
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
+    LEFT JOIN dbo.spocentros c ON c.cen_id = coalesce(m.hom_cenid, cp.cpr_cenid)
+    LEFT JOIN LATERAL (SELECT x.* FROM dbo.spomovime x WHERE x.mov_hodid = d.hod_id AND x.mov_profid IS NOT NULL AND x.mov_data::date = p_data::date
+                       AND x.mov_status IS NOT FALSE ORDER BY x.mov_data LIMIT 1) mv ON true
+    LEFT JOIN dbo.spoindividuos pm ON pm.ind_id = mv.mov_profid
+    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid >= 3000
+      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id)
+      AND (p_todos IS TRUE OR coalesce(d.hod_indid, m.hom_indid) = p_tec_id)
+      AND d.hod_diasemana = extract(dow from p_data) + 1
+      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)
+    ORDER BY d.hod_horaini;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_insertProfissionalCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_profid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_mov_substituido uuid, p_mov_id uuid) RETURNS SETOF int LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE v_id uuid := coalesce(p_mov_id, gen_random_uuid());
 BEGIN
-    RETURN;
-END $$;
+    -- Records a professional's attendance at a class slot (spomovime with the professional, and whom he stood in for).
+    -- MOV_ID is an output parameter taken here as input (see the header).
+    INSERT INTO dbo.spomovime (mov_id, mov_status, mov_carnumero, mov_indid, mov_insid, mov_profid, mov_substituido, mov_data, mov_dmsgcod, mov_scaidentity,
+        mov_disid, mov_sentido, mov_cenid, mov_cprid, mov_homid, mov_hodid, mov_checkin, mov_duracao, mov_manual, mov_emdivida, mov_sesssaldo, mov_sessconsumo,
+        mov_ulsaldo, mov_ulconsumo, mov_ponsaldo, mov_ponconsumo, mov_sdd, mov_empresa, mov_motivo, mov_msgdisid, mov_opinsert, mov_dtinsert, mov_opmodified, mov_dtmodified)
+    VALUES (v_id, true, p_mov_carnumero, p_mov_indid, p_ins_id, p_mov_profid, p_mov_substituido, coalesce(p_mov_data, localtimestamp), p_mov_dmsgcod, p_mov_scaidentity,
+        p_mov_disid, p_mov_sentido, p_mov_cenid, p_mov_cprid, p_mov_homid, p_mov_hodid, 1, p_mov_duracao, p_mov_manual, p_mov_emdivida, p_mov_sesssaldo, p_mov_sessconsumo,
+        p_mov_ulsaldo, p_mov_ulconsumo, p_mov_ponsaldo, p_mov_ponconsumo, p_mov_sdd, p_mov_empresa, p_mov_motivo, p_mov_msgdisid, p_mov_opinsert, now(), p_mov_opinsert, now());
+    RETURN NEXT 0;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectControloDeAcessos(p_identificador text, p_serverid int, p_deviceid int, p_msgdisid int, p_cenid text, p_npassback smallint, p_sentido text, p_validapassback boolean, p_controloponto boolean, p_data timestamp, p_operador uuid, p_manual boolean, p_projeto uuid) RETURNS TABLE("mov_dmsgcod" text, "mov_data" timestamp, "cartao" text, "ind_id" uuid, "ind_nome" text, "mov_sentido" text, "mov_sesssaldo" numeric, "mov_sessconsumo" numeric, "mov_ulsaldo" numeric, "mov_ulconsumo" numeric, "mov_ponsaldo" int, "mov_ponconsumo" int, "pro_nome" text, "ind_msginterna" text, "ind_estado" int, "ind_foto" uuid, "mov_emdivida" numeric, "mov_insid" uuid, "mov_disid" int, "ind_dtnasc" timestamp, "mov_id" uuid, "mov_toalhas" smallint, "mov_cacifo" int, "mov_cenid" text, "tax_descricao" text, "ins_qtconsumida" int, "ins_qtacumulada" int, "acompanhante" boolean, "hom_descricao" text, "ins_dataultdeb" timestamp) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE v_ind uuid; v_car text; v_ins uuid; v_msg text; v_id uuid := gen_random_uuid(); v_dt timestamp := coalesce(p_data, localtimestamp);
 BEGIN
-    RETURN;
-END $$;
+    -- Access control at a reader: finds the member by card number/barcode/key (or member number); lets him in (OK) when he
+    -- has an enrolment in force at the centre (of the project, when given) and is not blocked, else refuses with a code;
+    -- records the movement and returns it with the member's data.
+    SELECT c.car_indid, c.car_numero::text INTO v_ind, v_car FROM dbo.spocartoes c
+    WHERE c.car_status IS NOT FALSE AND (c.car_numero::text = p_identificador OR c.car_codbarras = p_identificador OR c.car_chave = p_identificador)
+    ORDER BY c.car_dtinsert DESC LIMIT 1;
+    IF v_ind IS NULL THEN
+        SELECT ind_id INTO v_ind FROM dbo.spoindividuos WHERE ind_socion::text = p_identificador LIMIT 1;
+    END IF;
+    IF v_ind IS NULL THEN
+        v_msg := 'CARTAO_INVALIDO';
+    ELSIF EXISTS (SELECT 1 FROM dbo.spoindividuos WHERE ind_id = v_ind AND ind_bloqueado IS TRUE) THEN
+        v_msg := 'BLOQUEADO';
+    ELSE
+        SELECT i.ins_id INTO v_ins FROM dbo.spoinscricoes i LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = i.ins_cprid
+        WHERE i.ins_indid = v_ind AND i.ins_status IS NOT FALSE AND i.ins_jacancelou IS NOT TRUE
+          AND i.ins_inicio <= v_dt AND (i.ins_termino IS NULL OR i.ins_termino::date >= v_dt::date)
+          AND (p_cenid IS NULL OR cp.cpr_cenid = p_cenid) AND (p_projeto IS NULL OR cp.cpr_proid = p_projeto)
+        ORDER BY i.ins_inicio DESC LIMIT 1;
+        v_msg := CASE WHEN v_ins IS NULL THEN 'SEM_INSCRICAO' ELSE 'OK' END;
+    END IF;
+    INSERT INTO dbo.spomovime (mov_id, mov_status, mov_carnumero, mov_indid, mov_insid, mov_data, mov_dmsgcod, mov_scaidentity, mov_disid, mov_sentido,
+        mov_cenid, mov_checkin, mov_manual, mov_msgdisid, mov_opinsert, mov_dtinsert, mov_opmodified, mov_dtmodified)
+    VALUES (v_id, v_msg = 'OK', CASE WHEN v_car ~ '^[0-9]+$' THEN v_car::int END, v_ind, v_ins, v_dt, v_msg, p_serverid, p_deviceid, coalesce(p_sentido, 'E'),
+        p_cenid, 1, p_manual, p_msgdisid, p_operador, now(), p_operador, now());
+    RETURN QUERY SELECT mv.mov_dmsgcod,
+           mv.mov_data,
+           v_car::text,
+           ind.ind_id,
+           ind.ind_nome,
+           mv.mov_sentido,
+           mv.mov_sesssaldo,
+           mv.mov_sessconsumo,
+           mv.mov_ulsaldo,
+           mv.mov_ulconsumo,
+           mv.mov_ponsaldo,
+           mv.mov_ponconsumo,
+           p.pro_nome::text,
+           ind.ind_msginterna,
+           ind.ind_estado,
+           ind.ind_foto,
+           mv.mov_emdivida,
+           mv.mov_insid,
+           mv.mov_disid,
+           ind.ind_dtnasc,
+           mv.mov_id,
+           NULL::smallint,
+           mv.mov_cacifo,
+           mv.mov_cenid,
+           t.tax_descricao,
+           i.ins_qtconsumida::int,
+           i.ins_qtacumulada::int,
+           false::boolean,
+           NULL::text,
+           i.ins_dataultdeb::timestamp
+    FROM dbo.spomovime mv LEFT JOIN dbo.spoindividuos ind ON ind.ind_id = mv.mov_indid LEFT JOIN dbo.spoinscricoes i ON i.ins_id = mv.mov_insid
+    LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = i.ins_cprid LEFT JOIN dbo.spoprojectos p ON p.pro_id = cp.cpr_proid
+    WHERE mv.mov_id = v_id;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectNumPeriodosInscricao(p_datadividas timestamp, p_insid uuid, p_insinicio timestamp, p_instermino timestamp, p_insultdeb timestamp, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_jacancelou boolean, p_ins_cancelarem timestamp, p_ins_datatransferencia timestamp, p_ins_tipo text, p_taxtipo text, p_taxunidmed text, p_ndias smallint, p_spoproporcionalini boolean, p_spoproporcionalformaini text, p_dia1ini int, p_perc1ini numeric, p_dia2ini int, p_perc2ini numeric, p_dia3ini int, p_perc3ini numeric, p_dia4ini int, p_perc4ini numeric, p_spoproporcionalfim boolean, p_spoproporcionalformafim text, p_dia1fim int, p_perc1fim numeric, p_dia2fim int, p_perc2fim numeric, p_dia3fim int, p_perc3fim numeric, p_dia4fim int, p_perc4fim numeric, p_ins_japago numeric, p_tax_unidmedren text, p_tax_quant numeric, p_tax_fixos boolean, p_tax_per01 numeric, p_tax_qtpost01 numeric, p_tax_fixo01 int, p_tax_per02 numeric, p_tax_qtpost02 numeric, p_tax_fixo02 int, p_tax_per03 numeric, p_tax_qtpost03 numeric, p_tax_fixo03 int, p_tax_per04 numeric, p_tax_qtpost04 numeric, p_tax_fixo04 int, p_tax_per05 numeric, p_tax_qtpost05 numeric, p_tax_fixo05 int, p_tax_per06 numeric, p_tax_qtpost06 numeric, p_tax_fixo06 int, p_tax_per07 numeric, p_tax_qtpost07 numeric, p_tax_fixo07 int, p_tax_per08 numeric, p_tax_qtpost08 numeric, p_tax_fixo08 int, p_tax_per09 numeric, p_tax_qtpost09 numeric, p_tax_fixo09 int, p_tax_per10 numeric, p_tax_qtpost10 numeric, p_tax_fixo10 int, p_tax_per11 numeric, p_tax_qtpost11 numeric, p_tax_fixo11 int, p_tax_per12 numeric, p_tax_qtpost12 numeric, p_tax_fixo12 int, p_epo_inicio timestamp, p_epo_termino timestamp) RETURNS TABLE("nperiodos" numeric) LANGUAGE plpgsql AS $$
 BEGIN
@@ -898,14 +1380,218 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectHorarioFuncionamento(p_tipo text, p_rec_id uuid, p_cen_id text, p_tax_id uuid, p_pro_id uuid, p_hom_id uuid, p_cpr_id uuid, p_data timestamp) RETURNS TABLE("hom_id" uuid, "hom_cenid" text, "hom_recid" uuid, "hom_indid" uuid, "hom_taxid" uuid, "hom_thorid" int, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_overbooking" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_duracaomedia" int, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_status" boolean, "hom_uteid" uuid, "hom_grpid" uuid, "hom_insid" uuid, "hom_cprid" uuid, "hom_pacote" boolean, "hom_evento" boolean, "hom_lt" boolean, "hom_ulivre" boolean, "hom_idmarcacao" text, "hom_nxpsemana" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_dtmodified" timestamp, "rec_nome" text, "hod_id" uuid, "hod_recid" uuid, "hod_dataini" timestamp, "hod_datafim" timestamp, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_duracao_min" int, "hod_hodid" uuid, "hod_status" boolean, "hod_estado" boolean, "hod_obs" text, "hod_obsanu" text, "hod_opinsert" uuid, "hod_dtinsert" timestamp, "hod_opmodified" uuid, "hod_dtmodified" timestamp, "master_ins" text, "master_upd" text, "detalhe_ins" text, "detalhe_upd" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The opening hours of a scope (TIPO): R a space, C a centre, E a centre's closures (type 1999), J a centre-project,
+    -- T a tax, H one timetable; optionally of a professional (PRO_ID) and in force on DATA.
+    RETURN QUERY SELECT m.hom_id,
+           m.hom_cenid,
+           m.hom_recid,
+           m.hom_indid,
+           m.hom_taxid,
+           m.hom_thorid,
+           m.hom_descricao,
+           m.hom_controlovagas,
+           m.hom_maxinsc,
+           m.hom_overbooking,
+           m.hom_inicio,
+           NULL::boolean,
+           d.hod_duracao_min::int,
+           m.hom_termino,
+           NULL::smallint,
+           NULL::smallint,
+           m.hom_concluido,
+           NULL::smallint,
+           m.hom_status,
+           m.hom_uteid,
+           NULL::uuid,
+           m.hom_insid,
+           m.hom_cprid,
+           NULL::boolean,
+           m.hom_evento,
+           NULL::boolean,
+           NULL::boolean,
+           m.hom_idmarcacao,
+           m.hom_nxpsemana,
+           m.hom_selfservice,
+           m.hom_opinsert,
+           m.hom_dtinsert,
+           m.hom_opmodified,
+           m.hom_dtmodified,
+           r.rec_nome,
+           d.hod_id,
+           d.hod_recid,
+           d.hod_dataini,
+           d.hod_datafim,
+           d.hod_diasemana,
+           d.hod_horaini,
+           d.hod_horafim,
+           d.hod_lotcheckin,
+           d.hod_duracao_min,
+           NULL::uuid,
+           d.hod_status,
+           NULL::boolean,
+           d.hod_obs,
+           NULL::text,
+           d.hod_opinsert,
+           d.hod_dtinsert,
+           d.hod_opmodified,
+           d.hod_dtmodified,
+           NULL::text,
+           NULL::text,
+           NULL::text,
+           NULL::text
+    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
+    LEFT JOIN dbo.sporecintos r ON r.rec_id = coalesce(d.hod_recid, m.hom_recid)
+    WHERE m.hom_status IS NOT FALSE
+      AND CASE upper(p_tipo) WHEN 'R' THEN m.hom_recid = p_rec_id AND m.hom_thorid < 1999
+                             WHEN 'C' THEN m.hom_cenid = p_cen_id AND m.hom_recid IS NULL AND m.hom_thorid < 1999
+                             WHEN 'E' THEN m.hom_cenid = p_cen_id AND m.hom_thorid = 1999
+                             WHEN 'J' THEN m.hom_cprid = p_cpr_id
+                             WHEN 'T' THEN m.hom_taxid = p_tax_id
+                             WHEN 'H' THEN m.hom_id = p_hom_id ELSE false END
+      AND (p_pro_id IS NULL OR coalesce(d.hod_indid, m.hom_indid) = p_pro_id)
+      AND (p_data IS NULL OR ((m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)));
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectUserCentrosTipoProjetoTaxas(p_iduser uuid, p_cen_ids text, p_pro_id uuid, p_pro_tipos text, p_pro_tipopros text, p_data timestamp, p_tax_id uuid, p_inactivos boolean) RETURNS TABLE("tax_id" uuid, "tax_descricao" text, "tax_status" boolean, "tax_cprid" uuid, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "pro_tipo" text, "tax_selfservice" boolean, "tax_vending" boolean, "tax_atribuirident" boolean, "tax_bilgrupo" boolean, "tax_teclavenda" text, "bev_id" uuid, "tho_id" uuid, "bev_lotmaximavenda" int, "rec_lotacao" int, "tax_inicio" timestamp, "tax_termino" timestamp, "tax_epoespecial" text, "bev_tmaid" int, "tax_dtmodified" timestamp, "tax_opmodified" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- The taxes of the listed centres (comma list), of a project or of projects of the listed types, in force on DATA
+    -- (inactive ones too when asked), or the one tax TAX_ID.
+    RETURN QUERY SELECT t.tax_id,
+           t.tax_descricao,
+           t.tax_status,
+           t.tax_cprid,
+           t.tax_multa,
+           t.tax_propinicio,
+           t.tax_propfim,
+           t.tax_suspensoes,
+           t.tax_descfam,
+           t.tax_descqt,
+           t.tax_tipo,
+           t.tax_unidmed,
+           t.tax_unidmedren,
+           t.tax_acumulasessoes,
+           t.tax_diasvalidade,
+           t.tax_ndias,
+           t.tax_renovacao,
+           t.tax_renaut,
+           t.tax_renovapara,
+           t.tax_quant,
+           t.tax_preco,
+           t.tax_ivacod,
+           t.tax_perciva,
+           t.tax_pontosins,
+           t.tax_pontosper,
+           t.tax_pontosren,
+           t.tax_nxpsemanahor,
+           t.tax_nxpsemana,
+           t.tax_nxpmes,
+           t.tax_promid,
+           t.tax_prominicio,
+           t.tax_promtermino,
+           t.tax_fixos,
+           t.tax_per01,
+           t.tax_val01,
+           t.tax_qtpost01,
+           t.tax_valpost01,
+           t.tax_fixo01,
+           t.tax_des01,
+           t.tax_per02,
+           t.tax_val02,
+           t.tax_qtpost02,
+           t.tax_valpost02,
+           t.tax_fixo02,
+           t.tax_des02,
+           t.tax_per03,
+           t.tax_val03,
+           t.tax_qtpost03,
+           t.tax_valpost03,
+           t.tax_fixo03,
+           t.tax_des03,
+           t.tax_per04,
+           t.tax_val04,
+           t.tax_qtpost04,
+           t.tax_valpost04,
+           t.tax_fixo04,
+           t.tax_des04,
+           t.tax_per05,
+           t.tax_val05,
+           t.tax_qtpost05,
+           t.tax_valpost05,
+           t.tax_fixo05,
+           t.tax_des05,
+           t.tax_per06,
+           t.tax_val06,
+           t.tax_qtpost06,
+           t.tax_valpost06,
+           t.tax_fixo06,
+           t.tax_des06,
+           t.tax_per07,
+           t.tax_val07,
+           t.tax_qtpost07,
+           t.tax_valpost07,
+           t.tax_fixo07,
+           t.tax_des07,
+           t.tax_per08,
+           t.tax_val08,
+           t.tax_qtpost08,
+           t.tax_valpost08,
+           t.tax_fixo08,
+           t.tax_des08,
+           t.tax_per09,
+           t.tax_val09,
+           t.tax_qtpost09,
+           t.tax_valpost09,
+           t.tax_fixo09,
+           t.tax_des09,
+           t.tax_per10,
+           t.tax_val10,
+           t.tax_qtpost10,
+           t.tax_valpost10,
+           t.tax_fixo10,
+           t.tax_des10,
+           t.tax_per11,
+           t.tax_val11,
+           t.tax_qtpost11,
+           t.tax_valpost11,
+           t.tax_fixo11,
+           t.tax_des11,
+           t.tax_per12,
+           t.tax_val12,
+           t.tax_qtpost12,
+           t.tax_valpost12,
+           t.tax_fixo12,
+           t.tax_des12,
+           p.pro_tipo,
+           t.tax_selfservice,
+           t.tax_vending,
+           t.tax_atribuirident,
+           t.tax_bilgrupo,
+           t.tax_teclavenda,
+           NULL::uuid,
+           NULL::uuid,
+           NULL::int,
+           NULL::int,
+           t.tax_inicio,
+           t.tax_termino,
+           t.tax_epoespecial,
+           NULL::int,
+           t.tax_dtmodified,
+           t.tax_opmodified
+    FROM dbo.spotaxas t JOIN dbo.spocenproj cp ON cp.cpr_id = t.tax_cprid JOIN dbo.spoprojectos p ON p.pro_id = cp.cpr_proid
+    LEFT JOIN dbo.sporecintos r ON false
+    WHERE (p_tax_id IS NULL OR t.tax_id = p_tax_id)
+      AND (nullif(p_cen_ids, '') IS NULL OR cp.cpr_cenid = ANY (string_to_array(replace(p_cen_ids, ' ', ''), ',')))
+      AND (p_pro_id IS NULL OR p.pro_id = p_pro_id)
+      AND (nullif(p_pro_tipos, '') IS NULL OR p.pro_tipo = ANY (string_to_array(replace(p_pro_tipos, ' ', ''), ',')))
+      AND (nullif(p_pro_tipopros, '') IS NULL OR p.pro_tipoprojecto = ANY (string_to_array(replace(p_pro_tipopros, ' ', ''), ',')))
+      AND (p_inactivos IS TRUE OR (t.tax_status IS NOT FALSE AND (p_data IS NULL OR ((t.tax_inicio IS NULL OR t.tax_inicio <= p_data) AND (t.tax_termino IS NULL OR t.tax_termino >= p_data)))))
+    ORDER BY t.tax_descricao;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_insertIndividuoTransferencia(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_cpr_id uuid, p_pro_nome text, p_tax_id uuid, p_tax_pontosins int, p_prm_id uuid, p_ins_tipo text, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_preco numeric, p_ins_quant numeric, p_ins_respindid uuid, p_ins_descod int, p_ins_desperc numeric, p_ins_desfamcod int, p_ins_desfamperc numeric, p_ins_desprocod1 int, p_ins_desproperc1 numeric, p_ins_despronper1 smallint, p_ins_despropon1 int, p_ins_desprocod2 int, p_ins_desproperc2 numeric, p_ins_despronper2 smallint, p_ins_despropon2 int, p_ins_desprocod3 int, p_ins_desproperc3 numeric, p_ins_despronper3 smallint, p_ins_despropon3 int, p_ins_desprocod4 int, p_ins_desproperc4 numeric, p_ins_despronper4 smallint, p_ins_despropon4 int, p_ins_desprocod5 int, p_ins_desproperc5 numeric, p_ins_despronper5 smallint, p_ins_despropon5 int, p_ins_desprocod6 int, p_ins_desproperc6 numeric, p_ins_despronper6 smallint, p_ins_despropon6 int, p_ins_ivacod int, p_ins_ivaperc numeric, p_ins_mpid int, p_ins_sddemissao smallint, p_ins_protemp text, p_ins_percemp numeric, p_ins_respentid uuid, p_ins_docempid int, p_ins_doccentro text, p_ins_doccodtd text, p_ins_docnumero int, p_valor_liquidado numeric, p_ins_dataultdeb timestamp, p_ins_ptindid uuid, p_ins_tsusid int, p_ins_susid uuid, p_ins_susinsid uuid, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_pago smallint, p_ins_renovoude uuid, p_ins_obs text, p_ins_cacifo int, p_ins_old uuid, p_ins_cobrador uuid, p_ind_dtnasc timestamp, p_ind_socion int) RETURNS TABLE("emite_abatimento" boolean, "valor_abatimento" numeric, "valor_acrescimo" numeric, "ins_id" uuid, "retvalue" int) LANGUAGE plpgsql AS $$
 BEGIN
@@ -918,9 +1604,100 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_WS_selectProjectoTaxas(p_cen_ids text, p_pro_id uuid, p_tax_id uuid, p_seg_id int, p_ind_id uuid, p_data timestamp, p_idade int) RETURNS TABLE("tax_id" uuid, "tax_idsaft" int, "tax_descricao" text, "tax_status" boolean, "tax_obrigatoria" boolean, "tax_seguro" boolean, "tax_cprid" uuid, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_recprincipal" boolean, "tax_inicio" timestamp, "tax_termino" timestamp, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_epoespecial" text, "tax_acumulasessoes" boolean, "tax_acumsessoesren" boolean, "tax_diasvalidade" int, "tax_todoscentros" boolean, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_duracao" int, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_mp" int, "tax_unidut" text, "tax_pt" boolean, "tax_confirmapro" boolean, "tax_cacifo" boolean, "tax_toalhas" smallint, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_nxpinscricao" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_abateul" boolean, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_anexo" uuid, "tax_mincontrato" uuid, "tax_regras" text, "tax_opinsert" uuid, "tax_dtinsert" timestamp, "tax_opmodified" uuid, "tax_dtmodified" timestamp, "tax_inscricao" boolean, "tax_tolant" int, "tax_tolpost" int, "tax_tolantren" int, "tax_tolpostren" int, "tax_idademin" int, "tax_idademax" int, "cen_id" text, "pro_id" uuid, "pro_nome" text, "epo_prox_pode" boolean, "epo_inicio" timestamp, "epoant_termino" timestamp, "mp_id" int, "mp_descricao" text, "mp_sigla" text, "mp_icone" text, "prm_descricao" text, "minuta_docu_nomeficheirocomextensao" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
-END $$;
+    -- For the web service: the active taxes in force on DATA of a project at the listed centres (or the one tax), for a
+    -- segment and an age when given, with their payment method and promotion.
+    RETURN QUERY SELECT t.tax_id,
+           t.tax_idsaft,
+           t.tax_descricao,
+           t.tax_status,
+           t.tax_obrigatoria,
+           t.tax_seguro,
+           t.tax_cprid,
+           t.tax_multa,
+           t.tax_propinicio,
+           t.tax_propfim,
+           t.tax_suspensoes,
+           t.tax_descfam,
+           t.tax_descqt,
+           t.tax_recprincipal,
+           t.tax_inicio,
+           t.tax_termino,
+           t.tax_tipo,
+           t.tax_unidmed,
+           t.tax_unidmedren,
+           t.tax_epoespecial,
+           t.tax_acumulasessoes,
+           t.tax_acumsessoesren,
+           t.tax_diasvalidade,
+           t.tax_todoscentros,
+           t.tax_ndias,
+           t.tax_renovacao,
+           t.tax_renaut,
+           t.tax_renovapara,
+           t.tax_quant,
+           t.tax_preco,
+           t.tax_ivacod,
+           t.tax_perciva,
+           t.tax_duracao,
+           t.tax_pontosins,
+           t.tax_pontosper,
+           t.tax_pontosren,
+           t.tax_mp,
+           t.tax_unidut,
+           t.tax_pt,
+           t.tax_confirmapro,
+           t.tax_cacifo,
+           t.tax_toalhas,
+           t.tax_nxpsemanahor,
+           t.tax_nxpsemana,
+           t.tax_nxpmes,
+           t.tax_nxpinscricao,
+           t.tax_promid,
+           t.tax_prominicio,
+           t.tax_promtermino,
+           t.tax_abateul,
+           t.tax_ulvalorminimo,
+           t.tax_ulvalorinc,
+           t.tax_ulconsumomin,
+           t.tax_anexo,
+           t.tax_mincontrato,
+           t.tax_regras,
+           t.tax_opinsert,
+           t.tax_dtinsert,
+           t.tax_opmodified,
+           t.tax_dtmodified,
+           t.tax_inscricao,
+           t.tax_tolant,
+           t.tax_tolpost,
+           t.tax_tolantren,
+           t.tax_tolpostren,
+           t.tax_idademin,
+           t.tax_idademax,
+           cp.cpr_cenid::text,
+           p.pro_id,
+           p.pro_nome,
+           NULL::boolean,
+           NULL::timestamp,
+           NULL::timestamp,
+           mp.mp_id,
+           mp.mp_descricao,
+           mp.mp_sigla,
+           mp.mp_icone,
+           NULL::text,
+           NULL::text
+    FROM dbo.spotaxas t JOIN dbo.spocenproj cp ON cp.cpr_id = t.tax_cprid JOIN dbo.spoprojectos p ON p.pro_id = cp.cpr_proid
+    LEFT JOIN dbo.spomeiospagamento mp ON mp.mp_id = t.tax_mp
+    WHERE t.tax_status IS NOT FALSE AND (p_tax_id IS NULL OR t.tax_id = p_tax_id) AND (p_pro_id IS NULL OR p.pro_id = p_pro_id)
+      AND (nullif(p_cen_ids, '') IS NULL OR cp.cpr_cenid = ANY (string_to_array(replace(p_cen_ids, ' ', ''), ',')))
+      AND (p_data IS NULL OR ((t.tax_inicio IS NULL OR t.tax_inicio <= p_data) AND (t.tax_termino IS NULL OR t.tax_termino >= p_data)))
+      AND (p_idade IS NULL OR (coalesce(t.tax_idademin, 0) <= p_idade AND coalesce(t.tax_idademax, 999) >= p_idade))
+      AND (p_seg_id IS NULL OR NOT EXISTS (SELECT 1 FROM dbo.spotaxsegmentos s WHERE s.txs_id = t.tax_id)
+           OR EXISTS (SELECT 1 FROM dbo.spotaxsegmentos s WHERE s.txs_id = t.tax_id AND s.txs_segid = p_seg_id AND s.txs_status IS NOT FALSE))
+    ORDER BY t.tax_descricao;
+END
+$$;
 
 CREATE FUNCTION dbo.spo_selectInscreverProjecto(p_cen_id text, p_so_com_taxas boolean) RETURNS TABLE("cpr_cenid" text, "pro_id" uuid, "pro_nome" text, "pro_sigla" text, "pro_nivelhierarquia" int, "pro_hierarquia" uuid, "pro_tipoprojecto" text, "cpr_id" uuid, "cpr_inicio" timestamp, "cpr_termino" timestamp, "pode_inscrever" boolean) LANGUAGE plpgsql AS $$
 BEGIN
@@ -935,4 +1712,46 @@ END $$;
 CREATE FUNCTION dbo.spo_selectInscreverTaxaHorarios(p_cen_id text, p_pro_id uuid, p_tax_id uuid, p_tax_unidut text, p_tax_ndias int, p_data_inicio timestamp, p_selfservice boolean, p_ind_id uuid, p_listaespera boolean) RETURNS TABLE("tmp_id" uuid, "tmp_homid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_homcontrolovagas" boolean, "tmp_hommaxinsc" int, "tmp_homoverbooking" int, "tmp_hominsc_ea" int, "tmp_hominsc_es" int, "tmp_homvagas_so" int, "tmp_homvagas_co" int, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_dtinicio" timestamp, "tmp_dttermino" timestamp, "tmp_proid" uuid, "tmp_pronome" text, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_tipohor" text, "tmp_apaga" boolean, "tmp_automatica" boolean, "tmp_inserir" boolean, "tmp_espera" boolean, "tmp_esperaposicao" int, "esp_id" uuid) LANGUAGE plpgsql AS $$
 BEGIN
     RETURN;
+END $$;
+
+CREATE FUNCTION dbo.spof_selectSessoesPeriodo(p_perinicio timestamp, p_pertermino timestamp, p_taxtipo text, p_taxunidmed text, p_ndias int, p_nsessoesperiodo numeric) RETURNS int LANGUAGE plpgsql AS $$
+DECLARE v_dias int := p_pertermino::date - p_perinicio::date + 1; v_meses int;
+BEGIN
+    -- The sessions a tax gives over [PERINICIO, PERTERMINO]: sessions per period times the periods of the tax's unit of
+    -- measure that the interval holds (at least one; part periods round up).
+    IF p_perinicio IS NULL OR p_pertermino IS NULL OR p_nsessoesperiodo IS NULL THEN RETURN 0; END IF;
+    v_meses := (extract(year from p_pertermino + interval '1 day') * 12 + extract(month from p_pertermino + interval '1 day')
+              - extract(year from p_perinicio) * 12 - extract(month from p_perinicio))::int;
+    IF extract(day from p_pertermino + interval '1 day') > extract(day from p_perinicio) THEN v_meses := v_meses + 1; END IF;
+    RETURN greatest(1, CASE upper(coalesce(p_taxunidmed, ''))
+        WHEN 'DIA' THEN v_dias
+        WHEN 'NDIAS' THEN ceil(v_dias::numeric / greatest(coalesce(p_ndias, 1), 1))::int
+        WHEN 'SEMANAL' THEN ceil(v_dias / 7.0)::int
+        WHEN 'QUINZENAL' THEN ceil(v_dias / 15.0)::int
+        WHEN 'MENSAL' THEN v_meses
+        WHEN 'BIMESTRAL' THEN ceil(v_meses / 2.0)::int
+        WHEN 'TRIMESTRAL' THEN ceil(v_meses / 3.0)::int
+        WHEN 'SEMESTRAL' THEN ceil(v_meses / 6.0)::int
+        WHEN 'ANUAL' THEN ceil(v_meses / 12.0)::int
+        ELSE 1 END) * round(p_nsessoesperiodo)::int;
+END $$;
+
+CREATE FUNCTION dbo.spo_cancelareservaecriadiv(p_ins_id uuid, p_qt numeric, p_valor numeric, p_descricao text, p_isdivida boolean, p_isboleto boolean, p_data timestamp) RETURNS void LANGUAGE plpgsql AS $$
+DECLARE v_ind uuid; v_cen text; v_ccm int;
+BEGIN
+    -- A member's reservation (enrolment INS_ID) becomes a debt to pay: a line of QT for VALOR, described DESCRICAO, payable
+    -- by DATA, in the member's open shopping cart (a new cart when he has none open). The debt/ticket flags have no
+    -- column in the cart.
+    SELECT i.ins_indid, cp.cpr_cenid INTO v_ind, v_cen FROM dbo.spoinscricoes i LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = i.ins_cprid WHERE i.ins_id = p_ins_id;
+    SELECT m.ccm_id INTO v_ccm FROM dbo.portalcarrinhocompras_master m
+    WHERE m.ccm_userid = v_ind::text AND m.ccm_status IS NOT FALSE AND m.ccm_dtcheckout IS NULL ORDER BY m.ccm_dtinsert DESC LIMIT 1;
+    IF v_ccm IS NULL THEN
+        INSERT INTO dbo.portalcarrinhocompras_master (ccm_status, ccm_userid, ccm_estado, ccm_dtinsert, ccm_valortotal)
+        VALUES (true, v_ind::text, 0, now(), 0) RETURNING ccm_id INTO v_ccm;
+    END IF;
+    DELETE FROM dbo.portalcarrinhocompras WHERE cc_ccmid = v_ccm AND cc_insid = p_ins_id;
+    INSERT INTO dbo.portalcarrinhocompras (cc_ccmid, cc_insid, cc_cenid, cc_qt, cc_dtinicio, cc_pagarate, cc_valor, cc_debtdesc, cc_dtinsert, cc_dtmodified)
+    VALUES (v_ccm, p_ins_id, v_cen, p_qt, p_data, p_data, p_valor, p_descricao, now(), now());
+    UPDATE dbo.portalcarrinhocompras_master m SET ccm_valortotal = (SELECT coalesce(sum(c.cc_valor), 0) FROM dbo.portalcarrinhocompras c WHERE c.cc_ccmid = v_ccm)
+    WHERE m.ccm_id = v_ccm;
 END $$;
