@@ -53,23 +53,413 @@ BEGIN
     RETURN;
 END $$;
 
-CREATE FUNCTION dbo.spo_selectDividasIndividuo(p_responsabilidades boolean, p_indid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_finalconsumerportaldebts boolean, p_valortotalemdivida numeric) RETURNS TABLE("ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text, "ins_pacid" int, "ins_bilid" int) LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_selectDividasIndividuo(p_responsabilidades boolean, p_indid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_finalconsumerportaldebts boolean, p_valortotalemdivida numeric) RETURNS TABLE("ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text, "ins_pacid" int, "ins_bilid" int, "valortotalemdivida" numeric) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    v_ate timestamp := coalesce(p_datadividas, localtimestamp);
 BEGIN
-    RETURN;
+    -- A monthly fee owes one period per calendar month from the day after the last debit (else the start)
+    -- up to the debts date, the end or the cancellation date; any other unpaid enrolment or document
+    -- owes its price times quantity less what is paid. Discounts apply to the unit price.
+    RETURN QUERY
+    WITH ins AS (
+        SELECT i.* FROM dbo.spoinscricoes i
+        LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
+        WHERE (i.ins_indid = p_indid OR (coalesce(p_responsabilidades, false) AND i.ins_respindid = p_indid))
+          AND coalesce(i.ins_status, true) AND coalesce(i.ins_pago, 0) <> 1
+          AND (p_insid IS NULL OR i.ins_id = p_insid)
+          AND (p_cprcenid IS NULL OR c.cpr_cenid = p_cprcenid)
+          AND (p_proid IS NULL OR c.cpr_proid = p_proid)
+          AND (coalesce(p_considerardocs, true) OR i.ins_doccodtd IS NULL)
+    ), d AS (
+        SELECT i.ins_id, greatest(g, i.ins_inicio) AS ini,
+               least(g + interval '1 month' - interval '1 day', coalesce(i.ins_termino, 'infinity')) AS fim,
+               1::double precision AS q, 0::numeric AS pago
+        FROM ins i JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+        CROSS JOIN LATERAL generate_series(
+            date_trunc('month', coalesce(i.ins_dataultdeb + interval '1 day', i.ins_inicio)),
+            least(v_ate, coalesce(i.ins_termino, v_ate), coalesce(CASE WHEN i.ins_jacancelou THEN i.ins_cancelarem END, v_ate)),
+            interval '1 month') g
+        WHERE upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL
+        UNION ALL
+        SELECT i.ins_id, i.ins_inicio, i.ins_termino, coalesce(i.ins_quant, 1)::double precision, coalesce(i.ins_japago, 0)
+        FROM ins i LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+        WHERE NOT (upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL) AND coalesce(i.ins_inicio, v_ate) <= v_ate
+    ), dd AS (
+        SELECT d.*, i.ins_preco AS unit,
+               coalesce(i.ins_preco, 0) * (1 - coalesce(i.ins_desperc, 0) / 100) * (1 - coalesce(i.ins_desfamperc, 0) / 100) AS unitd
+        FROM d JOIN ins i ON i.ins_id = d.ins_id
+    )
+    SELECT (ind.ind_nome)::text,
+        (ind.ind_nomecartao)::text,
+        (ind.ind_pais)::text,
+        (ind.ind_ncont)::text,
+        (i.ins_id)::uuid,
+        (i.ins_indid)::uuid,
+        (i.ins_cprid)::uuid,
+        (i.ins_txpid)::uuid,
+        (i.ins_prmid)::uuid,
+        (i.ins_tipo)::text,
+        (i.ins_inicio)::timestamp,
+        (i.ins_termino)::timestamp,
+        (i.ins_preco)::numeric,
+        (i.ins_quant)::numeric,
+        (i.ins_descod)::int,
+        (i.ins_desperc)::numeric,
+        (i.ins_desfamcod)::int,
+        (i.ins_desfamperc)::numeric,
+        (i.ins_desprocod1)::int,
+        (i.ins_desproperc1)::numeric,
+        (i.ins_despronper1)::smallint,
+        (i.ins_despropon1)::int,
+        (i.ins_desprocod2)::int,
+        (i.ins_desproperc2)::numeric,
+        (i.ins_despronper2)::smallint,
+        (i.ins_despropon2)::int,
+        (i.ins_desprocod3)::int,
+        (i.ins_desproperc3)::numeric,
+        (i.ins_despronper3)::smallint,
+        (i.ins_despropon3)::int,
+        (i.ins_desprocod4)::int,
+        (i.ins_desproperc4)::numeric,
+        (i.ins_despronper4)::smallint,
+        (i.ins_despropon4)::int,
+        (i.ins_desprocod5)::int,
+        (i.ins_desproperc5)::numeric,
+        (i.ins_despronper5)::smallint,
+        (i.ins_despropon5)::int,
+        (i.ins_desprocod6)::int,
+        (i.ins_desproperc6)::numeric,
+        (i.ins_despronper6)::smallint,
+        (i.ins_despropon6)::int,
+        (i.ins_ivacod)::int,
+        (i.ins_ivaperc)::numeric,
+        (i.ins_japago)::numeric,
+        (i.ins_qtacumulada)::numeric,
+        (i.ins_qtconsumida)::numeric,
+        (i.ins_dataultdeb)::timestamp,
+        (i.ins_ptindid)::uuid,
+        (i.ins_ultvisita)::timestamp,
+        (i.ins_respindid)::uuid,
+        (i.ins_respentid)::uuid,
+        (i.ins_refid)::uuid,
+        (i.ins_tsusid)::int,
+        (i.ins_docempid)::int,
+        (i.ins_doccentro)::text,
+        (i.ins_doccodtd)::text,
+        (i.ins_docnumero)::int,
+        (i.ins_nperiodos)::numeric,
+        (i.ins_npagam)::int,
+        (i.ins_pago)::smallint,
+        (i.ins_jarenovou)::smallint,
+        (i.ins_renovoude)::uuid,
+        (i.ins_jacancelou)::boolean,
+        (i.ins_cancelarem)::timestamp,
+        (i.ins_opcancelamento)::uuid,
+        (i.ins_dtcancelamento)::timestamp,
+        (i.ins_mpid)::int,
+        (i.ins_obs)::text,
+        (i.ins_refsdd)::text,
+        (i.ins_dtinsert)::timestamp,
+        (c.cpr_cenid)::text,
+        (c.cpr_cfgpropinicio)::boolean,
+        (c.cpr_cfgpropinicioforma)::text,
+        (c.cpr_cfgpropiniciodia1)::smallint,
+        (c.cpr_cfgpropiniciodia1p)::numeric,
+        (c.cpr_cfgpropiniciodia2)::smallint,
+        (c.cpr_cfgpropiniciodia2p)::numeric,
+        (c.cpr_cfgpropiniciodia3)::smallint,
+        (c.cpr_cfgpropiniciodia3p)::numeric,
+        (c.cpr_cfgpropiniciodia4)::smallint,
+        (c.cpr_cfgpropiniciodia4p)::numeric,
+        (c.cpr_cfgpropfim)::boolean,
+        (c.cpr_cfgpropfimforma)::text,
+        (c.cpr_cfgpropfimdia1)::smallint,
+        (c.cpr_cfgpropfimdia1p)::numeric,
+        (c.cpr_cfgpropfimdia2)::smallint,
+        (c.cpr_cfgpropfimdia2p)::numeric,
+        (c.cpr_cfgpropfimdia3)::smallint,
+        (c.cpr_cfgpropfimdia3p)::numeric,
+        (c.cpr_cfgpropfimdia4)::smallint,
+        (c.cpr_cfgpropfimdia4p)::numeric,
+        (c.cpr_descppnper1)::smallint,
+        (c.cpr_descppnper1p)::numeric,
+        (c.cpr_descppnper2)::smallint,
+        (c.cpr_descppnper2p)::numeric,
+        (c.cpr_descppnper3)::smallint,
+        (c.cpr_descppnper3p)::numeric,
+        (p.pro_tipo)::text,
+        (t.tax_descricao)::text,
+        (t.tax_multa)::boolean,
+        (t.tax_propinicio)::boolean,
+        (t.tax_propfim)::boolean,
+        (t.tax_suspensoes)::boolean,
+        (t.tax_descfam)::boolean,
+        (t.tax_descqt)::boolean,
+        (t.tax_tipo)::text,
+        (t.tax_unidmed)::text,
+        (t.tax_unidmedren)::text,
+        (t.tax_acumulasessoes)::boolean,
+        (t.tax_diasvalidade)::int,
+        (t.tax_ndias)::int,
+        (t.tax_renovacao)::boolean,
+        (t.tax_renaut)::boolean,
+        (t.tax_renovapara)::uuid,
+        (t.tax_quant)::numeric,
+        (t.tax_preco)::numeric,
+        (t.tax_ivacod)::int,
+        (t.tax_perciva)::numeric,
+        (t.tax_pontosins)::int,
+        (t.tax_pontosper)::int,
+        (t.tax_pontosren)::int,
+        (t.tax_protemp)::text,
+        (t.tax_nxpsemanahor)::smallint,
+        (t.tax_nxpsemana)::smallint,
+        (t.tax_nxpmes)::smallint,
+        (t.tax_promid)::uuid,
+        (t.tax_prominicio)::timestamp,
+        (t.tax_promtermino)::timestamp,
+        (t.tax_terceiro)::boolean,
+        (t.tax_fixos)::boolean,
+        (t.tax_per01)::numeric,
+        (t.tax_val01)::numeric,
+        (t.tax_qtpost01)::numeric,
+        (t.tax_valpost01)::numeric,
+        (t.tax_fixo01)::smallint,
+        (t.tax_des01)::text,
+        (t.tax_per02)::numeric,
+        (t.tax_val02)::numeric,
+        (t.tax_qtpost02)::numeric,
+        (t.tax_valpost02)::numeric,
+        (t.tax_fixo02)::smallint,
+        (t.tax_des02)::text,
+        (t.tax_per03)::numeric,
+        (t.tax_val03)::numeric,
+        (t.tax_qtpost03)::numeric,
+        (t.tax_valpost03)::numeric,
+        (t.tax_fixo03)::smallint,
+        (t.tax_des03)::text,
+        (t.tax_per04)::numeric,
+        (t.tax_val04)::numeric,
+        (t.tax_qtpost04)::numeric,
+        (t.tax_valpost04)::numeric,
+        (t.tax_fixo04)::smallint,
+        (t.tax_des04)::text,
+        (t.tax_per05)::numeric,
+        (t.tax_val05)::numeric,
+        (t.tax_qtpost05)::numeric,
+        (t.tax_valpost05)::numeric,
+        (t.tax_fixo05)::smallint,
+        (t.tax_des05)::text,
+        (t.tax_per06)::numeric,
+        (t.tax_val06)::numeric,
+        (t.tax_qtpost06)::numeric,
+        (t.tax_valpost06)::numeric,
+        (t.tax_fixo06)::smallint,
+        (t.tax_des06)::text,
+        (t.tax_per07)::numeric,
+        (t.tax_val07)::numeric,
+        (t.tax_qtpost07)::numeric,
+        (t.tax_valpost07)::numeric,
+        (t.tax_fixo07)::smallint,
+        (t.tax_des07)::text,
+        (t.tax_per08)::numeric,
+        (t.tax_val08)::numeric,
+        (t.tax_qtpost08)::numeric,
+        (t.tax_valpost08)::numeric,
+        (t.tax_fixo08)::smallint,
+        (t.tax_des08)::text,
+        (t.tax_per09)::numeric,
+        (t.tax_val09)::numeric,
+        (t.tax_qtpost09)::numeric,
+        (t.tax_valpost09)::numeric,
+        (t.tax_fixo09)::smallint,
+        (t.tax_des09)::text,
+        (t.tax_per10)::numeric,
+        (t.tax_val10)::numeric,
+        (t.tax_qtpost10)::numeric,
+        (t.tax_valpost10)::numeric,
+        (t.tax_fixo10)::smallint,
+        (t.tax_des10)::text,
+        (t.tax_per11)::numeric,
+        (t.tax_val11)::numeric,
+        (t.tax_qtpost11)::numeric,
+        (t.tax_valpost11)::numeric,
+        (t.tax_fixo11)::smallint,
+        (t.tax_des11)::text,
+        (t.tax_per12)::numeric,
+        (t.tax_val12)::numeric,
+        (t.tax_qtpost12)::numeric,
+        (t.tax_valpost12)::numeric,
+        (t.tax_fixo12)::smallint,
+        (t.tax_des12)::text,
+        (t.tax_cobra13mes)::boolean,
+        (t.tax_valor13mes)::numeric,
+        (t.tax_sem13apartirde)::smallint,
+        (t.tax_ulvalorminimo)::numeric,
+        (t.tax_ulvalorinc)::numeric,
+        (t.tax_ulconsumomin)::numeric,
+        (t.tax_unidut)::text,
+        (cen.cen_descacumulaveis)::boolean,
+        (cen.cen_descforma)::text,
+        (cen.cen_cfgmulta)::boolean,
+        (cen.cen_cfgmultatipo)::text,
+        (cen.cen_cfgmultaforma)::text,
+        (cen.cen_cfgmultavp1)::numeric,
+        (cen.cen_cfgmultavp2)::numeric,
+        (cen.cen_cfgmultavp3)::numeric,
+        (cen.cen_cfgmultavp4)::numeric,
+        NULL::numeric,
+        (cen.cen_cfgmultadia)::smallint,
+        (cen.cen_cfgmultadia1)::smallint,
+        (cen.cen_cfgmultadia2)::smallint,
+        (cen.cen_cfgmultadia3)::smallint,
+        NULL::smallint,
+        NULL::text,
+        NULL::numeric,
+        NULL::smallint,
+        (cen.cen_cfgmultaadiar)::boolean,
+        (row_number() OVER (ORDER BY i.ins_id, d.ini))::int,
+        (d.ini)::timestamp,
+        (d.fim)::timestamp,
+        (d.q)::double precision,
+        (d.unit - d.unitd)::numeric,
+        (d.unitd)::numeric,
+        (coalesce(t.tax_obrigatoria, false))::boolean,
+        (false)::boolean,
+        (false)::boolean,
+        (i.ins_termino IS NOT NULL AND d.fim >= i.ins_termino)::boolean,
+        (i.ins_termino IS NOT NULL AND d.fim >= i.ins_termino AND coalesce(t.tax_renovacao, false))::boolean,
+        (true)::boolean,
+        (round(d.unitd * d.q - d.pago, 2))::numeric,
+        (d.ini)::timestamp,
+        NULL::text,
+        (i.ins_pacid)::int,
+        (i.ins_bilid)::int,
+        (sum(round(d.unitd * d.q - d.pago, 2)) OVER ())::numeric
+    FROM dd d
+    JOIN dbo.spoinscricoes i ON i.ins_id = d.ins_id
+    LEFT JOIN dbo.spoindividuos ind ON ind.ind_id = i.ins_indid
+    
+    LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
+    LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+    LEFT JOIN dbo.spocentros cen ON cen.cen_id = c.cpr_cenid
+    WHERE d.ini <= v_ate AND round(d.unitd * d.q - d.pago, 2) <> 0
+    ORDER BY i.ins_id, d.ini;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectIndividuo(p_ind_id uuid, p_selects text) RETURNS TABLE("ind_id" uuid, "ind_pais" text, "ind_ncont" text, "ind_foto" uuid, "ind_nome" text, "ind_nomecartao" text, "ncartao" text, "ind_facebookid" bigint, "ind_email" text, "ind_email1" text, "ind_telemovel1" text, "ind_telemovel2" text, "ind_morada1" text, "ind_morada2" text, "ind_codpostal" text, "ind_dtnasc" timestamp, "idade" int, "anos" int, "mes" int, "ind_sexo" text, "genero" text, "ind_profissao" text, "ind_entid" uuid, "ent_nome" text, "ind_entidade" text, "ind_refsdd" text, "ind_nib" text, "ind_refmb" text, "ind_refulmb" text, "ind_segid" int, "ind_datasegid" timestamp, "seg_descricao" text, "ind_estado" int, "ind_dataestado" timestamp, "est_descricao" text, "ind_disc" text, "dor_id" int, "dor_dor" text, "dor_objectivo" text, "ind_pontos" int, "ind_ulsaldo" numeric, "ind_ultvisita" timestamp, "ind_refind" uuid, "ind_indidgc" uuid, "ind_indidpt" uuid, "ind_indiduv" uuid, "ind_termoresp" boolean, "ind_termorespvalidade" timestamp, "ind_cenidinsc" text, "ind_cenidreceita" text, "ind_socion" int, "ind_sociol" text, "ind_notas" text, "ind_msginterna" text, "ind_entregue" boolean, "ind_dataentregue" timestamp, "ind_opentregue" uuid, "ind_bloqueado" boolean, "ind_opbloqueado" uuid, "ind_dtbloqueado" timestamp, "ind_dtproxcontacto" timestamp, "ind_indidproxcontacto" uuid, "ind_frmversao" int, "ind_anonimo" int, "ind_opinsert" uuid, "ind_dtinsert" timestamp, "ind_opmodified" uuid, "ind_dtmodified" timestamp, "ind_emailfacturacao" boolean, "tempo_anos" int, "tempo_meses" int, "suspensao_ini" timestamp, "suspensao_fim" timestamp, "saldo" numeric, "saldo_sdd" numeric, "saldo_mb" numeric, "n_visitas" int, "m_visitas" numeric, "n_contactos" int, "m_contactos" numeric, "fez_avaliacao" boolean, "ult_avaliacao" timestamp, "pro_avaliacao" timestamp, "identificador" text, "ind_temdocumentos" boolean, "ind_clonadode" uuid, "ind_externalid" text, "ind_naopesquisavel" boolean) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- A member with age, membership time and whether he has documents.
+    RETURN QUERY SELECT (i.ind_id)::uuid,
+        (i.ind_pais)::text,
+        (i.ind_ncont)::text,
+        (i.ind_foto)::uuid,
+        (i.ind_nome)::text,
+        (i.ind_nomecartao)::text,
+        NULL::text,
+        NULL::bigint,
+        (i.ind_email)::text,
+        (i.ind_email1)::text,
+        (i.ind_telemovel1)::text,
+        (i.ind_telemovel2)::text,
+        (i.ind_morada1)::text,
+        (i.ind_morada2)::text,
+        (i.ind_codpostal)::text,
+        (i.ind_dtnasc)::timestamp,
+        (extract(year FROM age(current_date, i.ind_dtnasc)))::int,
+        (extract(year FROM age(current_date, i.ind_dtnasc)))::int,
+        (extract(month FROM age(current_date, i.ind_dtnasc)))::int,
+        (i.ind_sexo)::text,
+        NULL::text,
+        (i.ind_profissao)::text,
+        NULL::uuid,
+        NULL::text,
+        NULL::text,
+        (i.ind_refsdd)::text,
+        (i.ind_nib)::text,
+        (i.ind_refmb)::text,
+        (i.ind_refulmb)::text,
+        (i.ind_segid)::int,
+        NULL::timestamp,
+        NULL::text,
+        (i.ind_estado)::int,
+        (i.ind_dataestado)::timestamp,
+        NULL::text,
+        (i.ind_disc)::text,
+        NULL::int,
+        NULL::text,
+        NULL::text,
+        NULL::int,
+        (i.ind_ulsaldo)::numeric,
+        NULL::timestamp,
+        NULL::uuid,
+        NULL::uuid,
+        NULL::uuid,
+        NULL::uuid,
+        (i.ind_termoresp)::boolean,
+        (i.ind_termorespvalidade)::timestamp,
+        (i.ind_cenidinsc)::text,
+        (i.ind_cenidreceita)::text,
+        (i.ind_socion)::int,
+        (i.ind_sociol)::text,
+        NULL::text,
+        (i.ind_msginterna)::text,
+        NULL::boolean,
+        NULL::timestamp,
+        NULL::uuid,
+        (i.ind_bloqueado)::boolean,
+        NULL::uuid,
+        NULL::timestamp,
+        NULL::timestamp,
+        NULL::uuid,
+        NULL::int,
+        (i.ind_anonimo)::int,
+        (i.ind_opinsert)::uuid,
+        (i.ind_dtinsert)::timestamp,
+        (i.ind_opmodified)::uuid,
+        (i.ind_dtmodified)::timestamp,
+        NULL::boolean,
+        (extract(year FROM age(current_date, i.ind_dtinsert)))::int,
+        (extract(month FROM age(current_date, i.ind_dtinsert)))::int,
+        NULL::timestamp,
+        NULL::timestamp,
+        (i.ind_ulsaldo)::numeric,
+        NULL::numeric,
+        NULL::numeric,
+        NULL::int,
+        NULL::numeric,
+        NULL::int,
+        NULL::numeric,
+        NULL::boolean,
+        NULL::timestamp,
+        NULL::timestamp,
+        NULL::text,
+        (EXISTS (SELECT 1 FROM dbo.spodocumentos_master m WHERE m.cma_indid = i.ind_id))::boolean,
+        NULL::uuid,
+        (i.ind_externalid)::text,
+        (i.ind_naopesquisavel)::boolean
+    FROM dbo.spoindividuos i WHERE i.ind_id = p_ind_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertDocumentoMPagamento(p_iduser uuid, p_mpag_empid int, p_mpag_centro text, p_mpag_codtd text, p_mpag_numero int, p_mpag_mpid int, p_mpag_sigla text, p_mpag_valor numeric, p_mpag_mpnumero text, p_mpag_entidade text, p_mpag_sddnemissao int, p_mpag_data timestamp, INOUT "mpag_id" uuid) LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
+    -- Stores one means of payment of a document. The table numbers its rows (int), so mpag_id stays as given.
+    INSERT INTO dbo.spodocumentos_mpag (mpag_empid, mpag_centro, mpag_codtd, mpag_numero, mpag_mpid, mpag_sigla, mpag_valor,
+        mpag_mpnumero, mpag_entidade, mpag_data, mpag_dtinsert, mpag_dtmodified)
+    VALUES (p_mpag_empid, p_mpag_centro, p_mpag_codtd, p_mpag_numero, p_mpag_mpid, p_mpag_sigla, p_mpag_valor,
+        p_mpag_mpnumero, p_mpag_entidade, p_mpag_data, localtimestamp, localtimestamp);
 END $$;
 
 CREATE FUNCTION dbo.spo_insertULMovimento(p_ul_indid uuid, p_ul_entid uuid, p_ul_data timestamp, p_ul_manual boolean, p_ul_tipo int, p_ul_descricao text, p_ul_valor numeric, p_ul_insid uuid, p_ul_movid uuid, p_ul_mpagid uuid, p_ul_cdeid uuid, p_iduser uuid, p_ul_abate boolean, p_ul_actualizains boolean, p_ul_homid uuid) RETURNS SETOF uuid LANGUAGE plpgsql AS $$
 BEGIN
+    -- A free-use account movement: stores it and moves the member's balance by its value. The table numbers
+    -- its rows (int), so no uuid comes back.
+    INSERT INTO dbo.spoutilizacaolivre (ul_data, ul_descricao, ul_indid, ul_movid, ul_status, ul_tipo, ul_valor)
+    VALUES (coalesce(p_ul_data, localtimestamp), p_ul_descricao, p_ul_indid, p_ul_movid, true, p_ul_tipo, p_ul_valor);
+    UPDATE dbo.spoindividuos SET ind_ulsaldo = coalesce(ind_ulsaldo, 0) + coalesce(p_ul_valor, 0) WHERE ind_id = p_ul_indid;
     RETURN;
 END $$;
 
@@ -84,8 +474,30 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectDocumentoMeiosPagamento(p_mpag_centro text, p_mpag_codtd text, p_mpag_empid int, p_mpag_numero int) RETURNS TABLE("mpag_id" uuid, "mpag_centro" text, "mpag_codtd" text, "mpag_empid" int, "mpag_numero" int, "mpag_mpid" int, "mpag_sigla" text, "mpag_mpnumero" text, "mpag_entidade" text, "mpag_data" timestamp, "mpag_valor" numeric, "mpag_opinsert" uuid, "mpag_dtinsert" timestamp, "mpag_opmodified" uuid, "mpag_dtmodified" timestamp, "mp_id" int, "mp_descricao" text, "mp_icone" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- The means of payment of a document with their descriptions.
+    RETURN QUERY SELECT NULL::uuid,
+        (m.mpag_centro)::text,
+        (m.mpag_codtd)::text,
+        (m.mpag_empid)::int,
+        (m.mpag_numero)::int,
+        (m.mpag_mpid)::int,
+        (m.mpag_sigla)::text,
+        (m.mpag_mpnumero)::text,
+        (m.mpag_entidade)::text,
+        (m.mpag_data)::timestamp,
+        (m.mpag_valor)::numeric,
+        NULL::uuid,
+        (m.mpag_dtinsert)::timestamp,
+        NULL::uuid,
+        (m.mpag_dtmodified)::timestamp,
+        (mp.mp_id)::int,
+        (mp.mp_descricao)::text,
+        (mp.mp_icone)::text
+    FROM dbo.spodocumentos_mpag m LEFT JOIN dbo.spomeiospagamento mp ON mp.mp_id = m.mpag_mpid
+    WHERE m.mpag_empid = p_mpag_empid AND m.mpag_centro = p_mpag_centro AND m.mpag_codtd = p_mpag_codtd AND m.mpag_numero = p_mpag_numero
+    ORDER BY m.mpag_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectInscricaoHorario(p_ins_id uuid, p_tax_unidut text, p_dataini timestamp, p_datafim timestamp) RETURNS TABLE("descricao" text) LANGUAGE plpgsql AS $$
@@ -95,7 +507,13 @@ END $$;
 
 CREATE FUNCTION dbo.spo_updateInscricao(p_iduser uuid, p_ins_id uuid, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_ptindid uuid, p_caf_id int, p_ins_preco numeric, p_ins_descod int, p_ins_desperc numeric, p_ins_obs text, INOUT "alterada" boolean) LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
+    -- Changes an enrolment's dates, trainer, price, discount and notes; alterada = it exists.
+    UPDATE dbo.spoinscricoes SET ins_inicio = coalesce(p_ins_inicio, ins_inicio), ins_termino = coalesce(p_ins_termino, ins_termino),
+        ins_ptindid = p_ins_ptindid, ins_cacifo = coalesce(p_caf_id, ins_cacifo), ins_preco = coalesce(p_ins_preco, ins_preco),
+        ins_descod = p_ins_descod, ins_desperc = p_ins_desperc, ins_obs = coalesce(p_ins_obs, ins_obs),
+        ins_opmodified = p_iduser, ins_dtmodified = localtimestamp
+    WHERE ins_id = p_ins_id;
+    alterada := FOUND;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectBilIdentificadoresDocumento(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_ins_ids text) RETURNS TABLE("bid_identificador" text, "bid_insid" uuid, "bid_qtacumulada" numeric, "tax_descricao" text, "valido_ate" timestamp, "bid_bevid" uuid, "tax_id" uuid, "ins_indid" uuid, "cma_empid" int, "cma_centro" text, "cma_codtd" text, "cma_numero" int, "bid_id" uuid, "bid_estado" smallint) LANGUAGE plpgsql AS $$
@@ -153,9 +571,303 @@ BEGIN
     RETURN;
 END $$;
 
-CREATE FUNCTION dbo.spo_selectDividasEntidade(p_responsabilidades boolean, p_entid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_valortotalemdivida numeric) RETURNS TABLE("ent_nome" text, "ent_sigla" text, "ent_pais" text, "ent_ncont" text, "ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_entid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text) LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_selectDividasEntidade(p_responsabilidades boolean, p_entid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_valortotalemdivida numeric) RETURNS TABLE("ent_nome" text, "ent_sigla" text, "ent_pais" text, "ent_ncont" text, "ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_entid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text, "valortotalemdivida" numeric) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    v_ate timestamp := coalesce(p_datadividas, localtimestamp);
 BEGIN
-    RETURN;
+    -- A monthly fee owes one period per calendar month from the day after the last debit (else the start)
+    -- up to the debts date, the end or the cancellation date; any other unpaid enrolment or document
+    -- owes its price times quantity less what is paid. Discounts apply to the unit price.
+    RETURN QUERY
+    WITH ins AS (
+        SELECT i.* FROM dbo.spoinscricoes i
+        LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
+        WHERE (i.ins_entid = p_entid OR (coalesce(p_responsabilidades, false) AND i.ins_respentid = p_entid))
+          AND coalesce(i.ins_status, true) AND coalesce(i.ins_pago, 0) <> 1
+          AND (p_insid IS NULL OR i.ins_id = p_insid)
+          AND (p_cprcenid IS NULL OR c.cpr_cenid = p_cprcenid)
+          AND (p_proid IS NULL OR c.cpr_proid = p_proid)
+          AND (coalesce(p_considerardocs, true) OR i.ins_doccodtd IS NULL)
+    ), d AS (
+        SELECT i.ins_id, greatest(g, i.ins_inicio) AS ini,
+               least(g + interval '1 month' - interval '1 day', coalesce(i.ins_termino, 'infinity')) AS fim,
+               1::double precision AS q, 0::numeric AS pago
+        FROM ins i JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+        CROSS JOIN LATERAL generate_series(
+            date_trunc('month', coalesce(i.ins_dataultdeb + interval '1 day', i.ins_inicio)),
+            least(v_ate, coalesce(i.ins_termino, v_ate), coalesce(CASE WHEN i.ins_jacancelou THEN i.ins_cancelarem END, v_ate)),
+            interval '1 month') g
+        WHERE upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL
+        UNION ALL
+        SELECT i.ins_id, i.ins_inicio, i.ins_termino, coalesce(i.ins_quant, 1)::double precision, coalesce(i.ins_japago, 0)
+        FROM ins i LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+        WHERE NOT (upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL) AND coalesce(i.ins_inicio, v_ate) <= v_ate
+    ), dd AS (
+        SELECT d.*, i.ins_preco AS unit,
+               coalesce(i.ins_preco, 0) * (1 - coalesce(i.ins_desperc, 0) / 100) * (1 - coalesce(i.ins_desfamperc, 0) / 100) AS unitd
+        FROM d JOIN ins i ON i.ins_id = d.ins_id
+    )
+    SELECT (e.ent_nome)::text,
+        (e.ent_sigla)::text,
+        (e.ent_pais)::text,
+        (e.ent_ncont)::text,
+        (ind.ind_nome)::text,
+        (ind.ind_nomecartao)::text,
+        (ind.ind_pais)::text,
+        (ind.ind_ncont)::text,
+        (i.ins_id)::uuid,
+        (i.ins_indid)::uuid,
+        (i.ins_entid)::uuid,
+        (i.ins_cprid)::uuid,
+        (i.ins_txpid)::uuid,
+        (i.ins_prmid)::uuid,
+        (i.ins_tipo)::text,
+        (i.ins_inicio)::timestamp,
+        (i.ins_termino)::timestamp,
+        (i.ins_preco)::numeric,
+        (i.ins_quant)::numeric,
+        (i.ins_descod)::int,
+        (i.ins_desperc)::numeric,
+        (i.ins_desfamcod)::int,
+        (i.ins_desfamperc)::numeric,
+        (i.ins_desprocod1)::int,
+        (i.ins_desproperc1)::numeric,
+        (i.ins_despronper1)::smallint,
+        (i.ins_despropon1)::int,
+        (i.ins_desprocod2)::int,
+        (i.ins_desproperc2)::numeric,
+        (i.ins_despronper2)::smallint,
+        (i.ins_despropon2)::int,
+        (i.ins_desprocod3)::int,
+        (i.ins_desproperc3)::numeric,
+        (i.ins_despronper3)::smallint,
+        (i.ins_despropon3)::int,
+        (i.ins_desprocod4)::int,
+        (i.ins_desproperc4)::numeric,
+        (i.ins_despronper4)::smallint,
+        (i.ins_despropon4)::int,
+        (i.ins_desprocod5)::int,
+        (i.ins_desproperc5)::numeric,
+        (i.ins_despronper5)::smallint,
+        (i.ins_despropon5)::int,
+        (i.ins_desprocod6)::int,
+        (i.ins_desproperc6)::numeric,
+        (i.ins_despronper6)::smallint,
+        (i.ins_despropon6)::int,
+        (i.ins_ivacod)::int,
+        (i.ins_ivaperc)::numeric,
+        (i.ins_japago)::numeric,
+        (i.ins_qtacumulada)::numeric,
+        (i.ins_qtconsumida)::numeric,
+        (i.ins_dataultdeb)::timestamp,
+        (i.ins_ptindid)::uuid,
+        (i.ins_ultvisita)::timestamp,
+        (i.ins_respindid)::uuid,
+        (i.ins_respentid)::uuid,
+        (i.ins_refid)::uuid,
+        (i.ins_tsusid)::int,
+        (i.ins_docempid)::int,
+        (i.ins_doccentro)::text,
+        (i.ins_doccodtd)::text,
+        (i.ins_docnumero)::int,
+        (i.ins_nperiodos)::numeric,
+        (i.ins_npagam)::int,
+        (i.ins_pago)::smallint,
+        (i.ins_jarenovou)::smallint,
+        (i.ins_renovoude)::uuid,
+        (i.ins_jacancelou)::boolean,
+        (i.ins_cancelarem)::timestamp,
+        (i.ins_opcancelamento)::uuid,
+        (i.ins_dtcancelamento)::timestamp,
+        (i.ins_mpid)::int,
+        (i.ins_obs)::text,
+        (i.ins_refsdd)::text,
+        (i.ins_dtinsert)::timestamp,
+        (c.cpr_cenid)::text,
+        (c.cpr_cfgpropinicio)::boolean,
+        (c.cpr_cfgpropinicioforma)::text,
+        (c.cpr_cfgpropiniciodia1)::smallint,
+        (c.cpr_cfgpropiniciodia1p)::numeric,
+        (c.cpr_cfgpropiniciodia2)::smallint,
+        (c.cpr_cfgpropiniciodia2p)::numeric,
+        (c.cpr_cfgpropiniciodia3)::smallint,
+        (c.cpr_cfgpropiniciodia3p)::numeric,
+        (c.cpr_cfgpropiniciodia4)::smallint,
+        (c.cpr_cfgpropiniciodia4p)::numeric,
+        (c.cpr_cfgpropfim)::boolean,
+        (c.cpr_cfgpropfimforma)::text,
+        (c.cpr_cfgpropfimdia1)::smallint,
+        (c.cpr_cfgpropfimdia1p)::numeric,
+        (c.cpr_cfgpropfimdia2)::smallint,
+        (c.cpr_cfgpropfimdia2p)::numeric,
+        (c.cpr_cfgpropfimdia3)::smallint,
+        (c.cpr_cfgpropfimdia3p)::numeric,
+        (c.cpr_cfgpropfimdia4)::smallint,
+        (c.cpr_cfgpropfimdia4p)::numeric,
+        (c.cpr_descppnper1)::smallint,
+        (c.cpr_descppnper1p)::numeric,
+        (c.cpr_descppnper2)::smallint,
+        (c.cpr_descppnper2p)::numeric,
+        (c.cpr_descppnper3)::smallint,
+        (c.cpr_descppnper3p)::numeric,
+        (p.pro_tipo)::text,
+        (t.tax_descricao)::text,
+        (t.tax_multa)::boolean,
+        (t.tax_propinicio)::boolean,
+        (t.tax_propfim)::boolean,
+        (t.tax_suspensoes)::boolean,
+        (t.tax_descfam)::boolean,
+        (t.tax_descqt)::boolean,
+        (t.tax_tipo)::text,
+        (t.tax_unidmed)::text,
+        (t.tax_unidmedren)::text,
+        (t.tax_acumulasessoes)::boolean,
+        (t.tax_diasvalidade)::int,
+        (t.tax_ndias)::int,
+        (t.tax_renovacao)::boolean,
+        (t.tax_renaut)::boolean,
+        (t.tax_renovapara)::uuid,
+        (t.tax_quant)::numeric,
+        (t.tax_preco)::numeric,
+        (t.tax_ivacod)::int,
+        (t.tax_perciva)::numeric,
+        (t.tax_pontosins)::int,
+        (t.tax_pontosper)::int,
+        (t.tax_pontosren)::int,
+        (t.tax_protemp)::text,
+        (t.tax_nxpsemanahor)::smallint,
+        (t.tax_nxpsemana)::smallint,
+        (t.tax_nxpmes)::smallint,
+        (t.tax_promid)::uuid,
+        (t.tax_prominicio)::timestamp,
+        (t.tax_promtermino)::timestamp,
+        (t.tax_terceiro)::boolean,
+        (t.tax_fixos)::boolean,
+        (t.tax_per01)::numeric,
+        (t.tax_val01)::numeric,
+        (t.tax_qtpost01)::numeric,
+        (t.tax_valpost01)::numeric,
+        (t.tax_fixo01)::smallint,
+        (t.tax_des01)::text,
+        (t.tax_per02)::numeric,
+        (t.tax_val02)::numeric,
+        (t.tax_qtpost02)::numeric,
+        (t.tax_valpost02)::numeric,
+        (t.tax_fixo02)::smallint,
+        (t.tax_des02)::text,
+        (t.tax_per03)::numeric,
+        (t.tax_val03)::numeric,
+        (t.tax_qtpost03)::numeric,
+        (t.tax_valpost03)::numeric,
+        (t.tax_fixo03)::smallint,
+        (t.tax_des03)::text,
+        (t.tax_per04)::numeric,
+        (t.tax_val04)::numeric,
+        (t.tax_qtpost04)::numeric,
+        (t.tax_valpost04)::numeric,
+        (t.tax_fixo04)::smallint,
+        (t.tax_des04)::text,
+        (t.tax_per05)::numeric,
+        (t.tax_val05)::numeric,
+        (t.tax_qtpost05)::numeric,
+        (t.tax_valpost05)::numeric,
+        (t.tax_fixo05)::smallint,
+        (t.tax_des05)::text,
+        (t.tax_per06)::numeric,
+        (t.tax_val06)::numeric,
+        (t.tax_qtpost06)::numeric,
+        (t.tax_valpost06)::numeric,
+        (t.tax_fixo06)::smallint,
+        (t.tax_des06)::text,
+        (t.tax_per07)::numeric,
+        (t.tax_val07)::numeric,
+        (t.tax_qtpost07)::numeric,
+        (t.tax_valpost07)::numeric,
+        (t.tax_fixo07)::smallint,
+        (t.tax_des07)::text,
+        (t.tax_per08)::numeric,
+        (t.tax_val08)::numeric,
+        (t.tax_qtpost08)::numeric,
+        (t.tax_valpost08)::numeric,
+        (t.tax_fixo08)::smallint,
+        (t.tax_des08)::text,
+        (t.tax_per09)::numeric,
+        (t.tax_val09)::numeric,
+        (t.tax_qtpost09)::numeric,
+        (t.tax_valpost09)::numeric,
+        (t.tax_fixo09)::smallint,
+        (t.tax_des09)::text,
+        (t.tax_per10)::numeric,
+        (t.tax_val10)::numeric,
+        (t.tax_qtpost10)::numeric,
+        (t.tax_valpost10)::numeric,
+        (t.tax_fixo10)::smallint,
+        (t.tax_des10)::text,
+        (t.tax_per11)::numeric,
+        (t.tax_val11)::numeric,
+        (t.tax_qtpost11)::numeric,
+        (t.tax_valpost11)::numeric,
+        (t.tax_fixo11)::smallint,
+        (t.tax_des11)::text,
+        (t.tax_per12)::numeric,
+        (t.tax_val12)::numeric,
+        (t.tax_qtpost12)::numeric,
+        (t.tax_valpost12)::numeric,
+        (t.tax_fixo12)::smallint,
+        (t.tax_des12)::text,
+        (t.tax_cobra13mes)::boolean,
+        (t.tax_valor13mes)::numeric,
+        (t.tax_sem13apartirde)::smallint,
+        (t.tax_ulvalorminimo)::numeric,
+        (t.tax_ulvalorinc)::numeric,
+        (t.tax_ulconsumomin)::numeric,
+        (t.tax_unidut)::text,
+        (cen.cen_descacumulaveis)::boolean,
+        (cen.cen_descforma)::text,
+        (cen.cen_cfgmulta)::boolean,
+        (cen.cen_cfgmultatipo)::text,
+        (cen.cen_cfgmultaforma)::text,
+        (cen.cen_cfgmultavp1)::numeric,
+        (cen.cen_cfgmultavp2)::numeric,
+        (cen.cen_cfgmultavp3)::numeric,
+        (cen.cen_cfgmultavp4)::numeric,
+        NULL::numeric,
+        (cen.cen_cfgmultadia)::smallint,
+        (cen.cen_cfgmultadia1)::smallint,
+        (cen.cen_cfgmultadia2)::smallint,
+        (cen.cen_cfgmultadia3)::smallint,
+        NULL::smallint,
+        NULL::text,
+        NULL::numeric,
+        NULL::smallint,
+        (cen.cen_cfgmultaadiar)::boolean,
+        (row_number() OVER (ORDER BY i.ins_id, d.ini))::int,
+        (d.ini)::timestamp,
+        (d.fim)::timestamp,
+        (d.q)::double precision,
+        (d.unit - d.unitd)::numeric,
+        (d.unitd)::numeric,
+        (coalesce(t.tax_obrigatoria, false))::boolean,
+        (false)::boolean,
+        (false)::boolean,
+        (i.ins_termino IS NOT NULL AND d.fim >= i.ins_termino)::boolean,
+        (i.ins_termino IS NOT NULL AND d.fim >= i.ins_termino AND coalesce(t.tax_renovacao, false))::boolean,
+        (true)::boolean,
+        (round(d.unitd * d.q - d.pago, 2))::numeric,
+        (d.ini)::timestamp,
+        NULL::text,
+        (sum(round(d.unitd * d.q - d.pago, 2)) OVER ())::numeric
+    FROM dd d
+    JOIN dbo.spoinscricoes i ON i.ins_id = d.ins_id
+    LEFT JOIN dbo.spoindividuos ind ON ind.ind_id = i.ins_indid
+    LEFT JOIN dbo.spoentidades e ON e.ent_id = i.ins_entid
+    LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
+    LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+    LEFT JOIN dbo.spocentros cen ON cen.cen_id = c.cpr_cenid
+    WHERE d.ini <= v_ate AND round(d.unitd * d.q - d.pago, 2) <> 0
+    ORDER BY i.ins_id, d.ini;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectProjectosHierarquiaAbaixoSemCentro(p_pro_id uuid, p_data timestamp, p_inactivos boolean) RETURNS TABLE("pro_id" uuid, "pro_nome" text, "pro_tipo" text, "pro_nivelhierarquia" smallint, "pro_hierarquia" uuid, "pro_logo" uuid, "pro_tolant" int, "pro_toldep" int) LANGUAGE plpgsql AS $$
@@ -228,95 +940,497 @@ BEGIN
     RETURN;
 END $$;
 
-CREATE FUNCTION dbo.spo_insertIndividuoInscricao(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_cpr_id uuid, p_pro_nome text, p_tax_id uuid, p_tax_pontosins int, p_prm_id uuid, p_ins_tipo text, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_preco numeric, p_ins_quant numeric, p_ins_respindid uuid, p_ins_descod int, p_ins_desperc numeric, p_ins_desfamcod int, p_ins_desfamperc numeric, p_ins_desprocod1 int, p_ins_desproperc1 numeric, p_ins_despronper1 smallint, p_ins_despropon1 int, p_ins_desprocod2 int, p_ins_desproperc2 numeric, p_ins_despronper2 smallint, p_ins_despropon2 int, p_ins_desprocod3 int, p_ins_desproperc3 numeric, p_ins_despronper3 smallint, p_ins_despropon3 int, p_ins_desprocod4 int, p_ins_desproperc4 numeric, p_ins_despronper4 smallint, p_ins_despropon4 int, p_ins_desprocod5 int, p_ins_desproperc5 numeric, p_ins_despronper5 smallint, p_ins_despropon5 int, p_ins_desprocod6 int, p_ins_desproperc6 numeric, p_ins_despronper6 smallint, p_ins_despropon6 int, p_ins_ivacod int, p_ins_ivaperc numeric, p_ins_mpid int, p_ins_protemp text, p_ins_percemp numeric, p_ins_respentid uuid, p_ins_docempid int, p_ins_doccentro text, p_ins_doccodtd text, p_ins_docnumero int, p_valor_liquidado numeric, p_ins_dataultdeb timestamp, p_ins_ptindid uuid, p_ins_tsusid int, p_ins_susid uuid, p_ins_susinsid uuid, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_pago smallint, p_ins_renovoude uuid, p_ins_obs text, p_ins_cacifo int, p_ins_transferencia boolean, p_ins_cobrador uuid, p_ind_dtnasc timestamp, p_processoautomatico boolean, p_ins_datatransferencia timestamp, p_ins_sddemissao smallint, p_ins_insid uuid, p_ind_socion int, p_ins_id uuid) RETURNS TABLE("retvalue" int, "ins_id" uuid, "ins_preco" numeric, "ins_quant" numeric, "ins_pago" smallint, "tax_id" uuid, "tax_descricao" text) LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_insertIndividuoInscricao(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_cpr_id uuid, p_pro_nome text, p_tax_id uuid, p_tax_pontosins int, p_prm_id uuid, p_ins_tipo text, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_preco numeric, p_ins_quant numeric, p_ins_respindid uuid, p_ins_descod int, p_ins_desperc numeric, p_ins_desfamcod int, p_ins_desfamperc numeric, p_ins_desprocod1 int, p_ins_desproperc1 numeric, p_ins_despronper1 smallint, p_ins_despropon1 int, p_ins_desprocod2 int, p_ins_desproperc2 numeric, p_ins_despronper2 smallint, p_ins_despropon2 int, p_ins_desprocod3 int, p_ins_desproperc3 numeric, p_ins_despronper3 smallint, p_ins_despropon3 int, p_ins_desprocod4 int, p_ins_desproperc4 numeric, p_ins_despronper4 smallint, p_ins_despropon4 int, p_ins_desprocod5 int, p_ins_desproperc5 numeric, p_ins_despronper5 smallint, p_ins_despropon5 int, p_ins_desprocod6 int, p_ins_desproperc6 numeric, p_ins_despronper6 smallint, p_ins_despropon6 int, p_ins_ivacod int, p_ins_ivaperc numeric, p_ins_mpid int, p_ins_protemp text, p_ins_percemp numeric, p_ins_respentid uuid, p_ins_docempid int, p_ins_doccentro text, p_ins_doccodtd text, p_ins_docnumero int, p_valor_liquidado numeric, p_ins_dataultdeb timestamp, p_ins_ptindid uuid, p_ins_tsusid int, p_ins_susid uuid, p_ins_susinsid uuid, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_pago smallint, p_ins_renovoude uuid, p_ins_obs text, p_ins_cacifo int, p_ins_transferencia boolean, p_ins_cobrador uuid, p_ind_dtnasc timestamp, p_processoautomatico boolean, p_ins_datatransferencia timestamp, p_ins_sddemissao smallint, p_ins_insid uuid, p_ind_socion int, p_ins_id uuid) RETURNS TABLE("retvalue" int, "ins_id" uuid, "ins_preco" numeric, "ins_quant" numeric, "ins_pago" smallint, "tax_id" uuid, "tax_descricao" text, "ind_socion" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    v_ins uuid := coalesce(p_ins_id, gen_random_uuid());
+    v_socio int;
 BEGIN
-    RETURN;
+    -- Stores the enrolment. The member gets a member number when he has none and the fee gives one (not
+    -- tax_naoatribuinsocio): the one passed in, else one past the highest. Out values: INS_ID and IND_SOCION
+    -- (columns ins_id and ind_socion of the first row).
+    INSERT INTO dbo.spoinscricoes (ins_id, ins_status, ins_japago, ins_qtacumulada, ins_qtconsumida, ins_opinsert, ins_dtinsert, ins_opmodified, ins_dtmodified, ins_tipo, ins_inicio, ins_termino, ins_preco, ins_quant, ins_respindid, ins_descod, ins_desperc, ins_desfamcod, ins_desfamperc, ins_desprocod1, ins_desproperc1, ins_despronper1, ins_despropon1, ins_desprocod2, ins_desproperc2, ins_despronper2, ins_despropon2, ins_desprocod3, ins_desproperc3, ins_despronper3, ins_despropon3, ins_desprocod4, ins_desproperc4, ins_despronper4, ins_despropon4, ins_desprocod5, ins_desproperc5, ins_despronper5, ins_despropon5, ins_desprocod6, ins_desproperc6, ins_despronper6, ins_despropon6, ins_ivacod, ins_ivaperc, ins_mpid, ins_respentid, ins_docempid, ins_doccentro, ins_doccodtd, ins_docnumero, ins_dataultdeb, ins_ptindid, ins_tsusid, ins_susid, ins_susinsid, ins_nperiodos, ins_npagam, ins_pago, ins_renovoude, ins_obs, ins_cacifo, ins_transferencia, ins_cobrador, ins_datatransferencia, ins_sddemissao, ins_insid, ins_indid, ins_entid, ins_cprid, ins_txpid, ins_prmid)
+    VALUES (v_ins, true, coalesce(p_valor_liquidado, 0), 0, 0, p_iduser, localtimestamp, p_iduser, localtimestamp, p_ins_tipo, p_ins_inicio, p_ins_termino, p_ins_preco, p_ins_quant, p_ins_respindid, p_ins_descod, p_ins_desperc, p_ins_desfamcod, p_ins_desfamperc, p_ins_desprocod1, p_ins_desproperc1, p_ins_despronper1, p_ins_despropon1, p_ins_desprocod2, p_ins_desproperc2, p_ins_despronper2, p_ins_despropon2, p_ins_desprocod3, p_ins_desproperc3, p_ins_despronper3, p_ins_despropon3, p_ins_desprocod4, p_ins_desproperc4, p_ins_despronper4, p_ins_despropon4, p_ins_desprocod5, p_ins_desproperc5, p_ins_despronper5, p_ins_despropon5, p_ins_desprocod6, p_ins_desproperc6, p_ins_despronper6, p_ins_despropon6, p_ins_ivacod, p_ins_ivaperc, p_ins_mpid, p_ins_respentid, p_ins_docempid, p_ins_doccentro, p_ins_doccodtd, p_ins_docnumero, p_ins_dataultdeb, p_ins_ptindid, p_ins_tsusid, p_ins_susid, p_ins_susinsid, p_ins_nperiodos, p_ins_npagam, p_ins_pago, p_ins_renovoude, p_ins_obs, p_ins_cacifo, p_ins_transferencia, p_ins_cobrador, p_ins_datatransferencia, p_ins_sddemissao, p_ins_insid, p_ind_id, p_ent_id, p_cpr_id, p_tax_id, p_prm_id);
+    SELECT i.ind_socion INTO v_socio FROM dbo.spoindividuos i WHERE i.ind_id = p_ind_id;
+    IF p_ind_id IS NOT NULL AND v_socio IS NULL
+       AND NOT coalesce((SELECT t.tax_naoatribuinsocio FROM dbo.spotaxas t WHERE t.tax_id = p_tax_id), false) THEN
+        v_socio := coalesce(p_ind_socion, (SELECT coalesce(max(i.ind_socion), 0) + 1 FROM dbo.spoindividuos i));
+        UPDATE dbo.spoindividuos SET ind_socion = v_socio, ind_dtmodified = localtimestamp, ind_opmodified = p_iduser WHERE ind_id = p_ind_id;
+    END IF;
+    RETURN QUERY SELECT 0, v_ins, p_ins_preco, p_ins_quant, p_ins_pago, t.tax_id, t.tax_descricao, v_socio
+    FROM (SELECT 1) x LEFT JOIN dbo.spotaxas t ON t.tax_id = p_tax_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertIndividuoInscricaoHorarios(p_iduser uuid, p_ins_id uuid, p_hom_id uuid, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_acbhid uuid) RETURNS TABLE("retvalue" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- Puts an enrolment in a timetable for its period and counts it there.
+    INSERT INTO dbo.spoinshorarios (inh_id, inh_insid, inh_homid, inh_inicio, inh_termino, inh_acbhid, inh_opinsert, inh_dtinsert, inh_opmodified, inh_dtmodified)
+    VALUES (gen_random_uuid(), p_ins_id, p_hom_id, p_ins_inicio, p_ins_termino, p_ins_acbhid, p_iduser, localtimestamp, p_iduser, localtimestamp);
+    UPDATE dbo.spohorarios_master SET hom_insc_ea = coalesce(hom_insc_ea, 0) + 1 WHERE hom_id = p_hom_id;
+    RETURN QUERY SELECT 0;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertDocumentoAbatimento(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_cpr_id uuid, p_pro_nome text, p_tax_id uuid, p_tax_pontosins int, p_prm_id uuid, p_ins_tipo text, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_preco numeric, p_ins_quant numeric, p_ins_respindid uuid, p_ins_descod int, p_ins_desperc numeric, p_ins_desfamcod int, p_ins_desfamperc numeric, p_ins_desprocod1 int, p_ins_desproperc1 numeric, p_ins_despronper1 smallint, p_ins_despropon1 int, p_ins_desprocod2 int, p_ins_desproperc2 numeric, p_ins_despronper2 smallint, p_ins_despropon2 int, p_ins_desprocod3 int, p_ins_desproperc3 numeric, p_ins_despronper3 smallint, p_ins_despropon3 int, p_ins_desprocod4 int, p_ins_desproperc4 numeric, p_ins_despronper4 smallint, p_ins_despropon4 int, p_ins_desprocod5 int, p_ins_desproperc5 numeric, p_ins_despronper5 smallint, p_ins_despropon5 int, p_ins_desprocod6 int, p_ins_desproperc6 numeric, p_ins_despronper6 smallint, p_ins_despropon6 int, p_ins_ivacod int, p_ins_ivaperc numeric, p_ins_mpid int, p_ins_sddemissao smallint, p_ins_cobrador uuid, p_tax_protemp text, p_ins_respentid uuid, p_ins_dataultdeb timestamp, p_ins_ptindid uuid, p_ins_tsusid int, p_ins_susid uuid, p_ins_susinsid uuid, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_pago smallint, p_ins_obs text, p_processoautomatico boolean, p_ins_insid uuid, p_ins_id uuid) RETURNS TABLE("retvalue" int, "ins_id" uuid, "ins_preco" numeric, "ins_quant" numeric, "ins_pago" smallint, "tax_id" uuid, "tax_descricao" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    v_ins uuid := coalesce(p_ins_id, gen_random_uuid());
+    p_valor_liquidado numeric := 0;
 BEGIN
-    RETURN;
+    -- Stores a deduction (type S: suspension; B/C) as an enrolment tied to the suspension and to the enrolment
+    -- it deducts from. Out value: INS_ID (column ins_id of the row).
+    INSERT INTO dbo.spoinscricoes (ins_id, ins_status, ins_japago, ins_qtacumulada, ins_qtconsumida, ins_opinsert, ins_dtinsert, ins_opmodified, ins_dtmodified, ins_tipo, ins_inicio, ins_termino, ins_preco, ins_quant, ins_respindid, ins_descod, ins_desperc, ins_desfamcod, ins_desfamperc, ins_desprocod1, ins_desproperc1, ins_despronper1, ins_despropon1, ins_desprocod2, ins_desproperc2, ins_despronper2, ins_despropon2, ins_desprocod3, ins_desproperc3, ins_despronper3, ins_despropon3, ins_desprocod4, ins_desproperc4, ins_despronper4, ins_despropon4, ins_desprocod5, ins_desproperc5, ins_despronper5, ins_despropon5, ins_desprocod6, ins_desproperc6, ins_despronper6, ins_despropon6, ins_ivacod, ins_ivaperc, ins_mpid, ins_sddemissao, ins_cobrador, ins_respentid, ins_dataultdeb, ins_ptindid, ins_tsusid, ins_susid, ins_susinsid, ins_nperiodos, ins_npagam, ins_pago, ins_obs, ins_insid, ins_indid, ins_entid, ins_cprid, ins_txpid, ins_prmid)
+    VALUES (v_ins, true, coalesce(p_valor_liquidado, 0), 0, 0, p_iduser, localtimestamp, p_iduser, localtimestamp, p_ins_tipo, p_ins_inicio, p_ins_termino, p_ins_preco, p_ins_quant, p_ins_respindid, p_ins_descod, p_ins_desperc, p_ins_desfamcod, p_ins_desfamperc, p_ins_desprocod1, p_ins_desproperc1, p_ins_despronper1, p_ins_despropon1, p_ins_desprocod2, p_ins_desproperc2, p_ins_despronper2, p_ins_despropon2, p_ins_desprocod3, p_ins_desproperc3, p_ins_despronper3, p_ins_despropon3, p_ins_desprocod4, p_ins_desproperc4, p_ins_despronper4, p_ins_despropon4, p_ins_desprocod5, p_ins_desproperc5, p_ins_despronper5, p_ins_despropon5, p_ins_desprocod6, p_ins_desproperc6, p_ins_despronper6, p_ins_despropon6, p_ins_ivacod, p_ins_ivaperc, p_ins_mpid, p_ins_sddemissao, p_ins_cobrador, p_ins_respentid, p_ins_dataultdeb, p_ins_ptindid, p_ins_tsusid, p_ins_susid, p_ins_susinsid, p_ins_nperiodos, p_ins_npagam, p_ins_pago, p_ins_obs, p_ins_insid, p_ind_id, p_ent_id, p_cpr_id, p_tax_id, p_prm_id);
+    RETURN QUERY SELECT 0, v_ins, p_ins_preco, p_ins_quant, p_ins_pago, t.tax_id, t.tax_descricao
+    FROM (SELECT 1) x LEFT JOIN dbo.spotaxas t ON t.tax_id = p_tax_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertDocumentoDetalhe(p_cde_empid int, p_cde_centro text, p_cde_codtd text, p_cde_numero int, p_cde_nordem int, p_cde_insid uuid, p_cde_descricao text, p_cde_descricao2 text, p_cde_quant numeric, p_cde_punit numeric, p_cde_descod int, p_cde_desperc numeric, p_cde_desfamcod int, p_cde_desfamperc numeric, p_cde_desprocod int, p_cde_desproperc numeric, p_cde_valordesconto numeric, p_cde_desqtcod int, p_cde_desqtperc numeric, p_cde_valordescquant numeric, p_cde_valormulta numeric, p_cde_codti int, p_cde_perciva numeric, p_cde_obs text, p_cde_statusestorno boolean, p_cde_estempid int, p_cde_estcentro text, p_cde_estcodtd text, p_cde_estnumero int, p_cde_cdeid uuid, p_cde_nsessoes int, p_cde_e13 boolean, p_cde_reserveidrp int, p_cde_id uuid) RETURNS TABLE("cde_id" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    v_id uuid := coalesce(p_cde_id, gen_random_uuid());
 BEGIN
-    RETURN;
+    -- Stores one line of a document and returns its id.
+    INSERT INTO dbo.spodocumentos_detalhe (cde_id, cde_empid, cde_centro, cde_codtd, cde_numero, cde_nordem, cde_insid, cde_descricao,
+        cde_descricao2, cde_quant, cde_punit, cde_descod, cde_desperc, cde_desfamcod, cde_desfamperc, cde_desprocod, cde_desproperc,
+        cde_valordesconto, cde_desqtcod, cde_desqtperc, cde_valordescquant, cde_valormulta, cde_codti, cde_perciva, cde_obs,
+        cde_estempid, cde_estcentro, cde_estcodtd, cde_estnumero, cde_cdeid, cde_nsessoes, cde_e13, cde_reserveidrp)
+    VALUES (v_id, p_cde_empid, p_cde_centro, p_cde_codtd, p_cde_numero, p_cde_nordem, p_cde_insid, p_cde_descricao,
+        p_cde_descricao2, p_cde_quant, p_cde_punit, p_cde_descod, p_cde_desperc, p_cde_desfamcod, p_cde_desfamperc, p_cde_desprocod, p_cde_desproperc,
+        p_cde_valordesconto, p_cde_desqtcod, p_cde_desqtperc, p_cde_valordescquant, p_cde_valormulta, p_cde_codti, p_cde_perciva, p_cde_obs,
+        p_cde_estempid, p_cde_estcentro, p_cde_estcodtd, p_cde_estnumero, p_cde_cdeid, p_cde_nsessoes, p_cde_e13, p_cde_reserveidrp);
+    RETURN QUERY SELECT v_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertDocumentoDetalheJustificacao(p_jus_cdeid uuid, p_jus_dtinicio timestamp, p_jus_dttermino timestamp, p_jus_anomes text, p_jus_anomesdif text, p_jus_quant numeric, p_jus_punit numeric, p_jus_descod int, p_jus_desperc numeric, p_jus_desfamcod int, p_jus_desfamperc numeric, p_jus_desprocod int, p_jus_desproperc numeric, p_jus_valordesconto numeric, p_jus_desqtcod int, p_jus_desqtperc numeric, p_jus_valordescquant numeric, p_jus_valormulta numeric, p_jus_codti int, p_jus_perciva numeric, p_tax_unidmed text, p_ins_id uuid, p_cde_codtd text, p_jus_id uuid) RETURNS TABLE("jus_id" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- Stores the period that justifies a document line. The table numbers its rows (int), so no uuid comes back.
+    INSERT INTO dbo.spodocumentos_justificacao (jus_cdeid, jus_dtinicio, jus_dttermino, jus_anomes, jus_anomesdif, jus_quant, jus_punit,
+        jus_descod, jus_desperc, jus_desfamcod, jus_desfamperc, jus_desprocod, jus_desproperc, jus_valordesconto, jus_desqtcod,
+        jus_desqtperc, jus_valordescquant, jus_valormulta, jus_codti, jus_perciva)
+    VALUES (p_jus_cdeid, p_jus_dtinicio, p_jus_dttermino, p_jus_anomes,
+        CASE WHEN p_jus_anomesdif ~ '^[0-9]{6}$' THEN to_date(p_jus_anomesdif, 'YYYYMM') END, p_jus_quant, p_jus_punit,
+        p_jus_descod, p_jus_desperc, p_jus_desfamcod, p_jus_desfamperc, p_jus_desprocod, p_jus_desproperc, p_jus_valordesconto, p_jus_desqtcod,
+        p_jus_desqtperc, p_jus_valordescquant, p_jus_valormulta, p_jus_codti, p_jus_perciva);
+    RETURN QUERY SELECT p_jus_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertDocumentoFactura(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_cma_motivo text, p_cma_via smallint, p_cma_indid uuid, p_cma_entid uuid, p_cma_nome text, p_cma_pais text, p_cma_nif text, p_cma_morada text, p_cma_codpostal text, p_cma_visnum int, p_cma_visstr text, p_cma_iliquido numeric, p_cma_desconto numeric, p_cma_ivacodregiao text, p_cma_ivaisento numeric, p_cma_ivareduzido numeric, p_cma_ivaintermedio numeric, p_cma_ivanormal numeric, p_cma_ivaoutros numeric, p_cma_softwarecertificatenumber text, p_cma_cripta text, p_cma_keyversion int, p_cma_obs text, p_cma_oldnum text, p_ultdata_tdo timestamp, p_valor_liquidado numeric, p_vendedor uuid, p_config_numeracao text, p_iduser uuid) RETURNS TABLE("cma_dataemi" timestamp, "ins_id" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    -- Issued now, never before the series' last issue.
+    v_data timestamp := greatest(localtimestamp(0), coalesce(p_ultdata_tdo, localtimestamp(0)));
+    v_total numeric := coalesce(p_cma_iliquido, 0) + coalesce(p_cma_desconto, 0) + coalesce(p_cma_ivaisento, 0) + coalesce(p_cma_ivareduzido, 0)
+        + coalesce(p_cma_ivaintermedio, 0) + coalesce(p_cma_ivanormal, 0) + coalesce(p_cma_ivaoutros, 0);
+    v_ins uuid := gen_random_uuid();
 BEGIN
-    RETURN;
+    -- Stores the invoice's header and, as an enrolment carrying the document's key, what is left to settle
+    -- of it (total less what was paid), so the debts list it until a receipt settles it.
+    INSERT INTO dbo.spodocumentos_master (cma_empid, cma_centro, cma_codtd, cma_numero, cma_status, cma_motivo, cma_via,
+        cma_indid, cma_entid, cma_nome, cma_pais, cma_nif, cma_morada, cma_codpostal, cma_visnum, cma_visstr, cma_dataemi,
+        cma_iliquido, cma_desconto, cma_ivacodregiao, cma_ivaisento, cma_ivareduzido, cma_ivaintermedio, cma_ivanormal,
+        cma_ivaoutros, cma_total, cma_softwarecertificatenumber, cma_cripta, cma_keyversion, cma_obs, cma_oldnum,
+        cma_vendedor, cma_opinsert, cma_opmodified)
+    VALUES (p_cma_empid, p_cma_centro, p_cma_codtd, p_cma_numero, true, p_cma_motivo, p_cma_via,
+        p_cma_indid, p_cma_entid, p_cma_nome, p_cma_pais, p_cma_nif, p_cma_morada, p_cma_codpostal, p_cma_visnum, p_cma_visstr, v_data,
+        p_cma_iliquido, p_cma_desconto, p_cma_ivacodregiao, p_cma_ivaisento, p_cma_ivareduzido, p_cma_ivaintermedio, p_cma_ivanormal,
+        p_cma_ivaoutros, v_total, p_cma_softwarecertificatenumber, p_cma_cripta, p_cma_keyversion, p_cma_obs, p_cma_oldnum,
+        p_vendedor, p_iduser, p_iduser);
+    INSERT INTO dbo.spoinscricoes (ins_id, ins_indid, ins_entid, ins_status, ins_inicio, ins_termino, ins_preco, ins_quant,
+        ins_japago, ins_pago, ins_npagam, ins_docempid, ins_doccentro, ins_doccodtd, ins_docnumero, ins_respindid, ins_respentid,
+        ins_opinsert, ins_dtinsert, ins_opmodified, ins_dtmodified)
+    VALUES (v_ins, p_cma_indid, p_cma_entid, true, v_data, v_data, v_total, 1,
+        coalesce(p_valor_liquidado, 0), CASE WHEN coalesce(p_valor_liquidado, 0) >= v_total THEN 1 ELSE 0 END, 0,
+        p_cma_empid, p_cma_centro, p_cma_codtd, p_cma_numero, p_cma_indid, p_cma_entid,
+        p_iduser, localtimestamp, p_iduser, localtimestamp);
+    RETURN QUERY SELECT v_data, v_ins;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertDocumentoIVA(p_diva_empid int, p_diva_centro text, p_diva_codtd text, p_diva_numero int, p_diva_ivacod int, p_diva_codregiao text, p_diva_codtaxa text, p_diva_perciva numeric, p_diva_incidencia numeric, p_diva_valoriva numeric, p_diva_id uuid) RETURNS TABLE("diva_id" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- Stores one tax line of a document. The table numbers its rows (int), so no uuid comes back.
+    INSERT INTO dbo.spodocumentos_iva (diva_empid, diva_centro, diva_codtd, diva_numero, diva_ivacod, diva_codregiao, diva_codtaxa,
+        diva_perciva, diva_incidencia, diva_valoriva)
+    VALUES (p_diva_empid, p_diva_centro, p_diva_codtd, p_diva_numero, p_diva_ivacod, p_diva_codregiao, p_diva_codtaxa,
+        p_diva_perciva, p_diva_incidencia, p_diva_valoriva);
+    RETURN QUERY SELECT p_diva_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertDocumentoMaster(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_cma_motivo text, p_cma_via smallint, p_cma_indid uuid, p_cma_entid uuid, p_cma_nome text, p_cma_pais text, p_cma_nif text, p_cma_morada text, p_cma_codpostal text, p_cma_visnum int, p_cma_visstr text, p_cma_iliquido numeric, p_cma_desconto numeric, p_cma_ivacodregiao text, p_cma_ivaisento numeric, p_cma_ivareduzido numeric, p_cma_ivaintermedio numeric, p_cma_ivanormal numeric, p_cma_ivaoutros numeric, p_cma_softwarecertificatenumber text, p_cma_cripta text, p_cma_keyversion int, p_cma_obs text, p_cma_oldnum text, p_ultdata_tdo timestamp, p_vendedor uuid, p_config_numeracao text, p_iduser uuid) RETURNS TABLE("cma_dataemi" timestamp) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    -- Issued now, never before the series' last issue.
+    v_data timestamp := greatest(localtimestamp(0), coalesce(p_ultdata_tdo, localtimestamp(0)));
+    v_total numeric := coalesce(p_cma_iliquido, 0) + coalesce(p_cma_desconto, 0) + coalesce(p_cma_ivaisento, 0) + coalesce(p_cma_ivareduzido, 0)
+        + coalesce(p_cma_ivaintermedio, 0) + coalesce(p_cma_ivanormal, 0) + coalesce(p_cma_ivaoutros, 0);
 BEGIN
-    RETURN;
+    -- Stores the document's header under its number and returns its issue date.
+    INSERT INTO dbo.spodocumentos_master (cma_empid, cma_centro, cma_codtd, cma_numero, cma_status, cma_motivo, cma_via,
+        cma_indid, cma_entid, cma_nome, cma_pais, cma_nif, cma_morada, cma_codpostal, cma_visnum, cma_visstr, cma_dataemi,
+        cma_iliquido, cma_desconto, cma_ivacodregiao, cma_ivaisento, cma_ivareduzido, cma_ivaintermedio, cma_ivanormal,
+        cma_ivaoutros, cma_total, cma_softwarecertificatenumber, cma_cripta, cma_keyversion, cma_obs, cma_oldnum,
+        cma_vendedor, cma_opinsert, cma_opmodified)
+    VALUES (p_cma_empid, p_cma_centro, p_cma_codtd, p_cma_numero, true, p_cma_motivo, p_cma_via,
+        p_cma_indid, p_cma_entid, p_cma_nome, p_cma_pais, p_cma_nif, p_cma_morada, p_cma_codpostal, p_cma_visnum, p_cma_visstr, v_data,
+        p_cma_iliquido, p_cma_desconto, p_cma_ivacodregiao, p_cma_ivaisento, p_cma_ivareduzido, p_cma_ivaintermedio, p_cma_ivanormal,
+        p_cma_ivaoutros, v_total, p_cma_softwarecertificatenumber, p_cma_cripta, p_cma_keyversion, p_cma_obs, p_cma_oldnum,
+        p_vendedor, p_iduser, p_iduser);
+    RETURN QUERY SELECT v_data;
 END $$;
 
 CREATE FUNCTION dbo.spo_updateTDocumento(p_tdo_empid int, p_tdo_deleg text, p_tdo_codtd text, p_tdo_descricao text, p_tdo_ultnum int, p_tdo_natureza text, p_tdo_ncopias smallint, p_tdo_destino text, p_tdo_cntclassificar boolean, p_tdo_cntcodigo text, p_tdo_cripta text, p_tdo_ultemitido timestamp, p_iduser uuid) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
+    -- Writes a series' settings (the number, signature and last issue date live in the issued documents).
+    UPDATE dbo.spotdocumentos SET tdo_descricao = coalesce(p_tdo_descricao, tdo_descricao), tdo_natureza = coalesce(p_tdo_natureza, tdo_natureza),
+        tdo_ncopias = coalesce(p_tdo_ncopias, tdo_ncopias), tdo_destino = coalesce(p_tdo_destino, tdo_destino),
+        tdo_cntclassificar = coalesce(p_tdo_cntclassificar, tdo_cntclassificar), tdo_cntcodigo = coalesce(p_tdo_cntcodigo, tdo_cntcodigo)
+    WHERE tdo_empid = p_tdo_empid AND tdo_deleg = p_tdo_deleg AND tdo_codtd = p_tdo_codtd;
+    IF NOT FOUND THEN
+        INSERT INTO dbo.spotdocumentos (tdo_empid, tdo_deleg, tdo_codtd, tdo_descricao, tdo_natureza, tdo_ncopias, tdo_destino, tdo_cntclassificar, tdo_cntcodigo)
+        VALUES (p_tdo_empid, p_tdo_deleg, p_tdo_codtd, p_tdo_descricao, p_tdo_natureza, p_tdo_ncopias, p_tdo_destino, p_tdo_cntclassificar, p_tdo_cntcodigo);
+    END IF;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectIndividuoExtractoFinanceiro(p_ind_id uuid, p_ent_id uuid, p_dataini timestamp, p_datafim timestamp, p_empid int, p_centro text, p_codtd text, p_numero int) RETURNS TABLE("cma_empid" int, "cma_centro" text, "cma_codtd" text, "cma_numero" int, "cma_status" boolean, "cma_statusestorno" boolean, "cma_motivo" text, "cma_estorno" text, "cma_estempid" int, "cma_estcentro" text, "cma_estcodtd" text, "cma_estnumero" int, "cma_via" smallint, "cma_indid" uuid, "cma_visnum" int, "cma_visstr" text, "cma_dataemi" timestamp, "cma_iliquido" numeric, "cma_desconto" numeric, "cma_ivacodregiao" text, "cma_ivaisento" numeric, "cma_ivareduzido" numeric, "cma_ivaintermedio" numeric, "cma_ivanormal" numeric, "cma_ivaoutros" numeric, "cma_total" numeric, "cma_cripta" text, "cma_idcedis" text, "cma_obs" text, "cma_oldnum" text, "cma_tercdoc" text, "cma_opinsert" uuid, "cma_dtinsert" timestamp, "cma_opmodified" uuid, "cma_dtmodified" timestamp, "cde_id" uuid, "cde_empid" int, "cde_centro" text, "cde_codtd" text, "cde_numero" int, "cde_insid" uuid, "cde_descricao" text, "cde_descricao2" text, "cde_quant" numeric, "cde_punit" numeric, "cde_descod" int, "cde_desperc" numeric, "cde_desfamcod" int, "cde_desfamperc" numeric, "cde_desprocod" int, "cde_desproperc" numeric, "cde_valordesconto" numeric, "cde_desqtcod" int, "cde_desqtperc" numeric, "cde_valordescquant" numeric, "cde_valormulta" numeric, "cde_codti" int, "cde_perciva" numeric, "cde_obs" text, "cde_statusestorno" boolean, "cde_estempid" int, "cde_estcentro" text, "cde_estcodtd" text, "cde_estnumero" int, "cde_e13" boolean, "cde_reserveidrp" int, "tipo_linha" text, "id" text, "pai" text, "descricao" text, "saldo" numeric, "tdo_descricao" text, "mp_id" int, "mp_descricao" text, "mp_icone" text, "ins_quant" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_ptindid" uuid, "ins_tipo" text, "ins_mpid" int, "ins_obs" text, "tax_tipo" text, "tax_unidmed" text, "tax_terceiro" boolean, "ins_indid" uuid, "ins_indnome" text, "ins_opmodified" text, "ins_dtmodified" timestamp) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- A member's (or entity's) documents in the period, one row per line, with the enrolment and fee each line is for.
+    RETURN QUERY SELECT (m.cma_empid)::int,
+        (m.cma_centro)::text,
+        (m.cma_codtd)::text,
+        (m.cma_numero)::int,
+        (m.cma_status)::boolean,
+        NULL::boolean,
+        (m.cma_motivo)::text,
+        NULL::text,
+        NULL::int,
+        NULL::text,
+        NULL::text,
+        NULL::int,
+        (m.cma_via)::smallint,
+        (m.cma_indid)::uuid,
+        (m.cma_visnum::int)::int,
+        (m.cma_visstr)::text,
+        (m.cma_dataemi)::timestamp,
+        (m.cma_iliquido)::numeric,
+        (m.cma_desconto)::numeric,
+        (m.cma_ivacodregiao)::text,
+        (m.cma_ivaisento)::numeric,
+        (m.cma_ivareduzido)::numeric,
+        (m.cma_ivaintermedio)::numeric,
+        (m.cma_ivanormal)::numeric,
+        (m.cma_ivaoutros)::numeric,
+        (m.cma_total)::numeric,
+        (m.cma_cripta)::text,
+        NULL::text,
+        (m.cma_obs)::text,
+        (m.cma_oldnum)::text,
+        NULL::text,
+        (m.cma_opinsert)::uuid,
+        NULL::timestamp,
+        (m.cma_opmodified)::uuid,
+        NULL::timestamp,
+        (d.cde_id)::uuid,
+        (d.cde_empid)::int,
+        (d.cde_centro)::text,
+        (d.cde_codtd)::text,
+        (d.cde_numero)::int,
+        (d.cde_insid)::uuid,
+        (d.cde_descricao)::text,
+        (d.cde_descricao2)::text,
+        (d.cde_quant)::numeric,
+        (d.cde_punit)::numeric,
+        (d.cde_descod)::int,
+        (d.cde_desperc)::numeric,
+        (d.cde_desfamcod)::int,
+        (d.cde_desfamperc)::numeric,
+        (d.cde_desprocod)::int,
+        (d.cde_desproperc)::numeric,
+        (d.cde_valordesconto)::numeric,
+        (d.cde_desqtcod)::int,
+        (d.cde_desqtperc)::numeric,
+        (d.cde_valordescquant)::numeric,
+        (d.cde_valormulta)::numeric,
+        (d.cde_codti)::int,
+        (d.cde_perciva)::numeric,
+        (d.cde_obs)::text,
+        NULL::boolean,
+        (d.cde_estempid)::int,
+        (d.cde_estcentro)::text,
+        (d.cde_estcodtd)::text,
+        (d.cde_estnumero)::int,
+        (d.cde_e13)::boolean,
+        (d.cde_reserveidrp)::int,
+        ('D')::text,
+        (d.cde_id::text)::text,
+        (m.cma_centro || '.' || m.cma_empid || '-' || m.cma_codtd || '-' || m.cma_numero)::text,
+        (d.cde_descricao)::text,
+        (m.cma_total::numeric)::numeric,
+        (td.tdo_descricao)::text,
+        (mp.mp_id)::int,
+        (mp.mp_descricao)::text,
+        (mp.mp_icone)::text,
+        (i.ins_quant)::numeric,
+        (i.ins_qtacumulada)::numeric,
+        (i.ins_qtconsumida)::numeric,
+        (i.ins_ptindid)::uuid,
+        (i.ins_tipo)::text,
+        (i.ins_mpid)::int,
+        (i.ins_obs)::text,
+        (t.tax_tipo)::text,
+        (t.tax_unidmed)::text,
+        (t.tax_terceiro)::boolean,
+        (i.ins_indid)::uuid,
+        (ind.ind_nome)::text,
+        (i.ins_opmodified::text)::text,
+        (i.ins_dtmodified)::timestamp
+    FROM dbo.spodocumentos_master m
+    LEFT JOIN dbo.spodocumentos_detalhe d ON d.cde_empid = m.cma_empid AND d.cde_centro = m.cma_centro AND d.cde_codtd = m.cma_codtd AND d.cde_numero = m.cma_numero::int
+    LEFT JOIN dbo.spoinscricoes i ON i.ins_id = d.cde_insid
+    LEFT JOIN dbo.spoindividuos ind ON ind.ind_id = i.ins_indid
+    LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+    LEFT JOIN dbo.spomeiospagamento mp ON mp.mp_id = i.ins_mpid
+    LEFT JOIN dbo.spotdocumentos td ON td.tdo_empid = m.cma_empid AND td.tdo_deleg = m.cma_centro AND td.tdo_codtd = m.cma_codtd
+    WHERE ((p_ind_id IS NOT NULL AND m.cma_indid = p_ind_id) OR (p_ent_id IS NOT NULL AND m.cma_entid = p_ent_id))
+      AND (p_dataini IS NULL OR m.cma_dataemi >= p_dataini) AND (p_datafim IS NULL OR m.cma_dataemi < p_datafim + interval '1 day')
+      AND (p_empid IS NULL OR m.cma_empid = p_empid) AND (p_centro IS NULL OR m.cma_centro = p_centro)
+      AND (p_codtd IS NULL OR m.cma_codtd = p_codtd) AND (p_numero IS NULL OR m.cma_numero::int = p_numero)
+    ORDER BY m.cma_dataemi, m.cma_id, d.cde_nordem;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertIntCntMaster(p_iduser uuid, p_cntm_empresa boolean, p_cntm_cenid text, p_cntm_data timestamp, p_cntm_cntid int, p_cntm_status boolean, p_cnmt_ficheiro text, p_cntm_datainicial timestamp, p_cntm_datafinal timestamp, p_cntm_ndocumentos int, p_cntm_tdebito numeric, p_cntm_tcredito numeric) RETURNS TABLE("resultado" boolean, "idprocessamento" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE v_id int;
 BEGIN
-    RETURN;
+    -- Opens an accounting export run and returns its number.
+    INSERT INTO dbo.spointcnt_master (cntm_empresa, cntm_cenid, cntm_data, cntm_cntid, cntm_status, cnmt_ficheiro, cntm_datainicial,
+        cntm_datafinal, cntm_ndocumentos, cntm_tdebito, cntm_tcredito, cntm_opinsert, cntm_dtinsert, cntm_opmodified, cntm_dtmodified)
+    VALUES (p_cntm_empresa, p_cntm_cenid, p_cntm_data, p_cntm_cntid, p_cntm_status, p_cnmt_ficheiro, p_cntm_datainicial,
+        p_cntm_datafinal, p_cntm_ndocumentos, p_cntm_tdebito, p_cntm_tcredito, p_iduser, localtimestamp, p_iduser, localtimestamp)
+    RETURNING cntm_id INTO v_id;
+    RETURN QUERY SELECT true, v_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_updateCntDocumento(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_cma_cntmid int, p_processado boolean, p_mpprocessado boolean) RETURNS TABLE("result" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE n int;
 BEGIN
-    RETURN;
+    -- Marks a document as exported to accounting in the given run; result = documents marked.
+    UPDATE dbo.spodocumentos_master SET cma_cntmid = p_cma_cntmid, cma_cntprocessado = coalesce(p_processado, cma_cntprocessado),
+        cma_cntmpprocessado = coalesce(p_mpprocessado, cma_cntmpprocessado)
+    WHERE cma_empid = p_cma_empid AND cma_centro = p_cma_centro AND cma_codtd = p_cma_codtd AND cma_numero::int = p_cma_numero;
+    GET DIAGNOSTICS n = ROW_COUNT;
+    RETURN QUERY SELECT n;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectDocumentoDetalhes(p_cde_empid int, p_cde_centro text, p_cde_codtd text, p_cde_numero int) RETURNS TABLE("cde_id" uuid, "cde_centro" text, "cde_codtd" text, "cde_empid" int, "cde_numero" int, "cde_nordem" int, "cde_insid" uuid, "cde_descricao" text, "cde_descricao2" text, "cde_quant" numeric, "cde_punit" numeric, "cde_descod" int, "cde_desperc" numeric, "cde_desfamcod" int, "cde_desfamperc" numeric, "cde_desprocod" int, "cde_desproperc" numeric, "cde_valordesconto" numeric, "cde_desqtcod" int, "cde_desqtperc" numeric, "cde_valordescquant" numeric, "cde_valormulta" numeric, "cde_codti" int, "cde_perciva" numeric, "cde_obs" text, "cde_statusestorno" boolean, "cde_estcentro" text, "cde_estcodtd" text, "cde_estempid" int, "cde_estnumero" int, "cde_cdeid" uuid, "cde_reserveidrp" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- The lines of a document in their order.
+    RETURN QUERY SELECT (d.cde_id)::uuid,
+        (d.cde_centro)::text,
+        (d.cde_codtd)::text,
+        (d.cde_empid)::int,
+        (d.cde_numero)::int,
+        (d.cde_nordem)::int,
+        (d.cde_insid)::uuid,
+        (d.cde_descricao)::text,
+        (d.cde_descricao2)::text,
+        (d.cde_quant)::numeric,
+        (d.cde_punit)::numeric,
+        (d.cde_descod)::int,
+        (d.cde_desperc)::numeric,
+        (d.cde_desfamcod)::int,
+        (d.cde_desfamperc)::numeric,
+        (d.cde_desprocod)::int,
+        (d.cde_desproperc)::numeric,
+        (d.cde_valordesconto)::numeric,
+        (d.cde_desqtcod)::int,
+        (d.cde_desqtperc)::numeric,
+        (d.cde_valordescquant)::numeric,
+        (d.cde_valormulta)::numeric,
+        (d.cde_codti)::int,
+        (d.cde_perciva)::numeric,
+        (d.cde_obs)::text,
+        NULL::boolean,
+        (d.cde_estcentro)::text,
+        (d.cde_estcodtd)::text,
+        (d.cde_estempid)::int,
+        (d.cde_estnumero)::int,
+        (d.cde_cdeid)::uuid,
+        (d.cde_reserveidrp)::int
+    FROM dbo.spodocumentos_detalhe d
+    WHERE d.cde_empid = p_cde_empid AND d.cde_centro = p_cde_centro AND d.cde_codtd = p_cde_codtd AND d.cde_numero = p_cde_numero
+    ORDER BY d.cde_nordem;
 END $$;
 
 CREATE FUNCTION dbo.spo_updateFacturaRecVerde(p_iduser uuid, p_empid int, p_centro text, p_codtd text, p_numero int, p_rec_numero text, p_rec_data timestamp, p_rec_valor numeric) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
+    -- Records on an invoice the green receipt (number, date) that it is settled by.
+    UPDATE dbo.spodocumentos_master SET cma_docexterno = p_rec_numero, cma_situacaodata = p_rec_data, cma_opmodified = p_iduser
+    WHERE cma_empid = p_empid AND cma_centro = p_centro AND cma_codtd = p_codtd AND cma_numero::int = p_numero;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectIndividuoInscricoesAbatimento(p_ind_id uuid, p_ent_id uuid, p_ins_id uuid, p_soactuais boolean) RETURNS TABLE("ins_id" uuid, "ins_cprid" uuid, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_preco" numeric, "ins_quant" numeric, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_respindid" uuid, "ins_respentid" uuid, "ins_mpid" int, "ins_prmid" uuid, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_percentagem" numeric, "ins_jarenovou" smallint, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_nib" text, "ins_refsdd" text, "ins_sddemissao" smallint, "ins_sddvmax" numeric, "ins_sdddtmax" timestamp, "ins_obs" text, "tax_id" uuid, "tax_descricao" text, "tax_unidmed" text, "tax_tipo" text, "tax_terceiro" boolean, "tax_protemp" text, "pro_tipo" text, "cma_dataemi" timestamp, "cpr_cenid" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- The enrolments of a member or entity a deduction may apply to (only current ones when asked), with the
+    -- issue date of the document that billed them.
+    RETURN QUERY SELECT (i.ins_id)::uuid,
+        (i.ins_cprid)::uuid,
+        (i.ins_inicio)::timestamp,
+        (i.ins_termino)::timestamp,
+        (i.ins_dataultdeb)::timestamp,
+        (i.ins_ptindid)::uuid,
+        (i.ins_preco)::numeric,
+        (i.ins_quant)::numeric,
+        (i.ins_ivacod)::int,
+        (i.ins_ivaperc)::numeric,
+        (i.ins_respindid)::uuid,
+        (i.ins_respentid)::uuid,
+        (i.ins_mpid)::int,
+        (i.ins_prmid)::uuid,
+        (i.ins_descod)::int,
+        (i.ins_desperc)::numeric,
+        (i.ins_desfamcod)::int,
+        (i.ins_desfamperc)::numeric,
+        (i.ins_desprocod1)::int,
+        (i.ins_desproperc1)::numeric,
+        (i.ins_despronper1)::smallint,
+        (i.ins_despropon1)::int,
+        (i.ins_desprocod2)::int,
+        (i.ins_desproperc2)::numeric,
+        (i.ins_despronper2)::smallint,
+        (i.ins_despropon2)::int,
+        (i.ins_desprocod3)::int,
+        (i.ins_desproperc3)::numeric,
+        (i.ins_despronper3)::smallint,
+        (i.ins_despropon3)::int,
+        (i.ins_desprocod4)::int,
+        (i.ins_desproperc4)::numeric,
+        (i.ins_despronper4)::smallint,
+        (i.ins_despropon4)::int,
+        (i.ins_desprocod5)::int,
+        (i.ins_desproperc5)::numeric,
+        (i.ins_despronper5)::smallint,
+        (i.ins_despropon5)::int,
+        (i.ins_desprocod6)::int,
+        (i.ins_desproperc6)::numeric,
+        (i.ins_despronper6)::smallint,
+        (i.ins_despropon6)::int,
+        (i.ins_docempid)::int,
+        (i.ins_doccentro)::text,
+        (i.ins_doccodtd)::text,
+        (i.ins_docnumero)::int,
+        (i.ins_percentagem)::numeric,
+        (i.ins_jarenovou)::smallint,
+        (i.ins_jacancelou)::boolean,
+        (i.ins_cancelarem)::timestamp,
+        (i.ins_opcancelamento)::uuid,
+        (i.ins_dtcancelamento)::timestamp,
+        (i.ins_nib)::text,
+        (i.ins_refsdd)::text,
+        (i.ins_sddemissao)::smallint,
+        (i.ins_sddvmax)::numeric,
+        (i.ins_sdddtmax)::timestamp,
+        (i.ins_obs)::text,
+        (t.tax_id)::uuid,
+        (t.tax_descricao)::text,
+        (t.tax_unidmed)::text,
+        (t.tax_tipo)::text,
+        (t.tax_terceiro)::boolean,
+        (t.tax_protemp)::text,
+        (p.pro_tipo)::text,
+        ((SELECT m.cma_dataemi FROM dbo.spodocumentos_master m WHERE m.cma_empid = i.ins_docempid AND m.cma_centro = i.ins_doccentro AND m.cma_codtd = i.ins_doccodtd AND m.cma_numero::int = i.ins_docnumero LIMIT 1))::timestamp,
+        (c.cpr_cenid)::text
+    FROM dbo.spoinscricoes i
+    LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+    LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
+    LEFT JOIN dbo.spocentros cen ON cen.cen_id = c.cpr_cenid
+    LEFT JOIN dbo.spomeiospagamento mp ON mp.mp_id = i.ins_mpid
+    WHERE ((p_ind_id IS NOT NULL AND i.ins_indid = p_ind_id) OR (p_ent_id IS NOT NULL AND i.ins_entid = p_ent_id))
+      AND (p_ins_id IS NULL OR i.ins_id = p_ins_id) AND coalesce(i.ins_status, true)
+      AND (NOT coalesce(p_soactuais, false) OR i.ins_termino IS NULL OR i.ins_termino >= current_date)
+    ORDER BY i.ins_inicio;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertPontosMovimento(p_iduser uuid, p_idutente uuid, p_data timestamp, p_manual boolean, p_tipo int, p_descricao text, p_pontos int, p_idinscricao uuid, p_idmovimento uuid, p_idcheckin uuid, p_iddocdetalhe uuid) RETURNS SETOF uuid LANGUAGE plpgsql AS $$
+DECLARE v_id uuid := gen_random_uuid();
 BEGIN
-    RETURN;
+    -- A points movement of a member; returns its id.
+    INSERT INTO dbo.spopontos (pon_id, pon_indid, pon_data, pon_manual, pon_tpoid, pon_descricao, pon_pontos, pon_insid, pon_movid,
+        pon_chkid, pon_cdeid, pon_opinsert, pon_dtinsert, pon_opmodified, pon_dtmodified, pon_status)
+    VALUES (v_id, p_idutente, coalesce(p_data, localtimestamp), p_manual, p_tipo, p_descricao, p_pontos, p_idinscricao, p_idmovimento,
+        p_idcheckin, p_iddocdetalhe, p_iduser, localtimestamp, p_iduser, localtimestamp, true);
+    RETURN NEXT v_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectIndividuoInscricoes(p_ind_id uuid) RETURNS TABLE("tipo" int, "cen_id" text, "cen_descricao" text, "pro_id" uuid, "cpr_id" uuid, "pro_nome" text, "pro_nivelhierarquia" int, "ins_txpid" uuid, "tax_id" uuid, "tax_descricao" text, "tax_terceiro" boolean, "tax_unidmedren" text, "tax_unidmed" text, "tax_unidut" text, "tax_validaca" boolean, "tax_renovapara" uuid, "ins_id" uuid, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_mpid" int, "mp_descricao" text, "mp_icone" text, "ins_nib" text, "ins_refsdd" text, "ins_respindid" uuid, "ins_respentid" uuid, "ins_npagam" int, "ins_pago" smallint, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_jarenovou" boolean, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_motid" int, "mot_descricao" text, "ins_mpinicio" timestamp, "ins_percentagem" numeric, "ins_preco" numeric, "desconto" numeric, "cor" text, "sessoes" numeric, "ins_transferencia" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- A member's enrolments with their fee, activity and centre, newest first.
+    RETURN QUERY SELECT (1)::int,
+        (cen.cen_id)::text,
+        (cen.cen_descricao)::text,
+        (p.pro_id)::uuid,
+        (c.cpr_id)::uuid,
+        (p.pro_nome)::text,
+        (p.pro_nivelhierarquia)::int,
+        (i.ins_txpid)::uuid,
+        (t.tax_id)::uuid,
+        (t.tax_descricao)::text,
+        (t.tax_terceiro)::boolean,
+        (t.tax_unidmedren)::text,
+        (t.tax_unidmed)::text,
+        (t.tax_unidut)::text,
+        (t.tax_validaca::int)::boolean,
+        (t.tax_renovapara)::uuid,
+        (i.ins_id)::uuid,
+        (i.ins_inicio)::timestamp,
+        (i.ins_termino)::timestamp,
+        (i.ins_dataultdeb)::timestamp,
+        (i.ins_ptindid)::uuid,
+        (i.ins_mpid)::int,
+        (mp.mp_descricao)::text,
+        (mp.mp_icone)::text,
+        (i.ins_nib)::text,
+        (i.ins_refsdd)::text,
+        (i.ins_respindid)::uuid,
+        (i.ins_respentid)::uuid,
+        (i.ins_npagam)::int,
+        (i.ins_pago)::smallint,
+        (i.ins_qtacumulada)::numeric,
+        (i.ins_qtconsumida)::numeric,
+        (i.ins_jarenovou::int)::boolean,
+        (i.ins_jacancelou)::boolean,
+        (i.ins_cancelarem)::timestamp,
+        (i.ins_motid)::int,
+        NULL::text,
+        (i.ins_mpinicio)::timestamp,
+        (i.ins_percentagem)::numeric,
+        (i.ins_preco)::numeric,
+        (i.ins_desperc)::numeric,
+        (p.pro_cor)::text,
+        (coalesce(i.ins_qtacumulada, 0) - coalesce(i.ins_qtconsumida, 0))::numeric,
+        (i.ins_transferencia)::uuid
+    FROM dbo.spoinscricoes i
+    LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
+    LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
+    LEFT JOIN dbo.spocentros cen ON cen.cen_id = c.cpr_cenid
+    LEFT JOIN dbo.spomeiospagamento mp ON mp.mp_id = i.ins_mpid
+    WHERE i.ins_indid = p_ind_id AND coalesce(i.ins_status, true) AND i.ins_doccodtd IS NULL
+    ORDER BY i.ins_inicio DESC;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectConfiguracao(p_id int, INOUT "valor" text, INOUT "tipo" text, INOUT "maximo" int, INOUT "possiveis" text) LANGUAGE plpgsql AS $$
 BEGIN
-    SELECT c.spo_valor INTO "valor" FROM dbo.spoconf c WHERE c.spo_id = p_id;
-    RETURN;
+    -- A setting's value (spoconf.spo_valor); the table holds no type, maximum or list of values.
+    SELECT c.spo_valor INTO valor FROM dbo.spoconf c WHERE c.spo_id = p_id;
+    tipo := ''; maximo := 0; possiveis := '';
 END $$;
 
 CREATE FUNCTION dbo.spo_selectIndividuoHorariosCheckin(p_cen_id text, p_ind_id uuid, p_data timestamp, p_dia_todo boolean, p_selfservice boolean, p_online smallint) RETURNS TABLE("tmp_id" uuid, "tmp_homid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_proconfirmacaopro" boolean, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_thor" text, "tmp_apaga" boolean, "tmp_insh" boolean, "tmp_dahora" text, "tmp_ahora" text, "tmp_lotcheckin" int, "tmp_lotcheckinonline" int, "tmp_lotactual" int, "tmp_prologo" uuid, "tmp_duracaomedia" int, "tmp_cprid" uuid, "tmp_hodid" uuid, "tmp_sessoes" numeric, "tmp_insid" uuid, "tmp_acumulasessoes" boolean, "tmp_uniquidpro" uuid, "tmp_taxunidut" text, "tmp_taxpt" boolean, "tmp_marcada" boolean, "tmp_reservada" boolean, "tmp_valido_ate" timestamp, "tmp_taxid" uuid, "tmp_abatecheckin" boolean, "tmp_taxtipo" text, "tmp_taxunidmed" text, "tmp_ul" boolean, "tmp_valorul" numeric, "tmp_movid" uuid, "tmp_online" boolean, "tmp_insdataultdeb" timestamp, "tmp_insinicio" timestamp, "tmp_marcada_acompanhante" boolean, "tmp_reservada_acompanhante" boolean) LANGUAGE plpgsql AS $$
@@ -335,29 +1449,325 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectDocumentoProximo(p_tdo_empid int, p_tdo_deleg text, p_tdo_codtd text, p_config_numeracao text) RETURNS TABLE("tdo_nproximo" int, "tdo_ultemitido" timestamp, "tdo_ultcripta" text, "tdo_codvalidacaoserieat" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- The next number of the series (company, centre, document type): one past the highest issued, with
+    -- the last issue date and signature; no row when the series is not configured.
+    RETURN QUERY
+    SELECT (coalesce((SELECT max(m.cma_numero::int) FROM dbo.spodocumentos_master m
+                      WHERE m.cma_empid = p_tdo_empid AND m.cma_centro = p_tdo_deleg AND m.cma_codtd = p_tdo_codtd), 0) + 1)::int,
+           (SELECT max(m.cma_dataemi) FROM dbo.spodocumentos_master m
+            WHERE m.cma_empid = p_tdo_empid AND m.cma_centro = p_tdo_deleg AND m.cma_codtd = p_tdo_codtd),
+           (SELECT m.cma_cripta::text FROM dbo.spodocumentos_master m
+            WHERE m.cma_empid = p_tdo_empid AND m.cma_centro = p_tdo_deleg AND m.cma_codtd = p_tdo_codtd
+            ORDER BY m.cma_numero::int DESC LIMIT 1),
+           td.tdo_codvalidacaoserieat::text
+    FROM dbo.spotdocumentos td
+    WHERE td.tdo_empid = p_tdo_empid AND td.tdo_deleg = p_tdo_deleg AND td.tdo_codtd = p_tdo_codtd
+    LIMIT 1;
 END $$;
 
-CREATE FUNCTION dbo.spo_updateInscricaoRenovacao(p_user_id uuid, p_ins_id uuid, p_tax_id uuid, p_tax_unidmedren text, p_data_inicio timestamp, p_renovada text) RETURNS TABLE("estado" int, "hom_id" uuid, "hom_descricao" text) LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_updateInscricaoRenovacao(p_user_id uuid, p_ins_id uuid, p_tax_id uuid, p_tax_unidmedren text, p_data_inicio timestamp, p_renovada text) RETURNS TABLE("estado" int, "hom_id" uuid, "hom_descricao" text, "renovada" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    o dbo.spoinscricoes;
+    v_ins uuid := gen_random_uuid();
 BEGIN
-    RETURN;
+    -- Renews an enrolment from p_data_inicio with fee p_tax_id for as long as the old one lasted: a copy with the
+    -- new dates, the old one marked renewed, and the timetables carried over (one row each). Out value: Renovada
+    -- (the new enrolment's id, column renovada).
+    SELECT * INTO o FROM dbo.spoinscricoes WHERE ins_id = p_ins_id;
+    IF NOT FOUND THEN
+        RETURN QUERY SELECT 1, NULL::uuid, NULL::text, NULL::text;
+        RETURN;
+    END IF;
+    o.ins_renovoude := o.ins_id; o.ins_id := v_ins; o.ins_txpid := coalesce(p_tax_id, o.ins_txpid);
+    o.ins_termino := p_data_inicio + (o.ins_termino - o.ins_inicio); o.ins_inicio := p_data_inicio;
+    o.ins_dataultdeb := NULL; o.ins_pago := 0; o.ins_npagam := 0; o.ins_nperiodos := 0; o.ins_japago := 0; o.ins_jarenovou := 0;
+    o.ins_jacancelou := false; o.ins_cancelarem := NULL; o.ins_opinsert := p_user_id; o.ins_dtinsert := localtimestamp;
+    o.ins_opmodified := p_user_id; o.ins_dtmodified := localtimestamp;
+    INSERT INTO dbo.spoinscricoes SELECT o.*;
+    UPDATE dbo.spoinscricoes SET ins_jarenovou = 1, ins_opmodified = p_user_id, ins_dtmodified = localtimestamp WHERE ins_id = p_ins_id;
+    INSERT INTO dbo.spoinshorarios (inh_id, inh_insid, inh_homid, inh_inicio, inh_termino, inh_opinsert, inh_dtinsert, inh_opmodified, inh_dtmodified)
+    SELECT gen_random_uuid(), v_ins, h.inh_homid, o.ins_inicio, o.ins_termino, p_user_id, localtimestamp, p_user_id, localtimestamp
+    FROM dbo.spoinshorarios h WHERE h.inh_insid = p_ins_id AND (h.inh_termino IS NULL OR h.inh_termino >= p_data_inicio - interval '1 day');
+    RETURN QUERY SELECT 0, h.inh_homid, hm.hom_descricao::text, v_ins::text
+    FROM dbo.spoinshorarios h LEFT JOIN dbo.spohorarios_master hm ON hm.hom_id = h.inh_homid WHERE h.inh_insid = v_ins;
+    IF NOT FOUND THEN
+        RETURN QUERY SELECT 0, NULL::uuid, NULL::text, v_ins::text;
+    END IF;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectEntidade(p_ent_id uuid) RETURNS TABLE("ent_id" uuid, "ent_pais" text, "ent_ncont" text, "ent_logo" uuid, "ent_nome" text, "ent_sigla" text, "ent_contacto" text, "ent_telefone" text, "ent_extensao" text, "ent_email" text, "ent_email1" text, "ent_telefone1" text, "ent_telefone2" text, "ent_morada1" text, "ent_morada2" text, "ent_codpostal" text, "ent_refsdd" text, "ent_nib" text, "ent_refmb" text, "ent_refulmb" text, "ent_segid" int, "ent_datasegid" timestamp, "seg_descricao" text, "ent_estid" int, "ent_dataestado" timestamp, "est_descricao" text, "ent_nfuncionarios" int, "ent_indidgc" uuid, "ent_indiduv" uuid, "ent_refind" uuid, "ent_cenidinsc" text, "ent_cenidreceita" text, "ent_przpagamento" int, "ent_limcredito" numeric, "ent_facebookid" bigint, "ent_notas" text, "ent_msginterna" text, "ent_entregue" boolean, "ent_ulsaldo" numeric, "ent_dataentregue" timestamp, "ent_opentregue" uuid, "ent_bloqueado" boolean, "ent_opbloqueado" uuid, "ent_dtbloqueado" timestamp, "ent_externalid" text, "ent_frmversao" int, "ent_opinsert" uuid, "ent_dtinsert" timestamp, "ent_opmodified" uuid, "ent_dtmodified" timestamp, "saldo" numeric, "saldo_sdd" numeric, "saldo_mb" numeric, "cliente_anos" int, "cliente_meses" int, "membros_act" int, "membros_ass" int, "membros_des" int, "prospects_num" int, "ratio_membros_act" numeric, "ratio_membros_des" numeric, "ratio_prospects" numeric, "contactos_num" int, "contactos_med" numeric, "ent_temdocumentos" boolean, "ent_clonadode" uuid, "ent_recebeagenda" boolean, "ent_emailfacturacao" boolean) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- An entity with its members' counts.
+    RETURN QUERY SELECT (e.ent_id)::uuid,
+        (e.ent_pais)::text,
+        (e.ent_ncont)::text,
+        (e.ent_logo)::uuid,
+        (e.ent_nome)::text,
+        (e.ent_sigla)::text,
+        NULL::text,
+        (e.ent_telefone)::text,
+        NULL::text,
+        (e.ent_email)::text,
+        (e.ent_email1)::text,
+        (e.ent_telefone1)::text,
+        NULL::text,
+        (e.ent_morada1)::text,
+        (e.ent_morada2)::text,
+        (e.ent_codpostal)::text,
+        (e.ent_refsdd)::text,
+        (e.ent_nib)::text,
+        (e.ent_refmb)::text,
+        (e.ent_refulmb)::text,
+        (e.ent_segid)::int,
+        NULL::timestamp,
+        NULL::text,
+        (e.ent_estid)::int,
+        (e.ent_dataestado)::timestamp,
+        NULL::text,
+        NULL::int,
+        NULL::uuid,
+        NULL::uuid,
+        NULL::uuid,
+        (e.ent_cenidinsc)::text,
+        (e.ent_cenidreceita)::text,
+        (e.ent_przpagamento)::int,
+        NULL::numeric,
+        NULL::bigint,
+        NULL::text,
+        NULL::text,
+        NULL::boolean,
+        NULL::numeric,
+        NULL::timestamp,
+        NULL::uuid,
+        NULL::boolean,
+        NULL::uuid,
+        NULL::timestamp,
+        (e.ent_externalid)::text,
+        NULL::int,
+        (e.ent_opinsert)::uuid,
+        (e.ent_dtinsert)::timestamp,
+        (e.ent_opmodified)::uuid,
+        (e.ent_dtmodified)::timestamp,
+        NULL::numeric,
+        NULL::numeric,
+        NULL::numeric,
+        NULL::int,
+        NULL::int,
+        NULL::int,
+        NULL::int,
+        NULL::int,
+        NULL::int,
+        NULL::numeric,
+        NULL::numeric,
+        NULL::numeric,
+        NULL::int,
+        NULL::numeric,
+        (EXISTS (SELECT 1 FROM dbo.spodocumentos_master m WHERE m.cma_entid = e.ent_id))::boolean,
+        NULL::uuid,
+        NULL::boolean,
+        NULL::boolean
+    FROM dbo.spoentidades e WHERE e.ent_id = p_ent_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectEmpresa(p_emp_id int) RETURNS TABLE("emp_id" int, "emp_companyname" text, "emp_businessname" text, "emp_taxregistrationcountry" text, "emp_taxregistrationnumber" text, "emp_buildingnumber" text, "emp_streetname" text, "emp_addressdetail" text, "emp_city" text, "emp_postalcode" text, "emp_region" text, "emp_country" text, "emp_currencycode" text, "emp_productcompanytaxid" text, "emp_softwarecertificatenumber" text, "emp_productid" text, "emp_productversion" text, "emp_conservatorycity" text, "emp_conservatorynumber" text, "emp_capital" numeric, "emp_headercomment" text, "emp_telephone" text, "emp_fax" text, "emp_email" text, "emp_website" text, "emp_latitude" numeric, "emp_longitude" numeric, "emp_obs" text, "emp_tipoterceiro" text, "emp_entid" uuid, "emp_opmodified" uuid, "emp_dtmodified" timestamp, "emp_telephoneinfo" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN QUERY SELECT t.emp_id, t.emp_companyname, t.emp_businessname, t.emp_taxregistrationcountry, t.emp_taxregistrationnumber, t.emp_buildingnumber, t.emp_streetname, t.emp_addressdetail, t.emp_city, t.emp_postalcode, t.emp_region, t.emp_country, t.emp_currencycode, t.emp_productcompanytaxid, t.emp_softwarecertificatenumber, t.emp_productid, t.emp_productversion, t.emp_conservatorycity, t.emp_conservatorynumber, t.emp_capital, t.emp_headercomment, t.emp_telephone, t.emp_fax, t.emp_email, t.emp_website, t.emp_latitude, t.emp_longitude, t.emp_obs, t.emp_tipoterceiro, t.emp_entid, t.emp_opmodified, t.emp_dtmodified, t.emp_telephoneinfo FROM dbo.empresa t WHERE t.emp_id = p_emp_id;
-    RETURN;
+    -- A company.
+    RETURN QUERY SELECT (e.emp_id)::int,
+        (e.emp_companyname)::text,
+        (e.emp_businessname)::text,
+        (e.emp_taxregistrationcountry)::text,
+        (e.emp_taxregistrationnumber)::text,
+        (e.emp_buildingnumber)::text,
+        (e.emp_streetname)::text,
+        (e.emp_addressdetail)::text,
+        (e.emp_city)::text,
+        (e.emp_postalcode)::text,
+        (e.emp_region)::text,
+        (e.emp_country)::text,
+        (e.emp_currencycode)::text,
+        (e.emp_productcompanytaxid)::text,
+        (e.emp_softwarecertificatenumber)::text,
+        (e.emp_productid)::text,
+        (e.emp_productversion)::text,
+        (e.emp_conservatorycity)::text,
+        (e.emp_conservatorynumber)::text,
+        (e.emp_capital)::numeric,
+        (e.emp_headercomment)::text,
+        (e.emp_telephone)::text,
+        (e.emp_fax)::text,
+        (e.emp_email)::text,
+        (e.emp_website)::text,
+        (e.emp_latitude)::numeric,
+        (e.emp_longitude)::numeric,
+        (e.emp_obs)::text,
+        (e.emp_tipoterceiro)::text,
+        (e.emp_entid)::uuid,
+        (e.emp_opmodified)::uuid,
+        (e.emp_dtmodified)::timestamp,
+        (e.emp_telephoneinfo)::text FROM dbo.empresa e WHERE e.emp_id = p_emp_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_contrato(p_ind_id uuid, p_ins_id uuid) RETURNS TABLE("contrato" int, "inu_rverde" boolean, "inicio_contrato" timestamp, "car_visnum" int, "car_visstr" text, "seg_descricao" text, "ind_nome" text, "ind_nomecartao" text, "ifo_foto" bytea, "sex_descricao" text, "ecv_descricao" text, "ind_ncont" text, "ind_doctipo" int, "doc_descricao" text, "ind_docnum" text, "ind_docdata" timestamp, "ind_doclocal" text, "ind_titular" text, "ind_nib" text, "ind_refsdd" text, "nome_banco" text, "agencia" text, "entidadecredora" text, "bic_banco" text, "ind_profissao" text, "ind_entidade" text, "ind_telemovel1" text, "ind_telemovel2" text, "ind_telurgencia" text, "ind_enceducacao" text, "ind_email" text, "ind_email1" text, "tax_nxpmes" smallint, "nxpmes_ext" text, "tax_nxpsemana" smallint, "nxpsemana_ext" text, "validade" text, "ins_valor" numeric, "ins_valor_ext" text, "tax_duracao" int, "tax_unidmedren" text, "tax_unidmed" text, "pro_nome" text, "tax_descricao" text, "cen_descricao" text, "cen_local" text, "ind_morada1" text, "ind_morada2" text, "ind_codpostal" text, "cp_descricao" text, "ind_dtnasc" timestamp, "idade" int, "ind_socion" int, "ind_sociol" text, "ins_contrato" int, "pai_descricao" text, "con_descricao" text, "car_chave" text, "ins_preco" numeric, "ins_inicio" timestamp, "ins_termino" timestamp, "docu_nomeficheirocomextensao" text, "dia" int, "mes" text, "mes_int" int, "ano" int, "pt_nome" text, "pt_morada" text, "pt_localidade" text, "pt_ncont" text, "pt_bitipo" int, "pt_bi" text, "pt_biemi" timestamp, "pt_doclocal" text, "emp_companyname" text, "emp_businessname" text, "emp_streetname" text, "emp_taxregistrationnumber" text, "emp_buildingnumber" text, "emp_addressdetail" text, "emp_city" text, "emp_country" text, "emp_productcompanytaxid" text, "emp_conservatorycity" text, "emp_conservatorynumber" text, "emp_capital" numeric, "emp_headercomment" text, "ins_joia" int, "emp_postalcode" text, "emp_currencycode" text, "emp_telephone" text, "emp_telephoneinfo" text, "hom_descricao" text, "ind_adicional1" text, "emp_companyname1" text, "emp_businessname1" text, "emp_streetname1" text, "emp_taxregistrationnumber1" text, "emp_buildingnumber1" text, "emp_addressdetail1" text, "emp_city1" text, "emp_country1" text, "emp_productcompanytaxid1" text, "emp_conservatorycity1" text, "emp_conservatorynumber1" text, "emp_capital1" numeric, "emp_headercomment1" text, "emp_postalcode1" text, "emp_currencycode1" text, "emp_telefphone1" text, "emp_telefphoneinfo1" text, "ind_idsaft" int, "ind_pais" text, "ind_colaborador" boolean, "ind_user" boolean, "ind_facebookid" bigint, "ind_externalid" text, "ind_sexo" text, "ind_estcivil" text, "ind_refmb" text, "ind_refulmb" text, "ind_datasegid" timestamp, "ind_estado" int, "ind_dataestado" timestamp, "ind_disc" text, "ind_pontos" int, "ind_ulsaldo" numeric, "ind_ultvisita" timestamp, "ind_formaentrada" int, "ind_redesocial" text, "ind_termoresp" boolean, "ind_termorespvalidade" timestamp, "ind_cenidinsc" text, "ind_cenidreceita" text, "ind_notas" text, "ind_msginterna" text, "ind_entregue" boolean, "ind_dataentregue" timestamp, "ind_bloqueado" boolean, "ind_dtproxcontacto" timestamp, "ind_contacnt" text, "ind_contacntadicional" text, "ind_recebemail" boolean, "tecnico" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- The data a member's contract for an enrolment prints: member, enrolment, fee, activity, centre, company.
+    RETURN QUERY SELECT (s.ins_contrato)::int,
+        NULL::boolean,
+        (s.ins_inicio)::timestamp,
+        NULL::int,
+        NULL::text,
+        NULL::text,
+        (i.ind_nome)::text,
+        (i.ind_nomecartao)::text,
+        NULL::bytea,
+        NULL::text,
+        NULL::text,
+        (i.ind_ncont)::text,
+        NULL::int,
+        NULL::text,
+        (i.ind_docnum)::text,
+        NULL::timestamp,
+        NULL::text,
+        (i.ind_titular)::text,
+        (i.ind_nib)::text,
+        (i.ind_refsdd)::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        (i.ind_profissao)::text,
+        NULL::text,
+        (i.ind_telemovel1)::text,
+        (i.ind_telemovel2)::text,
+        (i.ind_telurgencia)::text,
+        (i.ind_enceducacao)::text,
+        (i.ind_email)::text,
+        (i.ind_email1)::text,
+        (t.tax_nxpmes)::smallint,
+        NULL::text,
+        (t.tax_nxpsemana)::smallint,
+        NULL::text,
+        NULL::text,
+        (s.ins_preco)::numeric,
+        NULL::text,
+        (t.tax_duracao)::int,
+        (t.tax_unidmedren)::text,
+        (t.tax_unidmed)::text,
+        (p.pro_nome)::text,
+        (t.tax_descricao)::text,
+        (cen.cen_descricao)::text,
+        NULL::text,
+        (i.ind_morada1)::text,
+        (i.ind_morada2)::text,
+        (i.ind_codpostal)::text,
+        NULL::text,
+        (i.ind_dtnasc)::timestamp,
+        (extract(year FROM age(current_date, i.ind_dtnasc)))::int,
+        (i.ind_socion)::int,
+        (i.ind_sociol)::text,
+        (s.ins_contrato)::int,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        (s.ins_preco)::numeric,
+        (s.ins_inicio)::timestamp,
+        (s.ins_termino)::timestamp,
+        NULL::text,
+        (extract(day FROM current_date))::int,
+        NULL::text,
+        (extract(month FROM current_date))::int,
+        (extract(year FROM current_date))::int,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::int,
+        NULL::text,
+        NULL::timestamp,
+        NULL::text,
+        (e.emp_companyname)::text,
+        (e.emp_businessname)::text,
+        (e.emp_streetname)::text,
+        (e.emp_taxregistrationnumber)::text,
+        (e.emp_buildingnumber)::text,
+        (e.emp_addressdetail)::text,
+        (e.emp_city)::text,
+        (e.emp_country)::text,
+        (e.emp_productcompanytaxid)::text,
+        (e.emp_conservatorycity)::text,
+        (e.emp_conservatorynumber)::text,
+        (e.emp_capital)::numeric,
+        (e.emp_headercomment)::text,
+        NULL::int,
+        (e.emp_postalcode)::text,
+        (e.emp_currencycode)::text,
+        (e.emp_telephone)::text,
+        (e.emp_telephoneinfo)::text,
+        NULL::text,
+        (i.ind_adicional1)::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::numeric,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::text,
+        NULL::int,
+        (i.ind_pais)::text,
+        (i.ind_colaborador)::boolean,
+        (i.ind_user)::boolean,
+        NULL::bigint,
+        (i.ind_externalid)::text,
+        (i.ind_sexo)::text,
+        (i.ind_estcivil)::text,
+        (i.ind_refmb)::text,
+        (i.ind_refulmb)::text,
+        NULL::timestamp,
+        (i.ind_estado)::int,
+        (i.ind_dataestado)::timestamp,
+        (i.ind_disc)::text,
+        NULL::int,
+        (i.ind_ulsaldo)::numeric,
+        NULL::timestamp,
+        NULL::int,
+        NULL::text,
+        (i.ind_termoresp)::boolean,
+        (i.ind_termorespvalidade)::timestamp,
+        (i.ind_cenidinsc)::text,
+        (i.ind_cenidreceita)::text,
+        NULL::text,
+        (i.ind_msginterna)::text,
+        NULL::boolean,
+        NULL::timestamp,
+        (i.ind_bloqueado)::boolean,
+        NULL::timestamp,
+        NULL::text,
+        NULL::text,
+        NULL::boolean,
+        NULL::text
+    FROM dbo.spoinscricoes s
+    JOIN dbo.spoindividuos i ON i.ind_id = coalesce(p_ind_id, s.ins_indid)
+    LEFT JOIN dbo.spotaxas t ON t.tax_id = s.ins_txpid
+    LEFT JOIN dbo.spocenproj c ON c.cpr_id = s.ins_cprid
+    LEFT JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
+    LEFT JOIN dbo.spocentros cen ON cen.cen_id = c.cpr_cenid
+    LEFT JOIN dbo.empresa e ON e.emp_id = coalesce(cen.cen_empid, 1)
+    WHERE s.ins_id = p_ins_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectProfissionalHorariosCheckin(p_cen_id text, p_tec_id uuid, p_data timestamp, p_todos boolean) RETURNS TABLE("tmp_id" uuid, "tmp_homid" uuid, "tmp_homdescricao" text, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_proid" uuid, "tmp_pronome" text, "tmp_cendescricao" text, "tmp_apaga" boolean, "tmp_dahora" text, "tmp_ahora" text, "tmp_prologo" uuid, "tmp_duracaomedia" int, "tmp_cprid" uuid, "tmp_hodid" uuid, "tmp_hodhodid" uuid, "tmp_marcado" boolean, "tmp_ntecnicosmarcados" smallint, "tmp_marcadoprofid" uuid, "tmp_marcadoprofnome" text, "tmp_marcadoprofnomecar" text, "tmp_procafd" boolean, "tmp_certificado" int, "tmp_profid" uuid, "tmp_profidsubstituido" uuid) LANGUAGE plpgsql AS $$
@@ -376,13 +1786,41 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectNumPeriodosInscricao(p_datadividas timestamp, p_insid uuid, p_insinicio timestamp, p_instermino timestamp, p_insultdeb timestamp, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_jacancelou boolean, p_ins_cancelarem timestamp, p_ins_datatransferencia timestamp, p_ins_tipo text, p_taxtipo text, p_taxunidmed text, p_ndias smallint, p_spoproporcionalini boolean, p_spoproporcionalformaini text, p_dia1ini int, p_perc1ini numeric, p_dia2ini int, p_perc2ini numeric, p_dia3ini int, p_perc3ini numeric, p_dia4ini int, p_perc4ini numeric, p_spoproporcionalfim boolean, p_spoproporcionalformafim text, p_dia1fim int, p_perc1fim numeric, p_dia2fim int, p_perc2fim numeric, p_dia3fim int, p_perc3fim numeric, p_dia4fim int, p_perc4fim numeric, p_ins_japago numeric, p_tax_unidmedren text, p_tax_quant numeric, p_tax_fixos boolean, p_tax_per01 numeric, p_tax_qtpost01 numeric, p_tax_fixo01 int, p_tax_per02 numeric, p_tax_qtpost02 numeric, p_tax_fixo02 int, p_tax_per03 numeric, p_tax_qtpost03 numeric, p_tax_fixo03 int, p_tax_per04 numeric, p_tax_qtpost04 numeric, p_tax_fixo04 int, p_tax_per05 numeric, p_tax_qtpost05 numeric, p_tax_fixo05 int, p_tax_per06 numeric, p_tax_qtpost06 numeric, p_tax_fixo06 int, p_tax_per07 numeric, p_tax_qtpost07 numeric, p_tax_fixo07 int, p_tax_per08 numeric, p_tax_qtpost08 numeric, p_tax_fixo08 int, p_tax_per09 numeric, p_tax_qtpost09 numeric, p_tax_fixo09 int, p_tax_per10 numeric, p_tax_qtpost10 numeric, p_tax_fixo10 int, p_tax_per11 numeric, p_tax_qtpost11 numeric, p_tax_fixo11 int, p_tax_per12 numeric, p_tax_qtpost12 numeric, p_tax_fixo12 int, p_epo_inicio timestamp, p_epo_termino timestamp) RETURNS TABLE("nperiodos" numeric) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    v_ini timestamp := coalesce(p_insultdeb + interval '1 day', p_insinicio);
+    v_fim timestamp := least(coalesce(p_datadividas, localtimestamp), coalesce(p_instermino, 'infinity'),
+        coalesce(CASE WHEN p_ins_jacancelou THEN p_ins_cancelarem END, 'infinity'), coalesce(p_ins_datatransferencia, 'infinity'));
 BEGIN
-    RETURN;
+    -- Periods of an enrolment still to bill up to the debts date: calendar months for a monthly fee, days over
+    -- tax_ndias for a fee of n days, else one while anything is left.
+    IF v_ini IS NULL OR v_fim < v_ini THEN
+        RETURN QUERY SELECT 0::numeric;
+    ELSIF upper(coalesce(p_taxunidmed, '')) IN ('M', 'MES', 'MENSAL') THEN
+        RETURN QUERY SELECT ((extract(year FROM v_fim) - extract(year FROM v_ini)) * 12 + extract(month FROM v_fim) - extract(month FROM v_ini) + 1)::numeric;
+    ELSIF coalesce(p_ndias, 0) > 0 THEN
+        RETURN QUERY SELECT ceil((v_fim::date - v_ini::date + 1)::numeric / p_ndias);
+    ELSE
+        RETURN QUERY SELECT 1::numeric;
+    END IF;
 END $$;
 
 CREATE FUNCTION dbo.spo_updateDividasInscricoes(p_insid uuid, p_taxid uuid, p_cprid uuid, p_indid uuid, p_entid uuid, p_anomes text, p_valoract numeric, p_recalcular boolean, p_inicializar boolean) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
+    -- Keeps the debt of an enrolment's period (anomes): p_inicializar clears the enrolment's rows first; the
+    -- period's row gets p_valoract (a new row when there is none).
+    IF coalesce(p_inicializar, false) THEN
+        DELETE FROM dbo.spoDividasInscricoes WHERE din_insid = p_insid;
+    END IF;
+    IF p_anomes IS NOT NULL THEN
+        UPDATE dbo.spoDividasInscricoes SET din_valorperiodo = p_valoract, din_datacalculo = localtimestamp, din_status = true
+        WHERE din_insid = p_insid AND din_anomes = p_anomes;
+        IF NOT FOUND THEN
+            INSERT INTO dbo.spoDividasInscricoes (din_id, din_status, din_insid, din_taxid, din_cprid, din_indid, din_entid, din_anomes,
+                din_anomesdivida, din_datacalculo, din_valorperiodo)
+            VALUES (gen_random_uuid(), true, p_insid, p_taxid, p_cprid, p_indid, p_entid, p_anomes, p_anomes, localtimestamp, p_valoract);
+        END IF;
+    END IF;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectHorarioFuncionamento(p_tipo text, p_rec_id uuid, p_cen_id text, p_tax_id uuid, p_pro_id uuid, p_hom_id uuid, p_cpr_id uuid, p_data timestamp) RETURNS TABLE("hom_id" uuid, "hom_cenid" text, "hom_recid" uuid, "hom_indid" uuid, "hom_taxid" uuid, "hom_thorid" int, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_overbooking" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_duracaomedia" int, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_status" boolean, "hom_uteid" uuid, "hom_grpid" uuid, "hom_insid" uuid, "hom_cprid" uuid, "hom_pacote" boolean, "hom_evento" boolean, "hom_lt" boolean, "hom_ulivre" boolean, "hom_idmarcacao" text, "hom_nxpsemana" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_dtmodified" timestamp, "rec_nome" text, "hod_id" uuid, "hod_recid" uuid, "hod_dataini" timestamp, "hod_datafim" timestamp, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_duracao_min" int, "hod_hodid" uuid, "hod_status" boolean, "hod_estado" boolean, "hod_obs" text, "hod_obsanu" text, "hod_opinsert" uuid, "hod_dtinsert" timestamp, "hod_opmodified" uuid, "hod_dtmodified" timestamp, "master_ins" text, "master_upd" text, "detalhe_ins" text, "detalhe_upd" text) LANGUAGE plpgsql AS $$
@@ -396,13 +1834,36 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_insertIndividuoTransferencia(p_iduser uuid, p_ind_id uuid, p_ent_id uuid, p_cpr_id uuid, p_pro_nome text, p_tax_id uuid, p_tax_pontosins int, p_prm_id uuid, p_ins_tipo text, p_ins_inicio timestamp, p_ins_termino timestamp, p_ins_preco numeric, p_ins_quant numeric, p_ins_respindid uuid, p_ins_descod int, p_ins_desperc numeric, p_ins_desfamcod int, p_ins_desfamperc numeric, p_ins_desprocod1 int, p_ins_desproperc1 numeric, p_ins_despronper1 smallint, p_ins_despropon1 int, p_ins_desprocod2 int, p_ins_desproperc2 numeric, p_ins_despronper2 smallint, p_ins_despropon2 int, p_ins_desprocod3 int, p_ins_desproperc3 numeric, p_ins_despronper3 smallint, p_ins_despropon3 int, p_ins_desprocod4 int, p_ins_desproperc4 numeric, p_ins_despronper4 smallint, p_ins_despropon4 int, p_ins_desprocod5 int, p_ins_desproperc5 numeric, p_ins_despronper5 smallint, p_ins_despropon5 int, p_ins_desprocod6 int, p_ins_desproperc6 numeric, p_ins_despronper6 smallint, p_ins_despropon6 int, p_ins_ivacod int, p_ins_ivaperc numeric, p_ins_mpid int, p_ins_sddemissao smallint, p_ins_protemp text, p_ins_percemp numeric, p_ins_respentid uuid, p_ins_docempid int, p_ins_doccentro text, p_ins_doccodtd text, p_ins_docnumero int, p_valor_liquidado numeric, p_ins_dataultdeb timestamp, p_ins_ptindid uuid, p_ins_tsusid int, p_ins_susid uuid, p_ins_susinsid uuid, p_ins_nperiodos numeric, p_ins_npagam int, p_ins_pago smallint, p_ins_renovoude uuid, p_ins_obs text, p_ins_cacifo int, p_ins_old uuid, p_ins_cobrador uuid, p_ind_dtnasc timestamp, p_ind_socion int) RETURNS TABLE("emite_abatimento" boolean, "valor_abatimento" numeric, "valor_acrescimo" numeric, "ins_id" uuid, "retvalue" int) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    v_ins uuid := gen_random_uuid();
 BEGIN
-    RETURN;
+    -- Moves an enrolment (p_ins_old) to a new one: stores the new one and closes the old one as transferred.
+    INSERT INTO dbo.spoinscricoes (ins_id, ins_status, ins_japago, ins_qtacumulada, ins_qtconsumida, ins_opinsert, ins_dtinsert, ins_opmodified, ins_dtmodified, ins_tipo, ins_inicio, ins_termino, ins_preco, ins_quant, ins_respindid, ins_descod, ins_desperc, ins_desfamcod, ins_desfamperc, ins_desprocod1, ins_desproperc1, ins_despronper1, ins_despropon1, ins_desprocod2, ins_desproperc2, ins_despronper2, ins_despropon2, ins_desprocod3, ins_desproperc3, ins_despronper3, ins_despropon3, ins_desprocod4, ins_desproperc4, ins_despronper4, ins_despropon4, ins_desprocod5, ins_desproperc5, ins_despronper5, ins_despropon5, ins_desprocod6, ins_desproperc6, ins_despronper6, ins_despropon6, ins_ivacod, ins_ivaperc, ins_mpid, ins_sddemissao, ins_respentid, ins_docempid, ins_doccentro, ins_doccodtd, ins_docnumero, ins_dataultdeb, ins_ptindid, ins_tsusid, ins_susid, ins_susinsid, ins_nperiodos, ins_npagam, ins_pago, ins_renovoude, ins_obs, ins_cacifo, ins_cobrador, ins_indid, ins_entid, ins_cprid, ins_txpid, ins_prmid, ins_insid)
+    VALUES (v_ins, true, coalesce(p_valor_liquidado, 0), 0, 0, p_iduser, localtimestamp, p_iduser, localtimestamp, p_ins_tipo, p_ins_inicio, p_ins_termino, p_ins_preco, p_ins_quant, p_ins_respindid, p_ins_descod, p_ins_desperc, p_ins_desfamcod, p_ins_desfamperc, p_ins_desprocod1, p_ins_desproperc1, p_ins_despronper1, p_ins_despropon1, p_ins_desprocod2, p_ins_desproperc2, p_ins_despronper2, p_ins_despropon2, p_ins_desprocod3, p_ins_desproperc3, p_ins_despronper3, p_ins_despropon3, p_ins_desprocod4, p_ins_desproperc4, p_ins_despronper4, p_ins_despropon4, p_ins_desprocod5, p_ins_desproperc5, p_ins_despronper5, p_ins_despropon5, p_ins_desprocod6, p_ins_desproperc6, p_ins_despronper6, p_ins_despropon6, p_ins_ivacod, p_ins_ivaperc, p_ins_mpid, p_ins_sddemissao, p_ins_respentid, p_ins_docempid, p_ins_doccentro, p_ins_doccodtd, p_ins_docnumero, p_ins_dataultdeb, p_ins_ptindid, p_ins_tsusid, p_ins_susid, p_ins_susinsid, p_ins_nperiodos, p_ins_npagam, p_ins_pago, p_ins_renovoude, p_ins_obs, p_ins_cacifo, p_ins_cobrador, p_ind_id, p_ent_id, p_cpr_id, p_tax_id, p_prm_id, p_ins_old);
+    UPDATE dbo.spoinscricoes SET ins_jacancelou = true, ins_cancelarem = p_ins_inicio, ins_transferencia = v_ins,
+        ins_datatransferencia = p_ins_inicio, ins_opcancelamento = p_iduser, ins_dtcancelamento = localtimestamp,
+        ins_opmodified = p_iduser, ins_dtmodified = localtimestamp
+    WHERE ins_id = p_ins_old;
+    RETURN QUERY SELECT false, 0::numeric, 0::numeric, v_ins, 0;
 END $$;
 
 CREATE FUNCTION dbo.spo_updateInscricaoCancelamento(p_iduser uuid, p_ins_id uuid, p_ins_cancelarem timestamp, p_mot_id int, p_mot_divida boolean, p_ins_obs text, p_cancelar boolean, p_ins_transferencia uuid, INOUT "cancelada" boolean) LANGUAGE plpgsql AS $$
 BEGIN
-    RETURN;
+    -- Cancels an enrolment from a date (or, p_cancelar false, withdraws the cancellation) and ends its timetables then.
+    UPDATE dbo.spoinscricoes SET ins_jacancelou = coalesce(p_cancelar, true),
+        ins_cancelarem = CASE WHEN coalesce(p_cancelar, true) THEN p_ins_cancelarem END,
+        ins_motid = CASE WHEN coalesce(p_cancelar, true) THEN p_mot_id END,
+        ins_opcancelamento = CASE WHEN coalesce(p_cancelar, true) THEN p_iduser END,
+        ins_dtcancelamento = CASE WHEN coalesce(p_cancelar, true) THEN localtimestamp END,
+        ins_transferencia = coalesce(p_ins_transferencia, ins_transferencia),
+        ins_obs = coalesce(p_ins_obs, ins_obs), ins_opmodified = p_iduser, ins_dtmodified = localtimestamp
+    WHERE ins_id = p_ins_id;
+    cancelada := FOUND;
+    IF cancelada AND coalesce(p_cancelar, true) THEN
+        UPDATE dbo.spoinshorarios SET inh_termino = p_ins_cancelarem, inh_opmodified = p_iduser, inh_dtmodified = localtimestamp
+        WHERE inh_insid = p_ins_id AND (inh_termino IS NULL OR inh_termino > p_ins_cancelarem);
+    END IF;
 END $$;
 
 CREATE FUNCTION dbo.spo_WS_selectProjectoTaxas(p_cen_ids text, p_pro_id uuid, p_tax_id uuid, p_seg_id int, p_ind_id uuid, p_data timestamp, p_idade int) RETURNS TABLE("tax_id" uuid, "tax_idsaft" int, "tax_descricao" text, "tax_status" boolean, "tax_obrigatoria" boolean, "tax_seguro" boolean, "tax_cprid" uuid, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_recprincipal" boolean, "tax_inicio" timestamp, "tax_termino" timestamp, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_epoespecial" text, "tax_acumulasessoes" boolean, "tax_acumsessoesren" boolean, "tax_diasvalidade" int, "tax_todoscentros" boolean, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_duracao" int, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_mp" int, "tax_unidut" text, "tax_pt" boolean, "tax_confirmapro" boolean, "tax_cacifo" boolean, "tax_toalhas" smallint, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_nxpinscricao" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_abateul" boolean, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_anexo" uuid, "tax_mincontrato" uuid, "tax_regras" text, "tax_opinsert" uuid, "tax_dtinsert" timestamp, "tax_opmodified" uuid, "tax_dtmodified" timestamp, "tax_inscricao" boolean, "tax_tolant" int, "tax_tolpost" int, "tax_tolantren" int, "tax_tolpostren" int, "tax_idademin" int, "tax_idademax" int, "cen_id" text, "pro_id" uuid, "pro_nome" text, "epo_prox_pode" boolean, "epo_inicio" timestamp, "epoant_termino" timestamp, "mp_id" int, "mp_descricao" text, "mp_sigla" text, "mp_icone" text, "prm_descricao" text, "minuta_docu_nomeficheirocomextensao" text) LANGUAGE plpgsql AS $$
@@ -411,16 +1872,157 @@ BEGIN
 END $$;
 
 CREATE FUNCTION dbo.spo_selectInscreverProjecto(p_cen_id text, p_so_com_taxas boolean) RETURNS TABLE("cpr_cenid" text, "pro_id" uuid, "pro_nome" text, "pro_sigla" text, "pro_nivelhierarquia" int, "pro_hierarquia" uuid, "pro_tipoprojecto" text, "cpr_id" uuid, "cpr_inicio" timestamp, "cpr_termino" timestamp, "pode_inscrever" boolean) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- The activities a centre enrols in (only those with an active fee when asked).
+    RETURN QUERY SELECT (c.cpr_cenid)::text,
+        (p.pro_id)::uuid,
+        (p.pro_nome)::text,
+        (p.pro_sigla)::text,
+        (p.pro_nivelhierarquia)::int,
+        (p.pro_hierarquia)::uuid,
+        (p.pro_tipoprojecto)::text,
+        (c.cpr_id)::uuid,
+        (c.cpr_inicio)::timestamp,
+        (c.cpr_termino)::timestamp,
+        (true)::boolean
+    FROM dbo.spocenproj c JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
+    WHERE (p_cen_id IS NULL OR c.cpr_cenid = p_cen_id) AND coalesce(c.cpr_status, true) AND coalesce(p.pro_status, true)
+      AND (NOT coalesce(p_so_com_taxas, false) OR EXISTS (SELECT 1 FROM dbo.spotaxas t WHERE t.tax_cprid = c.cpr_id AND coalesce(t.tax_status, true)))
+    ORDER BY p.pro_nome;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectInscreverTaxa(p_cen_id text, p_pro_id uuid, p_pro_nivel int, p_ind_id uuid, p_ind_segid int, p_inscricao boolean) RETURNS TABLE("tax_id" uuid, "tax_descricao" text, "tax_obrigatoria" boolean, "tax_seguro" boolean, "cpr_id" uuid, "cpr_proid" uuid, "tax_descfam" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_duracao" int, "tax_pontosins" int, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_mincontrato" uuid, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_cacifo" boolean, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "pro_nivelhierarquia" int, "pro_hierarquia" uuid, "tax_inicio" timestamp, "tax_termino" timestamp, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_unidut" text, "tax_mp" int, "tax_protemp" text, "tax_percemp" numeric, "tax_entid" uuid, "tax_epoespecial" text, "tax_pacote" boolean, "tax_inscricao" boolean, "tax_tolant" int, "tax_tolpost" int, "tax_tolantren" int, "tax_tolpostren" int, "prm_descricao" text, "prm_individuos" boolean, "prm_image" uuid, "prm_formaaplicacao" text, "prm_desid1" int, "prm_percdesc1" numeric, "prm_nperiodos1" smallint, "prm_pontos1" int, "prm_desid2" int, "prm_percdesc2" numeric, "prm_nperiodos2" smallint, "prm_pontos2" int, "prm_desid3" int, "prm_percdesc3" numeric, "prm_nperiodos3" smallint, "prm_pontos3" int, "prm_desid4" int, "prm_percdesc4" numeric, "prm_nperiodos4" smallint, "prm_pontos4" int, "prm_desid5" int, "prm_percdesc5" numeric, "prm_nperiodos5" smallint, "prm_pontos5" int, "prm_desid6" int, "prm_percdesc6" numeric, "prm_nperiodos6" smallint, "prm_pontos6" int, "desconto" text, "descontoid" int, "descontoperc" numeric, "proid" uuid, "proname" text, "escolhida" boolean) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- The active fees of an activity in a centre, valid today, with the activity's level.
+    RETURN QUERY SELECT (t.tax_id)::uuid,
+        (t.tax_descricao)::text,
+        (t.tax_obrigatoria)::boolean,
+        (t.tax_seguro)::boolean,
+        (c.cpr_id)::uuid,
+        (c.cpr_proid)::uuid,
+        (t.tax_descfam)::boolean,
+        (t.tax_tipo)::text,
+        (t.tax_unidmed)::text,
+        (t.tax_unidmedren)::text,
+        (t.tax_acumulasessoes)::boolean,
+        (t.tax_diasvalidade)::int,
+        (t.tax_ndias)::int,
+        (t.tax_quant)::numeric,
+        (t.tax_preco)::numeric,
+        (t.tax_ivacod)::int,
+        (t.tax_perciva)::numeric,
+        (t.tax_duracao)::int,
+        (t.tax_pontosins)::int,
+        (t.tax_nxpsemanahor)::smallint,
+        (t.tax_nxpsemana)::smallint,
+        (t.tax_nxpmes)::smallint,
+        (t.tax_promid)::uuid,
+        (t.tax_mincontrato)::uuid,
+        (t.tax_terceiro)::boolean,
+        (t.tax_fixos)::boolean,
+        (t.tax_cacifo)::boolean,
+        (t.tax_renovacao)::boolean,
+        (t.tax_renaut)::boolean,
+        (t.tax_renovapara)::uuid,
+        (p.pro_nivelhierarquia)::int,
+        (p.pro_hierarquia)::uuid,
+        (t.tax_inicio)::timestamp,
+        (t.tax_termino)::timestamp,
+        (t.tax_prominicio)::timestamp,
+        (t.tax_promtermino)::timestamp,
+        (t.tax_unidut)::text,
+        (t.tax_mp)::int,
+        (t.tax_protemp)::text,
+        (t.tax_percemp)::numeric,
+        (t.tax_entid)::uuid,
+        (t.tax_epoespecial)::text,
+        (t.tax_pacote)::boolean,
+        (t.tax_inscricao)::boolean,
+        (t.tax_tolant)::int,
+        (t.tax_tolpost)::int,
+        (t.tax_tolantren)::int,
+        (t.tax_tolpostren)::int,
+        NULL::text,
+        NULL::boolean,
+        NULL::uuid,
+        NULL::text,
+        NULL::int,
+        NULL::numeric,
+        NULL::smallint,
+        NULL::int,
+        NULL::int,
+        NULL::numeric,
+        NULL::smallint,
+        NULL::int,
+        NULL::int,
+        NULL::numeric,
+        NULL::smallint,
+        NULL::int,
+        NULL::int,
+        NULL::numeric,
+        NULL::smallint,
+        NULL::int,
+        NULL::int,
+        NULL::numeric,
+        NULL::smallint,
+        NULL::int,
+        NULL::int,
+        NULL::numeric,
+        NULL::smallint,
+        NULL::int,
+        NULL::text,
+        NULL::int,
+        NULL::numeric,
+        (p.pro_id)::uuid,
+        (p.pro_nome)::text,
+        (false)::boolean
+    FROM dbo.spotaxas t JOIN dbo.spocenproj c ON c.cpr_id = t.tax_cprid JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
+    WHERE (p_cen_id IS NULL OR c.cpr_cenid = p_cen_id) AND (p_pro_id IS NULL OR c.cpr_proid = p_pro_id) AND coalesce(t.tax_status, true)
+      AND (t.tax_inicio IS NULL OR t.tax_inicio <= localtimestamp) AND (t.tax_termino IS NULL OR t.tax_termino >= current_date)
+    ORDER BY t.tax_descricao;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectInscreverTaxaHorarios(p_cen_id text, p_pro_id uuid, p_tax_id uuid, p_tax_unidut text, p_tax_ndias int, p_data_inicio timestamp, p_selfservice boolean, p_ind_id uuid, p_listaespera boolean) RETURNS TABLE("tmp_id" uuid, "tmp_homid" uuid, "tmp_homdescricao" text, "tmp_homevento" boolean, "tmp_homcontrolovagas" boolean, "tmp_hommaxinsc" int, "tmp_homoverbooking" int, "tmp_hominsc_ea" int, "tmp_hominsc_es" int, "tmp_homvagas_so" int, "tmp_homvagas_co" int, "tmp_pronivelhierarquia" int, "tmp_prohierarquia" uuid, "tmp_dtinicio" timestamp, "tmp_dttermino" timestamp, "tmp_proid" uuid, "tmp_pronome" text, "tmp_cendescricao" text, "tmp_nxpsemana" smallint, "tmp_profissionalid" uuid, "tmp_profissional" text, "tmp_tipohor" text, "tmp_apaga" boolean, "tmp_automatica" boolean, "tmp_inserir" boolean, "tmp_espera" boolean, "tmp_esperaposicao" int, "esp_id" uuid) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
 BEGIN
-    RETURN;
+    -- The active timetables of an activity in a centre (or of the fee) running on the start date, with their places.
+    RETURN QUERY SELECT (h.hom_id)::uuid,
+        (h.hom_id)::uuid,
+        (h.hom_descricao)::text,
+        (h.hom_evento)::boolean,
+        (h.hom_controlovagas)::boolean,
+        (h.hom_maxinsc)::int,
+        (h.hom_overbooking)::int,
+        (h.hom_insc_ea)::int,
+        (h.hom_insc_es)::int,
+        (coalesce(h.hom_maxinsc, 0) - coalesce(h.hom_insc_ea, 0))::int,
+        (coalesce(h.hom_maxinsc, 0) + coalesce(h.hom_overbooking, 0) - coalesce(h.hom_insc_ea, 0))::int,
+        (p.pro_nivelhierarquia)::int,
+        (p.pro_hierarquia)::uuid,
+        (h.hom_inicio)::timestamp,
+        (h.hom_termino)::timestamp,
+        (p.pro_id)::uuid,
+        (p.pro_nome)::text,
+        (cen.cen_descricao)::text,
+        (h.hom_nxpsemana)::smallint,
+        (h.hom_indid)::uuid,
+        (ind.ind_nome)::text,
+        (h.hom_thorid::text)::text,
+        (false)::boolean,
+        (false)::boolean,
+        (false)::boolean,
+        (false)::boolean,
+        NULL::int,
+        NULL::uuid
+    FROM dbo.spohorarios_master h
+    JOIN dbo.spocenproj c ON c.cpr_id = h.hom_cprid
+    JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
+    LEFT JOIN dbo.spocentros cen ON cen.cen_id = c.cpr_cenid
+    LEFT JOIN dbo.spoindividuos ind ON ind.ind_id = h.hom_indid
+    WHERE coalesce(h.hom_status, true) AND (p_cen_id IS NULL OR c.cpr_cenid = p_cen_id)
+      AND ((p_pro_id IS NOT NULL AND c.cpr_proid = p_pro_id) OR (p_tax_id IS NOT NULL AND h.hom_taxid = p_tax_id))
+      AND (h.hom_termino IS NULL OR h.hom_termino >= coalesce(p_data_inicio, current_date))
+    ORDER BY h.hom_descricao;
 END $$;
