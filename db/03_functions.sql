@@ -74,7 +74,7 @@ BEGIN
     ), d AS (
         SELECT i.ins_id, greatest(g, i.ins_inicio) AS ini,
                least(g + interval '1 month' - interval '1 day', coalesce(i.ins_termino, 'infinity')) AS fim,
-               1::double precision AS q, 0::numeric AS pago
+               1::numeric AS q, 0::numeric AS pago
         FROM ins i JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
         CROSS JOIN LATERAL generate_series(
             date_trunc('month', coalesce(i.ins_dataultdeb + interval '1 day', i.ins_inicio)),
@@ -82,12 +82,12 @@ BEGIN
             interval '1 month') g
         WHERE upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL
         UNION ALL
-        SELECT i.ins_id, i.ins_inicio, i.ins_termino, coalesce(i.ins_quant, 1)::double precision, coalesce(i.ins_japago, 0)
+        SELECT i.ins_id, i.ins_inicio, i.ins_termino, coalesce(i.ins_quant, 1), coalesce(i.ins_japago, 0)
         FROM ins i LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
         WHERE NOT (upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL) AND coalesce(i.ins_inicio, v_ate) <= v_ate
     ), dd AS (
         SELECT d.*, i.ins_preco AS unit,
-               coalesce(i.ins_preco, 0) * (1 - coalesce(i.ins_desperc, 0) / 100) * (1 - coalesce(i.ins_desfamperc, 0) / 100) AS unitd
+               round(coalesce(i.ins_preco, 0) * (1 - coalesce(i.ins_desperc, 0) / 100) * (1 - coalesce(i.ins_desfamperc, 0) / 100), 4) AS unitd
         FROM d JOIN ins i ON i.ins_id = d.ins_id
     )
     SELECT (ind.ind_nome)::text,
@@ -592,7 +592,7 @@ BEGIN
     ), d AS (
         SELECT i.ins_id, greatest(g, i.ins_inicio) AS ini,
                least(g + interval '1 month' - interval '1 day', coalesce(i.ins_termino, 'infinity')) AS fim,
-               1::double precision AS q, 0::numeric AS pago
+               1::numeric AS q, 0::numeric AS pago
         FROM ins i JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
         CROSS JOIN LATERAL generate_series(
             date_trunc('month', coalesce(i.ins_dataultdeb + interval '1 day', i.ins_inicio)),
@@ -600,12 +600,12 @@ BEGIN
             interval '1 month') g
         WHERE upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL
         UNION ALL
-        SELECT i.ins_id, i.ins_inicio, i.ins_termino, coalesce(i.ins_quant, 1)::double precision, coalesce(i.ins_japago, 0)
+        SELECT i.ins_id, i.ins_inicio, i.ins_termino, coalesce(i.ins_quant, 1), coalesce(i.ins_japago, 0)
         FROM ins i LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
         WHERE NOT (upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL) AND coalesce(i.ins_inicio, v_ate) <= v_ate
     ), dd AS (
         SELECT d.*, i.ins_preco AS unit,
-               coalesce(i.ins_preco, 0) * (1 - coalesce(i.ins_desperc, 0) / 100) * (1 - coalesce(i.ins_desfamperc, 0) / 100) AS unitd
+               round(coalesce(i.ins_preco, 0) * (1 - coalesce(i.ins_desperc, 0) / 100) * (1 - coalesce(i.ins_desfamperc, 0) / 100), 4) AS unitd
         FROM d JOIN ins i ON i.ins_id = d.ins_id
     )
     SELECT (e.ent_nome)::text,
@@ -949,8 +949,8 @@ BEGIN
     -- Stores the enrolment. The member gets a member number when he has none and the fee gives one (not
     -- tax_naoatribuinsocio): the one passed in, else one past the highest. Out values: INS_ID and IND_SOCION
     -- (columns ins_id and ind_socion of the first row).
-    INSERT INTO dbo.spoinscricoes (ins_id, ins_status, ins_japago, ins_qtacumulada, ins_qtconsumida, ins_opinsert, ins_dtinsert, ins_opmodified, ins_dtmodified, ins_tipo, ins_inicio, ins_termino, ins_preco, ins_quant, ins_respindid, ins_descod, ins_desperc, ins_desfamcod, ins_desfamperc, ins_desprocod1, ins_desproperc1, ins_despronper1, ins_despropon1, ins_desprocod2, ins_desproperc2, ins_despronper2, ins_despropon2, ins_desprocod3, ins_desproperc3, ins_despronper3, ins_despropon3, ins_desprocod4, ins_desproperc4, ins_despronper4, ins_despropon4, ins_desprocod5, ins_desproperc5, ins_despronper5, ins_despropon5, ins_desprocod6, ins_desproperc6, ins_despronper6, ins_despropon6, ins_ivacod, ins_ivaperc, ins_mpid, ins_respentid, ins_docempid, ins_doccentro, ins_doccodtd, ins_docnumero, ins_dataultdeb, ins_ptindid, ins_tsusid, ins_susid, ins_susinsid, ins_nperiodos, ins_npagam, ins_pago, ins_renovoude, ins_obs, ins_cacifo, ins_transferencia, ins_cobrador, ins_datatransferencia, ins_sddemissao, ins_insid, ins_indid, ins_entid, ins_cprid, ins_txpid, ins_prmid)
-    VALUES (v_ins, true, coalesce(p_valor_liquidado, 0), 0, 0, p_iduser, localtimestamp, p_iduser, localtimestamp, p_ins_tipo, p_ins_inicio, p_ins_termino, p_ins_preco, p_ins_quant, p_ins_respindid, p_ins_descod, p_ins_desperc, p_ins_desfamcod, p_ins_desfamperc, p_ins_desprocod1, p_ins_desproperc1, p_ins_despronper1, p_ins_despropon1, p_ins_desprocod2, p_ins_desproperc2, p_ins_despronper2, p_ins_despropon2, p_ins_desprocod3, p_ins_desproperc3, p_ins_despronper3, p_ins_despropon3, p_ins_desprocod4, p_ins_desproperc4, p_ins_despronper4, p_ins_despropon4, p_ins_desprocod5, p_ins_desproperc5, p_ins_despronper5, p_ins_despropon5, p_ins_desprocod6, p_ins_desproperc6, p_ins_despronper6, p_ins_despropon6, p_ins_ivacod, p_ins_ivaperc, p_ins_mpid, p_ins_respentid, p_ins_docempid, p_ins_doccentro, p_ins_doccodtd, p_ins_docnumero, p_ins_dataultdeb, p_ins_ptindid, p_ins_tsusid, p_ins_susid, p_ins_susinsid, p_ins_nperiodos, p_ins_npagam, p_ins_pago, p_ins_renovoude, p_ins_obs, p_ins_cacifo, p_ins_transferencia, p_ins_cobrador, p_ins_datatransferencia, p_ins_sddemissao, p_ins_insid, p_ind_id, p_ent_id, p_cpr_id, p_tax_id, p_prm_id);
+    INSERT INTO dbo.spoinscricoes (ins_id, ins_status, ins_japago, ins_qtacumulada, ins_qtconsumida, ins_opinsert, ins_dtinsert, ins_opmodified, ins_dtmodified, ins_tipo, ins_inicio, ins_termino, ins_preco, ins_quant, ins_respindid, ins_descod, ins_desperc, ins_desfamcod, ins_desfamperc, ins_desprocod1, ins_desproperc1, ins_despronper1, ins_despropon1, ins_desprocod2, ins_desproperc2, ins_despronper2, ins_despropon2, ins_desprocod3, ins_desproperc3, ins_despronper3, ins_despropon3, ins_desprocod4, ins_desproperc4, ins_despronper4, ins_despropon4, ins_desprocod5, ins_desproperc5, ins_despronper5, ins_despropon5, ins_desprocod6, ins_desproperc6, ins_despronper6, ins_despropon6, ins_ivacod, ins_ivaperc, ins_mpid, ins_respentid, ins_docempid, ins_doccentro, ins_doccodtd, ins_docnumero, ins_dataultdeb, ins_ptindid, ins_tsusid, ins_susid, ins_susinsid, ins_nperiodos, ins_npagam, ins_pago, ins_renovoude, ins_obs, ins_cacifo, ins_cobrador, ins_datatransferencia, ins_sddemissao, ins_insid, ins_indid, ins_entid, ins_cprid, ins_txpid, ins_prmid)
+    VALUES (v_ins, true, coalesce(p_valor_liquidado, 0), 0, 0, p_iduser, localtimestamp, p_iduser, localtimestamp, p_ins_tipo, p_ins_inicio, p_ins_termino, p_ins_preco, p_ins_quant, p_ins_respindid, p_ins_descod, p_ins_desperc, p_ins_desfamcod, p_ins_desfamperc, p_ins_desprocod1, p_ins_desproperc1, p_ins_despronper1, p_ins_despropon1, p_ins_desprocod2, p_ins_desproperc2, p_ins_despronper2, p_ins_despropon2, p_ins_desprocod3, p_ins_desproperc3, p_ins_despronper3, p_ins_despropon3, p_ins_desprocod4, p_ins_desproperc4, p_ins_despronper4, p_ins_despropon4, p_ins_desprocod5, p_ins_desproperc5, p_ins_despronper5, p_ins_despropon5, p_ins_desprocod6, p_ins_desproperc6, p_ins_despronper6, p_ins_despropon6, p_ins_ivacod, p_ins_ivaperc, p_ins_mpid, p_ins_respentid, p_ins_docempid, p_ins_doccentro, p_ins_doccodtd, p_ins_docnumero, p_ins_dataultdeb, p_ins_ptindid, p_ins_tsusid, p_ins_susid, p_ins_susinsid, p_ins_nperiodos, p_ins_npagam, p_ins_pago, p_ins_renovoude, p_ins_obs, p_ins_cacifo, p_ins_cobrador, p_ins_datatransferencia, p_ins_sddemissao, p_ins_insid, p_ind_id, p_ent_id, p_cpr_id, p_tax_id, p_prm_id);
     SELECT i.ind_socion INTO v_socio FROM dbo.spoindividuos i WHERE i.ind_id = p_ind_id;
     IF p_ind_id IS NOT NULL AND v_socio IS NULL
        AND NOT coalesce((SELECT t.tax_naoatribuinsocio FROM dbo.spotaxas t WHERE t.tax_id = p_tax_id), false) THEN
