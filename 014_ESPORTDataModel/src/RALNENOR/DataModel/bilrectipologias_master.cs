@@ -1,4 +1,4 @@
-namespace RALNENOR.DataModel
+namespace ESPORT.DataModel
 {
     using System;
     using System.Collections.Generic;
