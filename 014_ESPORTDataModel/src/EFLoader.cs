@@ -111,6 +111,11 @@ namespace ESPORT.DataModel
             return Instance.UpdateDBPassword(userId, connectionName, ref newPassword, out error);
         }
 
+        public bool UpdateDBPassword(string userId, string connectionName, ref string newPassword, out string error)
+        {
+            return EFFactory.UpdateDBPassword(userId, connectionName, ref newPassword, out error);
+        }
+
         public static string LoadSqlConnection(string connectionName)
         {
             return EFFactory.LoadSqlFromEFConnectionString(connectionName);

@@ -208,5 +208,38 @@ namespace ESPORT.DataModel
             // sequence rather than an exception, unless the procedure itself raises an error.
             return ((System.Data.Entity.Infrastructure.IObjectContextAdapter)this).ObjectContext.ExecuteFunction<spo_selectIndividuo_Result>("spo_selectIndividuo", iND_IDParameter, sELECTSParameter);
         }
+
+        public virtual int spo_cancelareservaecriadiv(Nullable<System.Guid> iNS_ID, Nullable<decimal> qT, Nullable<decimal> pRECO, string dESCRICAO, Nullable<bool> iSDIVIDA, Nullable<bool> iSBOLETO, Nullable<System.DateTime> dATA)
+        {
+            var iNS_IDParameter = iNS_ID.HasValue ?
+                new ObjectParameter("INS_ID", iNS_ID) :
+                new ObjectParameter("INS_ID", typeof(System.Guid));
+
+            var qTParameter = qT.HasValue ?
+                new ObjectParameter("QT", qT) :
+                new ObjectParameter("QT", typeof(decimal));
+
+            var pRECOParameter = pRECO.HasValue ?
+                new ObjectParameter("PRECO", pRECO) :
+                new ObjectParameter("PRECO", typeof(decimal));
+
+            var dESCRICAOParameter = dESCRICAO != null ?
+                new ObjectParameter("DESCRICAO", dESCRICAO) :
+                new ObjectParameter("DESCRICAO", typeof(string));
+
+            var iSDIVIDAParameter = iSDIVIDA.HasValue ?
+                new ObjectParameter("ISDIVIDA", iSDIVIDA) :
+                new ObjectParameter("ISDIVIDA", typeof(bool));
+
+            var iSBOLETOParameter = iSBOLETO.HasValue ?
+                new ObjectParameter("ISBOLETO", iSBOLETO) :
+                new ObjectParameter("ISBOLETO", typeof(bool));
+
+            var dATAParameter = dATA.HasValue ?
+                new ObjectParameter("DATA", dATA) :
+                new ObjectParameter("DATA", typeof(System.DateTime));
+
+            return ((System.Data.Entity.Infrastructure.IObjectContextAdapter)this).ObjectContext.ExecuteFunction("spo_cancelareservaecriadiv", iNS_IDParameter, qTParameter, pRECOParameter, dESCRICAOParameter, iSDIVIDAParameter, iSBOLETOParameter, dATAParameter);
+        }
     }
 }

@@ -58,6 +58,9 @@ namespace ESPORT.DataModel
         public virtual DbSet<mailconfig> mailconfig { get; set; }
         public virtual DbSet<spocentros> spocentros { get; set; }
         public virtual DbSet<spomeiospagamento_online> spomeiospagamento_online { get; set; }
+        public virtual DbSet<portalbilbilhetessubscritos> portalbilbilhetessubscritos { get; set; }
+        public virtual DbSet<portal_utilizadores> portal_utilizadores { get; set; }
+        public virtual DbSet<spoinscricoes_congelamentos> spoinscricoes_congelamentos { get; set; }
         public virtual DbSet<bilidentificadores> bilidentificadores { get; set; }
         public virtual DbSet<billugarestemporarios> billugarestemporarios { get; set; }
         public virtual DbSet<biltaxahorarios> biltaxahorarios { get; set; }

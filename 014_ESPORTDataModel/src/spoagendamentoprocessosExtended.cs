@@ -1,4 +1,3 @@
-using ESPORT.DataModel.Interfaces;
 
 namespace ESPORT.DataModel
 {

@@ -1,4 +1,3 @@
-using ESPORT.DataModel.Interfaces;
 using System;
 using System.Collections.Generic;
 

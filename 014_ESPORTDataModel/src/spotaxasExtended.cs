@@ -1,4 +1,3 @@
-using ESPORT.DataModel.Interfaces;
 using ESPORT.Enums;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,5 +1,4 @@
 using System;
-using ESPORT.DataModel.Interfaces;
 
 namespace ESPORT.DataModel
 {
