@@ -1,0 +1,13 @@
+namespace ESPORT.DataModel
+{
+    using System;
+    using System.Collections.Generic;
+    
+    public partial class sporelatorios_cartoes_partilhados
+    {
+        public int rcp_id { get; set; }
+        public Nullable<System.Guid> rcp_indid { get; set; }
+        public Nullable<int> rcp_rcdid { get; set; }
+        public string rcp_sharedby { get; set; }
+    }
+}
