@@ -1,0 +1,11 @@
+namespace ESPORT.DataModel
+{
+    using System;
+    using System.Collections.Generic;
+    
+    public partial class sposaft
+    {
+        public int saft_id { get; set; }
+        public Nullable<System.Guid> saft_indid { get; set; }
+    }
+}

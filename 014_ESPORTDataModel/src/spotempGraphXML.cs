@@ -1,0 +1,10 @@
+namespace ESPORT.DataModel
+{
+    using System;
+    using System.Collections.Generic;
+    
+    public partial class spotempGraphXML
+    {
+        public int tem_id { get; set; }
+    }
+}
