@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
-using ESPORT.Utilities;
-using Shared.Utils.Extensions.Enums;
-using Shared.Utils.Extensions.Exception;
 using System.Xml;
 
 namespace ESPORT.BLL

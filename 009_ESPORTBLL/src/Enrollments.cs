@@ -7,7 +7,7 @@ using System.ServiceModel.Web;
 using System.Data.Entity.Core.Objects;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
-using ESPORT.Util;
+using ESPORT.Contracts;
 using ESPORT.DataModel;
 using System.Net;
 
@@ -15,6 +15,15 @@ namespace ESPORT.BLL
 {
     public class Enrollments
     {
+        /// <summary>
+        /// The document a ticket enrolment is issued with: a proof of purchase, or an invitation.
+        /// </summary>
+        public enum DocumentType
+        {
+            Comprovativo,
+            Convite
+        }
+
         /// <summary>
         /// Insert a complete package enrollment with ticket
         /// </summary>

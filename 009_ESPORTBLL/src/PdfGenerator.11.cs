@@ -1,23 +1,10 @@
 using dbAutoTrack.PDFWriter;
 using dbAutoTrack.PDFWriter.Graphics;
-using ESPORT.BLL.Props;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
 using ESPORT.Resources;
-using ESPORT.Resources.Controlos;
-using ESPORT.Utilities;
-using ESPORT.Utilities.Conversoes;
-using ESPORT.Utilities.Infraestrutura;
-using ESPORT.Utilities.Infraestrutura.Controlos;
-using ESPORT.Utilities.Infraestrutura.Controlos.Objectos;
-using ESPORT.Utilities.Infraestrutura.Diagnosticos;
-using ESPORT.Utilities.Infraestrutura.Diagnosticos.Props;
-using ESPORT.Utilities.Infraestrutura.Enumeradores;
-using ESPORT.Utilities.Infraestrutura.Extensoes;
-using ESPORT.Utilities.Infraestrutura.Utils.Hashs;
 using Newtonsoft.Json;
-using Resources;
 using Shared.Utils.Utilities;
 using Spire.Pdf;
 using SpirePdfDocument = Spire.Pdf.PdfDocument;
@@ -27,7 +14,7 @@ using System.Data.Entity;
 using System.Drawing;
 using System.Linq;
 using System.Security.Cryptography;
-using TypeExtender;
+using Extender;
 
 namespace ESPORT.BLL
 {

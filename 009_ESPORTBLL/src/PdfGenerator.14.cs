@@ -1,21 +1,7 @@
 using dbAutoTrack.PDFWriter;
 using dbAutoTrack.PDFWriter.Graphics;
-using ESPORT.BLL.DadosImprimirPDF;
-using ESPORT.BLL.DocImprimir;
-using ESPORT.BLL.GestaoUtilizador;
-using ESPORT.BLL.GestaoUtilizador.Utilizadores;
-using ESPORT.BLL.Helper.Files;
-using ESPORT.BLL.Helper.Parsers;
-using ESPORT.BLL.LogSistemas;
 using ESPORT.DataModel;
-using ESPORT.Documentos.Tools;
 using ESPORT.Enums;
-using ESPORT.Interfaces.ClasseParametrizacao.Parametrizacoes;
-using ESPORT.Interfaces.DadosAplicacao;
-using ESPORT.Interfaces.DadosGerais;
-using ESPORT.Interfaces.DadosImprimirPDF;
-using ESPORT.Interfaces.DocImprimir;
-using ESPORT.Resources.TextosHTML;
 using Newtonsoft.Json;
 using Shared.Utils.Utilities;
 using Spire.Pdf;
@@ -25,8 +11,7 @@ using System.IO;
 
 namespace ESPORT.BLL
 {
-    [Serializable]
-    public class PdfGenerator
+    public partial class PdfGenerator
     {
         // ##############################################
         //         PEDIDO DE ANONIMIZAÇÃO

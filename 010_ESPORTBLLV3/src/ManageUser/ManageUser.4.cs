@@ -4,33 +4,23 @@ using System.Linq;
 using System.Net;
 using System.Runtime.InteropServices;
 using System.ServiceModel.Web;
-using Shared.Integration.Core;
 using ESPORT.Attributes;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
-using ESPORT.MessageLogger;
-using ESPORT.Presentation.eSportComunicacao;
-using ESPORT.Presentation.Utils;
 using ESPORT.Resources;
-using ESPORT.Utils;
 using Microsoft.AspNet.Identity;
 using QRCoder;
 using Shared.SSO.SSOInterfaces;
 using System.Drawing.Imaging;
 using Microsoft.Owin.Security;
-using Microsoft.AspNet.Identity.Owin;
 using System.Data.Entity;
-using ESPORT.BLLv3.ManageAD;
 using Shared.Utils.Extensions;
 using ESPORT.COM;
 using Shared.Utils.Utilities;
 using QRCoder.Exceptions;
-using ESPORT.Contracts.ManageLog;
-using eSport.AUTH;
 using ESPORT.BLL;
-using eSportOIDC.Interfaces;
 using Shared.Pagamentos.SIBS;
 using Shared.Pagamentos.EasyPay;
 using Shared.Pagamentos.MEO;
@@ -38,12 +28,7 @@ using eCom.DataContracts;
 using eComBox;
 using Shared.Pagamentos.HiPay;
 using System.Web;
-using ESPORT.Utils.Mail;
-using ESPORT.BLLv3.ManageInternalAuth;
-using ESPORT.Utils.Log;
 using System.Data.Entity.Core.Objects;
-using eSport.EMAIL.Models;
-using ESPORT.Utils.DataModelUtils;
 
 namespace ESPORT.BLLv3.ManageUser
 {
@@ -99,7 +84,7 @@ namespace ESPORT.BLLv3.ManageUser
                 person.ind_nome = request.IndNome;
 
             if (formDetails.FirstOrDefault(e => "ind_sexo".Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase)) is  { frd_visivel: true })
-                person.ind_sexo = request.IndSexo == Gender.M ? "M" : "F";
+                person.ind_sexo = request.IndSexo == Gender.Male ? "M" : "F";
 
             if (formDetails.FirstOrDefault(e => "ind_telemovel1".Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase)) is  { frd_visivel: true })
                 person.ind_telemovel1 = request.IndTelemovel1?.RemoveWhitespace();
@@ -108,7 +93,7 @@ namespace ESPORT.BLLv3.ManageUser
                 person.ind_telurgencia = request.IndTelUrgencia;
 
             if (formDetails.FirstOrDefault(e => "ind_sexo".Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase)) is  { frd_visivel: true })
-                person.ind_sexo = request.IndSexo == Gender.M ? "M" : "F";
+                person.ind_sexo = request.IndSexo == Gender.Male ? "M" : "F";
             
             if (formDetails.FirstOrDefault(e => "ind_titular".Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase)) is  { frd_visivel: true })
                 person.ind_titular = request.IndNibTitular;

@@ -3,12 +3,12 @@ using ESPORT.DataModel;
 using ESPORT.Enums;
 using Shared.Utils.Utilities;
 using System;
+using DayOfWeek = System.DayOfWeek;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Net;
 using System.ServiceModel.Web;
-using static ESPORT.Enums.Enumerations;
 
 namespace ESPORT.BLLv3.Users
 {

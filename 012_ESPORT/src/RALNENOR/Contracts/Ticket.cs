@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using static RALNENOR.Enums.BusinessEnums;
+using static ESPORT.Enums.BusinessEnums;
 
-namespace RALNENOR.Contracts
+namespace ESPORT.Contracts
 {
     /// <summary>
     /// Service
@@ -166,5 +166,8 @@ namespace RALNENOR.Contracts
         /// </summary>
         [DataMember]
         public Dictionary<DateTime, int> Capacities { get; set; }
+
+        [DataMember]
+        public TicketFile TermsConditions { get; set; }
     }
 }

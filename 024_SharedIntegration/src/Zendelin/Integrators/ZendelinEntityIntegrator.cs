@@ -4,10 +4,8 @@ using System.IO;
 using System.Linq;
 using Shared.Integration.Zendelin.Adapters;
 using Shared.Integration.Zendelin.Data;
-using Shared.Integration.Zendelin.Extensions;
 using Shared.Integration.Zendelin.Translators;
 using Shared.Integration.Common;
-using Shared.Integration.Entities;
 using Shared.Integration.Interfaces;
 using Shared.Integration.Interfaces.Data;
 using Shared.Utils.Utilities;
@@ -246,6 +244,26 @@ namespace Shared.Integration.Zendelin.Integrators
             }
 
             return toReturn;
+        }
+    
+        public IOperationResult Delete(IDataEntity item)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IDataEntity Find(params string[] args)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IDataEntity Find(IDataEntity item)
+        {
+            throw new NotSupportedException();
+        }
+
+        public System.Threading.Tasks.Task<IDataEntity> GetAsync(string id)
+        {
+            throw new NotSupportedException();
         }
     }
 }
