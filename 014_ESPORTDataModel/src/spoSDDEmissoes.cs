@@ -27,8 +27,8 @@ namespace ESPORT.DataModel
         public Nullable<System.DateTime> sdd_dtinsert { get; set; }
         public string sdd_nemissao { get; set; }
         public Nullable<int> sdd_nregistos { get; set; }
-        public string sdd_nregistoscancelados { get; set; }
-        public string sdd_nregistoserro { get; set; }
+        public Nullable<int> sdd_nregistoscancelados { get; set; }
+        public Nullable<int> sdd_nregistoserro { get; set; }
         public string sdd_sentido { get; set; }
         public Nullable<bool> sdd_status { get; set; }
         public string sdd_tipoficheiro { get; set; }

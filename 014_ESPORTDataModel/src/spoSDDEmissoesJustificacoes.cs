@@ -9,7 +9,7 @@ namespace ESPORT.DataModel
         public Nullable<System.DateTime> sej_dtinicioperiodo { get; set; }
         public Nullable<System.DateTime> sej_dtterminoperiodo { get; set; }
         public Nullable<System.Guid> sej_insid { get; set; }
-        public Nullable<decimal> sej_valorcobrar { get; set; }
+        public decimal sej_valorcobrar { get; set; }
         public Nullable<decimal> sej_valordivida { get; set; }
     
         public virtual empresa empresa { get; set; }

@@ -6,10 +6,10 @@ namespace ESPORT.DataModel
     public partial class spoavaliacao_calendario
     {
         public int aca_id { get; set; }
-        public string aca_avaid1a { get; set; }
-        public string aca_avaid1r { get; set; }
-        public string aca_avaid2r { get; set; }
-        public string aca_avaid3r { get; set; }
+        public Nullable<int> aca_avaid1a { get; set; }
+        public Nullable<int> aca_avaid1r { get; set; }
+        public Nullable<int> aca_avaid2r { get; set; }
+        public Nullable<int> aca_avaid3r { get; set; }
         public string aca_insid1a { get; set; }
         public string aca_insid1r { get; set; }
         public string aca_insid2r { get; set; }

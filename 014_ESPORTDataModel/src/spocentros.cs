@@ -32,14 +32,14 @@ namespace ESPORT.DataModel
     
         public string cen_id { get; set; }
         public Nullable<bool> cen_MBWaySMS { get; set; }
-        public string cen_MBWaympoid { get; set; }
-        public string cen_MBmpoid { get; set; }
-        public string cen_Visampoid { get; set; }
-        public string cen_abertura { get; set; }
+        public Nullable<int> cen_MBWaympoid { get; set; }
+        public Nullable<int> cen_MBmpoid { get; set; }
+        public Nullable<int> cen_Visampoid { get; set; }
+        public Nullable<System.DateTime> cen_abertura { get; set; }
         public string cen_adicional1 { get; set; }
         public string cen_adicional2 { get; set; }
         public string cen_adicional3 { get; set; }
-        public string cen_assidgestor { get; set; }
+        public Nullable<System.Guid> cen_assidgestor { get; set; }
         public Nullable<bool> cen_cfgmulta { get; set; }
         public Nullable<bool> cen_cfgmultaadiar { get; set; }
         public Nullable<short> cen_cfgmultadia { get; set; }
@@ -52,28 +52,28 @@ namespace ESPORT.DataModel
         public Nullable<decimal> cen_cfgmultavp2 { get; set; }
         public Nullable<decimal> cen_cfgmultavp3 { get; set; }
         public Nullable<decimal> cen_cfgmultavp4 { get; set; }
-        public string cen_chkssateminantes { get; set; }
+        public Nullable<int> cen_chkssateminantes { get; set; }
         public string cen_chkssmina { get; set; }
-        public string cen_chkssminantes { get; set; }
+        public Nullable<int> cen_chkssminantes { get; set; }
         public string cen_cntcusprov { get; set; }
         public string cen_codcnt { get; set; }
         public string cen_codigo { get; set; }
         public string cen_codpostal { get; set; }
-        public string cen_defaultpt { get; set; }
+        public Nullable<System.Guid> cen_defaultpt { get; set; }
         public Nullable<bool> cen_descacumulaveis { get; set; }
         public string cen_descforma { get; set; }
         public string cen_descricao { get; set; }
         public string cen_email { get; set; }
         public string cen_email1 { get; set; }
         public Nullable<int> cen_empid { get; set; }
-        public string cen_encerra { get; set; }
-        public string cen_latitude { get; set; }
-        public string cen_longitude { get; set; }
+        public Nullable<System.DateTime> cen_encerra { get; set; }
+        public Nullable<decimal> cen_latitude { get; set; }
+        public Nullable<decimal> cen_longitude { get; set; }
         public string cen_morada1 { get; set; }
         public string cen_morada2 { get; set; }
         public string cen_obs { get; set; }
         public string cen_segmento { get; set; }
-        public string cen_selfservice { get; set; }
+        public Nullable<bool> cen_selfservice { get; set; }
         public string cen_sibsIDCred { get; set; }
         public string cen_sigl { get; set; }
         public string cen_sigla { get; set; }

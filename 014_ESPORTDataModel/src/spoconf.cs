@@ -11,7 +11,6 @@ namespace ESPORT.DataModel
         public string spo_MoradaAdquirente { get; set; }
         public string spo_NifAdquirente { get; set; }
         public string spo_NomeAdquirente { get; set; }
-        public string spo_cancelareservaecriadiv { get; set; }
         public string spo_desc { get; set; }
         public Nullable<System.DateTime> spo_dtmodified { get; set; }
         public string spo_selectSessoesPeriodo { get; set; }

@@ -14,7 +14,7 @@ namespace ESPORT.DataModel
         public Nullable<bool> es_assinatura { get; set; }
         public string es_assunto { get; set; }
         public string es_assuntosms { get; set; }
-        public string es_classe { get; set; }
+        public Nullable<int> es_classe { get; set; }
         public Nullable<int> es_consid { get; set; }
         public Nullable<bool> es_disclaimer { get; set; }
         public string es_mensagem { get; set; }

@@ -18,12 +18,12 @@ namespace ESPORT.DataModel
         public string cons_definicao { get; set; }
         public Nullable<bool> cons_implicito { get; set; }
         public Nullable<bool> cons_obrigatorio { get; set; }
-        public string cons_order { get; set; }
+        public Nullable<int> cons_order { get; set; }
         public Nullable<bool> cons_status { get; set; }
         public string cons_tipoconsentimento { get; set; }
         public string cons_titulo { get; set; }
         public Nullable<System.DateTime> cons_validadeconsentimento { get; set; }
-        public string cons_visible { get; set; }
+        public bool cons_visible { get; set; }
     
         public virtual ICollection<spocontratos_consentimentos> spocontratos_consentimentos { get; set; }
         public virtual ICollection<spoindividuosconsentimentos> spoindividuosconsentimentos { get; set; }

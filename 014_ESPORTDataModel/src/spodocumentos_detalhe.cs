@@ -24,7 +24,7 @@ namespace ESPORT.DataModel
         public string cde_centro { get; set; }
         public string cde_codtd { get; set; }
         public Nullable<int> cde_codti { get; set; }
-        public Nullable<int> cde_descod { get; set; }
+        public int cde_descod { get; set; }
         public string cde_descricao { get; set; }
         public string cde_descricao2 { get; set; }
         public Nullable<int> cde_desfamcod { get; set; }
@@ -42,11 +42,12 @@ namespace ESPORT.DataModel
         public string cde_idexterno { get; set; }
         public Nullable<System.Guid> cde_insid { get; set; }
         public int cde_nordem { get; set; }
-        public string cde_nsessoes { get; set; }
+        public Nullable<int> cde_nsessoes { get; set; }
         public Nullable<int> cde_numero { get; set; }
         public string cde_obs { get; set; }
         public Nullable<decimal> cde_perciva { get; set; }
         public Nullable<decimal> cde_punit { get; set; }
+        public string cde_q { get; set; }
         public Nullable<decimal> cde_quant { get; set; }
         public Nullable<int> cde_reserveidrp { get; set; }
         public Nullable<decimal> cde_valordesconto { get; set; }
@@ -63,6 +64,7 @@ namespace ESPORT.DataModel
         public virtual spodocumentos_detalhe spodocumentos_detalhe2 { get; set; }
         public virtual ICollection<spodocumentos_justificacao> spodocumentos_justificacao { get; set; }
         public virtual spodocumentos_master spodocumentos_master { get; set; }
+        public virtual spodocumentos_master spodocumentos_master1 { get; set; }
         public virtual spoinscricoes spoinscricoes { get; set; }
         public virtual spoiva spoiva { get; set; }
         public virtual ICollection<spopontos> spopontos { get; set; }

@@ -5,18 +5,18 @@ namespace ESPORT.DataModel
     
     public partial class spodocumentos_justificacao
     {
-        public int jus_id { get; set; }
+        public System.Guid jus_id { get; set; }
         public string jus_anomes { get; set; }
-        public Nullable<System.DateTime> jus_anomesdif { get; set; }
+        public string jus_anomesdif { get; set; }
         public Nullable<System.Guid> jus_cdeid { get; set; }
-        public string jus_codti { get; set; }
-        public string jus_descod { get; set; }
-        public string jus_desfamcod { get; set; }
+        public Nullable<int> jus_codti { get; set; }
+        public Nullable<int> jus_descod { get; set; }
+        public Nullable<int> jus_desfamcod { get; set; }
         public Nullable<decimal> jus_desfamperc { get; set; }
         public Nullable<decimal> jus_desperc { get; set; }
-        public string jus_desprocod { get; set; }
+        public Nullable<int> jus_desprocod { get; set; }
         public Nullable<decimal> jus_desproperc { get; set; }
-        public string jus_desqtcod { get; set; }
+        public Nullable<int> jus_desqtcod { get; set; }
         public Nullable<decimal> jus_desqtperc { get; set; }
         public Nullable<System.DateTime> jus_dtinicio { get; set; }
         public Nullable<System.DateTime> jus_dttermino { get; set; }

@@ -5,7 +5,7 @@ namespace ESPORT.DataModel
     
     public partial class spodocumentos_mpag
     {
-        public int mpag_id { get; set; }
+        public System.Guid mpag_id { get; set; }
         public string mpag_centro { get; set; }
         public string mpag_codtd { get; set; }
         public Nullable<System.DateTime> mpag_data { get; set; }

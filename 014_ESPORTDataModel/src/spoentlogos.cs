@@ -8,7 +8,7 @@ namespace ESPORT.DataModel
         public int elo_id { get; set; }
         public Nullable<System.DateTime> elo_dtinsert { get; set; }
         public Nullable<System.DateTime> elo_dtmodified { get; set; }
-        public string elo_logo { get; set; }
+        public byte[] elo_logo { get; set; }
         public Nullable<System.Guid> elo_opinsert { get; set; }
         public Nullable<System.Guid> elo_opmodified { get; set; }
     }

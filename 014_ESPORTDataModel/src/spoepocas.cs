@@ -12,7 +12,7 @@ namespace ESPORT.DataModel
         public Nullable<int> epo_diaspostren { get; set; }
         public string epo_especial { get; set; }
         public Nullable<System.DateTime> epo_fim { get; set; }
-        public Nullable<System.DateTime> epo_inicio { get; set; }
+        public System.DateTime epo_inicio { get; set; }
         public string epo_inicioParameter { get; set; }
         public Nullable<System.DateTime> epo_termino { get; set; }
         public string epo_terminoParameter { get; set; }

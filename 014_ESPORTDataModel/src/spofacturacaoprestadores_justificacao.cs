@@ -5,7 +5,7 @@ namespace ESPORT.DataModel
     
     public partial class spofacturacaoprestadores_justificacao
     {
-        public int fpj_id { get; set; }
+        public System.Guid fpj_id { get; set; }
         public string fpj_anomes { get; set; }
         public Nullable<System.Guid> fpj_cdeid { get; set; }
         public string fpj_centropt { get; set; }

@@ -12,7 +12,7 @@ namespace ESPORT.DataModel
     
         public System.Guid frd_id { get; set; }
         public Nullable<bool> frd_anonimizar { get; set; }
-        public string frd_casasdecimais { get; set; }
+        public Nullable<short> frd_casasdecimais { get; set; }
         public string frd_default { get; set; }
         public Nullable<System.DateTime> frd_dtinsert { get; set; }
         public Nullable<System.DateTime> frd_dtmodified { get; set; }
@@ -23,20 +23,20 @@ namespace ESPORT.DataModel
         public string frd_labelcampo { get; set; }
         public Nullable<bool> frd_mandatorio { get; set; }
         public string frd_mascara { get; set; }
-        public string frd_maximo { get; set; }
-        public Nullable<bool> frd_maximovisivel { get; set; }
-        public string frd_minimo { get; set; }
+        public Nullable<decimal> frd_maximo { get; set; }
+        public Nullable<int> frd_maximovisivel { get; set; }
+        public Nullable<decimal> frd_minimo { get; set; }
         public string frd_msgcampovazio { get; set; }
         public string frd_nomecampo { get; set; }
-        public string frd_npagina { get; set; }
+        public Nullable<System.Guid> frd_npagina { get; set; }
         public Nullable<System.Guid> frd_opinsert { get; set; }
         public Nullable<System.Guid> frd_opmodified { get; set; }
-        public Nullable<int> frd_ordem { get; set; }
+        public Nullable<short> frd_ordem { get; set; }
         public Nullable<bool> frd_pk { get; set; }
         public string frd_qryfk { get; set; }
         public Nullable<bool> frd_readonly { get; set; }
         public Nullable<bool> frd_selfservice { get; set; }
-        public string frd_tamanhomaximo { get; set; }
+        public Nullable<int> frd_tamanhomaximo { get; set; }
         public Nullable<int> frd_tipocampo { get; set; }
         public Nullable<bool> frd_visivel { get; set; }
     

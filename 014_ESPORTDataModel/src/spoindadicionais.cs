@@ -10,7 +10,7 @@ namespace ESPORT.DataModel
             this.spoformularios_detalhe = new HashSet<spoformularios_detalhe>();
         }
     
-        public int iad_id { get; set; }
+        public System.Guid iad_id { get; set; }
         public Nullable<System.DateTime> iad_dtinsert { get; set; }
         public Nullable<System.DateTime> iad_dtmodified { get; set; }
         public Nullable<System.Guid> iad_entid { get; set; }

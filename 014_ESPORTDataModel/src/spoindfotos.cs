@@ -5,7 +5,7 @@ namespace ESPORT.DataModel
     
     public partial class spoindfotos
     {
-        public int ifo_id { get; set; }
+        public System.Guid ifo_id { get; set; }
         public Nullable<System.DateTime> ifo_dtinsert { get; set; }
         public Nullable<System.DateTime> ifo_dtmodified { get; set; }
         public byte[] ifo_foto { get; set; }

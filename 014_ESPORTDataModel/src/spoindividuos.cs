@@ -145,7 +145,7 @@ namespace ESPORT.DataModel
         public Nullable<System.DateTime> ind_termorespvalidade { get; set; }
         public string ind_titular { get; set; }
         public Nullable<decimal> ind_ulsaldo { get; set; }
-        public string ind_ultvisita { get; set; }
+        public Nullable<System.DateTime> ind_ultvisita { get; set; }
         public Nullable<bool> ind_user { get; set; }
         public string ind_users { get; set; }
     

@@ -153,9 +153,9 @@ namespace ESPORT.DataModel
         public Nullable<System.DateTime> inu_dtmodified { get; set; }
         public Nullable<int> inu_empid { get; set; }
         public string inu_indi { get; set; }
-        public Nullable<System.Guid> inu_indid { get; set; }
+        public System.Guid inu_indid { get; set; }
         public string inu_nomead { get; set; }
-        public string inu_ocusim { get; set; }
+        public Nullable<int> inu_ocusim { get; set; }
         public Nullable<System.Guid> inu_opinsert { get; set; }
         public Nullable<System.Guid> inu_opmodified { get; set; }
         public string inu_passwd { get; set; }

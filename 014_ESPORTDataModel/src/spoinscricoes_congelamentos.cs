@@ -5,6 +5,7 @@ namespace ESPORT.DataModel
     
     public partial class spoinscricoes_congelamentos
     {
-        public int insc_id { get; set; }
+        public System.Guid cong_id { get; set; }
+        public System.Guid cong_insid { get; set; }
     }
 }

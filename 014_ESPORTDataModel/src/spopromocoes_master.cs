@@ -13,7 +13,7 @@ namespace ESPORT.DataModel
         }
     
         public System.Guid prm_id { get; set; }
-        public string prm_descod { get; set; }
+        public Nullable<int> prm_descod { get; set; }
         public Nullable<int> prm_desid1 { get; set; }
         public Nullable<int> prm_desid2 { get; set; }
         public Nullable<int> prm_desid3 { get; set; }
@@ -23,12 +23,12 @@ namespace ESPORT.DataModel
         public Nullable<System.DateTime> prm_dtinicio { get; set; }
         public Nullable<System.DateTime> prm_dttermino { get; set; }
         public string prm_formaaplicacao { get; set; }
-        public string prm_nperiodos1 { get; set; }
-        public string prm_nperiodos2 { get; set; }
-        public string prm_nperiodos3 { get; set; }
-        public string prm_nperiodos4 { get; set; }
-        public string prm_nperiodos5 { get; set; }
-        public string prm_nperiodos6 { get; set; }
+        public Nullable<short> prm_nperiodos1 { get; set; }
+        public Nullable<short> prm_nperiodos2 { get; set; }
+        public Nullable<short> prm_nperiodos3 { get; set; }
+        public Nullable<short> prm_nperiodos4 { get; set; }
+        public Nullable<short> prm_nperiodos5 { get; set; }
+        public Nullable<short> prm_nperiodos6 { get; set; }
         public Nullable<decimal> prm_percdesc { get; set; }
         public Nullable<decimal> prm_percdesc1 { get; set; }
         public Nullable<decimal> prm_percdesc2 { get; set; }
@@ -36,7 +36,7 @@ namespace ESPORT.DataModel
         public Nullable<decimal> prm_percdesc4 { get; set; }
         public Nullable<decimal> prm_percdesc5 { get; set; }
         public Nullable<decimal> prm_percdesc6 { get; set; }
-        public string prm_pontos1 { get; set; }
+        public Nullable<int> prm_pontos1 { get; set; }
         public Nullable<bool> prm_status { get; set; }
     
         public virtual spodescontos spodescontos { get; set; }

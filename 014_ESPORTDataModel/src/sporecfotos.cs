@@ -5,7 +5,7 @@ namespace ESPORT.DataModel
     
     public partial class sporecfotos
     {
-        public int rfo_id { get; set; }
+        public System.Guid rfo_id { get; set; }
         public byte[] rfo_foto { get; set; }
         public string rfo_nomedoficheirocomextensao { get; set; }
     }

@@ -17,14 +17,14 @@ namespace ESPORT.DataModel
     
         public System.Guid rec_id { get; set; }
         public string rec_cenid { get; set; }
-        public string rec_duracao_incremento { get; set; }
-        public string rec_duracaomax { get; set; }
-        public string rec_duracaomin { get; set; }
-        public int rec_lotacao { get; set; }
+        public Nullable<int> rec_duracao_incremento { get; set; }
+        public Nullable<int> rec_duracaomax { get; set; }
+        public Nullable<int> rec_duracaomin { get; set; }
+        public Nullable<int> rec_lotacao { get; set; }
         public string rec_nome { get; set; }
         public string rec_obs { get; set; }
-        public string rec_resminantes { get; set; }
-        public string rec_resmindps { get; set; }
+        public Nullable<int> rec_resminantes { get; set; }
+        public Nullable<int> rec_resmindps { get; set; }
         public Nullable<bool> rec_selfservice { get; set; }
         public Nullable<bool> rec_status { get; set; }
     

@@ -6,8 +6,8 @@ namespace ESPORT.DataModel
     public partial class sporelatorios_cartoes_partilhados
     {
         public int rcp_id { get; set; }
-        public Nullable<System.Guid> rcp_indid { get; set; }
-        public Nullable<int> rcp_rcdid { get; set; }
+        public System.Guid rcp_indid { get; set; }
+        public int rcp_rcdid { get; set; }
         public string rcp_sharedby { get; set; }
     }
 }

@@ -8,6 +8,6 @@ namespace ESPORT.DataModel
         public int rc_id { get; set; }
         public Nullable<System.DateTime> rc_dtmodified { get; set; }
         public Nullable<System.Guid> rc_indid { get; set; }
-        public string rc_opcaobase { get; set; }
+        public Nullable<short> rc_opcaobase { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace ESPORT.DataModel
         public int rcd_id { get; set; }
         public string rcd_campos { get; set; }
         public Nullable<System.DateTime> rcd_dtmodified { get; set; }
-        public string rcd_idcartao { get; set; }
+        public Nullable<int> rcd_idcartao { get; set; }
         public string rcd_nomecartao { get; set; }
         public string rcd_opcoes { get; set; }
         public Nullable<int> rcd_ordem { get; set; }

@@ -6,6 +6,6 @@ namespace ESPORT.DataModel
     public partial class sposaft
     {
         public int saft_id { get; set; }
-        public Nullable<System.Guid> saft_indid { get; set; }
+        public System.Guid saft_indid { get; set; }
     }
 }

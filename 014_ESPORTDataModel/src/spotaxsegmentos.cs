@@ -6,7 +6,7 @@ namespace ESPORT.DataModel
     public partial class spotaxsegmentos
     {
         public int txs_id { get; set; }
-        public Nullable<int> txs_segid { get; set; }
+        public int txs_segid { get; set; }
         public Nullable<bool> txs_status { get; set; }
     
         public virtual sposegmentos sposegmentos { get; set; }

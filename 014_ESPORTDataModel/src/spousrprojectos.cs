@@ -7,11 +7,11 @@ namespace ESPORT.DataModel
     {
         public int upr_id { get; set; }
         public string upr_aulahora { get; set; }
-        public Nullable<System.Guid> upr_cprid { get; set; }
+        public System.Guid upr_cprid { get; set; }
         public Nullable<System.DateTime> upr_dtmodified { get; set; }
         public Nullable<bool> upr_indicadores { get; set; }
-        public Nullable<System.Guid> upr_indid { get; set; }
-        public string upr_nivelrem { get; set; }
+        public System.Guid upr_indid { get; set; }
+        public Nullable<short> upr_nivelrem { get; set; }
         public Nullable<System.Guid> upr_opmodified { get; set; }
         public string upr_perfil { get; set; }
     

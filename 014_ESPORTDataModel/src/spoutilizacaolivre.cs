@@ -5,13 +5,13 @@ namespace ESPORT.DataModel
     
     public partial class spoutilizacaolivre
     {
-        public int ul_id { get; set; }
+        public System.Guid ul_id { get; set; }
         public Nullable<System.DateTime> ul_data { get; set; }
         public string ul_descricao { get; set; }
         public Nullable<System.Guid> ul_indid { get; set; }
-        public string ul_movid { get; set; }
+        public Nullable<System.Guid> ul_movid { get; set; }
         public Nullable<bool> ul_status { get; set; }
-        public string ul_tipo { get; set; }
+        public Nullable<int> ul_tipo { get; set; }
         public Nullable<decimal> ul_valor { get; set; }
     
         public virtual spodocumentos_detalhe spodocumentos_detalhe { get; set; }

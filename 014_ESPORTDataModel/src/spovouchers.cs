@@ -17,15 +17,15 @@ namespace ESPORT.DataModel
         public string vou_descricao { get; set; }
         public Nullable<System.DateTime> vou_dtinsert { get; set; }
         public Nullable<System.DateTime> vou_dtmodified { get; set; }
-        public string vou_editgroup { get; set; }
+        public Nullable<System.Guid> vou_editgroup { get; set; }
         public string vou_filtro { get; set; }
         public string vou_idexterno { get; set; }
         public Nullable<int> vou_qt { get; set; }
         public Nullable<bool> vou_status { get; set; }
         public Nullable<System.Guid> vou_taxid { get; set; }
-        public string vou_tipo { get; set; }
+        public Nullable<short> vou_tipo { get; set; }
         public string vou_titulo { get; set; }
-        public Nullable<System.DateTime> vou_validade { get; set; }
+        public Nullable<int> vou_validade { get; set; }
     
         public virtual ICollection<portalcarrinhocompras> portalcarrinhocompras { get; set; }
         public virtual spocenproj spocenproj { get; set; }

@@ -13,8 +13,8 @@ namespace ESPORT.DataModel
         public Nullable<System.DateTime> vod_dtmodified { get; set; }
         public Nullable<System.Guid> vod_opinsert { get; set; }
         public Nullable<System.Guid> vod_opmodified { get; set; }
-        public Nullable<System.Guid> vod_pacid { get; set; }
-        public string vod_periodos { get; set; }
+        public Nullable<int> vod_pacid { get; set; }
+        public Nullable<int> vod_periodos { get; set; }
         public Nullable<System.Guid> vod_taxid { get; set; }
         public Nullable<int> vod_vouid { get; set; }
     

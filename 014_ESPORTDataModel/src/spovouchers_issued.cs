@@ -16,13 +16,13 @@ namespace ESPORT.DataModel
         public Nullable<System.DateTime> voi_datavenda { get; set; }
         public Nullable<System.DateTime> voi_dtinsert { get; set; }
         public Nullable<System.DateTime> voi_dtmodified { get; set; }
-        public Nullable<System.DateTime> voi_entidvenda { get; set; }
+        public Nullable<System.Guid> voi_entidvenda { get; set; }
         public string voi_idexterno { get; set; }
         public Nullable<System.Guid> voi_indid { get; set; }
-        public Nullable<System.DateTime> voi_indidvenda { get; set; }
-        public string voi_insidvenda { get; set; }
-        public Nullable<System.DateTime> voi_opinsert { get; set; }
-        public Nullable<System.DateTime> voi_opmodified { get; set; }
+        public Nullable<System.Guid> voi_indidvenda { get; set; }
+        public System.Guid voi_insidvenda { get; set; }
+        public System.Guid voi_opinsert { get; set; }
+        public System.Guid voi_opmodified { get; set; }
         public Nullable<bool> voi_status { get; set; }
         public string voi_transactionId { get; set; }
         public Nullable<bool> voi_utilizado { get; set; }
