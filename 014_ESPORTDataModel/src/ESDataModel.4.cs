@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity;
 using System.Data.Entity.Validation;
 using ESPORT.Enums;
-using galtalor.pt.secure.Model;
 using Shared.Utils.Extensions;
 using System.Data.Entity.Core.Objects;
 using System.Data.Entity.Infrastructure;

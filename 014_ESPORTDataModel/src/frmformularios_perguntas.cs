@@ -118,7 +118,7 @@ namespace ESPORT.DataModel
             }
         }
 
-        public string tipoDesc => tipoEnum.GetDescription();
+        public string tipoDesc => tipoEnum.GetEnumDescription();
 
         public string tipo_layoutDesc
         {
@@ -167,7 +167,7 @@ namespace ESPORT.DataModel
         /// </summary>
         public FormulariosTiposLayout layoutEnum => Enum.GetValues(typeof(FormulariosTiposLayout)).Cast<FormulariosTiposLayout>().FirstOrDefault(v => (int) v == per_layout);
 
-        public string layoutDesc => layoutEnum.GetDescription();
+        public string layoutDesc => layoutEnum.GetEnumDescription();
 
         public string maxSizeDesc
         {
