@@ -696,21 +696,23 @@ END $$;
 
 CREATE FUNCTION dbo.spo_insertDocumentoMPagamento(p_iduser uuid, p_mpag_empid int, p_mpag_centro text, p_mpag_codtd text, p_mpag_numero int, p_mpag_mpid int, p_mpag_sigla text, p_mpag_valor numeric, p_mpag_mpnumero text, p_mpag_entidade text, p_mpag_sddnemissao int, p_mpag_data timestamp, INOUT "mpag_id" uuid) LANGUAGE plpgsql AS $$
 BEGIN
-    -- Stores one means of payment of a document. The table numbers its rows (int), so mpag_id stays as given.
-    INSERT INTO dbo.spodocumentos_mpag (mpag_empid, mpag_centro, mpag_codtd, mpag_numero, mpag_mpid, mpag_sigla, mpag_valor,
+    -- Stores one means of payment of a document under a new mpag_id, which comes back.
+    mpag_id := gen_random_uuid();
+    INSERT INTO dbo.spodocumentos_mpag (mpag_id, mpag_empid, mpag_centro, mpag_codtd, mpag_numero, mpag_mpid, mpag_sigla, mpag_valor,
         mpag_mpnumero, mpag_entidade, mpag_data, mpag_dtinsert, mpag_dtmodified)
-    VALUES (p_mpag_empid, p_mpag_centro, p_mpag_codtd, p_mpag_numero, p_mpag_mpid, p_mpag_sigla, p_mpag_valor,
+    VALUES (mpag_id, p_mpag_empid, p_mpag_centro, p_mpag_codtd, p_mpag_numero, p_mpag_mpid, p_mpag_sigla, p_mpag_valor,
         p_mpag_mpnumero, p_mpag_entidade, p_mpag_data, localtimestamp, localtimestamp);
 END $$;
 
 CREATE FUNCTION dbo.spo_insertULMovimento(p_ul_indid uuid, p_ul_entid uuid, p_ul_data timestamp, p_ul_manual boolean, p_ul_tipo int, p_ul_descricao text, p_ul_valor numeric, p_ul_insid uuid, p_ul_movid uuid, p_ul_mpagid uuid, p_ul_cdeid uuid, p_iduser uuid, p_ul_abate boolean, p_ul_actualizains boolean, p_ul_homid uuid) RETURNS SETOF uuid LANGUAGE plpgsql AS $$
+DECLARE v_id uuid;
 BEGIN
-    -- A free-use account movement: stores it and moves the member's balance by its value. The table numbers
-    -- its rows (int), so no uuid comes back.
-    INSERT INTO dbo.spoutilizacaolivre (ul_data, ul_descricao, ul_indid, ul_movid, ul_status, ul_tipo, ul_valor)
-    VALUES (coalesce(p_ul_data, localtimestamp), p_ul_descricao, p_ul_indid, p_ul_movid, true, p_ul_tipo, p_ul_valor);
+    -- A free-use account movement: stores it under a new id, which comes back, and moves the member's balance by its value.
+    v_id := gen_random_uuid();
+    INSERT INTO dbo.spoutilizacaolivre (ul_id, ul_data, ul_descricao, ul_indid, ul_movid, ul_status, ul_tipo, ul_valor)
+    VALUES (v_id, coalesce(p_ul_data, localtimestamp), p_ul_descricao, p_ul_indid, p_ul_movid, true, p_ul_tipo, p_ul_valor);
     UPDATE dbo.spoindividuos SET ind_ulsaldo = coalesce(ind_ulsaldo, 0) + coalesce(p_ul_valor, 0) WHERE ind_id = p_ul_indid;
-    RETURN;
+    RETURN NEXT v_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_MAR_updateMarcacaoRecintos(p_hom_id uuid, p_hod_id uuid, p_hom_insid uuid, p_tipo int, p_estado boolean, p_status boolean, p_tecnico uuid, p_recinto uuid, p_data_ini timestamp, p_data_fim timestamp, p_observacoes text, p_frequencias text, p_masculinos int, p_femininos int, p_hod_doccdeid uuid, p_hod_doccentro text, p_hod_doccodtd text, p_hod_docempid int, p_hod_docnumero int, p_emite_abatimento boolean, p_iduser uuid) RETURNS TABLE("result" int, "hod_doccdeid" uuid, "hod_doccentro" text, "hod_doccodtd" text, "hod_docempid" int, "hod_docnumero" int) LANGUAGE plpgsql AS $$
@@ -1744,11 +1746,12 @@ END $$;
 CREATE FUNCTION dbo.spo_insertDocumentoDetalheJustificacao(p_jus_cdeid uuid, p_jus_dtinicio timestamp, p_jus_dttermino timestamp, p_jus_anomes text, p_jus_anomesdif text, p_jus_quant numeric, p_jus_punit numeric, p_jus_descod int, p_jus_desperc numeric, p_jus_desfamcod int, p_jus_desfamperc numeric, p_jus_desprocod int, p_jus_desproperc numeric, p_jus_valordesconto numeric, p_jus_desqtcod int, p_jus_desqtperc numeric, p_jus_valordescquant numeric, p_jus_valormulta numeric, p_jus_codti int, p_jus_perciva numeric, p_tax_unidmed text, p_ins_id uuid, p_cde_codtd text, p_jus_id uuid) RETURNS TABLE("jus_id" uuid) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    -- Stores the period that justifies a document line. The table numbers its rows (int), so no uuid comes back.
-    INSERT INTO dbo.spodocumentos_justificacao (jus_cdeid, jus_dtinicio, jus_dttermino, jus_anomes, jus_anomesdif, jus_quant, jus_punit,
+    -- Stores the period that justifies a document line under JUS_ID (a new one when none is given), which comes back.
+    p_jus_id := coalesce(p_jus_id, gen_random_uuid());
+    INSERT INTO dbo.spodocumentos_justificacao (jus_id, jus_cdeid, jus_dtinicio, jus_dttermino, jus_anomes, jus_anomesdif, jus_quant, jus_punit,
         jus_descod, jus_desperc, jus_desfamcod, jus_desfamperc, jus_desprocod, jus_desproperc, jus_valordesconto, jus_desqtcod,
         jus_desqtperc, jus_valordescquant, jus_valormulta, jus_codti, jus_perciva)
-    VALUES (p_jus_cdeid, p_jus_dtinicio, p_jus_dttermino, p_jus_anomes,
+    VALUES (p_jus_id, p_jus_cdeid, p_jus_dtinicio, p_jus_dttermino, p_jus_anomes,
         CASE WHEN p_jus_anomesdif ~ '^[0-9]{6}$' THEN to_date(p_jus_anomesdif, 'YYYYMM') END, p_jus_quant, p_jus_punit,
         p_jus_descod, p_jus_desperc, p_jus_desfamcod, p_jus_desfamperc, p_jus_desprocod, p_jus_desproperc, p_jus_valordesconto, p_jus_desqtcod,
         p_jus_desqtperc, p_jus_valordescquant, p_jus_valormulta, p_jus_codti, p_jus_perciva);
@@ -1789,10 +1792,11 @@ END $$;
 CREATE FUNCTION dbo.spo_insertDocumentoIVA(p_diva_empid int, p_diva_centro text, p_diva_codtd text, p_diva_numero int, p_diva_ivacod int, p_diva_codregiao text, p_diva_codtaxa text, p_diva_perciva numeric, p_diva_incidencia numeric, p_diva_valoriva numeric, p_diva_id uuid) RETURNS TABLE("diva_id" uuid) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    -- Stores one tax line of a document. The table numbers its rows (int), so no uuid comes back.
-    INSERT INTO dbo.spodocumentos_iva (diva_empid, diva_centro, diva_codtd, diva_numero, diva_ivacod, diva_codregiao, diva_codtaxa,
+    -- Stores one tax line of a document under DIVA_ID (a new one when none is given), which comes back.
+    p_diva_id := coalesce(p_diva_id, gen_random_uuid());
+    INSERT INTO dbo.spodocumentos_iva (diva_id, diva_empid, diva_centro, diva_codtd, diva_numero, diva_ivacod, diva_codregiao, diva_codtaxa,
         diva_perciva, diva_incidencia, diva_valoriva)
-    VALUES (p_diva_empid, p_diva_centro, p_diva_codtd, p_diva_numero, p_diva_ivacod, p_diva_codregiao, p_diva_codtaxa,
+    VALUES (p_diva_id, p_diva_empid, p_diva_centro, p_diva_codtd, p_diva_numero, p_diva_ivacod, p_diva_codregiao, p_diva_codtaxa,
         p_diva_perciva, p_diva_incidencia, p_diva_valoriva);
     RETURN QUERY SELECT p_diva_id;
 END $$;
