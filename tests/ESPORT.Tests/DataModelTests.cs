@@ -35,7 +35,8 @@ namespace ESPORT.Tests
                 var ind = NewIndividual(db, name);
                 var tax = NewMonthlyFee(db, 30m);
                 for (var i = 0; i < 3; i++)
-                    db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_tipo = "T" + i, ins_status = true });
+                    db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_tipo = "T" + i, ins_status = true,
+                        ins_inicio = new DateTime(2024, 5, 1), ins_preco = 30m, ins_quant = 1m });
                 db.SaveChanges();
             }
             using (var db = EFLoader.LoadInstance())
@@ -53,9 +54,9 @@ namespace ESPORT.Tests
 
                 var indId = db.spoindividuos.Where(x => x.ind_nome == name).Select(x => x.ind_id).Single();
                 var total = new ObjectParameter("ValorTotalEmDivida", typeof(decimal));
-                var rows = db.spo_selectDividasIndividuo(false, indId, DateTime.Today, DateTime.Today, null, null, null, true, false, null, false, total).ToList();
-                Assert.NotNull(rows);
-                Assert.IsType<decimal>(total.Value);
+                var rows = db.spo_selectDividasIndividuo(false, indId, new DateTime(2024, 5, 20), new DateTime(2024, 5, 20), null, null, null, true, false, null, false, total).ToList();
+                Assert.Equal(3, rows.Count);
+                Assert.Equal(90m, Convert.ToDecimal(total.Value));
             }
         }
 
