@@ -2702,7 +2702,7 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION dbo.spo_insertProfissionalCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_profid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_mov_substituido uuid, p_mov_id uuid) RETURNS SETOF int LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_insertProfissionalCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_profid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_mov_substituido uuid, p_mov_id uuid) RETURNS TABLE("result" int, "mov_id" uuid) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE v_id uuid := coalesce(p_mov_id, gen_random_uuid());
 BEGIN
@@ -2714,7 +2714,7 @@ BEGIN
     VALUES (v_id, true, p_mov_carnumero, p_mov_indid, p_ins_id, p_mov_profid, p_mov_substituido, coalesce(p_mov_data, localtimestamp), p_mov_dmsgcod, p_mov_scaidentity,
         p_mov_disid, p_mov_sentido, p_mov_cenid, p_mov_cprid, p_mov_homid, p_mov_hodid, 1, p_mov_duracao, p_mov_manual, p_mov_emdivida, p_mov_sesssaldo, p_mov_sessconsumo,
         p_mov_ulsaldo, p_mov_ulconsumo, p_mov_ponsaldo, p_mov_ponconsumo, p_mov_sdd, p_mov_empresa, p_mov_motivo, p_mov_msgdisid, p_mov_opinsert, now(), p_mov_opinsert, now());
-    RETURN NEXT 0;
+    RETURN QUERY SELECT 0, v_id;
 END
 $$;
 
