@@ -100,6 +100,7 @@ namespace ESPORT.Tests
             {
                 var next = db.spo_selectDocumentoProximo(1, centre, "FT", null).Single();
                 Assert.Equal(8, next.TDO_NPROXIMO);
+                Assert.Equal("Factura", db.spodocumentos_master.Where(m => m.cma_centro == centre).Select(m => m.spotdocumentos.tdo_descricao).First());
             }
         }
 
