@@ -3,7 +3,7 @@
 -- columns as the *_Result types name them. Bodies: the plain read where the name says it, else no rows.
 -- A function that returns rows AND has output parameters takes the output parameters as IN parameters here.
 
-CREATE FUNCTION dbo.spo_MAR_insertMarcacaoServicos(p_iduser uuid, p_ind_id uuid, p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_tax_pacote boolean, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_marcada boolean, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_test_encerramento boolean, p_ins_pacote boolean, p_select boolean, p_pode boolean, p_hom_id uuid) RETURNS TABLE("result" int, "hom_id" uuid, "hod_id" uuid) LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_MAR_insertMarcacaoServicos(p_iduser uuid, p_ind_id uuid, p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_tax_pacote boolean, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_marcada boolean, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_test_encerramento boolean, p_ins_pacote boolean, p_select boolean, p_pode boolean, p_hom_id uuid) RETURNS TABLE("result" int, "hom_id" uuid, "hod_id" uuid, "pode" boolean) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE v_hom uuid := p_hom_id; v_hod uuid := gen_random_uuid(); v_dow smallint := extract(dow from p_data)::smallint + 1;
 BEGIN
@@ -16,7 +16,7 @@ BEGIN
        OR (p_test_encerramento IS TRUE AND EXISTS (SELECT 1 FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
                WHERE m.hom_thorid = 1999 AND m.hom_cenid = p_cen_id AND m.hom_status IS NOT FALSE
                  AND p_data::date BETWEEN coalesce(d.hod_dataini, m.hom_inicio)::date AND coalesce(d.hod_datafim, m.hom_termino, 'infinity')::date)) THEN
-        RETURN QUERY SELECT 0, NULL::uuid, NULL::uuid;
+        RETURN QUERY SELECT 0, NULL::uuid, NULL::uuid, false;
         RETURN;
     END IF;
     IF v_hom IS NULL OR NOT EXISTS (SELECT 1 FROM dbo.spohorarios_master WHERE hom_id = v_hom) THEN
@@ -30,7 +30,7 @@ BEGIN
         hod_lotcheckin, hod_marcacaocheckin, hod_obs, hod_status, hod_opinsert, hod_dtinsert, hod_opmodified, hod_dtmodified)
     VALUES (v_hod, v_hom, p_data::date, p_data::date, v_dow, p_dahora, p_ahora, p_pro_id, p_rec_id,
         p_lotacao, coalesce(p_marcada, false), p_hod_obs, true, p_iduser, now(), p_iduser, now());
-    RETURN QUERY SELECT 1, v_hom, v_hod;
+    RETURN QUERY SELECT 1, v_hom, v_hod, true;
 END
 $$;
 
@@ -978,13 +978,14 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION dbo.spo_insertIndividuoCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_profid uuid, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_tax_unidut text, p_tax_confirmapro boolean, p_selfservice boolean, p_mov_regonline smallint, p_mov_id uuid, p_dtconfchk timestamp) RETURNS SETOF int LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_insertIndividuoCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_profid uuid, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_tax_unidut text, p_tax_confirmapro boolean, p_selfservice boolean, p_mov_regonline smallint, p_mov_id uuid, p_dtconfchk timestamp) RETURNS TABLE("result" int, "mov_id" uuid, "dtconfchk" timestamp) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE v_id uuid := coalesce(p_mov_id, gen_random_uuid());
 BEGIN
     -- Records a member's entry (spomovime): a reservation (check-in state 2) when made online for a later time, else a
     -- check-in (1); the enrolment's consumed sessions grow by one for session-counted taxes, and the member's and the
-    -- enrolment's last visit move to it. MOV_ID and DTCONFCHK are output parameters taken here as input (see the header).
+    -- enrolment's last visit move to it. MOV_ID and DTCONFCHK come back as columns of the row: the
+    -- movement and, for a self-service reservation, the time its presence is to be confirmed.
     INSERT INTO dbo.spomovime (mov_id, mov_status, mov_carnumero, mov_indid, mov_insid, mov_data, mov_dmsgcod, mov_scaidentity, mov_disid, mov_sentido,
         mov_cenid, mov_cprid, mov_homid, mov_hodid, mov_checkin, mov_regonline, mov_duracao, mov_profid, mov_manual, mov_emdivida, mov_sesssaldo,
         mov_sessconsumo, mov_ulsaldo, mov_ulconsumo, mov_ponsaldo, mov_ponconsumo, mov_sdd, mov_empresa, mov_motivo, mov_msgdisid,
@@ -997,7 +998,7 @@ BEGIN
         ins_qtconsumida = coalesce(i.ins_qtconsumida, 0) + CASE WHEN t.tax_acumulasessoes OR upper(t.tax_unidmed) IN ('SENHAS', 'SENHASSESSOES') THEN 1 ELSE 0 END
     FROM dbo.spotaxas t WHERE i.ins_id = p_ins_id AND t.tax_id = i.ins_txpid;
     UPDATE dbo.spoindividuos SET ind_ultvisita = coalesce(p_mov_data, localtimestamp) WHERE ind_id = p_mov_indid;
-    RETURN NEXT 0;
+    RETURN QUERY SELECT 0, v_id, CASE WHEN p_selfservice AND p_mov_data > localtimestamp THEN p_mov_data END;
 END
 $$;
 
