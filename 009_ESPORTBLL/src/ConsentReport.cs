@@ -106,7 +106,7 @@ namespace ESPORT.BLL
                 }
 
                 //Empty Line
-                doc.Add(iTextSharp.text.Chunk.NEWLINE);
+                doc.Add(iTextSharp.text.Chunk.Newline);
 
                 Paragraph pTitle = new Paragraph("Declaração de Consentimento", fontBlack11b);
                 doc.Add(pTitle);

@@ -11,7 +11,6 @@ using System.ComponentModel.DataAnnotations;
 using Shared.Utils.Utilities;
 using Extender;
 using ESPORT.Resources;
-using static ESPORT.DataModel.Filters;
 
 namespace ESPORT.BLL
 {

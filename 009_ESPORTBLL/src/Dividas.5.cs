@@ -258,11 +258,11 @@ namespace ESPORT.BLL
                                     // to" range is shown. Otherwise a single date is shown.
                                     if (CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio) != CurrentDetail.spodocumentos_justificacao.Max(J => J.jus_dttermino))
                                     {
-                                        CurrentDetail.cde_descricao += " " + Resources.Internal.de + " " + CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio).DayMonth() + " " + Resources.Internal.a + " " + CurrentDetail.spodocumentos_justificacao.Max(J => J.jus_dttermino).DayMonthYear();
+                                        CurrentDetail.cde_descricao += " " + Resources.Internal.de + " " + DateUtilities.DayMonth(CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio)) + " " + Resources.Internal.a + " " + DateUtilities.DayMonthYear(CurrentDetail.spodocumentos_justificacao.Max(J => J.jus_dttermino));
                                     }
                                     else
                                     {
-                                        CurrentDetail.cde_descricao += " " + CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio).DayMonthYear();
+                                        CurrentDetail.cde_descricao += " " + DateUtilities.DayMonthYear(CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio));
                                     }
                                 }
 
@@ -524,7 +524,7 @@ namespace ESPORT.BLL
                             // The breakdown always covers one whole calendar month, counted from
                             // its start month.
                             detailJust.jus_dtinicio = salvedJusAnoMes;
-                            detailJust.jus_dttermino = salvedJusAnoMes.LastDayOfMonth();
+                            detailJust.jus_dttermino = salvedJusAnoMes.ToEndOfMonth();
 
                             if (item.fpj_taxterctt.ToUpper() == "F")
                             {
@@ -557,17 +557,17 @@ namespace ESPORT.BLL
                         {
                             if (CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio) != CurrentDetail.spodocumentos_justificacao.Max(J => J.jus_dttermino))
                             {
-                                CurrentDetail.cde_descricao += " " + Resources.Internal.de + " " + CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio).DayMonth() + " " + Resources.Internal.a + " " + CurrentDetail.spodocumentos_justificacao.Max(J => J.jus_dttermino).DayMonthYear();
+                                CurrentDetail.cde_descricao += " " + Resources.Internal.de + " " + DateUtilities.DayMonth(CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio)) + " " + Resources.Internal.a + " " + DateUtilities.DayMonthYear(CurrentDetail.spodocumentos_justificacao.Max(J => J.jus_dttermino));
                             }
                             else
                             {
-                                CurrentDetail.cde_descricao += " " + CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio).DayMonthYear();
+                                CurrentDetail.cde_descricao += " " + DateUtilities.DayMonthYear(CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio));
                             }
                         }
                     }
                     else if (Doc.ins_doccodtd != null)
                     {
-                        CurrentDetail.cde_descricao += " " + Resources.Internal.de + " " + CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio).DayMonthYear();
+                        CurrentDetail.cde_descricao += " " + Resources.Internal.de + " " + DateUtilities.DayMonthYear(CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio));
                     }
                 }
                 #endregion

@@ -99,8 +99,8 @@ namespace ESPORT.BLL
 						if (taxHeader.Data.ins_doccodtd == null)
 						{
 							if (Tax_UnidMed.Refeicoes.ToString().Equals(taxHeader.Data.tax_unidmed) || Tax_UnidMed.RefeicoesDef.ToString().Equals(taxHeader.Data.tax_unidmed))
-								taxHeader.DescriptionToPresent = taxHeader.Data.tax_descricao + " (" + ESPORT.Resources.Internal.Apartirde + " " + taxHeader.Data.INICIODIVIDA.ShortDate() + ")";
-							else taxHeader.DescriptionToPresent = taxHeader.Data.tax_descricao + " (" + ESPORT.Resources.Internal.Apartirde + " " + taxHeader.Data.INICIODIVIDA.MonthYear() + ")";
+								taxHeader.DescriptionToPresent = taxHeader.Data.tax_descricao + " (" + ESPORT.Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(taxHeader.Data.INICIODIVIDA) + ")";
+							else taxHeader.DescriptionToPresent = taxHeader.Data.tax_descricao + " (" + ESPORT.Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(taxHeader.Data.INICIODIVIDA) + ")";
 						}
 						else taxHeader.DescriptionToPresent = ESPORT.Resources.Internal.Documento + " " + taxHeader.Data.ins_doccentro + "." + ("0000" + taxHeader.Data.ins_docempid).Substring(("0000" + taxHeader.Data.ins_docempid).Length - 3) + "-" + taxHeader.Data.ins_doccodtd + "-" + taxHeader.Data.ins_docnumero;
 
@@ -134,25 +134,25 @@ namespace ESPORT.BLL
 								// The checks run in this order, so a fine wins over a 13th month,
 								// which wins over a deduction, an addition and a suspension. Only
 								// a plain period reaches the period and timetable text.
-								if (taxSummary.Data.EMULTA.Value) taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Multade + " " + taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.MonthYear();
+								if (taxSummary.Data.EMULTA.Value) taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Multade + " " + taxSummary.Data.tax_descricao + " " + DateUtilities.MonthYear(taxSummary.Data.INICIODIVIDA);
 								else if (taxSummary.Data.E13.HasValue && taxSummary.Data.E13 == true) taxSummary.DescriptionToPresent = ESPORT.Resources.Internal._13mesde + " " + taxSummary.Data.tax_descricao;
 								else if (taxSummary.Data.ins_tipo != null && taxSummary.Data.ins_tipo.ToUpper() == "B" && taxSummary.Data.ins_doccodtd == null)
 								{
 									if (Tax_UnidMed.Refeicoes.ToString().Equals(taxSummary.Data.tax_unidmed) || Tax_UnidMed.RefeicoesDef.ToString().Equals(taxSummary.Data.tax_unidmed))
-										taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Abatimento + " " + taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.ShortDate();
-									else taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Abatimento + " " + taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.MonthYear();
+										taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Abatimento + " " + taxSummary.Data.tax_descricao + " " + DateUtilities.ShortDate(taxSummary.Data.INICIODIVIDA);
+									else taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Abatimento + " " + taxSummary.Data.tax_descricao + " " + DateUtilities.MonthYear(taxSummary.Data.INICIODIVIDA);
 								}
 								else if (taxSummary.Data.ins_tipo != null && taxSummary.Data.ins_tipo.ToUpper() == "C" && taxSummary.Data.ins_doccodtd == null)
 								{
 									if (Tax_UnidMed.Refeicoes.ToString().Equals(taxSummary.Data.tax_unidmed) || Tax_UnidMed.RefeicoesDef.ToString().Equals(taxSummary.Data.tax_unidmed))
-										taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Acrescimo + " " + taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.ShortDate();
-									else taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Acrescimo + " " + taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.MonthYear();
+										taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Acrescimo + " " + taxSummary.Data.tax_descricao + " " + DateUtilities.ShortDate(taxSummary.Data.INICIODIVIDA);
+									else taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Acrescimo + " " + taxSummary.Data.tax_descricao + " " + DateUtilities.MonthYear(taxSummary.Data.INICIODIVIDA);
 								}
 								else if (taxSummary.Data.ins_tsusid != null)
 								{
 									if (Tax_UnidMed.Refeicoes.ToString().Equals(taxSummary.Data.tax_unidmed) || Tax_UnidMed.RefeicoesDef.ToString().Equals(taxSummary.Data.tax_unidmed))
-										taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Suspensao + " " + taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.ShortDate();
-									else taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Suspensao + " " + taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.MonthYear();
+										taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Suspensao + " " + taxSummary.Data.tax_descricao + " " + DateUtilities.ShortDate(taxSummary.Data.INICIODIVIDA);
+									else taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Suspensao + " " + taxSummary.Data.tax_descricao + " " + DateUtilities.MonthYear(taxSummary.Data.INICIODIVIDA);
 								}
 								else
 								{
@@ -166,9 +166,9 @@ namespace ESPORT.BLL
 										if (taxTerminoDivida != null)
 										{
 											if (taxSummary.Data.INICIODIVIDA.Value.Year != taxTerminoDivida.Value.Year)
-												taxSummary.DescriptionToPresent = taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.DayMonthYear() + " " + ESPORT.Resources.Internal.a + " " + taxSummary.Data.TERMINODIVIDA.DayMonthYear();
+												taxSummary.DescriptionToPresent = taxSummary.Data.tax_descricao + " " + DateUtilities.DayMonthYear(taxSummary.Data.INICIODIVIDA) + " " + ESPORT.Resources.Internal.a + " " + DateUtilities.DayMonthYear(taxSummary.Data.TERMINODIVIDA);
 											else
-												taxSummary.DescriptionToPresent = taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.DayMonth() + " " + ESPORT.Resources.Internal.a + " " + taxSummary.Data.TERMINODIVIDA.DayMonthYear();
+												taxSummary.DescriptionToPresent = taxSummary.Data.tax_descricao + " " + DateUtilities.DayMonth(taxSummary.Data.INICIODIVIDA) + " " + ESPORT.Resources.Internal.a + " " + DateUtilities.DayMonthYear(taxSummary.Data.TERMINODIVIDA);
 										}
 									}
 									else if (!String.IsNullOrWhiteSpace(taxSummary.Data.tax_unidut) && (taxSummary.Data.tax_unidut.Equals(Tax_UnidUt.Linhadoceiros.ToString()) || taxSummary.Data.tax_unidut.Equals(Tax_UnidUt.RestauranteEscolar.ToString())))
@@ -225,7 +225,7 @@ namespace ESPORT.BLL
 									// This is the default for any branch that set no text, such as
 									// a month period with no end date.
 									if (String.IsNullOrWhiteSpace(taxSummary.DescriptionToPresent))
-										taxSummary.DescriptionToPresent = taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.MonthYear();
+										taxSummary.DescriptionToPresent = taxSummary.Data.tax_descricao + " " + DateUtilities.MonthYear(taxSummary.Data.INICIODIVIDA);
 								}
 
 								// Rows due by the cutoff are billed, except G-type rows measured
@@ -299,7 +299,7 @@ namespace ESPORT.BLL
 						else if (taxSummary.Data.E13.HasValue && taxSummary.Data.E13 == true) taxSummary.DescriptionToPresent = ESPORT.Resources.Internal._13mesde + " " + taxSummary.Data.tax_descricao;
 						else if (taxSummary.Data.ins_tipo != null && taxSummary.Data.ins_tipo.ToUpper() == "B" && taxSummary.Data.ins_doccodtd == null) taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Abatimento + " " + taxSummary.Data.tax_descricao;
 						else if (taxSummary.Data.ins_tipo != null && taxSummary.Data.ins_tipo.ToUpper() == "C" && taxSummary.Data.ins_doccodtd == null) taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Acrescimo + " " + taxSummary.Data.tax_descricao;
-						else if (taxSummary.Data.ins_tsusid != null) taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Suspensao + " " + taxSummary.Data.tax_descricao + " " + taxSummary.Data.INICIODIVIDA.MonthYear();
+						else if (taxSummary.Data.ins_tsusid != null) taxSummary.DescriptionToPresent = ESPORT.Resources.Internal.Suspensao + " " + taxSummary.Data.tax_descricao + " " + DateUtilities.MonthYear(taxSummary.Data.INICIODIVIDA);
 
 						taxSummary.BILL = false;
 						taxSummary.BillValue = taxSummary.Data.VALOREMDIVIDA.Value;

@@ -1,8 +1,5 @@
 using dbAutoTrack.PDFWriter;
 using dbAutoTrack.PDFWriter.Graphics;
-using ESPORT.DataModel.BLLs;
-using ESPORT.DataModel.DataModel;
-using ESPORT.DataModel.DataStructures;
 using ESPORT.Interfaces;
 using ESPORT.Resources;
 using Newtonsoft.Json;

@@ -111,6 +111,8 @@ namespace dbAutoTrack.PDFWriter.Graphics
         /// least one), framed by its border. Returns the rows that did not fit as a table of their own, or
         /// null when all were drawn.
         /// </summary>
+        public Table DrawTable(float x, float y, Table table) => DrawTable(x, y, float.MaxValue, table);
+
         public Table DrawTable(float x, float y, float height, Table table)
         {
             float top = y;
@@ -126,7 +128,10 @@ namespace dbAutoTrack.PDFWriter.Graphics
                 foreach (var (cell, left, width) in table.Layout(row).ToList())
                 {
                     FillRectangle(x + left, top, width, rh, cell.BackColor);
-                    var content = cell.ContentAlign ?? row.ContentAlign;
+                    var content = cell.ContentAlign ?? row.ContentAlign ?? table.ContentAlign ?? ContentAlignment.MiddleLeft;
+                    var cellBorder = cell.Border ?? row.Border;
+                    if (cellBorder != null && cellBorder.LineWidth > 0)
+                        DrawRectangle(x + left, top, width, rh, cellBorder.LineWidth, cellBorder.LineStyle, cellBorder.LineColor);
                     if (cell.Image != null)
                     {
                         float ih = cell.ImageHeight > 0 ? Math.Min(cell.ImageHeight, rh) : rh;

@@ -30,8 +30,26 @@ namespace dbAutoTrack.PDFWriter.Graphics
             TextAlign = textAlign;
         }
 
+        /// <summary>Text colour, content alignment, wrapping and background for a header style.</summary>
+        public TableStyle(PDFFont font, float fontSize, RGBColor textColor, TextAlignment textAlign, ContentAlignment contentAlign, bool wrap,
+            RGBColor textBackColor, bool textUnderline, RGBColor backColor, Border border, bool rightToLeft, bool keepTogether)
+            : this(font, fontSize, border)
+        {
+            TextColor = textColor;
+            TextAlign = textAlign;
+            ContentAlign = contentAlign;
+            Wrap = wrap;
+            TextUnderline = textUnderline;
+            BackColor = backColor;
+        }
+
         /// <summary>Alignment of the cells added with this style, unless the cell sets its own.</summary>
         public TextAlignment? TextAlign { get; set; }
+        public ContentAlignment? ContentAlign { get; set; }
+        public RGBColor TextColor { get; set; }
+        public RGBColor BackColor { get; set; }
+        public bool Wrap { get; set; } = true;
+        public bool TextUnderline { get; set; }
     }
 
     public class Column
@@ -66,7 +84,9 @@ namespace dbAutoTrack.PDFWriter.Graphics
 
         public Cell Add(string text, int colSpan, TableStyle style)
         {
-            var c = new Cell(text) { ColSpan = Math.Max(1, colSpan), Style = style, Row = row, textAlign = style?.TextAlign };
+            style = style ?? row.Style ?? row.Table.Style;
+            var c = new Cell(text) { ColSpan = Math.Max(1, colSpan), Style = style, Row = row, textAlign = style?.TextAlign ?? row.TextAlign };
+            if (style?.ContentAlign != null) { c.ContentAlign = style.ContentAlign; c.TextColor = style.TextColor; c.BackColor = style.BackColor; c.Wrap = style.Wrap; c.TextUnderline = style.TextUnderline; }
             base.Add(c);
             return c;
         }
@@ -108,6 +128,10 @@ namespace dbAutoTrack.PDFWriter.Graphics
         /// <summary>False keeps the text on one line.</summary>
         public bool Wrap { get; set; } = true;
         public bool TextUnderline { get; set; }
+        /// <summary>Least height of the cell's row.</summary>
+        public float Height { get; set; }
+        /// <summary>Frame drawn round the cell.</summary>
+        public Border Border { get; set; }
     }
 
     public class Row
@@ -118,12 +142,24 @@ namespace dbAutoTrack.PDFWriter.Graphics
             Cells = new CellCollection(this);
         }
 
+        /// <summary>A row whose cells take the given style unless added with their own.</summary>
+        public Row(Table table, TableStyle style) : this(table)
+        {
+            Style = style;
+        }
+
+        public TableStyle Style { get; }
+        /// <summary>Alignment of the cells added to this row, unless their style or the cell sets one.</summary>
+        public TextAlignment? TextAlign { get; set; }
+        /// <summary>Frame drawn round each cell of the row that has none of its own.</summary>
+        public Border Border { get; set; }
+
         public Table Table { get; }
         public CellCollection Cells { get; }
         public float Height { get; set; }
         public PDFFont Font { get; set; }
         public float FontSize { get; set; }
-        public ContentAlignment ContentAlign { get; set; } = ContentAlignment.MiddleLeft;
+        public ContentAlignment? ContentAlign { get; set; }
         public RGBColor BackColor { get; set; }
         public RGBColor ForeColor { get; set; }
         /// <summary>Rows are never split across pages, so this holds always.</summary>
@@ -132,6 +168,19 @@ namespace dbAutoTrack.PDFWriter.Graphics
 
     public class Table : IDisposable
     {
+        public Table() { }
+
+        /// <summary>A table whose cells take the given style unless their row or the cell has one.</summary>
+        public Table(TableStyle style)
+        {
+            Style = style;
+            Font = style?.Font;
+            FontSize = style?.FontSize ?? 0;
+        }
+
+        public TableStyle Style { get; }
+        /// <summary>Content alignment of the rows that set none.</summary>
+        public ContentAlignment? ContentAlign { get; set; }
         public ColumnCollection Columns { get; } = new ColumnCollection();
         public RowCollection Rows { get; } = new RowCollection();
         public float CellPadding { get; set; }
@@ -213,7 +262,7 @@ namespace dbAutoTrack.PDFWriter.Graphics
 
         internal float RowHeight(Row row)
         {
-            float h = row.Height;
+            float h = Math.Max(row.Height, row.Cells.Select(c => c.Height).DefaultIfEmpty(0).Max());
             foreach (var (cell, _, width) in Layout(row))
             {
                 if (string.IsNullOrEmpty(cell.Text) || !cell.Wrap && !cell.Text.Contains("\n")) continue;

@@ -1,6 +1,6 @@
 using dbAutoTrack.PDFWriter;
 using dbAutoTrack.PDFWriter.Graphics;
-using ESPORT.DataModel.Model;
+using ESPORT.DataModel;
 using ESPORT.Interfaces;
 using ESPORT.Resources;
 using Shared.Utils.Extensions;

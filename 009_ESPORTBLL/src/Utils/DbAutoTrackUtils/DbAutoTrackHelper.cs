@@ -49,7 +49,7 @@ namespace ESPORT.BLL.Utils.DbAutoTrackUtils
                             {
                                 // Both signature kinds share one layout. With useFixedSize,
                                 // signatureSize replaces the location's width and height.
-                                if (field.FieldType == PdfManagedFieldType.Signature || field.FieldType == PdfManagedFieldType.ClientSignature)
+                                if (field.FieldType == PdfManagedFieldType.ManagerSignature || field.FieldType == PdfManagedFieldType.ClientSignature)
                                 {
                                     var rectangle = MakeRectangle(field.Location, signatureSize, useFixedSize);
                                     var sig = graphics.AddDigitalSignature(field.Name, rectangle, pdfFont, 20);

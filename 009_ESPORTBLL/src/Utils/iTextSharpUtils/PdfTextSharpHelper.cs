@@ -34,7 +34,11 @@ namespace ESPORT.BLL.Utils.iTextSharpUtils
                         document.Open();
 
                         foreach (byte[] file in files)
-                            copy.AddDocument(new PdfReader(file));
+                        {
+                            var reader = new PdfReader(file);
+                            for (int i = 1; i <= reader.NumberOfPages; i++)
+                                copy.AddPage(copy.GetImportedPage(reader, i));
+                        }
                     }
                 }
                 // Read only after the document and copier are disposed, because closing them
