@@ -42,7 +42,7 @@ namespace ESPORT.BLL
                 {
                     try
                     {
-                        docs.Add(MasterDoc.ImportedPDF.ToBase64());
+                        docs.Add(FileUtilities.ToBase64(MasterDoc.ImportedPDF));
                     }
                     catch (Exception ex)
                     { }
@@ -798,12 +798,12 @@ namespace ESPORT.BLL
                                 byte[] printResult = null;
                                 // The ticket is printed with the company logo when a company is
                                 // given; the first item of the result must be the PDF bytes.
-                                object objPrintingResult = PrintDocument.Print("e@sport", company != null ? company.emp_logo.GetImageFromByteArray() : null, null,
+                                object objPrintingResult = PrintDocument.Print("e@sport", company != null ? ImageUtilities.GetImageFromByteArray(company.emp_logo) : null, null,
                                     "--FREE_MODEL", DocumentType.PDF, ResultType.Base64, imprimivelTicket, null,
                                     false);
                                 printResult = ((List<object>) objPrintingResult).First() as byte[];
                                 // Ticket PDFs are held back and added after all the documents.
-                                imagensImportadas.Add(printResult.ToBase64());
+                                imagensImportadas.Add(FileUtilities.ToBase64(printResult));
                             }
                         }
                         var cultureT = Thread.CurrentThread.CurrentCulture;
@@ -817,7 +817,7 @@ namespace ESPORT.BLL
                 // The document is closed and turned into Base64 for every document that was not
                 // imported, including ones where layout failed part way.
                 doc.Close();
-                docs.Add(doc.Generate().ToBase64());
+                docs.Add(FileUtilities.ToBase64(doc.Generate()));
 
             }
             if (imagensImportadas.Count > 0)

@@ -512,7 +512,7 @@ namespace ESPORT.BLL
 
                 rwCampoAdicional.Cells.Add("");
 
-                Cell cellNIFUtente = rwCampoAdicional.Cells.Add(LabelAdicional + " " + ValorAdicional);
+                cellNIFUtente = rwCampoAdicional.Cells.Add(LabelAdicional + " " + ValorAdicional);
                 cellNIFUtente.TextAlign = TextAlignment.Left;
                 cellNIFUtente.Font = fontNormal;
                 cellNIFUtente.FontSize = 10f;
@@ -520,7 +520,7 @@ namespace ESPORT.BLL
                 rwCampoAdicional.Cells.Add("");
                 rwCampoAdicional.Cells.Add("");
 
-                Cell cellNutente = rwCampoAdicional.Cells.Add("");
+                cellNutente = rwCampoAdicional.Cells.Add("");
                 cellNutente.TextAlign = TextAlignment.Left;
                 cellNutente.Font = fontNormal;
 
