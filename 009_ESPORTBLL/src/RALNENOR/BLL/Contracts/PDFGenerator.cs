@@ -4,7 +4,6 @@ using dbAutoTrack.PDFWriter.Graphics;
 using dbAutoTrack.PDFWriter.Graphics.ImageProcessor;
 using dbAutoTrack.PDFWriter.Text;
 using ESPORT.DataModel;
-using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
 using Shared.Utils.Utilities;
