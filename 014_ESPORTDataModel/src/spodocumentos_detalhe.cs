@@ -24,7 +24,7 @@ namespace ESPORT.DataModel
         public string cde_centro { get; set; }
         public string cde_codtd { get; set; }
         public Nullable<int> cde_codti { get; set; }
-        public int cde_descod { get; set; }
+        public Nullable<int> cde_descod { get; set; }
         public string cde_descricao { get; set; }
         public string cde_descricao2 { get; set; }
         public Nullable<int> cde_desfamcod { get; set; }

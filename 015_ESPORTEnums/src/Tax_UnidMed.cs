@@ -164,5 +164,9 @@ namespace ESPORT.Enums
         data = 73,
         [Description("declarac")]
         declarac = 74,
+        [Description("UDUsage")]
+        UDUsage = 75,
+        [Description("UDAmount")]
+        UDAmount = 76,
     }
 }
