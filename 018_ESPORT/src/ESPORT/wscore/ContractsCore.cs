@@ -1,4 +1,4 @@
-using ESPORT.BLLv3.Contracts;
+using ESPORT.BLLv3.ContractDocs;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Resources;
@@ -24,7 +24,7 @@ namespace ESPORT.wscore
                 IndId = request.IndId,
                 InsId = request.InsId
             };
-            using (ESPORT.BLLv3.Contracts.Contracts _contractsManager = new ESPORT.BLLv3.Contracts.Contracts())
+            using (ESPORT.BLLv3.ContractDocs.Contracts _contractsManager = new ESPORT.BLLv3.ContractDocs.Contracts())
             {
                 var contractGenerated = _contractsManager.GetSignedContract(request.InsId.ToString(), "INS");
                 if (contractGenerated != null)
@@ -54,7 +54,7 @@ namespace ESPORT.wscore
             // Looks up by DocId, not InsId as Preview does; when nothing is stored, IsSucceded
             // stays false and FileBase64 stays unset.
             ContractResult result = new ContractResult() { DocId = request.DocId };
-            using (ESPORT.BLLv3.Contracts.Contracts _contractsManager = new ESPORT.BLLv3.Contracts.Contracts())
+            using (ESPORT.BLLv3.ContractDocs.Contracts _contractsManager = new ESPORT.BLLv3.ContractDocs.Contracts())
             {
                 var contractGenerated = _contractsManager.GetSignedContract(request.DocId, "INS");
                 if (contractGenerated != null)
@@ -70,7 +70,7 @@ namespace ESPORT.wscore
         {
             ContractResult result = new ContractResult() { DocId = request.DocId };
 
-            using (ESPORT.BLLv3.Contracts.Contracts _contractsManager = new ESPORT.BLLv3.Contracts.Contracts())
+            using (ESPORT.BLLv3.ContractDocs.Contracts _contractsManager = new ESPORT.BLLv3.ContractDocs.Contracts())
             {
                 // FromBase64String throws FormatException on invalid input, so a bad FileBase64
                 // ends the call before any signing.
@@ -108,7 +108,7 @@ namespace ESPORT.wscore
         {
             ContractResult result = new ContractResult() { DocId = request.DocId };
 
-            using (ESPORT.BLLv3.Contracts.Contracts _contractsManager = new ESPORT.BLLv3.Contracts.Contracts())
+            using (ESPORT.BLLv3.ContractDocs.Contracts _contractsManager = new ESPORT.BLLv3.ContractDocs.Contracts())
             {
                 byte[] blob = System.Convert.FromBase64String(request.FileBase64);
                 System.Drawing.Image image = ImageUtilities.GetImageFromBase64(request.ImageBase64);
