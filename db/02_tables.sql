@@ -2422,7 +2422,7 @@ CREATE TABLE dbo.spodocumentos_detalhe (
     cde_centro text,
     cde_codtd text,
     cde_codti int,
-    cde_descod int NOT NULL,
+    cde_descod int,
     cde_descricao text,
     cde_descricao2 text,
     cde_desfamcod int,
