@@ -7,7 +7,6 @@ using System;
 using System.Data.Entity;
 using System.Linq;
 using static ESPORT.BLLv3.ClientDebts.ClientDebts;
-using static ESPORT.BLLv3.ClientDebts.ClientDebts.Enrollment;
 
 namespace ESPORT.BLLv3.Enrollments
 {
@@ -233,7 +232,7 @@ namespace ESPORT.BLLv3.Enrollments
 
                     // The value and period count are added only when the plan was linked
                     // successfully.
-                    if (SetSuspensionEnrollment(db, data, inscription, suspension, suspensionLine, out overlappedSuspensionQty, automaticProcess))
+                    if (SetSuspensionEnrollment(db, data, inscription, suspension, suspensionLine, ref overlappedSuspensionQty, automaticProcess))
                     {
                         suspensionLine.sus_valorsusp += subTotalDiscount;
                         suspensionLine.sus_nperiodos += overlappedSuspensionQty;

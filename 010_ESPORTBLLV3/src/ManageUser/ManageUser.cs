@@ -14,7 +14,6 @@ using ESPORT.BLLv3.Messenger;
 using Msg = ESPORT.Resources;
 using eCom.DataContracts;
 using Shared.Utils.Interfaces;
-using spAssinalaProvasDeVidaCP_Result = ESPORT.Entities.spAssinalaProvasDeVidaCP_Result;
 
 namespace ESPORT.BLLv3.ManageUser
 {
