@@ -164,5 +164,27 @@ namespace ESPORT.Enums
         data = 73,
         [Description("declarac")]
         declarac = 74,
+        [Description("Quinzena")]
+        UnidTempo_Quinzena = 75,
+        [Description("Segunda-feira")]
+        UnidTempo_SegundaFeira = 76,
+        [Description("Dia")]
+        UnidTempo_Dia = 77,
+        [Description("Aula")]
+        UnidTempo_Aula = 78,
+        [Description("Bimestre")]
+        UnidTempo_Bimestre = 79,
+        [Description("Trimestre")]
+        UnidTempo_Trimestre = 80,
+        [Description("Semestre")]
+        UnidTempo_Semestre = 81,
+        [Description("Ano")]
+        UnidTempo_Ano = 82,
+        [Description("Mandato")]
+        UnidTempo_Mandato = 83,
+        [Description("Época")]
+        UnidTempo_Epoca = 84,
+        [Description("N Dias Desde")]
+        UnidTempo_NDiasDesde = 85,
     }
 }

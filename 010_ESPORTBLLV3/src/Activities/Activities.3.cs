@@ -356,7 +356,7 @@ namespace ESPORT.BLLv3.Activities
 			foreach (var query in lstPergs.Where(c => c.per_qry == true && c.tipoEnum != FormulariosTiposPergunta.TipoSegmento && c.tipoEnum != FormulariosTiposPergunta.CodConcelho && c.tipoEnum != FormulariosTiposPergunta.CodConcelhoFiscal).Select(c => c.per_qryid).Distinct())
 			{
 				var qur = this.db.frmformularios_queries.FirstOrDefault(c => c.qry_id == query).qry_query;
-				if (query == ESPORT.Enums.FormulariosTiposQueries.Distrito_Concelho.GetDescription())
+				if (query == ESPORT.Enums.FormulariosTiposQueries.Distrito_Concelho.GetEnumDescription())
 				{
 					request.DynamicFormQueries.Add(new FormsQueries()
 					{
@@ -365,7 +365,7 @@ namespace ESPORT.BLLv3.Activities
 					});
 					continue;
 				}
-				if (query == ESPORT.Enums.FormulariosTiposQueries.StateReasonsAssiduidade.GetDescription())
+				if (query == ESPORT.Enums.FormulariosTiposQueries.StateReasonsAssiduidade.GetEnumDescription())
 				{
 					request.DynamicFormQueries.Add(new FormsQueries()
 					{

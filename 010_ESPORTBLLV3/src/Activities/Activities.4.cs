@@ -8,6 +8,7 @@ using Shared.Utils.Utilities;
 
 namespace ESPORT.BLLv3.Activities
 {
+    using Enums = ESPORT.Enums;
     public partial class Activities : BaseManager
     {
 
@@ -75,7 +76,7 @@ namespace ESPORT.BLLv3.Activities
                         lst.Add(new PaymentPeriod()
                         {
                             Date = iup.AddMonths(1).AddDays(-1),
-                            Description = iup.MonthAndYear()
+                            Description = DateUtilities.MonthAndYear(iup)
                         });
                         iup = iup.AddMonths(1);
                     }

@@ -8,6 +8,7 @@ using System.Linq;
 
 namespace ESPORT.BLLv3.Activities
 {
+    using Enums = ESPORT.Enums;
     public partial class Activities : BaseManager
     {
         /// <param name="id">
@@ -144,7 +145,7 @@ namespace ESPORT.BLLv3.Activities
                                     MimeType = c.MimeType,
                                 }).ToList()
                             } : null,
-                            Tax = p.portalpacotes_taxas?.Where(c => !lstSegs.Select(o => o.seg_id).Contains(c.spotaxas.spocenproj.spocentros.cen_segmento)
+                            Tax = p.portalpacotes_taxas?.Where(c => !lstSegs.Select(o => o.seg_id.ToString()).Contains(c.spotaxas.spocenproj.spocentros.cen_segmento)
                                 && c.spotaxas.spocenproj.spoprojectos.prj_segmentid != null).Select(c => new Tax
                                 {
                                     Id = c.spotaxas.tax_id,

@@ -36,7 +36,7 @@ namespace ESPORT.BLLv3.Enrollments
 
             // Any overlap with an existing suspension rejects the whole request before anything is
             // written.
-            if (OverlappedSuspensions(db, data.IND_ID.Value, lstInscriptions, startDate, endDate, out overlappedSuspensionCount))
+            if (OverlappedSuspensions(db, data.IND_ID.Value, lstInscriptions, startDate, endDate, ref overlappedSuspensionCount))
                 return false;
 
             if (MaxSuspensionsReached(db, data.IND_ID.Value, suspension, startDate, endDate))

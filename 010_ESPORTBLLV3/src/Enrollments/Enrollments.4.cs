@@ -480,7 +480,7 @@ namespace ESPORT.BLLv3.Enrollments
                             // Within the renewal window, the TAX_RENAUT tax from the chain is
                             // charged as a renewal, with TAX_INSCRICAO set to true. Otherwise
                             // lstTax[0] is charged as a new enrolment.
-                            if (IsValidTaxDates(lstTax.FirstOrDefault(c => c.TAX_RENAUT == true), insFound, insInicio, epocas, ref errMsg, isRenovation: true))
+                            if (IsValidTaxDates(lstTax.FirstOrDefault(c => c.TAX_RENAUT == true), insFound, insInicio, epocas, ref errMsg, renovacao: true))
                             {
                                 if (!string.IsNullOrWhiteSpace(errMsg))
                                 {
@@ -522,7 +522,7 @@ namespace ESPORT.BLLv3.Enrollments
 
                         // VERIFICAR SE INICIO DE RENOVAÇÃO DE SEGURO É DIA SEGUINTE EM RELAÇAO A DATA FINAL DA INSCRIÇÃO ANTERIOR
 
-                        if (IsValidTaxDates(lstTax.FirstOrDefault(c => c.TAX_RENAUT == true), insFound, insInicio, epocas, ref errMsg, isRenovation: true))
+                        if (IsValidTaxDates(lstTax.FirstOrDefault(c => c.TAX_RENAUT == true), insFound, insInicio, epocas, ref errMsg, renovacao: true))
                         {
                             if (!string.IsNullOrWhiteSpace(errMsg))
                             {

@@ -3,6 +3,7 @@ using System.Linq;
 
 namespace ESPORT.BLLv3.Enrollments
 {
+    using Enums = ESPORT.Enums;
     public partial class Enrollments : BaseManager
     {
         /// <summary>
@@ -78,7 +79,7 @@ namespace ESPORT.BLLv3.Enrollments
         /// <param name="errMsg">Erro a transmitir</param>
         /// <param name="renovacao">indica se se trata de uma renovação</param>
         /// <returns>Valor booleano</returns>
-        private static bool IsValidTaxDates(ESPORT.DataModel.spo_selectInscreverTaxa_Result tax, ESPORT.DataModel.spoinscricoes ins, DateTime insInicio, System.Collections.Generic.List<DataModel.spoepocas> epocas, ref string errMsg, bool renovacao)
+        private static bool IsValidTaxDates(ESPORT.DataModel.spo_selectInscreverTaxa_Result tax, ESPORT.DataModel.spoinscricoes ins, DateTime insInicio, System.Collections.Generic.List<DataModel.spoepocas> epocas, ref string errMsg, bool renovacao = false)
         {
             DataModel.spoepocas _epoActual, _epoAnterior;
             DateTime _calcUltimoDiaPostAnterior = new DateTime(1970, 1, 1), _calcUltimoDiaAnt = _calcUltimoDiaPostAnterior, _calcUltimoDiaPostActual = _calcUltimoDiaPostAnterior, _calcPrimeiroDiaAnt = _calcUltimoDiaPostAnterior;

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Data.Entity;
 
 namespace ESPORT.BLLv3.Integration {
+    using Enums = ESPORT.Enums;
     public partial class InvoiceProcessor : BaseManager {
 
         public bool IntegrateInvoice(spodocumentos_master docMaster, List<Spo_selectDividasIndividuo> dividas, spo_selectIndividuo_Result indCurrent, Guid user, IInvoiceIntegrator invoiceIntegrator, ref string msg, spomeiospagamento_online currentMBSystem = null)

@@ -12,6 +12,7 @@ using Shared.Utils.Utilities;
 
 namespace ESPORT.BLLv3.ManageUser
 {
+    using Enums = ESPORT.Enums;
     public partial class ManageUser : BaseManager
     {
 
@@ -354,12 +355,12 @@ namespace ESPORT.BLLv3.ManageUser
                 // FirstOrDefault is dereferenced, so every query id used by a question has to
                 // exist in frmformularios_queries.
                 var qry = db.frmformularios_queries.FirstOrDefault(c => c.qry_id == query).qry_query;
-                if (query == FormulariosTiposQueries.Personalizada.GetDescription())
+                if (query == FormulariosTiposQueries.Personalizada.GetEnumDescription())
                 {
                     // Custom queries are sent with no results; they are resolved elsewhere.
                     request.DynamicFormQueries.Add(new FormsQueries { QueryId = query, Results = null });
                 }
-                else if (query == FormulariosTiposQueries.Pais.GetDescription())
+                else if (query == FormulariosTiposQueries.Pais.GetEnumDescription())
                 {
                     // Countries are sent only when the caller asks for them, because the list is
                     // large. When they are, they come from the shared cache.

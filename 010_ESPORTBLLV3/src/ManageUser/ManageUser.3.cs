@@ -1,5 +1,6 @@
 namespace ESPORT.BLLv3.ManageUser
 {
+    using Enums = ESPORT.Enums;
     using System;
     using System.Collections.Generic;
     using System.Data;

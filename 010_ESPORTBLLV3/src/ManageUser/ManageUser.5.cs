@@ -26,6 +26,7 @@ using System.Xml.XPath;
 
 namespace ESPORT.BLLv3.ManageUser
 {
+    using Enums = ESPORT.Enums;
     public partial class ManageUser : BaseManager
     {
 

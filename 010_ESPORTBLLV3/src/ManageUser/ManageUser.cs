@@ -35,7 +35,7 @@ namespace ESPORT.BLLv3.ManageUser
                 throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.ParametroInvalido_0_, request?.Language, new List<string> { nameof(request) }), HttpStatusCode.ExpectationFailed);
             }
 
-            if (!request.Email.IsValidEmail() && !request.SearchOnly)
+            if (!StringUtilities.IsValidEmail(request.Email) && !request.SearchOnly)
             {
                 throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.ParametroInvalido_0_, request.Language, new List<string> { nameof(request.Email) }), HttpStatusCode.ExpectationFailed);
             }
@@ -67,8 +67,8 @@ namespace ESPORT.BLLv3.ManageUser
                         output.Address = new FullAddress { Street = ent.ent_morada1, Code = ent.ent_codpostal, Locality = cp?.cp_localidade };
                     }
                     //check if has any necessary contact
-                    var phone = !string.IsNullOrWhiteSpace(ent.ent_telefone) && ent.ent_telefone.GetLast(9).IsValidPhone();
-                    var email = ent.ent_email.IsValidEmail() && !ent.ent_email.StartsWith("naotem@", StringComparison.InvariantCultureIgnoreCase);
+                    var phone = !string.IsNullOrWhiteSpace(ent.ent_telefone) && StringUtilities.IsValidPhone(StringUtilities.GetLast(ent.ent_telefone, 9));
+                    var email = StringUtilities.IsValidEmail(ent.ent_email) && !ent.ent_email.StartsWith("naotem@", StringComparison.InvariantCultureIgnoreCase);
 
                     if (!phone && !email)
                     {
@@ -127,7 +127,7 @@ namespace ESPORT.BLLv3.ManageUser
                 }
                 //check if has any necessary contact
                 var phone = false;
-                var email = ind.ind_email.IsValidEmail() && !ind.ind_email.StartsWith("naotem@", StringComparison.InvariantCultureIgnoreCase);
+                var email = StringUtilities.IsValidEmail(ind.ind_email) && !ind.ind_email.StartsWith("naotem@", StringComparison.InvariantCultureIgnoreCase);
 
                 if (!phone && !email)
                 {
@@ -411,7 +411,7 @@ namespace ESPORT.BLLv3.ManageUser
             data.Add("#LINK_REGISTO#", url);
 
             //Send Email
-            if (user.Email.IsValidEmail())
+            if (StringUtilities.IsValidEmail(user.Email))
             {
                 using (MessageHelper msg = new MessageHelper())
                 {
@@ -432,7 +432,7 @@ namespace ESPORT.BLLv3.ManageUser
             }
 
             //Send SMS
-            if (!string.IsNullOrWhiteSpace(user.Phone) && user.Phone.GetLast(9).IsValidPhone())
+            if (!string.IsNullOrWhiteSpace(user.Phone) && StringUtilities.IsValidPhone(StringUtilities.GetLast(user.Phone, 9)))
             {
                 using (MessageHelper msg = new MessageHelper())
                 {
