@@ -11,6 +11,8 @@ namespace ESPORT.DataModel
         public Guid? TAX_ID { get; set; }
         public string TAX_DESCRICAO { get; set; }
         public bool? TAX_OBRIGATORIA { get; set; }
+        public bool? TAX_EXIGIR { get; set; }
+        public DateTime? INS_TERMINO { get; set; }
         public bool? TAX_SEGURO { get; set; }
         public Guid? CPR_ID { get; set; }
         public Guid? CPR_PROID { get; set; }

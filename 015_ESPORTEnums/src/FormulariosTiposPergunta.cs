@@ -352,5 +352,7 @@ namespace ESPORT.Enums
         [Description("X CC Profissao")] X_CC_Profissao = 450,
         [Description("X CC Referência de Notas")] X_CC_Referência_de_Notas = 451,
         [Description("X CC Validade Atualizada")] X_CC_Validade_Atualizada = 452,
+        [Description("HTML")] HTML = 453,
+        [Description("Separador")] SEPARATOR = 454,
     }
 }

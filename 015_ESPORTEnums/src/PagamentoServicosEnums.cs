@@ -13,6 +13,7 @@ namespace ESPORT.Enums
         DataLimitePagamento,
         Documentos_Recibos,
         Nenhuma,
+        A,
     }
 
     [WebServiceIncluded]

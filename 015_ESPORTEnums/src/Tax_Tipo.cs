@@ -30,5 +30,6 @@ namespace ESPORT.Enums
         eVoucher = 19,
         mensal = 20,
         Época = 21,
+        Quota = 22,
     }
 }

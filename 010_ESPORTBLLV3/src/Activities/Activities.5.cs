@@ -17,6 +17,8 @@ namespace ESPORT.BLLv3.Activities
     {
         private sealed partial class PackageMatch
         {
+            internal ESPORT.Contracts.Activity data;
+
             internal bool IsActivityPackage(portalpacotes p) => p.pac_id == data.Id;
         }
 

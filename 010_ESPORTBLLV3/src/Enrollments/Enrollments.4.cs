@@ -344,7 +344,7 @@ namespace ESPORT.BLLv3.Enrollments
 
                     // The enrolled tax is not part of this chain, so the chain's own taxes decide
                     // what is charged.
-                    if (!lstTax.Any(c => c.TAX_ID == insFound.ins_taxid))
+                    if (!lstTax.Any(c => c.TAX_ID == insFound.ins_txpid))
                     {
                         #region Tax_Renovar não existe na Listagem de Taxas || Tax_Renovação == false
 

@@ -96,7 +96,7 @@ namespace ESPORT.BLLv3.Integration
                                         // The id returned by the insert is stored as the
                                         // customer's external id. Sending only goes on if storing
                                         // it succeeds.
-                                        setResult = intBL.SetEntExternalID(entCurrent.ENT_ID.GetValueOrDefault(), insertResult.Result);
+                                        setResult = intBL.SetEntExternalID(entCurrent.ENT_ID.GetValueOrDefault(), (string)insertResult.Result);
                                     }
                                     catch (Exception e)
                                     {
@@ -107,7 +107,7 @@ namespace ESPORT.BLLv3.Integration
                                     if (setResult)
                                     {
                                         msg += "IND_EXTERNALID atualizado com sucesso, avançar com submissão de documentos" + Environment.NewLine;
-                                        intBL.SetEntExternalID(entCurrent.ENT_ID.GetValueOrDefault(), insertResult.Result);
+                                        intBL.SetEntExternalID(entCurrent.ENT_ID.GetValueOrDefault(), (string)insertResult.Result);
                                         pass = true;
                                     }
                                     else

@@ -435,7 +435,7 @@ namespace ESPORT.BLLv3.ManageUser
 
             // A UseParQ value set on the manager takes priority over configuration key 90104. If
             // neither parses as a boolean, UsePARQ keeps whatever value the request already had.
-            if (bool.TryParse(!string.IsNullOrWhiteSpace(this.UseParQ) ? this.UseParQ : db.spoconf.FirstOrDefault(e => e.spo_id == 90104)?.spo_valor, out bool temp))
+            if (bool.TryParse(!string.IsNullOrWhiteSpace(UseParQ) ? UseParQ : db.spoconf.FirstOrDefault(e => e.spo_id == 90104)?.spo_valor, out bool temp))
             {
                 request.UsePARQ = temp;
             }

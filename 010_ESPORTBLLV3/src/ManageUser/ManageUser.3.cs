@@ -89,7 +89,7 @@ namespace ESPORT.BLLv3.ManageUser
                     {
                         sibsIDCred = centro.cen_sibsIDCred;
                     }
-                    reference = Financial.GetSetNewSddRef(this.db, operId.ToString(), sibsIDCred);
+                    reference = ESPORT.BLL.Financial.GetSetNewSddRef(this.db, operId.ToString(), sibsIDCred);
                     ind.ind_refsdd = reference;
                 }
               
@@ -160,7 +160,7 @@ namespace ESPORT.BLLv3.ManageUser
                     {
                         sibsIDCred = centro.cen_sibsIDCred;
                     }
-                    reference = Financial.GetSetNewSddRef(this.db, operId.ToString(), sibsIDCred);
+                    reference = ESPORT.BLL.Financial.GetSetNewSddRef(this.db, operId.ToString(), sibsIDCred);
                     ind.ind_refsdd = reference;
                 }
 

@@ -169,7 +169,7 @@ namespace ESPORT.BLLv3.ManageUser
                 if (person.spocentros1 != null)
                 {
                     crede = person.spocentros1.cen_sibsIDCred;
-                    refsdd = Financial.GetSetNewSddRef(db, operId.ToString(), crede);
+                    refsdd = ESPORT.BLL.Financial.GetSetNewSddRef(db, operId.ToString(), crede);
                     person.ind_refsdd = refsdd;
                 }
             }
