@@ -1,5 +1,6 @@
 namespace ESPORT.BLLv3.ManageUser
 {
+    using Enums = ESPORT.Enums;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -88,7 +89,7 @@ namespace ESPORT.BLLv3.ManageUser
                     {
                         sibsIDCred = centro.cen_sibsIDCred;
                     }
-                    reference = Financial.GetSetNewSddRef(this.db, operId.ToString(), sibsIDCred);
+                    reference = ESPORT.BLL.Financial.GetSetNewSddRef(this.db, operId.ToString(), sibsIDCred);
                     ind.ind_refsdd = reference;
                 }
               
@@ -159,7 +160,7 @@ namespace ESPORT.BLLv3.ManageUser
                     {
                         sibsIDCred = centro.cen_sibsIDCred;
                     }
-                    reference = Financial.GetSetNewSddRef(this.db, operId.ToString(), sibsIDCred);
+                    reference = ESPORT.BLL.Financial.GetSetNewSddRef(this.db, operId.ToString(), sibsIDCred);
                     ind.ind_refsdd = reference;
                 }
 
