@@ -12,6 +12,16 @@ namespace galtalor.pt.secure
     public class ConnectionManager
     {
         /// <summary>
+        /// The provider part of an entity connection string, read by the configured provider's own builder.
+        /// </summary>
+        private static System.Data.Common.DbConnectionStringBuilder ProviderBuilder(EntityConnectionStringBuilder entStrBuilder)
+        {
+            var builder = System.Data.Common.DbProviderFactories.GetFactory(entStrBuilder.Provider).CreateConnectionStringBuilder();
+            builder.ConnectionString = entStrBuilder.ProviderConnectionString;
+            return builder;
+        }
+
+        /// <summary>
         /// Reads a named entity connection string and, when decrypt is set, swaps in the decrypted
         /// SQL password. A missing connection name throws NullReferenceException.
         /// </summary>
@@ -19,15 +29,13 @@ namespace galtalor.pt.secure
         {
             var entStrBuilder = new EntityConnectionStringBuilder(ConfigurationManager.ConnectionStrings[connectionName].ConnectionString);
 
-            var sqlStrBuilder = new SqlConnectionStringBuilder(entStrBuilder.ProviderConnectionString);
+            var sqlStrBuilder = ProviderBuilder(entStrBuilder);
 
-            var password = sqlStrBuilder.Password;
             if (decrypt)
             {
                 // SafeDecrypt returns the value unchanged when it cannot be decrypted, so a
                 // plain-text password stored in the config still works here.
-                password = PasswordManager.SafeDecrypt(sqlStrBuilder.Password);
-                sqlStrBuilder.Password = password;
+                sqlStrBuilder["Password"] = PasswordManager.SafeDecrypt((string)sqlStrBuilder["Password"]);
             }
 
             //replace provider connection with decrypted password
@@ -82,10 +90,10 @@ namespace galtalor.pt.secure
         public static string LoadSqlFromEFConnectionString(bool decrypt = true, string connectionName = "Entities")
         {
             var entStrBuilder = new EntityConnectionStringBuilder(ConfigurationManager.ConnectionStrings[connectionName].ConnectionString);
-            var sqlStrBuilder = new SqlConnectionStringBuilder(entStrBuilder.ProviderConnectionString);
+            var sqlStrBuilder = ProviderBuilder(entStrBuilder);
             if (decrypt)
             {
-                sqlStrBuilder.Password = PasswordManager.SafeDecrypt(sqlStrBuilder.Password);
+                sqlStrBuilder["Password"] = PasswordManager.SafeDecrypt((string)sqlStrBuilder["Password"]);
             }
             return sqlStrBuilder.ConnectionString;
         }
