@@ -4,7 +4,7 @@ namespace ESPORT.BLLv3.Payments
 
     using Galtalor.RSA;
     using ESPORT.BLL;
-    using ESPORT.BLLv3.Contracts;
+    using ESPORT.BLLv3.ContractDocs;
     using ESPORT.BLLv3.Messenger;
     using ESPORT.Contracts;
     using ESPORT.DataModel;
@@ -204,7 +204,7 @@ namespace ESPORT.BLLv3.Payments
             if (!string.IsNullOrWhiteSpace(insID))
             {
                 byte[] signedContract = null;
-                using (ESPORT.BLLv3.Contracts.Contracts contractManager = new ESPORT.BLLv3.Contracts.Contracts())
+                using (ESPORT.BLLv3.ContractDocs.Contracts contractManager = new ESPORT.BLLv3.ContractDocs.Contracts())
                 {
                     signedContract = contractManager.GetSignedContract(insID, "INS");
                 }

@@ -11,7 +11,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 
-using ESPORT.BLLv3.Contracts;
 using ESPORT.BLLv3.Financial;
 using ESPORT.BLLv3.Messenger;
 using ESPORT.BLLv3.PaymentMethods;
