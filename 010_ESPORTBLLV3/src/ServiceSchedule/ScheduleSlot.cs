@@ -1,21 +1,3 @@
-using ESPORT.BLL;
-using ESPORT.DataModel;
-using ESPORT.Enums;
-using ESPORT.Interfaces;
-using Newtonsoft.Json;
-using Shared.Utils.Interfaces;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Web;
-using ESPORT.Contracts;
-using ESPORT.Contracts.Requests;
-using ESPORT.Contracts.Responses;
-using ESPORT.Contracts.Models;
-using ESPORT.Data.DataObjects;
-using eCom.DataContracts.ReferenceCenter;
-using ESPORT.Enums.PaymentRelated;
-using ESPORT.Contracts.Models.PaymentRelated;
-
 namespace ESPORT.BLLv3.ServiceSchedule
 {
     /// <summary>

@@ -8,7 +8,7 @@ using System.ServiceModel.Web;
 
 namespace ESPORT.BLLv3.Users
 {
-    public class UserActivities : BaseManager
+    public partial class UserActivities : BaseManager
     {
         /// <summary>
         /// The member's current enrolments in activities: projects that are not reservations ("T") or
