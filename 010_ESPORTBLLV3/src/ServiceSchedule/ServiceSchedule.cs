@@ -1,5 +1,4 @@
 using ESPORT.Contracts;
-using Shared.Utils.Utilities;
 using System;
 using DayOfWeek = System.DayOfWeek;
 using System.Collections.Generic;
@@ -59,9 +58,9 @@ namespace ESPORT.BLLv3.ServiceSchedule
                         Id = prof.ind_id,
                         Name = prof.ind_nome,
                         CardName = prof.ind_nomecartao,
-                        Image = (prof.spoindfotos?.ifo_foto).ToBase64(),
+                        Image = prof.spoindfotos?.ifo_foto == null ? null : Convert.ToBase64String(prof.spoindfotos.ifo_foto),
                     },
-                    Image = (tax.spocenproj?.spoprojectos?.spoproimages?.proi_image).ToBase64(),
+                    Image = tax.spocenproj?.spoprojectos?.spoproimages?.proi_image == null ? null : Convert.ToBase64String(tax.spocenproj.spoprojectos.spoproimages.proi_image),
                     Schedules = g.SelectMany(c => c.spohorarios_detalhe.Where(d => d.hod_status == true && d.hod_dataini <= endDate && d.hod_datafim >= date)
                             .Select(d => new ScheduleDetail
                             {

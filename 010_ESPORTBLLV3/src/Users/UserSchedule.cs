@@ -1,6 +1,5 @@
 using ESPORT.Contracts;
 using ESPORT.Enums;
-using Shared.Utils.Utilities;
 using System;
 using DayOfWeek = System.DayOfWeek;
 using System.Collections.Generic;
