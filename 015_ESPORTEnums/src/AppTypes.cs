@@ -18,7 +18,8 @@ namespace ESPORT.Enums
     [Description ("Terceiros"), Display (Name = "Terceiros")] Terceiros = 6,
     [Description ("Controlo de Acessos"), Display (Name = "Acessos")] ControloDeAcessos = 7,
     [Description ("Profissional"), Display (Name = "Profissional")] Profissional = 8,
-    [Description ("IoT"), Display (Name = "IoT")] IoT = 9
+    [Description ("IoT"), Display (Name = "IoT")] IoT = 9,
+    [Description ("One to One"), Display (Name = "One to One")] ONE_TO_ONE_APP = 10
   }
 
 }

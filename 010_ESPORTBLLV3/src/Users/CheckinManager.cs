@@ -62,7 +62,7 @@ namespace ESPORT.BLLv3.Users
                     {
                         Id = spoind.ind_id,
                         Name = spoind.ind_nomecartao,
-                        Image = new UserPhoto
+                        Image = new Contracts.UserPhoto
                         {
                             Image = FileUtilities.ToBase64(spoind.spoindfotos?.ifo_foto)
                         }
@@ -308,7 +308,7 @@ namespace ESPORT.BLLv3.Users
                                                       input.Manual ? "Marcação de Presença pelo Professor" : null, rCartao.car_numero,
                                                       input.CenterId, horCheckin.TMP_CPRID, horCheckin.TMP_HOMID, horCheckin.TMP_HODID, horCheckin.TMP_INSID,
                                                       horCheckin.TMP_TAXUNIDUT, horCheckin.TMP_DURACAOMEDIA, false, horCheckin.TMP_PROFISSIONALID, _saldo,
-                                                      horCheckin.TMP_SESSOES, _ul, (horCheckin.TMP_UL) ? horCheckin.TMP_VALORUL : 0m, _pontos, out valDateLimit, (int)CheckInStatus.Marcado, dispositivo);
+                                                      horCheckin.TMP_SESSOES, _ul, (horCheckin.TMP_UL) ? horCheckin.TMP_VALORUL : 0m, _pontos, ref valDateLimit, (int)CheckInStatus.Marcado, dispositivo);
 
             var lstCheckins = new List<Checkin>();
             if (_movId != null)
@@ -613,7 +613,7 @@ namespace ESPORT.BLLv3.Users
             if (rCartao != null)
                 Tables.Add(new TableType(ESPORT.BLL.ESportFields.Table.spocartoes, rCartao));
             if (_proindi != null)
-                Tables.Add(new TableType(ESPORT.BLL.ESportFields.Table.spoindividuos_2, _proindi));
+                Tables.Add(new TableType(ESPORT.BLL.ESportFields.Table.tecnicos, _proindi));
             if (_horcab != null)
                 Tables.Add(new TableType(ESPORT.BLL.ESportFields.Table.spohorarios_master, _horcab));
             if (_horind != null)

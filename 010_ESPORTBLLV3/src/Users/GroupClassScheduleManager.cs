@@ -96,7 +96,7 @@ namespace ESPORT.BLLv3.Users
             // Non-self-service timetables are shown only to the one-to-one app. Timetables must
             // overlap the week. Each group is one timetable, and its rows are that timetable's
             // weekly slots.
-            schedules.AddRange(resGrupoAulas.Where(c => (c.hom_selfservice.GetValueOrDefault(false) || input.AppType == (int)AppType.ONE_TO_ONE_APP) && (c.hom_inicio <= endDate && c.hom_termino >= date))
+            schedules.AddRange(resGrupoAulas.Where(c => (c.hom_selfservice.GetValueOrDefault(false) || input.AppType == (int)AppTypes.ONE_TO_ONE_APP) && (c.hom_inicio <= endDate && c.hom_termino >= date))
                 .GroupBy(c => new { c.hom_id, c.hom_descricao, c.hom_inicio, c.hom_termino, c.hom_overbooking, c.hom_controlovagas, c.hom_vagas, c.hom_nxpsemana, c.hom_maxinsc, c.hom_insc_ea, c.hom_insc_es, c.ocupacao_atual, c.pro_id, c.pro_nome, c.pro_logo, c.pro_cor, c.ind_nome, c.ind_nomecartao, c.hom_indid })
                     .Select(c => new Schedule
                     {

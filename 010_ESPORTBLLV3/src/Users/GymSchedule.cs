@@ -80,13 +80,13 @@ namespace ESPORT.BLLv3.Users
                 MaximumEnrollments = c.hom_maxinsc ?? 0,
                 CurrentlyEnrolled = c.hom_insc_ea ?? 0,
                 ProfessorCardName = c.spoindividuos?.ind_nomecartao,
-                ProfessorPhoto = (c.spoindividuos?.spoindfotos?.ifo_foto).ToBase64(),
+                ProfessorPhoto = FileUtilities.ToBase64(c.spoindividuos?.spoindfotos?.ifo_foto),
                 Project = new Project()
                 {
                     Id = pro.pro_id,
                     Name = pro.pro_nome.Replace("\r\n", "<br />").Replace("\r", "<br />").Replace("\n", "<br />"),
                     ImageId = pro.pro_logo,
-                    Image = (pro?.spoproimages?.proi_image).ToBase64(),
+                    Image = FileUtilities.ToBase64(pro?.spoproimages?.proi_image),
                     Color = pro.pro_cor,
                     Initials = pro.pro_sigla
                 },

@@ -59,7 +59,7 @@ namespace ESPORT.BLLv3.Users
         private bool SendEmail(spoindividuos user, List<ComWebAttachment> lstAttachments, int mailId, bool sendQRCode, string securityCode, string l)
         {
             bool result = false;
-            if (user.ind_email.IsValidEmail())
+            if (StringUtilities.IsValidEmail(user.ind_email))
             {
                 spoindividuos sndr = db.spoindividuos.FirstOrDefault(p => p.sposaft.saft_id == 2);
 

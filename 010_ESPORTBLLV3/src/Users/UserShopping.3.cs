@@ -22,7 +22,7 @@ namespace ESPORT.BLLv3.Users
 		/// <param name="context"></param>
 		/// <returns></returns>
 		public virtual IList<ESPORT.Contracts.UserShopping> Get(UserShoppingInputParameters input,
-			ESPORTAppContext context)
+			ESDataModel context)
 		{
 			// The current time is read once so every order in the query is compared with the same
 			// instant.

@@ -121,9 +121,8 @@ namespace ESPORT.BLLv3.Users
                                     ?.Replace("\r\n", "<br />")
                                     ?.Replace("\r", "<br />")
                                     ?.Replace("\n", "<br />") ?? "",
-                        Image = (p.spoinscricoes?.spocenproj?.spoprojectos?.spoproimages?.proi_image
-                            ?? p.spovouchers.spotaxas?.spocenproj?.spoprojectos?.spoproimages?.proi_image)
-                            .ToBase64(),
+                        Image = FileUtilities.ToBase64(p.spoinscricoes?.spocenproj?.spoprojectos?.spoproimages?.proi_image
+                            ?? p.spovouchers.spotaxas?.spocenproj?.spoprojectos?.spoproimages?.proi_image),
                         ProjectType = p.spoinscricoes?.spocenproj?.spoprojectos?.pro_tipoprojecto ?? p.spovouchers.spotaxas?.spocenproj?.spoprojectos?.pro_tipoprojecto,
                         Objectives = p.spoinscricoes?.spocenproj?.spoprojectos?.pro_objectivos ??
                                         p.spovouchers.spotaxas?.spocenproj?.spoprojectos?.pro_objectivos ?? ""
@@ -141,8 +140,8 @@ namespace ESPORT.BLLv3.Users
                                 p.spovouchers?.spotaxas?.tax_preco,
                         Periodicity = p.spoinscricoes?.spotaxas?.tax_unidmed ??
                                       p.spovouchers.spotaxas.tax_unidmed,
-                        Image = (p.spoinscricoes?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image ??
-                                p.spovouchers?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image).ToBase64(),
+                        Image = FileUtilities.ToBase64(p.spoinscricoes?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image ??
+                                p.spovouchers?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image),
                         Type = p.spoinscricoes?.spotaxas?.tax_tipo ?? p.spovouchers?.spotaxas?.tax_tipo,
                         MeasureUnitOfUse = p.spoinscricoes?.spotaxas?.tax_unidut ?? p.spovouchers?.spotaxas?.tax_unidut,
                         FreeUseMinimumValue = p.spoinscricoes?.spotaxas?.tax_ulvalorminimo ??
@@ -308,9 +307,8 @@ namespace ESPORT.BLLv3.Users
                                     ?.Replace("\r\n", "<br />")
                                     ?.Replace("\r", "<br />")
                                     ?.Replace("\n", "<br />") ?? "",
-                        Image = (vouchers.spoinscricoes?.spocenproj?.spoprojectos?.spoproimages?.proi_image
-                            ?? vouchers.spovouchers.spotaxas?.spocenproj?.spoprojectos?.spoproimages?.proi_image)
-                            .ToBase64(),
+                        Image = FileUtilities.ToBase64(vouchers.spoinscricoes?.spocenproj?.spoprojectos?.spoproimages?.proi_image
+                            ?? vouchers.spovouchers.spotaxas?.spocenproj?.spoprojectos?.spoproimages?.proi_image),
                         ProjectType = vouchers.spoinscricoes?.spocenproj?.spoprojectos?.pro_tipoprojecto ?? vouchers.spovouchers.spotaxas?.spocenproj?.spoprojectos?.pro_tipoprojecto,
                         Objectives = vouchers.spoinscricoes?.spocenproj?.spoprojectos?.pro_objectivos ??
                                         vouchers.spovouchers.spotaxas?.spocenproj?.spoprojectos?.pro_objectivos ?? ""
@@ -328,8 +326,8 @@ namespace ESPORT.BLLv3.Users
                                 vouchers.spovouchers?.spotaxas?.tax_preco,
                         Periodicity = vouchers.spoinscricoes?.spotaxas?.tax_unidmed ??
                                       vouchers.spovouchers.spotaxas.tax_unidmed,
-                        Image = (vouchers.spoinscricoes?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image ??
-                                vouchers.spovouchers?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image).ToBase64(),
+                        Image = FileUtilities.ToBase64(vouchers.spoinscricoes?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image ??
+                                vouchers.spovouchers?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image),
                         Type = vouchers.spoinscricoes?.spotaxas?.tax_tipo ?? vouchers.spovouchers?.spotaxas?.tax_tipo,
                         MeasureUnitOfUse = vouchers.spoinscricoes?.spotaxas?.tax_unidut ?? vouchers.spovouchers?.spotaxas?.tax_unidut,
                         FreeUseMinimumValue = vouchers.spoinscricoes?.spotaxas?.tax_ulvalorminimo ??

@@ -142,7 +142,7 @@ namespace ESPORT.BLLv3.Users
                         Image = qrCodeCard,
                         ImageCompanion = qrCodeCardC
                     },
-                    Image = new UserPhoto
+                    Image = new Contracts.UserPhoto
                     {
                         Id = item.spoindfotos?.ifo_id,
                         Image = Shared.Utils.Utilities.FileUtilities.ToBase64(item.spoindfotos?.ifo_foto)
@@ -185,7 +185,7 @@ namespace ESPORT.BLLv3.Users
                 PartnerLetter = e.ind_sociol,
                 PartnerNumber = e.ind_socion,
                 State = e.ind_estado,
-                Image = new UserPhoto
+                Image = new Contracts.UserPhoto
                 {
                     Id = e.spoindfotos != null ? (Guid?)e.spoindfotos.ifo_id : null,
                     Bytes = e.spoindfotos != null ? e.spoindfotos.ifo_foto : null
@@ -405,7 +405,7 @@ namespace ESPORT.BLLv3.Users
                         Image = qrCodeCard,
                         ImageCompanion = qrCodeCardC
                     },
-                    Image = new UserPhoto
+                    Image = new Contracts.UserPhoto
                     {
                         Id = item.spoindfotos?.ifo_id,
                         Image = Shared.Utils.Utilities.FileUtilities.ToBase64(item.spoindfotos?.ifo_foto)
@@ -486,12 +486,12 @@ namespace ESPORT.BLLv3.Users
                 {
                     // Card codes and their Base64 images are saved together in one SaveChanges,
                     // creating the extension row if it is missing.
-                    var carExt = ctx.spocartoes_ext.FirstOrDefault(e => e.carx_carnumero == car.car_numero);
+                    var carExt = ctx.spocartoes_ext.FirstOrDefault(e => e.carx_carnumero == car.car_numero.ToString());
                     if (carExt == null)
                     {
                         carExt = new spocartoes_ext()
                         {
-                            carx_carnumero = car.car_numero
+                            carx_carnumero = car.car_numero.ToString()
                         };
                         ctx.spocartoes_ext.Add(carExt);
                     }
@@ -544,7 +544,7 @@ namespace ESPORT.BLLv3.Users
 
                 try
                 {
-                    var carExt = ctx.spocartoes_ext.FirstOrDefault(e => e.carx_carnumero == car.car_numero);
+                    var carExt = ctx.spocartoes_ext.FirstOrDefault(e => e.carx_carnumero == car.car_numero.ToString());
                     carExt.carx_caracompanhante64 = qrCodeCardAccResult;
                     ctx.SaveChanges();
                 }
@@ -630,9 +630,9 @@ namespace ESPORT.BLLv3.Users
 
             if (user != null)
             {
-                if (Utilities.CryptoHelper.VerifyHashedPassword(user.PasswordHash, oldPassword))
+                if (CryptoHelper.VerifyHashedPassword(user.PasswordHash, oldPassword))
                 {
-                    var newPasswordHash = Utilities.CryptoHelper.HashPassword(newPassword);
+                    var newPasswordHash = CryptoHelper.HashPassword(newPassword);
 
                     user.PasswordHash = newPasswordHash;
                     user.SecurityStamp = NewSecurityStamp();

@@ -620,6 +620,31 @@ namespace ESPORT.Contracts
     [DataContract]
     public class UserAccess
     {
+        public UserAccess() { }
+
+        /// <summary>
+        /// One movement as UserAccesses reads it: the project name is the description, the
+        /// session and UL consumptions are Value and ULValue.
+        /// </summary>
+        public UserAccess(Guid id, DateTime? date, int? duration, string accessMessage, string description, Guid? projectId, string image,
+            decimal? value, decimal? ulValue, string direction, string group, bool isUL, UserAccessTypes type, bool status)
+        {
+            Id = id;
+            Date = date;
+            WeekDayString = date?.DayOfWeek.ToString();
+            Duration = duration;
+            AccessMessage = accessMessage;
+            Description = description;
+            Image = image;
+            Value = value;
+            ULValue = ulValue;
+            Direction = direction;
+            Group = group;
+            IsUL = isUL;
+            Type = type;
+            Status = status;
+        }
+
         [DataMember]
         public Guid Id { get; set; }
 
