@@ -44,7 +44,7 @@ namespace ESPORT.BLLv3.Users
                     {
                         Id = p.spocenproj.spoprojectos.pro_id,
                         Name = p.spocenproj.spoprojectos.pro_nome,
-                        Image = (p.spocenproj.spoprojectos.spoproimages?.proi_image).ToBase64(),
+                        Image = FileUtilities.ToBase64(p.spocenproj.spoprojectos.spoproimages?.proi_image),
                         Objectives = p.spocenproj.spoprojectos.pro_objectivos,
                     },
                     ProjectName = p.spocenproj.spoprojectos.pro_nome,

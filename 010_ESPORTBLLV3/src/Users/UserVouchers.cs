@@ -173,7 +173,7 @@ namespace ESPORT.BLLv3.Users
                     DateSold = p.voi_datavenda,
                     ExpirationDate = p.voi_datavalidade ?? p.voi_datavenda?.AddDays(p.spovouchers.vou_validade ?? 0),
                     DateUsed = p.voi_datautilizacao,
-                    Used = p.voi_utilizado ?? (p.spovouchers.vou_tipo == (short)TaxType.TaJournal && p.spoinscricoes1 != null && p.spoinscricoes1.Count(ins => ins.ins_status == true) >= (p.spovouchers.vou_qt ?? 0)),
+                    Used = p.voi_utilizado ?? (p.spovouchers.vou_tipo == (short)VoucherTypes.PorQuantidade && p.spoinscricoes1 != null && p.spoinscricoes1.Count(ins => ins.ins_status == true) >= (p.spovouchers.vou_qt ?? 0)),
                     IndIdSold = p.voi_indidvenda,
                     InsId = p.voi_insidvenda,
                     Title = p.spovouchers.vou_titulo,
@@ -184,12 +184,12 @@ namespace ESPORT.BLLv3.Users
 
                     PaymentState = p.spoinscricoes != null ?
                         ((p.spoinscricoes.ins_dataultdeb < p.spoinscricoes.ins_inicio)
-                            ? (int)PaymentState.Incorrecto
+                            ? (int)InscriptionPaymentStatus.AguardaPagamento
                             : (p.spoinscricoes.ins_dataultdeb >= today ||
                                p.spoinscricoes.ins_dataultdeb.Value.AddDays((p.spoinscricoes.spocenproj.spoprojectos.pro_diaentrada
                                 ?? (p.spoinscricoes.spocenproj.spocentros.cen_cfgmultadia ?? 0))) >= today)
-                                    ? (int)PaymentState.Pago : (int)PaymentState.Pendente)
-                                : (int)PaymentState.Pago
+                                    ? (int)InscriptionPaymentStatus.PagamentoEmDia : (int)InscriptionPaymentStatus.PagamentoEmAtraso)
+                                : (int)InscriptionPaymentStatus.PagamentoEmDia
                 };
 
                 // Results are sorted by fee description, then by voucher title.
@@ -203,13 +203,13 @@ namespace ESPORT.BLLv3.Users
             {
                 if (el.ExpirationDate != null && el.ExpirationDate < today)
                 {
-                    el.State = (int)State.PrazoUtilizacaoExpirado;
+                    el.State = (int)VoucherStatusTypes.Expired;
                 }
                 else
                 {
-                    el.State = el.PaymentState == (int)PaymentState.Pago
-                        ? (el.Used ? (int)State.Usado : (int)State.Ativo)
-                        : (int)State.Inativo;
+                    el.State = el.PaymentState == (int)InscriptionPaymentStatus.PagamentoEmDia
+                        ? (el.Used ? (int)VoucherStatusTypes.Used : (int)VoucherStatusTypes.CanUse)
+                        : (int)VoucherStatusTypes.CantUse;
                 }
             });
 
@@ -256,7 +256,7 @@ namespace ESPORT.BLLv3.Users
             }
 
             //Em vouchers/utilizar - Vouchers tipo 'Journal' que já foram utilizados
-            if (vouchers.spovouchers.vou_tipo == (int)TaxType.TaJournal
+            if (vouchers.spovouchers.vou_tipo == (int)VoucherTypes.PorQuantidade
             && (vouchers.spovouchers.vou_qt ?? 0) <= (vouchers.spoinscricoes1 == null ? 0 : vouchers.spoinscricoes1.Count(ins => ins.ins_status == true)))
             {
                 // A Journal voucher is used up when its active enrolments reach vou_qt. With a
@@ -370,7 +370,7 @@ namespace ESPORT.BLLv3.Users
                     DateSold = vouchers.voi_datavenda,
                     ExpirationDate = vouchers.voi_datavalidade,
                     DateUsed = vouchers.voi_datautilizacao,
-                    Used = vouchers.voi_utilizado ?? (vouchers.spovouchers.vou_tipo == (short)TaxType.TaJournal && vouchers.spoinscricoes1 != null && vouchers.spoinscricoes1.Count(ins => ins.ins_status == true) >= (vouchers.spovouchers.vou_qt ?? 0)),
+                    Used = vouchers.voi_utilizado ?? (vouchers.spovouchers.vou_tipo == (short)VoucherTypes.PorQuantidade && vouchers.spoinscricoes1 != null && vouchers.spoinscricoes1.Count(ins => ins.ins_status == true) >= (vouchers.spovouchers.vou_qt ?? 0)),
                     IndIdSold = vouchers.voi_indidvenda,
                     InsId = vouchers.voi_insidvenda,
                     Title = vouchers.spovouchers.vou_titulo,
@@ -380,12 +380,12 @@ namespace ESPORT.BLLv3.Users
                     Quantity = vouchers.spovouchers.vou_qt ?? 0,
                     PaymentState = (vouchers.spoinscricoes != null) ?
                         ((vouchers.spoinscricoes.ins_dataultdeb < vouchers.spoinscricoes.ins_inicio)
-                            ? (int)PaymentState.Incorrecto
+                            ? (int)InscriptionPaymentStatus.AguardaPagamento
                             : (vouchers.spoinscricoes.ins_dataultdeb >= today ||
                                vouchers.spoinscricoes.ins_dataultdeb.Value.AddDays((vouchers.spoinscricoes.spocenproj.spoprojectos.pro_diaentrada 
                                 ?? (vouchers.spoinscricoes.spocenproj.spocentros.cen_cfgmultadia ?? 0))) >= today)
-                                    ? (int)PaymentState.Pago : (int)PaymentState.Pendente)
-                                : (int)PaymentState.Pago
+                                    ? (int)InscriptionPaymentStatus.PagamentoEmDia : (int)InscriptionPaymentStatus.PagamentoEmAtraso)
+                                : (int)InscriptionPaymentStatus.PagamentoEmDia
                 }
             });
 
@@ -396,13 +396,13 @@ namespace ESPORT.BLLv3.Users
             {
                 if (el.ExpirationDate != null && el.ExpirationDate < today)
                 {
-                    el.State = (int)State.PrazoUtilizacaoExpirado;
+                    el.State = (int)VoucherStatusTypes.Expired;
                 }
                 else
                 {
-                    el.State = el.PaymentState == (int)PaymentState.Pago
-                        ? (el.Used ? (int)State.Usado : (int)State.Ativo)
-                        : (int)State.Inativo;
+                    el.State = el.PaymentState == (int)InscriptionPaymentStatus.PagamentoEmDia
+                        ? (el.Used ? (int)VoucherStatusTypes.Used : (int)VoucherStatusTypes.CanUse)
+                        : (int)VoucherStatusTypes.CantUse;
                 }
             });
 
