@@ -45,7 +45,7 @@ namespace ESPORT.BLLv3.Users
                         Date = p.ccm_dtinsert,
                         Status = input.Status == ShoppingCartStatus.ExpiredAndWithoutPayment ? ShoppingCartStatus.ExpiredAndWithoutPayment.ToString()
                                 : input.Status == ShoppingCartStatus.Confirmed ? ShoppingCartStatus.Confirmed.ToString()
-                                : (p.ccm_validade <= now && p.ccm_estado == (int)ShoppingCartStatus.Confirmed) ? ShoppingCartStatus.ExpiredAndWithoutPayment.ToString()
+                                : (p.ccm_validade <= now && p.ccm_estado == (int)ShoppingCartStatus.Pending) ? ShoppingCartStatus.ExpiredAndWithoutPayment.ToString()
                                 : ((ShoppingCartStatus)p.ccm_estado.Value).ToString(),
                         Cart = new ShoppingCart
                         {
@@ -231,7 +231,7 @@ namespace ESPORT.BLLv3.Users
                         Invoice = p.spodocumentos_master != null && p.spodocumentos_master.Count > 0
                                 ? p.spodocumentos_master.Select(c => c.MainInvoice).ToList()
                                 : (p.spoPagServEmissoesDetalhes?.spoPagServDetalhesDocumentos?.Select(c => c.spodocumentos_master.MainInvoice).ToList()),
-                        UpdatePaymentMethods = p.ccm_estado != (int)ShoppingCartStatus.Confirmed
+                        UpdatePaymentMethods = p.ccm_estado != (int)ShoppingCartStatus.Pending
                         || p.spoPagServEmissoesDetalhes?.psd_mpid != 6 ? new List<PaymentMethod>() :
                         MBWayProviders == null
                         || !MBWayProviders.Any(c => c.Value.MBWayBaseRequest.CanDelete)

@@ -50,7 +50,7 @@ namespace ESPORT.BLLv3.Users
                         Date = a.ccm_dtinsert,
                         Status = input.Status == ShoppingCartStatus.Cancelled ? ShoppingCartStatus.Cancelled.ToString() :
                                  input.Status == ShoppingCartStatus.Open ? ShoppingCartStatus.Open.ToString() :
-                                 a.ccm_validade <= now && (a.ccm_estado == (int?)ShoppingCartStatus.Open) ? ShoppingCartStatus.Cancelled.ToString() :
+                                 a.ccm_validade <= now && (a.ccm_estado == (int?)ShoppingCartStatus.Pending) ? ShoppingCartStatus.Cancelled.ToString() :
                                  ((ShoppingCartStatus)a.ccm_estado).ToString(),
                         Cart = new ESPORT.Contracts.ShoppingCart()
                         {
@@ -267,7 +267,7 @@ namespace ESPORT.BLLv3.Users
                                 $@"{ESPORT.Resources.External.portuguesePortugal}|{ESPORT.Resources.External.Documents.documents}", a.spoDocumentosSeries.dse_tipoid, a.doc_documento))} {a.doc_documento} {a.doc_dtdoc}").ToList()
                          : a.spoPagServEmissoesDetalhes?.spoPagServDetalhesDocumentos?.Select(a => $@"{a.spodocumentos_master.spoDocumentosSeries.dse_tipoid}-{a.spodocumentos_master.spoDocumentosSeries.dse_numero}-1 - {Utilities.GetResourceWithCulture(typeof(ESPORT.Resources.External), ESPORT.Utilities.DocNames(
                                 $@"{ESPORT.Resources.External.portuguesePortugal}|{ESPORT.Resources.External.Documents.documents}", a.spodocumentos_master.spoDocumentosSeries.dse_tipoid, a.spodocumentos_master.doc_documento))} {a.spodocumentos_master.doc_documento} {a.spodocumentos_master.doc_dtdoc}").ToList(),
-                        UpdatePaymentMethods = a.ccm_estado == (int?)ShoppingCartStatus.Open && a.spoPagServEmissoesDetalhes?.psd_mpid == 6 ?
+                        UpdatePaymentMethods = a.ccm_estado == (int?)ShoppingCartStatus.Pending && a.spoPagServEmissoesDetalhes?.psd_mpid == 6 ?
                             MBWayProviders == null || !MBWayProviders.Any(a => a.Value.MBWayBaseRequest.MPO_Descricao.ToUpper().Contains(ESPORT.Resources.BLL.Vodafone.ToUpper())) || !MBWayProviders.FirstOrDefault(a => a.Value.MBWayBaseRequest.MPO_Descricao.ToUpper().Contains(ESPORT.Resources.BLL.Vodafone.ToUpper())).Value.MBWayBaseRequest.CanDelete ? new List<ESPORT.Contracts.PaymentMethod>() :
                             new List<ESPORT.Contracts.PaymentMethod>() { new ESPORT.Contracts.PaymentMethod()
                             {
