@@ -19,7 +19,7 @@ namespace ESPORT.Enums
     [Description ("Controlo de Acessos"), Display (Name = "Acessos")] ControloDeAcessos = 7,
     [Description ("Profissional"), Display (Name = "Profissional")] Profissional = 8,
     [Description ("IoT"), Display (Name = "IoT")] IoT = 9,
-    [Description ("One to One"), Display (Name = "One to One")] ONE_TO_ONE_APP = 10
+    [Description ("One to One"), Display (Name = "One to One")] ONE_TO_ONE_APP = 12
   }
 
 }
