@@ -9,7 +9,10 @@ namespace ESPORT.Enums
     public enum ShoppingCartItemTypes
     {
         Ticket = 0,
-        Activity = 1
+        Activity = 1,
+        Debt = 2,
+        Reservation = 3,
+        Service = 4
     }
 
     /// <summary>

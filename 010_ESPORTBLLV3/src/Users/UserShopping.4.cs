@@ -53,7 +53,7 @@ namespace ESPORT.BLLv3.Users
                             CurrencySymbol = Internal.CurrencySymbol,
                             TotalValue = p.ccm_valortotal ?? 0,
                             Expiration = p.ccm_validade,
-                            Activities = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Activity)
+                            Activities = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartItemTypes.Activity)
                                     let family = a.portalpacotes.pac_familiapacid != null
                                         ? this.db.portalpacotes.FirstOrDefault(c => c.pac_id == a.portalpacotes.pac_familiapacid)
                                         : null
@@ -157,7 +157,7 @@ namespace ESPORT.BLLv3.Users
                                                 MimeType = c.MimeType
                                         }).ToList()
                                     }).ToList(),
-                            Tickets = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Ticket).ToList()
+                            Tickets = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartItemTypes.Ticket).ToList()
                                        select new ShoppingCartTicketItem
                                      {
                                         // The ticket package id is the week id from the linked
@@ -171,7 +171,7 @@ namespace ESPORT.BLLv3.Users
                                         Value = a.cc_valor ?? 0
                                     }).ToList(),
 
-                           Debts = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Debt).ToList()
+                           Debts = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartItemTypes.Debt).ToList()
                                     select new ShoppingCartDebtItem
                                     {
                                         // A debt line takes its id from the linked portaldividas
@@ -181,7 +181,7 @@ namespace ESPORT.BLLv3.Users
                                         Description = a.cc_debtdesc,
                                         Value = a.cc_valor.GetValueOrDefault(0)
                                     }).ToList(),
-                            Reservations = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Reservation).ToList()
+                            Reservations = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartItemTypes.Reservation).ToList()
                                             select new ShoppingCartReservationItem
                                             {
                                        // A reservation line may link several reservation rows, and
@@ -192,7 +192,7 @@ namespace ESPORT.BLLv3.Users
                                        Description = a.cc_debtdesc,
                                        Value = a.cc_valor.GetValueOrDefault(0)
                                    }).ToList(),
-                           Services = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartPackageType.Service).ToList()
+                           Services = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartItemTypes.Service).ToList()
                                        select new ShoppingCartServiceItem
                                   {
                                       // Unlike the reservation case, the service fields read
@@ -207,7 +207,7 @@ namespace ESPORT.BLLv3.Users
                                       Value = a.cc_valor.GetValueOrDefault(0)
                                   }).ToList()
                         },
-                        PaymentType = new PaymentType
+                        PaymentType = new Contracts.PaymentType
                         {
                             Id = p.spoPagServEmissoesDetalhes?.psd_mpid,
                             Description = p.spoPagServEmissoesDetalhes?.spomeiospagamento?.mp_descricao
@@ -250,7 +250,7 @@ namespace ESPORT.BLLv3.Users
                                 Id = MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.MBWayBaseRequest.MPO_ID,
                                 Description = MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.MBWayBaseRequest.MPO_Descricao,
                                 Provider = MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.GetType().Namespace.ToString().Replace("Shared.Pagamentos.", ""),
-                                PaymentType = (int)EPaymentType.MBWay,
+                                PaymentType = (int)ESPORT.Enums.PaymentType.MBWay,
                                 PaymentTypeDescription = External.MBWay,
                                 MBWayMinutesToAccept = MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.MBWayBaseRequest.ValidadeMinutos
                             }

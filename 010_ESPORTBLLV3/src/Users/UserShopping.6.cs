@@ -241,7 +241,7 @@ namespace ESPORT.BLLv3.Users
                                 RequiredDocuments = new List<ESPORT.Contracts.CustomerPersonDocument>()
                             }).ToList()
                         },
-                        PaymentType = new PaymentType()
+                        PaymentType = new Contracts.PaymentType()
                         {
                             Id = a.spoPagServEmissoesDetalhes?.psd_mpid,
                             Description = a.spoPagServEmissoesDetalhes?.spomeiospagamento?.mp_descricao

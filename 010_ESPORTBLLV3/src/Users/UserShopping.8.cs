@@ -32,7 +32,7 @@ namespace ESPORT.BLLv3.Users
             if (string.IsNullOrWhiteSpace(input.UserId))
                 throw new WebFaultException<string>((string)Utilities.GetResourceWithCulture(typeof(Internal), Internal.OUtenteIndicadoNaoExiste, input.Language), HttpStatusCode.NotFound);
 
-            Dictionary<string, Shared.Pagamentos.Interfaces.IMBPaymentsReferenceRequest> MBWayProviders = null;
+            Dictionary<string, Shared.Pagamentos.Interfaces.IMBWayPaymentsReferenceRequest> MBWayProviders = null;
             Dictionary<string, Shared.Pagamentos.Interfaces.IMBPaymentsReferenceRequest> MBProviders = null;
             Dictionary<string, Shared.Pagamentos.Interfaces.IVisaPaymentsReferenceRequest> VisaProviders = null;
 
@@ -62,10 +62,10 @@ namespace ESPORT.BLLv3.Users
                 .OrderByDescending(p => p.ccm_dtinsert)
                 .ToList();
 
-            if (allcarts.Any(p => p.spoPagServEmissoesDetalhes.Any()))
+            if (allcarts.Any(p => p.spoPagServEmissoesDetalhes != null))
             {
                 var facilities = this.GetSpocentros();
-                PaymentMethods.PaymentMethods.GetProviders(this.db.spomeiospagamento_online.AsNoTracking().Where(c => c.mpo_status == true).ToList(), facilities, out MBProviders, out MBWayProviders, out VisaProviders);
+                PaymentMethods.PaymentMethods.GetProviders(this.db.spomeiospagamento_online.AsNoTracking().Where(c => c.mpo_status == true).ToList(), facilities, ref MBProviders, ref MBWayProviders, ref VisaProviders);
             }
             
             if (input.Status != null)

@@ -43,7 +43,7 @@ namespace ESPORT.BLLv3.Users
                     throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.OUtenteIndicadoNaoExiste, input.Language), HttpStatusCode.NotFound);
                 }
                 Dictionary<string, Shared.Pagamentos.Interfaces.IMBPaymentsReferenceRequest> d = null;
-                MBWayProviders = null;
+                Dictionary<string, Shared.Pagamentos.Interfaces.IMBWayPaymentsReferenceRequest> MBWayProviders = null;
                 Dictionary<string, Shared.Pagamentos.Interfaces.IVisaPaymentsReferenceRequest> st = null;
                 int estado = 0;
                 DateTime? date;
@@ -79,7 +79,7 @@ namespace ESPORT.BLLv3.Users
 
                 // Payment providers are loaded only when some cart has every line in state 0 or 1.
                 // Otherwise d, MBWayProviders and st stay null.
-                if (carts.Any(p => p.portalcarrinhocompras.All(cpp => cpp.cpr_estado == 1 || cpp.cpr_estado == 0)))
+                if (carts.Any(p => p.portalcarrinhocompras.All(cpp => cpp.cc_estado == 1 || cpp.cc_estado == 0)))
                 {
                     var spocentro = GetSpocentros();
                     PaymentMethods.PaymentMethods.GetProviders(db.spomeiospagamento_online.AsNoTracking().Where(c => c.mpo_status == true).ToList(), spocentro,
@@ -93,7 +93,7 @@ namespace ESPORT.BLLv3.Users
                     case ShoppingCartStatus.EstadoCancelados:
                         // For cancelled carts, any cart with a line in state 2 or pending is
                         // dropped.
-                        carts.RemoveAll(p => p.portalcarrinhocompras.Any(cpp => cpp.cpr_estado.Value == (int)ShoppingCartState.Estado2 || cpp.cpr_estado.Value == (int)ShoppingCartState.EstadoPendente));
+                        carts.RemoveAll(p => p.portalcarrinhocompras.Any(cpp => cpp.cc_estado.Value == (int)ShoppingCartState.Estado2 || cpp.cc_estado.Value == (int)ShoppingCartState.EstadoPendente));
                         break;
 
                     case ShoppingCartStatus.EstadoTodas:
