@@ -121,9 +121,8 @@ namespace ESPORT.BLLv3.Users
                                     ?.Replace("\r\n", "<br />")
                                     ?.Replace("\r", "<br />")
                                     ?.Replace("\n", "<br />") ?? "",
-                        Image = (p.spoinscricoes?.spocenproj?.spoprojectos?.spoproimages?.proi_image
-                            ?? p.spovouchers.spotaxas?.spocenproj?.spoprojectos?.spoproimages?.proi_image)
-                            .ToBase64(),
+                        Image = FileUtilities.ToBase64(p.spoinscricoes?.spocenproj?.spoprojectos?.spoproimages?.proi_image
+                            ?? p.spovouchers.spotaxas?.spocenproj?.spoprojectos?.spoproimages?.proi_image),
                         ProjectType = p.spoinscricoes?.spocenproj?.spoprojectos?.pro_tipoprojecto ?? p.spovouchers.spotaxas?.spocenproj?.spoprojectos?.pro_tipoprojecto,
                         Objectives = p.spoinscricoes?.spocenproj?.spoprojectos?.pro_objectivos ??
                                         p.spovouchers.spotaxas?.spocenproj?.spoprojectos?.pro_objectivos ?? ""
@@ -141,8 +140,8 @@ namespace ESPORT.BLLv3.Users
                                 p.spovouchers?.spotaxas?.tax_preco,
                         Periodicity = p.spoinscricoes?.spotaxas?.tax_unidmed ??
                                       p.spovouchers.spotaxas.tax_unidmed,
-                        Image = (p.spoinscricoes?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image ??
-                                p.spovouchers?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image).ToBase64(),
+                        Image = FileUtilities.ToBase64(p.spoinscricoes?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image ??
+                                p.spovouchers?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image),
                         Type = p.spoinscricoes?.spotaxas?.tax_tipo ?? p.spovouchers?.spotaxas?.tax_tipo,
                         MeasureUnitOfUse = p.spoinscricoes?.spotaxas?.tax_unidut ?? p.spovouchers?.spotaxas?.tax_unidut,
                         FreeUseMinimumValue = p.spoinscricoes?.spotaxas?.tax_ulvalorminimo ??
@@ -174,7 +173,7 @@ namespace ESPORT.BLLv3.Users
                     DateSold = p.voi_datavenda,
                     ExpirationDate = p.voi_datavalidade ?? p.voi_datavenda?.AddDays(p.spovouchers.vou_validade ?? 0),
                     DateUsed = p.voi_datautilizacao,
-                    Used = p.voi_utilizado ?? (p.spovouchers.vou_tipo == (short)TaxType.TaJournal && p.spoinscricoes1 != null && p.spoinscricoes1.Count(ins => ins.ins_status == true) >= (p.spovouchers.vou_qt ?? 0)),
+                    Used = p.voi_utilizado ?? (p.spovouchers.vou_tipo == (short)VoucherTypes.PorQuantidade && p.spoinscricoes1 != null && p.spoinscricoes1.Count(ins => ins.ins_status == true) >= (p.spovouchers.vou_qt ?? 0)),
                     IndIdSold = p.voi_indidvenda,
                     InsId = p.voi_insidvenda,
                     Title = p.spovouchers.vou_titulo,
@@ -185,12 +184,12 @@ namespace ESPORT.BLLv3.Users
 
                     PaymentState = p.spoinscricoes != null ?
                         ((p.spoinscricoes.ins_dataultdeb < p.spoinscricoes.ins_inicio)
-                            ? (int)PaymentState.Incorrecto
+                            ? (int)InscriptionPaymentStatus.AguardaPagamento
                             : (p.spoinscricoes.ins_dataultdeb >= today ||
                                p.spoinscricoes.ins_dataultdeb.Value.AddDays((p.spoinscricoes.spocenproj.spoprojectos.pro_diaentrada
                                 ?? (p.spoinscricoes.spocenproj.spocentros.cen_cfgmultadia ?? 0))) >= today)
-                                    ? (int)PaymentState.Pago : (int)PaymentState.Pendente)
-                                : (int)PaymentState.Pago
+                                    ? (int)InscriptionPaymentStatus.PagamentoEmDia : (int)InscriptionPaymentStatus.PagamentoEmAtraso)
+                                : (int)InscriptionPaymentStatus.PagamentoEmDia
                 };
 
                 // Results are sorted by fee description, then by voucher title.
@@ -204,13 +203,13 @@ namespace ESPORT.BLLv3.Users
             {
                 if (el.ExpirationDate != null && el.ExpirationDate < today)
                 {
-                    el.State = (int)State.PrazoUtilizacaoExpirado;
+                    el.State = (int)VoucherStatusTypes.Expired;
                 }
                 else
                 {
-                    el.State = el.PaymentState == (int)PaymentState.Pago
-                        ? (el.Used ? (int)State.Usado : (int)State.Ativo)
-                        : (int)State.Inativo;
+                    el.State = el.PaymentState == (int)InscriptionPaymentStatus.PagamentoEmDia
+                        ? (el.Used ? (int)VoucherStatusTypes.Used : (int)VoucherStatusTypes.CanUse)
+                        : (int)VoucherStatusTypes.CantUse;
                 }
             });
 
@@ -257,7 +256,7 @@ namespace ESPORT.BLLv3.Users
             }
 
             //Em vouchers/utilizar - Vouchers tipo 'Journal' que já foram utilizados
-            if (vouchers.spovouchers.vou_tipo == (int)TaxType.TaJournal
+            if (vouchers.spovouchers.vou_tipo == (int)VoucherTypes.PorQuantidade
             && (vouchers.spovouchers.vou_qt ?? 0) <= (vouchers.spoinscricoes1 == null ? 0 : vouchers.spoinscricoes1.Count(ins => ins.ins_status == true)))
             {
                 // A Journal voucher is used up when its active enrolments reach vou_qt. With a
@@ -308,9 +307,8 @@ namespace ESPORT.BLLv3.Users
                                     ?.Replace("\r\n", "<br />")
                                     ?.Replace("\r", "<br />")
                                     ?.Replace("\n", "<br />") ?? "",
-                        Image = (vouchers.spoinscricoes?.spocenproj?.spoprojectos?.spoproimages?.proi_image
-                            ?? vouchers.spovouchers.spotaxas?.spocenproj?.spoprojectos?.spoproimages?.proi_image)
-                            .ToBase64(),
+                        Image = FileUtilities.ToBase64(vouchers.spoinscricoes?.spocenproj?.spoprojectos?.spoproimages?.proi_image
+                            ?? vouchers.spovouchers.spotaxas?.spocenproj?.spoprojectos?.spoproimages?.proi_image),
                         ProjectType = vouchers.spoinscricoes?.spocenproj?.spoprojectos?.pro_tipoprojecto ?? vouchers.spovouchers.spotaxas?.spocenproj?.spoprojectos?.pro_tipoprojecto,
                         Objectives = vouchers.spoinscricoes?.spocenproj?.spoprojectos?.pro_objectivos ??
                                         vouchers.spovouchers.spotaxas?.spocenproj?.spoprojectos?.pro_objectivos ?? ""
@@ -328,8 +326,8 @@ namespace ESPORT.BLLv3.Users
                                 vouchers.spovouchers?.spotaxas?.tax_preco,
                         Periodicity = vouchers.spoinscricoes?.spotaxas?.tax_unidmed ??
                                       vouchers.spovouchers.spotaxas.tax_unidmed,
-                        Image = (vouchers.spoinscricoes?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image ??
-                                vouchers.spovouchers?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image).ToBase64(),
+                        Image = FileUtilities.ToBase64(vouchers.spoinscricoes?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image ??
+                                vouchers.spovouchers?.spotaxas?.spotaximages?.FirstOrDefault()?.txi_image),
                         Type = vouchers.spoinscricoes?.spotaxas?.tax_tipo ?? vouchers.spovouchers?.spotaxas?.tax_tipo,
                         MeasureUnitOfUse = vouchers.spoinscricoes?.spotaxas?.tax_unidut ?? vouchers.spovouchers?.spotaxas?.tax_unidut,
                         FreeUseMinimumValue = vouchers.spoinscricoes?.spotaxas?.tax_ulvalorminimo ??
@@ -372,7 +370,7 @@ namespace ESPORT.BLLv3.Users
                     DateSold = vouchers.voi_datavenda,
                     ExpirationDate = vouchers.voi_datavalidade,
                     DateUsed = vouchers.voi_datautilizacao,
-                    Used = vouchers.voi_utilizado ?? (vouchers.spovouchers.vou_tipo == (short)TaxType.TaJournal && vouchers.spoinscricoes1 != null && vouchers.spoinscricoes1.Count(ins => ins.ins_status == true) >= (vouchers.spovouchers.vou_qt ?? 0)),
+                    Used = vouchers.voi_utilizado ?? (vouchers.spovouchers.vou_tipo == (short)VoucherTypes.PorQuantidade && vouchers.spoinscricoes1 != null && vouchers.spoinscricoes1.Count(ins => ins.ins_status == true) >= (vouchers.spovouchers.vou_qt ?? 0)),
                     IndIdSold = vouchers.voi_indidvenda,
                     InsId = vouchers.voi_insidvenda,
                     Title = vouchers.spovouchers.vou_titulo,
@@ -382,12 +380,12 @@ namespace ESPORT.BLLv3.Users
                     Quantity = vouchers.spovouchers.vou_qt ?? 0,
                     PaymentState = (vouchers.spoinscricoes != null) ?
                         ((vouchers.spoinscricoes.ins_dataultdeb < vouchers.spoinscricoes.ins_inicio)
-                            ? (int)PaymentState.Incorrecto
+                            ? (int)InscriptionPaymentStatus.AguardaPagamento
                             : (vouchers.spoinscricoes.ins_dataultdeb >= today ||
                                vouchers.spoinscricoes.ins_dataultdeb.Value.AddDays((vouchers.spoinscricoes.spocenproj.spoprojectos.pro_diaentrada 
                                 ?? (vouchers.spoinscricoes.spocenproj.spocentros.cen_cfgmultadia ?? 0))) >= today)
-                                    ? (int)PaymentState.Pago : (int)PaymentState.Pendente)
-                                : (int)PaymentState.Pago
+                                    ? (int)InscriptionPaymentStatus.PagamentoEmDia : (int)InscriptionPaymentStatus.PagamentoEmAtraso)
+                                : (int)InscriptionPaymentStatus.PagamentoEmDia
                 }
             });
 
@@ -398,13 +396,13 @@ namespace ESPORT.BLLv3.Users
             {
                 if (el.ExpirationDate != null && el.ExpirationDate < today)
                 {
-                    el.State = (int)State.PrazoUtilizacaoExpirado;
+                    el.State = (int)VoucherStatusTypes.Expired;
                 }
                 else
                 {
-                    el.State = el.PaymentState == (int)PaymentState.Pago
-                        ? (el.Used ? (int)State.Usado : (int)State.Ativo)
-                        : (int)State.Inativo;
+                    el.State = el.PaymentState == (int)InscriptionPaymentStatus.PagamentoEmDia
+                        ? (el.Used ? (int)VoucherStatusTypes.Used : (int)VoucherStatusTypes.CanUse)
+                        : (int)VoucherStatusTypes.CantUse;
                 }
             });
 
