@@ -8,7 +8,6 @@ using ESPORT.DataModel;
 using ESPORT.Resources;
 using ESPORT.COM;
 using System.Net;
-using ESPORT.Enums.Filters;
 using Shared.Utils.Utilities;
 
 namespace ESPORT.BLLv3.ChangeSchedule

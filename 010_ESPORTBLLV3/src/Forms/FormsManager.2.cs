@@ -2,27 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
-using DataContracts;
 using ESPORT.Attributes;
 using ESPORT.BLL;
-using ESPORT.COM.Ecommerce;
 using ESPORT.Contracts;
 using ESPORT.Data;
 using ESPORT.DataModel;
 using ESPORT.Enums;
-using ESPORT.Interfaces.DataModel;
 using ESPORT.Resources;
-using Shared.Printing.Contracts;
-using Shared.Printing.Enums;
 using Shared.Utils.Extensions;
-using Shared.Pagamentos.Contracts;
 using ESPORT.COM;
 using Shared.SSO.SSOInterfaces;
 using Shared.Pagamentos.HiPay;
-using Shared.Printing.Interfaces;
-using ESPORT.Interfaces.Ecommerce;
 using eComBox;
-using ESPORT.COM.TPA;
 
 namespace ESPORT.BLLv3.Forms
 {

@@ -1,7 +1,5 @@
 using ESPORT.Attributes;
 using ESPORT.Contracts;
-using ESPORT.Contracts.FP;
-using ESPORT.Contracts.FP.Detail;
 using ESPORT.Data;
 using ESPORT.DataModel;
 using ESPORT.Enums;

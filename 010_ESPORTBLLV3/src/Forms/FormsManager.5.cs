@@ -1,6 +1,4 @@
 using ESPORT.BLL;
-using ESPORT.BLL.Forms;
-using ESPORT.Contracts.DataContracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using eCom.Interfaces;

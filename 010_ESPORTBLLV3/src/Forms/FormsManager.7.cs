@@ -1,7 +1,5 @@
-using ESPORT.Contracts.Forms;
 using ESPORT.DataModel;
 using ESPORT.Enums;
-using ESPORT.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,6 +1,6 @@
 using ESPORT.Contracts;
 using ESPORT.DataModel;
-using ESPORT.Interfaces.Config;
+using static ESPORT.Interfaces.Config;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using ESPORT.DataModel;
 using ESPORT.Contracts;
 using Shared.Utils.Utilities;
 using ESPORT.Enums;
-using ESPORT.Data.V3;
 
 namespace ESPORT.BLLv3.PortalSlides
 {

@@ -1,6 +1,5 @@
 using ESPORT.DataModel;
 using ESPORT.Enums;
-using ESPORT.Interfaces.BLL;
 using ESPORT.Resources;
 using Shared.Utils.Utilities;
 using System;

@@ -8,13 +8,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web;
 using ESPORT.Contracts;
-using ESPORT.Contracts.Requests;
-using ESPORT.Contracts.Responses;
-using ESPORT.Contracts.Models;
-using ESPORT.Data.DataObjects;
-using eCom.DataContracts.ReferenceCenter;
-using ESPORT.Enums.PaymentRelated;
-using ESPORT.Contracts.Models.PaymentRelated;
 
 namespace ESPORT.BLLv3.ServiceSchedule
 {
