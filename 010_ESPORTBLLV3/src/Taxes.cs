@@ -121,7 +121,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = firstDayMonth.AddMonths(1).AddDays(-1),
-                            Description = firstDayMonth.MonthAndYear()
+                            Description = DateUtilities.MonthAndYear(firstDayMonth)
                         });
                         firstDayMonth = firstDayMonth.AddMonths(1);
                     }
@@ -238,7 +238,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = firstDayMonth.AddMonths(1).AddDays(-1),
-                            Description = firstDayMonth.MonthAndYear()
+                            Description = DateUtilities.MonthAndYear(firstDayMonth)
                         });
                         firstDayMonth = firstDayMonth.AddMonths(1);
                     }
@@ -395,7 +395,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = dateLoop.AddMonths(1).AddDays(-1),
-                            Description = dateLoop.MonthAndYear()
+                            Description = DateUtilities.MonthAndYear(dateLoop)
                         });
                         dateLoop = dateLoop.AddMonths(1);
                     }
@@ -543,7 +543,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = dateLoop.AddMonths(1).AddDays(-1),
-                            Description = dateLoop.MonthAndYear()
+                            Description = DateUtilities.MonthAndYear(dateLoop)
                         });
                         dateLoop = dateLoop.AddMonths(1);
                     }

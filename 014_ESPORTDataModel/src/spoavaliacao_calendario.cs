@@ -10,10 +10,10 @@ namespace ESPORT.DataModel
         public Nullable<int> aca_avaid1r { get; set; }
         public Nullable<int> aca_avaid2r { get; set; }
         public Nullable<int> aca_avaid3r { get; set; }
-        public string aca_insid1a { get; set; }
-        public string aca_insid1r { get; set; }
-        public string aca_insid2r { get; set; }
-        public string aca_insid3r { get; set; }
+        public Nullable<System.Guid> aca_insid1a { get; set; }
+        public Nullable<System.Guid> aca_insid1r { get; set; }
+        public Nullable<System.Guid> aca_insid2r { get; set; }
+        public Nullable<System.Guid> aca_insid3r { get; set; }
     
         public virtual spoinscricoes spoinscricoes { get; set; }
         public virtual spoinscricoes spoinscricoes1 { get; set; }

@@ -25,7 +25,7 @@ namespace ESPORT.DataModel
         public Nullable<System.Guid> car_opmodified { get; set; }
         public Nullable<bool> car_status { get; set; }
         public string car_tipo { get; set; }
-        public int car_visnum { get; set; }
+        public Nullable<int> car_visnum { get; set; }
         public string car_visstr { get; set; }
     
         public virtual spoindividuos spoindividuos { get; set; }

@@ -35,7 +35,7 @@ namespace ESPORT.DataModel
         public string ent_email1 { get; set; }
         public Nullable<int> ent_estid { get; set; }
         public string ent_externalid { get; set; }
-        public string ent_logo { get; set; }
+        public Nullable<System.Guid> ent_logo { get; set; }
         public string ent_morada1 { get; set; }
         public string ent_morada2 { get; set; }
         public string ent_ncont { get; set; }

@@ -5,7 +5,7 @@ namespace ESPORT.DataModel
     
     public partial class spoentlogos
     {
-        public int elo_id { get; set; }
+        public System.Guid elo_id { get; set; }
         public Nullable<System.DateTime> elo_dtinsert { get; set; }
         public Nullable<System.DateTime> elo_dtmodified { get; set; }
         public byte[] elo_logo { get; set; }

@@ -7,7 +7,6 @@ namespace ESPORT.DataModel
     {
         public spoindadicionais()
         {
-            this.spoformularios_detalhe = new HashSet<spoformularios_detalhe>();
         }
     
         public System.Guid iad_id { get; set; }
@@ -20,6 +19,6 @@ namespace ESPORT.DataModel
         public Nullable<System.Guid> iad_opmodified { get; set; }
         public string iad_valor { get; set; }
     
-        public virtual ICollection<spoformularios_detalhe> spoformularios_detalhe { get; set; }
+        public virtual spoformularios_detalhe spoformularios_detalhe { get; set; }
     }
 }

@@ -92,7 +92,7 @@ namespace ESPORT.DataModel
         public Nullable<bool> ind_bloqueado { get; set; }
         public string ind_cenidinsc { get; set; }
         public string ind_cenidreceita { get; set; }
-        public string ind_clonadode { get; set; }
+        public Nullable<System.Guid> ind_clonadode { get; set; }
         public string ind_codpostal { get; set; }
         public Nullable<bool> ind_colaborador { get; set; }
         public Nullable<System.DateTime> ind_dataestado { get; set; }

@@ -165,7 +165,7 @@ namespace ESPORT.DataModel
         public Nullable<bool> inu_rverde { get; set; }
         public Nullable<bool> inu_status { get; set; }
         public string inu_tcol { get; set; }
-        public string inu_terceiro { get; set; }
+        public Nullable<bool> inu_terceiro { get; set; }
         public Nullable<System.DateTime> inu_ultpasswd { get; set; }
     
         public virtual ICollection<bancos> bancos { get; set; }

@@ -7,7 +7,7 @@ namespace ESPORT.DataModel
     {
         public int ume_id { get; set; }
         public Nullable<System.DateTime> ume_dtmodified { get; set; }
-        public string ume_inuindid { get; set; }
+        public Nullable<System.Guid> ume_inuindid { get; set; }
         public string ume_menid { get; set; }
         public Nullable<System.Guid> ume_opmodified { get; set; }
         public string ume_permis { get; set; }

@@ -22,6 +22,7 @@ namespace ESPORT.Enums
     [EnumResourceDescription("Cookies", typeof(Resources.External))]
     Cookies,
     EnvioInformacaoPontoSituacaoAutomatico,
+    RemarketingCommunications,
   }
 
 }

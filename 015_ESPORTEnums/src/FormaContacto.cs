@@ -22,5 +22,6 @@ namespace ESPORT.Enums
 
         Interna = 7,
         Internet = 8,
+        Plataforma = 9,
     }
 }

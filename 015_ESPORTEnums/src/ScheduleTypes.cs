@@ -29,5 +29,7 @@ namespace ESPORT.Enums
         Planner = 13,
         PlayersSelection = 14,
         Scheduled = 15,
+        General = 16,
+        National = 17,
     }
 }

@@ -95,7 +95,7 @@ namespace ESPORT.BLLv3.Centers
                     // leaves listCenters null, and null is returned.
                     switch (input.ScheduleType)
                     {
-                        case Enums.ScheduleTypes.General:  // Grupo
+                        case ESPORT.Enums.ScheduleTypes.General:  // Grupo
 
                             // Loads all active, in-date projects into memory once, so the
                             // hierarchy walk below runs without further database queries.
@@ -164,7 +164,7 @@ namespace ESPORT.BLLv3.Centers
 
                             break;
 
-                        case Enums.ScheduleTypes.National: // Nacionais
+                        case ESPORT.Enums.ScheduleTypes.National: // Nacionais
 
 
                             listCenters = db.spocentros.Where(c => (id == null || c.cen_id == id)

@@ -49,7 +49,7 @@ namespace ESPORT.BLLv3.CertificateConsents
 
             // Only consents of the remarketing type are listed, matched by the enum name as stored
             // text.
-            string type = Enums.ConsentTypes.RemarketingCommunications.ToString();
+            string type = ESPORT.Enums.ConsentTypes.RemarketingCommunications.ToString();
 
             // A consent counts as given only if the member has a matching row whose value is true;
             // no row means false.

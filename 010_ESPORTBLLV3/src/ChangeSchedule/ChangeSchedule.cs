@@ -149,7 +149,7 @@ namespace ESPORT.BLLv3.ChangeSchedule
                                 inh_dtinsert = DateTime.Now,
                                 inh_dtmodified = DateTime.Now
                             };
-                            scheduleList.Add(new Schedule() { Id = itemId });
+                            scheduleList.Add(new Schedule() { Id = itemId.Value });
                             db.spoinshorarios.Add(spoinscricoesHorarios);
                             ins.spoinshorarios.Add(spoinscricoesHorarios);
                         }

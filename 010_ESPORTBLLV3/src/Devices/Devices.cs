@@ -40,10 +40,10 @@ namespace ESPORT.BLLv3.Devices
 
                     // A centres entry, e.g. a prefix followed by "=C1,C2", gives the allowed
                     // centres ["C1","C2"]; only the first such entry is used.
-                    if (devParams.Any(c => c.StartsWith(DeviceParametersTypes.Centers.GetDescription())))
+                    if (devParams.Any(c => c.StartsWith(DeviceParametersTypes.Centers.GetEnumDescription())))
                     {
                         var paramByCens = devParams.FirstOrDefault(c =>
-                            c.StartsWith(DeviceParametersTypes.Centers.GetDescription()));
+                            c.StartsWith(DeviceParametersTypes.Centers.GetEnumDescription()));
                         cens = paramByCens.Substring(paramByCens.IndexOf("=") + 1).Split(',').ToList();
                     }
                     else
@@ -74,7 +74,7 @@ namespace ESPORT.BLLv3.Devices
                     var deviceModelType = new DeviceModelsTypes();
                     if (!string.IsNullOrWhiteSpace(deviceModelDescription))
                     {
-                        deviceModelType = deviceModelDescription.GetEnumFromDescription<DeviceModelsTypes>();
+                        deviceModelType = ObjectUtilities.GetEnumFromDescription<DeviceModelsTypes>(deviceModelDescription);
                     }
 
                     // Each position is a grid unit times 20, so 37.5 gives 750 and 82 gives 1640;

@@ -59,7 +59,7 @@ namespace ESPORT.BLLv3.Devices
                     {
                         _ret.Add(new FamilyMember { Status = FamilyMemberStatus.Exist });
                     }
-                    else if (_checkInd.FirstOrDefault().ind_email.IsValidEmail())
+                    else if (StringUtilities.IsValidEmail(_checkInd.FirstOrDefault().ind_email))
                     {
                         _ret.Add(new FamilyMember { PersonId = _checkInd.FirstOrDefault().ind_id, Status = FamilyMemberStatus.ToAppprove, Email = _checkInd.FirstOrDefault().ind_email });
                     }

@@ -216,7 +216,7 @@ namespace ESPORT.BLLv3.Forms
                         answer = new FormsAnswers() { resp_bit = true, resp_bdvalor = ind.ind_estcivil };
                         break;
                     case FormulariosTiposPergunta.QueryTipoDocumento:
-                        answer = new FormsAnswers() { resp_bit = true, resp_bdvalor = ind.ind_doctipo.HasValue ? ind.ind_doctipo.Value.ToString() : null };
+                        answer = new FormsAnswers() { resp_bit = true, resp_bdvalor = ind.ind_doctipo };
                         break;
                     case FormulariosTiposPergunta.QueryNumeroDocumento:
                         answer = new FormsAnswers() { resp_str = ind.ind_docnum };

@@ -32,7 +32,7 @@ namespace ESPORT.BLLv3.Forms
             // SingleOrDefault throws if more than one row has this frm_id. If none matches, it
             // yields null, which is passed on as is.
             frmformularios_master frmTable = this.db.frmformularios_master.AsNoTracking().SingleOrDefault(c => c.frm_id == frmId);
-            model.DynamicFormQuestions = this.ConvertMasterToTableData(frmTable);
+            model.DynamicFormQuestions = ConvertMasterToTableData(frmTable);
 
             // This needs frmTable and the model already built. indId may be null when no person is
             // given.

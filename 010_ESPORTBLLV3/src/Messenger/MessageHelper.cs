@@ -268,7 +268,7 @@ namespace ESPORT.BLLv3.Messenger
                         TipoContacto = contactType,
                         IndEntPrpID = indId,
                         DataContacto = DateTime.Now,
-                        FormaContacto = Enums.FormaContacto.Plataforma,
+                        FormaContacto = ESPORT.Enums.FormaContacto.Plataforma,
                         Disc = ind.ind_disc,
                         DorId = ind.ind_dorid,
                         WorkflowId = wkfmodel.wkf_id,
@@ -526,7 +526,7 @@ namespace ESPORT.BLLv3.Messenger
                         TipoContacto = contactType,
                         IndEntPrpID = indId,
                         DataContacto = DateTime.Now,
-                        FormaContacto = Enums.FormaContacto.Plataforma,
+                        FormaContacto = ESPORT.Enums.FormaContacto.Plataforma,
                         Disc = ind.ind_disc,
                         DorId = ind.ind_dorid,
                         WorkflowId = wkfmodel.wkf_id,
@@ -628,7 +628,7 @@ namespace ESPORT.BLLv3.Messenger
                         TipoContacto = contactType,
                         IndEntPrpID = indId,
                         DataContacto = DateTime.Now,
-                        FormaContacto = Enums.FormaContacto.Plataforma,
+                        FormaContacto = ESPORT.Enums.FormaContacto.Plataforma,
                         Disc = ind.ind_disc,
                         DorId = ind.ind_dorid,
                         WorkflowId = wkfmodel.wkf_id,
@@ -987,7 +987,7 @@ namespace ESPORT.BLLv3.Messenger
                         TipoContacto = contactType,
                         IndEntPrpID = prpId,
                         DataContacto = DateTime.Now,
-                        FormaContacto = Enums.FormaContacto.Plataforma,
+                        FormaContacto = ESPORT.Enums.FormaContacto.Plataforma,
                         Disc = prp.prp_disc,
                         DorId = prp.prp_dorid,
                         WorkflowId = wkfmodel.wkf_id,
@@ -1446,7 +1446,7 @@ namespace ESPORT.BLLv3.Messenger
             {
                 msg = "";
             }
-            if (t == (int)ESPORT.Enums.MessageType.Email)
+            if (t == (int)eCom.Interfaces.ComMessageType.Email)
             {
                 BLLv3.PortalSections.PortalSections psm = new BLLv3.PortalSections.PortalSections();
                 Contracts.PortalSection ps = null;
@@ -1454,7 +1454,7 @@ namespace ESPORT.BLLv3.Messenger
                 // still sent.
                 try
                 {
-                    ps = psm.GetPortalSections(null, new Contracts.PortalSectionsInputParameters() { Action = Contracts.Actions.List, Form = ESPORT.Enums.FormViewTypes.MessageEmail.GetDescription() }).FirstOrDefault();
+                    ps = psm.GetPortalSections(null, new Contracts.PortalSectionsInputParameters() { Action = Contracts.Actions.List, Form = ESPORT.Enums.EnumExtensions.GetEnumDescription(ESPORT.Enums.FormViewTypes.MessageEmail) }).FirstOrDefault();
                 }
                 catch (Exception)
                 {

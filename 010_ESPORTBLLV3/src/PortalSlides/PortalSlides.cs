@@ -38,7 +38,7 @@ namespace ESPORT.BLLv3.PortalSlides
             foreach (PortalSlide slide in ret)
             {
                 if (slide.ByteImage != null)
-                    slide.Image = slide.ByteImage.ToBase64();
+                    slide.Image = FileUtilities.ToBase64(slide.ByteImage);
             }
             return ret;
         }

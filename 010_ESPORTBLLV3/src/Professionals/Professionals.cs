@@ -30,7 +30,7 @@ namespace ESPORT.BLLv3.Professionals
                                                                                               {
                                                                                                   Id = p.inu_indid,
                                                                                                   Name = p.spoindividuos6.ind_nome,
-                                                                                                  Image = p.spoindividuos6.spoindfotos?.ifo_foto.ToBase64()
+                                                                                                  Image = FileUtilities.ToBase64(p.spoindividuos6.spoindfotos?.ifo_foto)
                                                                                               }).OrderBy(p => p.Name).ToList();
         }
     }

@@ -92,7 +92,7 @@ namespace ESPORT.BLLv3.Reporting
         public List<ReportingRecord> GetReportingInsuranceCenters(ReportingViewsInputParameters input)
         {
             List<ReportingRecord> result = new List<ReportingRecord>();
-            DateTime startDate = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime startDate = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (startDate == DateTime.Today && input.Start != null)
             {
@@ -127,7 +127,7 @@ namespace ESPORT.BLLv3.Reporting
 
         public int GetUsersStates(ReportingViewsInputParameters input)
         {
-            DateTime startDate = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime startDate = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (startDate == DateTime.Today && input.Start != null)
             {
@@ -139,7 +139,7 @@ namespace ESPORT.BLLv3.Reporting
                         : DateTime.Today;
             }
 
-            DateTime endDate = input.End == null ? DateTime.Today : input.End.FromJsonDate();
+            DateTime endDate = input.End == null ? DateTime.Today : DateUtils.FromJsonDate(input.End);
 
             if (endDate == DateTime.Today && input.End != null)
             {
@@ -169,7 +169,7 @@ namespace ESPORT.BLLv3.Reporting
 
         public List<Guid> GetClassScheduleIds(ReportingViewsInputParameters input)
         {
-            DateTime startDate = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime startDate = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (startDate == DateTime.Today && input.Start != null)
             {
@@ -181,7 +181,7 @@ namespace ESPORT.BLLv3.Reporting
                         : DateTime.Today;
             }
 
-            DateTime endDate = input.End == null ? DateTime.Today : input.End.FromJsonDate();
+            DateTime endDate = input.End == null ? DateTime.Today : DateUtils.FromJsonDate(input.End);
 
             if (endDate == DateTime.Today && input.End != null)
             {
@@ -200,7 +200,7 @@ namespace ESPORT.BLLv3.Reporting
 
         public int GetPTServices(ReportingViewsInputParameters input)
         {
-            DateTime date = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime date = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (date == DateTime.Today && input.Start != null)
             {
@@ -221,7 +221,7 @@ namespace ESPORT.BLLv3.Reporting
 
         public int GetLTEnrolled(ReportingViewsInputParameters input)
         {
-            DateTime date = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime date = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (date == DateTime.Today && input.Start != null)
             {
@@ -242,7 +242,7 @@ namespace ESPORT.BLLv3.Reporting
 
         public int GetULEnrolled(ReportingViewsInputParameters input)
         {
-            DateTime date = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime date = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (date == DateTime.Today && input.Start != null)
             {
@@ -263,7 +263,7 @@ namespace ESPORT.BLLv3.Reporting
 
         public int GetSuspensions(ReportingViewsInputParameters input)
         {
-            DateTime date = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime date = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (date == DateTime.Today && input.Start != null)
             {
@@ -284,7 +284,7 @@ namespace ESPORT.BLLv3.Reporting
 
         public int GetScheduledCancellations(ReportingViewsInputParameters input)
         {
-            DateTime date = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime date = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (date == DateTime.Today && input.Start != null)
             {
@@ -306,7 +306,7 @@ namespace ESPORT.BLLv3.Reporting
         public List<ReportingRecord> GetReportingEnrollments(ReportingViewsInputParameters input)
         {
             List<ReportingRecord> result = new List<ReportingRecord>();
-            DateTime date = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime date = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (date == DateTime.Today && input.Start != null)
             {
@@ -349,7 +349,7 @@ namespace ESPORT.BLLv3.Reporting
 
         public int GetFortnights(ReportingViewsInputParameters input)
         {
-            DateTime date = input.Start == null ? DateTime.Today : input.Start.FromJsonDate();
+            DateTime date = input.Start == null ? DateTime.Today : DateUtils.FromJsonDate(input.Start);
 
             if (date == DateTime.Today && input.Start != null)
             {

@@ -27,7 +27,7 @@ namespace ESPORT.BLLv3.ReservationSchedule
             {
                 // The date is tried first as sortable "s" with quotes stripped, then with a
                 // general parse, then as a JSON date. It falls back to today.
-                date = DateTime.TryParseExact(input.Date.Replace("\"", ""), "s", null, System.Globalization.DateTimeStyles.None, out DateTime sdateParsed) ? sdateParsed : DateTime.TryParse(input.Date, out DateTime rsdateParsed) ? rsdateParsed : input.Date.FromJsonNullableDate() ?? DateTime.Today;
+                date = DateTime.TryParseExact(input.Date.Replace("\"", ""), "s", null, System.Globalization.DateTimeStyles.None, out DateTime sdateParsed) ? sdateParsed : DateTime.TryParse(input.Date, out DateTime rsdateParsed) ? rsdateParsed : DateUtils.FromJsonNullableDate(input.Date) ?? DateTime.Today;
             }
             var facilities = new List<Facility>();
             var recs = new List<sporecintos>();
@@ -62,7 +62,7 @@ namespace ESPORT.BLLv3.ReservationSchedule
                             Name=rec.rec_nome,
                             IsEvaluation = input.IsEvaluation,
                             Schedules = new List<ScheduleDetail>(),
-                            Image = (rec.sporecfotos?.rfo_foto).ToBase64()
+                            Image = FileUtilities.ToBase64(rec.sporecfotos?.rfo_foto)
                         }
                     };
                 }
@@ -370,7 +370,7 @@ namespace ESPORT.BLLv3.ReservationSchedule
 
                                                     return schedules.Where(l => l != null).ToList();
                                                 }).ToList(),
-                    Image = (rec.sporecfotos?.rfo_foto).ToBase64()
+                    Image = FileUtilities.ToBase64(rec.sporecfotos?.rfo_foto)
                 };
                 facilities.Add(item);
             }

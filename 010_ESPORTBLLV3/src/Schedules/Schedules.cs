@@ -18,7 +18,7 @@ namespace ESPORT.BLLv3.Schedules
             // When FromJsonDate yields today, which includes a missing date, the raw string is
             // parsed again. It tries the sortable format "s" first, with quotes stripped, then a
             // general parse, and falls back to today.
-            var date = input.Date == null ? DateTime.Today : input.Date.FromJsonDate();
+            var date = input.Date == null ? DateTime.Today : DateUtils.FromJsonDate(input.Date);
             if (date == DateTime.Today)
             {
                 if (!DateTime.TryParseExact(input.Date?.Replace("\"", ""), "s", null, System.Globalization.DateTimeStyles.None, out var sDt))
@@ -29,7 +29,7 @@ namespace ESPORT.BLLv3.Schedules
 
             // The same fallback applies to DateIns. It is the cut-off for active enrolments when
             // Renewed is set.
-            var dateIns = input.DateIns == null ? DateTime.Today : input.DateIns.FromJsonDate();
+            var dateIns = input.DateIns == null ? DateTime.Today : DateUtils.FromJsonDate(input.DateIns);
             if (dateIns == DateTime.Today)
             {
                 if (!DateTime.TryParseExact(input.DateIns?.Replace("\"", ""), "s", null, System.Globalization.DateTimeStyles.None, out var sDtIns))
@@ -81,7 +81,7 @@ namespace ESPORT.BLLv3.Schedules
                     CenterInitials = h.spocenproj?.spocentros?.cen_sigla,
                     Project = h.spocenproj?.cpr_proid != null ? new Project
                     {
-                        Id = (int)h.spocenproj?.cpr_proid,
+                        Id = (Guid)h.spocenproj?.cpr_proid,
                         Name = h.spocenproj.spoprojectos.pro_nome,
                         Initials = h.spocenproj.spoprojectos.pro_sigla,
                         Color = h.spocenproj.spoprojectos.pro_cor

@@ -32,7 +32,7 @@ namespace ESPORT.BLLv3.Staff
                     Facebook = p.spoindividuos6.ind_facebookid == null ? "" : ("https://www.facebook.com/" + p.spoindividuos6.ind_facebookid),
                     Email = p.spoindividuos6.ind_email,
                     Profession = p.spoindividuos6.ind_profissao,
-                    Image = (p.spoindividuos6.spoindfotos?.ifo_foto).ToBase64(),
+                    Image = FileUtilities.ToBase64(p.spoindividuos6.spoindfotos?.ifo_foto),
                     Center = new Center
                     {
                         Id = p.spoindividuos6.spocentros.cen_id,

@@ -113,13 +113,13 @@ namespace ESPORT.BLLv3.Tasks
 
                     var attachments = new List<eCom.DataContracts.ComWebAttachment>();
 
-                    if (!string.IsNullOrEmpty(model.apr_args) && model.apr_args.Contains(SchedulingMailArgsTypes.ICSFILE.GetDescription()))
+                    if (!string.IsNullOrEmpty(model.apr_args) && model.apr_args.Contains(SchedulingMailArgsTypes.ICSFILE.GetEnumDescription()))
                     {
                         // The ICS file list is the text after the first ICSFILE marker, cut at the
                         // next comma and then split on semicolons. For example, "ICSFILEa;b,other"
                         // gives the two files "a" and "b". The [1] index throws if the marker ends
                         // the args string.
-                        var icsFiles = model.apr_args.Split(new string[] { SchedulingMailArgsTypes.ICSFILE.GetDescription() }, StringSplitOptions.None)[1].Split(new[] { ','})[0].Split(new char[] { ';' });
+                        var icsFiles = model.apr_args.Split(new string[] { SchedulingMailArgsTypes.ICSFILE.GetEnumDescription() }, StringSplitOptions.None)[1].Split(new[] { ','})[0].Split(new char[] { ';' });
                         var x = 0;
                         foreach (var icsFile in icsFiles)
                         {

@@ -102,7 +102,7 @@ namespace ESPORT.BLLv3.Tickets
                         {
                             Id = p.spotaxas.spocenproj.spoprojectos.pro_id,
                             Name = p.spotaxas.spocenproj.spoprojectos.pro_nome.Replace("\r\n", "<br />").Replace("\r", "<br />").Replace("\n", "<br />"),
-                            Image = (p.spotaxas.spocenproj.spoprojectos.spoproimages?.proi_image).ToBase64(),
+                            Image = FileUtilities.ToBase64(p.spotaxas.spocenproj.spoprojectos.spoproimages?.proi_image),
                             Objectives = p.spotaxas.spocenproj.spoprojectos.pro_objectivos,
                         } : null,
                         Tax = p.spotaxas != null ? new ESPORT.Contracts.Tax
@@ -114,7 +114,7 @@ namespace ESPORT.BLLv3.Tickets
                             Periodicity = Resources.Utilities.GetResourceWithCulture(typeof(External), p.spotaxas.tax_unidmed, input.Language),
                             MeasureUnitOfUse = p.spotaxas.tax_unidut,
                             Type = p.spotaxas.tax_tipo,
-                            Image = (p.spotaxas.spotaximages?.FirstOrDefault()?.txi_image).ToBase64(),
+                            Image = FileUtilities.ToBase64(p.spotaxas.spotaximages?.FirstOrDefault()?.txi_image),
                             StartDate = p.spotaxas.tax_inicio.Value,
                             EndDate = p.spotaxas.tax_termino.Value,
                             MinimumAge = p.spotaxas.tax_idademin ?? 0,
@@ -125,7 +125,7 @@ namespace ESPORT.BLLv3.Tickets
                                 Id = p.spotaxas.spocenproj.spoprojectos.pro_id,
                                 Name = p.spotaxas.spocenproj.spoprojectos.pro_nome.Replace("\r\n", "<br />").Replace("\r", "<br />").Replace("\n", "<br />"),
                                 ImageId = p.spotaxas.spocenproj.spoprojectos.pro_logo,
-                                Image = (p.spotaxas.spocenproj.spoprojectos.spoproimages?.proi_image).ToBase64(),
+                                Image = FileUtilities.ToBase64(p.spotaxas.spocenproj.spoprojectos.spoproimages?.proi_image),
                                 Objectives = p.spotaxas.spocenproj.spoprojectos.pro_objectivos,
                             },
                             PaymentPeriods = tx.GetPaymentPeriods(DateTime.Today, p.spotaxas, input.Language),
@@ -153,7 +153,7 @@ namespace ESPORT.BLLv3.Tickets
                             Name = c.FileName,
                             Description = c.ImageDescription,
                             Title = c.ImageTitle,
-                            Image = c.Image.ToBase64(),
+                            Image = FileUtilities.ToBase64(c.Image),
                             MimeType = c.MimeType
                         }).ToList(),
                         Family = familyPackage != null ? new Ticket
@@ -183,7 +183,7 @@ namespace ESPORT.BLLv3.Tickets
                                 Name = c.FileName,
                                 Description = c.ImageDescription,
                                 Title = c.ImageTitle,
-                                Image = c.Image.ToBase64(),
+                                Image = FileUtilities.ToBase64(c.Image),
                                 MimeType = c.MimeType
                             }).ToList(),
                         } : null

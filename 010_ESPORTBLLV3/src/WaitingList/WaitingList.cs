@@ -18,7 +18,7 @@ namespace ESPORT.BLLv3.WaitingList
         public IEnumerable<UserActivities> GetWaitingList(WaitingListInputParameters input)
         {
             // Converter a data caso seja null ou inválida para data de hoje
-            DateTime date = input.Date != null ? input.Date.FromJsonDate() : DateTime.Today;
+            DateTime date = input.Date != null ? DateUtils.FromJsonDate(input.Date) : DateTime.Today;
 
             if (date == DateTime.Today)
             {
@@ -74,7 +74,7 @@ namespace ESPORT.BLLv3.WaitingList
             }
 
             // Converter a data caso seja null ou inválida para data de hoje
-            DateTime date = input.Date != null ? input.Date.FromJsonDate() : DateTime.Today;
+            DateTime date = input.Date != null ? DateUtils.FromJsonDate(input.Date) : DateTime.Today;
 
             if (date == DateTime.Today)
             {
@@ -136,7 +136,7 @@ namespace ESPORT.BLLv3.WaitingList
             }
 
             // Converter a data caso seja null ou inválida para data de hoje
-            var date = input.Date != null ? input.Date.FromJsonDate() : DateTime.Today;
+            var date = input.Date != null ? DateUtils.FromJsonDate(input.Date) : DateTime.Today;
             if (date == DateTime.Today)
             {
                 date = DateTime.TryParseExact(input.Date?.Replace("\"", ""), "s", null, DateTimeStyles.None, out var parsedDate) ? parsedDate :

@@ -1,0 +1,21 @@
+namespace ESPORT.BLLv3
+{
+    /// <summary>
+    /// Values stored in spoprocessos by the processes that 010 runs itself.
+    /// </summary>
+    public static class ESVariables
+    {
+        /// <summary>prc_proctipo</summary>
+        public enum Process : short
+        {
+            CreateAccessControlOfflineFile = 1
+        }
+    }
+
+    /// <summary>prc_result of a finished process; a running one has none.</summary>
+    public enum ProcessoResultado : short
+    {
+        Sucesso = 1,
+        Erros = 2
+    }
+}
