@@ -7,7 +7,6 @@ using System;
 using System.Data.Entity;
 using System.Linq;
 using static ESPORT.BLLv3.ClientDebts.ClientDebts;
-using static ESPORT.BLLv3.ClientDebts.ClientDebts.Enrollment;
 
 namespace ESPORT.BLLv3.Enrollments
 {
@@ -37,7 +36,7 @@ namespace ESPORT.BLLv3.Enrollments
 
             // Any overlap with an existing suspension rejects the whole request before anything is
             // written.
-            if (OverlappedSuspensions(db, data.IND_ID.Value, lstInscriptions, startDate, endDate, out overlappedSuspensionCount))
+            if (OverlappedSuspensions(db, data.IND_ID.Value, lstInscriptions, startDate, endDate, ref overlappedSuspensionCount))
                 return false;
 
             if (MaxSuspensionsReached(db, data.IND_ID.Value, suspension, startDate, endDate))
@@ -233,7 +232,7 @@ namespace ESPORT.BLLv3.Enrollments
 
                     // The value and period count are added only when the plan was linked
                     // successfully.
-                    if (SetSuspensionEnrollment(db, data, inscription, suspension, suspensionLine, out overlappedSuspensionQty, automaticProcess))
+                    if (SetSuspensionEnrollment(db, data, inscription, suspension, suspensionLine, ref overlappedSuspensionQty, automaticProcess))
                     {
                         suspensionLine.sus_valorsusp += subTotalDiscount;
                         suspensionLine.sus_nperiodos += overlappedSuspensionQty;
