@@ -22,7 +22,7 @@ namespace ESPORT.DataModel
         public Nullable<bool> cons_status { get; set; }
         public string cons_tipoconsentimento { get; set; }
         public string cons_titulo { get; set; }
-        public Nullable<System.DateTime> cons_validadeconsentimento { get; set; }
+        public Nullable<int> cons_validadeconsentimento { get; set; }
         public bool cons_visible { get; set; }
     
         public virtual ICollection<spocontratos_consentimentos> spocontratos_consentimentos { get; set; }

@@ -226,7 +226,7 @@ namespace ESPORT.BLLv3.Tickets
         {
             bool ignoreWeekDay = false;
             bool.TryParse(db.spoconf.Find(5010)?.spo_valor, out ignoreWeekDay);
-            return BLL.Enrollments.UnavailableDates(db, package, startDate, ignoreWeekDay, lstEncerramentos, null);            
+            return ESPORT.BLL.Enrollments.UnavailableDates(db, package, startDate, ignoreWeekDay, lstEncerramentos, null);            
         }
     }
 }
