@@ -1,14 +1,3 @@
-using ESPORT.BLL;
-using ESPORT.DataModel;
-using ESPORT.Enums;
-using ESPORT.Interfaces;
-using Newtonsoft.Json;
-using Shared.Utils.Interfaces;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Web;
-using ESPORT.Contracts;
-
 namespace ESPORT.BLLv3.ServiceSchedule
 {
     /// <summary>
