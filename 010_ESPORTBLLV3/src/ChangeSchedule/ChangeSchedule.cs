@@ -8,7 +8,6 @@ using ESPORT.DataModel;
 using ESPORT.Resources;
 using ESPORT.COM;
 using System.Net;
-using ESPORT.Enums.Filters;
 using Shared.Utils.Utilities;
 
 namespace ESPORT.BLLv3.ChangeSchedule
@@ -150,7 +149,7 @@ namespace ESPORT.BLLv3.ChangeSchedule
                                 inh_dtinsert = DateTime.Now,
                                 inh_dtmodified = DateTime.Now
                             };
-                            scheduleList.Add(new Schedule() { Id = itemId });
+                            scheduleList.Add(new Schedule() { Id = itemId.Value });
                             db.spoinshorarios.Add(spoinscricoesHorarios);
                             ins.spoinshorarios.Add(spoinscricoesHorarios);
                         }
