@@ -12,7 +12,7 @@ using System.Web;
 
 namespace Shared.Utils.Utilities
 {
-    public class FileUtilities
+    public static class FileUtilities
     {
         private static readonly object backupFileLocker = new object();
 
@@ -245,7 +245,7 @@ namespace Shared.Utils.Utilities
         /// </summary>
         /// <param name="byteArray"></param>
         /// <returns></returns>
-        public static string ToBase64(byte[] byteArray)
+        public static string ToBase64(this byte[] byteArray)
         {
             string returnBase64 = null;
             if (byteArray != null && byteArray.Length > 0)
