@@ -31,7 +31,7 @@ namespace ESPORT.BLLv3.Payments
             Dictionary<string, IMBWayPaymentsReferenceRequest> mbWayDictionary = null;
             Dictionary<string, IVisaPaymentsReferenceRequest> visaDictionary = null;
 
-            PaymentMethods.PaymentMethods.GetProviders(mpos, spos, out mbPaymentsDictionary, out mbWayDictionary, out visaDictionary);
+            PaymentMethods.PaymentMethods.GetProviders(mpos, spos, ref mbPaymentsDictionary, ref mbWayDictionary, ref visaDictionary);
 
             if (string.IsNullOrWhiteSpace(id))
                 throw new WebFaultException<string>(ResourceUtilities.GetResourceWithCulture(typeof(Internal), Internal.TemDeIndicarOIDDoCarrinhoDeCompras, request.Language), HttpStatusCode.ExpectationFailed);
