@@ -133,7 +133,7 @@ namespace ESPORT.Web
                 try
                 {
                     ConfigurationsCore.Init(ex => logger.LogException(ex));
-                    new PaymentMethodsCore().Init();
+                    Call("PaymentMethodsCore", "Init");
                 }
                 catch (Exception ex)
                 {
@@ -297,8 +297,16 @@ namespace ESPORT.Web
         private static Guid FirstUser()
         {
             if (!firstUser.HasValue)
-                firstUser = new UsersCore().FirstUserId();
+                firstUser = (Guid?)Call("UsersCore", "FirstUserId") ?? Guid.Empty;
             return firstUser.Value;
+        }
+
+        /// <summary>A facade method that takes no parameters, by name, where its class has landed in ESPORT.wscore.</summary>
+        private static object Call(string core, string name)
+        {
+            Type t = typeof(ConfigurationsCore).Assembly.GetType("ESPORT.wscore." + core);
+            MethodInfo m = t?.GetMethod(name, Type.EmptyTypes);
+            return m?.Invoke(m.IsStatic ? null : Activator.CreateInstance(t), null);
         }
 
         private static bool IsSimple(Type t)

@@ -2,7 +2,7 @@ using ESPORT.BLLv3.Companies;
 using ESPORT.BLLv3.Configurations;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
-using ESPORT.Interfaces.Config;
+using static ESPORT.Interfaces.Config;
 using ESPORT.Resources;
 using System;
 using System.Collections.Generic;

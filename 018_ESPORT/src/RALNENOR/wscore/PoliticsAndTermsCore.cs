@@ -1,6 +1,6 @@
 using ESPORT.BLLv3.PoliticsAndTerms;
 using ESPORT.Contracts;
-using ESPORT.Interfaces.Config;
+using static ESPORT.Interfaces.Config;
 using System.Collections.Generic;
 
 namespace ESPORT.wscore
