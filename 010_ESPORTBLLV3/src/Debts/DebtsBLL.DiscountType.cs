@@ -8,7 +8,6 @@ using Shared.Utils.Extensions;
 using System.Collections.Generic;
 using System.Transactions;
 using System.Web;
-using ESPORT.BLL.POS;
 
 namespace ESPORT.BLLv3.Debts
 {

@@ -6,20 +6,11 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using ESPORT.BLL;
 using ESPORT.BLLv3;
-using ESPORT.BLLv3.ClientDebts;
-using ESPORT.BLLv3.ClientDebts.ClientDebts;
-using ESPORT.BLLv3.ClientDebts.Validators;
-using ESPORT.BLLv3.Emolument;
-using ESPORT.BLLv3.Emolument.ConformityNotes;
 using ESPORT.BLLv3.Integration;
-using ESPORT.BLLv3.Invoice;
-using ESPORT.Contracts.Debts;
-using ESPORT.Contracts.Documents;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
 using ESPORT.Interfaces.FinancialDocument;
-using Shared.Integration.Invoice;
 
 namespace ESPORT.BLLv3.Documents
 {

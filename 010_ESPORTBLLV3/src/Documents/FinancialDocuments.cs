@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Shared.Integration.Interfaces;
 using Shared.Integration.Interfaces.Data;
 using Shared.Utils.Utilities;
-using ESPORT.BLLv3.ClientDebts.ClientDebts;
 using ESPORT.DataModel;
 using ESPORT.Interfaces.FinancialDocument;
 

@@ -1,17 +1,9 @@
 using ESPORT.BLL;
 using static ESPORT.BLL.Dividas;
-using ESPORT.BLLv2.Utilization;
 using ESPORT.BLLv3.Debts;
 using ESPORT.BLLv3.Documents;
 using ESPORT.BLLv3.Enrollments;
-using ESPORT.BLLv3.Helpers.Extension;
-using ESPORT.BLLv3.Helpers.JsonDeserializer.Cards;
-using ESPORT.BLLv3.Helpers.PDF;
-using ESPORT.BLLv3.Helpers.Resources;
-using ESPORT.BLLv3.Helpers.ToJson;
 using ESPORT.BLLv3.PaymentMethods;
-using ESPORT.BLLv3.Utilities;
-using ESPORT.BLLv3.Txs;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;

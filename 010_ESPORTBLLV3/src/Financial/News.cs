@@ -1,4 +1,3 @@
-using ESPORT.BLLv3.Contacts.Helpers;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Interfaces;

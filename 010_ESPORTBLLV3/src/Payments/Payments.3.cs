@@ -4,20 +4,15 @@ namespace ESPORT.BLLv3.Payments
 
     using Galtalor.RSA;
     using ESPORT.BLL;
-    using ESPORT.BLLv3.Contracts;
     using ESPORT.BLLv3.Messenger;
     using ESPORT.Contracts;
     using ESPORT.DataModel;
     using ESPORT.Enums;
     using ESPORT.Resources;
-    using Microsoft.AspNet.Identity.Owin;
     using Microsoft.Owin;
-    using PagamentosInterfaces;
-    using Shared.Pagamentos.Easypay;
     using Shared.Pagamentos.HiPay;
     using Shared.Pagamentos.MEO;
     using Shared.Pagamentos.SIBS;
-    using Shared.Pagamentos.SIBS.BLL.Routers;
     using Shared.Utils.Interfaces;
     using Shared.Utils.Utilities;
     using System;
@@ -27,11 +22,10 @@ namespace ESPORT.BLLv3.Payments
     using System.Web;
     using System.Xml.XPath;
     using eCom.DataContracts;
-    using WspPaymentsService;
 
     #endregion using statements
 
-    public partial class Payments : DataModel.BaseManager
+    public partial class Payments : BaseManager
     {
         #region "Métodos Públicos"
 

@@ -1,4 +1,3 @@
-using ESPORT.BLLv3.Payments.Interfaces;
 using ESPORT.Contracts;
 using ESPORT.Enums;
 using Shared.Utils.Interfaces;

@@ -11,17 +11,9 @@ using ESPORT.Resources;
 using ESPORT.Contracts;
 using Shared.Printing.EPrint.Document;
 using ESPORT.BLL;
-using ESPORT.IBase;
-using ESPORT.BLLv3.Accounts;
-using ESPORT.BLLv3.Cards;
-using ESPORT.BLLv3.EventLog;
-using ESPORT.BLLv3.GlobalValue;
-using ESPORT.BLLv3.Search;
 using ESPORT.BLLv3.Tickets;
 using Shared.Integration;
-using ESPORT.BLLv3.Notifications;
 using System.Data.Entity.SqlServer;
-using ESPORT.BLLv3.Tenants;
 using Shared.Utils.Utilities;
 
 namespace ESPORT.BLLv3.ShoppingCartManager

@@ -1,5 +1,4 @@
 using ESPORT.BLL;
-using ESPORT.Contracts.BaseEntities;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using System;

@@ -1,14 +1,5 @@
-using ESPORT.BLLv3.BillingDocumentManager;
-using ESPORT.BLLv3.Common;
-using ESPORT.BLLv3.CreditCardManager;
-using ESPORT.BLLv3.DebtManager;
-using ESPORT.BLLv3.ProformaManager;
-using ESPORT.BLLv3.ReceiptManager;
-using ESPORT.BLLv3.SignatureListManager;
-using ESPORT.BLLv3.Utilities;
 using ESPORT.Contracts;
 using ESPORT.Data;
-using ESPORT.Data.UnitOfWork;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
@@ -30,8 +21,6 @@ using System.Net;
 using System.Security.Cryptography;
 using System.ServiceModel.Web;
 using ESPORT.BLL;
-using static ESPORT.BLL.Common.Encryption;
-using static ESPORT.BLLv3.Utilities.Utility;
 
 namespace ESPORT.BLLv3.ShoppingCartManager
 {

@@ -1,12 +1,8 @@
-using Shared.AccessControl.Dto;
 using ESPORT.BLLv3.Tasks;
 using ESPORT.Contracts;
-using ESPORT.Contracts.EPrint;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Resources;
-using eCom.Integration;
-using ESPORT.BLLv3.Tasks.Interfaces;
 using Shared.Utils.Utilities;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
-using Galtalor.Shared.Integration.IntAPIService;
 using ESPORT.BLL;
-using ESPORT.BLLv3.PaymentsManager.WebAPI.DataContracts;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
 using ESPORT.Enums;

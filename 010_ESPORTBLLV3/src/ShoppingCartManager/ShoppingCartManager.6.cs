@@ -17,19 +17,9 @@ using System.Transactions;
 using System.Data.Entity.Core;
 using System.Data.Entity.Infrastructure;
 using ESPORT.Resources;
-using ESPORT.ServiceAccess.AccessControlService;
 using System.Globalization;
-using static ESPORT.BLLv3.PrinterManager.PrinterManager;
-using ESPORT.BLLv3.PrinterManager;
-using static ESPORT.DataModel.SingleModules;
-using ESPORT.BLLv3.IntegrationManager;
-using Health.DataModels.DataMapping;
-using Health.DataModels;
 using static ESPORT.BLLv3.ShoppingCartManager.ShoppingCartManager;
-using ESPORT.BLL.Integration;
-using ESPORT.BLLv3.BankSettings;
 using ESPORT.BLLv3.EventCapacity;
-using ESPORT.DataModel.ESPORT.DataModel;
 
 namespace ESPORT.BLLv3.ShoppingCartManager
 {

@@ -1,12 +1,8 @@
 using ESPORT.BLL;
-using ESPORT.BLL.Generic;
 using ESPORT.Contracts;
-using ESPORT.Contracts.Alerts;
-using ESPORT.Contracts.PackageWeb;
 using ESPORT.Data;
 using ESPORT.DataModel;
 using ESPORT.Enums;
-using ESPORT.Interfaces.USR;
 using ESPORT.Resources;
 using Shared.Utils.Utilities;
 using System;

@@ -16,7 +16,6 @@ using Shared.Pagamentos.PagamentosInterfaces;
 using Shared.Pagamentos.SIBS;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;
-using ESPORT.Interfaces.Config;
 using System.ServiceModel.Web;
 using System.Web.Hosting;
 using System.Net;
