@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using ESPORT.BLL;
 using ESPORT.BLLv3;
+using static ESPORT.BLLv3.ClientDebts.ClientDebts;
 using ESPORT.BLLv3.Integration;
 using ESPORT.DataModel;
 using ESPORT.Enums;

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Shared.Integration.Interfaces;
 using Shared.Integration.Interfaces.Data;
 using Shared.Utils.Utilities;
+using static ESPORT.BLLv3.ClientDebts.ClientDebts;
 using ESPORT.DataModel;
 using ESPORT.Interfaces.FinancialDocument;
 

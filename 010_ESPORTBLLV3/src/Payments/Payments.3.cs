@@ -55,7 +55,7 @@ namespace ESPORT.BLLv3.Payments
         /// <summary>
         /// Cria documento a partir do master, envia email e sms aos inscritos.
         /// </summary>
-        private void CreateDocumentAndSendEmail(List<BLL.MasterDocumento> mDocs, string nomeCartao, string cenID, string insID,
+        private void CreateDocumentAndSendEmail(List<ESPORT.BLL.MasterDocumento> mDocs, string nomeCartao, string cenID, string insID,
                                             portalcarrinhocompras_master mast,
                                             Guid FirstUser, string l,
                                             ILogger logger)
@@ -419,7 +419,7 @@ namespace ESPORT.BLLv3.Payments
         /// </summary>
         private string GetDocFileName(spodocumentos_master docMaster)
         {
-            return BLL.Documentos.GetDocID(docMaster.cma_centro, docMaster.cma_empid, docMaster.cma_codtd, docMaster.cma_numero);
+            return ESPORT.BLL.Documentos.GetDocID(docMaster.cma_centro, docMaster.cma_empid, docMaster.cma_codtd, docMaster.cma_numero);
         }
 
         private string SaveDocument(string userName, spodocumentos_master docMaster, string fileName, byte[] bytes, string fileExtension, bool getOnly, string esportDocsPath)
