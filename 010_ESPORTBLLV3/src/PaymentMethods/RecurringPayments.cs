@@ -67,6 +67,8 @@ namespace ESPORT.BLLv3.PaymentMethods
                         RequestUrl = baseReference.RequestUrl,
                         AuthorizationHeader = baseReference.AuthorizationHeader,
                         ApiKey = baseReference.ApiKey,
+                        AccountId = baseReference.AccountId,
+                        PaymentMethod = baseReference.PaymentMethod,
                         TransactionId = mb.mbs_providertransactionid
                     };
 
@@ -202,6 +204,8 @@ namespace ESPORT.BLLv3.PaymentMethods
                         RequestUrl = baseReference.RequestUrl,
                         AuthorizationHeader = baseReference.AuthorizationHeader,
                         ApiKey = baseReference.ApiKey,
+                        AccountId = baseReference.AccountId,
+                        PaymentMethod = baseReference.PaymentMethod,
                         EntityID = baseReference.EntityID,
                         OrderID = Guid.NewGuid().ToString("N"),
                         OrderDescription = "Pedido de subscrição",
@@ -329,6 +333,8 @@ namespace ESPORT.BLLv3.PaymentMethods
                     RequestUrl = baseReference.RequestUrl,
                     AuthorizationHeader = baseReference.AuthorizationHeader,
                     ApiKey = baseReference.ApiKey,
+                    AccountId = baseReference.AccountId,
+                    PaymentMethod = baseReference.PaymentMethod,
                     EntityID = baseReference.EntityID,
                     OrderID = baseReference.OrderID,
                     TransactionId = mb.mbs_providertransactionid
