@@ -74,5 +74,71 @@ public partial class portalcarrinhocompras
     public virtual portalpacotes portalpacotes { get; set; }
 
     public virtual spovouchers spovouchers { get; set; }
+
+    public DateTime? cc_apagar { get; set; }
+
+    public int? cc_assid { get; set; }
+
+    public DateTime? cc_consentimento { get; set; }
+
+    public DateTime? cc_data_ini { get; set; }
+
+    public DateTime? cc_data_fim { get; set; }
+
+    public int? cc_debtid { get; set; }
+
+    public bool? cc_desconto_cfg { get; set; }
+
+    public int? cc_estado { get; set; }
+
+    public decimal? cc_estornado { get; set; }
+
+    public int? cc_evento { get; set; }
+
+    public Guid? cc_guid_raiz { get; set; }
+
+    public string cc_historico { get; set; }
+
+    public string cc_idpraca { get; set; }
+
+    public Guid? cc_indid { get; set; }
+
+    public bool? cc_isboleto { get; set; }
+
+    public bool? cc_isdivida { get; set; }
+
+    public string cc_metodopagamento { get; set; }
+
+    public bool? cc_pacote { get; set; }
+
+    public int? cc_pactipo { get; set; }
+
+    public bool cc_paga { get; set; }
+
+    public Guid? cc_pessid { get; set; }
+
+    public int? cc_pid { get; set; }
+
+    public decimal? cc_qtd { get; set; }
+
+    public int? cc_raiz { get; set; }
+
+    public DateTime? cc_renovardata { get; set; }
+
+    public int? cc_resid { get; set; }
+
+    public int? cc_sequencia { get; set; }
+
+    public int? cc_serv { get; set; }
+
+    public string cc_tipo { get; set; }
+
+    public Guid? cc_unity_guid { get; set; }
+
+    public decimal? cc_vat { get; set; }
+
+    public int? tax_iva_id { get; set; }
+
+    public virtual spotaxas spotaxas { get; set; }
 }
 }

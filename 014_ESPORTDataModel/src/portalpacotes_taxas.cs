@@ -33,5 +33,6 @@ namespace ESPORT.DataModel
         public virtual spoindusers spoindusers { get; set; }
         public virtual spoindusers spoindusers1 { get; set; }
         public virtual portalpacotes portalpacotes { get; set; }
+        public string ptax_tipo { get; set; }
     }
 }

@@ -292,5 +292,6 @@ namespace ESPORT.DataModel
         /// </summary>
         public virtual spovouchers_issued spovouchers_issued1 { get; set; }
         public virtual ICollection<spodocumentos_detalheDD> spodocumentos_detalheDD { get; set; }
+        public Nullable<int> ins_ptaxid { get; set; }
     }
 }

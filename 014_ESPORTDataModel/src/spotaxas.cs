@@ -357,6 +357,17 @@ namespace ESPORT.DataModel
         public virtual ICollection<spoutilizacaolivreprecario> spoutilizacaolivreprecario { get; set; }
         public virtual ICollection<spovouchers_details> spovouchers_details { get; set; }
         public virtual ICollection<spovouchers> spovouchers { get; set; }
+        public Nullable<System.DateTime> tax_apagarem { get; set; }
+        public Nullable<decimal> tax_idade { get; set; }
+        public Nullable<decimal> tax_mesaniversario { get; set; }
+        public Nullable<decimal> tax_mesapaniversario { get; set; }
+        public Nullable<decimal> tax_categ { get; set; }
+        public Nullable<int> tax_semestre { get; set; }
+        public Nullable<int> tax_anoformacao { get; set; }
+        public string tax_acronym { get; set; }
+        public string tax_description { get; set; }
+        public Nullable<int> tax_number { get; set; }
+        public Nullable<bool> tax_belongstoda { get; set; }
 
         /// <summary>
         /// Enum.Parse throws ArgumentNullException when tax_unidmed is null and ArgumentException

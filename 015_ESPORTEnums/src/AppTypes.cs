@@ -18,7 +18,9 @@ namespace ESPORT.Enums
     [Description ("Terceiros"), Display (Name = "Terceiros")] Terceiros = 6,
     [Description ("Controlo de Acessos"), Display (Name = "Acessos")] ControloDeAcessos = 7,
     [Description ("Profissional"), Display (Name = "Profissional")] Profissional = 8,
-    [Description ("IoT"), Display (Name = "IoT")] IoT = 9
+    [Description ("IoT"), Display (Name = "IoT")] IoT = 9,
+    IxreVik_Android = 10,
+    IxreVik_iPhone = 11
   }
 
 }

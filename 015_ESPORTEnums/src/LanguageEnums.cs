@@ -30,6 +30,8 @@ namespace ESPORT.Enums
         I = 0,
         E = 1,
         A = 2,
-        P = 3
+        P = 3,
+        Centers = 4,
+        All = 5
     }
 }

@@ -10,5 +10,6 @@ namespace ESPORT.Enums
     {
         Todos = 1,
         Escolha = 2,
+        PorQuantidade = 3,
     }
 }

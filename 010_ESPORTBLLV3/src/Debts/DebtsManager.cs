@@ -139,12 +139,12 @@ namespace ESPORT.BLLv3.Debts
                 MBReference = (pag == null ? null : new MBReference
                 {
                     Id = pag.psd_id,
-                    Entity = pag.psd_mpid == (int)ePaymentMethod.Referencia_Multibanco_SIBS ? pag.psd_entidade : null,
-                    Reference = pag.psd_mpid == (int)ePaymentMethod.Referencia_Multibanco_SIBS ? pag.psd_referencia.ToString().PadLeft(9, '0') : null,
-                    PaymentLimitDate = pag.psd_mpid == (int)ePaymentMethod.Referencia_Multibanco_SIBS ? (DateTime?)pag.psd_datalimite : null,
-                    Value = pag.psd_mpid == (int)ePaymentMethod.Referencia_Multibanco_SIBS ? pag.psd_valormin : (decimal?)null,
-                    SIBSId = pag.psd_mpid == (int)ePaymentMethod.Referencia_Multibanco_SIBS ? pag.psd_sibsid : null,
-                    PaymentType = pag.psd_mpid == (int)ePaymentMethod.Referencia_Multibanco_SIBS ? (int)ePaymentMethod.Referencia_Multibanco_SIBS : (int)ePaymentMethod.MbWay,
+                    Entity = pag.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? pag.psd_entidade : null,
+                    Reference = pag.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? pag.psd_referencia.ToString().PadLeft(9, '0') : null,
+                    PaymentLimitDate = pag.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? (DateTime?)pag.psd_datalimite : null,
+                    Value = pag.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? pag.psd_valormin : (decimal?)null,
+                    SIBSId = pag.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? pag.psd_sibsid : null,
+                    PaymentType = pag.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? (int)ESPORT.Enums.PaymentType.PS : (int)ESPORT.Enums.PaymentType.MBWay,
                 }),
                 UserDebts = lstDebts.Select(p => new UserDebts
                 {

@@ -58,7 +58,7 @@ namespace ESPORT.BLLv3.Financial
             //Validation of request
             if (id == null)
             {
-                throw new WebFaultException<string>(Resources.Internal.AIndicacaoDoIdEObrigatoria.GetResourceWithCulture(typeof(Resources.Internal), input.Language), HttpStatusCode.ExpectationFailed);
+                throw new WebFaultException<string>(Resources.Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.AIndicacaoDoIdEObrigatoria, input.Language), HttpStatusCode.ExpectationFailed);
             }
             //Preparing parameters
             var indID = new Guid(id);
@@ -150,7 +150,7 @@ namespace ESPORT.BLLv3.Financial
             Dictionary<string, IMBWayPaymentsReferenceRequest> mbWayProviders = null;
             Dictionary<string, IVisaPaymentsReferenceRequest> visaProviders = null;
 
-            if (mb?.psd_mpid == (int)PaymentMethodType.SIBS_MB || input.ReturnPaymentMethods)
+            if (mb?.psd_mpid == (int)PaymentType.PS || input.ReturnPaymentMethods)
             {
                 IEnumerable<spocentros> centers = GetCentersCached();
                 ESPORT.BLLv3.PaymentMethods.PaymentMethods.GetProviders(db.spomeiospagamento_online.AsNoTracking().Where(c => c.mpo_status == true).ToList(), centers.ToList(), ref mbProviders, ref mbWayProviders, ref visaProviders);
@@ -173,12 +173,12 @@ namespace ESPORT.BLLv3.Financial
             financial.MBReference = mb != null ? new MBReference
             {
                 Id = mb.psd_id,
-                Entity = mb.psd_mpid == (int)PaymentMethodType.SIBS_MB ? mb.psd_entidade : (int?)null,
-                Reference = mb.psd_mpid == (int)PaymentMethodType.SIBS_MB ? mb.psd_referencia.ToString().PadLeft(9, '0') : null,
-                PaymentLimitDate = mb.psd_mpid == (int)PaymentMethodType.SIBS_MB ? mb.psd_datalimite : (DateTime?)null,
-                Value = mb.psd_mpid == (int)PaymentMethodType.SIBS_MB ? mb.psd_valormin : (decimal?)null,
-                SIBSId = mb.psd_mpid == (int)PaymentMethodType.SIBS_MB ? mb.psd_sibsid : null,
-                PaymentType = mb.psd_mpid == (int)PaymentMethodType.SIBS_MB ? (int)PaymentMethodType.SIBS_MB : 33,
+                Entity = mb.psd_mpid == (int)PaymentType.PS ? mb.psd_entidade : (int?)null,
+                Reference = mb.psd_mpid == (int)PaymentType.PS ? mb.psd_referencia.ToString().PadLeft(9, '0') : null,
+                PaymentLimitDate = mb.psd_mpid == (int)PaymentType.PS ? mb.psd_datalimite : (DateTime?)null,
+                Value = mb.psd_mpid == (int)PaymentType.PS ? mb.psd_valormin : (decimal?)null,
+                SIBSId = mb.psd_mpid == (int)PaymentType.PS ? mb.psd_sibsid : null,
+                PaymentType = mb.psd_mpid == (int)PaymentType.PS ? (int)PaymentType.PS : 33,
                 Provider = mb.spomeiospagamento_online?.mpo_provider,
                 Debts = mb.spoPagServEmissoesJustificacoes.OrderBy(c => c.spoinscricoes.spotaxas.tax_descricao).ThenBy(c => c.psj_dtinicioperiodo).Select(c => new UserDebts
                 {
@@ -186,7 +186,7 @@ namespace ESPORT.BLLv3.Financial
                     BillValue = c.psj_valordivida ?? decimal.Zero,
                     Until = c.psj_dtinicioperiodo,
                     ShortDescription = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : c.spoinscricoes.spotaxas.tax_descricao,
-                    Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : (Enums.Tax_UnidMed.Daily.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed) || Enums.Tax_UnidMed.Weekly.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.psj_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.psj_dtinicioperiodo) + ")"),
+                    Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : (ESPORT.Enums.Tax_UnidMed.Daily.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed) || ESPORT.Enums.Tax_UnidMed.Weekly.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.psj_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.psj_dtinicioperiodo) + ")"),
                     EnrollmentId = c.psj_insid.Value,
                     PackageId = c.spoinscricoes.ins_pacid ?? c.spoinscricoes.ins_bilid,
                     HierarchyLevel = 2,
@@ -234,8 +234,8 @@ namespace ESPORT.BLLv3.Financial
                     BillValue = c.sej_valorcobrar,
                     Until = c.sej_dtinicioperiodo,
                     ShortDescription = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : c.spoinscricoes.spotaxas.tax_descricao,
-                    Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : ((Enums.Tax_UnidMed.Daily.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)
-                        || Enums.Tax_UnidMed.Weekly.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.sej_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.sej_dtinicioperiodo) + ")")),
+                    Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : ((ESPORT.Enums.Tax_UnidMed.Daily.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)
+                        || ESPORT.Enums.Tax_UnidMed.Weekly.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.sej_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.sej_dtinicioperiodo) + ")")),
                     EnrollmentId = c.sej_insid.Value,
                     PackageId = c.spoinscricoes.ins_pacid ?? c.spoinscricoes.ins_bilid,
                     HierarchyLevel = 2,
@@ -268,7 +268,7 @@ namespace ESPORT.BLLv3.Financial
                 }).ToList()
             } : GetSDD(indID, lstDebts);
 
-            if (input.AppType != (int)AppType.IxreVik_Android && input.AppType != (int)AppType.IxreVik_iPhone)
+            if (input.AppType != (int)AppTypes.IxreVik_Android && input.AppType != (int)AppTypes.IxreVik_iPhone)
             {
                 if (financial.SDDReference != null && financial.SDDReference.SDDState == DDState.SDD_Direct_Debit_processed)
                 {
@@ -311,7 +311,7 @@ namespace ESPORT.BLLv3.Financial
             }).ToList();
 
 
-            IEnumerable<spocenproj> ofData = null;
+            List<spocenproj> ofData = null;
 
             if (financial.UserDebts != null && financial.UserDebts.Any())
             {
@@ -325,7 +325,7 @@ namespace ESPORT.BLLv3.Financial
                     && e.ins_status == true
                     && e.ins_termino >= today
                     && e.ins_jacancelou != true
-                    && e.spotaxas.tax_unidmed == Enums.Tax_UnidMed.Month.ToString())
+                    && e.spotaxas.tax_unidmed == ESPORT.Enums.Tax_UnidMed.Month.ToString())
                     .Select(e => e.spocenproj)
                     .Distinct()
                     .ToList();
@@ -333,7 +333,7 @@ namespace ESPORT.BLLv3.Financial
                 financial.QuantityDiscounts = DebtsManager.QuantityDiscounts(ofData);
             }
 
-            financial.UpdatePaymentMethods = mb?.psd_mpid == (int)PaymentMethodType.SIBS_MB && mbWayProviders != null && mbWayProviders.Any(c => c.Value != null && c.Key == mb.spoPagServEmissoesJustificacoes.FirstOrDefault().spoinscricoes.spocenproj.cpr_cenid) ? new List<PaymentMethod> {
+            financial.UpdatePaymentMethods = mb?.psd_mpid == (int)PaymentType.PS && mbWayProviders != null && mbWayProviders.Any(c => c.Value != null && c.Key == mb.spoPagServEmissoesJustificacoes.FirstOrDefault().spoinscricoes.spocenproj.cpr_cenid) ? new List<PaymentMethod> {
                                                                                     new PaymentMethod
                                                                                     {
                                                                                         Id = mbWayProviders.FirstOrDefault(c => c.Value != null && c.Key == mb.spoPagServEmissoesJustificacoes.FirstOrDefault().spoinscricoes.spocenproj.cpr_cenid).Value.MBWayBaseRequest.MPO_ID,
@@ -412,7 +412,7 @@ namespace ESPORT.BLLv3.Financial
         {
             if (docId == null)
             {
-                throw new WebFaultException<string>(Resources.Internal.AIndicacaoDoIdEObrigatoria.GetResourceWithCulture(typeof(Resources.Internal), input.Language), HttpStatusCode.ExpectationFailed);
+                throw new WebFaultException<string>(Resources.Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.AIndicacaoDoIdEObrigatoria, input.Language), HttpStatusCode.ExpectationFailed);
             }
 
             var d = new ESPORT.BLLv3.Documents.Documents();
@@ -436,7 +436,7 @@ namespace ESPORT.BLLv3.Financial
         {
             if (id == null)
             {
-                throw new WebFaultException<string>(Resources.Internal.AIndicacaoDoIdEObrigatoria.GetResourceWithCulture(typeof(Resources.Internal), input.Language), HttpStatusCode.ExpectationFailed);
+                throw new WebFaultException<string>(Resources.Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.AIndicacaoDoIdEObrigatoria, input.Language), HttpStatusCode.ExpectationFailed);
             }
             //Preparing parameters
             var indID = new Guid(id);
@@ -493,8 +493,8 @@ namespace ESPORT.BLLv3.Financial
                         BillValue = c.sej_valorcobrar,
                         Until = c.sej_dtinicioperiodo,
                         ShortDescription = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : c.spoinscricoes.spotaxas.tax_descricao,
-                        Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : ((Enums.Tax_UnidMed.Daily.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)
-                            || Enums.Tax_UnidMed.Weekly.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.sej_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.sej_dtinicioperiodo) + ")")),
+                        Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : ((ESPORT.Enums.Tax_UnidMed.Daily.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)
+                            || ESPORT.Enums.Tax_UnidMed.Weekly.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.sej_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.sej_dtinicioperiodo) + ")")),
                         EnrollmentId = c.sej_insid.Value,
                         PackageId = c.spoinscricoes.ins_pacid ?? c.spoinscricoes.ins_bilid,
                         HierarchyLevel = 2,
@@ -656,7 +656,7 @@ namespace ESPORT.BLLv3.Financial
                         Description = visaR.Value.MBBaseRequest.MPO_Descricao,
                         Provider = visaR.Value.GetType().Namespace.ToString().Replace("Shared.Pagamentos.", ""),
                         PaymentType = (int)PaymentType.Visa,
-                        PaymentTypeDescription = Enums.PaymentType.Visa.GetDescription()
+                        PaymentTypeDescription = ESPORT.Enums.PaymentType.Visa.GetEnumDescription()
                     });
 
             }

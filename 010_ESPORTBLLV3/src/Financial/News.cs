@@ -28,7 +28,7 @@ namespace ESPORT.BLLv3.Financial
                     .AnyAsync(p => p.not_status == true
                                 && p.not_data <= today
                                 && p.not_validade >= today
-                                && (p.not_onde == Enums.NotOndeTypes.Centers.ToString() || p.not_onde == Enums.NotOndeTypes.All.ToString()));
+                                && (p.not_onde == ESPORT.Enums.NotOndeTypes.Centers.ToString() || p.not_onde == ESPORT.Enums.NotOndeTypes.All.ToString()));
         }
 
         public List<Contracts.News> GetNews(Guid? id, GeneralInputParameters input)
@@ -41,7 +41,7 @@ namespace ESPORT.BLLv3.Financial
             DateTime today = DateTime.Today;
 
             news = (from p in db.sponoticias.AsNoTracking().Include("sponotimages")
-                    where (id == null || p.not_id == id) && p.not_status == true && p.not_data <= today && p.not_validade >= today && (p.not_onde == Enums.NotOndeTypes.Centers.ToString() || p.not_onde == Enums.NotOndeTypes.All.ToString())
+                    where (id == null || p.not_id == id) && p.not_status == true && p.not_data <= today && p.not_validade >= today && (p.not_onde == ESPORT.Enums.NotOndeTypes.Centers.ToString() || p.not_onde == ESPORT.Enums.NotOndeTypes.All.ToString())
                     select new Contracts.News()
                     {
                         Id = p.not_id,

@@ -114,7 +114,7 @@ namespace ESPORT.BLLv3.PaymentMethods
                     Description = mbItems.FirstOrDefault().MBBaseRequest.MPO_Descricao,
                     Provider = mbItems.FirstOrDefault().GetType().Namespace.ToString().Replace("Shared.Pagamentos.", ""),
                     PaymentType = (int)PaymentType.Referencia,
-                    PaymentTypeDescription = ((PaymentType)(int)PaymentType.Referencia).GetDescription(),
+                    PaymentTypeDescription = ((PaymentType)(int)PaymentType.Referencia).GetEnumDescription(),
                     MBAllowsHours = mbItems.FirstOrDefault().MBBaseRequest.AllowsHours,
                     IsRecurring = db.spomeiospagamento_online.Find(mbItems.FirstOrDefault().MBBaseRequest.MPO_ID)?.mpo_recorrente ?? false
                 });
@@ -128,7 +128,7 @@ namespace ESPORT.BLLv3.PaymentMethods
                     Description = mbWayItems.FirstOrDefault().MBWayBaseRequest.MPO_Descricao,
                     Provider = mbWayItems.FirstOrDefault().GetType().Namespace.ToString().Replace("Shared.Pagamentos.", ""),
                     PaymentType = (int)PaymentType.MBWay,
-                    PaymentTypeDescription = ((PaymentType)(int)PaymentType.MBWay).GetDescription(),
+                    PaymentTypeDescription = ((PaymentType)(int)PaymentType.MBWay).GetEnumDescription(),
                     MBWayMinutesToAccept = mbWayItems.FirstOrDefault().MBWayBaseRequest.ValidadeMinutos,
                     IsRecurring = db.spomeiospagamento_online.Find(mbWayItems.FirstOrDefault().MBWayBaseRequest.MPO_ID)?.mpo_recorrente ?? false
                 });
@@ -142,7 +142,7 @@ namespace ESPORT.BLLv3.PaymentMethods
                     Description = visaProvider.FirstOrDefault().VisaBaseRequest.MPO_Descricao,
                     Provider = visaProvider.FirstOrDefault().GetType().Namespace.ToString().Replace("Shared.Pagamentos.", ""),
                     PaymentType = (int)PaymentType.VisaPayment,
-                    PaymentTypeDescription = ((PaymentType)(int)PaymentType.VisaPayment).GetDescription(),
+                    PaymentTypeDescription = ((PaymentType)(int)PaymentType.VisaPayment).GetEnumDescription(),
                     IsRecurring = db.spomeiospagamento_online.Find(visaProvider.FirstOrDefault().VisaBaseRequest.MPO_ID)?.mpo_recorrente ?? false
                 });
             }

@@ -112,7 +112,7 @@ namespace ESPORT.BLLv3.PaymentMethods
                         result.SDDReference = new FinancialManager().GetSDDReference(id.ToString(), new FinancialInputParameters
                         {
                             Action = Actions.Read,
-                            DebtDate = DateTime.Today.ToJsonDate(),
+                            DebtDate = ESPORT.COM.DateUtils.ToJsonDate(DateTime.Today),
                             IncludeFiles = false,
                             IncludePaymentPeriods = false,
                             IncludeTaxImages = false,

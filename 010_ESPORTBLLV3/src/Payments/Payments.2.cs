@@ -33,7 +33,7 @@ namespace ESPORT.BLLv3.Payments
             Dictionary<string, IMBWayPaymentsReferenceRequest> mbWayDictionary = null;
             Dictionary<string, IVisaPaymentsReferenceRequest> visaDictionary = null;
 
-            PaymentMethods.PaymentMethods.GetProviders(mpos, spos, out mbPaymentsDictionary, out mbWayDictionary, out visaDictionary);
+            PaymentMethods.PaymentMethods.GetProviders(mpos, spos, ref mbPaymentsDictionary, ref mbWayDictionary, ref visaDictionary);
 
             #endregion
 
@@ -303,7 +303,7 @@ namespace ESPORT.BLLv3.Payments
                         #endregion
 
                         var paymentWays = ESPORT.BLL.MeiosPagamento.GetAllPWaysSelfService();
-                        var visaMP = paymentWays.FirstOrDefault(n => n.mp_id == (int)MethodsOfPayment.Card);
+                        var visaMP = paymentWays.FirstOrDefault(n => n.mp_id == (int)ESPORT.Enums.PaymentType.VISA);
 
                         ESPORT.BLL.PaymentData mEntry = new ESPORT.BLL.PaymentData { P_Index = 0, P_ID = visaMP.mp_id, P_Description = visaMP.mp_descricao, P_Value = master.ccm_valortotal.GetValueOrDefault(0), P_Date = DateTime.Today };
                         var payments = new List<ESPORT.BLL.PaymentData> { mEntry };

@@ -92,14 +92,14 @@ namespace ESPORT.BLLv3.SEPA
                     var next = DateTime.MinValue;
                     switch (item.apr_scheduledaytype)
                     {
-                        case (int)ScheduleDayTypeEnum.onDay:
+                        case (int)ESPORT.Interfaces.Enums.JobSchedulerOpton.Unique:
                             // A one-off run is reported only while it is still in the future.
                             // Otherwise next stays MinValue.
                             if (item.apr_scheduledfrom != null && (item.apr_scheduledfrom.Value.AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute)) > DateTime.Now)
                                 next = item.apr_scheduledfrom.Value.AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute);
                             break;
 
-                        case (int)ScheduleDayTypeEnum.daily:
+                        case (int)ESPORT.Interfaces.Enums.JobSchedulerOpton.EveryDay:
                             if (item.apr_scheduledfrom == null || DateTime.Today >= item.apr_scheduledfrom)
                             {
                                 // Only the hour is compared. Later in the same hour the run is
@@ -116,7 +116,7 @@ namespace ESPORT.BLLv3.SEPA
 
                             break;
 
-                        case (int)ScheduleDayTypeEnum.weekly:
+                        case (int)ESPORT.Interfaces.Enums.JobSchedulerOpton.DayOfWeek:
                             if (DateTime.Today < item.apr_scheduledfrom)
                             {
                                 // Adds 8 minus the schedule day to the start date. For example,
@@ -139,7 +139,7 @@ namespace ESPORT.BLLv3.SEPA
 
                             break;
 
-                        case (int)ScheduleDayTypeEnum.monthly:
+                        case (int)ESPORT.Interfaces.Enums.JobSchedulerOpton.DayOfMonth:
                             if (DateTime.Today < item.apr_scheduledfrom)
                             {
                                 // new DateTime throws when the day does not exist in that month,

@@ -93,13 +93,13 @@ public partial class ShoppingCartManager : BaseManager
                             .Distinct()
                             .ToList();
                     }
-                    if (Enrollments.DeleteEnrollmentPortal(db, ins.ins_id))
+                    if (ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, ins.ins_id))
                     {
                         mast.portalcarrinhocompras.Remove(car);
                         db.SaveChanges();
                         // The first stored payment method is used only when the tax defines none.
                         int payment_methodID = db.spomeiospagamento.First().mp_id;
-                        homID = Enrollments.InsertPackageActivityEnrollments(ref db, tax.tax_id, tax.tax_mp ?? payment_methodID, ins.spotaxas.tax_unidmedEnum, tax.tax_tipoEnum, taxUU, startDate, userID, FirstUser, LstEpo, lstHomIds);
+                        homID = ESPORT.BLL.Enrollments.InsertPackageActivityEnrollments(ref db, tax.tax_id, tax.tax_mp ?? payment_methodID, ins.spotaxas.tax_unidmedEnum, tax.tax_tipoEnum, taxUU, startDate, userID, FirstUser, LstEpo, lstHomIds);
                         var hor = lstHomIds == null ? null : db.spohorarios_master.AsNoTracking().Where(h => lstHomIds.Contains(h.hom_id)).ToList();
                         if (hor != null)
                         {
@@ -109,7 +109,7 @@ public partial class ShoppingCartManager : BaseManager
                             // customer is told the schedule filled up.
                             if (hor.Any(s => (((s.hom_maxinsc ?? 0) + (s.hom_overbooking ?? 0)) - (s.hom_insc_ea ?? 0) - db.spoespera.Where(esp => (esp.esp_homid == s.hom_id) && (esp.esp_status == true) && (esp.esp_situacao == 0)).Count()) < 0))
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, homID ?? Guid.Empty);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, homID ?? Guid.Empty);
                                 mast.portalcarrinhocompras.Remove(car);
                                 db.SaveChanges();
                                 throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.LamentamosMasOHorarioEscolhidoFicouEsgotadoEnquantoTentavamosRealizarASuaInscricaoPorFavorTenteEscolherOutroHorarioOuInscreverseNaListaDeEspera, item.Language), HttpStatusCode.ExpectationFailed);
@@ -203,7 +203,7 @@ public partial class ShoppingCartManager : BaseManager
         // loop.
         foreach (portalcarrinhocompras car in itemsbac.ToList())
         {
-            Enrollments.DeleteEnrollmentPortal(db, car.spoinscricoes.ins_id);
+            ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, car.spoinscricoes.ins_id);
             mast.portalcarrinhocompras.Remove(car);
         }
 

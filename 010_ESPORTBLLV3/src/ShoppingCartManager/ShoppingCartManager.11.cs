@@ -184,10 +184,10 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             switch (type)
             {
                 case ShoppingCartTypes.BySessionID:
-                    mast = db.portalcarrinhocompras_master.FirstOrDefault(c => c.ccm_status && c.ccm_sessionid == sessionID && c.ccm_estado == (short)EstadoMaster.Novo);
+                    mast = db.portalcarrinhocompras_master.FirstOrDefault(c => c.ccm_status && c.ccm_sessionid == sessionID && c.ccm_estado == (short)ShoppingCartStatus.Current);
                     break;
                 case ShoppingCartTypes.ByUserID:
-                    mast = db.portalcarrinhocompras_master.FirstOrDefault(c => c.ccm_status && c.ccm_userid == userID && c.ccm_estado == (short)EstadoMaster.Novo);
+                    mast = db.portalcarrinhocompras_master.FirstOrDefault(c => c.ccm_status && c.ccm_userid == userID && c.ccm_estado == (short)ShoppingCartStatus.Current);
                     login = db.Users.FirstOrDefault(c => c.Id == userID);
                     break;
             }
@@ -199,7 +199,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     ccm_status = true,
                     ccm_userid = userID,
                     ccm_sessionid = sessionID,
-                    ccm_estado = (short)EstadoMaster.Novo,
+                    ccm_estado = (short)ShoppingCartStatus.Current,
                     ccm_dtinsert = DateTime.Now,
                     Users = login
                 };

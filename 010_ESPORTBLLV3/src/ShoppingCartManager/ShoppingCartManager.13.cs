@@ -104,7 +104,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                         foreach (var i in pendingPaymentIds)
                         {
-                            Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
+                            ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
                             db.portalcarrinhocompras.Remove(i);
                             masterUser.portalcarrinhocompras.Remove(i);
                         }
@@ -161,7 +161,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                             // releases its first issued voucher.
                             if (removeByAge || removeByMonthOfBirthday || removeByMonthAfterBirthday)
                             {
-                                Enrollments.DeleteVoucher(db, item.cc_insid.Value, item.spoinscricoes.spovouchers_issued.FirstOrDefault(), false, ind2.ind_id);
+                                ESPORT.BLL.Enrollments.DeleteVoucher(db, item.cc_insid.Value, item.spoinscricoes.spovouchers_issued.FirstOrDefault(), false, ind2.ind_id);
                                 masterUser.portalcarrinhocompras.Remove(item);
                                 db.portalcarrinhocompras.Remove(item);
                             }
@@ -183,7 +183,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         {
                             foreach (var item in masterUser.portalcarrinhocompras.Where(p => p.cc_pacid == pacId).ToList())
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, item.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, item.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(item);
                                 masterUser.portalcarrinhocompras.Remove(item);
                             }
@@ -202,7 +202,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         {
                             foreach (var item in masterUser.portalcarrinhocompras.Where(c => c.cc_pacid == i).ToList())
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, item.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, item.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(item);
                                 masterUser.portalcarrinhocompras.Remove(item);
                             }
@@ -223,7 +223,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                             foreach (var j in dropPrevious)
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, j.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, j.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(j);
                                 masterUser.portalcarrinhocompras.Remove(j);
                             }
@@ -250,7 +250,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                             foreach (var j in dropPrevious)
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, j.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, j.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(j);
                                 masterUser.portalcarrinhocompras.Remove(j);
                             }
@@ -283,7 +283,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                             foreach (var i in masterUser.portalcarrinhocompras.Where(p => p.spovouchers.spovouchers_details.Any(c => c.vod_categperc != null)).ToList())
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(i);
                                 masterUser.portalcarrinhocompras.Remove(i);
                             }
@@ -297,7 +297,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                             foreach (var i in masterUser.portalcarrinhocompras.Where(p => p.spovouchers.spovouchers_details.Any(c => c.vod_ageperc != null)).ToList())
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(i);
                                 masterUser.portalcarrinhocompras.Remove(i);
                             }

@@ -95,7 +95,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             var oInsc = (from c in lstDebts where c.Data.ins_doccodtd == null && c.HierarchyLevel == 2 && c.BILL select c).ToList();
 
             //SE EXISTIR ALGUM CABAZ ASSOCIADO AUMA INSCRIÇÃO ENTÃO BARRA
-            if (mast.Users.portalcarrinhocompras_master.Any(ccm => (ccm.ccm_estado == (int)EstadoCabazEnum.Ativo || ccm.ccm_estado == (int)EstadoCabazEnum.Pago || ccm.ccm_estado == (int)EstadoCabazEnum.EmCurso) && ccm.portalcarrinhocompras != null && ccm.ccm_status == true && ccm.portalcarrinhocompras.Any(cc => cc.cc_insid != null && cc.cc_pacid != null && oInsc.Any(ins => ins.Data.ins_id == cc.cc_insid && ins.Data.ins_pacid == cc.cc_pacid))))
+            if (mast.Users.portalcarrinhocompras_master.Any(ccm => (ccm.ccm_estado == (int)ShoppingCartStatus.Current || ccm.ccm_estado == (int)ShoppingCartStatus.Finished || ccm.ccm_estado == (int)ShoppingCartStatus.Pending) && ccm.portalcarrinhocompras != null && ccm.ccm_status == true && ccm.portalcarrinhocompras.Any(cc => cc.cc_insid != null && cc.cc_pacid != null && oInsc.Any(ins => ins.Data.ins_id == cc.cc_insid && ins.Data.ins_pacid == cc.cc_pacid))))
             {
                 throw new WebFaultException<string>(ESPORT.Resources.Utilities.GetResourceWithCulture(typeof(Internal), Internal.JaTemUmCarrinhoAssociadoAUmaDasInscricoesDestasDividasParaProsseguirDeveProcederARegularizacaoDoMesmo, input.Language, null), HttpStatusCode.ExpectationFailed);
             }

@@ -32,7 +32,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             // Refuses to rebuild the cart when any cart of the same user in a waiting,
             // awaiting-payment or in-sale state already holds one of these debts, matched by both
             // enrollment and package, so one debt cannot sit in two open carts.
-            if (mast.Users.portalcarrinhocompras_master.Any(ccm => ((ccm.ccm_estado == (short)Configurations.PurchaseStatus.EmEspera || ccm.ccm_estado == (short)Configurations.PurchaseStatus.AguardandoPagamento || ccm.ccm_estado == (short)Configurations.PurchaseStatus.EmProcessoDeVenda) && ccm.portalcarrinhocompras != null && ccm.portalcarrinhocompras.Any(cc => cc.cc_insid.HasValue && cc.cc_pacid.HasValue && debts.Any(ins => ins.EnrollmentId == cc.cc_insid && ins.PackageId == cc.cc_pacid)))) )
+            if (mast.Users.portalcarrinhocompras_master.Any(ccm => ((ccm.ccm_estado == (short)ShoppingCartStatus.Expired || ccm.ccm_estado == (short)ShoppingCartStatus.Pending || ccm.ccm_estado == (short)ShoppingCartStatus.Current) && ccm.portalcarrinhocompras != null && ccm.portalcarrinhocompras.Any(cc => cc.cc_insid.HasValue && cc.cc_pacid.HasValue && debts.Any(ins => ins.EnrollmentId == cc.cc_insid && ins.PackageId == cc.cc_pacid)))) )
             {
                 throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.JaTemUmCarrinhoAssociadoAUmaDasInscricoesDestasDividasParaProsseguirDeveProcederARegularizacaoDoMesmo, input.Language), System.Net.HttpStatusCode.ExpectationFailed);
             }
@@ -121,7 +121,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
             // For quantity vouchers, the voucher counts as used once active enrollments reach the
             // allowed quantity; a missing quantity means zero, so any such voucher is rejected.
-            if (voi.spovouchers.vou_tipo == (short)ESPORT.Configurations.Vouchers_Tipo.PorQuantidade && voi.spovouchers.vou_qt.GetValueOrDefault(0) <= (voi.spoinscricoes1 == null ? 0 :voi.spoinscricoes1.Where(ins => ins.ins_status == true).Count()))
+            if (voi.spovouchers.vou_tipo == (short)ESPORT.Enums.VoucherTypes.PorQuantidade && voi.spovouchers.vou_qt.GetValueOrDefault(0) <= (voi.spoinscricoes1 == null ? 0 :voi.spoinscricoes1.Where(ins => ins.ins_status == true).Count()))
             {
                 throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.OVoucherIndicadoJaFoiUtilizado, l), System.Net.HttpStatusCode.ExpectationFailed);
             }
@@ -160,7 +160,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             voucher.voi_indid = newEnrollment.ins_indid;
             // This uses the same active-enrollment count as the voucher check, so the voucher is
             // flagged used only once its quantity is reached.
-            voucher.voi_utilizado = voucher.spovouchers.vou_tipo == (short)Configurations.Vouchers_Tipo.PorQuantidade && voucher.spoinscricoes1 != null && voucher.spoinscricoes1.Where(ins => ins.ins_status == true).Count() >= voucher.spovouchers.vou_qt.GetValueOrDefault(0);
+            voucher.voi_utilizado = voucher.spovouchers.vou_tipo == (short)ESPORT.Enums.VoucherTypes.PorQuantidade && voucher.spoinscricoes1 != null && voucher.spoinscricoes1.Where(ins => ins.ins_status == true).Count() >= voucher.spovouchers.vou_qt.GetValueOrDefault(0);
 
             // Marca o periodo em que o voucher foi utilizado
             if(voucher.voi_utilizado == true)

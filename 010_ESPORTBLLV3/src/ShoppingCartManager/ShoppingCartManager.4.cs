@@ -97,7 +97,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             //====================================================================================================
             // INSCRIÇÃO 
             //====================================================================================================
-            var insid = Enrollments.InsertPackageActivityEnrollments(ref db, tax.tax_id, tax.tax_mp ?? Meio_Pagamento, tax.tax_unidmedEnum, tax.tax_tipoEnum, tax.tax_unidutEnum, date.Date, userID, FirstUser, LstEpo, new List<Guid>() { hom.hom_id });
+            var insid = ESPORT.BLL.Enrollments.InsertPackageActivityEnrollments(ref db, tax.tax_id, tax.tax_mp ?? Meio_Pagamento, tax.tax_unidmedEnum, tax.tax_tipoEnum, tax.tax_unidutEnum, date.Date, userID, FirstUser, LstEpo, new List<Guid>() { hom.hom_id });
 
             // check availability again
             var totalOccupied = (from h in db.spohorarios_master.AsNoTracking().Where<spohorarios_master>(h => h.hom_status == true && h.hom_cenid == tax.spocenproj.cpr_cenid && h.hom_inicio <= date.Date && h.hom_termino >= date.Date && h.hom_thorid >= 3000 && h.hom_thorid <= 5999) select h.spohorarios_detalhe)
@@ -116,7 +116,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                   ).ToList().Where(hod => TimeSpan.Parse(hod.hod_horaini) < TimeSpan.Parse(item.ToHour == "00:00" ? "23:59" : item.ToHour) && (TimeSpan.Parse(hod.hod_horafim == "00:00" ? "23:59" : hod.hod_horafim) > TimeSpan.Parse(item.FromHour))).Count();
             if (totalOccupied >= (professional.inu_ocusim ?? 0))
             {
-                Enrollments.DeleteEnrollmentPortal(db, insid);
+                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, insid);
                 db.spohorarios_master.Remove(hom);
                 db.SaveChanges();
                 throw new WebFaultException<string>(ESPORT.Resources.Utilities.GetResourceWithCulture(typeof(ESPORT.Resources.Internal), ESPORT.Resources.Internal.OProfissionalNaoEstaDisponivelParaOHorarioEscolhido, request.Language), System.Net.HttpStatusCode.ExpectationFailed);
@@ -267,7 +267,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     apr_email = true,
                     apr_emailid = 9076,
                     apr_status = true,
-                    apr_args = SchedulingMailArgsTypes.SchedulingMailArgsType1.GetDescription() + ivInvitation64Base64,
+                    apr_args = SchedulingMailArgsTypes.SchedulingMailArgsType1.GetEnumDescription() + ivInvitation64Base64,
                     apr_prpid = 20000,
                     apr_query = @"SELECT IND_EMAIL, (u.ind_nome) as IND_NOME, (ui.ind_nomecartao) as IND_NOMECARTAO, FORMAT (HOD_DATAINI, 'dd-MM-yyyy') as HOD_DATAINI, HOD_HORAINI, HOD_HORAFIM, TAX_DESCRICAO FROM spoindividuos u, spoindividuos ui, spohorarios_detalhe d, spotaxas t WHERE u.ind_email = '" + sendEmailTo?.Replace("'", "''") +
                     "' and d.hod_id = '" + hod.hod_id.ToString() + "' and t.tax_id = '" + tax.tax_id.ToString() + "' and ui.ind_id = '" + professional.inu_indid.ToString() + "'",

@@ -180,7 +180,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         // Reference-type charges (Tax_MP.Referance) need an IBAN on the person;
                         // the message depends on whether the sign-up is for the user or a
                         // relative.
-                        if (pac.portalpacotes_taxas.Any(t => t.spotaxas.tax_mp == (int)Tax_MP.Referance) && string.IsNullOrEmpty(person.ind_nib))
+                        if (pac.portalpacotes_taxas.Any(t => t.spotaxas.tax_mp == (int)ESPORT.Enums.PaymentType.DD) && string.IsNullOrEmpty(person.ind_nib))
                         {
                             if (request.FamilyPersonId == null)
                                 throw new WebFaultException<string>(Resources.Utilities.GetResourceWithCulture(typeof(Internal), Internal.ParaSeInscreverNestePlanoTemDePreencherOIBANNosSeusDadosPessoais, request.Language), HttpStatusCode.NotFound);

@@ -47,7 +47,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 if (mast.portalcarrinhocompras.Any(c=> c.cc_bilid == bil.bil_id && c.cc_dtinicio.Value.Date == startDate))
                 {
                  item.Quantity = item.Quantity + (int) mast.portalcarrinhocompras.FirstOrDefault(c => c.cc_bilid == bil.bil_id && c.cc_dtinicio.Value.Date == startDate).cc_qt.GetValueOrDefault();
-                    item.OldDate = mast.portalcarrinhocompras.FirstOrDefault(c => c.cc_bilid == bil.bil_id && c.cc_dtinicio.Value.Date == startDate).cc_dtinicio.Value.ToJsonDate();
+                    item.OldDate = ESPORT.COM.DateUtils.ToJsonDate(mast.portalcarrinhocompras.FirstOrDefault(c => c.cc_bilid == bil.bil_id && c.cc_dtinicio.Value.Date == startDate).cc_dtinicio.Value);
                     UpdateTicket(mast,item,userID,FirstUser,LstEpo);
                 }
                 else

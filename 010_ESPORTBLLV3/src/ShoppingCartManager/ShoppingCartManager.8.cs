@@ -258,7 +258,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                 if (firstDetail != null)
                                 {
                                     spoinscricoes myIscricao = db.spoinscricoes.Find(firstDetail.spohorarios_master.hom_insid);
-                                    Enrollments.DeleteReservation(db, myIscricao.ins_id, FirstUser, true, true);
+                                    ESPORT.BLL.Enrollments.DeleteReservation(db, myIscricao.ins_id, FirstUser, true, true);
                                 }
                             }
                         }

@@ -127,7 +127,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 try
                 {
                     //Eliminar a actual inscrição
-                    if (Enrollments.DeleteEnrollmentPortal(db, cart.cc_insid.Value))
+                    if (ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, cart.cc_insid.Value))
                     {
                         // The old line is removed and saved before the new enrollment is inserted
                         // so the deleted enrollment is no longer referenced.
@@ -136,7 +136,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                         // Inserir a nova quantidade de bilhetes
                         if (item.Quantity > 0)
-                            insID = Enrollments.InsertPackageTicketEnrollments(ref db, bil, startDate, item.Quantity, userID, FirstUser);
+                            insID = ESPORT.BLL.Enrollments.InsertPackageTicketEnrollments(ref db, bil, startDate, item.Quantity, userID, FirstUser);
                     }
                     else
                     {

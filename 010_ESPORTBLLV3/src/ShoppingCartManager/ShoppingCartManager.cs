@@ -363,7 +363,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             DateTime limite = DateTime.Now.AddMinutes(-expiryInMinutes);
 
             int[] carIDs = db.portalcarrinhocompras_master
-                .Where(e => e.ccm_status && (e.ccm_estado == (int)CartStates.Confirmed || e.ccm_estado == (int)PrintErrorCodes.NoError)
+                .Where(e => e.ccm_status && (e.ccm_estado == (int)ShoppingCartStatus.Confirmed || e.ccm_estado == (int)ShoppingCartStatus.Current)
 
                             && ((e.ccm_validade != null && e.ccm_validade < now) // Carrinhos com Tempo Expirado
                                 || (epocas3004ou3005 == "1" && e.ccm_validade == null && e.ccm_sessionid != null && e.ccm_dtinsert < limite) // Carrinhos Abandonados (Não Logados)

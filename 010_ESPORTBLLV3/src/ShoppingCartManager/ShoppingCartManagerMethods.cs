@@ -16,6 +16,7 @@ using Shared.Pagamentos.PagamentosInterfaces;
 using Shared.Pagamentos.SIBS;
 using Shared.Utils.Extensions;
 using Shared.Utils.Utilities;
+using static ESPORT.Interfaces.Config;
 using System.ServiceModel.Web;
 using System.Web.Hosting;
 using System.Net;
@@ -119,7 +120,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
             int mpID = db.spomeiospagamento.First().mp_id;
 
-            Guid insID = Enrollments.InsertPackageActivityEnrollments(ref db, tax.tax_id, tax.tax_mp ?? mpID,
+            Guid insID = ESPORT.BLL.Enrollments.InsertPackageActivityEnrollments(ref db, tax.tax_id, tax.tax_mp ?? mpID,
                 tax.tax_unidmedEnum, tax.tax_tipoEnum, tax.tax_unidutEnum, date.Date,
                 userID, FirstUser, LstEpo, new List<Guid>() { reservation.hom_id });
 
@@ -148,7 +149,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             if (day >= rec.rec_lotacao)
             {
                 //delete enrollment
-                Enrollments.DeleteEnrollmentPortal(db, insID);
+                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, insID);
                 db.spohorarios_master.Remove(reservation);
                 db.SaveChanges();
 
@@ -316,7 +317,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         apr_email = true,
                         apr_emailid = 9075,
                         apr_status = true,
-                        apr_args = $"{SchedulingMailArgsTypes.Attachment.GetDescription()}{base64}",
+                        apr_args = $"{SchedulingMailArgsTypes.Attachment.GetEnumDescription()}{base64}",
                         apr_prpid = 20000,
                         apr_query = $"SELECT IND_EMAIL, IND_NOME, FORMAT (HOD_DATAINI, 'dd-MM-yyyy') as HOD_DATAINI, HOD_HORAINI, HOD_HORAFIM, REC_NOME FROM spoindividuos u, spohorarios_detalhe d, sporecintos r WHERE u.ind_email = '{userEmail?.Replace("'", "''")}' and d.hod_id = '{spohorarios_detalhe.hod_id.ToString()}' and r.rec_id = '{rec.rec_id.ToString()}'",
                         apr_filtercolumns = "IND_NOME;HOD_DATAINI;HOD_HORAINI;HOD_HORAFIM;REC_NOME;",
