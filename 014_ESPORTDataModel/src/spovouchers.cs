@@ -12,7 +12,7 @@ namespace ESPORT.DataModel
         }
     
         public int vou_id { get; set; }
-        public string vou_blob { get; set; }
+        public byte[] vou_blob { get; set; }
         public Nullable<System.Guid> vou_cprid { get; set; }
         public string vou_descricao { get; set; }
         public Nullable<System.DateTime> vou_dtinsert { get; set; }

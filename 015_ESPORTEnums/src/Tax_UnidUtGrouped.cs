@@ -44,6 +44,7 @@ namespace ESPORT.Enums
         StudentTax = 36,
         YearlyReservation = 37,
         pessoa = 38,
+        Tempos = 39,
     }
 
     /// <summary>

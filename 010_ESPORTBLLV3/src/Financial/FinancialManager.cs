@@ -186,7 +186,7 @@ namespace ESPORT.BLLv3.Financial
                     BillValue = c.psj_valordivida ?? decimal.Zero,
                     Until = c.psj_dtinicioperiodo,
                     ShortDescription = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : c.spoinscricoes.spotaxas.tax_descricao,
-                    Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : (ESPORT.Enums.Tax_UnidMed.Daily.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed) || ESPORT.Enums.Tax_UnidMed.Weekly.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.psj_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.psj_dtinicioperiodo) + ")"),
+                    Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : (ESPORT.Enums.Tax_UnidMed.Dia.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed) || ESPORT.Enums.Tax_UnidMed.Semanal.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.psj_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.psj_dtinicioperiodo) + ")"),
                     EnrollmentId = c.psj_insid.Value,
                     PackageId = c.spoinscricoes.ins_pacid ?? c.spoinscricoes.ins_bilid,
                     HierarchyLevel = 2,
@@ -234,8 +234,8 @@ namespace ESPORT.BLLv3.Financial
                     BillValue = c.sej_valorcobrar,
                     Until = c.sej_dtinicioperiodo,
                     ShortDescription = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : c.spoinscricoes.spotaxas.tax_descricao,
-                    Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : ((ESPORT.Enums.Tax_UnidMed.Daily.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)
-                        || ESPORT.Enums.Tax_UnidMed.Weekly.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.sej_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.sej_dtinicioperiodo) + ")")),
+                    Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : ((ESPORT.Enums.Tax_UnidMed.Dia.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)
+                        || ESPORT.Enums.Tax_UnidMed.Semanal.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.sej_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.sej_dtinicioperiodo) + ")")),
                     EnrollmentId = c.sej_insid.Value,
                     PackageId = c.spoinscricoes.ins_pacid ?? c.spoinscricoes.ins_bilid,
                     HierarchyLevel = 2,
@@ -325,7 +325,7 @@ namespace ESPORT.BLLv3.Financial
                     && e.ins_status == true
                     && e.ins_termino >= today
                     && e.ins_jacancelou != true
-                    && e.spotaxas.tax_unidmed == ESPORT.Enums.Tax_UnidMed.Month.ToString())
+                    && e.spotaxas.tax_unidmed == ESPORT.Enums.Tax_UnidMed.Mensal.ToString())
                     .Select(e => e.spocenproj)
                     .Distinct()
                     .ToList();
@@ -493,8 +493,8 @@ namespace ESPORT.BLLv3.Financial
                         BillValue = c.sej_valorcobrar,
                         Until = c.sej_dtinicioperiodo,
                         ShortDescription = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : c.spoinscricoes.spotaxas.tax_descricao,
-                        Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : ((ESPORT.Enums.Tax_UnidMed.Daily.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)
-                            || ESPORT.Enums.Tax_UnidMed.Weekly.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.sej_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.sej_dtinicioperiodo) + ")")),
+                        Description = c.spoinscricoes.ins_doccodtd != null ? Resources.Internal.Documento + " " + c.spoinscricoes.ins_doccentro + "." + ("0000" + c.spoinscricoes.ins_docempid.ToString()).Substring(("0000" + c.spoinscricoes.ins_docempid.ToString()).Length - 3) + "-" + c.spoinscricoes.ins_doccodtd + "-" + c.spoinscricoes.ins_docnumero : ((ESPORT.Enums.Tax_UnidMed.Dia.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)
+                            || ESPORT.Enums.Tax_UnidMed.Semanal.ToString().Equals(c.spoinscricoes.spotaxas.tax_unidmed)) ? (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.ShortDate(c.sej_dtinicioperiodo) + ")") : (c.spoinscricoes.spotaxas.tax_descricao + " (" + Resources.Internal.Apartirde + " " + DateUtilities.MonthYear(c.sej_dtinicioperiodo) + ")")),
                         EnrollmentId = c.sej_insid.Value,
                         PackageId = c.spoinscricoes.ins_pacid ?? c.spoinscricoes.ins_bilid,
                         HierarchyLevel = 2,

@@ -179,7 +179,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             string sessionID = type == ShoppingCartTypes.BySessionID ? id : null;
             string userID = type == ShoppingCartTypes.ByUserID ? id : null;
 
-            Users login = null;
+            ESPORT.DataModel.Users login = null;
 
             switch (type)
             {

@@ -215,7 +215,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                 }).ToList(),
 
                                 Family = _ticketPortalFamily != null
-                                    ? new Ticket()
+                                    ? new ESPORT.Contracts.Ticket()
                                     {
                                         Id = _ticketPortalFamily.bil_id,
                                         Title = _ticketPortalFamily.bil_titulo,

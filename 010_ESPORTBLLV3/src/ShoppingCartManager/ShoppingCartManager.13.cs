@@ -49,8 +49,8 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 var ind = db.Users.FirstOrDefault(c => c.Id == userId).spoindividuos;
                 var indid = ind.ind_id;
 
-                var masterGuest = this.GetMaster(db, sessionId, ShoppingCartTypes.Guest, false);
-                var masterUser = this.GetMaster(db, userId, ShoppingCartTypes.User, false);
+                var masterGuest = GetMaster(db, sessionId, ShoppingCartTypes.Guest, false);
+                var masterUser = GetMaster(db, userId, ShoppingCartTypes.User, false);
 
                 if (masterGuest != null)
                 {

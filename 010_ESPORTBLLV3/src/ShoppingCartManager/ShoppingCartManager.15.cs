@@ -166,7 +166,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 .ToList()
                 .ForEach(c => c.BillValue = lstDebts.Where(d => d.HierarchyLevel == 2 && d.ParentID == c.ListID).Sum(d => d.BillValue));
 
-            mast.portalcarrinhocompras.RemoveAll(c => lstDebts.Any(p => p.Data.ins_id == c.cc_insid));
+            mast.portalcarrinhocompras.Where(c => lstDebts.Any(p => p.Data.ins_id == c.cc_insid)).ToList().ForEach(c => mast.portalcarrinhocompras.Remove(c));
 
             //ESPO-680: mostar todos os filhos e pais selecionados no carrinho.
             var groupedDebts = (from c in lstDebts

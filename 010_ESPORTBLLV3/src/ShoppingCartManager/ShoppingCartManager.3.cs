@@ -40,7 +40,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 {
                     // Only time-based (Tempos) items hold a reservation that must be cancelled
                     // before the cart row goes.
-                    if (x.spoinscricoes.spotaxas.tax_unidutEnum == Enums.Tax_UnidUt.Tempos)
+                    if (x.spoinscricoes.spotaxas.tax_unidutEnum == ESPORT.Enums.Tax_UnidUt.Tempos)
                     {
                         // The reservation is flagged as a project booking when its area id equals
                         // the text in spoconf 4230; a missing setting gives null and never

@@ -64,7 +64,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
         #region ShoppingCart_Create
         public ShoppingCart ShoppingCart_Create(string id, ShoppingCartInputParameters request, Guid userID, Guid FirstUser, List<spoepocas> LstEpo, Configuration conf4002, ILogger logger)
         {
-            portalcarrinhocompras_master itcarrinho = GetMaster(db, id, request.Type, create: true);
+            portalcarrinhocompras_master itcarrinho = GetMaster(db, id, request.Type, CreateIfNull: true);
 
             var epocas3004ou3005 = Config.FirstOrDefault(e => e.Id == 4008)?.Value;
 
@@ -200,7 +200,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
         #region ShoppingCart_Update
         public ShoppingCart ShoppingCart_Update(string id, ShoppingCartInputParameters request, Guid userID, Guid FirstUser, List<spoepocas> LstEpo)
         {
-            portalcarrinhocompras_master itcarrinho = GetMaster(db, id, request.Type, create: false);
+            portalcarrinhocompras_master itcarrinho = GetMaster(db, id, request.Type, CreateIfNull: false);
 
             if (itcarrinho == null)
                 throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.NaoExistemItensNoCarrinhoDeCompras, request.Language), HttpStatusCode.ExpectationFailed);
@@ -262,7 +262,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 return null;
             }
 
-            portalcarrinhocompras_master itcarrinho = GetMaster(db, id, request.Type, create: false);
+            portalcarrinhocompras_master itcarrinho = GetMaster(db, id, request.Type, CreateIfNull: false);
 
             if (itcarrinho == null)
                 throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.NaoExistemItensNoCarrinhoDeCompras, request.Language), HttpStatusCode.ExpectationFailed);
@@ -324,7 +324,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
             using (ESDataModel newDb = EFLoader.LoadInstance())
             {
-                itcarrinho = GetMaster(newDb, id, request.Type, create: false);
+                itcarrinho = GetMaster(newDb, id, request.Type, CreateIfNull: false);
                 
                 if(itcarrinho.ccm_validade != null && !CartHasCleanableItems(itcarrinho))
                     itcarrinho.ccm_validade = null;

@@ -85,7 +85,7 @@ namespace ESPORT.BLLv3.Vouchers
                     {
                         Id = v.spocenproj.cpr_proid.Value,
                         Name = v.spocenproj.spoprojectos.pro_nome.Replace("\r\n", "<br />").Replace("\r", "<br />").Replace("\n", "<br />"),
-                        Image = (v.spocenproj.spoprojectos.spoproimages?.proi_image).ToBase64(),
+                        Image = FileUtilities.ToBase64(v.spocenproj.spoprojectos.spoproimages?.proi_image),
                         ProjectType = v.spocenproj.spoprojectos.pro_tipoprojecto,
                         Objectives = v.spocenproj.spoprojectos.pro_objectivos
                     } : null,
@@ -97,7 +97,7 @@ namespace ESPORT.BLLv3.Vouchers
                         Quantity = v.spotaxas.tax_quant,
                         Price = v.spotaxas.tax_preco,
                         Periodicity = v.spotaxas.tax_unidmed,
-                        Image = (v.spotaxas?.spotaximages.FirstOrDefault()?.txi_image).ToBase64(),
+                        Image = FileUtilities.ToBase64(v.spotaxas?.spotaximages.FirstOrDefault()?.txi_image),
                         Type = v.spotaxas.tax_tipo,
                         MeasureUnitOfUse = v.spotaxas.tax_unidut,
                         FreeUseMinimumValue = v.spotaxas.tax_ulvalorminimo,
