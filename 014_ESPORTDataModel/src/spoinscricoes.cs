@@ -12,6 +12,7 @@ namespace ESPORT.DataModel
         /// </summary>
         public spoinscricoes()
         {
+            this.ins_inscricaoos = new HashSet<spoinscricoesos>();
             this.bilidentificadores = new HashSet<bilidentificadores>();
             this.spohorarios_detalhe = new HashSet<spohorarios_detalhe>();
             // Five self-referencing collections pair with single-valued self references further
@@ -293,5 +294,6 @@ namespace ESPORT.DataModel
         public virtual spovouchers_issued spovouchers_issued1 { get; set; }
         public virtual ICollection<spodocumentos_detalheDD> spodocumentos_detalheDD { get; set; }
         public Nullable<int> ins_ptaxid { get; set; }
+        public virtual ICollection<spoinscricoesos> ins_inscricaoos { get; set; }
     }
 }

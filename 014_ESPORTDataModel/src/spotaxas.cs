@@ -16,6 +16,7 @@ namespace ESPORT.DataModel
         /// </summary>
         public spotaxas()
         {
+            this.spotaxscategorias = new HashSet<spotaxscategorias>();
             this.biltaxahorarios = new HashSet<biltaxahorarios>();
             // The entity references itself twice; spotaxas1 and spotaxas11 hold the rows on the
             // other side of the spotaxas2 and spotaxas3 links.
@@ -368,6 +369,7 @@ namespace ESPORT.DataModel
         public string tax_description { get; set; }
         public Nullable<int> tax_number { get; set; }
         public Nullable<bool> tax_belongstoda { get; set; }
+        public virtual ICollection<spotaxscategorias> spotaxscategorias { get; set; }
 
         /// <summary>
         /// Enum.Parse throws ArgumentNullException when tax_unidmed is null and ArgumentException

@@ -25,16 +25,6 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 {
     public partial class ShoppingCartManager
     {
-        public IEnumerable<Contracts.Configuration> ParsedConfig
-        {
-            get
-            {
-                return ESPORT.Interfaces.Config.Parse("Language", "__Language", "MetadataKeys", "CompanyDescription",
-                    "EmailProvider", "MailAccounts", "SmtpAccounts", "EmailTemplates", "EmailDefaultPass", "Slogan", "CompanyPostalAddress", "CustomLocationFields",
-                    "PasswordMinOcurrences", "PasswordPolicy");
-            }
-        }
-
         #region Service
 
         private List<int> AddService(portalcarrinhocompras_master master, ShoppingCartServiceInputParameters item, ShoppingCartInputParameters request, Guid userID, Guid FirstUser, List<spoepocas> LstEpo, ILogger logger)
