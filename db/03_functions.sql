@@ -3,7 +3,7 @@
 -- columns as the *_Result types name them. Bodies: the plain read where the name says it, else no rows.
 -- A function that returns rows AND has output parameters takes the output parameters as IN parameters here.
 
-CREATE FUNCTION dbo.spo_MAR_insertMarcacaoServicos(p_iduser uuid, p_ind_id uuid, p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_tax_pacote boolean, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_marcada boolean, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_test_encerramento boolean, p_ins_pacote boolean, p_select boolean, p_pode boolean, p_hom_id uuid) RETURNS TABLE("result" int, "hom_id" uuid, "hod_id" uuid) LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_MAR_insertMarcacaoServicos(p_iduser uuid, p_ind_id uuid, p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_tax_pacote boolean, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_marcada boolean, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_test_encerramento boolean, p_ins_pacote boolean, p_select boolean, p_pode boolean, p_hom_id uuid) RETURNS TABLE("result" int, "hom_id" uuid, "hod_id" uuid, "pode" boolean) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE v_hom uuid := p_hom_id; v_hod uuid := gen_random_uuid(); v_dow smallint := extract(dow from p_data)::smallint + 1;
 BEGIN
@@ -16,7 +16,7 @@ BEGIN
        OR (p_test_encerramento IS TRUE AND EXISTS (SELECT 1 FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
                WHERE m.hom_thorid = 1999 AND m.hom_cenid = p_cen_id AND m.hom_status IS NOT FALSE
                  AND p_data::date BETWEEN coalesce(d.hod_dataini, m.hom_inicio)::date AND coalesce(d.hod_datafim, m.hom_termino, 'infinity')::date)) THEN
-        RETURN QUERY SELECT 0, NULL::uuid, NULL::uuid;
+        RETURN QUERY SELECT 0, NULL::uuid, NULL::uuid, false;
         RETURN;
     END IF;
     IF v_hom IS NULL OR NOT EXISTS (SELECT 1 FROM dbo.spohorarios_master WHERE hom_id = v_hom) THEN
@@ -30,7 +30,7 @@ BEGIN
         hod_lotcheckin, hod_marcacaocheckin, hod_obs, hod_status, hod_opinsert, hod_dtinsert, hod_opmodified, hod_dtmodified)
     VALUES (v_hod, v_hom, p_data::date, p_data::date, v_dow, p_dahora, p_ahora, p_pro_id, p_rec_id,
         p_lotacao, coalesce(p_marcada, false), p_hod_obs, true, p_iduser, now(), p_iduser, now());
-    RETURN QUERY SELECT 1, v_hom, v_hod;
+    RETURN QUERY SELECT 1, v_hom, v_hod, true;
 END
 $$;
 
@@ -696,21 +696,23 @@ END $$;
 
 CREATE FUNCTION dbo.spo_insertDocumentoMPagamento(p_iduser uuid, p_mpag_empid int, p_mpag_centro text, p_mpag_codtd text, p_mpag_numero int, p_mpag_mpid int, p_mpag_sigla text, p_mpag_valor numeric, p_mpag_mpnumero text, p_mpag_entidade text, p_mpag_sddnemissao int, p_mpag_data timestamp, INOUT "mpag_id" uuid) LANGUAGE plpgsql AS $$
 BEGIN
-    -- Stores one means of payment of a document. The table numbers its rows (int), so mpag_id stays as given.
-    INSERT INTO dbo.spodocumentos_mpag (mpag_empid, mpag_centro, mpag_codtd, mpag_numero, mpag_mpid, mpag_sigla, mpag_valor,
+    -- Stores one means of payment of a document under a new mpag_id, which comes back.
+    mpag_id := gen_random_uuid();
+    INSERT INTO dbo.spodocumentos_mpag (mpag_id, mpag_empid, mpag_centro, mpag_codtd, mpag_numero, mpag_mpid, mpag_sigla, mpag_valor,
         mpag_mpnumero, mpag_entidade, mpag_data, mpag_dtinsert, mpag_dtmodified)
-    VALUES (p_mpag_empid, p_mpag_centro, p_mpag_codtd, p_mpag_numero, p_mpag_mpid, p_mpag_sigla, p_mpag_valor,
+    VALUES (mpag_id, p_mpag_empid, p_mpag_centro, p_mpag_codtd, p_mpag_numero, p_mpag_mpid, p_mpag_sigla, p_mpag_valor,
         p_mpag_mpnumero, p_mpag_entidade, p_mpag_data, localtimestamp, localtimestamp);
 END $$;
 
 CREATE FUNCTION dbo.spo_insertULMovimento(p_ul_indid uuid, p_ul_entid uuid, p_ul_data timestamp, p_ul_manual boolean, p_ul_tipo int, p_ul_descricao text, p_ul_valor numeric, p_ul_insid uuid, p_ul_movid uuid, p_ul_mpagid uuid, p_ul_cdeid uuid, p_iduser uuid, p_ul_abate boolean, p_ul_actualizains boolean, p_ul_homid uuid) RETURNS SETOF uuid LANGUAGE plpgsql AS $$
+DECLARE v_id uuid;
 BEGIN
-    -- A free-use account movement: stores it and moves the member's balance by its value. The table numbers
-    -- its rows (int), so no uuid comes back.
-    INSERT INTO dbo.spoutilizacaolivre (ul_data, ul_descricao, ul_indid, ul_movid, ul_status, ul_tipo, ul_valor)
-    VALUES (coalesce(p_ul_data, localtimestamp), p_ul_descricao, p_ul_indid, p_ul_movid, true, p_ul_tipo, p_ul_valor);
+    -- A free-use account movement: stores it under a new id, which comes back, and moves the member's balance by its value.
+    v_id := gen_random_uuid();
+    INSERT INTO dbo.spoutilizacaolivre (ul_id, ul_data, ul_descricao, ul_indid, ul_movid, ul_status, ul_tipo, ul_valor)
+    VALUES (v_id, coalesce(p_ul_data, localtimestamp), p_ul_descricao, p_ul_indid, p_ul_movid, true, p_ul_tipo, p_ul_valor);
     UPDATE dbo.spoindividuos SET ind_ulsaldo = coalesce(ind_ulsaldo, 0) + coalesce(p_ul_valor, 0) WHERE ind_id = p_ul_indid;
-    RETURN;
+    RETURN NEXT v_id;
 END $$;
 
 CREATE FUNCTION dbo.spo_MAR_updateMarcacaoRecintos(p_hom_id uuid, p_hod_id uuid, p_hom_insid uuid, p_tipo int, p_estado boolean, p_status boolean, p_tecnico uuid, p_recinto uuid, p_data_ini timestamp, p_data_fim timestamp, p_observacoes text, p_frequencias text, p_masculinos int, p_femininos int, p_hod_doccdeid uuid, p_hod_doccentro text, p_hod_doccodtd text, p_hod_docempid int, p_hod_docnumero int, p_emite_abatimento boolean, p_iduser uuid) RETURNS TABLE("result" int, "hod_doccdeid" uuid, "hod_doccentro" text, "hod_doccodtd" text, "hod_docempid" int, "hod_docnumero" int) LANGUAGE plpgsql AS $$
@@ -976,13 +978,14 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION dbo.spo_insertIndividuoCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_profid uuid, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_tax_unidut text, p_tax_confirmapro boolean, p_selfservice boolean, p_mov_regonline smallint, p_mov_id uuid, p_dtconfchk timestamp) RETURNS SETOF int LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_insertIndividuoCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_profid uuid, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_tax_unidut text, p_tax_confirmapro boolean, p_selfservice boolean, p_mov_regonline smallint, p_mov_id uuid, p_dtconfchk timestamp) RETURNS TABLE("result" int, "mov_id" uuid, "dtconfchk" timestamp) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE v_id uuid := coalesce(p_mov_id, gen_random_uuid());
 BEGIN
     -- Records a member's entry (spomovime): a reservation (check-in state 2) when made online for a later time, else a
     -- check-in (1); the enrolment's consumed sessions grow by one for session-counted taxes, and the member's and the
-    -- enrolment's last visit move to it. MOV_ID and DTCONFCHK are output parameters taken here as input (see the header).
+    -- enrolment's last visit move to it. MOV_ID and DTCONFCHK come back as columns of the row: the
+    -- movement and, for a self-service reservation, the time its presence is to be confirmed.
     INSERT INTO dbo.spomovime (mov_id, mov_status, mov_carnumero, mov_indid, mov_insid, mov_data, mov_dmsgcod, mov_scaidentity, mov_disid, mov_sentido,
         mov_cenid, mov_cprid, mov_homid, mov_hodid, mov_checkin, mov_regonline, mov_duracao, mov_profid, mov_manual, mov_emdivida, mov_sesssaldo,
         mov_sessconsumo, mov_ulsaldo, mov_ulconsumo, mov_ponsaldo, mov_ponconsumo, mov_sdd, mov_empresa, mov_motivo, mov_msgdisid,
@@ -995,7 +998,7 @@ BEGIN
         ins_qtconsumida = coalesce(i.ins_qtconsumida, 0) + CASE WHEN t.tax_acumulasessoes OR upper(t.tax_unidmed) IN ('SENHAS', 'SENHASSESSOES') THEN 1 ELSE 0 END
     FROM dbo.spotaxas t WHERE i.ins_id = p_ins_id AND t.tax_id = i.ins_txpid;
     UPDATE dbo.spoindividuos SET ind_ultvisita = coalesce(p_mov_data, localtimestamp) WHERE ind_id = p_mov_indid;
-    RETURN NEXT 0;
+    RETURN QUERY SELECT 0, v_id, CASE WHEN p_selfservice AND p_mov_data > localtimestamp THEN p_mov_data END;
 END
 $$;
 
@@ -1744,11 +1747,12 @@ END $$;
 CREATE FUNCTION dbo.spo_insertDocumentoDetalheJustificacao(p_jus_cdeid uuid, p_jus_dtinicio timestamp, p_jus_dttermino timestamp, p_jus_anomes text, p_jus_anomesdif text, p_jus_quant numeric, p_jus_punit numeric, p_jus_descod int, p_jus_desperc numeric, p_jus_desfamcod int, p_jus_desfamperc numeric, p_jus_desprocod int, p_jus_desproperc numeric, p_jus_valordesconto numeric, p_jus_desqtcod int, p_jus_desqtperc numeric, p_jus_valordescquant numeric, p_jus_valormulta numeric, p_jus_codti int, p_jus_perciva numeric, p_tax_unidmed text, p_ins_id uuid, p_cde_codtd text, p_jus_id uuid) RETURNS TABLE("jus_id" uuid) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    -- Stores the period that justifies a document line. The table numbers its rows (int), so no uuid comes back.
-    INSERT INTO dbo.spodocumentos_justificacao (jus_cdeid, jus_dtinicio, jus_dttermino, jus_anomes, jus_anomesdif, jus_quant, jus_punit,
+    -- Stores the period that justifies a document line under JUS_ID (a new one when none is given), which comes back.
+    p_jus_id := coalesce(p_jus_id, gen_random_uuid());
+    INSERT INTO dbo.spodocumentos_justificacao (jus_id, jus_cdeid, jus_dtinicio, jus_dttermino, jus_anomes, jus_anomesdif, jus_quant, jus_punit,
         jus_descod, jus_desperc, jus_desfamcod, jus_desfamperc, jus_desprocod, jus_desproperc, jus_valordesconto, jus_desqtcod,
         jus_desqtperc, jus_valordescquant, jus_valormulta, jus_codti, jus_perciva)
-    VALUES (p_jus_cdeid, p_jus_dtinicio, p_jus_dttermino, p_jus_anomes,
+    VALUES (p_jus_id, p_jus_cdeid, p_jus_dtinicio, p_jus_dttermino, p_jus_anomes,
         CASE WHEN p_jus_anomesdif ~ '^[0-9]{6}$' THEN to_date(p_jus_anomesdif, 'YYYYMM') END, p_jus_quant, p_jus_punit,
         p_jus_descod, p_jus_desperc, p_jus_desfamcod, p_jus_desfamperc, p_jus_desprocod, p_jus_desproperc, p_jus_valordesconto, p_jus_desqtcod,
         p_jus_desqtperc, p_jus_valordescquant, p_jus_valormulta, p_jus_codti, p_jus_perciva);
@@ -1789,10 +1793,11 @@ END $$;
 CREATE FUNCTION dbo.spo_insertDocumentoIVA(p_diva_empid int, p_diva_centro text, p_diva_codtd text, p_diva_numero int, p_diva_ivacod int, p_diva_codregiao text, p_diva_codtaxa text, p_diva_perciva numeric, p_diva_incidencia numeric, p_diva_valoriva numeric, p_diva_id uuid) RETURNS TABLE("diva_id" uuid) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    -- Stores one tax line of a document. The table numbers its rows (int), so no uuid comes back.
-    INSERT INTO dbo.spodocumentos_iva (diva_empid, diva_centro, diva_codtd, diva_numero, diva_ivacod, diva_codregiao, diva_codtaxa,
+    -- Stores one tax line of a document under DIVA_ID (a new one when none is given), which comes back.
+    p_diva_id := coalesce(p_diva_id, gen_random_uuid());
+    INSERT INTO dbo.spodocumentos_iva (diva_id, diva_empid, diva_centro, diva_codtd, diva_numero, diva_ivacod, diva_codregiao, diva_codtaxa,
         diva_perciva, diva_incidencia, diva_valoriva)
-    VALUES (p_diva_empid, p_diva_centro, p_diva_codtd, p_diva_numero, p_diva_ivacod, p_diva_codregiao, p_diva_codtaxa,
+    VALUES (p_diva_id, p_diva_empid, p_diva_centro, p_diva_codtd, p_diva_numero, p_diva_ivacod, p_diva_codregiao, p_diva_codtaxa,
         p_diva_perciva, p_diva_incidencia, p_diva_valoriva);
     RETURN QUERY SELECT p_diva_id;
 END $$;
@@ -2698,7 +2703,7 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION dbo.spo_insertProfissionalCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_profid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_mov_substituido uuid, p_mov_id uuid) RETURNS SETOF int LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_insertProfissionalCheckin(p_ins_id uuid, p_mov_carnumero int, p_mov_indid uuid, p_mov_profid uuid, p_mov_data timestamp, p_mov_dmsgcod text, p_mov_scaidentity int, p_mov_disid int, p_mov_sentido text, p_mov_cenid text, p_mov_cprid uuid, p_mov_homid uuid, p_mov_hodid uuid, p_mov_duracao int, p_mov_manual boolean, p_mov_emdivida numeric, p_mov_sesssaldo numeric, p_mov_sessconsumo numeric, p_mov_ulsaldo numeric, p_mov_ulconsumo numeric, p_mov_ponsaldo int, p_mov_ponconsumo int, p_mov_sdd boolean, p_mov_empresa boolean, p_mov_motivo text, p_mov_msgdisid int, p_mov_opinsert uuid, p_mov_substituido uuid, p_mov_id uuid) RETURNS TABLE("result" int, "mov_id" uuid) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE v_id uuid := coalesce(p_mov_id, gen_random_uuid());
 BEGIN
@@ -2710,7 +2715,7 @@ BEGIN
     VALUES (v_id, true, p_mov_carnumero, p_mov_indid, p_ins_id, p_mov_profid, p_mov_substituido, coalesce(p_mov_data, localtimestamp), p_mov_dmsgcod, p_mov_scaidentity,
         p_mov_disid, p_mov_sentido, p_mov_cenid, p_mov_cprid, p_mov_homid, p_mov_hodid, 1, p_mov_duracao, p_mov_manual, p_mov_emdivida, p_mov_sesssaldo, p_mov_sessconsumo,
         p_mov_ulsaldo, p_mov_ulconsumo, p_mov_ponsaldo, p_mov_ponconsumo, p_mov_sdd, p_mov_empresa, p_mov_motivo, p_mov_msgdisid, p_mov_opinsert, now(), p_mov_opinsert, now());
-    RETURN NEXT 0;
+    RETURN QUERY SELECT 0, v_id;
 END
 $$;
 
@@ -3179,7 +3184,7 @@ BEGIN
     ORDER BY p.pro_nome;
 END $$;
 
-CREATE FUNCTION dbo.spo_selectInscreverTaxa(p_cen_id text, p_pro_id uuid, p_pro_nivel int, p_ind_id uuid, p_ind_segid int, p_inscricao boolean) RETURNS TABLE("tax_id" uuid, "tax_descricao" text, "tax_obrigatoria" boolean, "tax_seguro" boolean, "cpr_id" uuid, "cpr_proid" uuid, "tax_descfam" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_duracao" int, "tax_pontosins" int, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_mincontrato" uuid, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_cacifo" boolean, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "pro_nivelhierarquia" int, "pro_hierarquia" uuid, "tax_inicio" timestamp, "tax_termino" timestamp, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_unidut" text, "tax_mp" int, "tax_protemp" text, "tax_percemp" numeric, "tax_entid" uuid, "tax_epoespecial" text, "tax_pacote" boolean, "tax_inscricao" boolean, "tax_tolant" int, "tax_tolpost" int, "tax_tolantren" int, "tax_tolpostren" int, "prm_descricao" text, "prm_individuos" boolean, "prm_image" uuid, "prm_formaaplicacao" text, "prm_desid1" int, "prm_percdesc1" numeric, "prm_nperiodos1" smallint, "prm_pontos1" int, "prm_desid2" int, "prm_percdesc2" numeric, "prm_nperiodos2" smallint, "prm_pontos2" int, "prm_desid3" int, "prm_percdesc3" numeric, "prm_nperiodos3" smallint, "prm_pontos3" int, "prm_desid4" int, "prm_percdesc4" numeric, "prm_nperiodos4" smallint, "prm_pontos4" int, "prm_desid5" int, "prm_percdesc5" numeric, "prm_nperiodos5" smallint, "prm_pontos5" int, "prm_desid6" int, "prm_percdesc6" numeric, "prm_nperiodos6" smallint, "prm_pontos6" int, "desconto" text, "descontoid" int, "descontoperc" numeric, "proid" uuid, "proname" text, "escolhida" boolean) LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_selectInscreverTaxa(p_cen_id text, p_pro_id uuid, p_pro_nivel int, p_ind_id uuid, p_ind_segid int, p_inscricao boolean) RETURNS TABLE("tax_id" uuid, "tax_descricao" text, "tax_obrigatoria" boolean, "tax_seguro" boolean, "cpr_id" uuid, "cpr_proid" uuid, "tax_descfam" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_duracao" int, "tax_pontosins" int, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_mincontrato" uuid, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_cacifo" boolean, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "pro_nivelhierarquia" int, "pro_hierarquia" uuid, "tax_inicio" timestamp, "tax_termino" timestamp, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_unidut" text, "tax_mp" int, "tax_protemp" text, "tax_percemp" numeric, "tax_entid" uuid, "tax_epoespecial" text, "tax_pacote" boolean, "tax_inscricao" boolean, "tax_tolant" int, "tax_tolpost" int, "tax_tolantren" int, "tax_tolpostren" int, "prm_descricao" text, "prm_individuos" boolean, "prm_image" uuid, "prm_formaaplicacao" text, "prm_desid1" int, "prm_percdesc1" numeric, "prm_nperiodos1" smallint, "prm_pontos1" int, "prm_desid2" int, "prm_percdesc2" numeric, "prm_nperiodos2" smallint, "prm_pontos2" int, "prm_desid3" int, "prm_percdesc3" numeric, "prm_nperiodos3" smallint, "prm_pontos3" int, "prm_desid4" int, "prm_percdesc4" numeric, "prm_nperiodos4" smallint, "prm_pontos4" int, "prm_desid5" int, "prm_percdesc5" numeric, "prm_nperiodos5" smallint, "prm_pontos5" int, "prm_desid6" int, "prm_percdesc6" numeric, "prm_nperiodos6" smallint, "prm_pontos6" int, "desconto" text, "descontoid" int, "descontoperc" numeric, "proid" uuid, "proname" text, "escolhida" boolean, "tax_exigir" boolean, "ins_termino" timestamp) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
     -- The active fees of an activity in a centre, valid today, with the activity's level.
@@ -3264,7 +3269,9 @@ BEGIN
         NULL::numeric,
         (p.pro_id)::uuid,
         (p.pro_nome)::text,
-        (false)::boolean
+        (false)::boolean,
+        NULL::boolean,
+        NULL::timestamp
     FROM dbo.spotaxas t JOIN dbo.spocenproj c ON c.cpr_id = t.tax_cprid JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
     WHERE (p_cen_id IS NULL OR c.cpr_cenid = p_cen_id) AND (p_pro_id IS NULL OR c.cpr_proid = p_pro_id) AND coalesce(t.tax_status, true)
       AND (t.tax_inicio IS NULL OR t.tax_inicio <= localtimestamp) AND (t.tax_termino IS NULL OR t.tax_termino >= current_date)
