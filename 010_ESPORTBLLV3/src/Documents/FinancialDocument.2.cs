@@ -227,50 +227,50 @@ namespace ESPORT.BLLv3.Documents
             {
                 GetMaster(debts.psd_indid.HasValue ? (object)db.spoindividuos.Include(p => p.spocartoes).FirstOrDefault(p => p.ind_id == debts.psd_indid)
                                                    : db.spoentidades.FirstOrDefault(p => p.ent_id == debts.psd_entid));
-            Details = new List<IFinancialDocumentLine>();
-            foreach (var item in debts.spoPagServEmissoesJustificacoes)
-            {
-                var detail = new FinancialDocumentLine
+                Details = new List<IFinancialDocumentLine>();
+                foreach (var item in debts.spoPagServEmissoesJustificacoes)
                 {
-                    Id = Guid.NewGuid(),
-                    InscriptionId = item.psj_insid,
-                    Is13Month = item.psj_E13,
-                    Document = item.psj_insempid.HasValue ? $"{item.psj_insdoccentro}.{item.psj_insempid.Value.ToString("000")}-{item.psj_insdoccodtd}-{item.psj_insdocnumero}" : "",
-                    Quantity = item.psj_quant.GetValueOrDefault(),
-                    UnitaryPrice = item.psj_punit,
-                    FineValue = item.psj_valormulta,
-                    TaxId = item.psj_codti,
-                    TaxValue = item.psj_perciva.GetValueOrDefault(),
-                    DebtStart = item.psj_dtinicioperiodo,
-                    DebtEnd = item.psj_dtterminoperiodo,
-                    DiscountTotal = item.psj_valordesconto,
-                    Total = item.psj_valordivida
-                };
-                detail.Justifications = new List<IFinancialDocumentJustification>
-                {
-                    new FinancialDocumentJustification
+                    var detail = new FinancialDocumentLine
                     {
                         Id = Guid.NewGuid(),
-                        DetailId = detail.Id,
-                        YearMonth = item.psj_anomes,
-                        YearMonthDeferred = item.psj_anomes,
-                        TaxCode = item.psj_codti,
-                        TaxPercentage = item.psj_perciva,
-                        DiscountValue = item.psj_valordesconto,
-                        QuantityDiscountValue = item.psj_valordescquant,
+                        InscriptionId = item.psj_insid,
+                        Is13Month = item.psj_E13,
+                        Document = item.psj_insempid.HasValue ? $"{item.psj_insdoccentro}.{item.psj_insempid.Value.ToString("000")}-{item.psj_insdoccodtd}-{item.psj_insdocnumero}" : "",
+                        Quantity = item.psj_quant.GetValueOrDefault(),
+                        UnitaryPrice = item.psj_punit,
                         FineValue = item.psj_valormulta,
-                        Quantity = item.psj_quant,
-                        UnitariPrice = item.psj_punit,
-                        StartDate = item.psj_dtinicioperiodo,
-                        EndDate = item.psj_dtterminoperiodo,
-                        CollectIn = item.psj_acobrarem,
-                        PosteriorDescription = item.psj_descricaoposterior
-                    }
-                };
-                JustificationsErrorCorrection(detail);
-                detail.Description = GetDetailDescription(detail, db.spoinscricoes.FirstOrDefault(p => p.ins_id == item.psj_insid)?.spotaxas?.tax_descricao);
-                Details.Add(detail);
-            }
+                        TaxId = item.psj_codti,
+                        TaxValue = item.psj_perciva.GetValueOrDefault(),
+                        DebtStart = item.psj_dtinicioperiodo,
+                        DebtEnd = item.psj_dtterminoperiodo,
+                        DiscountTotal = item.psj_valordesconto,
+                        Total = item.psj_valordivida
+                    };
+                    detail.Justifications = new List<IFinancialDocumentJustification>
+                    {
+                        new FinancialDocumentJustification
+                        {
+                            Id = Guid.NewGuid(),
+                            DetailId = detail.Id,
+                            YearMonth = item.psj_anomes,
+                            YearMonthDeferred = item.psj_anomes,
+                            TaxCode = item.psj_codti,
+                            TaxPercentage = item.psj_perciva,
+                            DiscountValue = item.psj_valordesconto,
+                            QuantityDiscountValue = item.psj_valordescquant,
+                            FineValue = item.psj_valormulta,
+                            Quantity = item.psj_quant,
+                            UnitariPrice = item.psj_punit,
+                            StartDate = item.psj_dtinicioperiodo,
+                            EndDate = item.psj_dtterminoperiodo,
+                            CollectIn = item.psj_acobrarem,
+                            PosteriorDescription = item.psj_descricaoposterior
+                        }
+                    };
+                    JustificationsErrorCorrection(detail);
+                    detail.Description = GetDetailDescription(detail, db.spoinscricoes.FirstOrDefault(p => p.ins_id == item.psj_insid)?.spotaxas?.tax_descricao);
+                    Details.Add(detail);
+                }
             }
             GetTaxes(lstTaxes);
         }
@@ -285,9 +285,6 @@ namespace ESPORT.BLLv3.Documents
                 db = EFLoader.LoadInstance();
             try
             {
-                if (CanIssue != true)
-                    throw new Exception(Resources.External.OcorreuUmErroNaIntegracaoDeFaturacao);
-
                 var conf = new ESPORT.BLL.Configuration();
                 conf.GetConf(200);
                 var next = db.spo_selectDocumentoProximo(CompanyId, DelegationId, DocumentId, conf.Value).FirstOrDefault();
@@ -362,7 +359,6 @@ namespace ESPORT.BLLv3.Documents
             {
                 Result.Error = true;
                 Result.ErrorMessage = ex.Message;
-                transaction?.Rollback();
             }
             finally
             {
