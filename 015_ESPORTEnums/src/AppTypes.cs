@@ -20,7 +20,8 @@ namespace ESPORT.Enums
     [Description ("Profissional"), Display (Name = "Profissional")] Profissional = 8,
     [Description ("IoT"), Display (Name = "IoT")] IoT = 9,
     IxreVik_Android = 10,
-    IxreVik_iPhone = 11
+    IxreVik_iPhone = 11,
+    [Description ("One to One"), Display (Name = "One to One")] ONE_TO_ONE_APP = 12
   }
 
 }
