@@ -16,6 +16,7 @@ namespace ESPORT.DataModel
         /// </summary>
         public spotaxas()
         {
+            this.spotaxscategorias = new HashSet<spotaxscategorias>();
             this.biltaxahorarios = new HashSet<biltaxahorarios>();
             // The entity references itself twice; spotaxas1 and spotaxas11 hold the rows on the
             // other side of the spotaxas2 and spotaxas3 links.
@@ -357,6 +358,18 @@ namespace ESPORT.DataModel
         public virtual ICollection<spoutilizacaolivreprecario> spoutilizacaolivreprecario { get; set; }
         public virtual ICollection<spovouchers_details> spovouchers_details { get; set; }
         public virtual ICollection<spovouchers> spovouchers { get; set; }
+        public Nullable<System.DateTime> tax_apagarem { get; set; }
+        public Nullable<decimal> tax_idade { get; set; }
+        public Nullable<decimal> tax_mesaniversario { get; set; }
+        public Nullable<decimal> tax_mesapaniversario { get; set; }
+        public Nullable<decimal> tax_categ { get; set; }
+        public Nullable<int> tax_semestre { get; set; }
+        public Nullable<int> tax_anoformacao { get; set; }
+        public string tax_acronym { get; set; }
+        public string tax_description { get; set; }
+        public Nullable<int> tax_number { get; set; }
+        public Nullable<bool> tax_belongstoda { get; set; }
+        public virtual ICollection<spotaxscategorias> spotaxscategorias { get; set; }
 
         /// <summary>
         /// Enum.Parse throws ArgumentNullException when tax_unidmed is null and ArgumentException

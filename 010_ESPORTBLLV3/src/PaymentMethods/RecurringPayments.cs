@@ -67,6 +67,8 @@ namespace ESPORT.BLLv3.PaymentMethods
                         RequestUrl = baseReference.RequestUrl,
                         AuthorizationHeader = baseReference.AuthorizationHeader,
                         ApiKey = baseReference.ApiKey,
+                        AccountId = baseReference.AccountId,
+                        PaymentMethod = baseReference.PaymentMethod,
                         TransactionId = mb.mbs_providertransactionid
                     };
 
@@ -110,7 +112,7 @@ namespace ESPORT.BLLv3.PaymentMethods
                         result.SDDReference = new FinancialManager().GetSDDReference(id.ToString(), new FinancialInputParameters
                         {
                             Action = Actions.Read,
-                            DebtDate = DateTime.Today.ToJsonDate(),
+                            DebtDate = ESPORT.COM.DateUtils.ToJsonDate(DateTime.Today),
                             IncludeFiles = false,
                             IncludePaymentPeriods = false,
                             IncludeTaxImages = false,
@@ -202,6 +204,8 @@ namespace ESPORT.BLLv3.PaymentMethods
                         RequestUrl = baseReference.RequestUrl,
                         AuthorizationHeader = baseReference.AuthorizationHeader,
                         ApiKey = baseReference.ApiKey,
+                        AccountId = baseReference.AccountId,
+                        PaymentMethod = baseReference.PaymentMethod,
                         EntityID = baseReference.EntityID,
                         OrderID = Guid.NewGuid().ToString("N"),
                         OrderDescription = "Pedido de subscrição",
@@ -329,6 +333,8 @@ namespace ESPORT.BLLv3.PaymentMethods
                     RequestUrl = baseReference.RequestUrl,
                     AuthorizationHeader = baseReference.AuthorizationHeader,
                     ApiKey = baseReference.ApiKey,
+                    AccountId = baseReference.AccountId,
+                    PaymentMethod = baseReference.PaymentMethod,
                     EntityID = baseReference.EntityID,
                     OrderID = baseReference.OrderID,
                     TransactionId = mb.mbs_providertransactionid

@@ -1,5 +1,4 @@
 using ESPORT.BLL;
-using ESPORT.Contracts.BaseEntities;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using System;
@@ -50,8 +49,8 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 var ind = db.Users.FirstOrDefault(c => c.Id == userId).spoindividuos;
                 var indid = ind.ind_id;
 
-                var masterGuest = this.GetMaster(db, sessionId, ShoppingCartTypes.Guest, false);
-                var masterUser = this.GetMaster(db, userId, ShoppingCartTypes.User, false);
+                var masterGuest = GetMaster(db, sessionId, ShoppingCartTypes.Guest, false);
+                var masterUser = GetMaster(db, userId, ShoppingCartTypes.User, false);
 
                 if (masterGuest != null)
                 {
@@ -105,7 +104,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                         foreach (var i in pendingPaymentIds)
                         {
-                            Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
+                            ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
                             db.portalcarrinhocompras.Remove(i);
                             masterUser.portalcarrinhocompras.Remove(i);
                         }
@@ -162,7 +161,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                             // releases its first issued voucher.
                             if (removeByAge || removeByMonthOfBirthday || removeByMonthAfterBirthday)
                             {
-                                Enrollments.DeleteVoucher(db, item.cc_insid.Value, item.spoinscricoes.spovouchers_issued.FirstOrDefault(), false, ind2.ind_id);
+                                ESPORT.BLL.Enrollments.DeleteVoucher(db, item.cc_insid.Value, item.spoinscricoes.spovouchers_issued.FirstOrDefault(), false, ind2.ind_id);
                                 masterUser.portalcarrinhocompras.Remove(item);
                                 db.portalcarrinhocompras.Remove(item);
                             }
@@ -184,7 +183,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         {
                             foreach (var item in masterUser.portalcarrinhocompras.Where(p => p.cc_pacid == pacId).ToList())
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, item.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, item.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(item);
                                 masterUser.portalcarrinhocompras.Remove(item);
                             }
@@ -203,7 +202,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         {
                             foreach (var item in masterUser.portalcarrinhocompras.Where(c => c.cc_pacid == i).ToList())
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, item.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, item.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(item);
                                 masterUser.portalcarrinhocompras.Remove(item);
                             }
@@ -224,7 +223,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                             foreach (var j in dropPrevious)
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, j.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, j.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(j);
                                 masterUser.portalcarrinhocompras.Remove(j);
                             }
@@ -251,7 +250,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                             foreach (var j in dropPrevious)
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, j.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, j.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(j);
                                 masterUser.portalcarrinhocompras.Remove(j);
                             }
@@ -284,7 +283,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                             foreach (var i in masterUser.portalcarrinhocompras.Where(p => p.spovouchers.spovouchers_details.Any(c => c.vod_categperc != null)).ToList())
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(i);
                                 masterUser.portalcarrinhocompras.Remove(i);
                             }
@@ -298,7 +297,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                             foreach (var i in masterUser.portalcarrinhocompras.Where(p => p.spovouchers.spovouchers_details.Any(c => c.vod_ageperc != null)).ToList())
                             {
-                                Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
+                                ESPORT.BLL.Enrollments.DeleteEnrollmentPortal(db, i.cc_insid.Value);
                                 db.portalcarrinhocompras.Remove(i);
                                 masterUser.portalcarrinhocompras.Remove(i);
                             }

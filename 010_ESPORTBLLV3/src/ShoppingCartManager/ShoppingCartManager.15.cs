@@ -1,14 +1,5 @@
-using ESPORT.BLLv3.BillingDocumentManager;
-using ESPORT.BLLv3.Common;
-using ESPORT.BLLv3.CreditCardManager;
-using ESPORT.BLLv3.DebtManager;
-using ESPORT.BLLv3.ProformaManager;
-using ESPORT.BLLv3.ReceiptManager;
-using ESPORT.BLLv3.SignatureListManager;
-using ESPORT.BLLv3.Utilities;
 using ESPORT.Contracts;
 using ESPORT.Data;
-using ESPORT.Data.UnitOfWork;
 using ESPORT.DataModel;
 using ESPORT.Enums;
 using ESPORT.Interfaces;
@@ -30,8 +21,6 @@ using System.Net;
 using System.Security.Cryptography;
 using System.ServiceModel.Web;
 using ESPORT.BLL;
-using static ESPORT.BLL.Common.Encryption;
-using static ESPORT.BLLv3.Utilities.Utility;
 
 namespace ESPORT.BLLv3.ShoppingCartManager
 {
@@ -106,7 +95,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             var oInsc = (from c in lstDebts where c.Data.ins_doccodtd == null && c.HierarchyLevel == 2 && c.BILL select c).ToList();
 
             //SE EXISTIR ALGUM CABAZ ASSOCIADO AUMA INSCRIÇÃO ENTÃO BARRA
-            if (mast.Users.portalcarrinhocompras_master.Any(ccm => (ccm.ccm_estado == (int)EstadoCabazEnum.Ativo || ccm.ccm_estado == (int)EstadoCabazEnum.Pago || ccm.ccm_estado == (int)EstadoCabazEnum.EmCurso) && ccm.portalcarrinhocompras != null && ccm.ccm_status == true && ccm.portalcarrinhocompras.Any(cc => cc.cc_insid != null && cc.cc_pacid != null && oInsc.Any(ins => ins.Data.ins_id == cc.cc_insid && ins.Data.ins_pacid == cc.cc_pacid))))
+            if (mast.Users.portalcarrinhocompras_master.Any(ccm => (ccm.ccm_estado == (int)ShoppingCartStatus.Current || ccm.ccm_estado == (int)ShoppingCartStatus.Finished || ccm.ccm_estado == (int)ShoppingCartStatus.Pending) && ccm.portalcarrinhocompras != null && ccm.ccm_status == true && ccm.portalcarrinhocompras.Any(cc => cc.cc_insid != null && cc.cc_pacid != null && oInsc.Any(ins => ins.Data.ins_id == cc.cc_insid && ins.Data.ins_pacid == cc.cc_pacid))))
             {
                 throw new WebFaultException<string>(ESPORT.Resources.Utilities.GetResourceWithCulture(typeof(Internal), Internal.JaTemUmCarrinhoAssociadoAUmaDasInscricoesDestasDividasParaProsseguirDeveProcederARegularizacaoDoMesmo, input.Language, null), HttpStatusCode.ExpectationFailed);
             }
@@ -177,7 +166,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 .ToList()
                 .ForEach(c => c.BillValue = lstDebts.Where(d => d.HierarchyLevel == 2 && d.ParentID == c.ListID).Sum(d => d.BillValue));
 
-            mast.portalcarrinhocompras.RemoveAll(c => lstDebts.Any(p => p.Data.ins_id == c.cc_insid));
+            mast.portalcarrinhocompras.Where(c => lstDebts.Any(p => p.Data.ins_id == c.cc_insid)).ToList().ForEach(c => mast.portalcarrinhocompras.Remove(c));
 
             //ESPO-680: mostar todos os filhos e pais selecionados no carrinho.
             var groupedDebts = (from c in lstDebts
