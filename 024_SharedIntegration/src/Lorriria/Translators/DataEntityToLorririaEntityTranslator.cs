@@ -14,27 +14,32 @@ namespace Shared.Integration.Lorriria.Translators
     {
         public object Translate(object source, bool invert = false)
         {
-            var item = source as IDataEntity;
+            return Translate<LorririaGrlEntity>(source as IDataEntity, Mappers.EsportToLorririaDocTypes);
+        }
+
+        /// <summary>
+        /// Fills the record by field name, so the Zendelin record (same fields, its own document-type map) is built here too.
+        /// </summary>
+        internal static TEnt Translate<TEnt>(IDataEntity item, Dictionary<IdentityDocumentType, int> docTypes) where TEnt : class, new()
+        {
             if (item == null)
                 return null;
 
-            var ent = new LorririaGrlEntity
-            {
-                GrlTpEnti = item.EntityType == EntityClass.Entidade ? "C" : "S",
-                GrlNomeFEnti = item.FullName,
-                GrlDtNasc = item.BirthDay?.ToString("dd/MM/yyyy"),
-                GrlSexo = item.Sex == GenderType.Male ? "M" : item.Sex == GenderType.Femail ? "F" : null,
-                GrlNumContrib = item.VatNo,
-                GrlTelefone = item.PhoneFirst,
-                GrlEmail = item.EmailFirst,
-                GrlCodTpIdent = Mappers.EsportToLorririaDocTypes[item.IdentityDocType],
-                GrlNumIdent = item.IdentityDocNumber,
-                GrlDesigRuaResid = item.AddressFirst,
-                GrlCodPostResid = item.PostalCode,
-                GrlDesigPostResid = item.Locality,
-                GrlDesigConcResid = item.District,
-                GrlCodPais = item.Country,
-            };
+            dynamic ent = new TEnt();
+            ent.GrlTpEnti = item.EntityType == EntityClass.Entidade ? "C" : "S";
+            ent.GrlNomeFEnti = item.FullName;
+            ent.GrlDtNasc = item.BirthDay?.ToString("dd/MM/yyyy");
+            ent.GrlSexo = item.Sex == GenderType.Male ? "M" : item.Sex == GenderType.Femail ? "F" : null;
+            ent.GrlNumContrib = item.VatNo;
+            ent.GrlTelefone = item.PhoneFirst;
+            ent.GrlEmail = item.EmailFirst;
+            ent.GrlCodTpIdent = docTypes[item.IdentityDocType];
+            ent.GrlNumIdent = item.IdentityDocNumber;
+            ent.GrlDesigRuaResid = item.AddressFirst;
+            ent.GrlCodPostResid = item.PostalCode;
+            ent.GrlDesigPostResid = item.Locality;
+            ent.GrlDesigConcResid = item.District;
+            ent.GrlCodPais = item.Country;
 
             // ExternalID is "entity number.address number", as Insert returns it.
             var ids = item.ExternalID?.Split('.') ?? new string[0];
@@ -43,7 +48,7 @@ namespace Shared.Integration.Lorriria.Translators
             if (ids.Length > 1 && int.TryParse(ids[1], out int numMora))
                 ent.GrlNumMora = numMora;
 
-            return ent;
+            return (TEnt)ent;
         }
     }
 }

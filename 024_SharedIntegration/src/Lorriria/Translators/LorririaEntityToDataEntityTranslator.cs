@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using Shared.Integration.Enums;
 using Shared.Integration.Interfaces;
+using Shared.Integration.Interfaces.Data;
 using Shared.Integration.Lorriria.Constants;
 using Shared.Integration.Lorriria.Data;
 using Shared.Utils.Utilities;
@@ -19,18 +21,30 @@ namespace Shared.Integration.Lorriria.Translators
             if (ent == null)
                 return null;
 
-            return new LorririaEntity
+            return Translate<LorririaEntity>(ent, Mappers.EsportToLorririaDocTypes);
+        }
+
+        /// <summary>
+        /// Reads the record by field name, so the Zendelin record (same fields, its own document-type map) is read here too.
+        /// </summary>
+        internal static TEnt Translate<TEnt>(object source, Dictionary<IdentityDocumentType, int> docTypes) where TEnt : class, IDataEntity, new()
+        {
+            dynamic ent = source;
+            int numFEnti = ent.GrlNumFEnti, numMora = ent.GrlNumMora, codTpIdent = ent.GrlCodTpIdent;
+            string tpEnti = ent.GrlTpEnti, dtNasc = ent.GrlDtNasc, sexo = ent.GrlSexo;
+
+            return new TEnt
             {
-                ID = ent.GrlNumFEnti.ToString(),
-                ExternalID = string.Join(".", ent.GrlNumFEnti, ent.GrlNumMora),
-                EntityType = ent.GrlTpEnti == "C" ? EntityClass.Entidade : EntityClass.Individuo,
+                ID = numFEnti.ToString(),
+                ExternalID = string.Join(".", numFEnti, numMora),
+                EntityType = tpEnti == "C" ? EntityClass.Entidade : EntityClass.Individuo,
                 FullName = ent.GrlNomeFEnti,
-                BirthDay = DateUtilities.ParseDateFromString(ent.GrlDtNasc),
-                Sex = ent.GrlSexo == "M" ? GenderType.Male : ent.GrlSexo == "F" ? GenderType.Femail : GenderType.Undefined,
+                BirthDay = DateUtilities.ParseDateFromString(dtNasc),
+                Sex = sexo == "M" ? GenderType.Male : sexo == "F" ? GenderType.Femail : GenderType.Undefined,
                 VatNo = ent.GrlNumContrib,
                 PhoneFirst = ent.GrlTelefone,
                 EmailFirst = ent.GrlEmail,
-                IdentityDocType = Mappers.EsportToLorririaDocTypes.FirstOrDefault(e => e.Value == ent.GrlCodTpIdent).Key,
+                IdentityDocType = docTypes.FirstOrDefault(e => e.Value == codTpIdent).Key,
                 IdentityDocNumber = ent.GrlNumIdent,
                 AddressFirst = ent.GrlDesigRuaResid,
                 PostalCode = ent.GrlCodPostResid,

@@ -1,15 +1,13 @@
-using System.Linq;
-using Shared.Integration.Enums;
 using Shared.Integration.Interfaces.Data;
+using Shared.Integration.Lorriria.Translators;
 using Shared.Integration.Zendelin.Constants;
 using Shared.Integration.Zendelin.Data;
-using Shared.Utils.Utilities;
 
 namespace Shared.Integration.Zendelin.Translators
 {
     /// <summary>
-    /// Builds an ESPORT entity from the ERP customer (GRLENT record). ExternalID becomes
-    /// "entity number.address number".
+    /// Builds an ESPORT entity from the ERP customer (GRLENT record), as the Lorriria translator does,
+    /// with the Zendelin document-type map. ExternalID becomes "entity number.address number".
     /// </summary>
     public class ZendelinEntityToDataEntityTranslator
     {
@@ -18,25 +16,7 @@ namespace Shared.Integration.Zendelin.Translators
             if (ent == null)
                 return null;
 
-            return new ZendelinEntity
-            {
-                ID = ent.GrlNumFEnti.ToString(),
-                ExternalID = string.Join(".", ent.GrlNumFEnti, ent.GrlNumMora),
-                EntityType = ent.GrlTpEnti == "C" ? EntityClass.Entidade : EntityClass.Individuo,
-                FullName = ent.GrlNomeFEnti,
-                BirthDay = DateUtilities.ParseDateFromString(ent.GrlDtNasc),
-                Sex = ent.GrlSexo == "M" ? GenderType.Male : ent.GrlSexo == "F" ? GenderType.Femail : GenderType.Undefined,
-                VatNo = ent.GrlNumContrib,
-                PhoneFirst = ent.GrlTelefone,
-                EmailFirst = ent.GrlEmail,
-                IdentityDocType = Mappers.EsportToZendelinDocTypes.FirstOrDefault(e => e.Value == ent.GrlCodTpIdent).Key,
-                IdentityDocNumber = ent.GrlNumIdent,
-                AddressFirst = ent.GrlDesigRuaResid,
-                PostalCode = ent.GrlCodPostResid,
-                Locality = ent.GrlDesigPostResid,
-                District = ent.GrlDesigConcResid,
-                Country = ent.GrlCodPais,
-            };
+            return LorririaEntityToDataEntityTranslator.Translate<ZendelinEntity>(ent, Mappers.EsportToZendelinDocTypes);
         }
     }
 }
