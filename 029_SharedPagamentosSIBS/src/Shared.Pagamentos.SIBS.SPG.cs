@@ -21,53 +21,19 @@ namespace Shared.Pagamentos.SIBS
     /// {payments}/{transactionID}/... with the checkout's transaction signature. Mandates live
     /// beside the payments resource, on mbway-mandates.
     /// </summary>
-    public partial class Shared_Pagamentos_SIBS_SPG : IMBPaymentsReferenceRequest, IMBWayPaymentsReferenceRequest, IVisaPaymentsReferenceRequest
+    public partial class Shared_Pagamentos_SIBS_SPG : SIBSGatewayBase, IMBPaymentsReferenceRequest, IMBWayPaymentsReferenceRequest, IVisaPaymentsReferenceRequest
     {
         public MBPaymentProvider MBPaymentProvider { get { return MBPaymentProvider.SIBS_MB_SPG_V2; } }
         public MBWayPaymentProvider MBWayPaymentProvider { get { return MBWayPaymentProvider.SIBS_MB_WAY_SPG_V2; } }
 
-        public MBReferenceRequestObject MBBaseRequest { get; private set; }
-        public MBReferenceDeleteObject MBBaseDelete { get; private set; }
-        public MBNotificationObject MBBaseNotification { get; private set; }
-        public MBCheckNotificationObject MBBaseCheckNotification { get; private set; }
-        public MBNotificationFinishObject MBBaseNotificationFinish { get; private set; }
-        public MBListRequestObject MBBaseListRequest { get; private set; }
-
-        public MBWayReferenceRequestObject MBWayBaseRequest { get; private set; }
-        public MBWayReferenceDeleteObject MBWayBaseDelete { get; private set; }
-        public MBWayNotificationObject MBWayBaseNotification { get; private set; }
-        public MBWayNotificationFinishObject MBWayBaseNotificationFinish { get; private set; }
-        public MBWayListRequestObject MBWayBaseListRequest { get; private set; }
-        public MBWayCheckNotificationObject MBWayBaseCheckNotification { get; private set; }
-
-        public VisaRequestObject VisaBaseRequest { get; private set; }
-        public VisaOperationstatusObject VisaBaseOperationResult { get; private set; }
-
         public Shared_Pagamentos_SIBS_SPG(MBReferenceRequestObject BaseRequest, MBReferenceDeleteObject BaseDelete, MBNotificationObject BaseNotification, MBNotificationFinishObject BaseNotificationFinish, MBListRequestObject BaseListRequest)
-        {
-            MBBaseRequest = BaseRequest;
-            MBBaseDelete = BaseDelete;
-            MBBaseNotification = BaseNotification;
-            MBBaseNotificationFinish = BaseNotificationFinish;
-            MBBaseListRequest = BaseListRequest;
-            MBBaseRequest.AllowsHours = true;
-        }
+            : base(BaseRequest, BaseDelete, BaseNotification, BaseNotificationFinish, BaseListRequest) { }
 
         public Shared_Pagamentos_SIBS_SPG(MBWayReferenceRequestObject BaseRequest, MBWayReferenceDeleteObject BaseDelete, MBWayNotificationObject BaseNotification, MBWayNotificationFinishObject BaseNotificationFinish, MBWayListRequestObject BaseListRequest, MBWayCheckNotificationObject BaseCheckNotification)
-        {
-            MBWayBaseRequest = BaseRequest;
-            MBWayBaseDelete = BaseDelete;
-            MBWayBaseNotification = BaseNotification;
-            MBWayBaseNotificationFinish = BaseNotificationFinish;
-            MBWayBaseListRequest = BaseListRequest;
-            MBWayBaseCheckNotification = BaseCheckNotification;
-        }
+            : base(BaseRequest, BaseDelete, BaseNotification, BaseNotificationFinish, BaseListRequest, BaseCheckNotification) { }
 
         public Shared_Pagamentos_SIBS_SPG(VisaRequestObject BaseRequest, VisaOperationstatusObject BaseOperationResult)
-        {
-            VisaBaseRequest = BaseRequest;
-            VisaBaseOperationResult = BaseOperationResult;
-        }
+            : base(BaseRequest, BaseOperationResult) { }
 
         #region HTTP
 
@@ -245,20 +211,30 @@ namespace Shared.Pagamentos.SIBS
 
         public MBNotificationResultObject CheckNotification(MBCheckNotificationObject request)
         {
-            var res = new MBNotificationResultObject { ProviderOrderID = request.ProviderID };
+            return CheckNotification<MBNotificationResultObject>(request.RequestUrl, request.AuthorizationHeader, request.ApiKey, request.ProviderID);
+        }
+
+        /// <summary>
+        /// The transaction's status into the MB or MB WAY notification result (same fields).
+        /// </summary>
+        private static TResult CheckNotification<TResult>(string url, string authorization, string clientId, string providerID) where TResult : new()
+        {
+            dynamic res = new TResult();
+            res.ProviderOrderID = providerID;
             try
             {
-                var status = Status(request.RequestUrl, request.AuthorizationHeader, request.ApiKey, request.ProviderID);
-                res.Status = status?.PaymentStatus;
+                var status = Status(url, authorization, clientId, providerID);
+                string paymentStatus = status?.PaymentStatus;
+                res.Status = paymentStatus;
                 res.PaymentMethod = status?.PaymentMethod;
                 res.Value = status?.Amount?.Value ?? 0;
-                res.Success = res.Status == PaymentStatus.Success;
+                res.Success = paymentStatus == PaymentStatus.Success;
             }
             catch (Exception ex)
             {
                 res.exception = ex;
             }
-            return res;
+            return (TResult)res;
         }
 
         public List<MBListRequestResultObject> GetDetails(MBListRequestObject request)
@@ -318,20 +294,7 @@ namespace Shared.Pagamentos.SIBS
 
         public MBWayNotificationResultObject CheckNotification(MBWayCheckNotificationObject request)
         {
-            var res = new MBWayNotificationResultObject { ProviderOrderID = request.ProviderID };
-            try
-            {
-                var status = Status(request.RequestUrl, request.AuthorizationHeader, request.ApiKey, request.ProviderID);
-                res.Status = status?.PaymentStatus;
-                res.PaymentMethod = status?.PaymentMethod;
-                res.Value = status?.Amount?.Value ?? 0;
-                res.Success = res.Status == PaymentStatus.Success;
-            }
-            catch (Exception ex)
-            {
-                res.exception = ex;
-            }
-            return res;
+            return CheckNotification<MBWayNotificationResultObject>(request.RequestUrl, request.AuthorizationHeader, request.ApiKey, request.ProviderID);
         }
 
         /// <summary>
@@ -437,38 +400,24 @@ namespace Shared.Pagamentos.SIBS
 
         public MBNotificationResultObject HandleNotification(MBNotificationObject request)
         {
-            var res = new MBNotificationResultObject();
-            string decrypt = null;
-            try
-            {
-                var notification = ReadNotification(request.Body, request.Secret, request.InitializationVector, request.AuthenticationTag, ref decrypt);
-                res.JSONResult = JsonConvert.DeserializeObject<Dictionary<string, object>>(decrypt);
-                res.NotificationID = notification.NotificationID;
-                res.ProviderOrderID = notification.TransactionID;
-                res.OrderID = notification.Merchant?.MerchantTransactionId;
-                res.PaymentMethod = notification.PaymentMethod;
-                res.PaymentType = notification.PaymentType;
-                res.Status = notification.PaymentStatus;
-                res.Value = notification.Amount?.Value ?? 0;
-                res.Entity = request.Entity;
-                res.IsHandled = true;
-                res.Success = notification.PaymentStatus == PaymentStatus.Success;
-            }
-            catch (Exception ex)
-            {
-                res.exception = ex;
-            }
-            res.Decrypt = decrypt;
-            return res;
+            return HandleNotification<MBNotificationResultObject>(request.Body, request.Secret, request.InitializationVector, request.AuthenticationTag, request.Entity, false);
         }
 
         public MBWayNotificationResultObject HandleNotification(MBWayNotificationObject request)
         {
-            var res = new MBWayNotificationResultObject();
+            return HandleNotification<MBWayNotificationResultObject>(request.Body, request.Secret, request.InitializationVector, request.AuthenticationTag, request.Entity, true);
+        }
+
+        /// <summary>
+        /// The webhook into the MB or MB WAY notification result (same fields); only the MB WAY one takes the mandate.
+        /// </summary>
+        private static TResult HandleNotification<TResult>(string body, string secret, string iv, string authTag, string entity, bool withMandate) where TResult : new()
+        {
+            dynamic res = new TResult();
             string decrypt = null;
             try
             {
-                var notification = ReadNotification(request.Body, request.Secret, request.InitializationVector, request.AuthenticationTag, ref decrypt);
+                var notification = ReadNotification(body, secret, iv, authTag, ref decrypt);
                 res.JSONResult = JsonConvert.DeserializeObject<Dictionary<string, object>>(decrypt);
                 res.NotificationID = notification.NotificationID;
                 res.ProviderOrderID = notification.TransactionID;
@@ -477,8 +426,8 @@ namespace Shared.Pagamentos.SIBS
                 res.PaymentType = notification.PaymentType;
                 res.Status = notification.PaymentStatus;
                 res.Value = notification.Amount?.Value ?? 0;
-                res.Entity = request.Entity;
-                if (notification.Mandate != null)
+                res.Entity = entity;
+                if (withMandate && notification.Mandate != null)
                 {
                     res.MandateId = notification.Mandate.MandateId;
                     res.MandateStatus = notification.Mandate.MandateStatus;
@@ -493,23 +442,7 @@ namespace Shared.Pagamentos.SIBS
                 res.exception = ex;
             }
             res.Decrypt = decrypt;
-            return res;
-        }
-
-        public static void FinishNotification(bool success)
-        {
-        }
-
-        public void FinishNotification(MBNotificationFinishObject request)
-        {
-            FinishNotification(request.Success);
-            request.CloseNotification?.Invoke(request.Success);
-        }
-
-        public void FinishNotification(MBWayNotificationFinishObject request)
-        {
-            FinishNotification(request.Success);
-            request.CloseNotification?.Invoke(request.Success);
+            return (TResult)res;
         }
 
         #endregion

@@ -16,53 +16,19 @@ namespace Shared.Pagamentos.SIBS
     /// requests with entityId and a bearer authorization header, JSON replies whose result.code
     /// starting "000." means accepted.
     /// </summary>
-    public partial class Shared_Pagamentos_SIBS : IMBPaymentsReferenceRequest, IMBWayPaymentsReferenceRequest, IVisaPaymentsReferenceRequest
+    public partial class Shared_Pagamentos_SIBS : SIBSGatewayBase, IMBPaymentsReferenceRequest, IMBWayPaymentsReferenceRequest, IVisaPaymentsReferenceRequest
     {
         public MBPaymentProvider MBPaymentProvider { get { return MBPaymentProvider.SIBS_MB; } }
         public MBWayPaymentProvider MBWayPaymentProvider { get { return MBWayPaymentProvider.SIBS_MB_WAY; } }
 
-        public MBReferenceRequestObject MBBaseRequest { get; private set; }
-        public MBReferenceDeleteObject MBBaseDelete { get; private set; }
-        public MBNotificationObject MBBaseNotification { get; private set; }
-        public MBCheckNotificationObject MBBaseCheckNotification { get; private set; }
-        public MBNotificationFinishObject MBBaseNotificationFinish { get; private set; }
-        public MBListRequestObject MBBaseListRequest { get; private set; }
-
-        public MBWayReferenceRequestObject MBWayBaseRequest { get; private set; }
-        public MBWayReferenceDeleteObject MBWayBaseDelete { get; private set; }
-        public MBWayNotificationObject MBWayBaseNotification { get; private set; }
-        public MBWayNotificationFinishObject MBWayBaseNotificationFinish { get; private set; }
-        public MBWayListRequestObject MBWayBaseListRequest { get; private set; }
-        public MBWayCheckNotificationObject MBWayBaseCheckNotification { get; private set; }
-
-        public VisaRequestObject VisaBaseRequest { get; private set; }
-        public VisaOperationstatusObject VisaBaseOperationResult { get; private set; }
-
         public Shared_Pagamentos_SIBS(MBReferenceRequestObject BaseRequest, MBReferenceDeleteObject BaseDelete, MBNotificationObject BaseNotification, MBNotificationFinishObject BaseNotificationFinish, MBListRequestObject BaseListRequest)
-        {
-            MBBaseRequest = BaseRequest;
-            MBBaseDelete = BaseDelete;
-            MBBaseNotification = BaseNotification;
-            MBBaseNotificationFinish = BaseNotificationFinish;
-            MBBaseListRequest = BaseListRequest;
-            MBBaseRequest.AllowsHours = true;
-        }
+            : base(BaseRequest, BaseDelete, BaseNotification, BaseNotificationFinish, BaseListRequest) { }
 
         public Shared_Pagamentos_SIBS(MBWayReferenceRequestObject BaseRequest, MBWayReferenceDeleteObject BaseDelete, MBWayNotificationObject BaseNotification, MBWayNotificationFinishObject BaseNotificationFinish, MBWayListRequestObject BaseListRequest, MBWayCheckNotificationObject BaseCheckNotification)
-        {
-            MBWayBaseRequest = BaseRequest;
-            MBWayBaseDelete = BaseDelete;
-            MBWayBaseNotification = BaseNotification;
-            MBWayBaseNotificationFinish = BaseNotificationFinish;
-            MBWayBaseListRequest = BaseListRequest;
-            MBWayBaseCheckNotification = BaseCheckNotification;
-        }
+            : base(BaseRequest, BaseDelete, BaseNotification, BaseNotificationFinish, BaseListRequest, BaseCheckNotification) { }
 
         public Shared_Pagamentos_SIBS(VisaRequestObject BaseRequest, VisaOperationstatusObject BaseOperationResult)
-        {
-            VisaBaseRequest = BaseRequest;
-            VisaBaseOperationResult = BaseOperationResult;
-        }
+            : base(BaseRequest, BaseOperationResult) { }
 
         #region HTTP
 
@@ -217,12 +183,20 @@ namespace Shared.Pagamentos.SIBS
 
         public MBNotificationResultObject CheckNotification(MBCheckNotificationObject request)
         {
-            var res = new MBNotificationResultObject();
+            return CheckNotification<MBNotificationResultObject>(request.RequestUrl, request.EntityID, request.AuthorizationHeader, request.ProviderID);
+        }
+
+        /// <summary>
+        /// CheckPayment into the MB or MB WAY notification result (same fields).
+        /// </summary>
+        private static TResult CheckNotification<TResult>(string url, string entityID, string authorizationHeader, string providerID) where TResult : new()
+        {
+            dynamic res = new TResult();
             string status = null;
             Dictionary<string, object> json = new Dictionary<string, object>();
             try
             {
-                res.Success = CheckPayment(request.RequestUrl, request.EntityID, request.AuthorizationHeader, request.ProviderID, ref status, ref json);
+                res.Success = CheckPayment(url, entityID, authorizationHeader, providerID, ref status, ref json);
             }
             catch (Exception ex)
             {
@@ -230,8 +204,8 @@ namespace Shared.Pagamentos.SIBS
             }
             res.Status = status;
             res.JSONResult = json;
-            res.ProviderOrderID = request.ProviderID;
-            return res;
+            res.ProviderOrderID = providerID;
+            return (TResult)res;
         }
 
         public List<MBListRequestResultObject> GetDetails(MBListRequestObject request)
@@ -299,21 +273,7 @@ namespace Shared.Pagamentos.SIBS
 
         public MBWayNotificationResultObject CheckNotification(MBWayCheckNotificationObject request)
         {
-            var res = new MBWayNotificationResultObject();
-            string status = null;
-            Dictionary<string, object> json = new Dictionary<string, object>();
-            try
-            {
-                res.Success = CheckPayment(request.RequestUrl, request.EntityID, request.AuthorizationHeader, request.ProviderID, ref status, ref json);
-            }
-            catch (Exception ex)
-            {
-                res.exception = ex;
-            }
-            res.Status = status;
-            res.JSONResult = json;
-            res.ProviderOrderID = request.ProviderID;
-            return res;
+            return CheckNotification<MBWayNotificationResultObject>(request.RequestUrl, request.EntityID, request.AuthorizationHeader, request.ProviderID);
         }
 
         public MBWayRecurringRequestResultObject CreateMBWayRecurringPayment(MBWayRecurringRequestObject request)
@@ -377,57 +337,36 @@ namespace Shared.Pagamentos.SIBS
 
         public MBNotificationResultObject HandleNotification(MBNotificationObject request)
         {
-            var res = new MBNotificationResultObject();
-            string decrypt = null, providerID = null, paymentType = null, reference = null;
-            decimal value = 0;
-            Exception exception = null;
-            Dictionary<string, object> json = new Dictionary<string, object>();
-
-            res.Success = HandleNotification(request.Body, request.Secret, request.InitializationVector, request.AuthenticationTag, ref decrypt, ref json, ref providerID, ref paymentType, ref reference, ref value, ref exception);
-            res.Decrypt = decrypt;
-            res.JSONResult = json;
-            res.ProviderOrderID = providerID;
-            res.PaymentType = paymentType;
-            res.Entity = request.Entity;
-            res.Reference = reference;
-            res.Value = value;
-            res.exception = exception;
-            return res;
+            return HandleNotification<MBNotificationResultObject>(request.Body, request.Secret, request.InitializationVector, request.AuthenticationTag, request.Entity, true);
         }
 
         public MBWayNotificationResultObject HandleNotification(MBWayNotificationObject request)
         {
-            var res = new MBWayNotificationResultObject();
+            return HandleNotification<MBWayNotificationResultObject>(request.Body, request.Secret, request.InitializationVector, request.AuthenticationTag, request.Entity, false);
+        }
+
+        /// <summary>
+        /// The notification into the MB or MB WAY result (same fields); only the MB one keeps the reference.
+        /// </summary>
+        private static TResult HandleNotification<TResult>(string body, string secret, string iv, string authTag, string entity, bool withReference) where TResult : new()
+        {
+            dynamic res = new TResult();
             string decrypt = null, providerID = null, paymentType = null, reference = null;
             decimal value = 0;
             Exception exception = null;
             Dictionary<string, object> json = new Dictionary<string, object>();
 
-            res.Success = HandleNotification(request.Body, request.Secret, request.InitializationVector, request.AuthenticationTag, ref decrypt, ref json, ref providerID, ref paymentType, ref reference, ref value, ref exception);
+            res.Success = HandleNotification(body, secret, iv, authTag, ref decrypt, ref json, ref providerID, ref paymentType, ref reference, ref value, ref exception);
             res.Decrypt = decrypt;
             res.JSONResult = json;
             res.ProviderOrderID = providerID;
             res.PaymentType = paymentType;
-            res.Entity = request.Entity;
+            res.Entity = entity;
+            if (withReference)
+                res.Reference = reference;
             res.Value = value;
             res.exception = exception;
-            return res;
-        }
-
-        public static void FinishNotification(bool success)
-        {
-        }
-
-        public void FinishNotification(MBNotificationFinishObject request)
-        {
-            FinishNotification(request.Success);
-            request.CloseNotification?.Invoke(request.Success);
-        }
-
-        public void FinishNotification(MBWayNotificationFinishObject request)
-        {
-            FinishNotification(request.Success);
-            request.CloseNotification?.Invoke(request.Success);
+            return (TResult)res;
         }
 
         private static byte[] ToByteArray(string HexString)
