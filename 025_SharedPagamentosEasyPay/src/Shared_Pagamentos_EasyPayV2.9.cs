@@ -16,40 +16,35 @@ namespace Shared.Pagamentos.EasyPay
         /// </summary>
         public MBNotificationResultObject CheckNotification(MBCheckNotificationObject request)
         {
-            var result = new MBNotificationResultObject();
-            try
-            {
-                var responseData = GetJson(request.RequestUrl, request.EntityID, request.ApiKey, "single", request.ProviderID);
-                result.JSONResult = responseData;
-                result.ProviderOrderID = request.ProviderID;
-                result.OrderID = responseData.TryGetValue("key", out var key) ? (string)key : null;
-                result.Status = responseData.TryGetValue("payment_status", out var status) ? (string)status : null;
-                result.Success = result.Status == "paid";
-            }
-            catch (Exception ex)
-            {
-                result.exception = ex;
-            }
-            return result;
+            return CheckNotification<MBNotificationResultObject>(request.RequestUrl, request.EntityID, request.ApiKey, request.ProviderID);
         }
 
         public MBWayNotificationResultObject CheckNotification(MBWayCheckNotificationObject request)
         {
-            var result = new MBWayNotificationResultObject();
+            return CheckNotification<MBWayNotificationResultObject>(request.RequestUrl, request.EntityID, request.ApiKey, request.ProviderID);
+        }
+
+        /// <summary>
+        /// The payment's state into the MB or MB WAY notification result (same fields).
+        /// </summary>
+        private static TResult CheckNotification<TResult>(string url, string accountId, string apiKey, string providerID) where TResult : new()
+        {
+            dynamic result = new TResult();
             try
             {
-                var responseData = GetJson(request.RequestUrl, request.EntityID, request.ApiKey, "single", request.ProviderID);
+                var responseData = GetJson(url, accountId, apiKey, "single", providerID);
                 result.JSONResult = responseData;
-                result.ProviderOrderID = request.ProviderID;
+                result.ProviderOrderID = providerID;
                 result.OrderID = responseData.TryGetValue("key", out var key) ? (string)key : null;
-                result.Status = responseData.TryGetValue("payment_status", out var status) ? (string)status : null;
-                result.Success = result.Status == "paid";
+                string status = responseData.TryGetValue("payment_status", out var paymentStatus) ? (string)paymentStatus : null;
+                result.Status = status;
+                result.Success = status == "paid";
             }
             catch (Exception ex)
             {
                 result.exception = ex;
             }
-            return result;
+            return (TResult)result;
         }
 
         /// <summary>

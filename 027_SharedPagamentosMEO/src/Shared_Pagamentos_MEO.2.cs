@@ -32,38 +32,33 @@ namespace Shared.Pagamentos.MEO
 
         public MBNotificationResultObject CheckNotification(MBCheckNotificationObject request)
         {
-            MBNotificationResultObject res = new MBNotificationResultObject();
-            Dictionary<string, object> json = new Dictionary<string, object>();
-            Exception exception = null;
-            string paymentMethod = null, resultCode = null, orderID = null;
-            decimal value = 0;
-            res.Success = CheckNotification(request.RequestUrl, request.ApiKey, request.ProviderID, ref json, ref paymentMethod, ref resultCode, ref orderID, ref value, ref exception);
-            res.exception = exception;
-            res.JSONResult = json;
-            res.PaymentMethod = paymentMethod;
-            res.Code = resultCode;
-            res.ProviderOrderID = request.ProviderID;
-            res.OrderID = orderID;
-            res.Value = value;
-            return res;
+            return CheckNotification<MBNotificationResultObject>(request.RequestUrl, request.ApiKey, request.ProviderID);
         }
 
         public MBWayNotificationResultObject CheckNotification(MBWayCheckNotificationObject request)
         {
-            MBWayNotificationResultObject res = new MBWayNotificationResultObject();
+            return CheckNotification<MBWayNotificationResultObject>(request.RequestUrl, request.ApiKey, request.ProviderID);
+        }
+
+        /// <summary>
+        /// The operation into the MB or MB WAY notification result (same fields).
+        /// </summary>
+        private static TResult CheckNotification<TResult>(string url, string ApiKey, string ID) where TResult : new()
+        {
+            dynamic res = new TResult();
             Dictionary<string, object> json = new Dictionary<string, object>();
             Exception exception = null;
             string paymentMethod = null, resultCode = null, orderID = null;
             decimal value = 0;
-            res.Success = CheckNotification(request.RequestUrl, request.ApiKey, request.ProviderID, ref json, ref paymentMethod, ref resultCode, ref orderID, ref value, ref exception);
+            res.Success = CheckNotification(url, ApiKey, ID, ref json, ref paymentMethod, ref resultCode, ref orderID, ref value, ref exception);
             res.exception = exception;
             res.JSONResult = json;
             res.PaymentMethod = paymentMethod;
             res.Code = resultCode;
-            res.ProviderOrderID = request.ProviderID;
+            res.ProviderOrderID = ID;
             res.OrderID = orderID;
             res.Value = value;
-            return res;
+            return (TResult)res;
         }
 
         public MBWayRecurringRequestResultObject CreateMBWayRecurringPayment(MBWayRecurringRequestObject request)
