@@ -28,6 +28,11 @@ namespace Shared.Utils.Utilities
             return date.Value.ToString("MMMM yyyy");
         }
 
+        public static string MonthAndYear(this DateTime date)
+        {
+            return date.ToString("MMMM yyyy");
+        }
+
         public static string ShortDate(DateTime? date)
         {
             return date.Value.ToShortDateString();

@@ -6,7 +6,7 @@ namespace Shared.Utils.Utilities
 {
     public static class StringUtilities
     {
-        public static bool IsValidEmail(string email)
+        public static bool IsValidEmail(this string email)
         {
             return !string.IsNullOrWhiteSpace(email) && Regex.IsMatch(email.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
         }
@@ -14,7 +14,7 @@ namespace Shared.Utils.Utilities
         /// <summary>
         /// Nine to fifteen digits, optionally after + or 00.
         /// </summary>
-        public static bool IsValidPhone(string phone)
+        public static bool IsValidPhone(this string phone)
         {
             return !string.IsNullOrWhiteSpace(phone) && Regex.IsMatch(phone.Replace(" ", ""), @"^(\+|00)?\d{9,15}$");
         }
@@ -30,7 +30,7 @@ namespace Shared.Utils.Utilities
         /// <summary>
         /// The last length characters, or the whole text when it is shorter.
         /// </summary>
-        public static string GetLast(string text, int length)
+        public static string GetLast(this string text, int length)
         {
             return text.Length <= length ? text : text.Substring(text.Length - length);
         }

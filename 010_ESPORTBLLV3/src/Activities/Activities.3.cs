@@ -280,7 +280,7 @@ namespace ESPORT.BLLv3.Activities
 						ixd = new FormsAnswers()
 						{
 							resp_bit = true,
-							resp_bdvalor = ind.ind_doctipo.HasValue ? ind.ind_doctipo.Value.ToString() : null
+							resp_bdvalor = ind.ind_doctipo
 						};
 						break;
 					case FormulariosTiposPergunta.DocNum:

@@ -173,5 +173,29 @@ namespace ESPORT.BLLv3.Enrollments
             return ret;
         }
 
+        /// <summary>
+        /// Renews the member's enrollment input.InsId from input.RenewFrom (else the day after its end)
+        /// with fee input.TaxId (else its own) through spo_updateInscricaoRenovacao.
+        /// </summary>
+        private StoredProcedures.OperationResult ProcessRenewEnrollment(Guid indId, EnrollmentInputParameters input)
+        {
+            var ins = db.spoinscricoes.FirstOrDefault(e => e.ins_id == input.InsId && e.ins_indid == indId);
+            if (ins == null)
+                return StoredProcedures.OperationResult.NotFound;
+            var tax = input.TaxId == null ? ins.spotaxas : db.spotaxas.FirstOrDefault(t => t.tax_id == input.TaxId);
+            DateTime dateIniToRenew = input.RenewFrom == null ? ins.ins_termino.GetValueOrDefault().AddDays(1) : input.RenewFrom.GetValueOrDefault();
+            var renovada = new System.Data.Entity.Core.Objects.ObjectParameter("RENOVADA", typeof(string));
+            var result = db.spo_updateInscricaoRenovacao(indId, ins.ins_id, tax?.tax_id, tax?.tax_unidmedren, dateIniToRenew, renovada).FirstOrDefault();
+            return (StoredProcedures.OperationResult)(result?.ESTADO ?? (int)StoredProcedures.OperationResult.NotFound);
+        }
+
+        /// <summary>
+        /// States the stored procedures answer in their ESTADO column.
+        /// </summary>
+        public static class StoredProcedures
+        {
+            public enum OperationResult { Ok = 0, NotFound = 1 }
+        }
+
     } // class
 } // namespace

@@ -242,6 +242,15 @@ namespace ESPORT.BLLv3.Enrollments
             }
         }
 
+        /// <summary>
+        /// Values of ins_tipo: a regular enrolment, paid ahead, has none; B, C and S mark
+        /// abatements, increments and suspensions.
+        /// </summary>
+        private static class TipoInscricao
+        {
+            public const string Antecipado = null;
+        }
+
         private static bool SetEnrollementInstitutionalAgreement(ESDataModel db, spotaxas tax, EnrollementData data, string INS_NIB, string INS_REFSDD, Guid? INS_IDACORDO, byte? FicaPago)
         {
             try

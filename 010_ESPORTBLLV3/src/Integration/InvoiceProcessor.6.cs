@@ -597,4 +597,12 @@ namespace ESPORT.BLLv3.Integration
         }
         #endregion
 }
+
+    /// <summary>
+    /// cma_situacao of a document: 1 once it stands in the integrated system (as the other pieces set it).
+    /// </summary>
+    public enum PageDocState : short
+    {
+        Integrated = 1
+    }
 }

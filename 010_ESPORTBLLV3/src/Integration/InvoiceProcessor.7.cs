@@ -470,4 +470,12 @@ namespace ESPORT.BLLv3.Integration
             return result;
         }
     }
+
+    /// <summary>
+    /// cma_situacao of a document: 1, a normal document, once integrated (as the other pieces set it).
+    /// </summary>
+    public enum DocumentSituation : short
+    {
+        Normal = 1
+    }
 }

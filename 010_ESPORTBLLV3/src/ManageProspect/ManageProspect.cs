@@ -291,7 +291,7 @@ namespace ESPORT.BLLv3.ManageProspect
                                           request.PrpEmail,
                                           null,
 
-                                          request.IsLandingPage ? BLL.Prospect.FormaEntrada.LandingPage : BLL.Prospect.FormaEntrada.Facebook,
+                                          request.IsLandingPage ? BLL.Prospect.FormaEntrada.LandingPage : BLL.Prospect.FormaEntrada.RedeSocial,
                                           null,
                                           null,
                                           null,

@@ -384,7 +384,7 @@ namespace ESPORT.BLLv3.ManageUser
                 {
                     // UpdateParQ runs with no answers, so the questionnaire is saved with all
                     // seven answers false.
-                    bool success = UpdateFreeInd(request, operId);
+                    bool success = UpdatePerson(ref this.db, operId, request, logger);
                     if (success)
                     {//in a separate try catch to avoid aborting transaction in case of error saving PARQ
                         try
@@ -399,7 +399,7 @@ namespace ESPORT.BLLv3.ManageUser
                             }
                         }
                     }
-                    // The commit also runs when UpdateFreeInd returns false, and IsSucceded then
+                    // The commit also runs when UpdatePerson returns false, and IsSucceded then
                     // stays false.
                     transaction.Commit();
                     ret.IsSucceded = success;

@@ -240,6 +240,24 @@ namespace ESPORT.BLLv3.ManageUser
 
             return result;
         }
+
+        /// <summary>
+        /// Keeps an extra answer (a form field that is no column of spoindividuos) in spoindadicionais,
+        /// one row per member and form detail row of the field.
+        /// </summary>
+        private void InsertIndAditional(ref ESDataModel db, Guid indId, int formID, Guid operId, Shared.Utils.Interfaces.ILogger logger, string fieldName, string value, bool fromDevice, bool family, string language)
+        {
+            var frd = GetFormDetails(formID).First(e => fieldName.Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase));
+            var iad = db.spoindadicionais.FirstOrDefault(c => c.iad_indid == indId && c.iad_frdid == frd.frd_id);
+            if (iad == null)
+            {
+                iad = new spoindadicionais() { iad_id = Guid.NewGuid(), iad_frdid = frd.frd_id, iad_indid = indId, iad_opinsert = operId, iad_dtinsert = DateTime.Now };
+                db.spoindadicionais.Add(iad);
+            }
+            iad.iad_valor = value;
+            iad.iad_opmodified = operId;
+            iad.iad_dtmodified = DateTime.Now;
+        }
         #endregion
     }
 }

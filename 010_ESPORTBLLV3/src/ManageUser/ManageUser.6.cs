@@ -33,6 +33,7 @@ namespace ESPORT.BLLv3.ManageUser
     using Shared.Integration.Enums;
     using Shared.Integration.Interfaces;
     using Shared.Integration.Interfaces.Data;
+    using ESPORT.BLLv3.Integration.Data;
     using Shared.Utils.Extensions;
     using Shared.Utils.Utilities;
 
@@ -240,7 +241,7 @@ namespace ESPORT.BLLv3.ManageUser
                 // enrolled status and modification audit as a separate update.
                 ctxTrx.SaveChanges();
 
-                newPerson.ind_estado = (int)Status.Inscrito;
+                newPerson.ind_estado = (int)ESPORT.BLL.EnrollState.EnrollWait;
                 newPerson.ind_opmodified = operId;
                 newPerson.ind_dtmodified = DateTime.Now;
 
@@ -346,7 +347,7 @@ namespace ESPORT.BLLv3.ManageUser
                 ctxTrx.SaveChanges();
 
                 // set status
-                newPerson.ent_estid = (int)Status.Inscrito;
+                newPerson.ent_estid = (int)ESPORT.BLL.EnrollState.EnrollWait;
                 newPerson.ent_opmodified = operId;
                 newPerson.ent_dtmodified = DateTime.Now;
 
@@ -674,7 +675,7 @@ namespace ESPORT.BLLv3.ManageUser
                             using (Consents consents = new Consents())
                             {
                                 var updatedList = consents.GetConsents(indId.ToString(), "2");
-                                var repWriter = new BLL.ConsentReportWriter();
+                                var repWriter = new ESPORT.BLL.ConsentReportWriter();
                                 // The card number comes from the first linked card, or null when
                                 // there is none.
                                 var bytes = repWriter.GenerateConsentReportFile(updatedList, member?.ind_nome, member.spocartoes?.FirstOrDefault()?.car_numero.ToString(), member.ind_socion?.ToString(), DateTime.Now, "ESPORT");

@@ -59,7 +59,7 @@ namespace ESPORT.BLLv3.ManageUser
 
                     if (bRet)
                     {
-                        bRet = InsertNewCard(ref db, operId, newIndId, request.IndCenIdInsc, codeLength, request.Language, isLongEcard: false);
+                        bRet = InsertNewCard(ref db, operId, newIndId, request.IndCenIdInsc, codeLength, request.Language);
                     }
                     else
                     {
@@ -210,7 +210,7 @@ namespace ESPORT.BLLv3.ManageUser
                 ctxTrx.SaveChanges();
 
                 //Aceitação do pacote com o cartão válido
-                indiv.ind_estado = (int)EnumActiveState.Pacote_Ativado;
+                indiv.ind_estado = (int)ESPORT.BLL.EnrollState.EnrollPayd;
                 indiv.ind_opmodified = operId;
                 indiv.ind_dtmodified = DateTime.Now;
                 ctxTrx.SaveChanges();

@@ -399,7 +399,8 @@ namespace ESPORT.BLLv3.ManageUser
             }
 
             //Generate Random Password and save on indu.inu_passwdreg
-            string randomPin = new Utilities.CryptoHelper().GenerateRandomPIN6();
+            string randomPin;
+            using (var users = new Users.Users()) randomPin = users.GenerateRandomPIN6();
             indu.inu_passwdreg = randomPin;
             indu.inu_dtmodified = DateTime.Now;
             indu.inu_opmodified = operId;
