@@ -146,20 +146,20 @@ namespace ESPORT.BLLv3.Activities
                                 }).ToList()
                             } : null,
                             Tax = p.portalpacotes_taxas?.Where(c => !lstSegs.Select(o => o.seg_id.ToString()).Contains(c.spotaxas.spocenproj.spocentros.cen_segmento)
-                                && c.spotaxas.spocenproj.spoprojectos.prj_segmentid != null).Select(c => new Tax
+                                && c.spotaxas.spocenproj.spocentros.cen_segmento != null).Select(c => new Tax
                                 {
                                     Id = c.spotaxas.tax_id,
-                                    ServiceType = c.spotaxas.sposervicos.ser_tipo,
-                                    Service = c.spotaxas.sposervicos.ser_codigo,
+                                    ServiceType = c.spotaxas.spocenproj.spoprojectos.pro_tipo,
+                                    Service = c.spotaxas.spocenproj.spoprojectos.pro_sigla,
                                     Name = c.spotaxas.tax_descricao,
-                                    Code = c.spotaxas.tax_codigo,
-                                    Value = new Money(c.spotaxas.tax_valor),
-                                    UnitValue = new Money(c.spotaxas.tax_valor),
-                                    VAT = c.spotaxas.sposervicos.sposervicotaxa.svt_percentagem,
-                                    MaximumAge = c.spotaxas.tax_idamax,
-                                    MinimumAge = c.spotaxas.tax_idamin,
-                                    Period = c.spotaxas.tax_periodicidade ?? default(EsportEnums.TiposPeriodicidade),
-                                    Visible = c.spotaxas.tax_visivel ?? true,
+                                    Code = c.spotaxas.tax_cntcodigo,
+                                    Value = new Money(c.spotaxas.tax_preco),
+                                    UnitValue = new Money(c.spotaxas.tax_preco),
+                                    VAT = c.spotaxas.tax_perciva,
+                                    MaximumAge = c.spotaxas.tax_idademax ?? 100,
+                                    MinimumAge = c.spotaxas.tax_idademin ?? 0,
+                                    Period = c.spotaxas.tax_unidmed != null ? c.spotaxas.tax_unidmedEnum : default(Enums.Tax_UnidMed),
+                                    Visible = c.spotaxas.tax_online ?? true,
                                     Center = new Center
                                     {
                                         Id = c.spotaxas.spocenproj.spocentros.cen_codigo,
@@ -167,14 +167,14 @@ namespace ESPORT.BLLv3.Activities
                                     },
                                     Project = new Project
                                     {
-                                        Id = c.spotaxas.spocenproj.spoprojectos.prj_id,
-                                        Name = c.spotaxas.spocenproj.spoprojectos.prj_descricao,
+                                        Id = c.spotaxas.spocenproj.spoprojectos.pro_id,
+                                        Name = c.spotaxas.spocenproj.spoprojectos.pro_nome,
                                     },
-                                    CounterParty = c.spotaxas.spocontrapartes != null? new CounterParty()
+                                    CounterParty = c.spotaxas.spoentidades != null? new CounterParty()
                                     {
-                                        Id = c.spotaxas.spocontrapartes.con_id,
-                                        Code = c.spotaxas.spocontrapartes.con_codigo,
-                                        Description = c.spotaxas.spocontrapartes.con_descricao,
+                                        Id = c.spotaxas.spoentidades.ent_id,
+                                        Code = c.spotaxas.spoentidades.ent_sigla,
+                                        Description = c.spotaxas.spoentidades.ent_nome,
                                     }: null
                                 }).ToList(),
                             FormId = p.pac_frmid,

@@ -142,5 +142,17 @@ namespace ESPORT.Contracts
 
 		[DataMember]
 		public bool Visible { get; set; }
+
+		[DataMember]
+		public Money Value { get; set; }
+
+		[DataMember]
+		public Money UnitValue { get; set; }
+
+		[DataMember]
+		public ESPORT.Enums.Tax_UnidMed Period { get; set; }
+
+		[DataMember]
+		public CounterParty CounterParty { get; set; }
 	}
 }
