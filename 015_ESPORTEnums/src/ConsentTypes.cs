@@ -23,6 +23,7 @@ namespace ESPORT.Enums
     Cookies,
     EnvioInformacaoPontoSituacaoAutomatico,
     Estrageiro,
+    RemarketingCommunications,
   }
 
 }

@@ -5,7 +5,6 @@ using ESPORT.DataModel;
 using ESPORT.Contracts;
 using Shared.Utils.Utilities;
 using ESPORT.Enums;
-using ESPORT.Data.V3;
 
 namespace ESPORT.BLLv3.PortalSlides
 {
@@ -39,7 +38,7 @@ namespace ESPORT.BLLv3.PortalSlides
             foreach (PortalSlide slide in ret)
             {
                 if (slide.ByteImage != null)
-                    slide.Image = slide.ByteImage.ToBase64();
+                    slide.Image = FileUtilities.ToBase64(slide.ByteImage);
             }
             return ret;
         }
