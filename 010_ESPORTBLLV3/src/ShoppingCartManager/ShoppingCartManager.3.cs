@@ -3,9 +3,6 @@ using ESPORT.DataModel;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Data.Objects.SqlClient;
-using Shared.Integration.SSO;
-using Shared.Integration.SSO.Enums;
 using System.Globalization;
 using Shared.Utils.Utilities;
 using Shared.Utils.Interfaces;
@@ -17,28 +14,13 @@ using DayOfWeek = System.DayOfWeek;
 using Shared.Pagamentos.SIBS;
 using Shared.Pagamentos.EasyPay;
 using Shared.Pagamentos.MEO;
-using ESPORT.DataModel.Views;
-using ESPORT.DataModel.Views.Mongo;
 using System.ServiceModel.Web;
-using ESPORT.Contracts.DevicesTransactionsManager;
-using ESPORT.Enums.DevicesTransactions;
 using eCom.DataContracts;
 using eCom.Interfaces;
-using eCom.ServiceManager;
-using ESPORT.Contracts.SSO;
-using ESPORT.Enums.SSO;
-using ESPORT.COM.ProdAlertsSoap;
 using Shared.Integration;
 using System.Net;
-using ESPORT.Contracts.Tickets;
-using ESPORT.Contracts.UtilizadorPass;
-using Shared.Licenciamento.CPATV1.Hash256;
 using System.Net.Http;
-using ESPORT.Contracts.Carrinho;
 using Shared.Pagamentos.HiPay;
-using Shared.Pagamentos.HiPay.DataModels.Requests;
-using Shared.Pagamentos.HiPay.DataModels.Enums;
-using Shared.Pagamentos.HiPay.DataModels;
 using ESPORT.Data;
 
 namespace ESPORT.BLLv3.ShoppingCartManager
@@ -58,7 +40,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 {
                     // Only time-based (Tempos) items hold a reservation that must be cancelled
                     // before the cart row goes.
-                    if (x.spoinscricoes.spotaxas.tax_unidutEnum == Enums.Tax_UnidUt.Tempos)
+                    if (x.spoinscricoes.spotaxas.tax_unidutEnum == ESPORT.Enums.Tax_UnidUt.Tempos)
                     {
                         // The reservation is flagged as a project booking when its area id equals
                         // the text in spoconf 4230; a missing setting gives null and never
