@@ -454,7 +454,7 @@ namespace ESPORT.BLLv3.ManageUser
                     if ((card.Value as int?).HasValue)
                     {
                         // The QR code is built on the class context, not ctxTrx.
-                        using (Users.Users users = new Users.Users())
+                        using (ESPORT.BLLv3.Users.Users users = new ESPORT.BLLv3.Users.Users())
                         {
                             hasCard = users.GenerateQRCodeIndCard(ref db, indId, codeLength, companhion);
                         }
