@@ -10,14 +10,10 @@ namespace ESPORT.BLLv3.Payments
     using ESPORT.DataModel;
     using ESPORT.Enums;
     using ESPORT.Resources;
-    using Microsoft.AspNet.Identity.Owin;
     using Microsoft.Owin;
-    using PagamentosInterfaces;
-    using Shared.Pagamentos.Easypay;
     using Shared.Pagamentos.HiPay;
     using Shared.Pagamentos.MEO;
     using Shared.Pagamentos.SIBS;
-    using Shared.Pagamentos.SIBS.BLL.Routers;
     using Shared.Utils.Interfaces;
     using Shared.Utils.Utilities;
     using System;
@@ -27,11 +23,10 @@ namespace ESPORT.BLLv3.Payments
     using System.Web;
     using System.Xml.XPath;
     using eCom.DataContracts;
-    using WspPaymentsService;
 
     #endregion using statements
 
-    public partial class Payments : DataModel.BaseManager
+    public partial class Payments : BaseManager
     {
         #region "Métodos Públicos"
 
@@ -61,7 +56,7 @@ namespace ESPORT.BLLv3.Payments
         /// <summary>
         /// Cria documento a partir do master, envia email e sms aos inscritos.
         /// </summary>
-        private void CreateDocumentAndSendEmail(List<BLL.MasterDocumento> mDocs, string nomeCartao, string cenID, string insID,
+        private void CreateDocumentAndSendEmail(List<ESPORT.BLL.MasterDocumento> mDocs, string nomeCartao, string cenID, string insID,
                                             portalcarrinhocompras_master mast,
                                             Guid FirstUser, string l,
                                             ILogger logger)
@@ -425,7 +420,7 @@ namespace ESPORT.BLLv3.Payments
         /// </summary>
         private string GetDocFileName(spodocumentos_master docMaster)
         {
-            return BLL.Documentos.GetDocID(docMaster.cma_centro, docMaster.cma_empid, docMaster.cma_codtd, docMaster.cma_numero);
+            return ESPORT.BLL.Documentos.GetDocID(docMaster.cma_centro, docMaster.cma_empid, docMaster.cma_codtd, docMaster.cma_numero);
         }
 
         private string SaveDocument(string userName, spodocumentos_master docMaster, string fileName, byte[] bytes, string fileExtension, bool getOnly, string esportDocsPath)

@@ -17,19 +17,9 @@ using System.Transactions;
 using System.Data.Entity.Core;
 using System.Data.Entity.Infrastructure;
 using ESPORT.Resources;
-using ESPORT.ServiceAccess.AccessControlService;
 using System.Globalization;
-using static ESPORT.BLLv3.PrinterManager.PrinterManager;
-using ESPORT.BLLv3.PrinterManager;
-using static ESPORT.DataModel.SingleModules;
-using ESPORT.BLLv3.IntegrationManager;
-using Health.DataModels.DataMapping;
-using Health.DataModels;
 using static ESPORT.BLLv3.ShoppingCartManager.ShoppingCartManager;
-using ESPORT.BLL.Integration;
-using ESPORT.BLLv3.BankSettings;
 using ESPORT.BLLv3.EventCapacity;
-using ESPORT.DataModel.ESPORT.DataModel;
 
 namespace ESPORT.BLLv3.ShoppingCartManager
 {
@@ -190,7 +180,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         // Reference-type charges (Tax_MP.Referance) need an IBAN on the person;
                         // the message depends on whether the sign-up is for the user or a
                         // relative.
-                        if (pac.portalpacotes_taxas.Any(t => t.spotaxas.tax_mp == (int)Tax_MP.Referance) && string.IsNullOrEmpty(person.ind_nib))
+                        if (pac.portalpacotes_taxas.Any(t => t.spotaxas.tax_mp == (int)ESPORT.Enums.PaymentType.DD) && string.IsNullOrEmpty(person.ind_nib))
                         {
                             if (request.FamilyPersonId == null)
                                 throw new WebFaultException<string>(Resources.Utilities.GetResourceWithCulture(typeof(Internal), Internal.ParaSeInscreverNestePlanoTemDePreencherOIBANNosSeusDadosPessoais, request.Language), HttpStatusCode.NotFound);

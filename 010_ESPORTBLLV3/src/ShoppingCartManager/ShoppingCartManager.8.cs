@@ -1,12 +1,8 @@
 using ESPORT.BLL;
-using ESPORT.BLL.Generic;
 using ESPORT.Contracts;
-using ESPORT.Contracts.Alerts;
-using ESPORT.Contracts.PackageWeb;
 using ESPORT.Data;
 using ESPORT.DataModel;
 using ESPORT.Enums;
-using ESPORT.Interfaces.USR;
 using ESPORT.Resources;
 using Shared.Utils.Utilities;
 using System;
@@ -262,7 +258,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                 if (firstDetail != null)
                                 {
                                     spoinscricoes myIscricao = db.spoinscricoes.Find(firstDetail.spohorarios_master.hom_insid);
-                                    Enrollments.DeleteReservation(db, myIscricao.ins_id, FirstUser, true, true);
+                                    ESPORT.BLL.Enrollments.DeleteReservation(db, myIscricao.ins_id, FirstUser, true, true);
                                 }
                             }
                         }
