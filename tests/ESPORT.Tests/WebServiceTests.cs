@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Serialization.Json;
+using System.Text;
+using ESPORT.Contracts;
+using ESPORT.DataModel;
+using Xunit;
+
+namespace ESPORT.Tests
+{
+    /// <summary>
+    /// The web service as callers reach it: the IIS stand-in (web/ESPORT.Web/bin/IISHost.exe, put there by the
+    /// solution build) started over web/ESPORT.Web on a free loopback port, stopped when the tests are done.
+    /// </summary>
+    public sealed class WebHost : IDisposable
+    {
+        private readonly Process process;
+        private readonly StringBuilder output = new StringBuilder();
+
+        public string Url { get; }
+
+        public WebHost()
+        {
+            string web = Path.Combine(RepositoryRoot(), "web", "ESPORT.Web");
+            Url = "http://127.0.0.1:" + FreePort() + "/";
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(web, "bin", "IISHost.exe") + "\" \"" + web + "\" " + Url)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            process = Process.Start(start);
+            process.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+            process.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            for (DateTime until = DateTime.Now.AddSeconds(60); ; System.Threading.Thread.Sleep(200))
+            {
+                lock (output)
+                    if (output.ToString().Contains("Listening on")) break;
+                if (process.HasExited || DateTime.Now > until)
+                    throw new InvalidOperationException("The host did not start: " + output);
+            }
+        }
+
+        /// <summary>POSTs a JSON body to a route; the status code and the body of the answer.</summary>
+        public (int Status, string Body) Post(string route, string json)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(Url + route);
+            request.Method = "POST";
+            request.ContentType = "application/json";
+            request.Timeout = 300000;
+            byte[] data = Encoding.UTF8.GetBytes(json);
+            using (Stream s = request.GetRequestStream())
+                s.Write(data, 0, data.Length);
+            HttpWebResponse response;
+            try { response = (HttpWebResponse)request.GetResponse(); }
+            catch (WebException ex) when (ex.Response != null) { response = (HttpWebResponse)ex.Response; }
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                return ((int)response.StatusCode, reader.ReadToEnd());
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited) process.Kill();
+            process.WaitForExit(10000);
+            process.Dispose();
+        }
+
+        /// <summary>The checkout's root: the first folder above the test assembly that holds web/ESPORT.Web.</summary>
+        public static string RepositoryRoot()
+        {
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "web", "ESPORT.Web", "Web.config")))
+                    return dir.FullName;
+            throw new DirectoryNotFoundException("web/ESPORT.Web above " + AppDomain.CurrentDomain.BaseDirectory);
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+
+    // Issue 3: a job driven end to end through the running host over HTTP on loopback.
+    public class WebServiceTests : IClassFixture<WebHost>
+    {
+        private readonly WebHost host;
+
+        public WebServiceTests(WebHost host)
+        {
+            this.host = host;
+        }
+
+        private static T Read<T>(string json)
+        {
+            using (var ms = new MemoryStream(Encoding.UTF8.GetBytes(json)))
+                return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(ms);
+        }
+
+        [Fact]
+        public void Countries_answer_the_row_inserted_and_a_wrong_route_404()
+        {
+            string code = "T" + Guid.NewGuid().ToString("N").Substring(0, 5).ToUpperInvariant();
+            string name = "Pais " + code;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spopaises.Add(new spopaises { pai_ISO31661_alpha_2 = code, pai_ISO31661_alpha_3 = code + "X", pai_descricao = name, pai_status = true, pai_dtinsert = DateTime.Now });
+                db.SaveChanges();
+            }
+            try
+            {
+                var all = host.Post("countries/getcountries", "{}");
+                Assert.True(all.Status == 200, all.Body);
+                Country country = Read<List<Country>>(all.Body).SingleOrDefault(c => c.Id == code);
+                Assert.NotNull(country);
+                Assert.Equal(name, country.Name);
+                Assert.Equal(code + "X", country.Alpha3);
+
+                var one = host.Post("countries/getcountries/" + code, "{}");
+                Assert.Equal(200, one.Status);
+                Assert.Equal(new[] { code }, Read<List<Country>>(one.Body).Select(c => c.Id));
+
+                Assert.Equal(404, host.Post("countries/nosuchroute", "{}").Status);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spopaises.Remove(db.spopaises.Find(code));
+                    db.SaveChanges();
+                }
+            }
+        }
+    }
+}
