@@ -93,7 +93,8 @@ namespace ESPORT.Tests
         }
     }
 
-    // Issue 3: a job driven end to end through the running host over HTTP on loopback.
+    // Issue 3: a job driven end to end through the running host over HTTP on loopback; issue 13: an e-mail
+    // composed from a layout reaches the messaging service stand-in.
     public class WebServiceTests : IClassFixture<WebHost>
     {
         private readonly WebHost host;
@@ -139,6 +140,68 @@ namespace ESPORT.Tests
                 using (var db = EFLoader.LoadInstance())
                 {
                     db.spopaises.Remove(db.spopaises.Find(code));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        [Fact]
+        public void A_layout_sent_to_a_member_reaches_the_messaging_service_with_the_address_and_the_markers_filled()
+        {
+            Process ecom = null;
+            var config = System.Xml.Linq.XDocument.Load(Path.Combine(WebHost.RepositoryRoot(), "web", "ESPORT.Web", "Web.config"));
+            Func<string, string> setting = key => config.Descendants("appSettings").Single().Elements("add").First(e => (string)e.Attribute("key") == key).Attribute("value").Value;
+            string url = setting("ComWCFUrl").TrimEnd('/') + "/";
+            string credentials = "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes(setting("ComWCFLogin") + ":" + setting("ComWCFPass")));
+            Func<string> sent = () =>
+            {
+                var request = (HttpWebRequest)WebRequest.Create(url + "sent");
+                request.Headers["Authorization"] = credentials;
+                using (var response = request.GetResponse())
+                using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                    return reader.ReadToEnd();
+            };
+            // The stand-in at the address the web application is configured with: the one running there, else one of our own.
+            try { sent(); }
+            catch (WebException)
+            {
+                string exe = Directory.GetFiles(Path.Combine(WebHost.RepositoryRoot(), "stubs", "eComService", "bin"), "eComService.exe", SearchOption.AllDirectories).First();
+                ecom = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + url + " " + setting("ComWCFLogin") + " " + setting("ComWCFPass")) { UseShellExecute = false, RedirectStandardOutput = true });
+                ecom.StandardOutput.ReadLine();
+            }
+            var indId = Guid.NewGuid();
+            string mail = "socio." + indId.ToString("N") + "@example.org";
+            int modelId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Rita Sousa", ind_email = mail, ind_dtinsert = DateTime.Now });
+                var layout = new spoconfmailsms { es_assunto = "O seu codigo", es_mensagem = "<p>Ola #IND_NOME#, o seu codigo e #CODE#.</p>", es_podeenviar = true };
+                db.spoconfmailsms.Add(layout);
+                db.SaveChanges();
+                modelId = layout.es_id;
+            }
+            try
+            {
+                var answer = host.Post("message/sendemailmessage?modelId=" + modelId + "&indId=" + indId + "&culturename=pt", "{\"#CODE#\":\"4711\"}");
+                Assert.True(answer.Status == 200, answer.Body);
+                Assert.Equal("true", answer.Body);
+
+                var message = Newtonsoft.Json.Linq.JArray.Parse(sent()).Single(m => (string)m["To"] == mail);
+                Assert.Equal("O seu codigo", (string)message["Subject"]);
+                Assert.Equal("<p>Ola Rita Sousa, o seu codigo e 4711.</p>", (string)message["Body"]);
+                Assert.Equal(modelId, (int)message["EsID"]);
+            }
+            finally
+            {
+                if (ecom != null)
+                {
+                    ecom.Kill();
+                    ecom.Dispose();
+                }
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spoindividuos.Remove(db.spoindividuos.Find(indId));
+                    db.spoconfmailsms.Remove(db.spoconfmailsms.Find(modelId));
                     db.SaveChanges();
                 }
             }
