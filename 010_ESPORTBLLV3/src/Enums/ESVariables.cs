@@ -18,4 +18,11 @@ namespace ESPORT.BLLv3
         Sucesso = 1,
         Erros = 2
     }
+
+    /// <summary>cc_estado of a cart line: 2 is a line awaiting payment.</summary>
+    public enum ShoppingCartState
+    {
+        Estado2 = 2,
+        EstadoPendente = 2
+    }
 }

@@ -14,11 +14,10 @@ namespace ESPORT.BLLv3.Users
     {
         /// <summary>
         /// Builds the shopping order view for the member portal: status, cart lines grouped by
-        /// package type, payment details, invoices and any mobile-wallet switch on offer. The
-        /// result always comes from the first row the query yields, so the caller receives one
-        /// order. With no rows, the [0] index throws ArgumentOutOfRangeException.
+        /// package type, payment details, invoices and any mobile-wallet switch on offer, for
+        /// the given cart.
         /// </summary>
-        public Contracts.UserShopping GetUserShopping(UserShoppingInputParameters input, Dictionary<string, IMBWayPaymentsReferenceRequest> MBWayProviders)
+        public Contracts.UserShopping GetUserShopping(portalcarrinhocompras_master cart, UserShoppingInputParameters input, Dictionary<string, IMBWayPaymentsReferenceRequest> MBWayProviders)
         {
             // The reference time is UTC shifted one hour forward, and ccm_validade is compared
             // against it. For example, 10:00 UTC gives 11:00, so an order with ccm_validade 10:30
@@ -26,14 +25,14 @@ namespace ESPORT.BLLv3.Users
             // same amount.
             var now = DateTime.Now.ToUniversalTime().AddHours(1);
 
-            // The ToList() on the master table loads the rows into memory before the projection.
-            // The projection therefore runs as LINQ to Objects, which is what allows the ?.
+            // The projection runs as LINQ to Objects over the one cart, which is what allows the ?.
             // operators, the resource lookups and Taxes.GetPaymentPeriods inside it. The nested
             // db.portalpacotes lookup for the family runs as a separate query for each activity
-            // line.
+            // line. Tickets, debts, reservations and services are the cart manager's own lists.
             return
                 (
-                    from p in this.db.portalcarrinhocompras_master.ToList()
+                    from p in new[] { cart }
+                    let full = ShoppingCartManager.ShoppingCartManager.ReturnList(this.db, p.ccm_id, input.Language)
                     select new Contracts.UserShopping
                     {
                         // The order of the status checks matters. A status requested in input wins
@@ -157,55 +156,10 @@ namespace ESPORT.BLLv3.Users
                                                 MimeType = c.MimeType
                                         }).ToList()
                                     }).ToList(),
-                            Tickets = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartItemTypes.Ticket).ToList()
-                                       select new ShoppingCartTicketItem
-                                     {
-                                        // The ticket package id is the week id from the linked
-                                        // week/event row, narrowed to short to fit the ticket
-                                        // item's PackageId.
-                                        PackageId = (short)a.portalrelsemanaevento.se_semanaid,
-                                        Description = a.portalrelsemanaevento.portalsemanas.se_titulo,
-                                        StartDate = a.portalrelsemanaevento.se_inicio,
-                                        EndDate = a.portalrelsemanaevento.se_termino,
-                                        Quantity = a.cc_qt,
-                                        Value = a.cc_valor ?? 0
-                                    }).ToList(),
-
-                           Debts = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartItemTypes.Debt).ToList()
-                                    select new ShoppingCartDebtItem
-                                    {
-                                        // A debt line takes its id from the linked portaldividas
-                                        // row. Its description and value come from the cart line
-                                        // itself, with a missing value read as 0.
-                                        PackageId = a.portaldividas.div_id,
-                                        Description = a.cc_debtdesc,
-                                        Value = a.cc_valor.GetValueOrDefault(0)
-                                    }).ToList(),
-                            Reservations = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartItemTypes.Reservation).ToList()
-                                            select new ShoppingCartReservationItem
-                                            {
-                                       // A reservation line may link several reservation rows, and
-                                       // only the first id is used. With none linked, PackageId
-                                       // gets the default value of its type instead of failing.
-                                       PackageId = a.portalreservas.Select(c => c.Id).FirstOrDefault(),
-                                       Date = a.cc_renovardata,
-                                       Description = a.cc_debtdesc,
-                                       Value = a.cc_valor.GetValueOrDefault(0)
-                                   }).ToList(),
-                           Services = (from a in p.portalcarrinhocompras.Where(c => c.cc_pactipo == (int)ShoppingCartItemTypes.Service).ToList()
-                                       select new ShoppingCartServiceItem
-                                  {
-                                      // Unlike the reservation case, the service fields read
-                                      // members of FirstOrDefault() directly. A service line with
-                                      // no linked emission row therefore throws
-                                      // NullReferenceException rather than yielding defaults. Each
-                                      // of the three reads re-runs FirstOrDefault() over the same
-                                      // collection.
-                                      PackageId = a.portal_Emissoes_Contas_Servicos.FirstOrDefault().ecs_id,
-                                      Description = a.portal_Emissoes_Contas_Servicos.FirstOrDefault().portalemissoes_tiposservico.tes_descricao,
-                                      InvoiceReference = a.portal_Emissoes_Contas_Servicos.FirstOrDefault().emi_id,
-                                      Value = a.cc_valor.GetValueOrDefault(0)
-                                  }).ToList()
+                            Tickets = full.Tickets,
+                            Debts = full.Debts,
+                            Reservations = full.Reservations,
+                            Services = full.Services
                         },
                         PaymentType = new Contracts.PaymentType
                         {

@@ -87,7 +87,7 @@ namespace ESPORT.BLLv3.Users
                 }
             }
 
-            var result = allcarts.Select(c => new ESPORT.Contracts.UserShopping(c, MBWayProviders)).ToList();
+            var result = allcarts.Select(c => GetUserShopping(c, input, MBWayProviders)).ToList();
             result.ForEach(c =>
             {
                 c.Cart.Tickets = c.Cart.Tickets.OrderBy(o => o.Title).ThenBy(o => o.StartDate).ToList();

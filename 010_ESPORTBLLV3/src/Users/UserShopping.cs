@@ -111,7 +111,7 @@ namespace ESPORT.BLLv3.Users
                     default:
                         break;
                 }
-                var items = carts.Select(GetUserShopping).ToList();
+                var items = carts.Select(c => GetUserShopping(c, input, MBWayProviders)).ToList();
                 items.ForEach(c =>
                 {
                     //Fix de ordenação
