@@ -866,7 +866,7 @@ BEGIN
     INSERT INTO dbo.spocartoes (car_indid, car_numero, car_chave, car_codbarras, car_dtinicio, car_dttermino, car_tipo, car_status, car_visnum,
         car_opinsert, car_dtinsert, car_opmodified, car_dtmodified)
     VALUES (p_ind_id, spo_assignIDCard.car_numero, nullif(p_car_chave, ''), nullif(p_car_codbarras, ''), p_car_dtinicio, p_car_dttermino,
-        coalesce(p_car_tipo, 'U'), true, spo_assignIDCard.car_numero::text, p_idutilizador, now(), p_idutilizador, now());
+        coalesce(p_car_tipo, 'U'), true, spo_assignIDCard.car_numero, p_idutilizador, now(), p_idutilizador, now());
 END
 $$;
 
@@ -3347,8 +3347,7 @@ CREATE FUNCTION dbo.spo_cancelareservaecriadiv(p_ins_id uuid, p_qt numeric, p_va
 DECLARE v_ind uuid; v_cen text; v_ccm int;
 BEGIN
     -- A member's reservation (enrolment INS_ID) becomes a debt to pay: a line of QT for VALOR, described DESCRICAO, payable
-    -- by DATA, in the member's open shopping cart (a new cart when he has none open). The debt/ticket flags have no
-    -- column in the cart.
+    -- by DATA, in the member's open shopping cart (a new cart when he has none open), flagged as debt/ticket as given.
     SELECT i.ins_indid, cp.cpr_cenid INTO v_ind, v_cen FROM dbo.spoinscricoes i LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = i.ins_cprid WHERE i.ins_id = p_ins_id;
     SELECT m.ccm_id INTO v_ccm FROM dbo.portalcarrinhocompras_master m
     WHERE m.ccm_userid = v_ind::text AND m.ccm_status IS NOT FALSE AND m.ccm_dtcheckout IS NULL ORDER BY m.ccm_dtinsert DESC LIMIT 1;
@@ -3357,8 +3356,8 @@ BEGIN
         VALUES (true, v_ind::text, 0, now(), 0, false, false) RETURNING ccm_id INTO v_ccm;
     END IF;
     DELETE FROM dbo.portalcarrinhocompras WHERE cc_ccmid = v_ccm AND cc_insid = p_ins_id;
-    INSERT INTO dbo.portalcarrinhocompras (cc_ccmid, cc_insid, cc_cenid, cc_qt, cc_dtinicio, cc_pagarate, cc_valor, cc_debtdesc, cc_dtinsert, cc_dtmodified)
-    VALUES (v_ccm, p_ins_id, v_cen, p_qt, p_data, p_data, p_valor, p_descricao, now(), now());
+    INSERT INTO dbo.portalcarrinhocompras (cc_ccmid, cc_insid, cc_cenid, cc_qt, cc_dtinicio, cc_pagarate, cc_valor, cc_debtdesc, cc_dtinsert, cc_dtmodified, cc_isdivida, cc_isboleto, cc_paga)
+    VALUES (v_ccm, p_ins_id, v_cen, p_qt, p_data, p_data, p_valor, p_descricao, now(), now(), p_isdivida, p_isboleto, false);
     UPDATE dbo.portalcarrinhocompras_master m SET ccm_valortotal = (SELECT coalesce(sum(c.cc_valor), 0) FROM dbo.portalcarrinhocompras c WHERE c.cc_ccmid = v_ccm)
     WHERE m.ccm_id = v_ccm;
 END $$;

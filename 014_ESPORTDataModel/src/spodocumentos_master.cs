@@ -60,7 +60,7 @@ namespace ESPORT.DataModel
         public Nullable<System.DateTime> cma_situacaodata { get; set; }
         public string cma_softwarecertificatenumber { get; set; }
         public Nullable<bool> cma_status { get; set; }
-        public Nullable<int> cma_total { get; set; }
+        public Nullable<decimal> cma_total { get; set; }
         public Nullable<System.DateTime> cma_validationdate { get; set; }
         public System.Guid cma_vendedor { get; set; }
         public Nullable<short> cma_via { get; set; }
