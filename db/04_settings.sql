@@ -31,3 +31,7 @@ INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES
     (5009,  'Imprime a morada nos documentos (true/false)', 'false'),
     (5010,  'Encerrado ao público à segunda-feira (true/false)', 'false'),
     (90104, 'Usa questionário PAR-Q (true/false)', 'false');
+
+-- The system operator: sposaft row 2 names the individual that acts as the first user (Users.FirstUserId).
+INSERT INTO dbo.spoindividuos (ind_id, ind_nome) VALUES ('00000000-0000-0000-0000-000000000001', 'Sistema');
+INSERT INTO dbo.sposaft (saft_id, saft_indid) VALUES (2, '00000000-0000-0000-0000-000000000001');
