@@ -1764,8 +1764,8 @@ CREATE FUNCTION dbo.spo_insertDocumentoFactura(p_cma_empid int, p_cma_centro tex
 DECLARE
     -- Issued now, never before the series' last issue.
     v_data timestamp := greatest(localtimestamp(0), coalesce(p_ultdata_tdo, localtimestamp(0)));
-    v_total numeric := coalesce(p_cma_iliquido, 0) + coalesce(p_cma_desconto, 0) + coalesce(p_cma_ivaisento, 0) + coalesce(p_cma_ivareduzido, 0)
-        + coalesce(p_cma_ivaintermedio, 0) + coalesce(p_cma_ivanormal, 0) + coalesce(p_cma_ivaoutros, 0);
+    -- Prices include VAT: the total is the gross plus the discount; the VAT fields are the part of it that is tax.
+    v_total numeric := coalesce(p_cma_iliquido, 0) + coalesce(p_cma_desconto, 0);
     v_ins uuid := gen_random_uuid();
 BEGIN
     -- Stores the invoice's header and, as an enrolment carrying the document's key, what is left to settle
@@ -1807,8 +1807,8 @@ CREATE FUNCTION dbo.spo_insertDocumentoMaster(p_cma_empid int, p_cma_centro text
 DECLARE
     -- Issued now, never before the series' last issue.
     v_data timestamp := greatest(localtimestamp(0), coalesce(p_ultdata_tdo, localtimestamp(0)));
-    v_total numeric := coalesce(p_cma_iliquido, 0) + coalesce(p_cma_desconto, 0) + coalesce(p_cma_ivaisento, 0) + coalesce(p_cma_ivareduzido, 0)
-        + coalesce(p_cma_ivaintermedio, 0) + coalesce(p_cma_ivanormal, 0) + coalesce(p_cma_ivaoutros, 0);
+    -- Prices include VAT: the total is the gross plus the discount; the VAT fields are the part of it that is tax.
+    v_total numeric := coalesce(p_cma_iliquido, 0) + coalesce(p_cma_desconto, 0);
 BEGIN
     -- Stores the document's header under its number and returns its issue date.
     INSERT INTO dbo.spodocumentos_master (cma_empid, cma_centro, cma_codtd, cma_numero, cma_status, cma_motivo, cma_via,

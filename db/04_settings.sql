@@ -31,3 +31,11 @@ INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES
     (5009,  'Imprime a morada nos documentos (true/false)', 'false'),
     (5010,  'Encerrado ao público à segunda-feira (true/false)', 'false'),
     (90104, 'Usa questionário PAR-Q (true/false)', 'false');
+
+-- VAT rates (spoiva): documents take each line's rate, region and kind (ISE, RED, INT, NOR) from here by code.
+INSERT INTO dbo.spoiva (iva_cod, iva_descricao, iva_valor, iva_status, iva_codregiao, iva_codtaxa) VALUES
+    (1, 'Isento',      0,  true, 'PT', 'ISE'),
+    (2, 'Reduzida',    6,  true, 'PT', 'RED'),
+    (3, 'Intermédia',  13, true, 'PT', 'INT'),
+    (4, 'Normal',      23, true, 'PT', 'NOR');
+ALTER TABLE dbo.spoiva ALTER COLUMN iva_cod RESTART WITH 5;

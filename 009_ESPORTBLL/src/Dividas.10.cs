@@ -55,7 +55,7 @@ namespace ESPORT.BLL
                 if (ctx == null)
                 {
                     ctx = EFLoader.LoadInstance();
-                    ctx.Database.CommandTimeout = int.MaxValue;
+                    ctx.Database.CommandTimeout = 0;
                     createCtxInstance = true;
                 }
 

@@ -53,8 +53,8 @@ namespace ESPORT.BLL
 
                 using (ESDataModel ctx = EFLoader.LoadInstance())
                 {
-                    // int.MaxValue lets the extract query run without a command timeout.
-                    ctx.Database.CommandTimeout = int.MaxValue;
+                    // 0 lets the extract query run without a command timeout.
+                    ctx.Database.CommandTimeout = 0;
 
                     lstSETaxas = ctx.spo_selectIndividuoExtractoSuspensoes(perId, null, null).ToList();
                 }
