@@ -35,3 +35,11 @@ INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES
 -- The system operator: sposaft row 2 names the individual that acts as the first user (Users.FirstUserId).
 INSERT INTO dbo.spoindividuos (ind_id, ind_nome) VALUES ('00000000-0000-0000-0000-000000000001', 'Sistema');
 INSERT INTO dbo.sposaft (saft_id, saft_indid) VALUES (2, '00000000-0000-0000-0000-000000000001');
+
+-- VAT rates (spoiva): documents take each line's rate, region and kind (ISE, RED, INT, NOR) from here by code.
+INSERT INTO dbo.spoiva (iva_cod, iva_descricao, iva_valor, iva_status, iva_codregiao, iva_codtaxa) VALUES
+    (1, 'Isento',      0,  true, 'PT', 'ISE'),
+    (2, 'Reduzida',    6,  true, 'PT', 'RED'),
+    (3, 'Intermédia',  13, true, 'PT', 'INT'),
+    (4, 'Normal',      23, true, 'PT', 'NOR');
+ALTER TABLE dbo.spoiva ALTER COLUMN iva_cod RESTART WITH 5;
