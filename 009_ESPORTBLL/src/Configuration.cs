@@ -79,9 +79,9 @@ namespace ESPORT.BLL
             {
                 using (var ctx = EFLoader.LoadInstance())
                 {
-                    // 0 removes any practical command timeout, so a blocked query waits
+                    // int.MaxValue removes any practical command timeout, so a blocked query waits
                     // indefinitely.
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
 
                     int.TryParse(ctx.spoconf.First(x => x.spo_id == confId).spo_valor, out confValue);
                 }
@@ -109,7 +109,7 @@ namespace ESPORT.BLL
                 ObjectParameter possiveis = new ObjectParameter("possiveis", typeof(string));
                 using (var ctx = EFLoader.LoadInstance())
                 {
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
 
                     ctx.spo_selectConfiguracao(confId, valor, tipo, maximo, possiveis);
                 }
@@ -150,7 +150,7 @@ namespace ESPORT.BLL
                 ObjectParameter possiveis = new ObjectParameter("possiveis", typeof(string));
                 using (var ctx = EFLoader.LoadInstance())
                 {
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
 
                     ctx.spo_selectConfiguracao(confId, valor, tipo, maximo, possiveis);
                 }

@@ -348,8 +348,8 @@ namespace ESPORT.BLL
 
             using (DataModel.ESDataModel _DB = DataModel.EFLoader.LoadInstance())
             {
-                // Timeout is set to 0 (no limit), so the query never times out.
-                _DB.Database.CommandTimeout = 0;               
+                // Timeout is set to int.MaxValue, so the query never times out.
+                _DB.Database.CommandTimeout = int.MaxValue;               
                 _Inscription = _DB.spoinscricoes.Where(I => I.ins_id == InsId).FirstOrDefault();
 
                 _logoPath = null;
@@ -512,7 +512,7 @@ namespace ESPORT.BLL
             {
                 using (DataModel.ESDataModel _DB = DataModel.EFLoader.LoadInstance())
                 {
-                    _DB.Database.CommandTimeout = 0;
+                    _DB.Database.CommandTimeout = int.MaxValue;
                     _pLstItensDividaIndividuo = _DB.spo_selectIndividuoInscricoesAbatimento(IndID, EntID, null, SoActuais).ToList();
 
                     foreach (DataModel.spo_selectIndividuoInscricoesAbatimento_Result item in _pLstItensDividaIndividuo.Where(I => I.ins_cprid == null))

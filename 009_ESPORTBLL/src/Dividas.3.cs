@@ -142,7 +142,7 @@ namespace ESPORT.BLL
                     ctx = EFLoader.LoadInstance();
                     // Removes the command time limit for the stored procedure on a context this
                     // method owns.
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
                     inctx = true;
                 }
 

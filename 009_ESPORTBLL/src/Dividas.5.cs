@@ -47,8 +47,8 @@ namespace ESPORT.BLL
                 {
                     ctx = EFLoader.LoadInstance();
                     // Building the documents runs many queries on one context, so the command
-                    // timeout is lifted (0, no limit).
-                    ctx.Database.CommandTimeout = 0;
+                    // timeout is raised to the largest value allowed.
+                    ctx.Database.CommandTimeout = int.MaxValue;
                     createCtxInstance = true;
                 }
 

@@ -21,7 +21,7 @@ namespace ESPORT.BLL
                 using (ESDataModel ctx = EFLoader.LoadInstance())
                 {
                     // Unlimited command timeout, so a blocked update waits rather than failing.
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
                     // The connection is opened explicitly so that the procedure call and
                     // SaveChanges run on the same connection inside the transaction.
                     ctx.Database.Connection.Open();
@@ -63,7 +63,7 @@ namespace ESPORT.BLL
             {
                 using (ESDataModel ctx = EFLoader.LoadInstance())
                 {
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
                     ctx.Database.Connection.Open();
                     using (var oDivTrans = ctx.Database.BeginTransaction())
                     {

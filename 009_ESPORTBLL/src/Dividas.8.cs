@@ -659,7 +659,7 @@ namespace ESPORT.BLL
                 using (ctxDoc = EFLoader.LoadInstance())
                 {
                     // No command timeout for the stored procedures run in this transaction.
-                    ctxDoc.Database.CommandTimeout = 0;
+                    ctxDoc.Database.CommandTimeout = int.MaxValue;
                     try
                     {
                         // An exception here, for example because the connection is already open,

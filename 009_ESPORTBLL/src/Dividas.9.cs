@@ -26,7 +26,7 @@ namespace ESPORT.BLL
             if (ctx == null)
             {
                 ctx = DataModel.EFLoader.LoadInstance();
-                ctx.Database.CommandTimeout = 0;
+                ctx.Database.CommandTimeout = int.MaxValue;
                 DbContextToDispose = true;
             }
 

@@ -182,7 +182,7 @@ namespace ESPORT.BLL
 										if (ctx == null)
 										{
 											ctx = EFLoader.LoadInstance();
-											ctx.Database.CommandTimeout = 0;
+											ctx.Database.CommandTimeout = int.MaxValue;
 											dispose = true;
 										}
 

@@ -31,9 +31,9 @@ namespace ESPORT.BLL
             {
                 using (ESDataModel ctx = EFLoader.LoadInstance())
                 {
-                    // Timeout is set to 0 (no limit) so large document queries are not cut off by
+                    // Timeout is set to the maximum so large document queries are not cut off by
                     // the default command timeout.
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
 
                     // The query ignores the company, so documents with the same centre, type and
                     // number from different companies all come back.
@@ -67,7 +67,7 @@ namespace ESPORT.BLL
             {
                 using (var ctx = EFLoader.LoadInstance())
                 {
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
 
                     LstTDoc = (from t in ctx.spotdocumentos
                                where t.tdo_deleg == CenterID && t.tdo_codtd == DocType
@@ -93,7 +93,7 @@ namespace ESPORT.BLL
             {
                 using (ESDataModel ctx = EFLoader.LoadInstance())
                 {
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
 
 
                     LstDocIvas = (from i in ctx.spodocumentos_iva
@@ -119,7 +119,7 @@ namespace ESPORT.BLL
             {
                 using (ESDataModel ctx = EFLoader.LoadInstance())
                 {
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
 
                     LstDocDet = (from d in ctx.spodocumentos_detalhe
                                  where d.cde_centro == CenterID && d.cde_codtd == DocType && d.cde_numero == DocNumber
@@ -143,7 +143,7 @@ namespace ESPORT.BLL
             {
                 using (ESDataModel ctx = EFLoader.LoadInstance())
                 {
-                    ctx.Database.CommandTimeout = 0;
+                    ctx.Database.CommandTimeout = int.MaxValue;
 
                     DocumentDetails = ctx.spo_selectDocumentoDetalhes(docEmpId, docCenId, docCodTd, docNum).ToList();
                     ctx.Database.Connection.Close();

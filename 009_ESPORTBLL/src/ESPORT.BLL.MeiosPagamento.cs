@@ -18,9 +18,9 @@ namespace ESPORT.BLL
             List<spomeiospagamento> list;
             using (ESDataModel eSDataModel = EFLoader.LoadInstance())
             {
-                // 0 leaves the command with effectively no timeout, so a slow query
+                // int.MaxValue leaves the command with effectively no timeout, so a slow query
                 // blocks the caller instead of failing.
-                eSDataModel.Database.CommandTimeout = 0;
+                eSDataModel.Database.CommandTimeout = int.MaxValue;
                 list = eSDataModel.spomeiospagamento.OrderBy((spomeiospagamento p) => p.mp_ordem).ToList<spomeiospagamento>();
             }
             return list;
@@ -108,7 +108,7 @@ namespace ESPORT.BLL
             {
                 using (ESDataModel eSDataModel = EFLoader.LoadInstance())
                 {
-                    eSDataModel.Database.CommandTimeout = 0;
+                    eSDataModel.Database.CommandTimeout = int.MaxValue;
                     result = eSDataModel.spo_selectDocumentoMeiosPagamento(docCenId, docCodTd, docEmpId, docNum).ToList<spo_selectDocumentoMeiosPagamento_Result>();
                 }
             }

@@ -645,7 +645,7 @@ namespace ESPORT.BLL
                 {
                     using (var ctxTmp = EFLoader.LoadInstance())
                     {
-                        ctxTmp.Database.CommandTimeout = 0;
+                        ctxTmp.Database.CommandTimeout = int.MaxValue;
                         r = ctxTmp.spovouchers.FirstOrDefault(v => v.vou_id == vouID);
                         ctxTmp.Database.Connection.Close();
                     }
@@ -729,7 +729,7 @@ namespace ESPORT.BLL
                 {
                     using (var ctxTmp = EFLoader.LoadInstance())
                     {
-                        ctxTmp.Database.CommandTimeout = 0;
+                        ctxTmp.Database.CommandTimeout = int.MaxValue;
                         r = ctxTmp.spovouchers_details.Where(d => d.vod_vouid == vouID).ToList();
                         ctxTmp.Database.Connection.Close();
                     }

@@ -68,7 +68,7 @@ namespace ESPORT.BLL
                     {
                         // No timeout is applied, so a slow query blocks the call for as long as it
                         // runs.
-                        db.Database.CommandTimeout = 0;
+                        db.Database.CommandTimeout = int.MaxValue;
                         listHorarios = db.spo_selectHorarioFuncionamento(TipoStr, IDRecinto, IDCentro, IDTaxa, IDProfissional, HomID, IDCentroProjecto, Data).ToList();
 
                         // Timetables that end latest come first, then slots are ordered by weekday

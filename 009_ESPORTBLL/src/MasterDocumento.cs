@@ -325,7 +325,7 @@ namespace ESPORT.BLL
                         // The unlimited command timeout applies only to a context created here; a
                         // caller's context keeps its own setting. If creation fails, the error is
                         // swallowed and ctxTrans stays null.
-                        ctxTrans.Database.CommandTimeout = 0;
+                        ctxTrans.Database.CommandTimeout = int.MaxValue;
 
                         criouContexto = true;
                     }

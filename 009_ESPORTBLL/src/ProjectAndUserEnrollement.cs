@@ -148,9 +148,9 @@ namespace ESPORT.BLL
             {
                 using (ESDataModel context = EFLoader.LoadInstance())
                 {
-                    // 0 (no limit) lifts the command time limit so long procedure runs are not cut
+                    // int.MaxValue lifts the command time limit so long procedure runs are not cut
                     // off.
-                    context.Database.CommandTimeout = 0;
+                    context.Database.CommandTimeout = int.MaxValue;
                     list = context.spo_selectInscreverProjecto(cenid, so_com_taxas).ToList();
                 }
             }
@@ -183,7 +183,7 @@ namespace ESPORT.BLL
 
                 using (ESDataModel context = EFLoader.LoadInstance())
                 {
-                    context.Database.CommandTimeout = 0;
+                    context.Database.CommandTimeout = int.MaxValue;
                     list = context.spo_selectInscreverTaxa(cenid, projectId, prolevel, individuoId, seguid, novaInscricao).ToList();
                 }
             }
@@ -213,7 +213,7 @@ namespace ESPORT.BLL
             {
                 using (ESDataModel context = EFLoader.LoadInstance())
                 {
-                    context.Database.CommandTimeout = 0;
+                    context.Database.CommandTimeout = int.MaxValue;
                     list = context.spo_selectInscreverTaxaHorarios(cenid, projectId, taxId, taxUnidut, taxNxPsemanaHor.GetValueOrDefault(0), dtIni, null, _indID, _espera).ToList();
                 }
             }
@@ -619,7 +619,7 @@ namespace ESPORT.BLL
 
                         using (ESDataModel context = EFLoader.LoadInstance())
                         {
-                            context.Database.CommandTimeout = 0;
+                            context.Database.CommandTimeout = int.MaxValue;
 
                             var sUnidMed = TaxUnidMed.ToString();
 
@@ -775,7 +775,7 @@ namespace ESPORT.BLL
 
                             using (ESDataModel context = EFLoader.LoadInstance())
                             {
-                                context.Database.CommandTimeout = 0;
+                                context.Database.CommandTimeout = int.MaxValue;
                                 epoca = context.spoepocas.Where(E => E.epo_inicio <= InitialDate && E.epo_termino >= InitialDate && E.epo_especial == Tax_epoespecial).FirstOrDefault();
                             }
 
@@ -799,7 +799,7 @@ namespace ESPORT.BLL
 
                             using (ESDataModel context = EFLoader.LoadInstance())
                             {
-                                context.Database.CommandTimeout = 0;
+                                context.Database.CommandTimeout = int.MaxValue;
 
                                 var sUnidMed = TaxUnidMedRen.ToString();
 

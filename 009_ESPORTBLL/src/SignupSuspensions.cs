@@ -53,8 +53,8 @@ namespace ESPORT.BLL
 
                 using (ESDataModel ctx = EFLoader.LoadInstance())
                 {
-                    // 0 lets the extract query run without a command timeout.
-                    ctx.Database.CommandTimeout = 0;
+                    // int.MaxValue lets the extract query run without a command timeout.
+                    ctx.Database.CommandTimeout = int.MaxValue;
 
                     lstSETaxas = ctx.spo_selectIndividuoExtractoSuspensoes(perId, null, null).ToList();
                 }

@@ -13,6 +13,11 @@ namespace Npgsql
     {
         public static readonly NpgsqlServices Instance = new NpgsqlServices();
 
+        static NpgsqlServices()
+        {
+            System.Data.Entity.Infrastructure.Interception.DbInterception.Add(new NpgsqlTimeoutInterceptor());
+        }
+
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
         {
             var parameters = new List<DbParameter>();

@@ -72,7 +72,7 @@ namespace ESPORT.BLL
                         List<spotaxperiodos> auxLst = null;
                         using (ESDataModel ctx = EFLoader.LoadInstance())
                         {
-                            ctx.Database.CommandTimeout = 0;
+                            ctx.Database.CommandTimeout = int.MaxValue;
                             var sUnidMed = TaxUnidMed.ToString();
                             // This loads only the stored periods of this unit that overlap
                             // InitialDate..MaxDate. The later lookups search this list in memory.
