@@ -1,0 +1,380 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using ESPORT.DataModel;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ESPORT.Tests
+{
+    // Issue 15: the managers written for the facades (indicators, QR codes, service and member schedules, access-control
+    // movements, PAR-Q, newsletter, package changes), each run through the running host as callers reach it, against
+    // rows the test writes under fresh ids and removes afterwards.
+    public class ManagerJobsATests : IClassFixture<WebHost>
+    {
+        private readonly WebHost host;
+
+        public ManagerJobsATests(WebHost host)
+        {
+            this.host = host;
+        }
+
+        private JToken Ok(string route, string json)
+        {
+            var answer = host.Post(route, json);
+            Assert.True(answer.Status == 200, route + ": " + answer.Status + " " + answer.Body);
+            return JToken.Parse(answer.Body);
+        }
+
+        private static string NewCode() => "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private static void Remove<T>(ESDataModel db, System.Linq.Expressions.Expression<Func<T, bool>> which) where T : class
+        {
+            db.Set<T>().RemoveRange(db.Set<T>().Where(which));
+        }
+
+        [Fact]
+        public void Indicators_answer_the_latest_reading_of_each_active_indicator_of_the_centre()
+        {
+            string centre = NewCode();
+            using (var db = EFLoader.LoadInstance())
+            {
+                var chlorine = new manindicador { mid_tipo = 1, mid_status = true, mid_cenid = centre, mid_unidmed = "mg/l", mid_minimo = 1m, mid_maximo = 3m };
+                db.manindicador.Add(chlorine);
+                db.manindicador.Add(new manindicador { mid_tipo = 2, mid_status = false, mid_cenid = centre });
+                db.SaveChanges();
+                db.manregisto.Add(new manregisto { mre_midid = chlorine.mid_id, mre_datahora = DateTime.Now.AddHours(-2), mre_valor = 1.2m });
+                db.manregisto.Add(new manregisto { mre_midid = chlorine.mid_id, mre_datahora = DateTime.Now.AddHours(-1), mre_valor = 1.7m });
+                db.SaveChanges();
+            }
+            try
+            {
+                var reading = ((JArray)Ok("indicators/read", "{\"CenterId\":\"" + centre + "\"}")).Single();
+                Assert.Equal(1, (int)reading["IndType"]);
+                Assert.Equal(1.7m, (decimal)reading["Value"]);
+                Assert.Equal("mg/l", (string)reading["Unit"]);
+                Assert.Equal(3m, (decimal)reading["MaxValue"]);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var ids = db.manindicador.Where(i => i.mid_cenid == centre).Select(i => i.mid_id).ToList();
+                    Remove<manregisto>(db, r => ids.Contains(r.mre_midid.Value));
+                    Remove<manindicador>(db, i => i.mid_cenid == centre);
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        [Fact]
+        public void A_QR_code_is_drawn_for_the_value_given()
+        {
+            string value = "https://portal.example.org/checkin/" + Guid.NewGuid().ToString("N");
+            string base64 = (string)Ok("qrcode/create", "{\"Value\":\"" + value + "\",\"PixelPerModule\":6}");
+            using (var image = new Bitmap(new MemoryStream(Convert.FromBase64String(base64))))
+            {
+                var read = new ZXing.BarcodeReader().Decode(image);
+                Assert.NotNull(read);
+                Assert.Equal(value, read.Text);
+            }
+        }
+
+        [Fact]
+        public void Service_schedules_of_a_centre_answer_each_fee_with_its_sessions_in_the_week()
+        {
+            string centre = NewCode();
+            Guid proId = Guid.NewGuid(), cprId = Guid.NewGuid(), taxId = Guid.NewGuid(), homId = Guid.NewGuid(), hodId = Guid.NewGuid();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoprojectos.Add(new spoprojectos { pro_id = proId, pro_nome = "Personal training", pro_tipo = "S", pro_status = true });
+                db.spocenproj.Add(new spocenproj { cpr_id = cprId, cpr_cenid = centre, cpr_proid = proId, cpr_status = true });
+                db.spotaxas.Add(new spotaxas { tax_id = taxId, tax_cprid = cprId, tax_descricao = "Sessao PT", tax_preco = 25m, tax_tipo = "S", tax_unidmed = "S" });
+                db.spohorarios_master.Add(new spohorarios_master { hom_id = homId, hom_status = true, hom_cenid = centre, hom_taxid = taxId,
+                    hom_inicio = new DateTime(2024, 1, 1), hom_termino = new DateTime(2024, 12, 31) });
+                // Wednesday (day 4 counting Sunday as 1), 18:00 to 19:00.
+                db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = hodId, hod_homid = homId, hod_status = true, hod_diasemana = 4,
+                    hod_dataini = new DateTime(2024, 1, 1), hod_datafim = new DateTime(2024, 12, 31), hod_horaini = "18:00", hod_horafim = "19:00" });
+                db.SaveChanges();
+            }
+            try
+            {
+                var service = ((JArray)Ok("services/getserviceschedules", "{\"CenterId\":\"" + centre + "\",\"Date\":\"2024-05-10T00:00:00\"}")).Single();
+                Assert.Equal(taxId, (Guid)service["Tax"]["Id"]);
+                Assert.Equal("Sessao PT", (string)service["Tax"]["Description"]);
+                var session = ((JArray)service["Schedules"]).Single();
+                Assert.Equal(hodId, (Guid)session["Id"]);
+                Assert.Equal("18:00", (string)session["FromHour"]);
+                Assert.Equal(new DateTime(2024, 5, 8), ReadDate(session["FromDate"]));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Remove<spohorarios_detalhe>(db, d => d.hod_id == hodId);
+                    Remove<spohorarios_master>(db, m => m.hom_id == homId);
+                    Remove<spotaxas>(db, t => t.tax_id == taxId);
+                    Remove<spocenproj>(db, c => c.cpr_id == cprId);
+                    Remove<spoprojectos>(db, p => p.pro_id == proId);
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        [Fact]
+        public void A_member_schedule_answers_the_classes_of_the_member_enrolments()
+        {
+            string centre = NewCode();
+            Guid indId = Guid.NewGuid(), insId = Guid.NewGuid(), inhId = Guid.NewGuid(), homId = Guid.NewGuid(), hodId = Guid.NewGuid();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio Horario", ind_dtinsert = DateTime.Now });
+                db.spoinscricoes.Add(new spoinscricoes { ins_id = insId, ins_indid = indId, ins_status = true, ins_inicio = new DateTime(2024, 1, 1), ins_preco = 30m, ins_quant = 1m });
+                db.spohorarios_master.Add(new spohorarios_master { hom_id = homId, hom_status = true, hom_cenid = centre, hom_descricao = "Hidroginastica",
+                    hom_inicio = new DateTime(2024, 1, 1), hom_termino = new DateTime(2024, 12, 31), hom_maxinsc = 12 });
+                db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = hodId, hod_homid = homId, hod_status = true, hod_diasemana = 2,
+                    hod_dataini = new DateTime(2024, 1, 1), hod_datafim = new DateTime(2024, 12, 31), hod_horaini = "09:00", hod_horafim = "09:45" });
+                db.spoinshorarios.Add(new spoinshorarios { inh_id = inhId, inh_insid = insId, inh_homid = homId });
+                db.SaveChanges();
+            }
+            try
+            {
+                var schedule = ((JArray)Ok("user/getuserschedule/" + indId, "{\"Date\":\"2024-05-10T00:00:00\"}")).Single();
+                Assert.Equal(homId, (Guid)schedule["Id"]);
+                Assert.Equal(inhId, (Guid)schedule["InshId"]);
+                Assert.Equal("Hidroginastica", (string)schedule["Description"]);
+                var session = ((JArray)schedule["ScheduleDetail"]).Single();
+                Assert.Equal("09:00", (string)session["FromHour"]);
+                Assert.Equal(new DateTime(2024, 5, 6), ReadDate(session["FromDate"]));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Remove<spoinshorarios>(db, c => c.inh_id == inhId);
+                    Remove<spohorarios_detalhe>(db, d => d.hod_id == hodId);
+                    Remove<spohorarios_master>(db, m => m.hom_id == homId);
+                    Remove<spoinscricoes>(db, i => i.ins_id == insId);
+                    Remove<spoindividuos>(db, i => i.ind_id == indId);
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        private static DateTime ReadDate(JToken token)
+        {
+            // DataContractJsonSerializer writes "\/Date(ms+zone)\/".
+            string text = (string)token;
+            long ms = long.Parse(new string(text.Substring(text.IndexOf('(') + 1).TakeWhile(c => char.IsDigit(c) || c == '-').ToArray()));
+            return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(ms).ToLocalTime().Date;
+        }
+
+        private (Guid IndId, string Key) NewCardHolder(ESDataModel db, string name)
+        {
+            var indId = Guid.NewGuid();
+            string key = NewCode();
+            db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = name, ind_dtinsert = DateTime.Now });
+            db.spocartoes.Add(new spocartoes { car_indid = indId, car_chave = key, car_tipo = "U", car_status = true, car_visnum = 4711 });
+            return (indId, key);
+        }
+
+        private void RemoveCardHolder(Guid indId)
+        {
+            using (var db = EFLoader.LoadInstance())
+            {
+                Remove<spomovime>(db, m => m.mov_indid == indId);
+                Remove<spocartoes>(db, c => c.car_indid == indId);
+                Remove<spoindividuos>(db, i => i.ind_id == indId);
+                db.SaveChanges();
+            }
+        }
+
+        [Fact]
+        public void An_access_movement_by_card_is_recorded_read_back_listed_changed_and_cancelled()
+        {
+            string centre = NewCode();
+            (Guid IndId, string Key) holder;
+            using (var db = EFLoader.LoadInstance())
+            {
+                holder = NewCardHolder(db, "Ana Entrada");
+                db.SaveChanges();
+            }
+            try
+            {
+                var created = Ok("accesscontrolmovement/create", "{\"Parameters\":{\"Identifier\":\"" + holder.Key + "\",\"CenterId\":\"" + centre
+                    + "\",\"MovementWay\":\"E\",\"MovementDate\":\"2024-05-06 10:15:00\"}}");
+                Guid movId = (Guid)created["MovementId"];
+                Assert.Equal(holder.IndId, (Guid)created["IndividualId"]);
+
+                var read = Ok("accesscontrolmovement/read/" + movId, "{}");
+                Assert.Equal("Ana Entrada", (string)read["Name"]);
+                Assert.Equal("E", (string)read["MovementWay"]);
+                Assert.Equal("OK", (string)read["Status"]);
+                Assert.Equal("2024-05-06 10:15:00", (string)read["Date"]);
+
+                var listed = (JArray)Ok("accesscontrolmovement/getaccesscontrolmovements", "{\"UserId\":\"" + holder.IndId + "\",\"CenterId\":\"" + centre + "\"}");
+                Assert.Equal(new[] { movId }, listed.Select(m => (Guid)m["MovementId"]));
+
+                Assert.Equal("NOK", (string)Ok("accesscontrolmovement/update/" + movId, "{\"NewMovementStatus\":\"NOK\"}")["Status"]);
+                Ok("accesscontrolmovement/delete/" + movId, "{\"Motivation\":\"Entrada repetida\"}");
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var mov = db.spomovime.Single(m => m.mov_id == movId);
+                    Assert.Equal(false, mov.mov_status);
+                    Assert.Equal("NOK", mov.mov_dmsgcod);
+                    Assert.Equal("Entrada repetida", mov.mov_motivo);
+                }
+
+                Assert.Equal(404, host.Post("accesscontrolmovement/read/" + Guid.NewGuid(), "{}").Status);
+            }
+            finally
+            {
+                RemoveCardHolder(holder.IndId);
+            }
+        }
+
+        [Fact]
+        public void A_refused_access_is_explained_by_its_device_message_and_an_unknown_card_is_refused()
+        {
+            string code = NewCode();
+            (Guid IndId, string Key) holder;
+            int messageId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                holder = NewCardHolder(db, "Rui Recusado");
+                var message = new spodispositivosmensagens { dmsg_cod = code, dmsg_mensagem = "Mensalidade em atraso" };
+                db.spodispositivosmensagens.Add(message);
+                db.SaveChanges();
+                messageId = message.dmsg_id;
+            }
+            try
+            {
+                var manual = Ok("accesscontrolmovement/setaccesscontrolmanualmovement", "{\"Parameters\":{\"UserId\":\"" + holder.IndId + "\",\"Status\":\"" + code + "\"}}");
+                using (var db = EFLoader.LoadInstance())
+                    Assert.Equal(true, db.spomovime.Find((Guid)manual["MovementId"]).mov_manual);
+
+                var answer = Ok("accesscontrolmovement/getaccesscontrolproblemresolution", "{\"Id\":\"" + holder.Key + "\"}");
+                Assert.False((bool)answer["Error"]);
+                Assert.Equal("Rui Recusado", (string)answer["Name"]);
+                Assert.Equal("4711", (string)answer["CardNumber"]);
+                Assert.Equal("Mensalidade em atraso", (string)answer["Message"]);
+
+                Assert.True((bool)Ok("accesscontrolmovement/getaccesscontrolproblemresolution", "{\"Id\":\"" + NewCode() + "\"}")["Error"]);
+                Assert.Equal(417, host.Post("accesscontrolmovement/create", "{\"Parameters\":{\"Identifier\":\"" + NewCode() + "\"}}").Status);
+            }
+            finally
+            {
+                RemoveCardHolder(holder.IndId);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Remove<spodispositivosmensagens>(db, m => m.dmsg_id == messageId);
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        [Fact]
+        public void A_PARQ_questionnaire_is_saved_with_the_member_answers()
+        {
+            var indId = Guid.NewGuid();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio ParQ", ind_dtinsert = DateTime.Now });
+                db.SaveChanges();
+            }
+            try
+            {
+                Assert.True((bool)Ok("parq/update/" + indId, "{\"ParQ\":[true,false,false,false,false,true,false]}")["Success"]);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var parq = db.spoPARQ.Single(p => p.parq_indid == indId);
+                    Assert.Equal(new bool?[] { true, false, false, false, false, true, false },
+                        new[] { parq.parq_cardio, parq.parq_peitocom, parq.parq_peitosem, parq.parq_equilibrio, parq.parq_ossos, parq.parq_pressao, parq.parq_outra });
+                }
+                Assert.Equal(417, host.Post("parq/update/" + Guid.NewGuid(), "{\"ParQ\":[]}").Status);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Remove<spoPARQ>(db, p => p.parq_indid == indId);
+                    Remove<spoindividuos>(db, i => i.ind_id == indId);
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        [Fact]
+        public void A_newsletter_address_is_listed_once()
+        {
+            string mail = "news." + Guid.NewGuid().ToString("N") + "@example.org";
+            try
+            {
+                Assert.True((bool)Ok("newsletter/create?id=" + Uri.EscapeDataString(mail), "{}")["Success"]);
+                using (var db = EFLoader.LoadInstance())
+                    Assert.True(db.spomails_newsletter.Any(n => n.news_email == mail));
+                Assert.Equal(417, host.Post("newsletter/create?id=" + Uri.EscapeDataString(mail), "{}").Status);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Remove<spomails_newsletter>(db, n => n.news_email == mail);
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        [Fact]
+        public void A_package_change_is_put_in_the_cart_moved_to_another_package_and_taken_out()
+        {
+            var indId = Guid.NewGuid();
+            var insId = Guid.NewGuid();
+            string userId = Guid.NewGuid().ToString(), group = NewCode();
+            int[] pac = new int[4];
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio Pacote", ind_dtinsert = DateTime.Now });
+                db.Users.Add(new Users { Id = userId, UserName = userId, IndId = indId, Status = true });
+                var packages = new[] { group, group, group, NewCode() }.Select((g, i) => new portalpacotes { pac_status = true, pac_titulo = "Pacote " + i,
+                    pac_grupodetransferencia = g, pac_opinsert = indId, pac_opmodified = indId }).ToList();
+                db.portalpacotes.AddRange(packages);
+                db.SaveChanges();
+                pac = packages.Select(p => p.pac_id).ToArray();
+                db.spoinscricoes.Add(new spoinscricoes { ins_id = insId, ins_indid = indId, ins_pacid = pac[0], ins_status = true, ins_inicio = new DateTime(2024, 1, 1), ins_preco = 30m, ins_quant = 1m });
+                db.SaveChanges();
+            }
+            Func<int, int, string> body = (oldPac, newPac) => "{\"OldPackageId\":" + oldPac + ",\"NewPackageId\":" + newPac + "}";
+            try
+            {
+                var line = ((JArray)Ok("packagechange/create/" + userId, body(pac[0], pac[1]))).Single();
+                Assert.Equal(insId, (Guid)line["EnrollmentId"]);
+                Assert.Equal(pac[1], (int)line["PackageId"]);
+                Assert.Equal("Pacote 1", (string)line["Title"]);
+                Assert.Equal(417, host.Post("packagechange/create/" + userId, body(pac[0], pac[3])).Status);
+
+                line = ((JArray)Ok("packagechange/update/" + userId, body(pac[1], pac[2]))).Single();
+                Assert.Equal(pac[2], (int)line["PackageId"]);
+
+                Assert.Empty((JArray)Ok("packagechange/delete/" + userId, body(pac[0], pac[2])));
+                using (var db = EFLoader.LoadInstance())
+                    Assert.False(db.portalcarrinhocompras_master.Where(m => m.ccm_userid == userId).SelectMany(m => m.portalcarrinhocompras).Any());
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var carts = db.portalcarrinhocompras_master.Where(m => m.ccm_userid == userId).Select(m => m.ccm_id).ToList();
+                    Remove<portalcarrinhocompras>(db, c => carts.Contains(c.cc_ccmid.Value));
+                    Remove<portalcarrinhocompras_master>(db, m => m.ccm_userid == userId);
+                    Remove<spoinscricoes>(db, i => i.ins_id == insId);
+                    Remove<portalpacotes>(db, p => pac.Contains(p.pac_id));
+                    Remove<Users>(db, u => u.Id == userId);
+                    Remove<spoindividuos>(db, i => i.ind_id == indId);
+                    db.SaveChanges();
+                }
+            }
+        }
+    }
+}
