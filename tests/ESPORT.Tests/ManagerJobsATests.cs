@@ -162,13 +162,8 @@ namespace ESPORT.Tests
             }
         }
 
-        private static DateTime ReadDate(JToken token)
-        {
-            // DataContractJsonSerializer writes "\/Date(ms+zone)\/".
-            string text = (string)token;
-            long ms = long.Parse(new string(text.Substring(text.IndexOf('(') + 1).TakeWhile(c => char.IsDigit(c) || c == '-').ToArray()));
-            return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(ms).ToLocalTime().Date;
-        }
+        // The answer's dates ("\/Date(ms+zone)\/") are read as dates by the JSON parser.
+        private static DateTime ReadDate(JToken token) => ((DateTime)token).Date;
 
         private (Guid IndId, string Key) NewCardHolder(ESDataModel db, string name)
         {

@@ -25,7 +25,7 @@ namespace ESPORT.BLLv3.ServiceSchedule
             date = date.Date.AddDays(-(int)date.DayOfWeek);
             var endDate = date.AddDays(6);
 
-            var res = db.spohorarios_master.Include(c => c.spohorarios_detalhe).Include(c => c.spoindividuos).Include(c => c.spoindividuos.spoindfotos)
+            var query = db.spohorarios_master.Include(c => c.spohorarios_detalhe).Include(c => c.spoindividuos).Include(c => c.spoindividuos.spoindfotos)
                 .Include(c => c.spotaxas).Include(c => c.spotaxas.spocenproj.spoprojectos.spoproimages)
                 .Where(c => c.hom_status == true && (id == null || c.hom_id.ToString() == id)
                             && c.hom_inicio <= endDate && c.hom_termino >= date && c.hom_taxid != null
@@ -33,9 +33,11 @@ namespace ESPORT.BLLv3.ServiceSchedule
                             && (input.CenterId == null || c.hom_cenid == input.CenterId)
                             && (input.ProfId == null || c.hom_indid == input.ProfId)
                             && (input.TaxId == null || c.hom_taxid == input.TaxId)
-                            && (input.ProjectId == null || c.spotaxas.spocenproj.cpr_proid == input.ProjectId)
-                            && (input.Segment == null || !c.spotaxas.spotaxsegmentos.Any() || c.spotaxas.spotaxsegmentos.Any(s => s.txs_segid == input.Segment && s.txs_status == true)))
-                .AsNoTracking().ToList();
+                            && (input.ProjectId == null || c.spotaxas.spocenproj.cpr_proid == input.ProjectId));
+            // The segment filter goes into the query only when a segment is asked for.
+            if (input.Segment != null)
+                query = query.Where(c => !c.spotaxas.spotaxsegmentos.Any() || c.spotaxas.spotaxsegmentos.Any(s => s.txs_segid == input.Segment && s.txs_status == true));
+            var res = query.AsNoTracking().ToList();
 
             return res.GroupBy(c => new { c.hom_taxid, c.hom_indid }).Select(g =>
             {
