@@ -25,8 +25,8 @@ namespace ESPORT.BLLv3.ServiceSchedule
             date = date.Date.AddDays(-(int)date.DayOfWeek);
             var endDate = date.AddDays(6);
 
-            var query = db.spohorarios_master.Include(c => c.spohorarios_detalhe).Include(c => c.spoindividuos).Include(c => c.spoindividuos.spoindfotos)
-                .Include(c => c.spotaxas).Include(c => c.spotaxas.spocenproj.spoprojectos.spoproimages)
+            var query = db.spohorarios_master.Include(c => c.spohorarios_detalhe).Include(c => c.spoindividuos)
+                .Include(c => c.spotaxas).Include(c => c.spotaxas.spocenproj.spoprojectos)
                 .Where(c => c.hom_status == true && (id == null || c.hom_id.ToString() == id)
                             && c.hom_inicio <= endDate && c.hom_termino >= date && c.hom_taxid != null
                             && c.spotaxas.spocenproj.spoprojectos.pro_tipo == "S"
@@ -43,6 +43,10 @@ namespace ESPORT.BLLv3.ServiceSchedule
             {
                 var tax = g.First().spotaxas;
                 var prof = g.First().spoindividuos;
+                // The member's photo (ind_foto) and the project's image (pro_logo) by their keys.
+                var photo = prof?.ind_foto == null ? null : db.spoindfotos.Find(prof.ind_foto)?.ifo_foto;
+                var logo = tax.spocenproj?.spoprojectos?.pro_logo;
+                var image = logo == null ? null : db.spoproimages.Find(logo)?.proi_image;
                 return new Service
                 {
                     Tax = new Tax
@@ -60,9 +64,9 @@ namespace ESPORT.BLLv3.ServiceSchedule
                         Id = prof.ind_id,
                         Name = prof.ind_nome,
                         CardName = prof.ind_nomecartao,
-                        Image = prof.spoindfotos?.ifo_foto == null ? null : Convert.ToBase64String(prof.spoindfotos.ifo_foto),
+                        Image = photo == null ? null : Convert.ToBase64String(photo),
                     },
-                    Image = tax.spocenproj?.spoprojectos?.spoproimages?.proi_image == null ? null : Convert.ToBase64String(tax.spocenproj.spoprojectos.spoproimages.proi_image),
+                    Image = image == null ? null : Convert.ToBase64String(image),
                     Schedules = g.SelectMany(c => c.spohorarios_detalhe.Where(d => d.hod_status == true && d.hod_dataini <= endDate && d.hod_datafim >= date)
                             .Select(d => new ScheduleDetail
                             {
