@@ -4872,6 +4872,7 @@ CREATE TABLE dbo.spoprospectind (
     prp_sexo text,
     prp_telemovel1 text,
     prp_telemovel2 text,
+    prp_cprid uuid,
     PRIMARY KEY (prp_id)
 );
 
@@ -4900,6 +4901,7 @@ CREATE TABLE dbo.sporecintos (
     rec_resmindps int,
     rec_selfservice boolean,
     rec_status boolean,
+    rec_indfoto uuid,
     PRIMARY KEY (rec_id)
 );
 
@@ -5624,7 +5626,7 @@ CREATE TABLE dbo.spotaxpacotes (
     pac_dtinsert timestamp,
     pac_opmodified uuid,
     pac_dtmodified timestamp,
-    PRIMARY KEY (pac_taxid)
+    PRIMARY KEY (pac_taxid, pac_taxid_incluido)
 );
 
 CREATE TABLE dbo.spotaxperiodos (
@@ -5828,6 +5830,7 @@ CREATE TABLE dbo.spoutilizacaolivre (
     ul_status boolean,
     ul_tipo int,
     ul_valor numeric(18,4),
+    ul_cdeid uuid,
     PRIMARY KEY (ul_id)
 );
 

@@ -43,3 +43,7 @@ INSERT INTO dbo.spoiva (iva_cod, iva_descricao, iva_valor, iva_status, iva_codre
     (3, 'Intermédia',  13, true, 'PT', 'INT'),
     (4, 'Normal',      23, true, 'PT', 'NOR');
 ALTER TABLE dbo.spoiva ALTER COLUMN iva_cod RESTART WITH 5;
+
+-- Issue 13: the layout of the security-code (NIP) e-mail that user/sendemail sends (UserMailType NIP, layout 9103).
+INSERT INTO dbo.spoconfmailsms (es_id, es_assunto, es_mensagem, es_podeenviar)
+VALUES (9103, 'Codigo de seguranca', '<p>Ola #IND_NOME#, o seu codigo de seguranca e #CODE#.</p>', true);

@@ -110,6 +110,33 @@ namespace ESPORT.Tests
                 return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(ms);
         }
 
+        // The messaging stand-in at the address the web application is configured with: the one running there, else one of
+        // our own (handed back in ecom, to be stopped); the answer reads what it was sent.
+        private static Func<string> MessagingService(out Process ecom)
+        {
+            ecom = null;
+            var config = System.Xml.Linq.XDocument.Load(Path.Combine(WebHost.RepositoryRoot(), "web", "ESPORT.Web", "Web.config"));
+            Func<string, string> setting = key => config.Descendants("appSettings").Single().Elements("add").First(e => (string)e.Attribute("key") == key).Attribute("value").Value;
+            string url = setting("ComWCFUrl").TrimEnd('/') + "/";
+            string credentials = "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes(setting("ComWCFLogin") + ":" + setting("ComWCFPass")));
+            Func<string> sent = () =>
+            {
+                var request = (HttpWebRequest)WebRequest.Create(url + "sent");
+                request.Headers["Authorization"] = credentials;
+                using (var response = request.GetResponse())
+                using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                    return reader.ReadToEnd();
+            };
+            try { sent(); }
+            catch (WebException)
+            {
+                string exe = Directory.GetFiles(Path.Combine(WebHost.RepositoryRoot(), "stubs", "eComService", "bin"), "eComService.exe", SearchOption.AllDirectories).First();
+                ecom = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + url + " " + setting("ComWCFLogin") + " " + setting("ComWCFPass")) { UseShellExecute = false, RedirectStandardOutput = true });
+                ecom.StandardOutput.ReadLine();
+            }
+            return sent;
+        }
+
         [Fact]
         public void Countries_answer_the_row_inserted_and_a_wrong_route_404()
         {
@@ -148,27 +175,7 @@ namespace ESPORT.Tests
         [Fact]
         public void A_layout_sent_to_a_member_reaches_the_messaging_service_with_the_address_and_the_markers_filled()
         {
-            Process ecom = null;
-            var config = System.Xml.Linq.XDocument.Load(Path.Combine(WebHost.RepositoryRoot(), "web", "ESPORT.Web", "Web.config"));
-            Func<string, string> setting = key => config.Descendants("appSettings").Single().Elements("add").First(e => (string)e.Attribute("key") == key).Attribute("value").Value;
-            string url = setting("ComWCFUrl").TrimEnd('/') + "/";
-            string credentials = "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes(setting("ComWCFLogin") + ":" + setting("ComWCFPass")));
-            Func<string> sent = () =>
-            {
-                var request = (HttpWebRequest)WebRequest.Create(url + "sent");
-                request.Headers["Authorization"] = credentials;
-                using (var response = request.GetResponse())
-                using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-                    return reader.ReadToEnd();
-            };
-            // The stand-in at the address the web application is configured with: the one running there, else one of our own.
-            try { sent(); }
-            catch (WebException)
-            {
-                string exe = Directory.GetFiles(Path.Combine(WebHost.RepositoryRoot(), "stubs", "eComService", "bin"), "eComService.exe", SearchOption.AllDirectories).First();
-                ecom = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + url + " " + setting("ComWCFLogin") + " " + setting("ComWCFPass")) { UseShellExecute = false, RedirectStandardOutput = true });
-                ecom.StandardOutput.ReadLine();
-            }
+            Func<string> sent = MessagingService(out Process ecom);
             var indId = Guid.NewGuid();
             string mail = "socio." + indId.ToString("N") + "@example.org";
             int modelId;
@@ -202,6 +209,43 @@ namespace ESPORT.Tests
                 {
                     db.spoindividuos.Remove(db.spoindividuos.Find(indId));
                     db.spoconfmailsms.Remove(db.spoconfmailsms.Find(modelId));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        [Fact]
+        public void A_security_code_sent_through_user_sendemail_reaches_the_messaging_service_with_the_address_and_the_markers_filled()
+        {
+            Func<string> sent = MessagingService(out Process ecom);
+            var indId = Guid.NewGuid();
+            string mail = "socio." + indId.ToString("N") + "@example.org";
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Rui Costa", ind_email = mail, ind_dtinsert = DateTime.Now });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("user/sendemail/" + indId, "{\"UserMailType\":\"NIP\",\"SecurityCode\":\"8125\",\"Language\":\"pt\"}");
+                Assert.True(answer.Status == 200, answer.Body);
+                Assert.True(Read<UserSendMail>(answer.Body).Success);
+
+                var message = Newtonsoft.Json.Linq.JArray.Parse(sent()).Single(m => (string)m["To"] == mail);
+                Assert.Equal("Codigo de seguranca", (string)message["Subject"]);
+                Assert.Equal("<p>Ola Rui Costa, o seu codigo de seguranca e 8125.</p>", (string)message["Body"]);
+                Assert.Equal(9103, (int)message["EsID"]);
+            }
+            finally
+            {
+                if (ecom != null)
+                {
+                    ecom.Kill();
+                    ecom.Dispose();
+                }
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spoindividuos.Remove(db.spoindividuos.Find(indId));
                     db.SaveChanges();
                 }
             }
