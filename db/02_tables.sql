@@ -5170,10 +5170,10 @@ CREATE TABLE dbo.spoSDDReferencias (
 
 CREATE TABLE dbo.spoSDDReferenciasPeriodos (
     rep_referencia text NOT NULL,
-    rep_periodicidade text,
+    rep_periodicidade text NOT NULL,
     rep_nemissaoenvcob int,
     rep_nemissaoreccob int,
-    PRIMARY KEY (rep_referencia)
+    PRIMARY KEY (rep_referencia, rep_periodicidade)
 );
 
 CREATE TABLE dbo.sposegmentos (
