@@ -86,12 +86,12 @@ BEGIN
     -- The member's suspensions (with their type), optionally those overlapping [INICIO, TERMINO], newest first.
     RETURN QUERY SELECT s.sus_id,
            s.sus_indid,
-           s.sus_status,
+           coalesce(s.sus_status, false),
            s.sus_tsusid,
            s.sus_anomes,
            s.sus_dadata,
            s.sus_adata,
-           s.sus_todas,
+           coalesce(s.sus_todas, false),
            s.sus_obs,
            s.sus_valorsusp,
            s.sus_nperiodos,
@@ -99,9 +99,9 @@ BEGIN
            s.sus_dtinsert,
            s.sus_opmodified,
            s.sus_dtmodified,
-           t.tsus_id,
+           coalesce(t.tsus_id, s.sus_tsusid, 0),
            NULL::text,
-           NULL::boolean,
+           false,
            t.tsus_tipo,
            t.tsus_indicacao,
            t.tsus_todas,
@@ -109,7 +109,7 @@ BEGIN
            t.tsus_naceites,
            t.tsus_percabater,
            t.tsus_valorminimo,
-           t.tsus_nperiodos,
+           coalesce(t.tsus_nperiodos, 0::smallint),
            NULL::uuid,
            NULL::timestamp,
            NULL::uuid,
@@ -204,13 +204,24 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION dbo.spo_insertIndividuoSuspensao(p_iduser uuid, p_ind_id uuid, p_dataini timestamp, p_datafim timestamp, p_idinscricoes text, p_sus_obs text, p_tsus_id int, p_tsus_tipo text, p_tsus_indicacao text, p_tsus_todas text, p_tsus_fcontagem text, p_tsus_naceites int, p_tsus_percabater numeric, p_tsus_valorminimo numeric, p_tsus_nperiodos smallint, p_tsus_valortotal boolean, p_processoautomatico boolean, p_poranomes boolean, p_disponiveis int) RETURNS TABLE("sus_id" uuid, "sus_anomes" text, "sus_dadata" timestamp, "sus_adata" timestamp, "sus_valor_susp" numeric, "sus_nperiodos" int) LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_insertIndividuoSuspensao(p_iduser uuid, p_ind_id uuid, p_dataini timestamp, p_datafim timestamp, p_idinscricoes text, p_sus_obs text, p_tsus_id int, p_tsus_tipo text, p_tsus_indicacao text, p_tsus_todas text, p_tsus_fcontagem text, p_tsus_naceites int, p_tsus_percabater numeric, p_tsus_valorminimo numeric, p_tsus_nperiodos smallint, p_tsus_valortotal boolean, p_processoautomatico boolean, p_poranomes boolean, p_disponiveis int) RETURNS TABLE("sus_id" uuid, "sus_anomes" text, "sus_dadata" timestamp, "sus_adata" timestamp, "sus_valor_susp" numeric, "sus_nperiodos" int, "disponiveis" int) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
-DECLARE v_id uuid := gen_random_uuid(); v_n int;
+DECLARE v_id uuid := gen_random_uuid(); v_n int; v_disp int;
 BEGIN
     -- Records a suspension of the member from DATAINI to DATAFIM for the listed enrolments (all of them when none is
-    -- listed): one sposuspensoes row, and the enrolments point at it. Periods: the months touched. DISPONIVEIS is an
-    -- output parameter taken here as input (see the header).
+    -- listed): one sposuspensoes row, and the enrolments point at it. Periods: the months touched.
+    -- DISPONIVEIS (output, the column disponiveis): how many suspensions of this type the member has left in the
+    -- year of DATAINI after this one (TSUS_NACEITES accepted a year; NULL when unlimited). With none left nothing
+    -- is recorded: one row without a suspension and DISPONIVEIS 0.
+    IF p_tsus_naceites IS NOT NULL THEN
+        v_disp := p_tsus_naceites - (SELECT count(*) FROM dbo.sposuspensoes s WHERE s.sus_indid = p_ind_id AND s.sus_tsusid = p_tsus_id
+            AND s.sus_status IS NOT FALSE AND extract(year from s.sus_dadata) = extract(year from p_dataini))::int;
+        IF v_disp <= 0 THEN
+            RETURN QUERY SELECT NULL::uuid, NULL::text, NULL::timestamp, NULL::timestamp, NULL::numeric, NULL::int, 0;
+            RETURN;
+        END IF;
+        v_disp := v_disp - 1;
+    END IF;
     v_n := (extract(year from p_datafim) * 12 + extract(month from p_datafim) - extract(year from p_dataini) * 12 - extract(month from p_dataini))::int + 1;
     INSERT INTO dbo.sposuspensoes (sus_id, sus_indid, sus_status, sus_tsusid, sus_anomes, sus_dadata, sus_adata, sus_todas, sus_obs, sus_valorsusp,
         sus_nperiodos, sus_opinsert, sus_dtinsert, sus_opmodified, sus_dtmodified)
@@ -220,7 +231,7 @@ BEGIN
     WHERE i.ins_indid = p_ind_id AND i.ins_status IS NOT FALSE
       AND (CASE WHEN nullif(p_idinscricoes, '') IS NULL THEN (i.ins_termino IS NULL OR i.ins_termino >= p_dataini) AND i.ins_inicio <= p_datafim
                 ELSE i.ins_id::text = ANY (string_to_array(replace(p_idinscricoes, ' ', ''), ',')) END);
-    RETURN QUERY SELECT v_id, CASE WHEN p_poranomes THEN to_char(p_dataini, 'YYYYMM') END, p_dataini, p_datafim, 0::numeric, v_n;
+    RETURN QUERY SELECT v_id, CASE WHEN p_poranomes THEN to_char(p_dataini, 'YYYYMM') END, p_dataini, p_datafim, 0::numeric, v_n, v_disp;
 END
 $$;
 
@@ -2202,11 +2213,11 @@ BEGIN
            (i.insh)::boolean,
            (d.hod_horaini)::text,
            (d.hod_horafim)::text,
-           (coalesce(d.hod_lotcheckin, m.hom_maxinsc))::int,
-           (d.hod_lotcheckin)::int,
+           coalesce((coalesce(d.hod_lotcheckin, m.hom_maxinsc))::int, 0),
+           coalesce((d.hod_lotcheckin)::int, 0),
            ((SELECT count(*) FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE))::int,
            (p.pro_logo)::uuid,
-           (coalesce(d.hod_duracao_min, (extract(epoch from (d.hod_horafim::time - d.hod_horaini::time)) / 60)::int))::int,
+           coalesce((coalesce(d.hod_duracao_min, (extract(epoch from (d.hod_horafim::time - d.hod_horaini::time)) / 60)::int))::int, 0),
            (m.hom_cprid)::uuid,
            (d.hod_id)::uuid,
            (coalesce(i.ins_qtacumulada, 0) - coalesce(i.ins_qtconsumida, 0))::numeric,
@@ -2223,7 +2234,7 @@ BEGIN
            (CASE WHEN i.ins_id IS NULL THEN 'NAO_PODE_MARCAR' ELSE t.tax_tipo END)::text,
            (t.tax_unidmed)::text,
            (coalesce(t.tax_abateul, false))::boolean,
-           (t.tax_ulvalorminimo)::numeric,
+           coalesce((t.tax_ulvalorminimo)::numeric, 0),
            ((SELECT mv.mov_id FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_indid = p_ind_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE ORDER BY mv.mov_data DESC LIMIT 1))::uuid,
            (p_online IS NOT NULL AND p_online > 0)::boolean,
            (i.ins_dataultdeb)::timestamp,
@@ -2504,7 +2515,7 @@ CREATE FUNCTION dbo.spo_contrato(p_ind_id uuid, p_ins_id uuid) RETURNS TABLE("co
 BEGIN
     -- The data a member's contract for an enrolment prints: member, enrolment, fee, activity, centre, company.
     RETURN QUERY SELECT (s.ins_contrato)::int,
-        NULL::boolean,
+        false,
         (s.ins_inicio)::timestamp,
         NULL::int,
         NULL::text,
@@ -2518,7 +2529,7 @@ BEGIN
         NULL::int,
         NULL::text,
         (i.ind_docnum)::text,
-        NULL::timestamp,
+        '1900-01-01'::timestamp,
         NULL::text,
         (i.ind_titular)::text,
         (i.ind_nib)::text,
@@ -2555,9 +2566,9 @@ BEGIN
         NULL::text,
         (i.ind_dtnasc)::timestamp,
         (extract(year FROM age(current_date, i.ind_dtnasc)))::int,
-        (i.ind_socion)::int,
+        coalesce((i.ind_socion)::int, 0),
         (i.ind_sociol)::text,
-        (s.ins_contrato)::int,
+        coalesce((s.ins_contrato)::int, 0),
         NULL::text,
         NULL::text,
         NULL::text,
@@ -2575,7 +2586,7 @@ BEGIN
         NULL::text,
         NULL::int,
         NULL::text,
-        NULL::timestamp,
+        '1900-01-01'::timestamp,
         NULL::text,
         (e.emp_companyname)::text,
         (e.emp_businessname)::text,
@@ -2590,7 +2601,7 @@ BEGIN
         (e.emp_conservatorynumber)::text,
         (e.emp_capital)::numeric,
         (e.emp_headercomment)::text,
-        NULL::int,
+        0,
         (e.emp_postalcode)::text,
         (e.emp_currencycode)::text,
         (e.emp_telephone)::text,
@@ -2614,7 +2625,7 @@ BEGIN
         NULL::text,
         NULL::text,
         NULL::text,
-        NULL::int,
+        0,
         (i.ind_pais)::text,
         (i.ind_colaborador)::boolean,
         (i.ind_user)::boolean,
@@ -2769,12 +2780,12 @@ BEGIN
            mv.mov_disid,
            ind.ind_dtnasc,
            mv.mov_id,
-           (NULL)::smallint,
+           (0)::smallint,
            mv.mov_cacifo,
            mv.mov_cenid,
            t.tax_descricao,
-           (i.ins_qtconsumida)::int,
-           (i.ins_qtacumulada)::int,
+           (coalesce(i.ins_qtconsumida, 0))::int,
+           (coalesce(i.ins_qtacumulada, 0))::int,
            (false)::boolean,
            NULL::text,
            (i.ins_dataultdeb)::timestamp
