@@ -1,0 +1,216 @@
+using System;
+using System.Data.Entity.Core.Objects;
+using System.Linq;
+using ESPORT.DataModel;
+using Xunit;
+
+namespace ESPORT.Tests
+{
+    // Issue 14: the rules that jobs rest on in the stored functions of db/03_functions.sql, each through the business
+    // layer's own call where there is one, else through the ESDataModel method with the arguments its caller gives.
+    public class StoredFunctionTests
+    {
+        private static string NewCentre() => "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private static spoindividuos NewIndividual(ESDataModel db)
+        {
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_dtinsert = DateTime.Now };
+            db.spoindividuos.Add(ind);
+            return ind;
+        }
+
+        private static spotaxas NewMonthlyFee(ESDataModel db)
+        {
+            var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_descricao = "Mensalidade", tax_unidmed = "M", tax_tipo = "M", tax_preco = 25m };
+            db.spotaxas.Add(tax);
+            return tax;
+        }
+
+        // As CheckinManager: the member's slots of the day, a check-in into one, and the slot then shows it taken.
+        // Without an enrolment in force the slot can't be booked.
+        [Fact]
+        public void Check_in_into_a_slot_of_the_day()
+        {
+            var centre = NewCentre();
+            var day = DateTime.Today;
+            Guid indId, otherId, hodId, insId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var ind = NewIndividual(db);
+                var other = NewIndividual(db);
+                var tax = NewMonthlyFee(db);
+                var proj = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Natação" };
+                var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = centre, cpr_proid = proj.pro_id, cpr_status = true };
+                var hom = new spohorarios_master { hom_id = Guid.NewGuid(), hom_cenid = centre, hom_cprid = cpr.cpr_id, hom_thorid = 3000, hom_status = true, hom_maxinsc = 10, hom_descricao = "Aula" };
+                var hod = new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom.hom_id, hod_diasemana = (short)((int)day.DayOfWeek + 1), hod_horaini = "00:00", hod_horafim = "23:59", hod_lotcheckin = 10, hod_status = true };
+                db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro" });
+                db.spoprojectos.Add(proj);
+                db.spocenproj.Add(cpr);
+                db.spohorarios_master.Add(hom);
+                db.spohorarios_detalhe.Add(hod);
+                db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
+                    ins_inicio = day.AddMonths(-1), ins_preco = 25m, ins_quant = 1m });
+                db.SaveChanges();
+                indId = ind.ind_id; otherId = other.ind_id; hodId = hod.hod_id;
+                insId = db.spoinscricoes.Where(i => i.ins_indid == indId).Select(i => i.ins_id).Single();
+            }
+            using (var db = EFLoader.LoadInstance())
+            {
+                Assert.Equal("NAO_PODE_MARCAR", db.spo_selectIndividuoHorariosCheckin(centre, otherId, day, true, true, 1).Single(c => c.TMP_HODID == hodId).TMP_TAXTIPO);
+
+                var slot = db.spo_selectIndividuoHorariosCheckin(centre, indId, day, true, true, 1).Single(c => c.TMP_HODID == hodId);
+                Assert.Equal(insId, slot.TMP_INSID);
+                Assert.False(slot.TMP_MARCADA);
+                DateTime? confirmBy = null;
+                var movId = ESPORT.BLL.CheckIn.SetInsertMemberCheckin(db, Guid.NewGuid(), indId, day, false, true, null, null, centre, slot.TMP_CPRID, slot.TMP_HOMID,
+                    slot.TMP_HODID, slot.TMP_INSID, slot.TMP_TAXUNIDUT, slot.TMP_DURACAOMEDIA, false, slot.TMP_PROFISSIONALID, 0m, slot.TMP_SESSOES, 0m, 0m, 0, ref confirmBy, 1, null);
+
+                var after = db.spo_selectIndividuoHorariosCheckin(centre, indId, day, true, true, 1).Single(c => c.TMP_HODID == hodId);
+                Assert.True(after.TMP_MARCADA);
+                Assert.Equal(1, after.TMP_LOTACTUAL);
+                Assert.Equal(movId, after.TMP_MOVID);
+                Assert.True(db.spomovime.Any(m => m.mov_id == movId && m.mov_indid == indId && m.mov_insid == insId));
+            }
+        }
+
+        // As ProjectAndUserEnrollement.InsertServiceSchedule: a professional's free slot is booked (RESULT 1, Pode, the
+        // new timetable); a second booking overlapping it is refused and leaves the caller's values alone.
+        [Fact]
+        public void Service_booking_and_an_overlapping_one_refused()
+        {
+            var centre = NewCentre();
+            var day = DateTime.Today.AddDays(7);
+            var prof = Guid.NewGuid();
+            Guid indId, taxId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var ind = NewIndividual(db);
+                var tax = NewMonthlyFee(db);
+                db.SaveChanges();
+                indId = ind.ind_id; taxId = tax.tax_id;
+            }
+            var enrolment = new ESPORT.BLL.ProjectAndUserEnrollement();
+            using (var db0 = EFLoader.LoadInstance())
+            {
+                var db = db0;
+                bool can = false; Guid? homId = null;
+                var result = enrolment.InsertServiceSchedule(ref db, Guid.NewGuid(), indId, null, centre, prof, null, day, day.AddHours(10), day.AddHours(11), taxId, false, "S", 10m,
+                    null, 5000, 1, 1, true, "", false, ref can, ref homId);
+                Assert.Equal(1, result);
+                Assert.True(can);
+                Assert.NotNull(homId);
+                Assert.True(db.spohorarios_detalhe.Any(d => d.hod_homid == homId && d.hod_indid == prof && d.hod_horaini == "10:00" && d.hod_horafim == "11:00"));
+
+                bool can2 = false; Guid? homId2 = null;
+                var refused = enrolment.InsertServiceSchedule(ref db, Guid.NewGuid(), indId, null, centre, prof, null, day, day.AddHours(10).AddMinutes(30), day.AddHours(11).AddMinutes(30), taxId, false, "S", 10m,
+                    null, 5000, 1, 1, true, "", false, ref can2, ref homId2);
+                Assert.Equal(0, refused);
+                Assert.False(can2);
+                Assert.Null(homId2);
+            }
+        }
+
+        // As Configuration.GetConf and GetConfigurationByID: a setting's value comes back through the out parameters,
+        // with type, maximum and possible values set so that reading them doesn't fail.
+        [Fact]
+        public void Configuration_read_through_its_out_parameters()
+        {
+            var conf = new ESPORT.BLL.Configuration();
+            Assert.True(conf.GetConf(4400));
+            Assert.Equal("30", conf.Value);
+            Assert.Equal("30", ESPORT.BLL.Configuration.GetConfigurationByID(4400));
+        }
+
+        // As SignupSuspensions.SetInsertMemberSuspension: a suspension type accepted once a year is recorded the first
+        // time (DISPONIVEIS 0 left, the enrolment points at it) and refused the second time; the extract lists the one.
+        [Fact]
+        public void Suspension_within_the_suspensions_available()
+        {
+            var tsusId = new Random().Next(100000, int.MaxValue);
+            var year = DateTime.Today.Year;
+            Guid indId, insId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var ind = NewIndividual(db);
+                var tax = NewMonthlyFee(db);
+                db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_status = true,
+                    ins_inicio = new DateTime(year, 1, 1), ins_preco = 25m, ins_quant = 1m });
+                db.SaveChanges();
+                indId = ind.ind_id;
+                insId = db.spoinscricoes.Where(i => i.ins_indid == indId).Select(i => i.ins_id).Single();
+            }
+            object Suspend(ESDataModel db, int month) => ESPORT.BLL.SignupSuspensions.SetInsertMemberSuspension(db, Guid.NewGuid().ToString(), indId.ToString(),
+                new DateTime(year, month, 1), new DateTime(year, month, 20), new System.Collections.Generic.List<Guid> { insId }, "Férias", tsusId, "A", "I", "U", "C", 1, null, null, null, false, false);
+            object Field(object r, string name) => r.GetType().GetProperty(name).GetValue(r);
+            using (var db = EFLoader.LoadInstance())
+            {
+                var first = Suspend(db, 3);
+                Assert.Equal(0, Convert.ToInt32(Field(first, "sp_codigo")));
+                var susId = ((System.Collections.Generic.List<spo_insertIndividuoSuspensao_Result>)Field(first, "sp_lstCodigo")).Single().SUS_ID;
+                Assert.NotNull(susId);
+                Assert.Equal(susId, db.spoinscricoes.Where(i => i.ins_id == insId).Select(i => i.ins_susid).Single());
+
+                var second = Suspend(db, 6);
+                Assert.Equal(0, Convert.ToInt32(Field(second, "sp_codigo")));
+                Assert.Null(((System.Collections.Generic.List<spo_insertIndividuoSuspensao_Result>)Field(second, "sp_lstCodigo")).Single().SUS_ID);
+            }
+            Assert.Single(ESPORT.BLL.SignupSuspensions.GetMemberSuspensionExtract(indId.ToString()));
+        }
+
+        // As DocCreator.GenerateTXContract: the contract's data for a member's enrolment, whatever the member's record
+        // leaves empty.
+        [Fact]
+        public void Contract_data_of_an_enrolment()
+        {
+            Guid indId, insId;
+            string name;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var ind = NewIndividual(db);
+                var tax = NewMonthlyFee(db);
+                db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_status = true,
+                    ins_inicio = new DateTime(2024, 2, 1), ins_preco = 25m, ins_quant = 1m });
+                db.SaveChanges();
+                indId = ind.ind_id; name = ind.ind_nome;
+                insId = db.spoinscricoes.Where(i => i.ins_indid == indId).Select(i => i.ins_id).Single();
+            }
+            using (var db = EFLoader.LoadInstance())
+            {
+                var contrato = db.spo_contrato(indId, insId)?.ToList().FirstOrDefault();
+                Assert.NotNull(contrato);
+                Assert.Equal(name, contrato.IND_NOME);
+                Assert.Equal("Mensalidade", contrato.TAX_DESCRICAO);
+                Assert.Equal(new DateTime(2024, 2, 1), contrato.INICIO_CONTRATO);
+            }
+        }
+
+        // As Dividas.GetEntityDebts: an organisation owes a period a month of the enrolments it holds, and of those it
+        // is only responsible for when asked for responsibilities.
+        [Fact]
+        public void Debts_of_an_entity()
+        {
+            Guid entId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var ent = new spoentidades { ent_id = Guid.NewGuid(), ent_nome = "Empresa " + Guid.NewGuid().ToString("N") };
+                db.spoentidades.Add(ent);
+                var ind = NewIndividual(db);
+                var tax = NewMonthlyFee(db);
+                db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_entid = ent.ent_id, ins_txpid = tax.tax_id, ins_status = true,
+                    ins_inicio = new DateTime(2024, 1, 1), ins_preco = 25m, ins_quant = 1m });
+                db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_respentid = ent.ent_id, ins_txpid = tax.tax_id, ins_status = true,
+                    ins_inicio = new DateTime(2024, 3, 1), ins_preco = 25m, ins_quant = 1m });
+                db.SaveChanges();
+                entId = ent.ent_id;
+            }
+            var until = new DateTime(2024, 3, 15);
+            using (var db = EFLoader.LoadInstance())
+            {
+                var own = ESPORT.BLL.Dividas.GetEntityDebts(db, false, entId, until, until, null, null, null, true, null).ToList();
+                Assert.Equal(3, own.Count);
+                Assert.Equal(75m, own.Sum(d => d.VALOREMDIVIDA));
+                Assert.Equal(4, ESPORT.BLL.Dividas.GetEntityDebts(db, true, entId, until, until, null, null, null, true, null).Count());
+            }
+        }
+    }
+}
