@@ -1851,7 +1851,8 @@ END $$;
 CREATE FUNCTION dbo.spo_selectIndividuoExtractoFinanceiro(p_ind_id uuid, p_ent_id uuid, p_dataini timestamp, p_datafim timestamp, p_empid int, p_centro text, p_codtd text, p_numero int) RETURNS TABLE("cma_empid" int, "cma_centro" text, "cma_codtd" text, "cma_numero" int, "cma_status" boolean, "cma_statusestorno" boolean, "cma_motivo" text, "cma_estorno" text, "cma_estempid" int, "cma_estcentro" text, "cma_estcodtd" text, "cma_estnumero" int, "cma_via" smallint, "cma_indid" uuid, "cma_visnum" int, "cma_visstr" text, "cma_dataemi" timestamp, "cma_iliquido" numeric, "cma_desconto" numeric, "cma_ivacodregiao" text, "cma_ivaisento" numeric, "cma_ivareduzido" numeric, "cma_ivaintermedio" numeric, "cma_ivanormal" numeric, "cma_ivaoutros" numeric, "cma_total" numeric, "cma_cripta" text, "cma_idcedis" text, "cma_obs" text, "cma_oldnum" text, "cma_tercdoc" text, "cma_opinsert" uuid, "cma_dtinsert" timestamp, "cma_opmodified" uuid, "cma_dtmodified" timestamp, "cde_id" uuid, "cde_empid" int, "cde_centro" text, "cde_codtd" text, "cde_numero" int, "cde_insid" uuid, "cde_descricao" text, "cde_descricao2" text, "cde_quant" numeric, "cde_punit" numeric, "cde_descod" int, "cde_desperc" numeric, "cde_desfamcod" int, "cde_desfamperc" numeric, "cde_desprocod" int, "cde_desproperc" numeric, "cde_valordesconto" numeric, "cde_desqtcod" int, "cde_desqtperc" numeric, "cde_valordescquant" numeric, "cde_valormulta" numeric, "cde_codti" int, "cde_perciva" numeric, "cde_obs" text, "cde_statusestorno" boolean, "cde_estempid" int, "cde_estcentro" text, "cde_estcodtd" text, "cde_estnumero" int, "cde_e13" boolean, "cde_reserveidrp" int, "tipo_linha" text, "id" text, "pai" text, "descricao" text, "saldo" numeric, "tdo_descricao" text, "mp_id" int, "mp_descricao" text, "mp_icone" text, "ins_quant" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_ptindid" uuid, "ins_tipo" text, "ins_mpid" int, "ins_obs" text, "tax_tipo" text, "tax_unidmed" text, "tax_terceiro" boolean, "ins_indid" uuid, "ins_indnome" text, "ins_opmodified" text, "ins_dtmodified" timestamp) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    -- A member's (or entity's) documents in the period, one row per line, with the enrolment and fee each line is for.
+    -- A member's (or entity's) documents in the period, newest first: a row for the document (TIPO_LINHA 'M', no CDE_ID)
+    -- with its payment method, then a row per line ('D', PAI the document), with the enrolment and fee each line is for.
     RETURN QUERY SELECT (m.cma_empid)::int,
         (m.cma_centro)::text,
         (m.cma_codtd)::text,
@@ -1918,10 +1919,10 @@ BEGIN
         (d.cde_estnumero)::int,
         (d.cde_e13)::boolean,
         (d.cde_reserveidrp)::int,
-        ('D')::text,
-        (d.cde_id::text)::text,
-        (m.cma_centro || '.' || m.cma_empid || '-' || m.cma_codtd || '-' || m.cma_numero)::text,
-        (d.cde_descricao)::text,
+        (CASE WHEN d.cde_id IS NULL THEN 'M' ELSE 'D' END)::text,
+        (coalesce(d.cde_id::text, m.cma_centro || '.' || m.cma_empid || '-' || m.cma_codtd || '-' || m.cma_numero))::text,
+        (CASE WHEN d.cde_id IS NOT NULL THEN m.cma_centro || '.' || m.cma_empid || '-' || m.cma_codtd || '-' || m.cma_numero END)::text,
+        (coalesce(d.cde_descricao, td.tdo_descricao))::text,
         (m.cma_total::numeric)::numeric,
         (td.tdo_descricao)::text,
         (mp.mp_id)::int,
@@ -1942,17 +1943,21 @@ BEGIN
         (i.ins_opmodified::text)::text,
         (i.ins_dtmodified)::timestamp
     FROM dbo.spodocumentos_master m
-    LEFT JOIN dbo.spodocumentos_detalhe d ON d.cde_empid = m.cma_empid AND d.cde_centro = m.cma_centro AND d.cde_codtd = m.cma_codtd AND d.cde_numero = m.cma_numero::int
+    LEFT JOIN LATERAL (SELECT (NULL::dbo.spodocumentos_detalhe).*
+        UNION ALL SELECT dd.* FROM dbo.spodocumentos_detalhe dd
+        WHERE dd.cde_empid = m.cma_empid AND dd.cde_centro = m.cma_centro AND dd.cde_codtd = m.cma_codtd AND dd.cde_numero = m.cma_numero::int) d ON true
     LEFT JOIN dbo.spoinscricoes i ON i.ins_id = d.cde_insid
     LEFT JOIN dbo.spoindividuos ind ON ind.ind_id = i.ins_indid
     LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
-    LEFT JOIN dbo.spomeiospagamento mp ON mp.mp_id = i.ins_mpid
+    LEFT JOIN dbo.spomeiospagamento mp ON mp.mp_id = CASE WHEN d.cde_id IS NULL THEN (SELECT pg.mpag_mpid FROM dbo.spodocumentos_mpag pg
+        WHERE pg.mpag_empid = m.cma_empid AND pg.mpag_centro = m.cma_centro AND pg.mpag_codtd = m.cma_codtd AND pg.mpag_numero = m.cma_numero::int
+        ORDER BY pg.mpag_valor DESC LIMIT 1) ELSE i.ins_mpid END
     LEFT JOIN dbo.spotdocumentos td ON td.tdo_empid = m.cma_empid AND td.tdo_deleg = m.cma_centro AND td.tdo_codtd = m.cma_codtd
     WHERE ((p_ind_id IS NOT NULL AND m.cma_indid = p_ind_id) OR (p_ent_id IS NOT NULL AND m.cma_entid = p_ent_id))
       AND (p_dataini IS NULL OR m.cma_dataemi >= p_dataini) AND (p_datafim IS NULL OR m.cma_dataemi < p_datafim + interval '1 day')
       AND (p_empid IS NULL OR m.cma_empid = p_empid) AND (p_centro IS NULL OR m.cma_centro = p_centro)
       AND (p_codtd IS NULL OR m.cma_codtd = p_codtd) AND (p_numero IS NULL OR m.cma_numero::int = p_numero)
-    ORDER BY m.cma_dataemi, m.cma_id, d.cde_nordem;
+    ORDER BY m.cma_dataemi DESC, m.cma_id, d.cde_id IS NOT NULL, d.cde_nordem;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertIntCntMaster(p_iduser uuid, p_cntm_empresa boolean, p_cntm_cenid text, p_cntm_data timestamp, p_cntm_cntid int, p_cntm_status boolean, p_cnmt_ficheiro text, p_cntm_datainicial timestamp, p_cntm_datafinal timestamp, p_cntm_ndocumentos int, p_cntm_tdebito numeric, p_cntm_tcredito numeric) RETURNS TABLE("resultado" boolean, "idprocessamento" int) LANGUAGE plpgsql AS $$

@@ -184,6 +184,37 @@ namespace ESPORT.Tests
             }
         }
 
+        // As FinancialManager's extract: a row for each document (no CDE_ID) with its payment method, and its lines.
+        [Fact]
+        public void Financial_extract_of_a_member()
+        {
+            var centre = NewCentre();
+            Guid indId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var ind = NewIndividual(db);
+                db.Database.ExecuteSqlCommand("INSERT INTO dbo.spomeiospagamento (mp_id, mp_descricao, mp_sigla, mp_selfservice) VALUES (@p0, 'VISA', 'VS', true) ON CONFLICT DO NOTHING",
+                    (int)ESPORT.Enums.PaymentType.VISA);
+                db.spodocumentos_master.Add(new spodocumentos_master { cma_empid = 1, cma_centro = centre, cma_codtd = "VD", cma_numero = 1, cma_indid = ind.ind_id,
+                    cma_dataemi = DateTime.Today, cma_total = 40m, cma_vendedor = Guid.NewGuid() });
+                foreach (var n in new[] { 1, 2 })
+                    db.spodocumentos_detalhe.Add(new spodocumentos_detalhe { cde_id = Guid.NewGuid(), cde_empid = 1, cde_centro = centre, cde_codtd = "VD", cde_numero = 1,
+                        cde_nordem = n, cde_descricao = "Linha " + n, cde_quant = 1m, cde_punit = 20m });
+                db.spodocumentos_mpag.Add(new spodocumentos_mpag { mpag_id = Guid.NewGuid(), mpag_empid = 1, mpag_centro = centre, mpag_codtd = "VD", mpag_numero = 1,
+                    mpag_mpid = (int)ESPORT.Enums.PaymentType.VISA, mpag_valor = 40m });
+                db.SaveChanges();
+                indId = ind.ind_id;
+            }
+            using (var db = EFLoader.LoadInstance())
+            {
+                var lines = db.spo_selectIndividuoExtractoFinanceiro(indId, null, DateTime.Today.AddMonths(-1), DateTime.Today, null, null, null, null).ToList();
+                var doc = lines.Single(c => c.CMA_EMPID.HasValue && !c.CDE_ID.HasValue);
+                Assert.Equal(40m, doc.CMA_TOTAL);
+                Assert.Equal((int)ESPORT.Enums.PaymentType.VISA, doc.MP_ID);
+                Assert.Equal(new[] { "Linha 1", "Linha 2" }, lines.Where(c => c.CMA_NUMERO == doc.CMA_NUMERO && c.CDE_ID.HasValue).Select(c => c.CDE_DESCRICAO));
+            }
+        }
+
         // As Dividas.GetEntityDebts: an organisation owes a period a month of the enrolments it holds, and of those it
         // is only responsible for when asked for responsibilities.
         [Fact]
