@@ -1,5 +1,4 @@
 using System;
-using System.Data.Entity.Core.Objects;
 using System.Linq;
 using ESPORT.DataModel;
 using Xunit;
@@ -27,7 +26,7 @@ namespace ESPORT.Tests
         }
 
         // As CheckinManager: the member's slots of the day, a check-in into one, and the slot then shows it taken.
-        // Without an enrolment in force the slot can't be booked.
+        // Without an enrolment in force the slot can't be booked; a cancelled check-in frees the slot.
         [Fact]
         public void Check_in_into_a_slot_of_the_day()
         {
@@ -70,6 +69,13 @@ namespace ESPORT.Tests
                 Assert.Equal(1, after.TMP_LOTACTUAL);
                 Assert.Equal(movId, after.TMP_MOVID);
                 Assert.True(db.spomovime.Any(m => m.mov_id == movId && m.mov_indid == indId && m.mov_insid == insId));
+
+                // Cancelled as CheckinManager cancels it: the slot is free again.
+                var mov = db.spomovime.AsNoTracking().Single(m => m.mov_id == movId);
+                ESPORT.BLL.CheckIn.SetDeleteMemberAccess(db, Guid.NewGuid().ToString(), mov.mov_id, mov.mov_insid, mov.mov_data, mov.mov_checkin, mov.mov_dmsgcod, mov.mov_sentido);
+                var cancelled = db.spo_selectIndividuoHorariosCheckin(centre, indId, day, true, true, 1).Single(c => c.TMP_HODID == hodId);
+                Assert.False(cancelled.TMP_MARCADA);
+                Assert.Equal(0, cancelled.TMP_LOTACTUAL);
             }
         }
 
