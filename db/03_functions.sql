@@ -1,7 +1,8 @@
 -- The stored procedures of the function imports, as PL/pgSQL functions with their signatures: IN parameters in the
 -- model's order (p_<name>), INOUT parameters by the names the callers give them (they come back as one row), result
 -- columns as the *_Result types name them. Bodies: the plain read where the name says it, else no rows.
--- A function that returns rows AND has output parameters takes the output parameters as IN parameters here.
+-- A function that returns rows AND has output parameters takes the output parameters as IN parameters here and gives
+-- each back as a result column of the same name (the provider copies the first row's columns onto them by name).
 
 CREATE FUNCTION dbo.spo_MAR_insertMarcacaoServicos(p_iduser uuid, p_ind_id uuid, p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_tax_pacote boolean, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_marcada boolean, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_test_encerramento boolean, p_ins_pacote boolean, p_select boolean, p_pode boolean, p_hom_id uuid) RETURNS TABLE("result" int, "hom_id" uuid, "hod_id" uuid, "pode" boolean) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
