@@ -41,7 +41,8 @@ namespace TXTextControl
 
         internal byte[] SavePdf()
         {
-            if (GlobalFontSettings.FallbackFontResolver == null)
+            // A resolver set by another stand-in (dbAutoTrack.PDFWriter) keeps serving: PDFsharp takes none after use.
+            if (GlobalFontSettings.FontResolver == null && GlobalFontSettings.FallbackFontResolver == null)
                 GlobalFontSettings.FallbackFontResolver = new FailsafeFontResolver();
 
             const double margin = 56;

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using Shared.Printing.ClassLibrary1;
 using Shared.Printing.EPrint.Interfaces;
 using Shared.Printing.EPrint.Print;
@@ -29,6 +31,45 @@ namespace ESPORT.Tests
             string text = PdfText((byte[])Assert.Single(result));
             Assert.Contains("200000193", text);
             Assert.Contains("40.00", text.Replace(',', '.'));
+        }
+
+        // The sample document with a total of its own, so the total found comes from the data.
+        private static readonly string Documento = EPrintUtils.Modelo.Replace("\"totalDocumento\":40.0", "\"totalDocumento\":123.45");
+
+        [Theory]
+        // Personalizado merges each document into the TX model; OutrosModelos merges the JSON as it stands;
+        // Voucher likewise, as Base64 (Vouchers.PrintVoucher with the template in vou_blob).
+        [InlineData(DocumentType.Personalizado, ResultType.ByteArray)]
+        [InlineData(DocumentType.OutrosModelos, ResultType.Stream)]
+        [InlineData(DocumentType.Voucher, ResultType.Base64)]
+        public void ADocumentMergedIntoATxTemplatePrintsAsAPdfHoldingItsNumberAndTotal(DocumentType layout, ResultType resultType)
+        {
+            byte[] txModel = Encoding.Unicode.GetBytes("Documento «numeroDocumento»\nTotal «DocumentFooter.totalDocumento»");
+            var result = (List<object>)PrintDocument.Print("e@sport", null, Path.GetTempPath(), Documento, layout, resultType, null, txModel);
+
+            object pdf = Assert.Single(result);
+            AssertNumberAndTotal(pdf as byte[] ?? Convert.FromBase64String((string)pdf));
+        }
+
+        [Theory]
+        // Both read the PDF's bytes: PdfGenerator asks PDF in Base64, Documents asks Personalizado as a Stream.
+        [InlineData(DocumentType.PDF, ResultType.Base64)]
+        [InlineData(DocumentType.Personalizado, ResultType.Stream)]
+        public void ADocumentInAnHtmlModelPrintsAsPdfBytesHoldingItsNumberAndTotal(DocumentType layout, ResultType resultType)
+        {
+            string html = "<html><body><!--HEADER--><h1>Documento #numeroDocumento#</h1><!--END_HEADER-->"
+                + "<!--DETAIL--><table><!--REPEAT_DETAIL--><tr><td>#descricao#</td><td>#valor#</td></tr><!--END_REPEAT_DETAIL--></table><!--END_DETAIL-->"
+                + "<!--FOOTER--><table><!--REPEAT_IVA--><tr><td>#descricaoIva#</td></tr><!--END_REPEAT_IVA--></table><p>Total #totalDocumento#</p><!--END_FOOTER--></body></html>";
+            var result = (List<object>)PrintDocument.Print("e@sport", null, null, Documento, layout, resultType, html);
+
+            AssertNumberAndTotal((byte[])Assert.Single(result));
+        }
+
+        private static void AssertNumberAndTotal(byte[] pdf)
+        {
+            string text = PdfText(pdf);
+            Assert.Contains("200000193", text);
+            Assert.Contains("123.45", text.Replace(',', '.'));
         }
 
         private static string PdfText(byte[] pdf)

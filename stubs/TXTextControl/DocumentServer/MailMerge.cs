@@ -1,6 +1,6 @@
 // Stand-in for TXTextControl.DocumentServer.MailMerge: loads a template (DOCX, or Unicode text with
-// merge fields written «name»), fills its merge fields from an object or the rows of a table and saves
-// the result through the text control it is given.
+// merge fields written «name»), fills its merge fields from an object or the rows of a table (and their
+// related rows) and saves the result through the text control it is given.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -39,16 +39,27 @@ namespace TXTextControl.DocumentServer
             TextComponent.Paragraphs = Fill(name => properties.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase))?.GetValue(mergeObject, null));
         }
 
-        /// <summary>One copy of the template per row, each on its own page, fields filled from the columns.</summary>
+        /// <summary>One copy of the template per row, each on its own page, fields filled from the columns;
+        /// a field "Child.name" reads the column of the row's first related row in table Child.</summary>
         public void Merge(DataTable mergeData)
         {
             var result = new List<string>();
             foreach (DataRow row in mergeData.Rows)
             {
                 if (result.Count > 0) result.Add("\f");
-                result.AddRange(Fill(name => mergeData.Columns.Contains(name) ? row[name] : null));
+                result.AddRange(Fill(name => Value(row, name)));
             }
             TextComponent.Paragraphs = result;
+        }
+
+        private static object Value(DataRow row, string name)
+        {
+            int dot = name.IndexOf('.');
+            if (dot < 0)
+                return row.Table.Columns.Contains(name) ? row[name] : null;
+            var relation = row.Table.ChildRelations.Cast<DataRelation>().FirstOrDefault(r => string.Equals(r.ChildTable.TableName, name.Substring(0, dot), StringComparison.OrdinalIgnoreCase));
+            var child = relation == null ? null : row.GetChildRows(relation).FirstOrDefault();
+            return child == null ? null : Value(child, name.Substring(dot + 1));
         }
 
         public void SaveDocumentToMemory(out byte[] data, BinaryStreamType binaryStreamType, SaveSettings saveSettings)

@@ -99,8 +99,14 @@ namespace Shared.Printing.EPrint.Print
                     oRetorno = PrintDocumentoA5Galtalor.PrintDocumento(_softwareOrigem, _companyLogo, _savePath, _documentos, _resultType);
                     break;
 
-                // Modelo OutrosModelos
+                // Modelo PDF: the HTML model (or the free model, "--FREE_MODEL") as the PDF's bytes
+                case DocumentType.PDF:
+                    oRetorno = PrintDocumentoPersonalizado.PrintDocumento(_softwareOrigem, _companyLogo, _savePath, _documentos, _html, _txModel, ResultType.ByteArray);
+                    break;
+
+                // Modelo OutrosModelos; Voucher: the voucher's JSON merged into its TX template
                 case DocumentType.OutrosModelos:
+                case DocumentType.Voucher:
                     // This passes the same arguments in the same order as Personalizado. Keep the
                     // two calls aligned if either signature changes.
                     oRetorno = PrintDocumentoOutrosModelos.PrintDocumento(_softwareOrigem, _companyLogo, _savePath, _documentos, _html, _txModel, _resultType);

@@ -95,6 +95,9 @@ namespace Shared.Printing.EPrint.Print
         public object PrintDocument(string _documentos, ResultType _resultType)
         {
             List<object> LstObjectos = new List<object>();
+            // Stream asks for the PDF's bytes, as in the other layouts.
+            if (_resultType == ResultType.Stream)
+                _resultType = ResultType.ByteArray;
             // Runs on its own thread because WebBrowser and the message pumping below need a
             // single-threaded apartment. Join makes the whole call synchronous, so LstObjectos is
             // complete when it is returned.
@@ -646,8 +649,8 @@ namespace Shared.Printing.EPrint.Print
 
         /// <summary>
         /// Merges TxModel with the JSON data into a new server text control. Returns a byte array
-        /// for ByteArray, the file name for PrintFile, and null for any other type or for
-        /// unparsable JSON.
+        /// for ByteArray and Stream, a Base64 string for Base64, the file name for PrintFile, and
+        /// null for any other type or for unparsable JSON.
         /// </summary>
         public static object GetTxPDF(string fileName, string data, ResultType resultType)
         {
@@ -678,11 +681,11 @@ namespace Shared.Printing.EPrint.Print
                 
                 mailMerge.Merge(myDataSet.Tables[0]);
 
-                if (resultType == ResultType.ByteArray)
+                if (resultType == ResultType.ByteArray || resultType == ResultType.Stream || resultType == ResultType.Base64)
                 { 
                     byte[] data_PDF1;
                     mailMerge.SaveDocumentToMemory(out data_PDF1, BinaryStreamType.AdobePDF, null);
-                    return data_PDF1;
+                    return resultType == ResultType.Base64 ? (object)Convert.ToBase64String(data_PDF1) : data_PDF1;
                 }
                 else if (resultType == ResultType.PrintFile)
                 {
