@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Entity;
 using System.Data.Entity.Core.Objects;
-using System.Data.SqlClient;
+using SqlConnection = Npgsql.NpgsqlConnection; using SqlCommand = Npgsql.NpgsqlCommand;
 using System.Linq;
 using System.Net;
 using System.ServiceModel.Web;

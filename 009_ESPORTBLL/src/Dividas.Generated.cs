@@ -4,7 +4,7 @@ using ESPORT.Resources;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
-using System.Data.SqlClient;
+using SqlConnection = Npgsql.NpgsqlConnection; using SqlCommand = Npgsql.NpgsqlCommand;
 using System.Linq;
 
 namespace ESPORT.BLL

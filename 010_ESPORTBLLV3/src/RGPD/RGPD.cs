@@ -7,7 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Data.Entity;
-using System.Data.SqlClient;
+using SqlParameter = Npgsql.NpgsqlParameter;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.Linq;
@@ -482,9 +482,9 @@ namespace ESPORT.BLLv3.RGPD
             _ = db.SaveChanges();
 
             // correção dos IBAN
-            var indId = new SqlParameter("@indId", System.Data.SqlDbType.UniqueIdentifier);
+            var indId = new SqlParameter("@indId", System.Data.DbType.Guid);
             indId.Value = enq.individual.ind_id;
-            var newId = new SqlParameter("@newId", System.Data.SqlDbType.UniqueIdentifier);
+            var newId = new SqlParameter("@newId", System.Data.DbType.Guid);
             newId.Value = enq.newId;
             // This swaps the two ids in one statement. Rows with the original id move to newId,
             // and any row already on newId moves back to the original. Running it twice for the
@@ -780,7 +780,7 @@ namespace ESPORT.BLLv3.RGPD
             // after it would be invalid SQL.
             if (!string.IsNullOrWhiteSpace(fields))
             {
-                var sqlIndId = new SqlParameter("@indId", System.Data.SqlDbType.UniqueIdentifier);
+                var sqlIndId = new SqlParameter("@indId", System.Data.DbType.Guid);
                 sqlIndId.Value = enq.individual.ind_id;
                 db.Database.ExecuteSqlCommand("UPDATE spoindividuos SET " + fields + " WHERE IND_ID = @indId", sqlIndId);
             }

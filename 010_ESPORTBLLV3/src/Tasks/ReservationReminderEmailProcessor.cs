@@ -4,7 +4,7 @@ using Shared.Utils.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using SqlConnection = Npgsql.NpgsqlConnection; using SqlCommand = Npgsql.NpgsqlCommand; using SqlDataAdapter = Npgsql.NpgsqlDataAdapter;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Net.Mail;
