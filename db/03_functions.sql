@@ -1,7 +1,8 @@
 -- The stored procedures of the function imports, as PL/pgSQL functions with their signatures: IN parameters in the
 -- model's order (p_<name>), INOUT parameters by the names the callers give them (they come back as one row), result
 -- columns as the *_Result types name them. Bodies: the plain read where the name says it, else no rows.
--- A function that returns rows AND has output parameters takes the output parameters as IN parameters here.
+-- A function that returns rows AND has output parameters takes the output parameters as IN parameters here and gives
+-- each back as a result column of the same name (the provider copies the first row's columns onto them by name).
 
 CREATE FUNCTION dbo.spo_MAR_insertMarcacaoServicos(p_iduser uuid, p_ind_id uuid, p_ins_id uuid, p_cen_id text, p_pro_id uuid, p_rec_id uuid, p_data timestamp, p_dahora text, p_ahora text, p_tax_id uuid, p_tax_pacote boolean, p_unidmed text, p_punit numeric, p_cpr_id uuid, p_thorid int, p_lotacao int, p_sessao int, p_marcada boolean, p_ins_obs text, p_hod_obs text, p_ul_valor numeric, p_test_encerramento boolean, p_ins_pacote boolean, p_select boolean, p_pode boolean, p_hom_id uuid) RETURNS TABLE("result" int, "hom_id" uuid, "hod_id" uuid, "pode" boolean) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
@@ -86,12 +87,12 @@ BEGIN
     -- The member's suspensions (with their type), optionally those overlapping [INICIO, TERMINO], newest first.
     RETURN QUERY SELECT s.sus_id,
            s.sus_indid,
-           s.sus_status,
+           coalesce(s.sus_status, false),
            s.sus_tsusid,
            s.sus_anomes,
            s.sus_dadata,
            s.sus_adata,
-           s.sus_todas,
+           coalesce(s.sus_todas, false),
            s.sus_obs,
            s.sus_valorsusp,
            s.sus_nperiodos,
@@ -99,9 +100,9 @@ BEGIN
            s.sus_dtinsert,
            s.sus_opmodified,
            s.sus_dtmodified,
-           t.tsus_id,
+           coalesce(t.tsus_id, s.sus_tsusid, 0),
            NULL::text,
-           NULL::boolean,
+           false,
            t.tsus_tipo,
            t.tsus_indicacao,
            t.tsus_todas,
@@ -109,7 +110,7 @@ BEGIN
            t.tsus_naceites,
            t.tsus_percabater,
            t.tsus_valorminimo,
-           t.tsus_nperiodos,
+           coalesce(t.tsus_nperiodos, 0::smallint),
            NULL::uuid,
            NULL::timestamp,
            NULL::uuid,
@@ -204,13 +205,24 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION dbo.spo_insertIndividuoSuspensao(p_iduser uuid, p_ind_id uuid, p_dataini timestamp, p_datafim timestamp, p_idinscricoes text, p_sus_obs text, p_tsus_id int, p_tsus_tipo text, p_tsus_indicacao text, p_tsus_todas text, p_tsus_fcontagem text, p_tsus_naceites int, p_tsus_percabater numeric, p_tsus_valorminimo numeric, p_tsus_nperiodos smallint, p_tsus_valortotal boolean, p_processoautomatico boolean, p_poranomes boolean, p_disponiveis int) RETURNS TABLE("sus_id" uuid, "sus_anomes" text, "sus_dadata" timestamp, "sus_adata" timestamp, "sus_valor_susp" numeric, "sus_nperiodos" int) LANGUAGE plpgsql AS $$
+CREATE FUNCTION dbo.spo_insertIndividuoSuspensao(p_iduser uuid, p_ind_id uuid, p_dataini timestamp, p_datafim timestamp, p_idinscricoes text, p_sus_obs text, p_tsus_id int, p_tsus_tipo text, p_tsus_indicacao text, p_tsus_todas text, p_tsus_fcontagem text, p_tsus_naceites int, p_tsus_percabater numeric, p_tsus_valorminimo numeric, p_tsus_nperiodos smallint, p_tsus_valortotal boolean, p_processoautomatico boolean, p_poranomes boolean, p_disponiveis int) RETURNS TABLE("sus_id" uuid, "sus_anomes" text, "sus_dadata" timestamp, "sus_adata" timestamp, "sus_valor_susp" numeric, "sus_nperiodos" int, "disponiveis" int) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
-DECLARE v_id uuid := gen_random_uuid(); v_n int;
+DECLARE v_id uuid := gen_random_uuid(); v_n int; v_disp int;
 BEGIN
     -- Records a suspension of the member from DATAINI to DATAFIM for the listed enrolments (all of them when none is
-    -- listed): one sposuspensoes row, and the enrolments point at it. Periods: the months touched. DISPONIVEIS is an
-    -- output parameter taken here as input (see the header).
+    -- listed): one sposuspensoes row, and the enrolments point at it. Periods: the months touched.
+    -- DISPONIVEIS (output, the column disponiveis): how many suspensions of this type the member has left in the
+    -- year of DATAINI after this one (TSUS_NACEITES accepted a year; NULL when unlimited). With none left nothing
+    -- is recorded: one row without a suspension and DISPONIVEIS 0.
+    IF p_tsus_naceites IS NOT NULL THEN
+        v_disp := p_tsus_naceites - (SELECT count(*) FROM dbo.sposuspensoes s WHERE s.sus_indid = p_ind_id AND s.sus_tsusid = p_tsus_id
+            AND s.sus_status IS NOT FALSE AND extract(year from s.sus_dadata) = extract(year from p_dataini))::int;
+        IF v_disp <= 0 THEN
+            RETURN QUERY SELECT NULL::uuid, NULL::text, NULL::timestamp, NULL::timestamp, NULL::numeric, NULL::int, 0;
+            RETURN;
+        END IF;
+        v_disp := v_disp - 1;
+    END IF;
     v_n := (extract(year from p_datafim) * 12 + extract(month from p_datafim) - extract(year from p_dataini) * 12 - extract(month from p_dataini))::int + 1;
     INSERT INTO dbo.sposuspensoes (sus_id, sus_indid, sus_status, sus_tsusid, sus_anomes, sus_dadata, sus_adata, sus_todas, sus_obs, sus_valorsusp,
         sus_nperiodos, sus_opinsert, sus_dtinsert, sus_opmodified, sus_dtmodified)
@@ -220,7 +232,7 @@ BEGIN
     WHERE i.ins_indid = p_ind_id AND i.ins_status IS NOT FALSE
       AND (CASE WHEN nullif(p_idinscricoes, '') IS NULL THEN (i.ins_termino IS NULL OR i.ins_termino >= p_dataini) AND i.ins_inicio <= p_datafim
                 ELSE i.ins_id::text = ANY (string_to_array(replace(p_idinscricoes, ' ', ''), ',')) END);
-    RETURN QUERY SELECT v_id, CASE WHEN p_poranomes THEN to_char(p_dataini, 'YYYYMM') END, p_dataini, p_datafim, 0::numeric, v_n;
+    RETURN QUERY SELECT v_id, CASE WHEN p_poranomes THEN to_char(p_dataini, 'YYYYMM') END, p_dataini, p_datafim, 0::numeric, v_n, v_disp;
 END
 $$;
 
@@ -1840,7 +1852,8 @@ END $$;
 CREATE FUNCTION dbo.spo_selectIndividuoExtractoFinanceiro(p_ind_id uuid, p_ent_id uuid, p_dataini timestamp, p_datafim timestamp, p_empid int, p_centro text, p_codtd text, p_numero int) RETURNS TABLE("cma_empid" int, "cma_centro" text, "cma_codtd" text, "cma_numero" int, "cma_status" boolean, "cma_statusestorno" boolean, "cma_motivo" text, "cma_estorno" text, "cma_estempid" int, "cma_estcentro" text, "cma_estcodtd" text, "cma_estnumero" int, "cma_via" smallint, "cma_indid" uuid, "cma_visnum" int, "cma_visstr" text, "cma_dataemi" timestamp, "cma_iliquido" numeric, "cma_desconto" numeric, "cma_ivacodregiao" text, "cma_ivaisento" numeric, "cma_ivareduzido" numeric, "cma_ivaintermedio" numeric, "cma_ivanormal" numeric, "cma_ivaoutros" numeric, "cma_total" numeric, "cma_cripta" text, "cma_idcedis" text, "cma_obs" text, "cma_oldnum" text, "cma_tercdoc" text, "cma_opinsert" uuid, "cma_dtinsert" timestamp, "cma_opmodified" uuid, "cma_dtmodified" timestamp, "cde_id" uuid, "cde_empid" int, "cde_centro" text, "cde_codtd" text, "cde_numero" int, "cde_insid" uuid, "cde_descricao" text, "cde_descricao2" text, "cde_quant" numeric, "cde_punit" numeric, "cde_descod" int, "cde_desperc" numeric, "cde_desfamcod" int, "cde_desfamperc" numeric, "cde_desprocod" int, "cde_desproperc" numeric, "cde_valordesconto" numeric, "cde_desqtcod" int, "cde_desqtperc" numeric, "cde_valordescquant" numeric, "cde_valormulta" numeric, "cde_codti" int, "cde_perciva" numeric, "cde_obs" text, "cde_statusestorno" boolean, "cde_estempid" int, "cde_estcentro" text, "cde_estcodtd" text, "cde_estnumero" int, "cde_e13" boolean, "cde_reserveidrp" int, "tipo_linha" text, "id" text, "pai" text, "descricao" text, "saldo" numeric, "tdo_descricao" text, "mp_id" int, "mp_descricao" text, "mp_icone" text, "ins_quant" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_ptindid" uuid, "ins_tipo" text, "ins_mpid" int, "ins_obs" text, "tax_tipo" text, "tax_unidmed" text, "tax_terceiro" boolean, "ins_indid" uuid, "ins_indnome" text, "ins_opmodified" text, "ins_dtmodified" timestamp) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    -- A member's (or entity's) documents in the period, one row per line, with the enrolment and fee each line is for.
+    -- A member's (or entity's) documents in the period, newest first: a row for the document (TIPO_LINHA 'M', no CDE_ID)
+    -- with its payment method, then a row per line ('D', PAI the document), with the enrolment and fee each line is for.
     RETURN QUERY SELECT (m.cma_empid)::int,
         (m.cma_centro)::text,
         (m.cma_codtd)::text,
@@ -1907,10 +1920,10 @@ BEGIN
         (d.cde_estnumero)::int,
         (d.cde_e13)::boolean,
         (d.cde_reserveidrp)::int,
-        ('D')::text,
-        (d.cde_id::text)::text,
-        (m.cma_centro || '.' || m.cma_empid || '-' || m.cma_codtd || '-' || m.cma_numero)::text,
-        (d.cde_descricao)::text,
+        (CASE WHEN d.cde_id IS NULL THEN 'M' ELSE 'D' END)::text,
+        (coalesce(d.cde_id::text, m.cma_centro || '.' || m.cma_empid || '-' || m.cma_codtd || '-' || m.cma_numero))::text,
+        (CASE WHEN d.cde_id IS NOT NULL THEN m.cma_centro || '.' || m.cma_empid || '-' || m.cma_codtd || '-' || m.cma_numero END)::text,
+        (coalesce(d.cde_descricao, td.tdo_descricao))::text,
         (m.cma_total::numeric)::numeric,
         (td.tdo_descricao)::text,
         (mp.mp_id)::int,
@@ -1931,17 +1944,21 @@ BEGIN
         (i.ins_opmodified::text)::text,
         (i.ins_dtmodified)::timestamp
     FROM dbo.spodocumentos_master m
-    LEFT JOIN dbo.spodocumentos_detalhe d ON d.cde_empid = m.cma_empid AND d.cde_centro = m.cma_centro AND d.cde_codtd = m.cma_codtd AND d.cde_numero = m.cma_numero::int
+    LEFT JOIN LATERAL (SELECT (NULL::dbo.spodocumentos_detalhe).*
+        UNION ALL SELECT dd.* FROM dbo.spodocumentos_detalhe dd
+        WHERE dd.cde_empid = m.cma_empid AND dd.cde_centro = m.cma_centro AND dd.cde_codtd = m.cma_codtd AND dd.cde_numero = m.cma_numero::int) d ON true
     LEFT JOIN dbo.spoinscricoes i ON i.ins_id = d.cde_insid
     LEFT JOIN dbo.spoindividuos ind ON ind.ind_id = i.ins_indid
     LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
-    LEFT JOIN dbo.spomeiospagamento mp ON mp.mp_id = i.ins_mpid
+    LEFT JOIN dbo.spomeiospagamento mp ON mp.mp_id = CASE WHEN d.cde_id IS NULL THEN (SELECT pg.mpag_mpid FROM dbo.spodocumentos_mpag pg
+        WHERE pg.mpag_empid = m.cma_empid AND pg.mpag_centro = m.cma_centro AND pg.mpag_codtd = m.cma_codtd AND pg.mpag_numero = m.cma_numero::int
+        ORDER BY pg.mpag_valor DESC LIMIT 1) ELSE i.ins_mpid END
     LEFT JOIN dbo.spotdocumentos td ON td.tdo_empid = m.cma_empid AND td.tdo_deleg = m.cma_centro AND td.tdo_codtd = m.cma_codtd
     WHERE ((p_ind_id IS NOT NULL AND m.cma_indid = p_ind_id) OR (p_ent_id IS NOT NULL AND m.cma_entid = p_ent_id))
       AND (p_dataini IS NULL OR m.cma_dataemi >= p_dataini) AND (p_datafim IS NULL OR m.cma_dataemi < p_datafim + interval '1 day')
       AND (p_empid IS NULL OR m.cma_empid = p_empid) AND (p_centro IS NULL OR m.cma_centro = p_centro)
       AND (p_codtd IS NULL OR m.cma_codtd = p_codtd) AND (p_numero IS NULL OR m.cma_numero::int = p_numero)
-    ORDER BY m.cma_dataemi, m.cma_id, d.cde_nordem;
+    ORDER BY m.cma_dataemi DESC, m.cma_id, d.cde_id IS NOT NULL, d.cde_nordem;
 END $$;
 
 CREATE FUNCTION dbo.spo_insertIntCntMaster(p_iduser uuid, p_cntm_empresa boolean, p_cntm_cenid text, p_cntm_data timestamp, p_cntm_cntid int, p_cntm_status boolean, p_cnmt_ficheiro text, p_cntm_datainicial timestamp, p_cntm_datafinal timestamp, p_cntm_ndocumentos int, p_cntm_tdebito numeric, p_cntm_tcredito numeric) RETURNS TABLE("resultado" boolean, "idprocessamento" int) LANGUAGE plpgsql AS $$
@@ -2202,11 +2219,11 @@ BEGIN
            (i.insh)::boolean,
            (d.hod_horaini)::text,
            (d.hod_horafim)::text,
-           (coalesce(d.hod_lotcheckin, m.hom_maxinsc))::int,
-           (d.hod_lotcheckin)::int,
+           coalesce((coalesce(d.hod_lotcheckin, m.hom_maxinsc))::int, 0),
+           coalesce((d.hod_lotcheckin)::int, 0),
            ((SELECT count(*) FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE))::int,
            (p.pro_logo)::uuid,
-           (coalesce(d.hod_duracao_min, (extract(epoch from (d.hod_horafim::time - d.hod_horaini::time)) / 60)::int))::int,
+           coalesce((coalesce(d.hod_duracao_min, (extract(epoch from (d.hod_horafim::time - d.hod_horaini::time)) / 60)::int))::int, 0),
            (m.hom_cprid)::uuid,
            (d.hod_id)::uuid,
            (coalesce(i.ins_qtacumulada, 0) - coalesce(i.ins_qtconsumida, 0))::numeric,
@@ -2223,7 +2240,7 @@ BEGIN
            (CASE WHEN i.ins_id IS NULL THEN 'NAO_PODE_MARCAR' ELSE t.tax_tipo END)::text,
            (t.tax_unidmed)::text,
            (coalesce(t.tax_abateul, false))::boolean,
-           (t.tax_ulvalorminimo)::numeric,
+           coalesce((t.tax_ulvalorminimo)::numeric, 0),
            ((SELECT mv.mov_id FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_indid = p_ind_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE ORDER BY mv.mov_data DESC LIMIT 1))::uuid,
            (p_online IS NOT NULL AND p_online > 0)::boolean,
            (i.ins_dataultdeb)::timestamp,
@@ -2504,7 +2521,7 @@ CREATE FUNCTION dbo.spo_contrato(p_ind_id uuid, p_ins_id uuid) RETURNS TABLE("co
 BEGIN
     -- The data a member's contract for an enrolment prints: member, enrolment, fee, activity, centre, company.
     RETURN QUERY SELECT (s.ins_contrato)::int,
-        NULL::boolean,
+        false,
         (s.ins_inicio)::timestamp,
         NULL::int,
         NULL::text,
@@ -2518,7 +2535,7 @@ BEGIN
         NULL::int,
         NULL::text,
         (i.ind_docnum)::text,
-        NULL::timestamp,
+        '1900-01-01'::timestamp,
         NULL::text,
         (i.ind_titular)::text,
         (i.ind_nib)::text,
@@ -2555,9 +2572,9 @@ BEGIN
         NULL::text,
         (i.ind_dtnasc)::timestamp,
         (extract(year FROM age(current_date, i.ind_dtnasc)))::int,
-        (i.ind_socion)::int,
+        coalesce((i.ind_socion)::int, 0),
         (i.ind_sociol)::text,
-        (s.ins_contrato)::int,
+        coalesce((s.ins_contrato)::int, 0),
         NULL::text,
         NULL::text,
         NULL::text,
@@ -2575,7 +2592,7 @@ BEGIN
         NULL::text,
         NULL::int,
         NULL::text,
-        NULL::timestamp,
+        '1900-01-01'::timestamp,
         NULL::text,
         (e.emp_companyname)::text,
         (e.emp_businessname)::text,
@@ -2590,7 +2607,7 @@ BEGIN
         (e.emp_conservatorynumber)::text,
         (e.emp_capital)::numeric,
         (e.emp_headercomment)::text,
-        NULL::int,
+        0,
         (e.emp_postalcode)::text,
         (e.emp_currencycode)::text,
         (e.emp_telephone)::text,
@@ -2614,7 +2631,7 @@ BEGIN
         NULL::text,
         NULL::text,
         NULL::text,
-        NULL::int,
+        0,
         (i.ind_pais)::text,
         (i.ind_colaborador)::boolean,
         (i.ind_user)::boolean,
@@ -2769,12 +2786,12 @@ BEGIN
            mv.mov_disid,
            ind.ind_dtnasc,
            mv.mov_id,
-           (NULL)::smallint,
+           (0)::smallint,
            mv.mov_cacifo,
            mv.mov_cenid,
            t.tax_descricao,
-           (i.ins_qtconsumida)::int,
-           (i.ins_qtacumulada)::int,
+           (coalesce(i.ins_qtconsumida, 0))::int,
+           (coalesce(i.ins_qtacumulada, 0))::int,
            (false)::boolean,
            NULL::text,
            (i.ins_dataultdeb)::timestamp
