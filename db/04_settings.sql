@@ -43,3 +43,22 @@ INSERT INTO dbo.spoiva (iva_cod, iva_descricao, iva_valor, iva_status, iva_codre
     (3, 'Intermédia',  13, true, 'PT', 'INT'),
     (4, 'Normal',      23, true, 'PT', 'NOR');
 ALTER TABLE dbo.spoiva ALTER COLUMN iva_cod RESTART WITH 5;
+
+-- Issue 9: the online payment gateways, served here by stubs/PaymentGateways on 127.0.0.1:8086. The payment methods
+-- that the gateways' payments are recorded under (MP_ID 6 for MB references, 33 for MB WAY, as Initialization sets them),
+-- the EasyPay V2 configurations (mpo_pspid_tpa = account id, mpo_userid = API key, mpo_password = notification code,
+-- mpo_hashretorno = operation type, mpo_hashautorizacao = method, mpo_nomecertificado = entity), and the centre that
+-- sells online through them (cen_mbmpoid, cen_mbwaympoid) with its invoice-receipt series.
+INSERT INTO dbo.spomeiospagamento (mp_id, mp_descricao, mp_sigla, mp_selfservice) VALUES
+    (6,  'Pagamento de Serviços', 'PS', true),
+    (33, 'MB WAY',                'MW', true);
+INSERT INTO dbo.spomeiospagamento_online (mpo_id, mpo_status, mpo_provider, mpo_descricao, mpo_urlautorizacao, mpo_urloperacoes,
+    mpo_currency, mpo_language, mpo_pspid_tpa, mpo_userid, mpo_password, mpo_hashautorizacao, mpo_hashretorno, mpo_nomecertificado, mpo_recorrente) VALUES
+    (1, true, 'EASYPAY MB V2',     'Referência MB', 'http://127.0.0.1:8086/easypay/2.0/single', 'http://127.0.0.1:8086/easypay/2.0/single',
+        'EUR', 'PT', 'conta-esport', 'chave-esport', 'codigo-esport', 'mb',  'sale', '12345', false),
+    (2, true, 'EASYPAY MB WAY V2', 'MB WAY',        'http://127.0.0.1:8086/easypay/2.0/single', 'http://127.0.0.1:8086/easypay/2.0/single',
+        'EUR', 'PT', 'conta-esport', 'chave-esport', 'codigo-esport', 'mbw', 'sale', '0', false);
+ALTER TABLE dbo.spomeiospagamento_online ALTER COLUMN mpo_id RESTART WITH 3;
+INSERT INTO dbo.spocentros (cen_id, cen_descricao, cen_empid, cen_status, cen_selfservice, cen_mbmpoid, cen_mbwaympoid, cen_mbwaysms) VALUES
+    ('ONL', 'Loja online', 1, true, true, 1, 2, false);
+INSERT INTO dbo.spotdocumentos (tdo_empid, tdo_deleg, tdo_codtd, tdo_descricao) VALUES (1, 'ONL', 'VD', 'Fatura-Recibo');

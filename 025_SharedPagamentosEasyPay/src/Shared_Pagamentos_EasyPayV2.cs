@@ -59,6 +59,8 @@ namespace Shared.Pagamentos.EasyPay
             this.MBBaseNotification = BaseNotification;
             this.MBBaseNotificationFinish = BaseNotificationFinish;
             this.MBBaseListRequest = BaseListRequest;
+            // The payment inquiry (CheckNotification) asks the same account as the reference request.
+            this.MBBaseCheckNotification = new MBCheckNotificationObject { RequestUrl = BaseRequest.RequestUrl, EntityID = BaseRequest.AccountId, ApiKey = BaseRequest.ApiKey };
             // The bank reference request is marked as not allowing hours; this mutates the object
             // the caller passed in.
             this.MBBaseRequest.AllowsHours = false;
@@ -71,6 +73,7 @@ namespace Shared.Pagamentos.EasyPay
             this.MBWayBaseNotification = BaseNotification;
             this.MBWayBaseNotificationFinish = BaseNotificationFinish;
             this.MBWayBaseListRequest = BaseListRequest;
+            this.MBWayBaseCheckNotification = new MBWayCheckNotificationObject { RequestUrl = BaseRequest.RequestUrl, EntityID = BaseRequest.AccountId, ApiKey = BaseRequest.ApiKey };
         }
 
 

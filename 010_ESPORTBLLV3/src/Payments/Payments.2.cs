@@ -107,11 +107,14 @@ namespace ESPORT.BLLv3.Payments
             {
                 ShoppingCartManager.ShoppingCartManager.ReturnList(db, master.ccm_id, request.Language);
 
-                if (!mbWayDictionary.Any(c => c.Value?.MBWayBaseRequest.MPO_ID == request.PaymentMethodId)
+                // The cart's payment that Payment_Create asked of this method, still pending: concluded below once its provider reports it paid.
+                var asked = master.spoPagServEmissoesDetalhes?.psd_concluido == 0 && master.spoPagServEmissoesDetalhes.psd_mpoid == request.PaymentMethodId;
+
+                if (!asked && !mbWayDictionary.Any(c => c.Value?.MBWayBaseRequest.MPO_ID == request.PaymentMethodId)
                     && !visaDictionary.Any(c => c.Value?.VisaBaseRequest.MPO_ID == request.PaymentMethodId))
                     throw new WebFaultException<string>(ResourceUtilities.GetResourceWithCulture(typeof(Internal), Internal.OMeioDePagamentoIndicadoNaoEstaDisponivelParaEsteCarrinho, request.Language), HttpStatusCode.NotFound);
 
-                if (mbWayDictionary.Any(c => c.Value?.MBWayBaseRequest.MPO_ID == request.PaymentMethodId))
+                if (!asked && mbWayDictionary.Any(c => c.Value?.MBWayBaseRequest.MPO_ID == request.PaymentMethodId))
                 {
                     var servicePayment = master.spoPagServEmissoesDetalhes;
 
@@ -272,11 +275,20 @@ namespace ESPORT.BLLv3.Payments
                 }
                 else
                 {
-                    if(visaDictionary.Any(c => c.Value?.VisaBaseRequest.MPO_ID == request.PaymentMethodId))
+                    if(visaDictionary.Any(c => c.Value?.VisaBaseRequest.MPO_ID == request.PaymentMethodId) || asked)
                     {
                         #region Validar o status da transação
 
                         var visa = visaDictionary.FirstOrDefault(c => c.Value?.VisaBaseRequest.MPO_ID == request.PaymentMethodId).Value;
+                        VisaOperationstatusResultObject visaOperRes = null;
+
+                        if (visa == null)
+                        {
+                            if (!PaymentMade(master.spoPagServEmissoesDetalhes, mbPaymentsDictionary, mbWayDictionary))
+                                throw new WebFaultException<string>(ResourceUtilities.GetResourceWithCulture(typeof(Internal), Internal.NaoFoiPossivelObterConfirmacaoDoPagamentoPorParteDoProviderParaContinuarAOperacao_AMensagemRetornadaFoi_, request.Language), HttpStatusCode.ExpectationFailed);
+                        }
+                        else
+                        {
                         var visaOper = new Shared.Pagamentos.Interfaces.VisaOperationstatusObject
                         {
                             AuthorizationHeader = visa.VisaBaseOperationResult.AuthorizationHeader,
@@ -295,15 +307,16 @@ namespace ESPORT.BLLv3.Payments
                         visaOper.Teste = ConfigurationManager.AppSettings["PaymentProviderTest"] != null
                                       && ConfigurationManager.AppSettings["PaymentProviderTest"] == "1";
 
-                        var visaOperRes = visa.GetVisaOperationStatus(visaOper);
+                        visaOperRes = visa.GetVisaOperationStatus(visaOper);
 
                         if (!visaOperRes.Success)
                             throw new WebFaultException<string>($"{ResourceUtilities.GetResourceWithCulture(typeof(Internal), Internal.NaoFoiPossivelObterConfirmacaoDoPagamentoPorParteDoProviderParaContinuarAOperacao_AMensagemRetornadaFoi_, request.Language)} {visaOperRes.ErrorMessage}", HttpStatusCode.ExpectationFailed);
+                        }
 
                         #endregion
 
                         var paymentWays = ESPORT.BLL.MeiosPagamento.GetAllPWaysSelfService();
-                        var visaMP = paymentWays.FirstOrDefault(n => n.mp_id == (int)ESPORT.Enums.PaymentType.VISA);
+                        var visaMP = paymentWays.FirstOrDefault(n => n.mp_id == (visa != null ? (int)ESPORT.Enums.PaymentType.VISA : master.spoPagServEmissoesDetalhes.psd_mpid));
 
                         ESPORT.BLL.PaymentData mEntry = new ESPORT.BLL.PaymentData { P_Index = 0, P_ID = visaMP.mp_id, P_Description = visaMP.mp_descricao, P_Value = master.ccm_valortotal.GetValueOrDefault(0), P_Date = DateTime.Today };
                         var payments = new List<ESPORT.BLL.PaymentData> { mEntry };
@@ -414,6 +427,7 @@ namespace ESPORT.BLLv3.Payments
 
                             master.ccm_validade = null;
                             master.ccm_estado = 1;
+                            if (master.spoPagServEmissoesDetalhes != null) master.spoPagServEmissoesDetalhes.psd_concluido = 1;
 
                             db.SaveChanges();
 

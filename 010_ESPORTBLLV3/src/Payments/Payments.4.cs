@@ -151,6 +151,28 @@ namespace ESPORT.BLLv3.Payments
         }
 
         /// <summary>
+        /// Asks the provider that made the detail's MB reference or MB WAY payment (by its MPO_ID)
+        /// whether it was paid, as ResetCart asks it.
+        /// </summary>
+        private static bool PaymentMade(spoPagServEmissoesDetalhes det, Dictionary<string, IMBPaymentsReferenceRequest> MBProviders, Dictionary<string, IMBWayPaymentsReferenceRequest> MBWayProviders)
+        {
+            var mb = MBProviders.Values.FirstOrDefault(c => c != null && c.MBBaseRequest.MPO_ID == det.psd_mpoid);
+            if (mb != null)
+            {
+                var check = mb.MBBaseCheckNotification;
+                check.ProviderID = det.psd_sibsid;
+                return mb.CheckNotification(check).Success;
+            }
+
+            var mbWay = MBWayProviders.Values.FirstOrDefault(c => c != null && c.MBWayBaseRequest.MPO_ID == det.psd_mpoid);
+            if (mbWay == null)
+                return false;
+            var checkWay = mbWay.MBWayBaseCheckNotification;
+            checkWay.ProviderID = det.psd_sibsid;
+            return mbWay.CheckNotification(checkWay).Success;
+        }
+
+        /// <summary>
         /// Retorna a informação do documento criado
         /// </summary>
         /// <returns>Documento</returns>

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using ESPORT.DataModel;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ESPORT.Tests
+{
+    /// <summary>
+    /// The payment gateways' stand-in at the address that spomeiospagamento_online points at (db/04_settings.sql):
+    /// the one running there, else one of our own, stopped when the tests are done.
+    /// </summary>
+    public sealed class PaymentGateways : IDisposable
+    {
+        public const string Url = "http://127.0.0.1:8086/";
+        private readonly Process process;
+
+        public PaymentGateways()
+        {
+            try { Send("GET", "payments"); }
+            catch (WebException)
+            {
+                string exe = Directory.GetFiles(Path.Combine(WebHost.RepositoryRoot(), "stubs", "PaymentGateways", "bin"), "PaymentGateways.exe", SearchOption.AllDirectories).First();
+                process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Url) { UseShellExecute = false, RedirectStandardOutput = true });
+                process.StandardOutput.ReadLine();
+            }
+        }
+
+        /// <summary>A call to the stand-in's own routes (pay/{id}, payments).</summary>
+        public static string Send(string method, string route)
+        {
+            using (var client = new WebClient())
+                return method == "GET" ? client.DownloadString(Url + route) : client.UploadString(Url + route, method, "");
+        }
+
+        public void Dispose()
+        {
+            if (process == null) return;
+            process.Kill();
+            process.Dispose();
+        }
+    }
+
+    // Issue 9: a member's debt put in a cart, paid by MB reference or MB WAY through the gateway configured for the
+    // centre (EasyPay V2, answered by the stand-in), and settled by payments/update once the gateway reports it paid.
+    public class PaymentTests : IClassFixture<WebHost>, IClassFixture<PaymentGateways>
+    {
+        private const int MBReference = 1, MBWay = 2; // spomeiospagamento_online rows of db/04_settings.sql
+        private const string Centre = "ONL";
+        private readonly WebHost host;
+
+        public PaymentTests(WebHost host, PaymentGateways gateways)
+        {
+            this.host = host;
+        }
+
+        [Fact]
+        public void A_debt_paid_by_MB_reference_stays_open_until_the_gateway_has_it_paid_then_is_invoiced()
+        {
+            Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) =>
+            {
+                // Not paid yet: the gateway says pending, the cart stays open.
+                var early = host.Post("payments/update?id=" + ccm, "{\"PaymentMethodId\":1}");
+                Assert.Equal(417, early.Status);
+                using (var db = EFLoader.LoadInstance())
+                    Assert.Equal((short)2, db.portalcarrinhocompras_master.Find(ccm).ccm_estado);
+                var held = JArray.Parse(PaymentGateways.Send("GET", "payments")).Single(p => (string)p["Id"] == detail.psd_sibsid);
+                Assert.Equal(detail.psd_referencia.ToString(), (string)held["Reference"]);
+                Assert.Equal(25m, (decimal)held["Amount"]);
+                PaymentGateways.Send("POST", "pay/" + held["Reference"]);
+            });
+        }
+
+        [Fact]
+        public void A_debt_paid_by_MB_WAY_is_invoiced_once_the_gateway_has_it_paid()
+        {
+            Pay(MBWay, "{\"PaymentMethodId\":2,\"PhoneNumber\":\"912345678\"}", 33, (ccm, detail) =>
+            {
+                var held = JArray.Parse(PaymentGateways.Send("GET", "payments")).Single(p => (string)p["Id"] == detail.psd_sibsid);
+                Assert.Equal("mbw", (string)held["Method"]);
+                Assert.Equal("351#912345678", (string)held["Phone"]);
+                PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid);
+            });
+        }
+
+        /// <summary>
+        /// A member with a monthly fee of 25.00 owed since the 1st of this month at the online centre: the cart of its
+        /// debts, the payment asked of the gateway, then (pay) tells the gateway it was paid, then payments/update.
+        /// </summary>
+        private void Pay(int mpoId, string paymentBody, int mpId, Action<int, spoPagServEmissoesDetalhes> pay)
+        {
+            var start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_nomecartao = "Socio", ind_email = "socio@example.org", ind_dtinsert = DateTime.Now };
+            var user = new Users { Id = Guid.NewGuid().ToString(), IndId = ind.ind_id, UserName = ind.ind_id.ToString("N"), Status = true };
+            var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Ginasio" };
+            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = Centre, cpr_proid = pro.pro_id, cpr_status = true };
+            var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_descricao = "Mensalidade", tax_unidmed = "M", tax_tipo = "M", tax_preco = 25m, tax_ivacod = 4, tax_perciva = 23m,
+                tax_status = true, tax_inicio = start.AddYears(-1), tax_termino = start.AddYears(1) };
+            var ins = new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
+                ins_inicio = start, ins_termino = start.AddMonths(1).AddDays(-1), ins_dataultdeb = start.AddDays(-1), ins_preco = 25m, ins_quant = 1m, ins_ivacod = 4, ins_ivaperc = 23m };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(ind);
+                db.Users.Add(user);
+                db.spoprojectos.Add(pro);
+                db.spocenproj.Add(cpr);
+                db.spotaxas.Add(tax);
+                db.spoinscricoes.Add(ins);
+                db.SaveChanges();
+            }
+            int? ccm = null;
+            try
+            {
+                var cart = host.Post("shoppingcart/create?id=" + user.Id, "{\"Type\":6,\"PayDebts\":true}");
+                Assert.True(cart.Status == 200, cart.Body);
+                using (var db = EFLoader.LoadInstance())
+                    ccm = db.portalcarrinhocompras_master.Single(m => m.ccm_userid == user.Id).ccm_id;
+
+                var created = host.Post("payments/create?id=" + ccm + "&tamanho=0&spoconf4400=3", paymentBody);
+                Assert.True(created.Status == 200, created.Body);
+                spoPagServEmissoesDetalhes detail;
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var master = db.portalcarrinhocompras_master.Find(ccm);
+                    Assert.Equal((short)2, master.ccm_estado);
+                    detail = master.spoPagServEmissoesDetalhes;
+                    Assert.Equal(mpoId, detail.psd_mpoid);
+                    Assert.Equal(25m, detail.psd_valormin);
+                    Assert.False(string.IsNullOrEmpty(detail.psd_sibsid));
+                }
+
+                pay(ccm.Value, detail);
+
+                var settled = host.Post("payments/update?id=" + ccm, paymentBody);
+                Assert.True(settled.Status == 200, settled.Body);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var master = db.portalcarrinhocompras_master.Find(ccm);
+                    Assert.Equal((short)1, master.ccm_estado);
+                    Assert.Equal(1, master.spoPagServEmissoesDetalhes.psd_concluido);
+                    var doc = db.spodocumentos_master.Single(m => m.cma_indid == ind.ind_id);
+                    Assert.Equal(Centre, doc.cma_centro);
+                    Assert.Equal(25m, doc.cma_total);
+                    Assert.Equal(ccm, doc.cma_ccmid);
+                    var paid = db.spodocumentos_mpag.Single(p => p.mpag_empid == doc.cma_empid && p.mpag_centro == doc.cma_centro && p.mpag_codtd == doc.cma_codtd && p.mpag_numero == doc.cma_numero);
+                    Assert.Equal(mpId, paid.mpag_mpid);
+                    Assert.Equal(25m, paid.mpag_valor);
+                    var left = new System.Data.Entity.Core.Objects.ObjectParameter("ValorTotalEmDivida", typeof(decimal));
+                    Assert.Empty(db.spo_selectDividasIndividuo(true, ind.ind_id, start, start, null, null, ins.ins_id, true, false, null, false, left).ToList());
+                }
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    foreach (var sql in new[]
+                    {
+                        "DELETE FROM dbo.spodocumentos_mpag p USING dbo.spodocumentos_master m WHERE m.cma_indid = @p0 AND p.mpag_empid = m.cma_empid AND p.mpag_centro = m.cma_centro AND p.mpag_codtd = m.cma_codtd AND p.mpag_numero = m.cma_numero",
+                        "DELETE FROM dbo.spodocumentos_detalhe d USING dbo.spodocumentos_master m WHERE m.cma_indid = @p0 AND d.cde_empid = m.cma_empid AND d.cde_centro = m.cma_centro AND d.cde_codtd = m.cma_codtd AND d.cde_numero = m.cma_numero",
+                        "DELETE FROM dbo.spodocumentos_master WHERE cma_indid = @p0",
+                        "DELETE FROM dbo.spoutilizacaolivre WHERE ul_indid = @p0",
+                    })
+                        db.Database.ExecuteSqlCommand(sql, ind.ind_id);
+                    var master = ccm == null ? null : db.portalcarrinhocompras_master.Find(ccm);
+                    if (master != null)
+                    {
+                        var detail = master.spoPagServEmissoesDetalhes;
+                        db.portalcarrinhocompras.RemoveRange(master.portalcarrinhocompras);
+                        db.portalcarrinhocompras_master.Remove(master);
+                        if (detail != null) db.spoPagServEmissoesDetalhes.Remove(detail);
+                    }
+                    db.spoinscricoes.Remove(db.spoinscricoes.Find(ins.ins_id));
+                    db.spotaxas.Remove(db.spotaxas.Find(tax.tax_id));
+                    db.spocenproj.Remove(db.spocenproj.Find(cpr.cpr_id));
+                    db.spoprojectos.Remove(db.spoprojectos.Find(pro.pro_id));
+                    db.Users.Remove(db.Users.Find(user.Id));
+                    db.spoindividuos.Remove(db.spoindividuos.Find(ind.ind_id));
+                    db.SaveChanges();
+                }
+            }
+        }
+    }
+}
