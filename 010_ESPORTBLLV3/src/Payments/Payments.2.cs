@@ -469,6 +469,20 @@ namespace ESPORT.BLLv3.Payments
                             db.SaveChanges();
                             #endregion
 
+                            #region Invoice integration (the issued documents to the invoicing system of spoconf 710-716)
+                            var invoiceIntegrator = ESPORT.BLLv3.Integration.Integration.InvoiceIntegrator;
+                            if (invoiceIntegrator != null)
+                                using (var invoiceProcessor = new ESPORT.BLLv3.Integration.InvoiceProcessor())
+                                {
+                                    string integrationMsg = string.Empty;
+                                    var mbSystem = db.spomeiospagamento_online.FirstOrDefault(p => p.mpo_provider == Shared.Integration.Common.Configuration.InvoiceIntegrationConfig.System);
+                                    if (master.Users.spoindividuos != null)
+                                        invoiceProcessor.IntegrateInvoices(masters, individualusersDebts, indData, FirstUser, invoiceIntegrator, ref integrationMsg, mbSystem);
+                                    else if (master.Users.spoentidades != null)
+                                        invoiceProcessor.IntegrateInvoices(masters, entityusersDebts, entData, FirstUser, invoiceIntegrator, ref integrationMsg, mbSystem);
+                                }
+                            #endregion
+
                             Response = new Payment { Document = document.FirstOrDefault(), Status = 1 };
                         }
                         #endregion

@@ -119,6 +119,8 @@ namespace ESPORT.BLLv3.Integration
             {
                 if (invoiceIntegrator == null)
                 {
+                    // The ERP clients reach their customer area (GetEntity, InsertEntity) with the data settings (700-706).
+                    var customerArea = DataIntegrator;
                     using (var integrationManager = new Integration())
                     {
                         invoiceIntegrator = integrationManager.LoadInvoiceIntegrator();
