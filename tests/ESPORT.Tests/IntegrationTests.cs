@@ -143,7 +143,7 @@ namespace ESPORT.Tests
                     using (var db = EFLoader.LoadInstance())
                     {
                         db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoconf WHERE spo_id BETWEEN 700 AND 716");
-                        foreach (var table in new[] { "spodocumentos_detalhe WHERE cde_centro", "spodocumentos_justificacao WHERE jus_cdeid IN (SELECT cde_id FROM dbo.spodocumentos_detalhe WHERE cde_centro",
+                        foreach (var table in new[] { "spodocumentos_justificacao WHERE jus_cdeid IN (SELECT cde_id FROM dbo.spodocumentos_detalhe WHERE cde_centro", "spodocumentos_detalhe WHERE cde_centro",
                                                       "spodocumentos_mpag WHERE mpag_centro", "spodocumentos_iva WHERE diva_centro", "spodocumentos_master WHERE cma_centro",
                                                       "spotdocumentos WHERE tdo_deleg", "portalcarrinhocompras WHERE cc_cenid", "spocenproj WHERE cpr_cenid", "spocentros WHERE cen_id" })
                             db.Database.ExecuteSqlCommand("DELETE FROM dbo." + table + " = @p0" + (table.Contains("(") ? ")" : ""), centre);
@@ -153,6 +153,51 @@ namespace ESPORT.Tests
                         db.Database.ExecuteSqlCommand("DELETE FROM dbo.spotaxas WHERE tax_id = @p0", tax.tax_id);
                         db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprojectos WHERE pro_id = @p0", project.pro_id);
                         db.Database.ExecuteSqlCommand("DELETE FROM dbo.users WHERE id = @p0", user.Id);
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", ind.ind_id);
+                    }
+                }
+            }
+        }
+
+        // XISConnect holds no invoicing client (spoconf 710-716 load none for it): the member is sent as a customer
+        // when the service saves the member's data, with spoconf 700-706 naming it.
+        [Fact]
+        public void A_member_saved_through_the_service_reaches_XISConnect_as_a_customer_and_keeps_its_id()
+        {
+            using (var xis = new StandIn("IntegrationServices"))
+            {
+                var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Rita", ind_ncont = "123456789", ind_pais = "PT", ind_morada1 = "Rua Nova 2", ind_codpostal = "4000-001", ind_dtinsert = DateTime.Now };
+                using (var db = EFLoader.LoadInstance())
+                {
+                    string[] data = { "XISConnect", xis.Url + "xis/", "esport", "secret", "token", "seed", "Identity=1" };
+                    for (int i = 0; i < 7; i++)
+                        db.Database.ExecuteSqlCommand("INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES (@p0, 'Integração', @p1)", 700 + i, data[i]);
+                    db.spoindividuos.Add(ind);
+                    db.SaveChanges();
+                }
+                try
+                {
+                    using (var host = new WebHost())
+                    {
+                        var answer = host.Post("register/create", "{\"IndId\":\"" + ind.ind_id + "\",\"ind_nome\":\"Rita Sousa\",\"UpdateType\":7,\"Language\":\"pt\"}");
+                        Assert.True(answer.Status == 200, answer.Body);
+                    }
+
+                    // Looked up first, then added with the member's name and its id in this program.
+                    var received = JArray.Parse(xis.Send("GET", "received"));
+                    Assert.Equal(new[] { "/xis/entity/list", "/xis/entity/add" }, received.Select(r => (string)r["Path"]));
+                    var entity = XElement.Parse((string)received[1]["Body"]).Element("entityWSC");
+                    Assert.Equal("Rita Sousa", (string)entity.Element("name"));
+                    Assert.Equal(ind.ind_id.ToString(), (string)entity.Element("entityOtherSystemWSC").Element("externalID"));
+                    // The key the stand-in gave its first entity, stored on the member.
+                    using (var db = EFLoader.LoadInstance())
+                        Assert.Equal("1", db.spoindividuos.Find(ind.ind_id).ind_externalid);
+                }
+                finally
+                {
+                    using (var db = EFLoader.LoadInstance())
+                    {
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoconf WHERE spo_id BETWEEN 700 AND 716");
                         db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", ind.ind_id);
                     }
                 }
