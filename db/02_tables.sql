@@ -1784,6 +1784,7 @@ CREATE TABLE dbo.spoavaliacao (
     ava_pq_pressao text,
     ava_status boolean,
     ava_xobs text,
+    ava_avaaid int, -- store-only FK to spoavaliacao_anamnese.avaa_id: no column links them; named by the key convention
     PRIMARY KEY (ava_id)
 );
 
@@ -2094,6 +2095,7 @@ CREATE TABLE dbo.spocentros (
     cen_telefone1 text,
     cen_telefone2 text,
     cen_website text,
+    cen_ceniid int, -- store-only FK to spocenimages.ceni_id: no column links them; named by the key convention
     PRIMARY KEY (cen_id)
 );
 
@@ -3210,6 +3212,7 @@ CREATE TABLE dbo.spoindusers (
     inu_tcol text,
     inu_terceiro boolean,
     inu_ultpasswd timestamp,
+    inu_prfid int, -- store-only FK to spoperfis.prf_id: no column links them; named by the key convention
     PRIMARY KEY (inu_indid)
 );
 
@@ -4918,6 +4921,7 @@ CREATE TABLE dbo.sporectaxas (
     rtax_status boolean,
     rtax_taxid uuid,
     rtax_ter boolean,
+    rtax_recid uuid, -- store-only FK to sporecintos.rec_id: no column links them; named by the key convention
     PRIMARY KEY (rtax_id)
 );
 
@@ -5096,6 +5100,7 @@ CREATE TABLE dbo.spoSDDEmissoesJustificacoes (
     sej_insid uuid,
     sej_valorcobrar numeric(18,4) NOT NULL,
     sej_valordivida numeric(18,4),
+    sej_sedid int, -- store-only FK to spoSDDEmissoesDetalhes.sed_id: no column links them; named by the key convention
     PRIMARY KEY (sej_id)
 );
 
