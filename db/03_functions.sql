@@ -849,9 +849,10 @@ $$;
 CREATE FUNCTION dbo.sposign_selectSignedContract(p_docid text, p_doctype text, INOUT "docfile" text) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    -- The signed document DOCTYPE/DOCID kept by sposign_insertSignedContract, as base64 text in DOCFILE.
+    -- The signed document DOCTYPE/DOCID kept by sposign_insertSignedContract, as base64 text in DOCFILE; DOCID may also
+    -- be the document's name as the service gives it, DOCID_DOCTYPE.PDF.
     SELECT encode(d.docu_data, 'base64') INTO docfile FROM dbo.spoprodocumentos d
-    WHERE d.docu_nomeficheirocomextensao = p_doctype || '_' || p_docid || '.pdf' ORDER BY d.docu_dtinsert DESC LIMIT 1;
+    WHERE d.docu_nomeficheirocomextensao = p_doctype || '_' || regexp_replace(p_docid, '_' || p_doctype || '\.pdf$', '', 'i') || '.pdf' ORDER BY d.docu_dtinsert DESC LIMIT 1;
 END
 $$;
 

@@ -1,0 +1,390 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Json;
+using System.Text;
+using ESPORT.Contracts;
+using ESPORT.DataModel;
+using ESPORT.wscore;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Crypto;
+using Org.BouncyCastle.Crypto.Generators;
+using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Math;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
+using Org.BouncyCastle.X509;
+using Xunit;
+
+namespace ESPORT.Tests
+{
+    // Issue 15 (second half): the managers written for the facades of contracts, mPOS traces, a member's activities
+    // and services, registration and profile updates, and activity plans, each run through its facade.
+    public class ManagerJobsBTests : IClassFixture<WebHost>
+    {
+        private readonly WebHost host;
+
+        public ManagerJobsBTests(WebHost host)
+        {
+            this.host = host;
+        }
+
+        private static T Read<T>(string json)
+        {
+            using (var ms = new MemoryStream(Encoding.UTF8.GetBytes(json)))
+                return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(ms);
+        }
+
+        private static string Json<T>(T value)
+        {
+            using (var ms = new MemoryStream())
+            {
+                new DataContractJsonSerializer(typeof(T)).WriteObject(ms, value);
+                return Encoding.UTF8.GetString(ms.ToArray());
+            }
+        }
+
+        private static string NewCentre(ESDataModel db)
+        {
+            var cen = new spocentros { cen_id = "T" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+            cen.cen_codigo = cen.cen_id;
+            cen.cen_descricao = "Centro " + cen.cen_id;
+            db.spocentros.Add(cen);
+            return cen.cen_id;
+        }
+
+        /// <summary>A member enrolled from a month ago in a monthly fee of a project of the given type; ids of member, enrolment, project, centre-project, fee.</summary>
+        private static (Guid Ind, Guid Ins, Guid Pro, Guid Cpr, Guid Tax, string Cen) Enrolment(string proTipo, DateTime? paidUntil)
+        {
+            using (var db = EFLoader.LoadInstance())
+            {
+                string cen = NewCentre(db);
+                var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Projeto " + Guid.NewGuid().ToString("N").Substring(0, 6), pro_tipo = proTipo };
+                var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = cen, cpr_proid = pro.pro_id };
+                var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_cprid = cpr.cpr_id, tax_descricao = "Mensalidade", tax_unidmed = "M", tax_tipo = "M", tax_preco = 30m, tax_status = true };
+                var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_dtinsert = DateTime.Now };
+                var start = DateTime.Today.AddMonths(-1);
+                var ins = new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
+                    ins_inicio = start, ins_termino = DateTime.Today.AddMonths(11), ins_dataultdeb = paidUntil ?? start.AddDays(-1), ins_npagam = paidUntil == null ? 0 : 1, ins_preco = 30m, ins_quant = 1m };
+                db.spoprojectos.Add(pro);
+                db.spocenproj.Add(cpr);
+                db.spotaxas.Add(tax);
+                db.spoindividuos.Add(ind);
+                db.spoinscricoes.Add(ins);
+                db.SaveChanges();
+                return (ind.ind_id, ins.ins_id, pro.pro_id, cpr.cpr_id, tax.tax_id, cen);
+            }
+        }
+
+        private static void RemoveEnrolment((Guid Ind, Guid Ins, Guid Pro, Guid Cpr, Guid Tax, string Cen) e)
+        {
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinscricoes WHERE ins_id = @p0", e.Ins);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", e.Ind);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spotaxas WHERE tax_id = @p0", e.Tax);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocenproj WHERE cpr_id = @p0", e.Cpr);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprojectos WHERE pro_id = @p0", e.Pro);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocentros WHERE cen_id = @p0", e.Cen);
+            }
+        }
+
+        /// <summary>A throwaway self-signed certificate with its private key, as PKCS#12 under the password.</summary>
+        private static byte[] Certificate(string password)
+        {
+            var random = new SecureRandom();
+            var generator = new RsaKeyPairGenerator();
+            generator.Init(new KeyGenerationParameters(random, 2048));
+            AsymmetricCipherKeyPair keys = generator.GenerateKeyPair();
+            var name = new X509Name("CN=ESPORT test signer");
+            var builder = new X509V3CertificateGenerator();
+            builder.SetSerialNumber(BigInteger.ValueOf(DateTime.Now.Ticks));
+            builder.SetIssuerDN(name);
+            builder.SetSubjectDN(name);
+            builder.SetNotBefore(DateTime.UtcNow.AddDays(-1));
+            builder.SetNotAfter(DateTime.UtcNow.AddDays(1));
+            builder.SetPublicKey(keys.Public);
+            var cert = builder.Generate(new Asn1SignatureFactory("SHA256WithRSA", keys.Private, random));
+            var store = new Pkcs12StoreBuilder().Build();
+            store.SetKeyEntry("signer", new AsymmetricKeyEntry(keys.Private), new[] { new X509CertificateEntry(cert) });
+            using (var ms = new MemoryStream())
+            {
+                store.Save(ms, password.ToCharArray(), random);
+                return ms.ToArray();
+            }
+        }
+
+        [Fact]
+        public void Contract_signed_with_image_and_certificate_is_stored_and_read_back_by_its_doc_id_and_by_preview()
+        {
+            var e = Enrolment("A", null);
+            // The unsigned contract as the template gives it: a page with the client's signature field.
+            var unsigned = new dbAutoTrack.PDFWriter.Document();
+            var page = new dbAutoTrack.PDFWriter.Page(dbAutoTrack.PDFWriter.PageSize.A4);
+            page.Graphics.AddDigitalSignature("pDocSigner_Client", new RectangleF(60, 700, 200, 60), null, 10);
+            unsigned.Pages.Add(page);
+            string image;
+            using (var bmp = new Bitmap(120, 40))
+            using (var g = Graphics.FromImage(bmp))
+            using (var ms = new MemoryStream())
+            {
+                g.Clear(Color.White);
+                g.DrawLine(Pens.Black, 5, 30, 115, 10);
+                bmp.Save(ms, ImageFormat.Png);
+                image = Convert.ToBase64String(ms.ToArray());
+            }
+            string docId = e.Ins + "_INS.PDF";
+            try
+            {
+                var core = new ContractsCore();
+                var signed = core.Create(new ContractDocsInputParameters { DocId = docId, IndId = e.Ind, InsId = e.Ins, FileBase64 = Convert.ToBase64String(unsigned.Generate()), ImageBase64 = image },
+                    Certificate("s3cret"), "s3cret", Guid.NewGuid(), null);
+                Assert.True(signed.IsSucceded);
+                string pdf = Encoding.ASCII.GetString(Convert.FromBase64String(signed.FileBase64));
+                Assert.StartsWith("%PDF", pdf);
+                Assert.Contains("/ByteRange", pdf); // the certificate's signature is in the file
+
+                var read = core.Read(new ContractDocsInputParameters { DocId = signed.DocId });
+                Assert.True(read.IsSucceded);
+                Assert.Equal(signed.FileBase64, read.FileBase64);
+
+                var preview = core.Preview(new ContractDocsInputParameters { IndId = e.Ind, InsId = e.Ins });
+                Assert.True(preview.IsSigned);
+                Assert.Equal(docId, preview.DocId);
+                Assert.Equal(signed.FileBase64, preview.FileBase64);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprodocumentos WHERE docu_nomeficheirocomextensao = @p0", "INS_" + e.Ins + ".pdf");
+                RemoveEnrolment(e);
+            }
+        }
+
+        [Fact]
+        public void Mpos_trace_opened_then_completed_and_an_update_without_id_refused()
+        {
+            int? id = null;
+            try
+            {
+                var created = host.Post("mpos/create", Json(new MposTraceInputParameters { Status = 1, TrxId = "TRX-" + Guid.NewGuid().ToString("N").Substring(0, 8), Amount = 12.5 }));
+                Assert.True(created.Status == 200, created.Body);
+                id = Read<int?>(created.Body);
+                Assert.NotNull(id);
+
+                var updated = host.Post("mpos/update", Json(new MposTraceInputParameters { Id = id, Status = 2, SibsId = "SIBS-1", CardPAN = "****1234", TimeStamp = "2026-12-13T10:00:00" }));
+                Assert.True(updated.Status == 200, updated.Body);
+                Assert.Equal(id, Read<int?>(updated.Body));
+
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var log = db.mposlog.Find(id.Value);
+                    Assert.Equal(true, log.mpos_completed);
+                    Assert.Equal((short)2, log.mpos_result);
+                    Assert.Equal(12.5m, log.mpos_amount);
+                    Assert.Equal("SIBS-1", log.mpos_transactsibsid);
+                    Assert.Equal(new DateTime(2026, 12, 13, 10, 0, 0), log.mpos_transacttimestamp);
+                }
+
+                Assert.Equal(417, host.Post("mpos/update", Json(new MposTraceInputParameters { Status = 2 })).Status);
+            }
+            finally
+            {
+                if (id != null)
+                    using (var db = EFLoader.LoadInstance())
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.mposlog WHERE mpos_id = @p0", id.Value);
+            }
+        }
+
+        [Fact]
+        public void A_members_activity_listed_then_cancelled_ends_today_when_never_paid()
+        {
+            var e = Enrolment("A", null);
+            try
+            {
+                var listed = host.Post("user/getuseractivities/" + e.Ind, "{}");
+                Assert.True(listed.Status == 200, listed.Body);
+                var activity = Read<List<UserActivities>>(listed.Body).Single();
+                Assert.Equal(e.Ins, activity.Id);
+                Assert.Equal(e.Pro, activity.Project.Id);
+                Assert.Equal("Mensalidade", activity.TaxName);
+
+                var deleted = host.Post("user/deleteuseractivities/" + e.Ins, "{}");
+                Assert.True(deleted.Status == 200, deleted.Body);
+                Assert.Empty(Read<List<UserActivities>>(deleted.Body));
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var ins = db.spoinscricoes.AsNoTracking().Single(i => i.ins_id == e.Ins);
+                    Assert.Equal(false, ins.ins_status);
+                    Assert.Equal(true, ins.ins_jacancelou);
+                    Assert.Equal(DateTime.Today, ins.ins_cancelarem);
+                }
+            }
+            finally
+            {
+                RemoveEnrolment(e);
+            }
+        }
+
+        [Fact]
+        public void A_members_service_enrolment_is_listed_with_its_centre_and_not_as_an_activity()
+        {
+            var e = Enrolment("S", DateTime.Today.AddDays(10));
+            try
+            {
+                var listed = host.Post("user/getuserservices/" + e.Ind, "{}");
+                Assert.True(listed.Status == 200, listed.Body);
+                var service = Read<List<UserServices>>(listed.Body).Single();
+                Assert.Equal(e.Ins, service.Id);
+                Assert.Equal(e.Cen, service.Tax.Center.Id);
+                Assert.Equal(2, service.PaymentState); // paid beyond today
+
+                var activities = host.Post("user/getuseractivities/" + e.Ind, "{}");
+                Assert.Empty(Read<List<UserActivities>>(activities.Body));
+            }
+            finally
+            {
+                RemoveEnrolment(e);
+            }
+        }
+
+        [Fact]
+        public void A_member_registered_gets_a_card_and_the_profile_update_renames_them()
+        {
+            string cen;
+            using (var db = EFLoader.LoadInstance())
+            {
+                cen = NewCentre(db);
+                db.SaveChanges();
+            }
+            Guid? indId = null;
+            try
+            {
+                var created = host.Post("register/create?codeLength=8", Json(new RegisterForm { UpdateType = RegisterMember.NewMemberForRegister, IndCenIdInsc = cen,
+                    IndNome = "Ana Maria Costa", IndEmail = "ana." + Guid.NewGuid().ToString("N") + "@example.org", IndTelemovel1 = "912 345 678", Password = "x" }));
+                Assert.True(created.Status == 200, created.Body);
+                var form = Read<RegisterForm>(created.Body);
+                Assert.True(form.IsSucceded);
+                indId = form.IndId;
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var ind = db.spoindividuos.AsNoTracking().Single(i => i.ind_id == indId);
+                    Assert.Equal("Ana Maria Costa", ind.ind_nome);
+                    Assert.Equal(cen, ind.ind_cenidinsc);
+                    Assert.Equal("351912345678", ind.ind_telemovel1);
+                    Assert.Equal((int)ESPORT.BLL.EnrollState.EnrollWait, ind.ind_estado);
+                    Assert.True(db.spocartoes.Any(c => c.car_indid == indId && c.car_status == true));
+                    Assert.True(db.spoindusers.Any(u => u.inu_indid == indId && u.inu_status == true));
+                }
+
+                var updated = host.Post("manageuser/update?codeLength=8", Json(new RegisterForm { IndId = indId, IndNome = "Ana Costa Lopes" }));
+                Assert.True(updated.Status == 200, updated.Body);
+                Assert.Equal("true", updated.Body);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var ind = db.spoindividuos.AsNoTracking().Single(i => i.ind_id == indId);
+                    Assert.Equal("Ana Costa Lopes", ind.ind_nome);
+                    Assert.Equal("Ana Lopes", ind.ind_nomecartao);
+                }
+
+                Assert.Equal(404, host.Post("manageuser/update", Json(new RegisterForm { IndId = Guid.NewGuid(), IndNome = "Ninguem" })).Status);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    if (indId != null)
+                    {
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocartoes WHERE car_indid = @p0", indId);
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindusers WHERE inu_indid = @p0", indId);
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", indId);
+                    }
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocentros WHERE cen_id = @p0", cen);
+                }
+            }
+        }
+
+        [Fact]
+        public void An_entity_registered_at_a_centre_and_one_at_an_unknown_centre_refused()
+        {
+            string cen;
+            using (var db = EFLoader.LoadInstance())
+            {
+                cen = NewCentre(db);
+                db.SaveChanges();
+            }
+            Guid? entId = null;
+            try
+            {
+                var created = host.Post("register/createent", Json(new RegisterForm { IndCenIdInsc = cen, IndNome = "Clube Exemplo", IndNcont = "501234567", IndEmail = "clube@example.org" }));
+                Assert.True(created.Status == 200, created.Body);
+                var form = Read<RegisterForm>(created.Body);
+                Assert.True(form.IsSucceded);
+                entId = form.EntId;
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var ent = db.spoentidades.AsNoTracking().Single(x => x.ent_id == entId);
+                    Assert.Equal("Clube Exemplo", ent.ent_nome);
+                    Assert.Equal("501234567", ent.ent_ncont);
+                    Assert.Equal("PT", ent.ent_pais);
+                    Assert.Equal((int)ESPORT.BLL.EnrollState.EnrollWait, ent.ent_estid);
+                }
+
+                Assert.Equal(417, host.Post("register/createent", Json(new RegisterForm { IndCenIdInsc = "NOSUCH", IndNome = "Outro Clube" })).Status);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    if (entId != null)
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoentidades WHERE ent_id = @p0", entId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocentros WHERE cen_id = @p0", cen);
+                }
+            }
+        }
+
+        [Fact]
+        public void The_plans_of_a_family_are_its_packages_without_the_family_itself()
+        {
+            var e = Enrolment("A", null);
+            var op = Guid.NewGuid();
+            int family, plan, other;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.Database.ExecuteSqlCommand("UPDATE dbo.spotaxas SET tax_termino = @p0 WHERE tax_id = @p1", DateTime.Today.AddYears(1), e.Tax);
+                Func<string, int?, portalpacotes> package = (title, parent) =>
+                {
+                    var p = new portalpacotes { pac_titulo = title, pac_familiapacid = parent, pac_status = true, pac_inicio = DateTime.Today.AddDays(-1), pac_termino = DateTime.Today.AddYears(1), pac_opinsert = op, pac_opmodified = op };
+                    db.portalpacotes.Add(p);
+                    db.SaveChanges();
+                    db.portalpacotes_taxas.Add(new portalpacotes_taxas { ptax_pacid = p.pac_id, ptax_taxid = e.Tax, ptax_opinsert = op, ptax_opmodified = op });
+                    db.SaveChanges();
+                    return p;
+                };
+                family = package("Familia", null).pac_id;
+                plan = package("Plano", family).pac_id;
+                other = package("Outro", null).pac_id;
+            }
+            try
+            {
+                var answer = host.Post("activities/activityplans/" + family, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var plans = Read<List<Activity>>(answer.Body);
+                Assert.Equal(new[] { plan }, plans.Select(a => a.Id));
+                Assert.Equal(family, plans[0].Family.Id);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.portalpacotes_taxas WHERE ptax_pacid IN (@p0, @p1, @p2)", family, plan, other);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.portalpacotes WHERE pac_id IN (@p0, @p1, @p2)", family, plan, other);
+                }
+                RemoveEnrolment(e);
+            }
+        }
+    }
+}
