@@ -165,6 +165,46 @@ namespace ESPORT.Tests
         }
 
         [Fact]
+        public void An_unsigned_contract_is_previewed_from_the_template_of_the_enrolments_fee()
+        {
+            var e = Enrolment("A", null);
+            var conId = Guid.NewGuid();
+            var docuId = Guid.NewGuid();
+            byte[] template;
+            using (var ms = new MemoryStream())
+            {
+                using (var zip = new System.IO.Compression.ZipArchive(ms, System.IO.Compression.ZipArchiveMode.Create, true))
+                using (var w = new StreamWriter(zip.CreateEntry("word/document.xml").Open()))
+                    w.Write("<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"><w:body><w:p><w:r><w:t>Contrato de </w:t></w:r>"
+                        + "<w:fldSimple w:instr=\" MERGEFIELD ind_nome \"><w:r><w:t>nome</w:t></w:r></w:fldSimple></w:p></w:body></w:document>");
+                template = ms.ToArray();
+            }
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spocontratosmodelos.Add(new spocontratosmodelos { con_id = conId, con_descricao = "Contrato de adesao", con_status = true, con_blob = template });
+                db.spotaxdocumentos.Add(new spotaxdocumentos { docu_id = docuId, docu_conid = conId, docu_nomeficheirocomextensao = "contrato.docx" });
+                db.SaveChanges();
+                db.Database.ExecuteSqlCommand("UPDATE dbo.spotaxas SET tax_mincontrato = @p0 WHERE tax_id = @p1", docuId, e.Tax);
+            }
+            try
+            {
+                var preview = new ContractsCore().Preview(new ContractDocsInputParameters { IndId = e.Ind, InsId = e.Ins });
+                Assert.True(preview.IsSucceded);
+                Assert.False(preview.IsSigned);
+                Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Convert.FromBase64String(preview.FileBase64)));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spotaxdocumentos WHERE docu_id = @p0", docuId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocontratosmodelos WHERE con_id = @p0", conId);
+                }
+                RemoveEnrolment(e);
+            }
+        }
+
+        [Fact]
         public void Mpos_trace_opened_then_completed_and_an_update_without_id_refused()
         {
             int? id = null;
@@ -303,6 +343,98 @@ namespace ESPORT.Tests
                         db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", indId);
                     }
                     db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocentros WHERE cen_id = @p0", cen);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_prospect_registered_as_member_takes_the_prospects_consents()
+        {
+            string cen;
+            var prpId = Guid.NewGuid();
+            var consId = Guid.NewGuid();
+            using (var db = EFLoader.LoadInstance())
+            {
+                cen = NewCentre(db);
+                db.spoprospectind.Add(new spoprospectind { prp_id = prpId });
+                db.spoindividuosconsentimentos.Add(new spoindividuosconsentimentos { icons_id = consId, icons_prpid = prpId, icons_consid = 1, icons_data = DateTime.Now });
+                db.SaveChanges();
+            }
+            Guid? indId = null;
+            try
+            {
+                var created = host.Post("register/create?codeLength=8", Json(new RegisterForm { UpdateType = RegisterMember.UpdateProspect, PrpId = prpId, IndCenIdInsc = cen, IndNome = "Rui Prospecto" }));
+                Assert.True(created.Status == 200, created.Body);
+                var form = Read<RegisterForm>(created.Body);
+                Assert.True(form.IsSucceded);
+                Assert.Equal(prpId, form.PrpId);
+                indId = form.IndId;
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Assert.Equal("Rui Prospecto", db.spoindividuos.AsNoTracking().Single(i => i.ind_id == indId).ind_nome);
+                    var cons = db.spoindividuosconsentimentos.AsNoTracking().Single(c => c.icons_id == consId);
+                    Assert.Equal(indId, cons.icons_indid);
+                    Assert.Null(cons.icons_prpid);
+                }
+
+                Assert.Equal(400, host.Post("register/create", Json(new RegisterForm { UpdateType = RegisterMember.UpdateProspect, IndCenIdInsc = cen, IndNome = "Sem Prospecto" })).Status);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    if (indId != null)
+                    {
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocartoes WHERE car_indid = @p0", indId);
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindusers WHERE inu_indid = @p0", indId);
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", indId);
+                    }
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuosconsentimentos WHERE icons_id = @p0", consId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprospectind WHERE prp_id = @p0", prpId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocentros WHERE cen_id = @p0", cen);
+                }
+            }
+        }
+
+        [Fact]
+        public void An_activity_forms_answers_are_kept_as_the_members_additional_data()
+        {
+            var indId = Guid.NewGuid();
+            var frdId = Guid.NewGuid();
+            int frmId, perId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio Formulario", ind_dtinsert = DateTime.Now });
+                var frm = new frmformularios_master { frm_titulo = "Inscricao", frm_status = true };
+                db.frmformularios_master.Add(frm);
+                db.SaveChanges();
+                db.spoformularios_detalhe.Add(new spoformularios_detalhe { frd_id = frdId, frd_nomecampo = "clube_favorito" });
+                var per = new frmformularios_perguntas { per_frmid = frm.frm_id, per_frdid = frdId, per_tipo = 255, per_ordem = 1, per_status = true, per_visivel = true };
+                db.frmformularios_perguntas.Add(per);
+                db.SaveChanges();
+                frmId = frm.frm_id;
+                perId = per.per_id;
+            }
+            try
+            {
+                string answers = "[{\"tipo\":255,\"id\":" + perId + ",\"ordem\":1,\"valor\":\"Sporting%20Clube\"}]";
+                var answer = host.Post("activities/updateform", Json(new ActivityForm { IndId = indId, FormId = frmId, DynamicFormDynamicAnswers = answers }));
+                Assert.True(answer.Status == 200, answer.Body);
+                Assert.Equal("true", answer.Body);
+                using (var db = EFLoader.LoadInstance())
+                    Assert.Equal("Sporting Clube", db.spoindadicionais.AsNoTracking().Single(a => a.iad_indid == indId && a.iad_frdid == frdId).iad_valor);
+
+                Assert.Equal(417, host.Post("activities/updateform", Json(new ActivityForm { IndId = indId, FormId = -1, DynamicFormDynamicAnswers = answers })).Status);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindadicionais WHERE iad_indid = @p0", indId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.frmformularios_perguntas WHERE per_id = @p0", perId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoformularios_detalhe WHERE frd_id = @p0", frdId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.frmformularios_master WHERE frm_id = @p0", frmId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", indId);
                 }
             }
         }
