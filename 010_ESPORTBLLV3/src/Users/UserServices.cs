@@ -35,7 +35,7 @@ namespace ESPORT.BLLv3.Users
                     && p.spotaxas.spocenproj.spoprojectos.pro_tipo == "S"
                     ).AsNoTracking().ToList();
 
-            return inscricoes.Where(p => p.ins_termino.Value.AddDays(p.spotaxas.tax_diasvalidade ?? 0) >= today
+            return inscricoes.Where(p => (p.ins_termino == null || p.ins_termino.Value.AddDays(p.spotaxas.tax_diasvalidade ?? 0) >= today)
                                           && (p.ins_jacancelou != true || p.ins_cancelarem >= today))
                 .Select(p => new Contracts.UserServices
                 {
