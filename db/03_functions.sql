@@ -861,9 +861,10 @@ $$;
 CREATE FUNCTION dbo.sposign_selectSignedContract(p_docid text, p_doctype text, INOUT "docfile" text) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    -- The signed document DOCTYPE/DOCID kept by sposign_insertSignedContract, as base64 text in DOCFILE.
+    -- The signed document DOCTYPE/DOCID kept by sposign_insertSignedContract, as base64 text in DOCFILE; DOCID may also
+    -- be the document's name as the service gives it, DOCID_DOCTYPE.PDF.
     SELECT encode(d.docu_data, 'base64') INTO docfile FROM dbo.spoprodocumentos d
-    WHERE d.docu_nomeficheirocomextensao = p_doctype || '_' || p_docid || '.pdf' ORDER BY d.docu_dtinsert DESC LIMIT 1;
+    WHERE d.docu_nomeficheirocomextensao = p_doctype || '_' || regexp_replace(p_docid, '_' || p_doctype || '\.pdf$', '', 'i') || '.pdf' ORDER BY d.docu_dtinsert DESC LIMIT 1;
 END
 $$;
 
@@ -2520,8 +2521,9 @@ CREATE FUNCTION dbo.spo_contrato(p_ind_id uuid, p_ins_id uuid) RETURNS TABLE("co
 #variable_conflict use_column
 BEGIN
     -- The data a member's contract for an enrolment prints: member, enrolment, fee, activity, centre, company.
+    -- The columns the result type holds as not null (INU_RVERDE, IND_DOCDATA, IND_SOCION, INS_CONTRATO, PT_BIEMI, INS_JOIA, IND_IDSAFT) never come back null.
     RETURN QUERY SELECT (s.ins_contrato)::int,
-        false,
+        coalesce((SELECT u.inu_rverde FROM dbo.spoindusers u WHERE u.inu_indid = i.ind_id LIMIT 1), false),
         (s.ins_inicio)::timestamp,
         NULL::int,
         NULL::text,
@@ -2572,9 +2574,9 @@ BEGIN
         NULL::text,
         (i.ind_dtnasc)::timestamp,
         (extract(year FROM age(current_date, i.ind_dtnasc)))::int,
-        coalesce((i.ind_socion)::int, 0),
+        coalesce(i.ind_socion, 0)::int,
         (i.ind_sociol)::text,
-        coalesce((s.ins_contrato)::int, 0),
+        coalesce(s.ins_contrato, 0)::int,
         NULL::text,
         NULL::text,
         NULL::text,
