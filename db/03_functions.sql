@@ -315,7 +315,11 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION dbo.spo_selectDividasIndividuo(p_responsabilidades boolean, p_indid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_finalconsumerportaldebts boolean, p_valortotalemdivida numeric) RETURNS TABLE("ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text, "ins_pacid" int, "ins_bilid" int, "valortotalemdivida" numeric) LANGUAGE plpgsql AS $$
+-- The debts of spo_selectDividasIndividuo and spo_selectDividasEntidade (not a function import): the enrolments of
+-- member p_indid or of organisation p_entid (the other NULL), with the result columns the two share in "l".
+CREATE TYPE dbo.spo_dividas_linha AS ("ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text);
+
+CREATE FUNCTION dbo.spo_dividas_base(p_indid uuid, p_entid uuid, p_responsabilidades boolean, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean) RETURNS TABLE("ent_nome" text, "ent_sigla" text, "ent_pais" text, "ent_ncont" text, "ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_entid" uuid, "l" dbo.spo_dividas_linha, "ins_pacid" int, "ins_bilid" int, "valortotalemdivida" numeric) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE
     v_ate timestamp := coalesce(p_datadividas, localtimestamp);
@@ -327,7 +331,8 @@ BEGIN
     WITH ins AS (
         SELECT i.* FROM dbo.spoinscricoes i
         LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
-        WHERE (i.ins_indid = p_indid OR (coalesce(p_responsabilidades, false) AND i.ins_respindid = p_indid))
+        WHERE (i.ins_indid = p_indid OR i.ins_entid = p_entid
+               OR (coalesce(p_responsabilidades, false) AND (i.ins_respindid = p_indid OR i.ins_respentid = p_entid)))
           AND coalesce(i.ins_status, true) AND coalesce(i.ins_pago, 0) <> 1
           AND (p_insid IS NULL OR i.ins_id = p_insid)
           AND (p_cprcenid IS NULL OR c.cpr_cenid = p_cprcenid)
@@ -352,13 +357,18 @@ BEGIN
                round(coalesce(i.ins_preco, 0) * (1 - coalesce(i.ins_desperc, 0) / 100) * (1 - coalesce(i.ins_desfamperc, 0) / 100), 4) AS unitd
         FROM d JOIN ins i ON i.ins_id = d.ins_id
     )
-    SELECT (ind.ind_nome)::text,
+    SELECT (e.ent_nome)::text,
+        (e.ent_sigla)::text,
+        (e.ent_pais)::text,
+        (e.ent_ncont)::text,
+        (ind.ind_nome)::text,
         (ind.ind_nomecartao)::text,
         (ind.ind_pais)::text,
         (ind.ind_ncont)::text,
         (i.ins_id)::uuid,
         (i.ins_indid)::uuid,
-        (i.ins_cprid)::uuid,
+        (i.ins_entid)::uuid,
+        ROW((i.ins_cprid)::uuid,
         (i.ins_txpid)::uuid,
         (i.ins_prmid)::uuid,
         (i.ins_tipo)::text,
@@ -595,20 +605,29 @@ BEGIN
         (true)::boolean,
         (round(d.unitd * d.q - d.pago, 2))::numeric,
         (d.ini)::timestamp,
-        NULL::text,
+        NULL::text)::dbo.spo_dividas_linha,
         (i.ins_pacid)::int,
         (i.ins_bilid)::int,
         (sum(round(d.unitd * d.q - d.pago, 2)) OVER ())::numeric
     FROM dd d
     JOIN dbo.spoinscricoes i ON i.ins_id = d.ins_id
     LEFT JOIN dbo.spoindividuos ind ON ind.ind_id = i.ins_indid
-    
+    LEFT JOIN dbo.spoentidades e ON e.ent_id = i.ins_entid
     LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
     LEFT JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
     LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
     LEFT JOIN dbo.spocentros cen ON cen.cen_id = c.cpr_cenid
     WHERE d.ini <= v_ate AND round(d.unitd * d.q - d.pago, 2) <> 0
     ORDER BY i.ins_id, d.ini;
+END $$;
+
+CREATE FUNCTION dbo.spo_selectDividasIndividuo(p_responsabilidades boolean, p_indid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_finalconsumerportaldebts boolean, p_valortotalemdivida numeric) RETURNS TABLE("ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text, "ins_pacid" int, "ins_bilid" int, "valortotalemdivida" numeric) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+BEGIN
+    RETURN QUERY
+    SELECT b.ind_nome, b.ind_nomecartao, b.ind_pais, b.ind_ncont, b.ins_id, b.ins_indid, (b.l).*, b.ins_pacid, b.ins_bilid, b.valortotalemdivida
+    FROM dbo.spo_dividas_base(p_indid, NULL::uuid, p_responsabilidades, p_datadividas, p_cprcenid, p_proid, p_insid, p_considerardocs) b
+    ORDER BY (b.l).nlinha;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectIndividuo(p_ind_id uuid, p_selects text) RETURNS TABLE("ind_id" uuid, "ind_pais" text, "ind_ncont" text, "ind_foto" uuid, "ind_nome" text, "ind_nomecartao" text, "ncartao" text, "ind_facebookid" bigint, "ind_email" text, "ind_email1" text, "ind_telemovel1" text, "ind_telemovel2" text, "ind_morada1" text, "ind_morada2" text, "ind_codpostal" text, "ind_dtnasc" timestamp, "idade" int, "anos" int, "mes" int, "ind_sexo" text, "genero" text, "ind_profissao" text, "ind_entid" uuid, "ent_nome" text, "ind_entidade" text, "ind_refsdd" text, "ind_nib" text, "ind_refmb" text, "ind_refulmb" text, "ind_segid" int, "ind_datasegid" timestamp, "seg_descricao" text, "ind_estado" int, "ind_dataestado" timestamp, "est_descricao" text, "ind_disc" text, "dor_id" int, "dor_dor" text, "dor_objectivo" text, "ind_pontos" int, "ind_ulsaldo" numeric, "ind_ultvisita" timestamp, "ind_refind" uuid, "ind_indidgc" uuid, "ind_indidpt" uuid, "ind_indiduv" uuid, "ind_termoresp" boolean, "ind_termorespvalidade" timestamp, "ind_cenidinsc" text, "ind_cenidreceita" text, "ind_socion" int, "ind_sociol" text, "ind_notas" text, "ind_msginterna" text, "ind_entregue" boolean, "ind_dataentregue" timestamp, "ind_opentregue" uuid, "ind_bloqueado" boolean, "ind_opbloqueado" uuid, "ind_dtbloqueado" timestamp, "ind_dtproxcontacto" timestamp, "ind_indidproxcontacto" uuid, "ind_frmversao" int, "ind_anonimo" int, "ind_opinsert" uuid, "ind_dtinsert" timestamp, "ind_opmodified" uuid, "ind_dtmodified" timestamp, "ind_emailfacturacao" boolean, "tempo_anos" int, "tempo_meses" int, "suspensao_ini" timestamp, "suspensao_fim" timestamp, "saldo" numeric, "saldo_sdd" numeric, "saldo_mb" numeric, "n_visitas" int, "m_visitas" numeric, "n_contactos" int, "m_contactos" numeric, "fez_avaliacao" boolean, "ult_avaliacao" timestamp, "pro_avaliacao" timestamp, "identificador" text, "ind_temdocumentos" boolean, "ind_clonadode" uuid, "ind_externalid" text, "ind_naopesquisavel" boolean) LANGUAGE plpgsql AS $$
@@ -1023,301 +1042,11 @@ $$;
 
 CREATE FUNCTION dbo.spo_selectDividasEntidade(p_responsabilidades boolean, p_entid uuid, p_dataapuramento timestamp, p_datadividas timestamp, p_cprcenid text, p_proid uuid, p_insid uuid, p_considerardocs boolean, p_ignoraselect boolean, p_datasimulacao timestamp, p_valortotalemdivida numeric) RETURNS TABLE("ent_nome" text, "ent_sigla" text, "ent_pais" text, "ent_ncont" text, "ind_nome" text, "ind_nomecartao" text, "ind_pais" text, "ind_ncont" text, "ins_id" uuid, "ins_indid" uuid, "ins_entid" uuid, "ins_cprid" uuid, "ins_txpid" uuid, "ins_prmid" uuid, "ins_tipo" text, "ins_inicio" timestamp, "ins_termino" timestamp, "ins_preco" numeric, "ins_quant" numeric, "ins_descod" int, "ins_desperc" numeric, "ins_desfamcod" int, "ins_desfamperc" numeric, "ins_desprocod1" int, "ins_desproperc1" numeric, "ins_despronper1" smallint, "ins_despropon1" int, "ins_desprocod2" int, "ins_desproperc2" numeric, "ins_despronper2" smallint, "ins_despropon2" int, "ins_desprocod3" int, "ins_desproperc3" numeric, "ins_despronper3" smallint, "ins_despropon3" int, "ins_desprocod4" int, "ins_desproperc4" numeric, "ins_despronper4" smallint, "ins_despropon4" int, "ins_desprocod5" int, "ins_desproperc5" numeric, "ins_despronper5" smallint, "ins_despropon5" int, "ins_desprocod6" int, "ins_desproperc6" numeric, "ins_despronper6" smallint, "ins_despropon6" int, "ins_ivacod" int, "ins_ivaperc" numeric, "ins_japago" numeric, "ins_qtacumulada" numeric, "ins_qtconsumida" numeric, "ins_dataultdeb" timestamp, "ins_ptindid" uuid, "ins_ultvisita" timestamp, "ins_respindid" uuid, "ins_respentid" uuid, "ins_refid" uuid, "ins_tsusid" int, "ins_docempid" int, "ins_doccentro" text, "ins_doccodtd" text, "ins_docnumero" int, "ins_nperiodos" numeric, "ins_npagam" int, "ins_pago" smallint, "ins_jarenovou" smallint, "ins_renovoude" uuid, "ins_jacancelou" boolean, "ins_cancelarem" timestamp, "ins_opcancelamento" uuid, "ins_dtcancelamento" timestamp, "ins_mpid" int, "ins_obs" text, "ins_refsdd" text, "ins_dtinsert" timestamp, "cpr_cenid" text, "cpr_cfgpropinicio" boolean, "cpr_cfgpropinicioforma" text, "cpr_cfgpropiniciodia1" smallint, "cpr_cfgpropiniciodia1p" numeric, "cpr_cfgpropiniciodia2" smallint, "cpr_cfgpropiniciodia2p" numeric, "cpr_cfgpropiniciodia3" smallint, "cpr_cfgpropiniciodia3p" numeric, "cpr_cfgpropiniciodia4" smallint, "cpr_cfgpropiniciodia4p" numeric, "cpr_cfgpropfim" boolean, "cpr_cfgpropfimforma" text, "cpr_cfgpropfimdia1" smallint, "cpr_cfgpropfimdia1p" numeric, "cpr_cfgpropfimdia2" smallint, "cpr_cfgpropfimdia2p" numeric, "cpr_cfgpropfimdia3" smallint, "cpr_cfgpropfimdia3p" numeric, "cpr_cfgpropfimdia4" smallint, "cpr_cfgpropfimdia4p" numeric, "cpr_descppnper1" smallint, "cpr_descppnper1p" numeric, "cpr_descppnper2" smallint, "cpr_descppnper2p" numeric, "cpr_descppnper3" smallint, "cpr_descppnper3p" numeric, "pro_tipo" text, "tax_descricao" text, "tax_multa" boolean, "tax_propinicio" boolean, "tax_propfim" boolean, "tax_suspensoes" boolean, "tax_descfam" boolean, "tax_descqt" boolean, "tax_tipo" text, "tax_unidmed" text, "tax_unidmedren" text, "tax_acumulasessoes" boolean, "tax_diasvalidade" int, "tax_ndias" int, "tax_renovacao" boolean, "tax_renaut" boolean, "tax_renovapara" uuid, "tax_quant" numeric, "tax_preco" numeric, "tax_ivacod" int, "tax_perciva" numeric, "tax_pontosins" int, "tax_pontosper" int, "tax_pontosren" int, "tax_protemp" text, "tax_nxpsemanahor" smallint, "tax_nxpsemana" smallint, "tax_nxpmes" smallint, "tax_promid" uuid, "tax_prominicio" timestamp, "tax_promtermino" timestamp, "tax_terceiro" boolean, "tax_fixos" boolean, "tax_per01" numeric, "tax_val01" numeric, "tax_qtpost01" numeric, "tax_valpost01" numeric, "tax_fixo01" smallint, "tax_des01" text, "tax_per02" numeric, "tax_val02" numeric, "tax_qtpost02" numeric, "tax_valpost02" numeric, "tax_fixo02" smallint, "tax_des02" text, "tax_per03" numeric, "tax_val03" numeric, "tax_qtpost03" numeric, "tax_valpost03" numeric, "tax_fixo03" smallint, "tax_des03" text, "tax_per04" numeric, "tax_val04" numeric, "tax_qtpost04" numeric, "tax_valpost04" numeric, "tax_fixo04" smallint, "tax_des04" text, "tax_per05" numeric, "tax_val05" numeric, "tax_qtpost05" numeric, "tax_valpost05" numeric, "tax_fixo05" smallint, "tax_des05" text, "tax_per06" numeric, "tax_val06" numeric, "tax_qtpost06" numeric, "tax_valpost06" numeric, "tax_fixo06" smallint, "tax_des06" text, "tax_per07" numeric, "tax_val07" numeric, "tax_qtpost07" numeric, "tax_valpost07" numeric, "tax_fixo07" smallint, "tax_des07" text, "tax_per08" numeric, "tax_val08" numeric, "tax_qtpost08" numeric, "tax_valpost08" numeric, "tax_fixo08" smallint, "tax_des08" text, "tax_per09" numeric, "tax_val09" numeric, "tax_qtpost09" numeric, "tax_valpost09" numeric, "tax_fixo09" smallint, "tax_des09" text, "tax_per10" numeric, "tax_val10" numeric, "tax_qtpost10" numeric, "tax_valpost10" numeric, "tax_fixo10" smallint, "tax_des10" text, "tax_per11" numeric, "tax_val11" numeric, "tax_qtpost11" numeric, "tax_valpost11" numeric, "tax_fixo11" smallint, "tax_des11" text, "tax_per12" numeric, "tax_val12" numeric, "tax_qtpost12" numeric, "tax_valpost12" numeric, "tax_fixo12" smallint, "tax_des12" text, "tax_cobra13mes" boolean, "tax_valor13mes" numeric, "tax_sem13apartirde" smallint, "tax_ulvalorminimo" numeric, "tax_ulvalorinc" numeric, "tax_ulconsumomin" numeric, "tax_unidut" text, "cen_descacumulaveis" boolean, "cen_descforma" text, "cen_cfgmulta" boolean, "cen_cfgmultatipo" text, "cen_cfgmultaforma" text, "cen_cfgmultavp1" numeric, "cen_cfgmultavp2" numeric, "cen_cfgmultavp3" numeric, "cen_cfgmultavp4" numeric, "cen_cfgmultavp5" numeric, "cen_cfgmultadia" smallint, "cen_cfgmultadia1" smallint, "cen_cfgmultadia2" smallint, "cen_cfgmultadia3" smallint, "cen_cfgmultadia4" smallint, "cen_cfgmultaquoforma" text, "cen_cfgmultaquovp" numeric, "cen_cfgmultaquodia" smallint, "cen_cfgmultaadiar" boolean, "nlinha" int, "iniciodivida" timestamp, "terminodivida" timestamp, "quantidadedivida" double precision, "descontounitario" numeric, "unitariocomdesconto" numeric, "obrigatorio" boolean, "emulta" boolean, "e13" boolean, "fiminscricao" boolean, "pararenovar" boolean, "existenabd" boolean, "valoremdivida" numeric, "acobrarem" timestamp, "descricaoposteriores" text, "valortotalemdivida" numeric) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
-DECLARE
-    v_ate timestamp := coalesce(p_datadividas, localtimestamp);
 BEGIN
-    -- A monthly fee owes one period per calendar month from the day after the last debit (else the start)
-    -- up to the debts date, the end or the cancellation date; any other unpaid enrolment or document
-    -- owes its price times quantity less what is paid. Discounts apply to the unit price.
     RETURN QUERY
-    WITH ins AS (
-        SELECT i.* FROM dbo.spoinscricoes i
-        LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
-        WHERE (i.ins_entid = p_entid OR (coalesce(p_responsabilidades, false) AND i.ins_respentid = p_entid))
-          AND coalesce(i.ins_status, true) AND coalesce(i.ins_pago, 0) <> 1
-          AND (p_insid IS NULL OR i.ins_id = p_insid)
-          AND (p_cprcenid IS NULL OR c.cpr_cenid = p_cprcenid)
-          AND (p_proid IS NULL OR c.cpr_proid = p_proid)
-          AND (coalesce(p_considerardocs, true) OR i.ins_doccodtd IS NULL)
-    ), d AS (
-        SELECT i.ins_id, greatest(g, i.ins_inicio) AS ini,
-               least(g + interval '1 month' - interval '1 day', coalesce(i.ins_termino, 'infinity')) AS fim,
-               1::numeric AS q, 0::numeric AS pago
-        FROM ins i JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
-        CROSS JOIN LATERAL generate_series(
-            date_trunc('month', coalesce(i.ins_dataultdeb + interval '1 day', i.ins_inicio)),
-            least(v_ate, coalesce(i.ins_termino, v_ate), coalesce(CASE WHEN i.ins_jacancelou THEN i.ins_cancelarem END, v_ate)),
-            interval '1 month') g
-        WHERE upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL
-        UNION ALL
-        SELECT i.ins_id, i.ins_inicio, i.ins_termino, coalesce(i.ins_quant, 1), coalesce(i.ins_japago, 0)
-        FROM ins i LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
-        WHERE NOT (upper(coalesce(t.tax_unidmed,'')) IN ('M','MES','MENSAL') AND i.ins_doccodtd IS NULL) AND coalesce(i.ins_inicio, v_ate) <= v_ate
-    ), dd AS (
-        SELECT d.*, i.ins_preco AS unit,
-               round(coalesce(i.ins_preco, 0) * (1 - coalesce(i.ins_desperc, 0) / 100) * (1 - coalesce(i.ins_desfamperc, 0) / 100), 4) AS unitd
-        FROM d JOIN ins i ON i.ins_id = d.ins_id
-    )
-    SELECT (e.ent_nome)::text,
-        (e.ent_sigla)::text,
-        (e.ent_pais)::text,
-        (e.ent_ncont)::text,
-        (ind.ind_nome)::text,
-        (ind.ind_nomecartao)::text,
-        (ind.ind_pais)::text,
-        (ind.ind_ncont)::text,
-        (i.ins_id)::uuid,
-        (i.ins_indid)::uuid,
-        (i.ins_entid)::uuid,
-        (i.ins_cprid)::uuid,
-        (i.ins_txpid)::uuid,
-        (i.ins_prmid)::uuid,
-        (i.ins_tipo)::text,
-        (i.ins_inicio)::timestamp,
-        (i.ins_termino)::timestamp,
-        (i.ins_preco)::numeric,
-        (i.ins_quant)::numeric,
-        (i.ins_descod)::int,
-        (i.ins_desperc)::numeric,
-        (i.ins_desfamcod)::int,
-        (i.ins_desfamperc)::numeric,
-        (i.ins_desprocod1)::int,
-        (i.ins_desproperc1)::numeric,
-        (i.ins_despronper1)::smallint,
-        (i.ins_despropon1)::int,
-        (i.ins_desprocod2)::int,
-        (i.ins_desproperc2)::numeric,
-        (i.ins_despronper2)::smallint,
-        (i.ins_despropon2)::int,
-        (i.ins_desprocod3)::int,
-        (i.ins_desproperc3)::numeric,
-        (i.ins_despronper3)::smallint,
-        (i.ins_despropon3)::int,
-        (i.ins_desprocod4)::int,
-        (i.ins_desproperc4)::numeric,
-        (i.ins_despronper4)::smallint,
-        (i.ins_despropon4)::int,
-        (i.ins_desprocod5)::int,
-        (i.ins_desproperc5)::numeric,
-        (i.ins_despronper5)::smallint,
-        (i.ins_despropon5)::int,
-        (i.ins_desprocod6)::int,
-        (i.ins_desproperc6)::numeric,
-        (i.ins_despronper6)::smallint,
-        (i.ins_despropon6)::int,
-        (i.ins_ivacod)::int,
-        (i.ins_ivaperc)::numeric,
-        (i.ins_japago)::numeric,
-        (i.ins_qtacumulada)::numeric,
-        (i.ins_qtconsumida)::numeric,
-        (i.ins_dataultdeb)::timestamp,
-        (i.ins_ptindid)::uuid,
-        (i.ins_ultvisita)::timestamp,
-        (i.ins_respindid)::uuid,
-        (i.ins_respentid)::uuid,
-        (i.ins_refid)::uuid,
-        (i.ins_tsusid)::int,
-        (i.ins_docempid)::int,
-        (i.ins_doccentro)::text,
-        (i.ins_doccodtd)::text,
-        (i.ins_docnumero)::int,
-        (i.ins_nperiodos)::numeric,
-        (i.ins_npagam)::int,
-        (i.ins_pago)::smallint,
-        (i.ins_jarenovou)::smallint,
-        (i.ins_renovoude)::uuid,
-        (i.ins_jacancelou)::boolean,
-        (i.ins_cancelarem)::timestamp,
-        (i.ins_opcancelamento)::uuid,
-        (i.ins_dtcancelamento)::timestamp,
-        (i.ins_mpid)::int,
-        (i.ins_obs)::text,
-        (i.ins_refsdd)::text,
-        (i.ins_dtinsert)::timestamp,
-        (c.cpr_cenid)::text,
-        (c.cpr_cfgpropinicio)::boolean,
-        (c.cpr_cfgpropinicioforma)::text,
-        (c.cpr_cfgpropiniciodia1)::smallint,
-        (c.cpr_cfgpropiniciodia1p)::numeric,
-        (c.cpr_cfgpropiniciodia2)::smallint,
-        (c.cpr_cfgpropiniciodia2p)::numeric,
-        (c.cpr_cfgpropiniciodia3)::smallint,
-        (c.cpr_cfgpropiniciodia3p)::numeric,
-        (c.cpr_cfgpropiniciodia4)::smallint,
-        (c.cpr_cfgpropiniciodia4p)::numeric,
-        (c.cpr_cfgpropfim)::boolean,
-        (c.cpr_cfgpropfimforma)::text,
-        (c.cpr_cfgpropfimdia1)::smallint,
-        (c.cpr_cfgpropfimdia1p)::numeric,
-        (c.cpr_cfgpropfimdia2)::smallint,
-        (c.cpr_cfgpropfimdia2p)::numeric,
-        (c.cpr_cfgpropfimdia3)::smallint,
-        (c.cpr_cfgpropfimdia3p)::numeric,
-        (c.cpr_cfgpropfimdia4)::smallint,
-        (c.cpr_cfgpropfimdia4p)::numeric,
-        (c.cpr_descppnper1)::smallint,
-        (c.cpr_descppnper1p)::numeric,
-        (c.cpr_descppnper2)::smallint,
-        (c.cpr_descppnper2p)::numeric,
-        (c.cpr_descppnper3)::smallint,
-        (c.cpr_descppnper3p)::numeric,
-        (p.pro_tipo)::text,
-        (t.tax_descricao)::text,
-        (t.tax_multa)::boolean,
-        (t.tax_propinicio)::boolean,
-        (t.tax_propfim)::boolean,
-        (t.tax_suspensoes)::boolean,
-        (t.tax_descfam)::boolean,
-        (t.tax_descqt)::boolean,
-        (t.tax_tipo)::text,
-        (t.tax_unidmed)::text,
-        (t.tax_unidmedren)::text,
-        (t.tax_acumulasessoes)::boolean,
-        (t.tax_diasvalidade)::int,
-        (t.tax_ndias)::int,
-        (t.tax_renovacao)::boolean,
-        (t.tax_renaut)::boolean,
-        (t.tax_renovapara)::uuid,
-        (t.tax_quant)::numeric,
-        (t.tax_preco)::numeric,
-        (t.tax_ivacod)::int,
-        (t.tax_perciva)::numeric,
-        (t.tax_pontosins)::int,
-        (t.tax_pontosper)::int,
-        (t.tax_pontosren)::int,
-        (t.tax_protemp)::text,
-        (t.tax_nxpsemanahor)::smallint,
-        (t.tax_nxpsemana)::smallint,
-        (t.tax_nxpmes)::smallint,
-        (t.tax_promid)::uuid,
-        (t.tax_prominicio)::timestamp,
-        (t.tax_promtermino)::timestamp,
-        (t.tax_terceiro)::boolean,
-        (t.tax_fixos)::boolean,
-        (t.tax_per01)::numeric,
-        (t.tax_val01)::numeric,
-        (t.tax_qtpost01)::numeric,
-        (t.tax_valpost01)::numeric,
-        (t.tax_fixo01)::smallint,
-        (t.tax_des01)::text,
-        (t.tax_per02)::numeric,
-        (t.tax_val02)::numeric,
-        (t.tax_qtpost02)::numeric,
-        (t.tax_valpost02)::numeric,
-        (t.tax_fixo02)::smallint,
-        (t.tax_des02)::text,
-        (t.tax_per03)::numeric,
-        (t.tax_val03)::numeric,
-        (t.tax_qtpost03)::numeric,
-        (t.tax_valpost03)::numeric,
-        (t.tax_fixo03)::smallint,
-        (t.tax_des03)::text,
-        (t.tax_per04)::numeric,
-        (t.tax_val04)::numeric,
-        (t.tax_qtpost04)::numeric,
-        (t.tax_valpost04)::numeric,
-        (t.tax_fixo04)::smallint,
-        (t.tax_des04)::text,
-        (t.tax_per05)::numeric,
-        (t.tax_val05)::numeric,
-        (t.tax_qtpost05)::numeric,
-        (t.tax_valpost05)::numeric,
-        (t.tax_fixo05)::smallint,
-        (t.tax_des05)::text,
-        (t.tax_per06)::numeric,
-        (t.tax_val06)::numeric,
-        (t.tax_qtpost06)::numeric,
-        (t.tax_valpost06)::numeric,
-        (t.tax_fixo06)::smallint,
-        (t.tax_des06)::text,
-        (t.tax_per07)::numeric,
-        (t.tax_val07)::numeric,
-        (t.tax_qtpost07)::numeric,
-        (t.tax_valpost07)::numeric,
-        (t.tax_fixo07)::smallint,
-        (t.tax_des07)::text,
-        (t.tax_per08)::numeric,
-        (t.tax_val08)::numeric,
-        (t.tax_qtpost08)::numeric,
-        (t.tax_valpost08)::numeric,
-        (t.tax_fixo08)::smallint,
-        (t.tax_des08)::text,
-        (t.tax_per09)::numeric,
-        (t.tax_val09)::numeric,
-        (t.tax_qtpost09)::numeric,
-        (t.tax_valpost09)::numeric,
-        (t.tax_fixo09)::smallint,
-        (t.tax_des09)::text,
-        (t.tax_per10)::numeric,
-        (t.tax_val10)::numeric,
-        (t.tax_qtpost10)::numeric,
-        (t.tax_valpost10)::numeric,
-        (t.tax_fixo10)::smallint,
-        (t.tax_des10)::text,
-        (t.tax_per11)::numeric,
-        (t.tax_val11)::numeric,
-        (t.tax_qtpost11)::numeric,
-        (t.tax_valpost11)::numeric,
-        (t.tax_fixo11)::smallint,
-        (t.tax_des11)::text,
-        (t.tax_per12)::numeric,
-        (t.tax_val12)::numeric,
-        (t.tax_qtpost12)::numeric,
-        (t.tax_valpost12)::numeric,
-        (t.tax_fixo12)::smallint,
-        (t.tax_des12)::text,
-        (t.tax_cobra13mes)::boolean,
-        (t.tax_valor13mes)::numeric,
-        (t.tax_sem13apartirde)::smallint,
-        (t.tax_ulvalorminimo)::numeric,
-        (t.tax_ulvalorinc)::numeric,
-        (t.tax_ulconsumomin)::numeric,
-        (t.tax_unidut)::text,
-        (cen.cen_descacumulaveis)::boolean,
-        (cen.cen_descforma)::text,
-        (cen.cen_cfgmulta)::boolean,
-        (cen.cen_cfgmultatipo)::text,
-        (cen.cen_cfgmultaforma)::text,
-        (cen.cen_cfgmultavp1)::numeric,
-        (cen.cen_cfgmultavp2)::numeric,
-        (cen.cen_cfgmultavp3)::numeric,
-        (cen.cen_cfgmultavp4)::numeric,
-        NULL::numeric,
-        (cen.cen_cfgmultadia)::smallint,
-        (cen.cen_cfgmultadia1)::smallint,
-        (cen.cen_cfgmultadia2)::smallint,
-        (cen.cen_cfgmultadia3)::smallint,
-        NULL::smallint,
-        NULL::text,
-        NULL::numeric,
-        NULL::smallint,
-        (cen.cen_cfgmultaadiar)::boolean,
-        (row_number() OVER (ORDER BY i.ins_id, d.ini))::int,
-        (d.ini)::timestamp,
-        (d.fim)::timestamp,
-        (d.q)::double precision,
-        (d.unit - d.unitd)::numeric,
-        (d.unitd)::numeric,
-        (coalesce(t.tax_obrigatoria, false))::boolean,
-        (false)::boolean,
-        (false)::boolean,
-        (i.ins_termino IS NOT NULL AND d.fim >= i.ins_termino)::boolean,
-        (i.ins_termino IS NOT NULL AND d.fim >= i.ins_termino AND coalesce(t.tax_renovacao, false))::boolean,
-        (true)::boolean,
-        (round(d.unitd * d.q - d.pago, 2))::numeric,
-        (d.ini)::timestamp,
-        NULL::text,
-        (sum(round(d.unitd * d.q - d.pago, 2)) OVER ())::numeric
-    FROM dd d
-    JOIN dbo.spoinscricoes i ON i.ins_id = d.ins_id
-    LEFT JOIN dbo.spoindividuos ind ON ind.ind_id = i.ins_indid
-    LEFT JOIN dbo.spoentidades e ON e.ent_id = i.ins_entid
-    LEFT JOIN dbo.spocenproj c ON c.cpr_id = i.ins_cprid
-    LEFT JOIN dbo.spoprojectos p ON p.pro_id = c.cpr_proid
-    LEFT JOIN dbo.spotaxas t ON t.tax_id = i.ins_txpid
-    LEFT JOIN dbo.spocentros cen ON cen.cen_id = c.cpr_cenid
-    WHERE d.ini <= v_ate AND round(d.unitd * d.q - d.pago, 2) <> 0
-    ORDER BY i.ins_id, d.ini;
+    SELECT b.ent_nome, b.ent_sigla, b.ent_pais, b.ent_ncont, b.ind_nome, b.ind_nomecartao, b.ind_pais, b.ind_ncont, b.ins_id, b.ins_indid, b.ins_entid, (b.l).*, b.valortotalemdivida
+    FROM dbo.spo_dividas_base(NULL::uuid, p_entid, p_responsabilidades, p_datadividas, p_cprcenid, p_proid, p_insid, p_considerardocs) b
+    ORDER BY (b.l).nlinha;
 END $$;
 
 CREATE FUNCTION dbo.spo_selectProjectosHierarquiaAbaixoSemCentro(p_pro_id uuid, p_data timestamp, p_inactivos boolean) RETURNS TABLE("pro_id" uuid, "pro_nome" text, "pro_tipo" text, "pro_nivelhierarquia" smallint, "pro_hierarquia" uuid, "pro_logo" uuid, "pro_tolant" int, "pro_toldep" int) LANGUAGE plpgsql AS $$
