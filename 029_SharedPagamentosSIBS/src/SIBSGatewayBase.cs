@@ -1,10 +1,13 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
 using Shared.Pagamentos.Interfaces;
 
 namespace Shared.Pagamentos.SIBS
 {
     /// <summary>
     /// What the SIBS v1 and SPG v2 gateway classes hold alike: the request objects they are built
-    /// with and the closing of a notification.
+    /// with, the sending of a request, the (empty) details lists and the closing of a notification.
     /// </summary>
     public abstract class SIBSGatewayBase
     {
@@ -49,6 +52,60 @@ namespace Shared.Pagamentos.SIBS
         {
             VisaBaseRequest = BaseRequest;
             VisaBaseOperationResult = BaseOperationResult;
+        }
+
+        /// <summary>
+        /// A request (TLS 1.2) with its method and authorization header.
+        /// </summary>
+        protected static HttpWebRequest NewRequest(string method, string url, string authorization)
+        {
+            ServicePointManager.Expect100Continue = true;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+
+            var httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
+            httpWebRequest.Headers["Authorization"] = authorization;
+            httpWebRequest.Method = method;
+            return httpWebRequest;
+        }
+
+        /// <summary>
+        /// Sends the request, with data as its body where there is any, and returns the reply's text, error replies included.
+        /// </summary>
+        protected static string Send(HttpWebRequest httpWebRequest, string contentType, string data)
+        {
+            if (data != null)
+            {
+                httpWebRequest.ContentType = contentType;
+                using (var streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
+                {
+                    streamWriter.Write(data);
+                }
+            }
+
+            HttpWebResponse response;
+            try
+            {
+                response = (HttpWebResponse)httpWebRequest.GetResponse();
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                response = (HttpWebResponse)ex.Response;
+            }
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream()))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        public List<MBListRequestResultObject> GetDetails(MBListRequestObject request)
+        {
+            return new List<MBListRequestResultObject>();
+        }
+
+        public List<MBWayListRequestResultObject> GetDetails(MBWayListRequestObject request)
+        {
+            return new List<MBWayListRequestResultObject>();
         }
 
         public static void FinishNotification(bool success)

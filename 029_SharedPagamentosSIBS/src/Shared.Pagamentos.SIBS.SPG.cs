@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
 using Newtonsoft.Json;
 using Shared.Pagamentos.Interfaces;
 using Shared.Pagamentos.PagamentosInterfaces;
@@ -42,37 +40,10 @@ namespace Shared.Pagamentos.SIBS
         /// </summary>
         private static T Request<T>(string method, string url, string authorization, string clientId, object body)
         {
-            ServicePointManager.Expect100Continue = true;
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-
-            var httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
-            httpWebRequest.Headers["Authorization"] = authorization;
+            var httpWebRequest = NewRequest(method, url, authorization);
             httpWebRequest.Headers["X-IBM-Client-Id"] = clientId;
-            httpWebRequest.Method = method;
             httpWebRequest.Accept = "application/json";
-            if (body != null)
-            {
-                httpWebRequest.ContentType = "application/json";
-                using (var streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
-                {
-                    streamWriter.Write(JsonConvert.SerializeObject(body));
-                }
-            }
-
-            HttpWebResponse response;
-            try
-            {
-                response = (HttpWebResponse)httpWebRequest.GetResponse();
-            }
-            catch (WebException ex) when (ex.Response != null)
-            {
-                response = (HttpWebResponse)ex.Response;
-            }
-            using (response)
-            using (var reader = new StreamReader(response.GetResponseStream()))
-            {
-                return JsonConvert.DeserializeObject<T>(reader.ReadToEnd());
-            }
+            return JsonConvert.DeserializeObject<T>(Send(httpWebRequest, "application/json", body != null ? JsonConvert.SerializeObject(body) : null));
         }
 
         private static string Combine(string url, params string[] segments)
@@ -237,11 +208,6 @@ namespace Shared.Pagamentos.SIBS
             return (TResult)res;
         }
 
-        public List<MBListRequestResultObject> GetDetails(MBListRequestObject request)
-        {
-            return new List<MBListRequestResultObject>();
-        }
-
         #endregion
 
         #region MB WAY
@@ -378,11 +344,6 @@ namespace Shared.Pagamentos.SIBS
             string id = request.TransactionId ?? request.MandateId;
             var response = Request<MandateCancelResponse>("POST", MandatesUrl(request.RequestUrl) + "/" + id + "/cancel", request.AuthorizationHeader, request.ApiKey, new MandateCancelRequest { Merchant = Merchant(request.EntityID, request.OrderID, null) });
             return new MBWayMandateRequestResultObject { Success = IsOk(response), MandateId = id, ErrorMessage = IsOk(response) ? null : ErrorOf(response) };
-        }
-
-        public List<MBWayListRequestResultObject> GetDetails(MBWayListRequestObject request)
-        {
-            return new List<MBWayListRequestResultObject>();
         }
 
         #endregion

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Net;
 using Newtonsoft.Json;
@@ -38,36 +37,9 @@ namespace Shared.Pagamentos.SIBS
         /// </summary>
         private static Dictionary<string, dynamic> Request(string method, string url, string authorizationHeader, Dictionary<string, string> form)
         {
-            ServicePointManager.Expect100Continue = true;
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-
             string data = string.Join("&", form.Where(f => f.Value != null).Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
-            var httpWebRequest = (HttpWebRequest)WebRequest.Create(method == "GET" ? url + (url.Contains("?") ? "&" : "?") + data : url);
-            httpWebRequest.Headers["Authorization"] = authorizationHeader;
-            httpWebRequest.Method = method;
-            if (method != "GET")
-            {
-                httpWebRequest.ContentType = "application/x-www-form-urlencoded";
-                using (var streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
-                {
-                    streamWriter.Write(data);
-                }
-            }
-
-            HttpWebResponse response;
-            try
-            {
-                response = (HttpWebResponse)httpWebRequest.GetResponse();
-            }
-            catch (WebException ex) when (ex.Response != null)
-            {
-                response = (HttpWebResponse)ex.Response;
-            }
-            using (response)
-            using (var reader = new StreamReader(response.GetResponseStream()))
-            {
-                return JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(reader.ReadToEnd()) ?? new Dictionary<string, dynamic>();
-            }
+            var httpWebRequest = NewRequest(method, method == "GET" ? url + (url.Contains("?") ? "&" : "?") + data : url, authorizationHeader);
+            return JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(Send(httpWebRequest, "application/x-www-form-urlencoded", method != "GET" ? data : null)) ?? new Dictionary<string, dynamic>();
         }
 
         private static string ResultCode(Dictionary<string, dynamic> result)
@@ -208,11 +180,6 @@ namespace Shared.Pagamentos.SIBS
             return (TResult)res;
         }
 
-        public List<MBListRequestResultObject> GetDetails(MBListRequestObject request)
-        {
-            return new List<MBListRequestResultObject>();
-        }
-
         #endregion
 
         #region MB WAY
@@ -299,11 +266,6 @@ namespace Shared.Pagamentos.SIBS
         public MBWayMandateRequestResultObject CancelMBWayMandate(MBWayMandateRequestObject request)
         {
             throw new NotSupportedException();
-        }
-
-        public List<MBWayListRequestResultObject> GetDetails(MBWayListRequestObject request)
-        {
-            return new List<MBWayListRequestResultObject>();
         }
 
         #endregion
