@@ -11,6 +11,10 @@ using ESPORT.Contracts;
 using ESPORT.DataModel;
 using Xunit;
 
+// The tests share one database, and some change settings rows that every host reads (the integration tests):
+// they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ESPORT.Tests
 {
     /// <summary>
