@@ -270,7 +270,7 @@ namespace ESPORT.Tests
         }
 
         [Fact]
-        public void A_PARQ_questionnaire_is_saved_with_the_member_answers()
+        public void A_PARQ_questionnaire_is_saved_with_the_member_answers_and_answered_again_in_place()
         {
             var indId = Guid.NewGuid();
             using (var db = EFLoader.LoadInstance())
@@ -280,6 +280,8 @@ namespace ESPORT.Tests
             }
             try
             {
+                // Answered twice: the second answers replace the first in the member's one questionnaire.
+                Ok("parq/update/" + indId, "{\"ParQ\":[false,true,false,false,false,false,false]}");
                 Assert.True((bool)Ok("parq/update/" + indId, "{\"ParQ\":[true,false,false,false,false,true,false]}")["Success"]);
                 using (var db = EFLoader.LoadInstance())
                 {

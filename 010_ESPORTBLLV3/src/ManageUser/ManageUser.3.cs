@@ -484,7 +484,7 @@ namespace ESPORT.BLLv3.ManageUser
 
             try
             {
-                this.db.spoPARQ.Add(parq);
+                if (this.db.Entry(parq).State == System.Data.Entity.EntityState.Detached) this.db.spoPARQ.Add(parq);
                 this.db.SaveChanges();
             }
             catch (Exception)
