@@ -416,8 +416,10 @@ namespace Npgsql
             var list = new List<string>();
             foreach (var kv in cols)
             {
-                var alias = kv.Key.Length == 0 ? "value" : kv.Key.Replace('.', '_');
-                for (var n = 1; !used.Add(alias); n++) alias = (kv.Key.Length == 0 ? "value" : kv.Key.Replace('.', '_')) + n;
+                var name = kv.Key.Length == 0 ? "value" : kv.Key.Replace('.', '_');
+                if (name.Length > 60) name = name.Substring(name.Length - 60); // PostgreSQL cuts names at 63 bytes
+                var alias = name;
+                for (var n = 1; !used.Add(alias); n++) alias = name + n;
                 aliases?.Add(alias);
                 list.Add(kv.Value + " AS " + QuoteAlias(alias));
             }
