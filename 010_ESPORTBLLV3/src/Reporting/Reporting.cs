@@ -749,7 +749,7 @@ namespace ESPORT.BLLv3.Reporting
         /// <returns>A DataTable object.</returns>
         public DataTable GetDataSet(SQLInputParameters input)
         {
-            var result = new DataTable();
+            var result = new DataTable("Report");
 
             using (var conn = new SqlConnection(GetConnectionString(input.ConnectionName)))
             {
