@@ -39,6 +39,8 @@ namespace Shared.Pagamentos.MEO
             this.MBBaseNotification = BaseNotification;
             this.MBBaseNotificationFinish = BaseNotificationFinish;
             this.MBBaseListRequest = BaseListRequest;
+            // The payment inquiry (CheckNotification) reads the operation where the notification does.
+            this.MBBaseCheckNotification = new MBCheckNotificationObject { RequestUrl = BaseNotification.RequestUrl, ApiKey = BaseNotification.ApiKey };
 
             this.MBBaseRequest.AllowsHours = true;
         }
@@ -54,6 +56,7 @@ namespace Shared.Pagamentos.MEO
             this.MBWayBaseNotification = BaseNotification;
             this.MBWayBaseNotificationFinish = BaseNotificationFinish;
             this.MBWayBaseListRequest = BaseListRequest;
+            this.MBWayBaseCheckNotification = new MBWayCheckNotificationObject { RequestUrl = BaseNotification.RequestUrl, ApiKey = BaseNotification.ApiKey };
         }
 
         public MBReferenceRequestObject MBBaseRequest { get; private set; }

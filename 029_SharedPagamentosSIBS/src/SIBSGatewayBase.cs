@@ -35,6 +35,8 @@ namespace Shared.Pagamentos.SIBS
             MBBaseNotification = BaseNotification;
             MBBaseNotificationFinish = BaseNotificationFinish;
             MBBaseListRequest = BaseListRequest;
+            // The payment inquiry (CheckNotification) asks the gateway the reference was requested of.
+            MBBaseCheckNotification = new MBCheckNotificationObject { RequestUrl = BaseRequest.RequestUrl, EntityID = BaseRequest.EntityID, AuthorizationHeader = BaseRequest.AuthorizationHeader, ApiKey = BaseRequest.ApiKey };
             MBBaseRequest.AllowsHours = true;
         }
 
@@ -45,7 +47,7 @@ namespace Shared.Pagamentos.SIBS
             MBWayBaseNotification = BaseNotification;
             MBWayBaseNotificationFinish = BaseNotificationFinish;
             MBWayBaseListRequest = BaseListRequest;
-            MBWayBaseCheckNotification = BaseCheckNotification;
+            MBWayBaseCheckNotification = BaseCheckNotification ?? new MBWayCheckNotificationObject { RequestUrl = BaseRequest.RequestUrl, EntityID = BaseRequest.EntityID, AuthorizationHeader = BaseRequest.AuthorizationHeader, ApiKey = BaseRequest.ApiKey };
         }
 
         protected SIBSGatewayBase(VisaRequestObject BaseRequest, VisaOperationstatusObject BaseOperationResult)

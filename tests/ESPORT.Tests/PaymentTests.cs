@@ -46,7 +46,7 @@ namespace ESPORT.Tests
     }
 
     // Issue 9: a member's debt put in a cart, paid by MB reference or MB WAY through the gateway configured for the
-    // centre (EasyPay V2, answered by the stand-in), and settled by payments/update once the gateway reports it paid.
+    // centre (EasyPay V2, and in the theory below MEO and SIBS, answered by the stand-in), and settled by payments/update once the gateway reports it paid.
     public class PaymentTests : IClassFixture<WebHost>, IClassFixture<PaymentGateways>
     {
         private const int MBReference = 1, MBWay = 2; // spomeiospagamento_online rows of db/04_settings.sql
@@ -88,11 +88,62 @@ namespace ESPORT.Tests
         }
 
         /// <summary>
-        /// A member with a monthly fee of 25.00 owed since the 1st of this month at the online centre: the cart of its
-        /// debts, the payment asked of the gateway, then (pay) tells the gateway it was paid, then payments/update.
+        /// The other gateway classes that settle by asking the gateway (MEO, SIBS v1, SIBS SPG v2), each for MB reference and
+        /// MB WAY: test-owned configurations that the online centre points at for the test, seen by a fresh web process
+        /// (the gateways are built once per process). Columns as Initialization reads them for these providers.
         /// </summary>
-        private void Pay(int mpoId, string paymentBody, int mpId, Action<int, spoPagServEmissoesDetalhes> pay)
+        [Theory]
+        [InlineData("MEO MB", null, null, "MEO MB WAY", "PAYMENT", "MBWAY")]
+        [InlineData("SIBS_MB", "SIBS_MULTIBANCO", "PA", "SIBS_MB_WAY", "MBWAY", "DB")]
+        [InlineData("SIBS MB SPG V2", "REFERENCE", null, "SIBS MB WAY SPG V2", null, "MBWAY")]
+        public void A_debt_is_invoiced_once_the_gateway_has_it_paid_through_each_gateway_class(string mb, string mbOperation, string mbMethod, string mbWay, string mbWayOperation, string mbWayMethod)
         {
+            Func<string, string, string, spomeiospagamento_online> row = (provider, operation, method) => new spomeiospagamento_online { mpo_status = true, mpo_provider = provider,
+                mpo_descricao = provider, mpo_urlautorizacao = PaymentGateways.Url + "gateway/payments/", mpo_urloperacoes = PaymentGateways.Url + "gateway/payments/",
+                mpo_currency = "EUR", mpo_language = "PT", mpo_pspid_tpa = "52000", mpo_userid = "24000", mpo_password = "cliente-esport", mpo_hashautorizacao = "Bearer chave-esport",
+                mpo_hashoperacoes = operation, mpo_hashretorno = method, mpo_nomecertificado = method, mpo_recorrente = false };
+            var mbRow = row(mb, mbOperation, mbMethod);
+            var mbWayRow = row(mbWay, mbWayOperation, mbWayMethod);
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spomeiospagamento_online.Add(mbRow);
+                db.spomeiospagamento_online.Add(mbWayRow);
+                db.SaveChanges();
+                var centre = db.spocentros.Find(Centre);
+                centre.cen_MBmpoid = mbRow.mpo_id;
+                centre.cen_MBWaympoid = mbWayRow.mpo_id;
+                db.SaveChanges();
+            }
+            try
+            {
+                using (var fresh = new WebHost())
+                {
+                    Action<int, spoPagServEmissoesDetalhes> pay = (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid);
+                    Pay(mbRow.mpo_id, "{\"PaymentMethodId\":" + mbRow.mpo_id + "}", 6, pay, fresh);
+                    Pay(mbWayRow.mpo_id, "{\"PaymentMethodId\":" + mbWayRow.mpo_id + ",\"PhoneNumber\":\"912345678\"}", 33, pay, fresh);
+                }
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var centre = db.spocentros.Find(Centre);
+                    centre.cen_MBmpoid = MBReference;
+                    centre.cen_MBWaympoid = MBWay;
+                    db.spomeiospagamento_online.RemoveRange(db.spomeiospagamento_online.Where(m => m.mpo_id == mbRow.mpo_id || m.mpo_id == mbWayRow.mpo_id));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A member with a monthly fee of 25.00 owed since the 1st of this month at the online centre: the cart of its
+        /// debts, the payment asked of the gateway, then (pay) tells the gateway it was paid, then payments/update, through
+        /// the class's host or the one given.
+        /// </summary>
+        private void Pay(int mpoId, string paymentBody, int mpId, Action<int, spoPagServEmissoesDetalhes> pay, WebHost via = null)
+        {
+            var host = via ?? this.host;
             var start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_nomecartao = "Socio", ind_email = "socio@example.org", ind_dtinsert = DateTime.Now };
             var user = new Users { Id = Guid.NewGuid().ToString(), IndId = ind.ind_id, UserName = ind.ind_id.ToString("N"), Status = true };
