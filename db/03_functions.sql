@@ -236,12 +236,14 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION dbo.spo_selectCentrosProjectosHorarios(p_cen_id text, p_pro_id uuid, p_data_inicio timestamp, p_umdia boolean, p_selfservice boolean, p_ind_id uuid, p_idade int) RETURNS TABLE("tipohori" int, "thor_descricao" text, "dia_semana" smallint, "horaini" text, "horafim" text, "pro_nome" text, "pro_sigla" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_cor" text, "hor_nome" text, "hor_maxinsc" int, "hor_insc_ea" int, "hor_insc_es" int, "hor_overbooking" int, "hom_idademin" int, "hom_idademax" int, "hor_id" uuid, "hod_id" uuid, "pro_id" uuid, "ind_id" uuid, "rec_id" uuid, "hod_dtini" timestamp, "ind_nome" text, "rec_nome" text, "newhor" boolean, "althor" boolean, "dtinicio" timestamp, "dttermino" timestamp, "controlovagas" boolean, "lotcheckin" int, "hom_nxpsemana" smallint) LANGUAGE plpgsql AS $$
+-- The timetables of spo_selectCentrosProjectosHorarios and spo_selectCentrosProjectosHorariosIntervaloIdades (not a
+-- function import).
+CREATE FUNCTION dbo.spo_horarios_base(p_cen_id text, p_pro_id uuid, p_data_inicio timestamp, p_umdia boolean, p_selfservice boolean, p_idademin int, p_idademax int) RETURNS TABLE("tipohori" int, "thor_descricao" text, "dia_semana" smallint, "horaini" text, "horafim" text, "pro_nome" text, "pro_sigla" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_cor" text, "hor_nome" text, "hor_maxinsc" int, "hor_insc_ea" int, "hor_insc_es" int, "hor_overbooking" int, "hom_idademin" int, "hom_idademax" int, "hor_id" uuid, "hod_id" uuid, "pro_id" uuid, "ind_id" uuid, "rec_id" uuid, "hod_dtini" timestamp, "ind_nome" text, "rec_nome" text, "newhor" boolean, "althor" boolean, "dtinicio" timestamp, "dttermino" timestamp, "controlovagas" boolean, "lotcheckin" int, "hom_nxpsemana" smallint) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
     -- The class timetables (types 3000+) of a centre and project in force on DATA_INICIO's day (UMDIA) or its week:
-    -- one row per weekly slot, with project, professional and space; self-service ones only when asked; for an age
-    -- only the ones whose age limits hold it.
+    -- one row per weekly slot, with project, professional and space; self-service ones only when asked; for ages
+    -- (a NULL: no bound) only the ones whose age limits meet [IDADEMIN, IDADEMAX].
     RETURN QUERY SELECT (m.hom_thorid)::int,
            NULL::text,
            (d.hod_diasemana)::smallint,
@@ -286,8 +288,16 @@ BEGIN
       AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data_inicio::date)
       AND (p_umdia IS NOT TRUE OR d.hod_diasemana = extract(dow from p_data_inicio) + 1)
       AND (p_selfservice IS NOT TRUE OR m.hom_selfservice IS NOT FALSE)
-      AND (p_idade IS NULL OR (coalesce(m.hom_idademin, 0) <= p_idade AND coalesce(m.hom_idademax, 999) >= p_idade))
+      AND (p_idademax IS NULL OR coalesce(m.hom_idademin, 0) <= p_idademax) AND (p_idademin IS NULL OR coalesce(m.hom_idademax, 999) >= p_idademin)
     ORDER BY d.hod_diasemana, d.hod_horaini;
+END
+$$;
+
+CREATE FUNCTION dbo.spo_selectCentrosProjectosHorarios(p_cen_id text, p_pro_id uuid, p_data_inicio timestamp, p_umdia boolean, p_selfservice boolean, p_ind_id uuid, p_idade int) RETURNS TABLE("tipohori" int, "thor_descricao" text, "dia_semana" smallint, "horaini" text, "horafim" text, "pro_nome" text, "pro_sigla" text, "pro_link" text, "pro_logo" uuid, "pro_anexo" uuid, "pro_cor" text, "hor_nome" text, "hor_maxinsc" int, "hor_insc_ea" int, "hor_insc_es" int, "hor_overbooking" int, "hom_idademin" int, "hom_idademax" int, "hor_id" uuid, "hod_id" uuid, "pro_id" uuid, "ind_id" uuid, "rec_id" uuid, "hod_dtini" timestamp, "ind_nome" text, "rec_nome" text, "newhor" boolean, "althor" boolean, "dtinicio" timestamp, "dttermino" timestamp, "controlovagas" boolean, "lotcheckin" int, "hom_nxpsemana" smallint) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+BEGIN
+    -- For an age, only the timetables whose age limits hold it.
+    RETURN QUERY SELECT b.* FROM dbo.spo_horarios_base(p_cen_id, p_pro_id, p_data_inicio, p_umdia, p_selfservice, p_idade, p_idade) b;
 END
 $$;
 
@@ -1067,52 +1077,9 @@ CREATE FUNCTION dbo.spo_selectCentrosProjectosHorariosIntervaloIdades(p_cen_id t
 #variable_conflict use_column
 BEGIN
     -- As spo_selectCentrosProjectosHorarios, for an age range: the timetables whose age limits meet [IDADEMIN, IDADEMAX].
-    RETURN QUERY SELECT (m.hom_thorid)::int,
-           NULL::text,
-           (d.hod_diasemana)::smallint,
-           (d.hod_horaini)::text,
-           (d.hod_horafim)::text,
-           p.pro_nome,
-           p.pro_sigla,
-           p.pro_link,
-           p.pro_logo,
-           p.pro_anexo,
-           p.pro_cor,
-           (m.hom_descricao)::text,
-           (m.hom_maxinsc)::int,
-           (m.hom_insc_ea)::int,
-           (m.hom_insc_es)::int,
-           (m.hom_overbooking)::int,
-           m.hom_idademin,
-           m.hom_idademax,
-           (m.hom_id)::uuid,
-           d.hod_id,
-           p.pro_id,
-           (coalesce(d.hod_indid, m.hom_indid))::uuid,
-           (coalesce(d.hod_recid, m.hom_recid))::uuid,
-           (d.hod_dataini)::timestamp,
-           (pf.ind_nome)::text,
-           r.rec_nome,
-           (false)::boolean,
-           (false)::boolean,
-           (m.hom_inicio)::timestamp,
-           (coalesce(m.hom_termino, '9999-12-31'::timestamp))::timestamp,
-           (m.hom_controlovagas)::boolean,
-           m.hom_nxpsemana,
-           (d.hod_lotcheckin)::int
-    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
-    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid
-    LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
-    LEFT JOIN dbo.sporecintos r ON r.rec_id = coalesce(d.hod_recid, m.hom_recid)
-    LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
-    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid >= 3000 AND m.hom_thorid <= 3999
-      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id) AND (p_pro_id IS NULL OR p.pro_id = p_pro_id)
-      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data_inicio::date + CASE WHEN p_umdia THEN 0 ELSE 6 END)
-      AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data_inicio::date)
-      AND (p_umdia IS NOT TRUE OR d.hod_diasemana = extract(dow from p_data_inicio) + 1)
-      AND (p_selfservice IS NOT TRUE OR m.hom_selfservice IS NOT FALSE)
-      AND coalesce(m.hom_idademin, 0) <= coalesce(p_idademax, 999) AND coalesce(m.hom_idademax, 999) >= coalesce(p_idademin, 0)
-    ORDER BY d.hod_diasemana, d.hod_horaini;
+    RETURN QUERY SELECT b.tipohori, b.thor_descricao, b.dia_semana, b.horaini, b.horafim, b.pro_nome, b.pro_sigla, b.pro_link, b.pro_logo, b.pro_anexo, b.pro_cor, b.hor_nome, b.hor_maxinsc, b.hor_insc_ea, b.hor_insc_es, b.hor_overbooking, b.hom_idademin, b.hom_idademax,
+        b.hor_id, b.hod_id, b.pro_id, b.ind_id, b.rec_id, b.hod_dtini, b.ind_nome, b.rec_nome, b.newhor, b.althor, b.dtinicio, b.dttermino, b.controlovagas, b.hom_nxpsemana, b.lotcheckin
+    FROM dbo.spo_horarios_base(p_cen_id, p_pro_id, p_data_inicio, p_umdia, p_selfservice, coalesce(p_idademin, 0), coalesce(p_idademax, 999)) b;
 END
 $$;
 
@@ -1359,11 +1326,12 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION dbo.spo_selectAulas(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text) LANGUAGE plpgsql AS $$
+-- The classes of spo_selectAulas and spo_selectAulasGrupo (not a function import).
+CREATE FUNCTION dbo.spo_aulas_base(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid, p_mapa_de_aulas boolean) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
     -- The classes (types 3000-3499) of a centre on a day, of a project (or one timetable): one row per slot that day,
-    -- with the check-ins already made for it that day.
+    -- with the check-ins already made for it that day; MAPA_DE_AULAS lists every class of the centre that day, whatever the project.
     RETURN QUERY SELECT m.hom_id,
            m.hom_descricao,
            m.hom_controlovagas,
@@ -1417,10 +1385,18 @@ BEGIN
     LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
     WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid BETWEEN 3000 AND 3499
       AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id)
-      AND (p_pro_id IS NULL OR p.pro_id = p_pro_id OR p.pro_hierarquia = p_pro_id) AND (p_hom_id IS NULL OR m.hom_id = p_hom_id)
+      AND (p_mapa_de_aulas IS TRUE OR p_pro_id IS NULL OR p.pro_id = p_pro_id OR p.pro_hierarquia = p_pro_id)
+      AND (p_hom_id IS NULL OR m.hom_id = p_hom_id)
       AND d.hod_diasemana = extract(dow from p_data) + 1
       AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)
     ORDER BY d.hod_horaini;
+END
+$$;
+
+CREATE FUNCTION dbo.spo_selectAulas(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+BEGIN
+    RETURN QUERY SELECT b.* FROM dbo.spo_aulas_base(p_cen_id, p_data, p_pro_id, p_hom_id, false) b;
 END
 $$;
 
@@ -1504,24 +1480,18 @@ END $$;
 CREATE FUNCTION dbo.spo_insertDocumentoFactura(p_cma_empid int, p_cma_centro text, p_cma_codtd text, p_cma_numero int, p_cma_motivo text, p_cma_via smallint, p_cma_indid uuid, p_cma_entid uuid, p_cma_nome text, p_cma_pais text, p_cma_nif text, p_cma_morada text, p_cma_codpostal text, p_cma_visnum int, p_cma_visstr text, p_cma_iliquido numeric, p_cma_desconto numeric, p_cma_ivacodregiao text, p_cma_ivaisento numeric, p_cma_ivareduzido numeric, p_cma_ivaintermedio numeric, p_cma_ivanormal numeric, p_cma_ivaoutros numeric, p_cma_softwarecertificatenumber text, p_cma_cripta text, p_cma_keyversion int, p_cma_obs text, p_cma_oldnum text, p_ultdata_tdo timestamp, p_valor_liquidado numeric, p_vendedor uuid, p_config_numeracao text, p_iduser uuid) RETURNS TABLE("cma_dataemi" timestamp, "ins_id" uuid) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE
-    -- Issued now, never before the series' last issue.
-    v_data timestamp := greatest(localtimestamp(0), coalesce(p_ultdata_tdo, localtimestamp(0)));
+    v_data timestamp;
     -- Prices include VAT: the total is the gross plus the discount; the VAT fields are the part of it that is tax.
     v_total numeric := coalesce(p_cma_iliquido, 0) + coalesce(p_cma_desconto, 0);
     v_ins uuid := gen_random_uuid();
 BEGIN
-    -- Stores the invoice's header and, as an enrolment carrying the document's key, what is left to settle
-    -- of it (total less what was paid), so the debts list it until a receipt settles it.
-    INSERT INTO dbo.spodocumentos_master (cma_empid, cma_centro, cma_codtd, cma_numero, cma_status, cma_motivo, cma_via,
-        cma_indid, cma_entid, cma_nome, cma_pais, cma_nif, cma_morada, cma_codpostal, cma_visnum, cma_visstr, cma_dataemi,
-        cma_iliquido, cma_desconto, cma_ivacodregiao, cma_ivaisento, cma_ivareduzido, cma_ivaintermedio, cma_ivanormal,
-        cma_ivaoutros, cma_total, cma_softwarecertificatenumber, cma_cripta, cma_keyversion, cma_obs, cma_oldnum,
-        cma_vendedor, cma_opinsert, cma_opmodified)
-    VALUES (p_cma_empid, p_cma_centro, p_cma_codtd, p_cma_numero, true, p_cma_motivo, p_cma_via,
-        p_cma_indid, p_cma_entid, p_cma_nome, p_cma_pais, p_cma_nif, p_cma_morada, p_cma_codpostal, p_cma_visnum, p_cma_visstr, v_data,
-        p_cma_iliquido, p_cma_desconto, p_cma_ivacodregiao, p_cma_ivaisento, p_cma_ivareduzido, p_cma_ivaintermedio, p_cma_ivanormal,
-        p_cma_ivaoutros, v_total, p_cma_softwarecertificatenumber, p_cma_cripta, p_cma_keyversion, p_cma_obs, p_cma_oldnum,
-        p_vendedor, p_iduser, p_iduser);
+    -- Stores the invoice's header as spo_insertDocumentoMaster does and, as an enrolment carrying the document's key,
+    -- what is left to settle of it (total less what was paid), so the debts list it until a receipt settles it.
+    SELECT m.cma_dataemi INTO v_data FROM dbo.spo_insertDocumentoMaster(p_cma_empid, p_cma_centro, p_cma_codtd, p_cma_numero,
+        p_cma_motivo, p_cma_via, p_cma_indid, p_cma_entid, p_cma_nome, p_cma_pais, p_cma_nif, p_cma_morada, p_cma_codpostal,
+        p_cma_visnum, p_cma_visstr, p_cma_iliquido, p_cma_desconto, p_cma_ivacodregiao, p_cma_ivaisento, p_cma_ivareduzido,
+        p_cma_ivaintermedio, p_cma_ivanormal, p_cma_ivaoutros, p_cma_softwarecertificatenumber, p_cma_cripta, p_cma_keyversion,
+        p_cma_obs, p_cma_oldnum, p_ultdata_tdo, p_vendedor, p_config_numeracao, p_iduser) m;
     INSERT INTO dbo.spoinscricoes (ins_id, ins_indid, ins_entid, ins_status, ins_inicio, ins_termino, ins_preco, ins_quant,
         ins_japago, ins_pago, ins_npagam, ins_docempid, ins_doccentro, ins_doccodtd, ins_docnumero, ins_respindid, ins_respentid,
         ins_opinsert, ins_dtinsert, ins_opmodified, ins_dtmodified)
@@ -2006,65 +1976,7 @@ CREATE FUNCTION dbo.spo_selectAulasGrupo(p_cen_id text, p_data timestamp, p_pro_
 #variable_conflict use_column
 BEGIN
     -- As spo_selectAulas, for group classes; MAPA_DE_AULAS lists every class of the centre that day, whatever the project.
-    RETURN QUERY SELECT m.hom_id,
-           m.hom_descricao,
-           m.hom_controlovagas,
-           m.hom_maxinsc,
-           (coalesce(m.hom_vagas, m.hom_maxinsc - coalesce(m.hom_insc_ea, 0)))::int,
-           m.hom_insc_ea,
-           m.hom_insc_es,
-           m.hom_nxpsemana,
-           m.hom_overbooking,
-           d.hod_diasemana,
-           d.hod_horaini,
-           d.hod_horafim,
-           d.hod_lotcheckin,
-           NULL::int,
-           d.hod_id,
-           ((SELECT count(*) FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE))::int,
-           m.hom_dtmodified,
-           pf.ind_nome,
-           pf.ind_nomecartao,
-           (p.pro_id)::uuid,
-           p.pro_nome,
-           p.pro_logo,
-           p.pro_cor,
-           (r.rec_id)::uuid,
-           r.rec_nome,
-           m.hom_indid,
-           m.hom_cprid,
-           m.hom_recid,
-           m.hom_status,
-           NULL::boolean,
-           m.hom_evento,
-           m.hom_thorid,
-           m.hom_inicio,
-           NULL::boolean,
-           m.hom_termino,
-           NULL::smallint,
-           NULL::smallint,
-           m.hom_concluido,
-           NULL::smallint,
-           m.hom_selfservice,
-           m.hom_opinsert,
-           m.hom_dtinsert,
-           m.hom_opmodified,
-           m.hom_idademin,
-           m.hom_idademax,
-           NULL::text,
-           NULL::text
-    FROM dbo.spohorarios_master m JOIN dbo.spohorarios_detalhe d ON d.hod_homid = m.hom_id
-    LEFT JOIN dbo.spocenproj cp ON cp.cpr_id = m.hom_cprid
-    LEFT JOIN dbo.spoprojectos p ON p.pro_id = coalesce(d.hod_proid, cp.cpr_proid)
-    LEFT JOIN dbo.sporecintos r ON r.rec_id = coalesce(d.hod_recid, m.hom_recid)
-    LEFT JOIN dbo.spoindividuos pf ON pf.ind_id = coalesce(d.hod_indid, m.hom_indid)
-    WHERE m.hom_status IS NOT FALSE AND d.hod_status IS NOT FALSE AND m.hom_thorid BETWEEN 3000 AND 3499
-      AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id)
-      AND (p_mapa_de_aulas IS TRUE OR p_pro_id IS NULL OR p.pro_id = p_pro_id OR p.pro_hierarquia = p_pro_id)
-      AND (p_hom_id IS NULL OR m.hom_id = p_hom_id)
-      AND d.hod_diasemana = extract(dow from p_data) + 1
-      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)
-    ORDER BY d.hod_horaini;
+    RETURN QUERY SELECT b.*, NULL::text FROM dbo.spo_aulas_base(p_cen_id, p_data, p_pro_id, p_hom_id, p_mapa_de_aulas) b;
 END
 $$;
 
