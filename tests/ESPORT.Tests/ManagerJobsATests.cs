@@ -11,7 +11,8 @@ namespace ESPORT.Tests
     // Issue 15: the managers written for the facades (indicators, QR codes, service and member schedules, access-control
     // movements, PAR-Q, newsletter, package changes), each run through the running host as callers reach it, against
     // rows the test writes under fresh ids and removes afterwards.
-    public class ManagerJobsATests : IClassFixture<WebHost>
+    [Collection("web")]
+    public class ManagerJobsATests
     {
         private readonly WebHost host;
 

@@ -23,7 +23,8 @@ namespace ESPORT.Tests
 {
     // Issue 15 (second half): the managers written for the facades of contracts, mPOS traces, a member's activities
     // and services, registration and profile updates, and activity plans, each run through its facade.
-    public class ManagerJobsBTests : IClassFixture<WebHost>
+    [Collection("web")]
+    public class ManagerJobsBTests
     {
         private readonly WebHost host;
 

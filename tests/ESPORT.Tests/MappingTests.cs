@@ -12,7 +12,8 @@ namespace ESPORT.Tests
 {
     // Issue 6: jobs through the web host that follow navigations mapped onto the columns that link their tables
     // (a facility's fees, an operator's profile, a centre's image).
-    public class MappingTests : IClassFixture<WebHost>
+    [Collection("web")]
+    public class MappingTests
     {
         private readonly WebHost host;
 

@@ -47,7 +47,8 @@ namespace ESPORT.Tests
 
     // Issue 9: a member's debt put in a cart, paid by MB reference or MB WAY through the gateway configured for the
     // centre (EasyPay V2, and in the theory below MEO and SIBS, answered by the stand-in), and settled by payments/update once the gateway reports it paid.
-    public class PaymentTests : IClassFixture<WebHost>, IClassFixture<PaymentGateways>
+    [Collection("web")]
+    public class PaymentTests : IClassFixture<PaymentGateways>
     {
         private const int MBReference = 1, MBWay = 2; // spomeiospagamento_online rows of db/04_settings.sql
         private const string Centre = "ONL";

@@ -8,7 +8,8 @@ namespace ESPORT.Tests
 {
     // Raw SQL that the code runs on its own PostgreSQL connection: the sessions of a period when a session-counted
     // fee is issued, and a report query run through the web host.
-    public class RawSqlTests : IClassFixture<WebHost>
+    [Collection("web")]
+    public class RawSqlTests
     {
         private readonly WebHost host;
 

@@ -97,9 +97,16 @@ namespace ESPORT.Tests
         }
     }
 
+    /// <summary>The classes that drive jobs through the host share one host.</summary>
+    [CollectionDefinition("web")]
+    public class WebCollection : ICollectionFixture<WebHost>
+    {
+    }
+
     // Issue 3: a job driven end to end through the running host over HTTP on loopback; issue 13: an e-mail
     // composed from a layout reaches the messaging service stand-in.
-    public class WebServiceTests : IClassFixture<WebHost>
+    [Collection("web")]
+    public class WebServiceTests
     {
         private readonly WebHost host;
 
