@@ -33,12 +33,6 @@ namespace ESPORT.Tests
             this.host = host;
         }
 
-        private static T Read<T>(string json)
-        {
-            using (var ms = new MemoryStream(Encoding.UTF8.GetBytes(json)))
-                return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(ms);
-        }
-
         private static string Json<T>(T value)
         {
             using (var ms = new MemoryStream())
@@ -213,12 +207,12 @@ namespace ESPORT.Tests
             {
                 var created = host.Post("mpos/create", Json(new MposTraceInputParameters { Status = 1, TrxId = "TRX-" + Guid.NewGuid().ToString("N").Substring(0, 8), Amount = 12.5 }));
                 Assert.True(created.Status == 200, created.Body);
-                id = Read<int?>(created.Body);
+                id = WebHost.Read<int?>(created.Body);
                 Assert.NotNull(id);
 
                 var updated = host.Post("mpos/update", Json(new MposTraceInputParameters { Id = id, Status = 2, SibsId = "SIBS-1", CardPAN = "****1234", TimeStamp = "2026-12-13T10:00:00" }));
                 Assert.True(updated.Status == 200, updated.Body);
-                Assert.Equal(id, Read<int?>(updated.Body));
+                Assert.Equal(id, WebHost.Read<int?>(updated.Body));
 
                 using (var db = EFLoader.LoadInstance())
                 {
@@ -248,14 +242,14 @@ namespace ESPORT.Tests
             {
                 var listed = host.Post("user/getuseractivities/" + e.Ind, "{}");
                 Assert.True(listed.Status == 200, listed.Body);
-                var activity = Read<List<UserActivities>>(listed.Body).Single();
+                var activity = WebHost.Read<List<UserActivities>>(listed.Body).Single();
                 Assert.Equal(e.Ins, activity.Id);
                 Assert.Equal(e.Pro, activity.Project.Id);
                 Assert.Equal("Mensalidade", activity.TaxName);
 
                 var deleted = host.Post("user/deleteuseractivities/" + e.Ins, "{}");
                 Assert.True(deleted.Status == 200, deleted.Body);
-                Assert.Empty(Read<List<UserActivities>>(deleted.Body));
+                Assert.Empty(WebHost.Read<List<UserActivities>>(deleted.Body));
                 using (var db = EFLoader.LoadInstance())
                 {
                     var ins = db.spoinscricoes.AsNoTracking().Single(i => i.ins_id == e.Ins);
@@ -278,13 +272,13 @@ namespace ESPORT.Tests
             {
                 var listed = host.Post("user/getuserservices/" + e.Ind, "{}");
                 Assert.True(listed.Status == 200, listed.Body);
-                var service = Read<List<UserServices>>(listed.Body).Single();
+                var service = WebHost.Read<List<UserServices>>(listed.Body).Single();
                 Assert.Equal(e.Ins, service.Id);
                 Assert.Equal(e.Cen, service.Tax.Center.Id);
                 Assert.Equal(2, service.PaymentState); // paid beyond today
 
                 var activities = host.Post("user/getuseractivities/" + e.Ind, "{}");
-                Assert.Empty(Read<List<UserActivities>>(activities.Body));
+                Assert.Empty(WebHost.Read<List<UserActivities>>(activities.Body));
             }
             finally
             {
@@ -307,7 +301,7 @@ namespace ESPORT.Tests
                 var created = host.Post("register/create?codeLength=8", Json(new RegisterForm { UpdateType = RegisterMember.NewMemberForRegister, IndCenIdInsc = cen,
                     IndNome = "Ana Maria Costa", IndEmail = "ana." + Guid.NewGuid().ToString("N") + "@example.org", IndTelemovel1 = "912 345 678", Password = "x" }));
                 Assert.True(created.Status == 200, created.Body);
-                var form = Read<RegisterForm>(created.Body);
+                var form = WebHost.Read<RegisterForm>(created.Body);
                 Assert.True(form.IsSucceded);
                 indId = form.IndId;
                 using (var db = EFLoader.LoadInstance())
@@ -366,7 +360,7 @@ namespace ESPORT.Tests
             {
                 var created = host.Post("register/create?codeLength=8", Json(new RegisterForm { UpdateType = RegisterMember.UpdateProspect, PrpId = prpId, IndCenIdInsc = cen, IndNome = "Rui Prospecto" }));
                 Assert.True(created.Status == 200, created.Body);
-                var form = Read<RegisterForm>(created.Body);
+                var form = WebHost.Read<RegisterForm>(created.Body);
                 Assert.True(form.IsSucceded);
                 Assert.Equal(prpId, form.PrpId);
                 indId = form.IndId;
@@ -454,7 +448,7 @@ namespace ESPORT.Tests
             {
                 var created = host.Post("register/createent", Json(new RegisterForm { IndCenIdInsc = cen, IndNome = "Clube Exemplo", IndNcont = "501234567", IndEmail = "clube@example.org" }));
                 Assert.True(created.Status == 200, created.Body);
-                var form = Read<RegisterForm>(created.Body);
+                var form = WebHost.Read<RegisterForm>(created.Body);
                 Assert.True(form.IsSucceded);
                 entId = form.EntId;
                 using (var db = EFLoader.LoadInstance())
@@ -505,7 +499,7 @@ namespace ESPORT.Tests
             {
                 var answer = host.Post("activities/activityplans/" + family, "{}");
                 Assert.True(answer.Status == 200, answer.Body);
-                var plans = Read<List<Activity>>(answer.Body);
+                var plans = WebHost.Read<List<Activity>>(answer.Body);
                 Assert.Equal(new[] { plan }, plans.Select(a => a.Id));
                 Assert.Equal(family, plans[0].Family.Id);
             }

@@ -22,12 +22,6 @@ namespace ESPORT.Tests
             this.host = host;
         }
 
-        private static T Read<T>(string json)
-        {
-            using (var ms = new MemoryStream(Encoding.UTF8.GetBytes(json)))
-                return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(ms);
-        }
-
         // A facility is listed with its active "MR" fee open on some weekday; one whose fee is closed every day is not.
         [Fact]
         public void Facilities_are_listed_with_the_fees_that_book_them()
@@ -49,7 +43,7 @@ namespace ESPORT.Tests
             {
                 var answer = host.Post("facilities/getfacilities", "{}");
                 Assert.True(answer.Status == 200, answer.Body);
-                var list = Read<List<Facility>>(answer.Body);
+                var list = WebHost.Read<List<Facility>>(answer.Body);
                 Assert.Equal(new[] { taxId }, Assert.Single(list, f => f.Id == open).Taxes.Select(t => t.Id));
                 Assert.DoesNotContain(list, f => f.Id == closed);
             }
@@ -84,7 +78,7 @@ namespace ESPORT.Tests
             {
                 var answer = host.Post("user/getcollaborators", "{}");
                 Assert.True(answer.Status == 200, answer.Body);
-                var users = Read<List<User>>(answer.Body);
+                var users = WebHost.Read<List<User>>(answer.Body);
                 var a = Assert.Single(users, u => u.Id == withProfile);
                 Assert.Equal(profile, a.Profile);
                 Assert.True(a.HasIndUser);
@@ -120,7 +114,7 @@ namespace ESPORT.Tests
             {
                 var answer = host.Post("centers/getcenters/" + cen, "{}");
                 Assert.True(answer.Status == 200, answer.Body);
-                Assert.Equal(Convert.ToBase64String(image), Assert.Single(Read<List<Center>>(answer.Body)).Image);
+                Assert.Equal(Convert.ToBase64String(image), Assert.Single(WebHost.Read<List<Center>>(answer.Body)).Image);
             }
             finally
             {

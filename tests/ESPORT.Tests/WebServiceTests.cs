@@ -71,6 +71,13 @@ namespace ESPORT.Tests
                 return ((int)response.StatusCode, reader.ReadToEnd());
         }
 
+        /// <summary>An answer's JSON read as the service's contract type.</summary>
+        public static T Read<T>(string json)
+        {
+            using (var ms = new MemoryStream(Encoding.UTF8.GetBytes(json)))
+                return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(ms);
+        }
+
         public void Dispose()
         {
             if (!process.HasExited) process.Kill();
@@ -115,12 +122,6 @@ namespace ESPORT.Tests
             this.host = host;
         }
 
-        private static T Read<T>(string json)
-        {
-            using (var ms = new MemoryStream(Encoding.UTF8.GetBytes(json)))
-                return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(ms);
-        }
-
         // The messaging stand-in at the address the web application is configured with: the one running there, else one of
         // our own (handed back in ecom, to be stopped); the answer reads what it was sent.
         private static Func<string> MessagingService(out Process ecom)
@@ -162,14 +163,14 @@ namespace ESPORT.Tests
             {
                 var all = host.Post("countries/getcountries", "{}");
                 Assert.True(all.Status == 200, all.Body);
-                Country country = Read<List<Country>>(all.Body).SingleOrDefault(c => c.Id == code);
+                Country country = WebHost.Read<List<Country>>(all.Body).SingleOrDefault(c => c.Id == code);
                 Assert.NotNull(country);
                 Assert.Equal(name, country.Name);
                 Assert.Equal(code + "X", country.Alpha3);
 
                 var one = host.Post("countries/getcountries/" + code, "{}");
                 Assert.Equal(200, one.Status);
-                Assert.Equal(new[] { code }, Read<List<Country>>(one.Body).Select(c => c.Id));
+                Assert.Equal(new[] { code }, WebHost.Read<List<Country>>(one.Body).Select(c => c.Id));
 
                 Assert.Equal(404, host.Post("countries/nosuchroute", "{}").Status);
             }
@@ -240,7 +241,7 @@ namespace ESPORT.Tests
             {
                 var answer = host.Post("user/sendemail/" + indId, "{\"UserMailType\":\"NIP\",\"SecurityCode\":\"8125\",\"Language\":\"pt\"}");
                 Assert.True(answer.Status == 200, answer.Body);
-                Assert.True(Read<UserSendMail>(answer.Body).Success);
+                Assert.True(WebHost.Read<UserSendMail>(answer.Body).Success);
 
                 var message = Newtonsoft.Json.Linq.JArray.Parse(sent()).Single(m => (string)m["To"] == mail);
                 Assert.Equal("Codigo de seguranca", (string)message["Subject"]);
