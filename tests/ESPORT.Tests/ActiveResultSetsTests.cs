@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Entity.Core.Objects;
+using System.Linq;
+using ESPORT.Contracts;
+using ESPORT.DataModel;
+using Xunit;
+
+namespace ESPORT.Tests
+{
+    // Issue 19: the code starts commands (lazy loads, other queries, stored functions) while the rows of another query
+    // are still being read, as SQL Server's multiple active result sets let it; the provider stand-in gives it that on
+    // PostgreSQL.
+    [Collection("web")]
+    public class ActiveResultSetsTests
+    {
+        private readonly WebHost host;
+
+        public ActiveResultSetsTests(WebHost host)
+        {
+            this.host = host;
+        }
+
+        private static void Delete(params (string Table, string Column, object Value)[] rows)
+        {
+            using (var db = EFLoader.LoadInstance())
+                foreach (var row in rows)
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo." + row.Table + " WHERE " + row.Column + " = @p0", row.Value);
+        }
+
+        [Fact]
+        public void Renewing_an_enrolment_answers_the_member_s_enrolments_with_the_renewal()
+        {
+            string centre = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var project = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Ginásio", pro_tipo = "T", pro_status = true };
+            var cenproj = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = centre, cpr_proid = project.pro_id, cpr_status = true };
+            var member = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Ana Sousa", ind_dtinsert = DateTime.Now };
+            var fee = new spotaxas { tax_id = Guid.NewGuid(), tax_descricao = "Mensal Ginásio", tax_tipo = "Regular", tax_unidmed = "Mensal", tax_unidmedren = "Mensal", tax_cprid = cenproj.cpr_id };
+            var enrolment = new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = member.ind_id, ins_cprid = cenproj.cpr_id, ins_txpid = fee.tax_id, ins_status = true,
+                ins_inicio = DateTime.Today.AddDays(-20), ins_termino = DateTime.Today.AddDays(10), ins_jarenovou = 0, ins_jacancelou = false };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro " + centre });
+                db.spoprojectos.Add(project);
+                db.spocenproj.Add(cenproj);
+                db.spoindividuos.Add(member);
+                db.spotaxas.Add(fee);
+                db.spoinscricoes.Add(enrolment);
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("enrollments/renewenrollment/" + member.ind_id, "{\"InsId\":\"" + enrolment.ins_id + "\"}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var list = WebHost.Read<List<Enrollment>>(answer.Body);
+                Assert.Equal(2, list.Count);
+                Assert.Equal(1, list.Single(e => e.Id == enrolment.ins_id).Renewed);
+                Enrollment renewal = list.Single(e => e.Id != enrolment.ins_id);
+                Assert.Equal(enrolment.ins_termino.Value.AddDays(1), renewal.Date.Value.ToLocalTime().Date);
+                Assert.Equal(centre, renewal.CenterId);
+                Assert.Equal("Mensal Ginásio", renewal.Description);
+            }
+            finally
+            {
+                Delete(("spoinscricoes", "ins_indid", member.ind_id), ("spotaxas", "tax_id", fee.tax_id), ("spocenproj", "cpr_id", cenproj.cpr_id),
+                    ("spoprojectos", "pro_id", project.pro_id), ("spocentros", "cen_id", centre), ("spoindividuos", "ind_id", member.ind_id));
+            }
+        }
+
+        // While the rows of a raw query are read inside a transaction: a lazy load, a stored function with an out parameter
+        // and a write for each row; a smallint column read as Int32; the rollback undoes the writes.
+        [Fact]
+        public void Commands_run_while_the_rows_of_a_raw_query_are_read_in_a_transaction()
+        {
+            var member = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Rui Lopes", ind_dtinsert = DateTime.Now };
+            var fee = new spotaxas { tax_id = Guid.NewGuid(), tax_descricao = "Mensalidade", tax_unidmed = "M", tax_tipo = "M" };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(member);
+                db.spotaxas.Add(fee);
+                for (var i = 0; i < 2; i++)
+                    db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = member.ind_id, ins_txpid = fee.tax_id, ins_tipo = "M", ins_status = true,
+                        ins_inicio = new DateTime(2024, 1, 1), ins_preco = 25m, ins_quant = 1m });
+                db.SaveChanges();
+            }
+            try
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    using (var transaction = db.Database.BeginTransaction())
+                    {
+                        var read = 0;
+                        foreach (var insId in db.Database.SqlQuery<Guid>("SELECT ins_id FROM dbo.spoinscricoes WHERE ins_indid = @p0", member.ind_id))
+                        {
+                            var enrolment = db.spoinscricoes.Find(insId);
+                            Assert.Equal("Mensalidade", enrolment.spotaxas.tax_descricao);
+                            var total = new ObjectParameter("ValorTotalEmDivida", typeof(decimal));
+                            var debts = db.spo_selectDividasIndividuo(false, member.ind_id, new DateTime(2024, 3, 15), new DateTime(2024, 3, 15), null, null, null, true, false, null, false, total);
+                            Assert.Equal(6, debts.Count());
+                            Assert.Equal(150m, Convert.ToDecimal(total.Value));
+                            enrolment.ins_jarenovou = 1;
+                            db.SaveChanges();
+                            read++;
+                        }
+                        Assert.Equal(2, read);
+                        Assert.Equal(new[] { 1, 1 }, db.Database.SqlQuery<int>("SELECT ins_jarenovou FROM dbo.spoinscricoes WHERE ins_indid = @p0", member.ind_id));
+                        transaction.Rollback();
+                    }
+                }
+                using (var db = EFLoader.LoadInstance())
+                    Assert.All(db.spoinscricoes.Where(i => i.ins_indid == member.ind_id).ToList(), i => Assert.Null(i.ins_jarenovou));
+            }
+            finally
+            {
+                Delete(("spoinscricoes", "ins_indid", member.ind_id), ("spotaxas", "tax_id", fee.tax_id), ("spoindividuos", "ind_id", member.ind_id));
+            }
+        }
+    }
+}
