@@ -374,5 +374,60 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // Issue 23: at login the guest cart of the session (ShoppingCartTypes.Guest) is merged into the user's cart
+        // (ShoppingCartTypes.User); both are the names GetMaster resolves, by session and by user.
+        [Fact]
+        public void At_login_the_guest_carts_items_move_into_the_users_cart()
+        {
+            var indId = Guid.NewGuid();
+            var insId = Guid.NewGuid();
+            string userId = Guid.NewGuid().ToString(), session = NewCode();
+            int pac, guestCart, userCart;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio Carrinho", ind_dtinsert = DateTime.Now });
+                db.Users.Add(new Users { Id = userId, UserName = userId, IndId = indId, Status = true });
+                var package = new portalpacotes { pac_status = true, pac_titulo = "Pacote", pac_opinsert = indId, pac_opmodified = indId };
+                db.portalpacotes.Add(package);
+                var guest = new portalcarrinhocompras_master { ccm_status = true, ccm_sessionid = session, ccm_estado = 0, ccm_dtinsert = DateTime.Now };
+                var user = new portalcarrinhocompras_master { ccm_status = true, ccm_userid = userId, ccm_estado = 0, ccm_dtinsert = DateTime.Now };
+                db.portalcarrinhocompras_master.Add(guest);
+                db.portalcarrinhocompras_master.Add(user);
+                db.SaveChanges();
+                pac = package.pac_id;
+                guestCart = guest.ccm_id;
+                userCart = user.ccm_id;
+                db.portalpacotes_taxas.Add(new portalpacotes_taxas { ptax_pacid = pac, ptax_tipo = "M", ptax_opinsert = indId, ptax_opmodified = indId });
+                db.spoinscricoes.Add(new spoinscricoes { ins_id = insId, ins_pacid = pac, ins_status = true, ins_inicio = DateTime.Today, ins_preco = 30m, ins_quant = 1m });
+                db.portalcarrinhocompras.Add(new portalcarrinhocompras { cc_ccmid = guestCart, cc_pacid = pac, cc_insid = insId, cc_tipo = "M", cc_qt = 1m, cc_dtinsert = DateTime.Now });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("shoppingcart/handlecartlogin", "{\"userId\":\"" + userId + "\",\"sessionId\":\"" + session + "\",\"L\":\"pt\"}");
+                Assert.True(answer.Status == 200, answer.Body);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Assert.Equal(userCart, db.portalcarrinhocompras.Single(c => c.cc_insid == insId).cc_ccmid);
+                    Assert.False(db.portalcarrinhocompras_master.Any(m => m.ccm_id == guestCart));
+                    Assert.Equal(indId, db.spoinscricoes.Single(i => i.ins_id == insId).ins_indid);
+                }
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Remove<portalcarrinhocompras>(db, c => c.cc_insid == insId);
+                    Remove<portalcarrinhocompras_master>(db, m => m.ccm_id == guestCart || m.ccm_id == userCart);
+                    Remove<spoinscricoes>(db, i => i.ins_id == insId);
+                    Remove<portalpacotes_taxas>(db, t => t.ptax_pacid == pac);
+                    Remove<portalpacotes>(db, p => p.pac_id == pac);
+                    Remove<Users>(db, u => u.Id == userId);
+                    Remove<spoindividuos>(db, i => i.ind_id == indId);
+                    db.SaveChanges();
+                }
+            }
+        }
     }
 }

@@ -167,7 +167,7 @@ namespace ESPORT.Tests
             int? ccm = null;
             try
             {
-                var cart = host.Post("shoppingcart/create?id=" + user.Id, "{\"Type\":6,\"PayDebts\":true}");
+                var cart = host.Post("shoppingcart/create?id=" + user.Id, "{\"Type\":1,\"PayDebts\":true}");
                 Assert.True(cart.Status == 200, cart.Body);
                 using (var db = EFLoader.LoadInstance())
                     ccm = db.portalcarrinhocompras_master.Single(m => m.ccm_userid == user.Id).ccm_id;
