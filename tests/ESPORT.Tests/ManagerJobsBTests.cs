@@ -513,5 +513,48 @@ namespace ESPORT.Tests
                 RemoveEnrolment(e);
             }
         }
+
+        // Issue 23: a waiting-list entry is answered with the fields of its row, when added and when read back.
+        [Fact]
+        public void A_waiting_list_entry_is_answered_with_its_row_when_added_and_when_read()
+        {
+            var e = Enrolment("A", null);
+            var homId = Guid.NewGuid();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spohorarios_master.Add(new spohorarios_master { hom_id = homId, hom_status = true, hom_controlovagas = true, hom_cenid = e.Cen, hom_cprid = e.Cpr,
+                    hom_taxid = e.Tax, hom_inicio = DateTime.Today.AddMonths(-1), hom_termino = DateTime.Today.AddMonths(6) });
+                db.SaveChanges();
+            }
+            var request = new WaitingListInputParameters { CenId = e.Cen, ProId = e.Pro, TaxId = e.Tax, HomIds = new List<Guid?> { homId }, Type = "N", MaxInsc = 3 };
+            try
+            {
+                var created = host.Post("waitinglist/create/" + e.Ind, Json(request));
+                Assert.True(created.Status == 200, created.Body);
+                var added = WebHost.Read<List<UserActivities>>(created.Body).Single();
+                Assert.Equal(e.Ind, added.IndId);
+                Assert.Equal(homId, added.HomId);
+                Assert.Equal(e.Tax, added.TaxId);
+                Assert.Equal(30m, added.Price);
+                Assert.Equal(1, added.Order);
+
+                var read = host.Post("waitinglist/read/" + e.Ind, Json(request));
+                Assert.True(read.Status == 200, read.Body);
+                var entry = WebHost.Read<List<UserActivities>>(read.Body).Single();
+                Assert.Equal(added.Id, entry.Id);
+                Assert.Equal(e.Cpr, entry.CprId);
+                Assert.Equal("N", entry.Type);
+                Assert.Equal((short)0, entry.Situation);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoespera WHERE esp_indid = @p0", e.Ind);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_master WHERE hom_id = @p0", homId);
+                }
+                RemoveEnrolment(e);
+            }
+        }
     }
 }

@@ -95,6 +95,23 @@ namespace ESPORT.BLLv3.WaitingList
                     esp.spohorarios_master.hom_termino >= date)
                 .Select(esp => new UserActivities
                 {
+                    Id = esp.esp_id,
+                    CprId = cprId,
+                    Type = esp.esp_tipo,
+                    DesId = esp.esp_desid,
+                    DtInserted = esp.esp_dtinsert,
+                    DtModified = esp.esp_dtmodified,
+                    HomId = esp.esp_homid,
+                    HomIdOld = esp.esp_homidold,
+                    IndId = esp.esp_indid,
+                    Obs = esp.esp_obs,
+                    Order = esp.esp_ordem,
+                    Position = esp.esp_posicao,
+                    PrpId = esp.esp_prpid,
+                    Situation = esp.esp_situacao,
+                    Status = esp.esp_status,
+                    TaxId = esp.esp_taxid,
+                    Price = esp.esp_taxpreco
                 });
             
             return lista.ToList();
@@ -237,7 +254,26 @@ namespace ESPORT.BLLv3.WaitingList
                 };
 
                 db.spoespera.Add(esp);
-                activities.Add(new UserActivities());
+                activities.Add(new UserActivities
+                {
+                    Id = esp.esp_id,
+                    CprId = esp.esp_cprid,
+                    Type = esp.esp_tipo,
+                    DesId = esp.esp_desid,
+                    DtInserted = esp.esp_dtinsert,
+                    DtModified = esp.esp_dtmodified,
+                    HomId = esp.esp_homid,
+                    HomIdOld = esp.esp_homidold,
+                    IndId = esp.esp_indid,
+                    Obs = esp.esp_obs,
+                    Order = esp.esp_ordem,
+                    Position = esp.esp_posicao,
+                    PrpId = esp.esp_prpid,
+                    Situation = esp.esp_situacao,
+                    Status = esp.esp_status,
+                    TaxId = esp.esp_taxid,
+                    Price = esp.esp_taxpreco
+                });
             }
 
             db.SaveChanges();
