@@ -556,5 +556,34 @@ namespace ESPORT.Tests
                 RemoveEnrolment(e);
             }
         }
+
+        // Issue 23: the entries of the day up to the given hour, counted for a centre.
+        [Fact]
+        public void The_entries_of_a_centre_are_counted_up_to_the_hour_asked()
+        {
+            string cen;
+            var day = new DateTime(2024, 5, 6);
+            using (var db = EFLoader.LoadInstance())
+            {
+                cen = NewCentre(db);
+                foreach (var (hour, way) in new[] { (9, "E"), (10, "S"), (11, "E"), (13, "E") })
+                    db.spomovime.Add(new spomovime { mov_id = Guid.NewGuid(), mov_status = true, mov_cenid = cen, mov_data = day.AddHours(hour), mov_sentido = way, mov_dmsgcod = "OK" });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("accesscontrol/getaccesscontrol", Json(new AccessControlInputParameters { CenId = cen, Date = day.AddHours(15), GetPeoplePerHour = true, Hour = 12 }));
+                Assert.True(answer.Status == 200, answer.Body);
+                Assert.Equal(2, WebHost.Read<ESPORT.Contracts.AccessControl>(answer.Body).HourCount);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spomovime WHERE mov_cenid = @p0", cen);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocentros WHERE cen_id = @p0", cen);
+                }
+            }
+        }
     }
 }

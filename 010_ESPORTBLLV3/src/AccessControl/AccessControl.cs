@@ -102,7 +102,8 @@ namespace ESPORT.BLLv3.AccessControl
             // The window runs from midnight to midnight plus hour, both ends inclusive, so hour 9
             // covers 00:00 to 09:00. It is not capped at the requested time, and hours above 24
             // reach into the next day.
-            var qCount = this.db.spomovime.Where(m => m.mov_data.HasValue && m.mov_data >= date.Date && m.mov_data <= date.Date.AddHours(hour) && m.mov_sentido == "E" && m.mov_dmsgcod == "OK" && (m.mov_checkin == null || m.mov_checkin <= 0) && m.mov_cenid == cenID);
+            DateTime until = date.Date.AddHours(hour);
+            var qCount = this.db.spomovime.Where(m => m.mov_data.HasValue && m.mov_data >= date.Date && m.mov_data <= until && m.mov_sentido == "E" && m.mov_dmsgcod == "OK" && (m.mov_checkin == null || m.mov_checkin <= 0) && m.mov_cenid == cenID);
 
             if (qCount == null) { return 0; }
 
