@@ -585,5 +585,34 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // Issue 23: a member's accesses of the last days, each with the project it was made for.
+        [Fact]
+        public void A_members_accesses_are_listed_with_their_project()
+        {
+            var e = Enrolment("A", null);
+            var movId = Guid.NewGuid();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spomovime.Add(new spomovime { mov_id = movId, mov_status = true, mov_indid = e.Ind, mov_cenid = e.Cen, mov_cprid = e.Cpr, mov_data = DateTime.Today.AddDays(-1).AddHours(10),
+                    mov_sentido = "E", mov_dmsgcod = "OK", mov_dmsgcodreal = "OK" });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("user/getuseraccesses/" + e.Ind, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var access = WebHost.Read<UserSubscriptionsInfo>(answer.Body).UserAccesses.Single();
+                Assert.Equal(movId, access.Id);
+                Assert.StartsWith("Projeto ", access.Description);
+                Assert.True(access.Status);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spomovime WHERE mov_id = @p0", movId);
+                RemoveEnrolment(e);
+            }
+        }
     }
 }

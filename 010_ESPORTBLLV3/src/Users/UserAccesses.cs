@@ -104,7 +104,7 @@ namespace ESPORT.BLLv3.Users
                     mov_dmsgcod = e.mov_dmsgcod,
                     pro_nome = e.spocenproj != null ? e.spocenproj.spoprojectos.pro_nome : null,
                     hom_descricao = e.spohorarios_master != null ? e.spohorarios_master.hom_descricao : null,
-                    pro_id = e.spocenproj != null ? e.spocenproj.spoprojectos.pro_id : null as Guid?,
+                    pro_id = e.spocenproj != null ? e.spocenproj.spoprojectos.pro_id : (Guid?)null,
                     mov_sessconsumo = e.mov_sessconsumo,
                     mov_ulconsumo = e.mov_ulconsumo,
                     mov_sentido = e.mov_sentido,
