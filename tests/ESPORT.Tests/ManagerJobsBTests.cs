@@ -614,5 +614,41 @@ namespace ESPORT.Tests
                 RemoveEnrolment(e);
             }
         }
+
+        // Issue 23: a prospect's form carries the consents stored for the prospect.
+        [Fact]
+        public void A_prospects_form_carries_the_prospects_consents()
+        {
+            var prpId = Guid.NewGuid();
+            int[] consIds;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoprospectind.Add(new spoprospectind { prp_id = prpId });
+                var consents = new[] { "Newsletter", "Fotografias" }.Select(t => new spoconsentimento { cons_titulo = t, cons_status = true, cons_visible = true }).ToList();
+                db.spoconsentimento.AddRange(consents);
+                db.SaveChanges();
+                consIds = consents.Select(c => c.cons_id).ToArray();
+                db.spoindividuosconsentimentos.Add(new spoindividuosconsentimentos { icons_id = Guid.NewGuid(), icons_prpid = prpId, icons_consid = consIds[0], icons_value = true });
+                db.spoindividuosconsentimentos.Add(new spoindividuosconsentimentos { icons_id = Guid.NewGuid(), icons_prpid = prpId, icons_consid = consIds[1], icons_value = false });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("manageprospect/getform?prpId=" + prpId, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var consents = WebHost.Read<ProspectForm>(answer.Body).Consents.OrderBy(c => c.Id).ToList();
+                Assert.Equal(consIds, consents.Select(c => c.Id));
+                Assert.Equal(new[] { true, false }, consents.Select(c => c.Value));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuosconsentimentos WHERE icons_prpid = @p0", prpId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoconsentimento WHERE cons_id IN (@p0, @p1)", consIds[0], consIds[1]);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprospectind WHERE prp_id = @p0", prpId);
+                }
+            }
+        }
     }
 }

@@ -84,7 +84,7 @@ namespace ESPORT.BLLv3.ManageProspect
             ProspectForm form = new ProspectForm();
 
             List<ConsentField> consents = (from e in db.spoindividuosconsentimentos.AsNoTracking()
-                                           where e.icons_indid == prpId && e.spoconsentimento.cons_status == true && e.spoconsentimento.cons_visible
+                                           where e.icons_prpid == prpId && e.spoconsentimento.cons_status == true && e.spoconsentimento.cons_visible
                                            select new Contracts.ConsentField()
                                            {
                                                Id = e.spoconsentimento.cons_id,
