@@ -650,5 +650,48 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // Issue 23: a member's financial state in euros, with the fee of an open MB reference described from its first period.
+        [Fact]
+        public void A_members_financial_state_is_in_euros_and_describes_the_fee_of_the_MB_reference()
+        {
+            var e = Enrolment("A", null);
+            var psdId = Guid.NewGuid();
+            var op = Guid.NewGuid();
+            var from = DateTime.Today.AddMonths(-1);
+            int emission;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var pse = new spoPagServEmissoes { pse_data = DateTime.Now, pse_status = true, pse_nregistos = 1, pse_valor = 30m, pse_opinsert = op, pse_dtinsert = DateTime.Now, pse_opmodified = op, pse_dtmodified = DateTime.Now };
+                db.spoPagServEmissoes.Add(pse);
+                db.SaveChanges();
+                emission = pse.pse_nemissao;
+                db.spoPagServEmissoesDetalhes.Add(new spoPagServEmissoesDetalhes { psd_id = psdId, psd_nemissao = emission, psd_indid = e.Ind, psd_status = true, psd_concluido = 0,
+                    psd_mpid = (int)ESPORT.Enums.PaymentType.PS, psd_entidade = 12345, psd_referencia = 123456789, psd_valormin = 30m, psd_dataprocessamento = DateTime.Now, psd_datalimite = DateTime.Now.AddDays(3) });
+                db.spoPagServEmissoesJustificacoes.Add(new spoPagServEmissoesJustificacoes { psj_id = Guid.NewGuid(), psj_nemissao = emission, psj_psdid = psdId, psj_insid = e.Ins,
+                    psj_dtinicioperiodo = from, psj_punit = 30m, psj_valordivida = 30m });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("financial/read/" + e.Ind, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var financial = WebHost.Read<Financial>(answer.Body);
+                Assert.Equal("EUR", financial.Currency);
+                Assert.Equal("\u20AC", financial.CurrencySymbol);
+                Assert.Equal(psdId, financial.MBReference.Id);
+                Assert.Equal("Mensalidade (a partir de " + from.ToString("MM/yyyy") + ")", financial.MBReference.Debts.Single().Description);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spopagservemissoesjustificacoes WHERE psj_psdid = @p0", psdId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spopagservemissoesdetalhes WHERE psd_id = @p0", psdId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spopagservemissoes WHERE pse_nemissao = @p0", emission);
+                }
+                RemoveEnrolment(e);
+            }
+        }
     }
 }
