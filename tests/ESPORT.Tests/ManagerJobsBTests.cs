@@ -513,5 +513,185 @@ namespace ESPORT.Tests
                 RemoveEnrolment(e);
             }
         }
+
+        // Issue 23: a waiting-list entry is answered with the fields of its row, when added and when read back.
+        [Fact]
+        public void A_waiting_list_entry_is_answered_with_its_row_when_added_and_when_read()
+        {
+            var e = Enrolment("A", null);
+            var homId = Guid.NewGuid();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spohorarios_master.Add(new spohorarios_master { hom_id = homId, hom_status = true, hom_controlovagas = true, hom_cenid = e.Cen, hom_cprid = e.Cpr,
+                    hom_taxid = e.Tax, hom_inicio = DateTime.Today.AddMonths(-1), hom_termino = DateTime.Today.AddMonths(6) });
+                db.SaveChanges();
+            }
+            var request = new WaitingListInputParameters { CenId = e.Cen, ProId = e.Pro, TaxId = e.Tax, HomIds = new List<Guid?> { homId }, Type = "N", MaxInsc = 3 };
+            try
+            {
+                var created = host.Post("waitinglist/create/" + e.Ind, Json(request));
+                Assert.True(created.Status == 200, created.Body);
+                var added = WebHost.Read<List<UserActivities>>(created.Body).Single();
+                Assert.Equal(e.Ind, added.IndId);
+                Assert.Equal(homId, added.HomId);
+                Assert.Equal(e.Tax, added.TaxId);
+                Assert.Equal(30m, added.Price);
+                Assert.Equal(1, added.Order);
+
+                var read = host.Post("waitinglist/read/" + e.Ind, Json(request));
+                Assert.True(read.Status == 200, read.Body);
+                var entry = WebHost.Read<List<UserActivities>>(read.Body).Single();
+                Assert.Equal(added.Id, entry.Id);
+                Assert.Equal(e.Cpr, entry.CprId);
+                Assert.Equal("N", entry.Type);
+                Assert.Equal((short)0, entry.Situation);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoespera WHERE esp_indid = @p0", e.Ind);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_master WHERE hom_id = @p0", homId);
+                }
+                RemoveEnrolment(e);
+            }
+        }
+
+        // Issue 23: the entries of the day up to the given hour, counted for a centre.
+        [Fact]
+        public void The_entries_of_a_centre_are_counted_up_to_the_hour_asked()
+        {
+            string cen;
+            var day = new DateTime(2024, 5, 6);
+            using (var db = EFLoader.LoadInstance())
+            {
+                cen = NewCentre(db);
+                foreach (var (hour, way) in new[] { (9, "E"), (10, "S"), (11, "E"), (13, "E") })
+                    db.spomovime.Add(new spomovime { mov_id = Guid.NewGuid(), mov_status = true, mov_cenid = cen, mov_data = day.AddHours(hour), mov_sentido = way, mov_dmsgcod = "OK" });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("accesscontrol/getaccesscontrol", Json(new AccessControlInputParameters { CenId = cen, Date = day.AddHours(15), GetPeoplePerHour = true, Hour = 12 }));
+                Assert.True(answer.Status == 200, answer.Body);
+                Assert.Equal(2, WebHost.Read<ESPORT.Contracts.AccessControl>(answer.Body).HourCount);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spomovime WHERE mov_cenid = @p0", cen);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocentros WHERE cen_id = @p0", cen);
+                }
+            }
+        }
+
+        // Issue 23: a member's accesses of the last days, each with the project it was made for.
+        [Fact]
+        public void A_members_accesses_are_listed_with_their_project()
+        {
+            var e = Enrolment("A", null);
+            var movId = Guid.NewGuid();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spomovime.Add(new spomovime { mov_id = movId, mov_status = true, mov_indid = e.Ind, mov_cenid = e.Cen, mov_cprid = e.Cpr, mov_data = DateTime.Today.AddDays(-1).AddHours(10),
+                    mov_sentido = "E", mov_dmsgcod = "OK", mov_dmsgcodreal = "OK" });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("user/getuseraccesses/" + e.Ind, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var access = WebHost.Read<UserSubscriptionsInfo>(answer.Body).UserAccesses.Single();
+                Assert.Equal(movId, access.Id);
+                Assert.StartsWith("Projeto ", access.Description);
+                Assert.True(access.Status);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spomovime WHERE mov_id = @p0", movId);
+                RemoveEnrolment(e);
+            }
+        }
+
+        // Issue 23: a prospect's form carries the consents stored for the prospect.
+        [Fact]
+        public void A_prospects_form_carries_the_prospects_consents()
+        {
+            var prpId = Guid.NewGuid();
+            int[] consIds;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoprospectind.Add(new spoprospectind { prp_id = prpId });
+                var consents = new[] { "Newsletter", "Fotografias" }.Select(t => new spoconsentimento { cons_titulo = t, cons_status = true, cons_visible = true }).ToList();
+                db.spoconsentimento.AddRange(consents);
+                db.SaveChanges();
+                consIds = consents.Select(c => c.cons_id).ToArray();
+                db.spoindividuosconsentimentos.Add(new spoindividuosconsentimentos { icons_id = Guid.NewGuid(), icons_prpid = prpId, icons_consid = consIds[0], icons_value = true });
+                db.spoindividuosconsentimentos.Add(new spoindividuosconsentimentos { icons_id = Guid.NewGuid(), icons_prpid = prpId, icons_consid = consIds[1], icons_value = false });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("manageprospect/getform?prpId=" + prpId, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var consents = WebHost.Read<ProspectForm>(answer.Body).Consents.OrderBy(c => c.Id).ToList();
+                Assert.Equal(consIds, consents.Select(c => c.Id));
+                Assert.Equal(new[] { true, false }, consents.Select(c => c.Value));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuosconsentimentos WHERE icons_prpid = @p0", prpId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoconsentimento WHERE cons_id IN (@p0, @p1)", consIds[0], consIds[1]);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprospectind WHERE prp_id = @p0", prpId);
+                }
+            }
+        }
+
+        // Issue 23: a member's financial state in euros, with the fee of an open MB reference described from its first period.
+        [Fact]
+        public void A_members_financial_state_is_in_euros_and_describes_the_fee_of_the_MB_reference()
+        {
+            var e = Enrolment("A", null);
+            var psdId = Guid.NewGuid();
+            var op = Guid.NewGuid();
+            var from = DateTime.Today.AddMonths(-1);
+            int emission;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var pse = new spoPagServEmissoes { pse_data = DateTime.Now, pse_status = true, pse_nregistos = 1, pse_valor = 30m, pse_opinsert = op, pse_dtinsert = DateTime.Now, pse_opmodified = op, pse_dtmodified = DateTime.Now };
+                db.spoPagServEmissoes.Add(pse);
+                db.SaveChanges();
+                emission = pse.pse_nemissao;
+                db.spoPagServEmissoesDetalhes.Add(new spoPagServEmissoesDetalhes { psd_id = psdId, psd_nemissao = emission, psd_indid = e.Ind, psd_status = true, psd_concluido = 0,
+                    psd_mpid = (int)ESPORT.Enums.PaymentType.PS, psd_entidade = 12345, psd_referencia = 123456789, psd_valormin = 30m, psd_dataprocessamento = DateTime.Now, psd_datalimite = DateTime.Now.AddDays(3) });
+                db.spoPagServEmissoesJustificacoes.Add(new spoPagServEmissoesJustificacoes { psj_id = Guid.NewGuid(), psj_nemissao = emission, psj_psdid = psdId, psj_insid = e.Ins,
+                    psj_dtinicioperiodo = from, psj_punit = 30m, psj_valordivida = 30m });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("financial/read/" + e.Ind, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var financial = WebHost.Read<Financial>(answer.Body);
+                Assert.Equal("EUR", financial.Currency);
+                Assert.Equal("\u20AC", financial.CurrencySymbol);
+                Assert.Equal(psdId, financial.MBReference.Id);
+                Assert.Equal("Mensalidade (a partir de " + from.ToString("MM/yyyy") + ")", financial.MBReference.Debts.Single().Description);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spopagservemissoesjustificacoes WHERE psj_psdid = @p0", psdId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spopagservemissoesdetalhes WHERE psd_id = @p0", psdId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spopagservemissoes WHERE pse_nemissao = @p0", emission);
+                }
+                RemoveEnrolment(e);
+            }
+        }
     }
 }
