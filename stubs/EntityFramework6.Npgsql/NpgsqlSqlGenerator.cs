@@ -26,6 +26,7 @@ using System.Data.Entity.Core.Metadata.Edm;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Npgsql
 {
@@ -224,8 +225,8 @@ namespace Npgsql
                 case DbExpressionKind.FullOuterJoin:
                 {
                     var j = (DbJoinExpression)e;
-                    var l = Item(Rel(j.Left.Expression));
-                    var r = Item(Rel(j.Right.Expression));
+                    var l = Item(Rel(j.Left.Expression), e.ExpressionKind == DbExpressionKind.FullOuterJoin);
+                    var r = Item(Rel(j.Right.Expression), e.ExpressionKind != DbExpressionKind.InnerJoin);
                     _vars[j.Left.VariableName] = l.Cols;
                     _vars[j.Right.VariableName] = r.Cols;
                     var op = e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER JOIN "
@@ -367,8 +368,13 @@ namespace Npgsql
         // Keeps the SELECT to merge into, or makes it a subquery when the new clause would change its meaning.
         private Sel Open(Sel s, Func<Sel, bool> mustWrap) => mustWrap(s) ? Wrap(s) : s;
 
-        // A FROM item: a bare table or join stays as it is, anything else becomes a subquery.
-        private Sel Item(Sel s) => s.Bare ? s : Wrap(s);
+        // A FROM item: a bare table or join stays as it is, anything else becomes a subquery. On the nullable side of an
+        // outer join, a projection of anything but columns (a constant such as EF's null marker) is a subquery too, so
+        // that it reads NULL where no row joins.
+        private Sel Item(Sel s, bool nullable = false) =>
+            s.Bare && (!nullable || s.Cols.All(c => IsColumn(c.Value))) ? s : Wrap(s);
+
+        private static bool IsColumn(string sql) => Regex.IsMatch(sql, "^t[0-9]+\\.\"([^\"]|\"\")*\"$");
 
         private static string Paren(Sel s) => s.FromIsJoin ? "(" + s.From + ")" : s.From;
 
