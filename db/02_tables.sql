@@ -5814,6 +5814,7 @@ CREATE TABLE dbo.spousrtaxas (
     utx_indid uuid,
     utx_pode boolean,
     utx_status boolean,
+    utx_taxid uuid, -- store-only FK to spotaxas.tax_id: no column links them; named by the key convention
     PRIMARY KEY (utx_id)
 );
 
