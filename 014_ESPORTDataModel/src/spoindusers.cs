@@ -244,6 +244,7 @@ namespace ESPORT.DataModel
         public virtual ICollection<spocontratosmodelos> spocontratosmodelos1 { get; set; }
         public virtual ICollection<spodescontos> spodescontos { get; set; }
         public virtual ICollection<spodescontos> spodescontos1 { get; set; }
+        public virtual spoindividuos spoindividuos { get; set; }
         public virtual spoindividuos spoindividuos6 { get; set; }
         public virtual ICollection<spoindividuosconsentimentos> spoindividuosconsentimentos { get; set; }
         public virtual ICollection<spoindretencao> spoindretencao { get; set; }
