@@ -42,8 +42,8 @@ namespace ESPORT.Tests
             using (var db = EFLoader.LoadInstance())
             {
                 var page = db.spoinscricoes
-                    .Where(i => i.spoindividuos.ind_nome == name)
-                    .GroupBy(i => i.spoindividuos.ind_nome)
+                    .Where(i => i.spoindividuos1.ind_nome == name)
+                    .GroupBy(i => i.spoindividuos1.ind_nome)
                     .Select(g => new { Name = g.Key, Count = g.Count() })
                     .OrderBy(x => x.Name)
                     .Skip(0).Take(5)
