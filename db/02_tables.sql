@@ -6074,10 +6074,10 @@ CREATE TABLE dbo.UsersRole (
 
 CREATE TABLE dbo.UsersToken (
     userid text NOT NULL,
-    loginprovider text,
-    name text,
+    loginprovider text NOT NULL,
+    name text NOT NULL,
     value text,
-    PRIMARY KEY (userid)
+    PRIMARY KEY (userid, loginprovider, name)
 );
 
 CREATE TABLE dbo.v_ClientDebts (
