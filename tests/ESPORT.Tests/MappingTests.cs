@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Json;
+using System.Security.Cryptography;
 using System.Text;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ESPORT.Tests
@@ -124,6 +126,201 @@ namespace ESPORT.Tests
                     var img = c.spocenimages;
                     db.spocentros.Remove(c);
                     db.spocenimages.Remove(img);
+                    db.SaveChanges();
+                }
+            }
+        }
+        // Issue 20: a news item without translations has none, beside one with a translation (the nullable side of a
+        // LEFT OUTER JOIN keeps its null marker NULL).
+        [Fact]
+        public void News_without_translations_have_none()
+        {
+            Guid with = Guid.NewGuid(), without = Guid.NewGuid();
+            using (var db = EFLoader.LoadInstance())
+            {
+                foreach (var id in new[] { with, without })
+                    db.sponoticias.Add(new sponoticias { not_id = id, not_titulo = "Noticia " + id.ToString("N"), not_status = true,
+                        not_data = DateTime.Today.AddDays(-1), not_validade = DateTime.Today.AddDays(1), not_onde = "All" });
+                db.sponoticias_traducoes.Add(new sponoticias_traducoes { NotId = with, Title = "News", Country = "EN" });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("news/getnews", "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var news = WebHost.Read<List<News>>(answer.Body);
+                Assert.Equal("News", Assert.Single(Assert.Single(news, n => n.Id == with).Translations).Title);
+                Assert.Empty(Assert.Single(news, n => n.Id == without).Translations);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.sponoticias_traducoes.RemoveRange(db.sponoticias_traducoes.Where(t => t.NotId == with));
+                    db.sponoticias.RemoveRange(db.sponoticias.Where(n => n.not_id == with || n.not_id == without));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        // Issue 20: an instructor's fees are those an active link lets him charge (spousrtaxas.utx_taxid); staff and
+        // professionals are answered with their own individual (inu_indid), not the operator who entered them.
+        [Fact]
+        public void Staff_professionals_and_their_fees()
+        {
+            Guid prof = Guid.NewGuid(), oper = Guid.NewGuid(), linked = Guid.NewGuid(), other = Guid.NewGuid();
+            string cen = "S" + Guid.NewGuid().ToString("N").Substring(0, 6), name = "Professor " + prof.ToString("N");
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spocentros.Add(new spocentros { cen_id = cen, cen_descricao = "Centro " + cen, cen_empid = 1, cen_status = true });
+                db.spoindividuos.Add(new spoindividuos { ind_id = prof, ind_nome = name, ind_cenidinsc = cen, ind_colaborador = true, ind_selfservice = true, ind_dtinsert = DateTime.Now });
+                db.spoindividuos.Add(new spoindividuos { ind_id = oper, ind_nome = "Operador " + oper.ToString("N"), ind_dtinsert = DateTime.Now });
+                db.spoindusers.Add(new spoindusers { inu_indid = prof, inu_status = true, inu_profissional = true, inu_tcol = "PT", inu_opinsert = oper });
+                foreach (var id in new[] { linked, other })
+                    db.spotaxas.Add(new spotaxas { tax_id = id, tax_descricao = "Treino " + id.ToString("N"), tax_status = true,
+                        tax_inicio = DateTime.Today.AddDays(-1), tax_termino = DateTime.Today.AddDays(1) });
+                db.SaveChanges();
+                db.spotaxas.Find(linked).spousrtaxas.Add(new spousrtaxas { utx_indid = prof, utx_pode = true, utx_status = true });
+                db.SaveChanges();
+            }
+            try
+            {
+                var taxes = host.Post("taxes/gettaxes", "{\"ProfId\":\"" + prof + "\"}");
+                Assert.True(taxes.Status == 200, taxes.Body);
+                var ids = WebHost.Read<List<Tax>>(taxes.Body).Select(t => t.Id).ToList();
+                Assert.Contains(linked, ids);
+                Assert.DoesNotContain(other, ids);
+
+                var staff = host.Post("staff/getstaff/" + prof, "{}");
+                Assert.True(staff.Status == 200, staff.Body);
+                var s = Assert.Single(WebHost.Read<List<ESPORT.Contracts.Staff>>(staff.Body));
+                Assert.Equal(name, s.Name);
+                Assert.Equal(cen, s.Center.Id);
+
+                var professionals = host.Post("professionals/getprofessionals/" + prof, "{}");
+                Assert.True(professionals.Status == 200, professionals.Body);
+                Assert.Equal(name, Assert.Single(WebHost.Read<List<Professor>>(professionals.Body)).Name);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spousrtaxas.RemoveRange(db.spousrtaxas.Where(u => u.utx_indid == prof));
+                    db.spotaxas.RemoveRange(db.spotaxas.Where(t => t.tax_id == linked || t.tax_id == other));
+                    db.spoindusers.RemoveRange(db.spoindusers.Where(u => u.inu_indid == prof));
+                    db.spoindividuos.RemoveRange(db.spoindividuos.Where(i => i.ind_id == prof || i.ind_id == oper));
+                    db.spocentros.Remove(db.spocentros.Find(cen));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        // Issue 20: the offline access file lists each member enrolled in an access fee with the member's card
+        // (spoinscricoes.spoindividuos1 is the enrolment's member, ins_indid).
+        [Fact]
+        public void Offline_access_file_lists_the_enrolled_members_with_their_cards()
+        {
+            Guid taxId = Guid.NewGuid();
+            var members = new[] { Guid.NewGuid(), Guid.NewGuid() };
+            string folder = Path.Combine(Path.GetTempPath(), "acoffline" + taxId.ToString("N"));
+            Directory.CreateDirectory(folder);
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoconf.Find(918).spo_valor = folder;
+                db.spotaxas.Add(new spotaxas { tax_id = taxId, tax_descricao = "Livre transito", tax_unidut = "HLTT", tax_validaca = 1 });
+                for (var i = 0; i < members.Length; i++)
+                {
+                    db.spoindividuos.Add(new spoindividuos { ind_id = members[i], ind_nome = "Socio " + members[i].ToString("N"), ind_dtinsert = DateTime.Now });
+                    db.spocartoes.Add(new spocartoes { car_indid = members[i], car_tipo = "U", car_status = true, car_visnum = 9100 + i });
+                    db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = members[i], ins_txpid = taxId, ins_status = true,
+                        ins_inicio = DateTime.Today.AddDays(-10), ins_termino = DateTime.Today.AddDays(10), ins_dataultdeb = DateTime.Today });
+                }
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("accesscontroloffline/create", "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var written = JArray.Parse(File.ReadAllText(Directory.GetFiles(folder).Single()));
+                for (var i = 0; i < members.Length; i++)
+                    Assert.Equal((9100 + i).ToString(), (string)Assert.Single(written, m => (Guid)m["Id"] == members[i])["CardNumber"]);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spoconf.Find(918).spo_valor = "";
+                    db.spoinscricoes.RemoveRange(db.spoinscricoes.Where(i => i.ins_txpid == taxId));
+                    db.spocartoes.RemoveRange(db.spocartoes.Where(c => members.Contains(c.car_indid.Value)));
+                    db.spoindividuos.RemoveRange(db.spoindividuos.Where(i => members.Contains(i.ind_id)));
+                    db.spotaxas.Remove(db.spotaxas.Find(taxId));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        // Issue 20: each new access-control server is numbered by the database.
+        [Fact]
+        public void New_access_control_servers_are_numbered_apart()
+        {
+            var names = new[] { "SCA" + Guid.NewGuid().ToString("N"), "SCA" + Guid.NewGuid().ToString("N") };
+            try
+            {
+                var identities = names.Select(n =>
+                {
+                    var answer = host.Post("accesscontrolservers/post", "{\"Id\":\"" + n + "\"}");
+                    Assert.True(answer.Status == 200, answer.Body);
+                    return Assert.Single(WebHost.Read<List<AccessControlServer>>(answer.Body)).Identity;
+                }).ToList();
+                Assert.DoesNotContain(0, identities);
+                Assert.NotEqual(identities[0], identities[1]);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.sposerversca.RemoveRange(db.sposerversca.Where(s => names.Contains(s.sca_id)));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        // Issue 20: a user holds an authenticator key and recovery codes side by side; the key answers, the codes are
+        // counted, and a code the key gives now is valid.
+        [Fact]
+        public void Authenticator_key_and_recovery_codes_of_a_user()
+        {
+            var userId = Guid.NewGuid().ToString();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.Users.Add(new Users { Id = userId, Status = true });
+                db.SaveChanges();
+            }
+            try
+            {
+                var body = "{\"userId\":\"" + userId + "\",\"number\":5}";
+                Assert.Equal(200, host.Post("account/resetauthenticatorkey", body).Status);
+                var codes = host.Post("account/generatenewtwofactorrecoverycodes", body);
+                Assert.True(codes.Status == 200, codes.Body);
+                Assert.Equal("5", host.Post("account/countrecoverycodes", body).Body);
+                var key = WebHost.Read<string>(host.Post("user/getauthenticatorkey", body).Body);
+                Assert.NotNull(key);
+
+                var bll = typeof(ESPORT.BLLv3.Users.Users).Assembly;
+                var secret = (byte[])bll.GetType("ESPORT.BLLv3.Users.Base32").GetMethod("FromBase32").Invoke(null, new object[] { key });
+                var code = (int)bll.GetType("ESPORT.BLLv3.Users.AuthenticationService").GetMethod("ComputeTotp")
+                    .Invoke(null, new object[] { new HMACSHA1(secret), (ulong)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 30), null });
+                var valid = host.Post("users/validateauthenticatortokenasync", "{\"userId\":\"" + userId + "\",\"token\":\"" + code + "\"}");
+                Assert.True(valid.Status == 200, valid.Body);
+                Assert.True(WebHost.Read<Microsoft.AspNet.Identity.IdentityResult>(valid.Body).Succeeded);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.UsersToken.RemoveRange(db.UsersToken.Where(t => t.UserId == userId));
+                    db.Users.Remove(db.Users.Find(userId));
                     db.SaveChanges();
                 }
             }
