@@ -1330,8 +1330,9 @@ $$;
 CREATE FUNCTION dbo.spo_aulas_base(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid, p_mapa_de_aulas boolean) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    -- The classes (types 3000-3499) of a centre on a day, of a project (or one timetable): one row per slot that day,
-    -- with the check-ins already made for it that day; MAPA_DE_AULAS lists every class of the centre that day, whatever the project.
+    -- The classes (types 3000-3499) of a centre in the week from a day, of a project (or one timetable): one row per
+    -- weekly slot of the timetables in force that week, which callers place by hod_diasemana, with the check-ins made
+    -- for the timetable that week; MAPA_DE_AULAS lists every class of the centre, whatever the project.
     RETURN QUERY SELECT m.hom_id,
            m.hom_descricao,
            m.hom_controlovagas,
@@ -1347,7 +1348,8 @@ BEGIN
            d.hod_lotcheckin,
            NULL::int,
            d.hod_id,
-           ((SELECT count(*) FROM dbo.spomovime mv WHERE mv.mov_hodid = d.hod_id AND mv.mov_data::date = p_data::date AND mv.mov_status IS NOT FALSE))::int,
+           ((SELECT count(*) FROM dbo.spomovime mv JOIN dbo.spohorarios_detalhe md ON md.hod_id = mv.mov_hodid WHERE md.hod_homid = m.hom_id
+               AND mv.mov_data::date BETWEEN p_data::date AND p_data::date + 6 AND mv.mov_status IS NOT FALSE))::int,
            m.hom_dtmodified,
            pf.ind_nome,
            pf.ind_nomecartao,
@@ -1387,8 +1389,7 @@ BEGIN
       AND (p_cen_id IS NULL OR coalesce(m.hom_cenid, cp.cpr_cenid) = p_cen_id)
       AND (p_mapa_de_aulas IS TRUE OR p_pro_id IS NULL OR p.pro_id = p_pro_id OR p.pro_hierarquia = p_pro_id)
       AND (p_hom_id IS NULL OR m.hom_id = p_hom_id)
-      AND d.hod_diasemana = extract(dow from p_data) + 1
-      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)
+      AND (m.hom_inicio IS NULL OR m.hom_inicio::date <= p_data::date + 6) AND (m.hom_termino IS NULL OR m.hom_termino::date >= p_data::date)
     ORDER BY d.hod_horaini;
 END
 $$;
@@ -1406,11 +1407,11 @@ DECLARE
     v_ins uuid := coalesce(p_ins_id, gen_random_uuid());
     v_socio int;
 BEGIN
-    -- Stores the enrolment. The member gets a member number when he has none and the fee gives one (not
-    -- tax_naoatribuinsocio): the one passed in, else one past the highest. Out values: INS_ID and IND_SOCION
-    -- (columns ins_id and ind_socion of the first row).
+    -- Stores the enrolment; its last debit, when not given, is the day before it starts (nothing billed yet). The
+    -- member gets a member number when he has none and the fee gives one (not tax_naoatribuinsocio): the one passed
+    -- in, else one past the highest. Out values: INS_ID and IND_SOCION (columns ins_id and ind_socion of the first row).
     INSERT INTO dbo.spoinscricoes (ins_id, ins_status, ins_japago, ins_qtacumulada, ins_qtconsumida, ins_opinsert, ins_dtinsert, ins_opmodified, ins_dtmodified, ins_tipo, ins_inicio, ins_termino, ins_preco, ins_quant, ins_respindid, ins_descod, ins_desperc, ins_desfamcod, ins_desfamperc, ins_desprocod1, ins_desproperc1, ins_despronper1, ins_despropon1, ins_desprocod2, ins_desproperc2, ins_despronper2, ins_despropon2, ins_desprocod3, ins_desproperc3, ins_despronper3, ins_despropon3, ins_desprocod4, ins_desproperc4, ins_despronper4, ins_despropon4, ins_desprocod5, ins_desproperc5, ins_despronper5, ins_despropon5, ins_desprocod6, ins_desproperc6, ins_despronper6, ins_despropon6, ins_ivacod, ins_ivaperc, ins_mpid, ins_respentid, ins_docempid, ins_doccentro, ins_doccodtd, ins_docnumero, ins_dataultdeb, ins_ptindid, ins_tsusid, ins_susid, ins_susinsid, ins_nperiodos, ins_npagam, ins_pago, ins_renovoude, ins_obs, ins_cacifo, ins_cobrador, ins_datatransferencia, ins_sddemissao, ins_insid, ins_indid, ins_entid, ins_cprid, ins_txpid, ins_prmid)
-    VALUES (v_ins, true, coalesce(p_valor_liquidado, 0), 0, 0, p_iduser, localtimestamp, p_iduser, localtimestamp, p_ins_tipo, p_ins_inicio, p_ins_termino, p_ins_preco, p_ins_quant, p_ins_respindid, p_ins_descod, p_ins_desperc, p_ins_desfamcod, p_ins_desfamperc, p_ins_desprocod1, p_ins_desproperc1, p_ins_despronper1, p_ins_despropon1, p_ins_desprocod2, p_ins_desproperc2, p_ins_despronper2, p_ins_despropon2, p_ins_desprocod3, p_ins_desproperc3, p_ins_despronper3, p_ins_despropon3, p_ins_desprocod4, p_ins_desproperc4, p_ins_despronper4, p_ins_despropon4, p_ins_desprocod5, p_ins_desproperc5, p_ins_despronper5, p_ins_despropon5, p_ins_desprocod6, p_ins_desproperc6, p_ins_despronper6, p_ins_despropon6, p_ins_ivacod, p_ins_ivaperc, p_ins_mpid, p_ins_respentid, p_ins_docempid, p_ins_doccentro, p_ins_doccodtd, p_ins_docnumero, p_ins_dataultdeb, p_ins_ptindid, p_ins_tsusid, p_ins_susid, p_ins_susinsid, p_ins_nperiodos, p_ins_npagam, p_ins_pago, p_ins_renovoude, p_ins_obs, p_ins_cacifo, p_ins_cobrador, p_ins_datatransferencia, p_ins_sddemissao, p_ins_insid, p_ind_id, p_ent_id, p_cpr_id, p_tax_id, p_prm_id);
+    VALUES (v_ins, true, coalesce(p_valor_liquidado, 0), 0, 0, p_iduser, localtimestamp, p_iduser, localtimestamp, p_ins_tipo, p_ins_inicio, p_ins_termino, p_ins_preco, p_ins_quant, p_ins_respindid, p_ins_descod, p_ins_desperc, p_ins_desfamcod, p_ins_desfamperc, p_ins_desprocod1, p_ins_desproperc1, p_ins_despronper1, p_ins_despropon1, p_ins_desprocod2, p_ins_desproperc2, p_ins_despronper2, p_ins_despropon2, p_ins_desprocod3, p_ins_desproperc3, p_ins_despronper3, p_ins_despropon3, p_ins_desprocod4, p_ins_desproperc4, p_ins_despronper4, p_ins_despropon4, p_ins_desprocod5, p_ins_desproperc5, p_ins_despronper5, p_ins_despropon5, p_ins_desprocod6, p_ins_desproperc6, p_ins_despronper6, p_ins_despropon6, p_ins_ivacod, p_ins_ivaperc, p_ins_mpid, p_ins_respentid, p_ins_docempid, p_ins_doccentro, p_ins_doccodtd, p_ins_docnumero, coalesce(p_ins_dataultdeb, p_ins_inicio - interval '1 day'), p_ins_ptindid, p_ins_tsusid, p_ins_susid, p_ins_susinsid, p_ins_nperiodos, p_ins_npagam, p_ins_pago, p_ins_renovoude, p_ins_obs, p_ins_cacifo, p_ins_cobrador, p_ins_datatransferencia, p_ins_sddemissao, p_ins_insid, p_ind_id, p_ent_id, p_cpr_id, p_tax_id, p_prm_id);
     SELECT i.ind_socion INTO v_socio FROM dbo.spoindividuos i WHERE i.ind_id = p_ind_id;
     IF p_ind_id IS NOT NULL AND v_socio IS NULL
        AND NOT coalesce((SELECT t.tax_naoatribuinsocio FROM dbo.spotaxas t WHERE t.tax_id = p_tax_id), false) THEN
