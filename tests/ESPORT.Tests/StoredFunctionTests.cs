@@ -1,14 +1,31 @@
 using System;
 using System.Linq;
 using ESPORT.DataModel;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ESPORT.Tests
 {
     // Issue 14: the rules that jobs rest on in the stored functions of db/03_functions.sql, each through the business
     // layer's own call where there is one, else through the ESDataModel method with the arguments its caller gives.
+    // Issue 21: the class timetables of a week, a cart with an activity and the reporting views, through the host.
+    [Collection("web")]
     public class StoredFunctionTests
     {
+        private readonly WebHost host;
+
+        public StoredFunctionTests(WebHost host)
+        {
+            this.host = host;
+        }
+
+        private JToken Ok(string route, string json)
+        {
+            var answer = host.Post(route, json);
+            Assert.True(answer.Status == 200, route + ": " + answer.Status + " " + answer.Body);
+            return JToken.Parse(answer.Body);
+        }
+
         private static string NewCentre() => "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         private static spoindividuos NewIndividual(ESDataModel db)
@@ -247,6 +264,183 @@ namespace ESPORT.Tests
                 Assert.Equal(3, own.Count);
                 Assert.Equal(75m, own.Sum(d => d.VALOREMDIVIDA));
                 Assert.Equal(4, ESPORT.BLL.Dividas.GetEntityDebts(db, true, entId, until, until, null, null, null, true, null).Count());
+            }
+        }
+        // A timetable with classes on Monday, Wednesday and Saturday: the group-class schedule and the package classes of
+        // the week asked for (from its Wednesday) list the three days, each on its date.
+        [Fact]
+        public void A_week_of_classes_lists_each_day_of_its_timetable()
+        {
+            var centre = NewCentre();
+            var proj = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Hidroginastica", pro_tipo = "T", pro_status = true, pro_termino = new DateTime(2024, 12, 31) };
+            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = centre, cpr_proid = proj.pro_id, cpr_status = true };
+            var hom = new spohorarios_master { hom_id = Guid.NewGuid(), hom_cenid = centre, hom_cprid = cpr.cpr_id, hom_thorid = 3000, hom_status = true, hom_selfservice = true,
+                hom_descricao = "Turma", hom_inicio = new DateTime(2024, 1, 1), hom_termino = new DateTime(2024, 12, 31) };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro" });
+                db.spoprojectos.Add(proj);
+                db.spocenproj.Add(cpr);
+                db.spohorarios_master.Add(hom);
+                foreach (short day in new short[] { 2, 4, 7 })
+                    db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom.hom_id, hod_diasemana = day, hod_horaini = "09:00", hod_horafim = "10:00", hod_status = true });
+                db.SaveChanges();
+            }
+            try
+            {
+                var dates = new[] { new DateTime(2024, 5, 6), new DateTime(2024, 5, 8), new DateTime(2024, 5, 11) };
+                var group = ((JArray)Ok("schedules/getgroupclassschedule", "{\"CenterId\":\"" + centre + "\",\"Date\":\"2024-05-08T00:00:00\"}")).Single();
+                Assert.Equal(hom.hom_id, (Guid)group["Id"]);
+                Assert.Equal(dates, group["ScheduleDetail"].Select(d => ((DateTime)d["FromDate"]).Date).OrderBy(d => d));
+                var classes = ((JArray)Ok("packageschedule/getclasses", "{\"CenterId\":\"" + centre + "\",\"Date\":\"2024-05-08T00:00:00\",\"RootProjectId\":\"" + proj.pro_id + "\"}")).Single();
+                Assert.Equal(new[] { 1, 3, 6 }, classes["ScheduleDetail"].Select(d => (int)d["WeekDay"]).OrderBy(d => d));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spohorarios_detalhe.RemoveRange(db.spohorarios_detalhe.Where(d => d.hod_homid == hom.hom_id));
+                    db.spohorarios_master.Remove(db.spohorarios_master.Find(hom.hom_id));
+                    db.spocenproj.Remove(db.spocenproj.Find(cpr.cpr_id));
+                    db.spoprojectos.Remove(db.spoprojectos.Find(proj.pro_id));
+                    db.spocentros.Remove(db.spocentros.Find(centre));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        // A member's cart with a package of one monthly fee: created from today with the enrolment behind it, moved to a
+        // week later (the enrolment made again), then emptied (the enrolment, never billed, cancelled).
+        [Fact]
+        public void A_cart_with_an_activity_is_created_changed_and_emptied()
+        {
+            var start = DateTime.Today;
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_nomecartao = "Socio", ind_dtinsert = DateTime.Now,
+                ind_datanasci = new DateTime(1990, 1, 1) };
+            var user = new Users { Id = Guid.NewGuid().ToString(), IndId = ind.ind_id, UserName = ind.ind_id.ToString("N"), Status = true };
+            var proj = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Natacao" };
+            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = "ONL", cpr_proid = proj.pro_id, cpr_status = true };
+            var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_cprid = cpr.cpr_id, tax_descricao = "Mensalidade natacao", tax_unidmed = "Mensal", tax_tipo = "Regular", tax_preco = 30m,
+                tax_ivacod = 4, tax_perciva = 23m, tax_status = true, tax_inicio = start.AddYears(-1), tax_termino = start.AddYears(1) };
+            var pac = new portalpacotes { pac_status = true, pac_titulo = "Natacao", pac_inicio = start.AddYears(-1), pac_termino = start.AddYears(1) };
+            int? ccm = null;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(ind);
+                db.Users.Add(user);
+                db.spoprojectos.Add(proj);
+                db.spocenproj.Add(cpr);
+                db.spotaxas.Add(tax);
+                db.portalpacotes.Add(pac);
+                db.SaveChanges();
+                db.portalpacotes_taxas.Add(new portalpacotes_taxas { ptax_pacid = pac.pac_id, ptax_taxid = tax.tax_id });
+                tax.spotaxscategorias.Add(new spotaxscategorias { cat_dataini = new DateTime(1900, 1, 1), cat_datafim = DateTime.Today });
+                db.SaveChanges();
+            }
+            string Activity(DateTime from) => "{\"Type\":6,\"activity\":[{\"Id\":" + pac.pac_id + ",\"CenterId\":\"ONL\",\"StartDate\":\"" + from.ToString("s") + "\",\"BillDate\":\"" + from.ToString("s") + "\"}]}";
+            try
+            {
+                var created = Ok("shoppingcart/create?id=" + user.Id + "&UserFinal=" + ind.ind_id, Activity(start));
+                Assert.Equal(pac.pac_id, (int)created["Activities"].Single()["PackageId"]);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    ccm = db.portalcarrinhocompras_master.Single(m => m.ccm_userid == user.Id).ccm_id;
+                    var ins = db.spoinscricoes.Single(i => i.ins_indid == ind.ind_id);
+                    Assert.Equal(start.AddDays(-1), ins.ins_dataultdeb);
+                }
+
+                var changed = Ok("shoppingcart/update?id=" + user.Id + "&UserFinal=" + ind.ind_id, Activity(start.AddDays(7)));
+                Assert.Equal(pac.pac_id, (int)changed["Activities"].Single()["PackageId"]);
+                using (var db = EFLoader.LoadInstance())
+                    Assert.Equal(start.AddDays(7), db.spoinscricoes.Single(i => i.ins_indid == ind.ind_id && i.ins_status == true).ins_inicio);
+
+                var emptied = Ok("shoppingcart/delete?id=" + user.Id + "&UserFinal=" + ind.ind_id, Activity(start.AddDays(7)));
+                Assert.Empty(emptied["Activities"]);
+                using (var db = EFLoader.LoadInstance())
+                    Assert.False(db.spoinscricoes.Any(i => i.ins_indid == ind.ind_id && i.ins_status == true));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    foreach (var master in db.portalcarrinhocompras_master.Where(m => m.ccm_userid == user.Id).ToList())
+                    {
+                        db.portalcarrinhocompras.RemoveRange(master.portalcarrinhocompras);
+                        db.portalcarrinhocompras_master.Remove(master);
+                    }
+                    var insIds = db.spoinscricoes.Where(i => i.ins_indid == ind.ind_id).Select(i => i.ins_id).ToList();
+                    db.spoDividasInscricoes.RemoveRange(db.spoDividasInscricoes.Where(d => insIds.Contains(d.din_insid.Value)));
+                    db.spoinscricoes.RemoveRange(db.spoinscricoes.Where(i => i.ins_indid == ind.ind_id));
+                    db.portalpacotes_taxas.RemoveRange(db.portalpacotes_taxas.Where(t => t.ptax_pacid == pac.pac_id));
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spotaxscategorias WHERE cat_taxid = @p0", tax.tax_id);
+                    db.portalpacotes.Remove(db.portalpacotes.Find(pac.pac_id));
+                    db.spotaxas.Remove(db.spotaxas.Find(tax.tax_id));
+                    db.spocenproj.Remove(db.spocenproj.Find(cpr.cpr_id));
+                    db.spoprojectos.Remove(db.spoprojectos.Find(proj.pro_id));
+                    db.Users.Remove(db.Users.Find(user.Id));
+                    db.spoindividuos.Remove(db.spoindividuos.Find(ind.ind_id));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        // A member of a centre, born on 3 March, in state 2 since January, with a free-transit enrolment, one paid from the
+        // free-use balance and a suspended one: each reporting count of the centre (or of its activity) counts him once.
+        [Fact]
+        public void Reporting_counts_follow_the_members_and_enrolments()
+        {
+            var centre = NewCentre();
+            var day = DateTime.Today;
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_dtinsert = DateTime.Now, ind_dtnasc = new DateTime(1990, 3, 3),
+                ind_cenidinsc = centre, ind_estado = 2, ind_dataestado = new DateTime(day.Year, 1, 1) };
+            var proj = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Ginasio" };
+            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = centre, cpr_proid = proj.pro_id, cpr_status = true };
+            var sus = new sposuspensoes { sus_id = Guid.NewGuid(), sus_indid = ind.ind_id, sus_status = true, sus_dadata = day.AddDays(-5), sus_adata = day.AddDays(5) };
+            spotaxas Fee(string unidut, bool abateul) => new spotaxas { tax_id = Guid.NewGuid(), tax_cprid = cpr.cpr_id, tax_descricao = "Taxa", tax_unidmed = "Mensal", tax_tipo = "Regular",
+                tax_preco = 20m, tax_status = true, tax_unidut = unidut, tax_abateul = abateul };
+            var fees = new[] { Fee("HLTT", false), Fee(null, true), Fee(null, false) };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro" });
+                db.spoindividuos.Add(ind);
+                db.spoprojectos.Add(proj);
+                db.spocenproj.Add(cpr);
+                db.sposuspensoes.Add(sus);
+                foreach (var fee in fees)
+                {
+                    db.spotaxas.Add(fee);
+                    db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = fee.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
+                        ins_inicio = day.AddMonths(-1), ins_termino = day.AddMonths(1), ins_preco = 20m, ins_quant = 1m, ins_susid = fee == fees[2] ? sus.sus_id : (Guid?)null });
+                }
+                db.SaveChanges();
+            }
+            try
+            {
+                string start = "\"Start\":\"\\\"" + day.ToString("s") + "\\\"\"";
+                string ofActivity = "{" + start + ",\"IdsLst\":[\"" + cpr.cpr_id + "\"]}";
+                Assert.Equal(1, (int)Ok("reporting/getltenrolled", ofActivity));
+                Assert.Equal(1, (int)Ok("reporting/getulenrolled", ofActivity));
+                Assert.Equal(1, (int)Ok("reporting/getsuspensions", ofActivity));
+                Assert.Equal(1, (int)Ok("reporting/getbirthdays", "{\"Month\":3,\"Day\":3,\"IdsLst\":[\"" + centre + "\"]}"));
+                Assert.Equal(1, (int)Ok("reporting/getusersstates", "{" + start + ",\"NoEnd\":true,\"StateTypes\":[2],\"IdsLst\":[\"" + centre + "\"]}"));
+                var enrolled = (JArray)Ok("reporting/getreportingenrollments", "{" + start + ",\"IdsLst\":[\"" + centre + "\"]}");
+                Assert.NotEmpty(enrolled);
+                Assert.All(enrolled, r => Assert.True((bool)r["IsEnrolled"]));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spoinscricoes.RemoveRange(db.spoinscricoes.Where(i => i.ins_indid == ind.ind_id));
+                    foreach (var fee in fees)
+                        db.spotaxas.Remove(db.spotaxas.Find(fee.tax_id));
+                    db.sposuspensoes.Remove(db.sposuspensoes.Find(sus.sus_id));
+                    db.spocenproj.Remove(db.spocenproj.Find(cpr.cpr_id));
+                    db.spoprojectos.Remove(db.spoprojectos.Find(proj.pro_id));
+                    db.spoindividuos.Remove(db.spoindividuos.Find(ind.ind_id));
+                    db.spocentros.Remove(db.spocentros.Find(centre));
+                    db.SaveChanges();
+                }
             }
         }
     }
