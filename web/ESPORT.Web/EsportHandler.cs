@@ -236,7 +236,7 @@ namespace ESPORT.Web
         /// Arguments by parameter: "id" from the path or query; the logger; settings rows "confNNNN"
         /// and the seasons list from the database; the first parameter of a contract type from the
         /// body; simple values from the query, the headers, the body's members, then appSettings;
-        /// FirstUser, and any other Guid not given, is the first user.
+        /// FirstUser, any other Guid and a Guid? operator (operId) not given are the first user.
         /// </summary>
         private static object[] Bind(MethodInfo method, HttpRequest req, string id, string body)
         {
@@ -263,8 +263,6 @@ namespace ESPORT.Web
                 else if (t == typeof(List<spoepocas>))
                     using (ESDataModel db = EFLoader.LoadInstance())
                         args[i] = db.spoepocas.ToList();
-                else if (name.Equals("FirstUser", StringComparison.OrdinalIgnoreCase))
-                    args[i] = FirstUser();
                 else if (!IsSimple(t) && !bodyTaken)
                 {
                     bodyTaken = true;
@@ -285,7 +283,7 @@ namespace ESPORT.Web
                         args[i] = Convert(value, t, name);
                     else if (p.HasDefaultValue)
                         args[i] = p.DefaultValue;
-                    else if (t == typeof(Guid))
+                    else if (t == typeof(Guid) || t == typeof(Guid?) && name.StartsWith("oper", StringComparison.OrdinalIgnoreCase))
                         args[i] = FirstUser();
                     else
                         args[i] = Default(t);
