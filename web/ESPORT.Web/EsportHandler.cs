@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data.Entity.Core.Objects;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.ServiceModel.Web;
 using System.Text;
@@ -179,12 +181,16 @@ namespace ESPORT.Web
                     type = type.IsGenericType ? type.GetGenericArguments()[0] : typeof(void);
                     result = type == typeof(void) ? null : task.GetType().GetProperty("Result").GetValue(task);
                 }
+                // A void operation answers 200 with an empty body; a result is written by its own type (an
+                // integrator declared as its interface, an EF proxy as its entity type), a sequence by the declared one.
                 if (type == typeof(void))
-                    Write(resp, status = 204, null, null);
+                    Write(resp, status, null, null);
                 else
                     using (var ms = new MemoryStream())
                     {
-                        new DataContractJsonSerializer(type).WriteObject(ms, result);
+                        if (result != null && !typeof(System.Collections.IEnumerable).IsAssignableFrom(type))
+                            type = ObjectContext.GetObjectType(result.GetType());
+                        new DataContractJsonSerializer(type, null, int.MaxValue, false, new ProxySurrogate(), false).WriteObject(ms, result);
                         Write(resp, status, "application/json; charset=utf-8", Encoding.UTF8.GetString(ms.ToArray()));
                     }
             }
@@ -349,6 +355,30 @@ namespace ESPORT.Web
             resp.TrySkipIisCustomErrors = true;
             if (contentType != null) resp.ContentType = contentType;
             if (text != null) resp.Write(text);
+        }
+
+        /// <summary>EF's proxy types are written as the entity types they derive from: a copy of the proxy's fields.</summary>
+        private class ProxySurrogate : IDataContractSurrogate
+        {
+            public Type GetDataContractType(Type type) { return ObjectContext.GetObjectType(type); }
+
+            public object GetObjectToSerialize(object obj, Type targetType)
+            {
+                Type entity = obj == null ? null : ObjectContext.GetObjectType(obj.GetType());
+                if (entity == null || entity == obj.GetType()) return obj;
+                object copy = FormatterServices.GetUninitializedObject(entity);
+                for (Type t = entity; t != null; t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        f.SetValue(copy, f.GetValue(obj));
+                return copy;
+            }
+
+            public object GetDeserializedObject(object obj, Type targetType) { return obj; }
+            public object GetCustomDataToExport(MemberInfo memberInfo, Type dataContractType) { return null; }
+            public object GetCustomDataToExport(Type clrType, Type dataContractType) { return null; }
+            public void GetKnownCustomDataTypes(System.Collections.ObjectModel.Collection<Type> customDataTypes) { }
+            public Type GetReferencedTypeOnImport(string typeName, string typeNamespace, object customData) { return null; }
+            public System.CodeDom.CodeTypeDeclaration ProcessImportedType(System.CodeDom.CodeTypeDeclaration typeDeclaration, System.CodeDom.CodeCompileUnit compileUnit) { return typeDeclaration; }
         }
 
         /// <summary>A request whose parameters or body do not read answers 400.</summary>
