@@ -1,10 +1,12 @@
 // Stand-in for Microsoft.AspNet.Identity.IdentityResult: the outcome of a user operation,
-// successful or failed with its error messages.
+// successful or failed with its error messages, written as JSON by the web service (Succeeded, Errors).
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 
 namespace Microsoft.AspNet.Identity
 {
+    [DataContract]
     public class IdentityResult
     {
         private static readonly IdentityResult _success = new IdentityResult(true);
@@ -25,8 +27,10 @@ namespace Microsoft.AspNet.Identity
             Errors = new string[0];
         }
 
+        [DataMember]
         public bool Succeeded { get; private set; }
 
+        [DataMember]
         public IEnumerable<string> Errors { get; private set; }
 
         public static IdentityResult Success
