@@ -184,6 +184,74 @@ namespace ESPORT.Tests
             }
         }
 
+        // Issue 22: a void operation answers 200 with an empty body, so its audit row records it done.
+        [Fact]
+        public void A_void_route_answers_200_empty_and_its_audit_row_records_success()
+        {
+            int before;
+            using (var audit = new AuditDataModel())
+                before = audit.WsStats.Select(w => (int?)w.Id).Max() ?? 0;
+            var answer = host.Post("configurations/init", "{}");
+            using (var audit = new AuditDataModel())
+            {
+                List<WsStat> rows = audit.WsStats.Where(w => w.Id > before && w.Name == "configurations/init").ToList();
+                try
+                {
+                    Assert.Equal((200, ""), answer);
+                    WsStat row = Assert.Single(rows);
+                    Assert.Equal((byte?)0, row.State);
+                    Assert.Null(row.Error);
+                }
+                finally
+                {
+                    audit.WsStats.RemoveRange(rows);
+                    audit.SaveChanges();
+                }
+            }
+        }
+
+        // Issue 22: an account operation answers its IdentityResult: success for the member's user, the error for an unknown one.
+        [Fact]
+        public void An_account_route_answers_the_identity_result_of_the_operation()
+        {
+            var indId = Guid.NewGuid();
+            string userId = Guid.NewGuid().ToString();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Joana Reis", ind_dtinsert = DateTime.Now });
+                db.Users.Add(new Users { Id = userId, UserName = "joana." + indId.ToString("N"), IndId = indId, Status = true });
+                db.SaveChanges();
+            }
+            try
+            {
+                var done = host.Post("account/setphonenumber?userId=" + userId + "&phoneNumber=912345678", "{}");
+                Assert.True(done.Status == 200, done.Body);
+                var result = WebHost.Read<Microsoft.AspNet.Identity.IdentityResult>(done.Body);
+                Assert.True(result.Succeeded);
+                Assert.Empty(result.Errors);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Assert.Equal("912345678", db.Users.Find(userId).PhoneNumber);
+                    Assert.Equal("912345678", db.spoindividuos.Find(indId).ind_telemovel1);
+                }
+
+                var unknown = host.Post("account/setphonenumber?userId=" + Guid.NewGuid() + "&phoneNumber=912345678", "{}");
+                Assert.True(unknown.Status == 200, unknown.Body);
+                result = WebHost.Read<Microsoft.AspNet.Identity.IdentityResult>(unknown.Body);
+                Assert.False(result.Succeeded);
+                Assert.Single(result.Errors);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Users.Remove(db.Users.Find(userId));
+                    db.spoindividuos.Remove(db.spoindividuos.Find(indId));
+                    db.SaveChanges();
+                }
+            }
+        }
+
         [Fact]
         public void A_layout_sent_to_a_member_reaches_the_messaging_service_with_the_address_and_the_markers_filled()
         {
