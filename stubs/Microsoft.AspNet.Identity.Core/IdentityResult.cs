@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.AspNet.Identity.IdentityResult: the outcome of a user operation,
-// successful or failed with its error messages.
+// successful or failed with its error messages, written as JSON by the web service (Succeeded, Errors).
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
