@@ -2,8 +2,10 @@
 -- No licence rows (licenciamento stays empty).
 
 -- The company (empresa 1): documents, themes and invoicing read it by id.
-INSERT INTO dbo.empresa (emp_id, emp_companyname, emp_businessname, emp_taxregistrationcountry, emp_country, emp_currencycode)
-VALUES (1, 'Empresa', 'Empresa', 'PT', 'PT', 'EUR');
+-- emp_softwarecertificatenumber: the number under which the invoicing program is certified, printed on every
+-- document ("Processado por programa certificado nº .../AT").
+INSERT INTO dbo.empresa (emp_id, emp_companyname, emp_businessname, emp_taxregistrationcountry, emp_country, emp_currencycode, emp_softwarecertificatenumber)
+VALUES (1, 'Empresa', 'Empresa', 'PT', 'PT', 'EUR', '9999');
 
 -- Text of mail configuration 1 (Companies reads mail_id 1).
 INSERT INTO dbo.mailconfig (mail_id, mail_description, mail_text) VALUES (1, 'Geral', '');
@@ -22,7 +24,7 @@ INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES
     (3050,  'Campo de mensagens', NULL),
     (3170,  'Número máximo de visitantes', '999999'),
     (3171,  'Número máximo de visitas', '999999'),
-    (4100,  'Número máximo de listas de espera em simultâneo', '0'),
+    (4100,  'Número máximo de listas de espera em simultâneo', '3'),
     (4120,  'Antecedência de horários', NULL),
     (4230,  'Centro/projeto das reservas', NULL),
     (4400,  'Prazo de pagamento (dias)', '30'),
@@ -49,12 +51,13 @@ INSERT INTO dbo.spoconfmailsms (es_id, es_assunto, es_mensagem, es_podeenviar)
 VALUES (9103, 'Codigo de seguranca', '<p>Ola #IND_NOME#, o seu codigo de seguranca e #CODE#.</p>', true);
 
 -- Issue 9: the online payment gateways, served here by stubs/PaymentGateways on 127.0.0.1:8086. The payment methods
--- that the gateways' payments are recorded under (MP_ID 6 for MB references, 33 for MB WAY, as Initialization sets them),
+-- that the gateways' payments are recorded under (MP_ID 6 for MB references, 33 for MB WAY, as Initialization sets them; 7 for cards, as payments/update settles them),
 -- the EasyPay V2 configurations (mpo_pspid_tpa = account id, mpo_userid = API key, mpo_password = notification code,
 -- mpo_hashretorno = operation type, mpo_hashautorizacao = method, mpo_nomecertificado = entity), and the centre that
 -- sells online through them (cen_mbmpoid, cen_mbwaympoid) with its invoice-receipt series.
 INSERT INTO dbo.spomeiospagamento (mp_id, mp_descricao, mp_sigla, mp_selfservice) VALUES
     (6,  'Pagamento de Serviços', 'PS', true),
+    (7,  'Visa',                  'VS', true),
     (33, 'MB WAY',                'MW', true);
 INSERT INTO dbo.spomeiospagamento_online (mpo_id, mpo_status, mpo_provider, mpo_descricao, mpo_urlautorizacao, mpo_urloperacoes,
     mpo_currency, mpo_language, mpo_pspid_tpa, mpo_userid, mpo_password, mpo_hashautorizacao, mpo_hashretorno, mpo_nomecertificado, mpo_recorrente) VALUES
@@ -65,4 +68,12 @@ INSERT INTO dbo.spomeiospagamento_online (mpo_id, mpo_status, mpo_provider, mpo_
 ALTER TABLE dbo.spomeiospagamento_online ALTER COLUMN mpo_id RESTART WITH 3;
 INSERT INTO dbo.spocentros (cen_id, cen_descricao, cen_empid, cen_status, cen_selfservice, cen_mbmpoid, cen_mbwaympoid, cen_mbwaysms) VALUES
     ('ONL', 'Loja online', 1, true, true, 1, 2, false);
-INSERT INTO dbo.spotdocumentos (tdo_empid, tdo_deleg, tdo_codtd, tdo_descricao) VALUES (1, 'ONL', 'VD', 'Fatura-Recibo');
+-- tdo_layout: the print layout plus 100 (102 = the slip in copies, Documents maps it to ClassicoTalaoGaltaLor);
+-- tdo_ncopias: the copies printed.
+INSERT INTO dbo.spotdocumentos (tdo_empid, tdo_deleg, tdo_codtd, tdo_descricao, tdo_layout, tdo_ncopias) VALUES (1, 'ONL', 'VD', 'Fatura-Recibo', 102, 1);
+
+-- The form queries that BaseManager reads by name (FormulariosTiposQueries): each answers the columns of
+-- FormularioBDContainer (Texto, Valor, Grupo) and ends where the caller appends ORDER BY Texto.
+INSERT INTO dbo.frmformularios_queries (qry_id, qry_status, qry_query) VALUES
+    ('Paises', true, 'SELECT pai_descricao AS Texto, pai_iso31661_alpha_2 AS Valor, NULL::text AS Grupo FROM dbo.spopaises WHERE pai_status'),
+    ('HistoricoCodigosPostais', true, 'SELECT cp_codigo || '' '' || COALESCE(cp_descricao, '''') AS Texto, cp_codigo AS Valor, cp_localidade AS Grupo FROM dbo.spocodpostal');

@@ -88,6 +88,50 @@ namespace ESPORT.Tests
             });
         }
 
+        // Issue 24: the card checkout of the online centre (SIBS SPG v2 at the stand-in), settled as payment method 7 (Visa).
+        [Fact]
+        public void A_debt_paid_by_card_is_invoiced_once_the_gateway_has_it_paid()
+        {
+            var card = new spomeiospagamento_online { mpo_status = true, mpo_provider = "SIBS VISA SPG V2", mpo_descricao = "Cartao", mpo_urlautorizacao = PaymentGateways.Url + "spg/api/v2/payments",
+                mpo_pspid_tpa = "1", mpo_hashautorizacao = "Bearer token", mpo_password = "client", mpo_currency = "EUR", mpo_recorrente = false };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spomeiospagamento_online.Add(card);
+                db.SaveChanges();
+                db.spocentros.Find(Centre).cen_Visampoid = card.mpo_id;
+                db.SaveChanges();
+            }
+            try
+            {
+                using (var fresh = new WebHost())
+                    Pay(card.mpo_id, "{\"PaymentMethodId\":" + card.mpo_id + "}", (int)ESPORT.Enums.PaymentType.VISA, (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid), fresh);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spocentros.Find(Centre).cen_Visampoid = null;
+                    db.spomeiospagamento_online.Remove(db.spomeiospagamento_online.Find(card.mpo_id));
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        // Issue 24: the invoice-receipt issued for a settled cart prints in its series' layout (ONL/VD: 102, the Galtalor
+        // slip), with the company's certificate number.
+        [Fact]
+        public void An_issued_invoice_receipt_prints_in_its_series_layout()
+        {
+            Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid), issued: doc =>
+            {
+                var printed = host.Post("documents/getdocuments/" + doc.cma_empid + "-" + doc.cma_centro + "-" + doc.cma_codtd + "-" + doc.cma_numero, "{}");
+                Assert.True(printed.Status == 200, printed.Body);
+                string text = PrintingTests.PdfText(Convert.FromBase64String(WebHost.Read<List<ESPORT.Contracts.Document>>(printed.Body).First().PDF));
+                Assert.Contains("9999/AT", text);
+                Assert.Contains("25.00", text.Replace(',', '.'));
+            });
+        }
+
         /// <summary>
         /// The other gateway classes that settle by asking the gateway (MEO, SIBS v1, SIBS SPG v2), each for MB reference and
         /// MB WAY: test-owned configurations that the online centre points at for the test, seen by a fresh web process
@@ -140,9 +184,9 @@ namespace ESPORT.Tests
         /// <summary>
         /// A member with a monthly fee of 25.00 owed since the 1st of this month at the online centre: the cart of its
         /// debts, the payment asked of the gateway, then (pay) tells the gateway it was paid, then payments/update, through
-        /// the class's host or the one given.
+        /// the class's host or the one given; (issued) is handed the invoice-receipt.
         /// </summary>
-        private void Pay(int mpoId, string paymentBody, int mpId, Action<int, spoPagServEmissoesDetalhes> pay, WebHost via = null)
+        private void Pay(int mpoId, string paymentBody, int mpId, Action<int, spoPagServEmissoesDetalhes> pay, WebHost via = null, Action<spodocumentos_master> issued = null)
         {
             var host = via ?? this.host;
             var start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
@@ -203,6 +247,7 @@ namespace ESPORT.Tests
                     Assert.Equal(25m, paid.mpag_valor);
                     var left = new System.Data.Entity.Core.Objects.ObjectParameter("ValorTotalEmDivida", typeof(decimal));
                     Assert.Empty(db.spo_selectDividasIndividuo(true, ind.ind_id, start, start, null, null, ins.ins_id, true, false, null, false, left).ToList());
+                    issued?.Invoke(doc);
                 }
             }
             finally

@@ -72,7 +72,7 @@ namespace ESPORT.Tests
             Assert.Contains("123.45", text.Replace(',', '.'));
         }
 
-        private static string PdfText(byte[] pdf)
+        internal static string PdfText(byte[] pdf)
         {
             string path = Path.GetTempFileName();
             File.WriteAllBytes(path, pdf);

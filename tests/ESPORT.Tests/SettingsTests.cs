@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ESPORT.Contracts;
+using ESPORT.DataModel;
+using Xunit;
+
+namespace ESPORT.Tests
+{
+    // Issue 24: jobs that read the settings rows of db/04_settings.sql (spoconf 4100, the form queries) on a fresh start.
+    [Collection("web")]
+    public class SettingsTests
+    {
+        private readonly WebHost host;
+
+        public SettingsTests(WebHost host)
+        {
+            this.host = host;
+        }
+
+        /// <summary>A member enrolled in one weekly class moves to another: the old one ends the day before, the new one starts.</summary>
+        [Fact]
+        public void A_member_moves_an_enrolment_to_another_class_schedule()
+        {
+            var today = DateTime.Today;
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_dtinsert = DateTime.Now };
+            var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Natacao" };
+            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = "ONL", cpr_proid = pro.pro_id, cpr_status = true };
+            var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_cprid = cpr.cpr_id, tax_descricao = "Mensalidade", tax_unidmed = "M", tax_tipo = "M", tax_preco = 30m, tax_status = true, tax_nXpsemanahor = 1 };
+            var ins = new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
+                ins_inicio = today.AddDays(-30), ins_termino = today.AddDays(60), ins_preco = 30m, ins_quant = 1m };
+            Guid[] homs = { Guid.NewGuid(), Guid.NewGuid() };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(ind);
+                db.spoprojectos.Add(pro);
+                db.spocenproj.Add(cpr);
+                db.spotaxas.Add(tax);
+                db.spoinscricoes.Add(ins);
+                foreach (var hom in homs)
+                {
+                    db.spohorarios_master.Add(new spohorarios_master { hom_id = hom, hom_status = true, hom_cenid = "ONL", hom_cprid = cpr.cpr_id, hom_taxid = tax.tax_id,
+                        hom_descricao = "Aula", hom_inicio = today.AddDays(-30), hom_termino = today.AddDays(90), hom_controlovagas = false });
+                    db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom, hod_status = true, hod_diasemana = 2,
+                        hod_horaini = "10:00", hod_horafim = "11:00", hod_dataini = today.AddDays(-30), hod_datafim = today.AddDays(90) });
+                }
+                db.spoinshorarios.Add(new spoinshorarios { inh_id = Guid.NewGuid(), inh_insid = ins.ins_id, inh_homid = homs[0], inh_inicio = today.AddDays(-30), inh_termino = ins.ins_termino });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("changeschedule/changeuserschedule", "{\"InsId\":\"" + ins.ins_id + "\",\"ItemIds\":[\"" + homs[1] + "\"],\"Date\":\"" + today.ToString("s")
+                    + "\",\"MinDate\":\"" + today.AddDays(-30).ToString("s") + "\",\"Language\":\"pt\"}");
+                Assert.True(answer.Status == 200, answer.Body);
+                Assert.Equal(homs[1], WebHost.Read<List<Schedule>>(answer.Body).Single().Id);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var schedules = db.spoinshorarios.Where(h => h.inh_insid == ins.ins_id).ToList();
+                    Assert.Equal(today.AddDays(-1), schedules.Single(h => h.inh_homid == homs[0]).inh_termino);
+                    Assert.Equal(today, schedules.Single(h => h.inh_homid == homs[1]).inh_inicio);
+                }
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinshorarios WHERE inh_insid = @p0", ins.ins_id);
+                    foreach (var hom in homs)
+                    {
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_detalhe WHERE hod_homid = @p0", hom);
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_master WHERE hom_id = @p0", hom);
+                    }
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinscricoes WHERE ins_id = @p0", ins.ins_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spotaxas WHERE tax_id = @p0", tax.tax_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocenproj WHERE cpr_id = @p0", cpr.cpr_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprojectos WHERE pro_id = @p0", pro.pro_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", ind.ind_id);
+                }
+            }
+        }
+
+        /// <summary>The countries form and the postal codes' dynamic query list the rows of their tables, sorted by text.</summary>
+        [Fact]
+        public void The_countries_form_and_the_postal_codes_query_list_their_tables_rows()
+        {
+            string country = "Q" + (char)('A' + new Random().Next(26)), postal = "9" + new Random().Next(100, 999) + "-001";
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spopaises.Add(new spopaises { pai_ISO31661_alpha_2 = country, pai_descricao = "Pais " + country, pai_status = true, pai_dtinsert = DateTime.Now });
+                db.spocodpostal.Add(new spocodpostal { cp_codigo = postal, cp_descricao = "LUGAR", cp_localidade = "Lugar" });
+                db.SaveChanges();
+            }
+            try
+            {
+                var countries = host.Post("countries/getcountriesform", "{}");
+                Assert.True(countries.Status == 200, countries.Body);
+                var c = WebHost.Read<List<FormularioBDContainer>>(countries.Body);
+                Assert.Equal("Pais " + country, c.Single(r => r.Valor == country).Texto);
+
+                var postals = host.Post("forms/getdymanicqueries", "{\"DynamicFormQuestion\":0}");
+                Assert.True(postals.Status == 200, postals.Body);
+                var p = WebHost.Read<List<FormularioBDContainer>>(postals.Body).Single(r => r.Valor == postal);
+                Assert.Equal(postal + " LUGAR", p.Texto);
+                Assert.Equal("Lugar", p.Grupo);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spopaises WHERE pai_iso31661_alpha_2 = @p0", country);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocodpostal WHERE cp_codigo = @p0", postal);
+                }
+            }
+        }
+    }
+}
