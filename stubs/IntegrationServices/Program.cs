@@ -329,7 +329,8 @@ namespace IntegrationServices
                         new XElement("TOTALDOC", totalDoc.ToString("0.00", CultureInfo.InvariantCulture)),
                         new XElement("SITUACAO", 1),
                         new XElement("IDMOTIVOANUL", 0),
-                        new XElement("HASH", Convert.ToBase64String(Guid.NewGuid().ToByteArray())),
+                        // A signature's length (RSA-1024, 172 characters in Base64), as printed documents quote from it.
+                        new XElement("HASH", Convert.ToBase64String(Enumerable.Range(0, 8).SelectMany(_ => Guid.NewGuid().ToByteArray()).ToArray())),
                         new XElement("CERTIFICADO", "0000"),
                         new XElement("VERSAOCHAVEPRIVADA", 1),
                         new XElement("ATCUD", atcud),
@@ -363,17 +364,28 @@ namespace IntegrationServices
             keptHeader.SetElementValue("SITUACAO", 2);
             keptHeader.SetElementValue("DATAPAG", (string)request.Element("DATAPAG"));
             int payment = nextPayment++;
+            // The payment's receipt (guia): numbered per year of the payment date (dd/MM/yyyy), as the documents are.
+            string year = ((string)request.Element("DATAPAG") ?? "").Split('/').Last();
+            erpNumbers.TryGetValue("GUIA/" + year, out int guia);
+            erpNumbers["GUIA/" + year] = ++guia;
+            // The means of payment as sent (IDTPPAG); one sent blank is kept under the ERP's "other" (7).
+            string means = int.TryParse((string)request.Element("IDTPPAG"), out int code) ? code.ToString(CultureInfo.InvariantCulture) : "7";
             kept.Element("DOC_MASTER").Add(new XElement("DOC_PAGAMENTOS", new XElement("DOC_PAGAMENTO",
                 new XElement("IDPAGAMENTO", payment),
                 new XElement("IDDOC", id),
                 new XElement("DATAPAG", (string)request.Element("DATAPAG")),
                 new XElement("VALORPAGO", (string)keptHeader.Element("TOTALDOC")),
-                new XElement("MEIOPAG", (string)request.Element("IDTPPAG")))));
+                new XElement("MEIOPAG", means),
+                new XElement("ANOGUIA", year),
+                new XElement("IDGUIA", payment),
+                new XElement("NUMGUIA", guia))));
             return new XElement("DOC_PAGA_INTEGRAL_RET",
                 new XElement("IDPAGAMENTO", payment),
                 new XElement("DATAPAG", (string)request.Element("DATAPAG")),
                 new XElement("VALOR", (string)keptHeader.Element("TOTALDOC")),
-                new XElement("ANOGUIA", (string)keptHeader.Element("ANODOC")),
+                new XElement("ANOGUIA", year),
+                new XElement("IDGUIA", payment),
+                new XElement("NUMGUIA", guia),
                 new XElement("MSGERR", ""));
         }
 

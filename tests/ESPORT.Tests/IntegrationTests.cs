@@ -88,8 +88,6 @@ namespace ESPORT.Tests
                     var mpo = new spomeiospagamento_online { mpo_status = true, mpo_provider = "SIBS VISA SPG V2", mpo_descricao = "Cartão", mpo_urlautorizacao = gateway.Url + "spg/api/v2/payments",
                         mpo_pspid_tpa = "1", mpo_hashautorizacao = "Bearer token", mpo_password = "client", mpo_currency = "EUR" };
                     db.spomeiospagamento_online.Add(mpo);
-                    db.Database.ExecuteSqlCommand("INSERT INTO dbo.spomeiospagamento (mp_id, mp_descricao, mp_sigla, mp_selfservice) VALUES (@p0, 'VISA', 'VS', true) ON CONFLICT DO NOTHING",
-                        (int)ESPORT.Enums.PaymentType.VISA);
                     db.SaveChanges();
                     mpoId = mpo.mpo_id;
                     db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro " + centre, cen_status = true, cen_empid = 1, cen_Visampoid = mpoId });
@@ -99,7 +97,7 @@ namespace ESPORT.Tests
                     db.Users.Add(user);
                     db.spotaxas.Add(tax);
                     db.spoinscricoes.Add(ins);
-                    db.spotdocumentos.Add(new spotdocumentos { tdo_empid = 1, tdo_deleg = centre, tdo_codtd = "VD", tdo_descricao = "Fatura-Recibo", tdo_cntcodigo = "007" });
+                    db.spotdocumentos.Add(new spotdocumentos { tdo_empid = 1, tdo_deleg = centre, tdo_codtd = "VD", tdo_descricao = "Fatura-Recibo", tdo_cntcodigo = "007", tdo_layout = 102, tdo_ncopias = 1 });
                     var cart = new portalcarrinhocompras_master { ccm_status = true, ccm_userid = user.Id, ccm_estado = 2, ccm_valortotal = 25m, ccm_sibsid = checkout, ccm_dtinsert = DateTime.Now };
                     db.portalcarrinhocompras_master.Add(cart);
                     db.SaveChanges();
@@ -113,9 +111,19 @@ namespace ESPORT.Tests
                     {
                         var answer = host.Post("payments/update/" + ccmId, "{\"PaymentMethodId\":" + mpoId + "}");
                         Assert.True(answer.Status == 200, answer.Body);
+
+                        // Issue 24: printed, the document is the ERP's (ef_get), paid by card.
+                        int number;
+                        using (var db = EFLoader.LoadInstance())
+                            number = db.spodocumentos_master.Single(m => m.cma_indid == ind.ind_id).cma_numero;
+                        var printed = host.Post("documents/getdocuments/1-" + centre + "-VD-" + number, "{}");
+                        Assert.True(printed.Status == 200, printed.Body);
+                        string text = PrintingTests.PdfText(Convert.FromBase64String(WebHost.Read<System.Collections.Generic.List<ESPORT.Contracts.Document>>(printed.Body).First().PDF));
+                        Assert.Contains("25.00", text.Replace(',', '.'));
                     }
 
                     var received = JArray.Parse(erp.Send("GET", "received"));
+                    Assert.Contains(received, r => (string)r["Operation"] == "ef_get");
                     Func<string, XElement> sent = operation => XElement.Parse((string)received.Last(r => (string)r["Operation"] == operation)["Body"]);
                     // The customer, by the member's VAT number, then the invoice-receipt for that customer.
                     var customer = XElement.Parse(sent("of_insercao").Descendants("in0").Single().Value).Descendants("GRLENT").Single();

@@ -5,6 +5,7 @@ using Shared.Integration.Lorriria.Adapters;
 using Shared.Integration.Lorriria.Erp.Data;
 using Shared.Integration.Lorriria.Erp.Areas;
 using Shared.Integration.Lorriria.Translators;
+using Shared.Integration.Zendelin.Erp.Data;
 using Shared.Integration.Interfaces;
 using Shared.Integration.FEAP.Data;
 using System.IO;
@@ -599,6 +600,11 @@ namespace Shared.Integration.Lorriria.Integrators
             invoice.CustomerParty.VAT = outputDoc.EntityVatNo;
             invoice.CustomerParty.StreetName = outputDoc.EntityAddress;
             invoice.CustomerParty.Postal = outputDoc.EntityZipCode;
+            invoice.EntityName = outputDoc.EntityName;
+            invoice.EntityCountryId = outputDoc.EntityCountry;
+            invoice.EntityVATNumber = outputDoc.EntityVatNo;
+            invoice.EntityStreetName = outputDoc.EntityAddress;
+            invoice.EntityPostal = outputDoc.EntityZipCode;
 
             if (invoice.Details != null && invoice.Details.Count > 0)
             {
@@ -610,6 +616,13 @@ namespace Shared.Integration.Lorriria.Integrators
                     detail.det_total = ParseABSValue(outputDoc.Details.FirstOrDefault(c => c.Ordem == detail.det_nordem)?.Total);
                 }
             }
+            else
+            {
+                // A document read from the service (no local lines) takes the service's lines.
+                invoice.Details = outputDoc.Details.Select(l => (IDocumentLine)new ZendelinDetailLine { valunit = l.ValUnit, det_quant = l.Quantidade, det_total = l.Total,
+                    det_descricao = l.Descricao, det_destotal = l.ValorDesc, det_perciva = l.TaxaIVA }).ToList();
+            }
+            invoice.TaxInfo = invoice.TaxInfo ?? new List<ITaxLine>();
 
             // Replaces the document's receipt list with the service's payment list.
             invoice.Receipts = outputDoc.PaymentList;
