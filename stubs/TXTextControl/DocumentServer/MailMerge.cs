@@ -1,9 +1,11 @@
 // Stand-in for TXTextControl.DocumentServer.MailMerge: loads a template (DOCX, or Unicode text with
 // merge fields written «name»), fills its merge fields from an object or the rows of a table (and their
-// related rows) and saves the result through the text control it is given.
+// related rows) and saves the result through the text control it is given. A DOCX template's signature
+// fields (frames named by the field) reach the PDF as unsigned signature fields of that name.
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -88,10 +90,13 @@ namespace TXTextControl.DocumentServer
             return text.Split('\n').Select(l => Regex.Replace(l, "«(.*?)»", m => FieldStart + m.Groups[1].Value.Trim() + FieldEnd)).ToList();
         }
 
-        // Paragraph texts of word/document.xml, simple and complex MERGEFIELDs turned into fields.
+        // Paragraph texts of word/document.xml, simple and complex MERGEFIELDs turned into fields; after a
+        // paragraph, the signature fields it holds (named frames without a picture) as their own entries.
         private static List<string> ReadDocx(byte[] template)
         {
             XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+            XNamespace wp = "http://schemas.openxmlformats.org/drawingml/2006/wordprocessingDrawing";
+            XNamespace a = "http://schemas.openxmlformats.org/drawingml/2006/main";
             XDocument xml;
             using (var zip = new ZipArchive(new MemoryStream(template)))
             using (var stream = zip.GetEntry("word/document.xml").Open())
@@ -101,6 +106,7 @@ namespace TXTextControl.DocumentServer
             foreach (var p in xml.Descendants(w + "p"))
             {
                 var sb = new StringBuilder();
+                var signatureFields = new List<string>();
                 string instr = null;
                 foreach (var e in p.Descendants())
                 {
@@ -114,6 +120,13 @@ namespace TXTextControl.DocumentServer
                     }
                     else if (e.Name == w + "instrText" && instr != null)
                         instr += e.Value;
+                    else if (e.Name == wp + "docPr" && !string.IsNullOrEmpty((string)e.Attribute("name")) && !e.Parent.Descendants(a + "blip").Any())
+                    {
+                        // The frame's size is in EMU (12700 a point).
+                        var extent = e.Parent.Element(wp + "extent");
+                        signatureFields.Add(string.Format(CultureInfo.InvariantCulture, "{0}{1}\t{2}\t{3}", ServerTextControl.SignatureField, (string)e.Attribute("name"),
+                            ((double?)extent?.Attribute("cx") ?? 0) / 12700, ((double?)extent?.Attribute("cy") ?? 0) / 12700));
+                    }
                     else if (instr == null && !e.Ancestors(w + "fldSimple").Any())
                     {
                         if (e.Name == w + "t") sb.Append(e.Value);
@@ -122,6 +135,7 @@ namespace TXTextControl.DocumentServer
                     }
                 }
                 result.Add(sb.ToString());
+                result.AddRange(signatureFields);
             }
             return result;
         }
