@@ -50,6 +50,15 @@ ALTER TABLE dbo.spoiva ALTER COLUMN iva_cod RESTART WITH 5;
 INSERT INTO dbo.spoconfmailsms (es_id, es_assunto, es_mensagem, es_podeenviar)
 VALUES (9103, 'Codigo de seguranca', '<p>Ola #IND_NOME#, o seu codigo de seguranca e #CODE#.</p>', true);
 
+-- The layouts the code sends by id (EmailMessage, SMSMessage, the welcome e-mail of trymefree/create): a change of
+-- e-mail address (#URL#), a member's exported data, the authentication code by SMS (#CODIGO_ACESSO#), a new account (#URL#).
+INSERT INTO dbo.spoconfmailsms (es_id, es_assunto, es_mensagem, es_podeenviar, es_assuntosms, es_mensagemsms, es_podeenviarsms) VALUES
+    (1,    'Alteracao de e-mail', '<p>Ola #IND_NOME#, confirme o seu novo e-mail em #URL#.</p>', true, NULL, NULL, false),
+    (2,    'Os seus dados', '<p>Ola #IND_NOME#, segue em anexo a exportacao dos seus dados.</p>', true, NULL, NULL, false),
+    (3,    NULL, NULL, false, 'Codigo de acesso', 'O seu codigo de acesso e #CODIGO_ACESSO#.', true),
+    (6001, 'Bem-vindo', '<p>Ola #IND_NOME#, a sua conta foi criada. Entre em #URL#.</p>', true, NULL, NULL, false);
+ALTER TABLE dbo.spoconfmailsms ALTER COLUMN es_id RESTART WITH 4;
+
 -- Issue 9: the online payment gateways, served here by stubs/PaymentGateways on 127.0.0.1:8086. The payment methods
 -- that the gateways' payments are recorded under (MP_ID 6 for MB references, 33 for MB WAY, as Initialization sets them; 7 for cards, as payments/update settles them),
 -- the EasyPay V2 configurations (mpo_pspid_tpa = account id, mpo_userid = API key, mpo_password = notification code,
