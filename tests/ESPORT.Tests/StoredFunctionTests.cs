@@ -337,7 +337,7 @@ namespace ESPORT.Tests
                 tax.spotaxscategorias.Add(new spotaxscategorias { cat_dataini = new DateTime(1900, 1, 1), cat_datafim = DateTime.Today });
                 db.SaveChanges();
             }
-            string Activity(DateTime from) => "{\"Type\":6,\"activity\":[{\"Id\":" + pac.pac_id + ",\"CenterId\":\"ONL\",\"StartDate\":\"" + from.ToString("s") + "\",\"BillDate\":\"" + from.ToString("s") + "\"}]}";
+            string Activity(DateTime from) => "{\"Type\":1,\"activity\":[{\"Id\":" + pac.pac_id + ",\"CenterId\":\"ONL\",\"StartDate\":\"" + from.ToString("s") + "\",\"BillDate\":\"" + from.ToString("s") + "\"}]}";
             try
             {
                 var created = Ok("shoppingcart/create?id=" + user.Id + "&UserFinal=" + ind.ind_id, Activity(start));
