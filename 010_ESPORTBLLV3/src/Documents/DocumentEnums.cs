@@ -13,11 +13,12 @@ namespace ESPORT.BLLv3
     }
 
     /// <summary>
-    /// Printing layout of a document requested through DocumentInputParameters.DocumentLayout.
+    /// Printing layout of a document requested through DocumentInputParameters.DocumentLayout, numbered as
+    /// spotdocumentos.tdo_layout is: the printing layout plus 100, which Documents takes off.
     /// </summary>
     public enum LayoutTypes : short
     {
-        A4 = (short)Shared.Printing.EPrint.Interfaces.DocumentType.ClassicoA4Galtalor
+        A4 = 100 + (short)Shared.Printing.EPrint.Interfaces.DocumentType.ClassicoA4Galtalor
     }
 
     /// <summary>
