@@ -6493,6 +6493,7 @@ WHERE m.hom_thorid BETWEEN 3000 AND 3499;
 -- Each enrolment in force, with its centre.
 CREATE VIEW dbo.v_ReportingInscricao AS
 SELECT u.*,
+       b.ins_id,
        'Sim'::text AS inscricao_tem,
        b.ins_taxdescricao AS inscricao_descricao,
        b.ins_inicio AS inscricao_inicio,
@@ -6550,6 +6551,7 @@ WHERE e.esp_status IS NOT FALSE;
 -- Enrolments in an insurance fee.
 CREATE VIEW dbo.v_ReportingSeguro AS
 SELECT u.*,
+       b.ins_id,
        'Sim'::text AS seguro_tem,
        b.ins_taxdescricao AS seguro_descricao,
        b.ins_inicio AS seguro_inicio,

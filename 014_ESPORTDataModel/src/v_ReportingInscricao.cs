@@ -55,6 +55,7 @@ namespace ESPORT.DataModel
         public int? IND_TEMPO_ANOS { get; set; }
         public int? IND_TEMPO_MESES { get; set; }
         public DateTime? IND_DTINSERT { get; set; }
+        public Guid INS_ID { get; set; }
         /// <summary>
         /// This indicator is a string. Compare it as text.
         /// </summary>

@@ -54,6 +54,7 @@ namespace ESPORT.DataModel
         public int? IND_TEMPO_ANOS { get; set; }
         public int? IND_TEMPO_MESES { get; set; }
         public DateTime? IND_DTINSERT { get; set; }
+        public Guid INS_ID { get; set; }
         /// <summary>
         /// SEGURO_TEM is a string indicator, not a bool, so compare it as text.
         /// </summary>
