@@ -443,5 +443,46 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // A member enrolled at two centres: the enrolments list holds a row for each enrolment, each with its own centre.
+        [Fact]
+        public void Reporting_enrolments_list_each_enrolment_of_a_member()
+        {
+            var centres = new[] { NewCentre(), NewCentre() };
+            var day = DateTime.Today;
+            Guid indId, taxId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var ind = NewIndividual(db);
+                var tax = NewMonthlyFee(db);
+                foreach (var centre in centres)
+                {
+                    var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = centre, cpr_status = true };
+                    db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro " + centre });
+                    db.spocenproj.Add(cpr);
+                    db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
+                        ins_inicio = day.AddMonths(-1), ins_termino = day.AddMonths(1), ins_preco = 25m, ins_quant = 1m });
+                }
+                db.SaveChanges();
+                indId = ind.ind_id; taxId = tax.tax_id;
+            }
+            try
+            {
+                var enrolled = (JArray)Ok("reporting/getreportingenrollments", "{\"Start\":\"\\\"" + day.ToString("s") + "\\\"\",\"IdsLst\":[\"" + centres[0] + "\",\"" + centres[1] + "\"]}");
+                Assert.Equal(centres.OrderBy(c => c), enrolled.Select(r => (string)r["CenId"]).OrderBy(c => c));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spoinscricoes.RemoveRange(db.spoinscricoes.Where(i => i.ins_indid == indId));
+                    db.spocenproj.RemoveRange(db.spocenproj.Where(c => centres.Contains(c.cpr_cenid)));
+                    db.spotaxas.Remove(db.spotaxas.Find(taxId));
+                    db.spoindividuos.Remove(db.spoindividuos.Find(indId));
+                    db.spocentros.RemoveRange(db.spocentros.Where(c => centres.Contains(c.cen_id)));
+                    db.SaveChanges();
+                }
+            }
+        }
     }
 }
