@@ -233,6 +233,7 @@ namespace ESPORT.Tests
 
                 var settled = host.Post("payments/update?id=" + ccm, paymentBody);
                 Assert.True(settled.Status == 200, settled.Body);
+                Assert.NotEmpty(WebHost.Read<ESPORT.Contracts.Payment>(settled.Body).Document?.PDF ?? "");
                 using (var db = EFLoader.LoadInstance())
                 {
                     var master = db.portalcarrinhocompras_master.Find(ccm);
