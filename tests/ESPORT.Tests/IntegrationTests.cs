@@ -189,6 +189,10 @@ namespace ESPORT.Tests
                     {
                         var answer = host.Post("register/create", "{\"IndId\":\"" + ind.ind_id + "\",\"ind_nome\":\"Rita Sousa\",\"UpdateType\":7,\"Language\":\"pt\"}");
                         Assert.True(answer.Status == 200, answer.Body);
+                        // The data integrator these settings load, its parts written by their own types.
+                        var loaded = host.Post("integration/loaddataintegrator", "{}");
+                        Assert.True(loaded.Status == 200, loaded.Body);
+                        Assert.Contains("XISConnectEntityIntegrator", loaded.Body);
                     }
 
                     // Looked up first, then added with the member's name and its id in this program.

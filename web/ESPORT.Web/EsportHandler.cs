@@ -188,9 +188,10 @@ namespace ESPORT.Web
                 else
                     using (var ms = new MemoryStream())
                     {
+                        var known = new HashSet<Type>();
                         if (result != null && !typeof(System.Collections.IEnumerable).IsAssignableFrom(type))
-                            type = ObjectContext.GetObjectType(result.GetType());
-                        new DataContractJsonSerializer(type, null, int.MaxValue, false, new ProxySurrogate(), false).WriteObject(ms, result);
+                            KnownTypes(result, known, type = ObjectContext.GetObjectType(result.GetType()));
+                        new DataContractJsonSerializer(type, known, int.MaxValue, false, new ProxySurrogate(), false).WriteObject(ms, result);
                         Write(resp, status, "application/json; charset=utf-8", Encoding.UTF8.GetString(ms.ToArray()));
                     }
             }
@@ -311,6 +312,23 @@ namespace ESPORT.Web
             Type t = typeof(ConfigurationsCore).Assembly.GetType("ESPORT.wscore." + core);
             MethodInfo m = t?.GetMethod(name, Type.EmptyTypes);
             return m?.Invoke(m.IsStatic ? null : Activator.CreateInstance(t), null);
+        }
+
+        /// <summary>
+        /// The own types of the values that a result holds in members declared as an interface, an abstract class or
+        /// object (an integrator's integrators), and of theirs: the serializer writes each by its own type.
+        /// </summary>
+        private static void KnownTypes(object value, HashSet<Type> known, Type type)
+        {
+            foreach (PropertyInfo p in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                Type t = p.PropertyType;
+                if (p.GetIndexParameters().Length > 0 || typeof(System.Collections.IEnumerable).IsAssignableFrom(t) || !(t.IsInterface || t.IsAbstract || t == typeof(object)))
+                    continue;
+                object member = p.GetValue(value);
+                if (member != null && known.Add(member.GetType()))
+                    KnownTypes(member, known, member.GetType());
+            }
         }
 
         private static bool IsSimple(Type t)
