@@ -92,31 +92,36 @@ namespace ESPORT.BLLv3.WaitingList
                     esp.esp_cprid == cprId &&
                     (!input.HomIds.Any() || input.HomIds.Contains(esp.esp_homid)) && esp.esp_taxid == input.TaxId &&
                     esp.spohorarios_master.hom_status == true && esp.spohorarios_master.hom_inicio <= date &&
-                    esp.spohorarios_master.hom_termino >= date)
-                .Select(esp => new UserActivities
-                {
-                    Id = esp.esp_id,
-                    CprId = cprId,
-                    Type = esp.esp_tipo,
-                    DesId = esp.esp_desid,
-                    DtInserted = esp.esp_dtinsert,
-                    DtModified = esp.esp_dtmodified,
-                    HomId = esp.esp_homid,
-                    HomIdOld = esp.esp_homidold,
-                    IndId = esp.esp_indid,
-                    Obs = esp.esp_obs,
-                    Order = esp.esp_ordem,
-                    Position = esp.esp_posicao,
-                    PrpId = esp.esp_prpid,
-                    Situation = esp.esp_situacao,
-                    Status = esp.esp_status,
-                    TaxId = esp.esp_taxid,
-                    Price = esp.esp_taxpreco
-                });
+                    esp.spohorarios_master.hom_termino >= date);
             
-            return lista.ToList();
+            return lista.ToList().Select(AsUserActivity).ToList();
         }
         
+        /// <summary>A member's waiting-list row as the caller reads it.</summary>
+        private static UserActivities AsUserActivity(spoespera esp)
+        {
+            return new UserActivities
+            {
+                Id = esp.esp_id,
+                CprId = esp.esp_cprid,
+                Type = esp.esp_tipo,
+                DesId = esp.esp_desid,
+                DtInserted = esp.esp_dtinsert,
+                DtModified = esp.esp_dtmodified,
+                HomId = esp.esp_homid,
+                HomIdOld = esp.esp_homidold,
+                IndId = esp.esp_indid,
+                Obs = esp.esp_obs,
+                Order = esp.esp_ordem,
+                Position = esp.esp_posicao,
+                PrpId = esp.esp_prpid,
+                Situation = esp.esp_situacao,
+                Status = esp.esp_status,
+                TaxId = esp.esp_taxid,
+                Price = esp.esp_taxpreco
+            };
+        }
+
         public IEnumerable<UserActivities> AddToWaitingList(Guid? id, WaitingListInputParameters input)
         {
             if (id == null)
@@ -254,26 +259,7 @@ namespace ESPORT.BLLv3.WaitingList
                 };
 
                 db.spoespera.Add(esp);
-                activities.Add(new UserActivities
-                {
-                    Id = esp.esp_id,
-                    CprId = esp.esp_cprid,
-                    Type = esp.esp_tipo,
-                    DesId = esp.esp_desid,
-                    DtInserted = esp.esp_dtinsert,
-                    DtModified = esp.esp_dtmodified,
-                    HomId = esp.esp_homid,
-                    HomIdOld = esp.esp_homidold,
-                    IndId = esp.esp_indid,
-                    Obs = esp.esp_obs,
-                    Order = esp.esp_ordem,
-                    Position = esp.esp_posicao,
-                    PrpId = esp.esp_prpid,
-                    Situation = esp.esp_situacao,
-                    Status = esp.esp_status,
-                    TaxId = esp.esp_taxid,
-                    Price = esp.esp_taxpreco
-                });
+                activities.Add(AsUserActivity(esp));
             }
 
             db.SaveChanges();
