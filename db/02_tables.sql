@@ -4603,7 +4603,8 @@ CREATE TABLE dbo.spoprodocumentos (
     docu_dtinsert timestamp,
     docu_opmodified uuid,
     docu_dtmodified timestamp,
-    PRIMARY KEY (docu_id)
+    PRIMARY KEY (docu_id),
+    CONSTRAINT uk_spoprodocumentos_nome UNIQUE (docu_nomeficheirocomextensao)
 );
 
 CREATE TABLE dbo.spoprograma_aulas (

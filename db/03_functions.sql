@@ -880,8 +880,7 @@ $$;
 CREATE FUNCTION dbo.sposign_insertSignedContract(p_indid uuid, p_doctype text, p_docid text, p_docfile bytea, p_userid uuid, p_parq_cardio boolean, p_parq_peitocom boolean, p_parq_peitosem boolean, p_parq_equilibrio boolean, p_parq_ossos boolean, p_parq_pressao boolean, p_parq_outra boolean) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
     -- Keeps a signed document (contract, consent ...) of a member: the file in spoprodocumentos, named DOCTYPE_DOCID.pdf;
-    -- a newer signature of the same document replaces the older. The PAR-Q answers have no column to go to.
-    DELETE FROM dbo.spoprodocumentos WHERE docu_nomeficheirocomextensao = p_doctype || '_' || p_docid || '.pdf';
+    -- a document signed already breaks the name's unique key. The PAR-Q answers have no column to go to.
     INSERT INTO dbo.spoprodocumentos (docu_id, docu_data, docu_nomeficheirocomextensao, docu_opinsert, docu_dtinsert, docu_opmodified, docu_dtmodified)
     VALUES (gen_random_uuid(), p_docfile, p_doctype || '_' || p_docid || '.pdf', p_userid, now(), p_userid, now());
 END
@@ -1397,7 +1396,8 @@ $$;
 CREATE FUNCTION dbo.spo_selectAulas(p_cen_id text, p_data timestamp, p_pro_id uuid, p_hom_id uuid) RETURNS TABLE("hom_id" uuid, "hom_descricao" text, "hom_controlovagas" boolean, "hom_maxinsc" int, "hom_vagas" int, "hom_insc_ea" int, "hom_insc_es" int, "hom_nxpsemana" smallint, "hom_overbooking" int, "hod_diasemana" smallint, "hod_horaini" text, "hod_horafim" text, "hod_lotcheckin" int, "hod_lotcheckinonline" int, "hod_id" uuid, "ocupacao_atual" int, "hom_dtmodified" timestamp, "ind_nome" text, "ind_nomecartao" text, "pro_id" uuid, "pro_nome" text, "pro_logo" uuid, "pro_cor" text, "rec_id" uuid, "rec_nome" text, "hom_indid" uuid, "hom_cprid" uuid, "hom_recid" uuid, "hom_status" boolean, "hom_pacote" boolean, "hom_evento" boolean, "hom_thorid" int, "hom_inicio" timestamp, "hom_vitalicio" boolean, "hom_termino" timestamp, "hom_tolant" smallint, "hom_toldep" smallint, "hom_concluido" boolean, "hom_ntecnicos" smallint, "hom_selfservice" boolean, "hom_opinsert" uuid, "hom_dtinsert" timestamp, "hom_opmodified" uuid, "hom_idademin" int, "hom_idademax" int, "hom_leitores" text) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 BEGIN
-    RETURN QUERY SELECT b.* FROM dbo.spo_aulas_base(p_cen_id, p_data, p_pro_id, p_hom_id, false) b;
+    -- A project gives its own classes only: its sub-projects are asked for by themselves.
+    RETURN QUERY SELECT b.* FROM dbo.spo_aulas_base(p_cen_id, p_data, p_pro_id, p_hom_id, false) b WHERE p_pro_id IS NULL OR b.pro_id = p_pro_id;
 END
 $$;
 
@@ -2030,7 +2030,7 @@ BEGIN
     END IF;
     o.ins_renovoude := o.ins_id; o.ins_id := v_ins; o.ins_txpid := coalesce(p_tax_id, o.ins_txpid);
     o.ins_termino := p_data_inicio + (o.ins_termino - o.ins_inicio); o.ins_inicio := p_data_inicio;
-    o.ins_dataultdeb := NULL; o.ins_pago := 0; o.ins_npagam := 0; o.ins_nperiodos := 0; o.ins_japago := 0; o.ins_jarenovou := 0;
+    o.ins_dataultdeb := p_data_inicio - interval '1 day'; o.ins_pago := 0; o.ins_npagam := 0; o.ins_nperiodos := 0; o.ins_japago := 0; o.ins_jarenovou := 0;
     o.ins_jacancelou := false; o.ins_cancelarem := NULL; o.ins_opinsert := p_user_id; o.ins_dtinsert := localtimestamp;
     o.ins_opmodified := p_user_id; o.ins_dtmodified := localtimestamp;
     INSERT INTO dbo.spoinscricoes SELECT o.*;

@@ -35,9 +35,12 @@ namespace ESPORT.Tests
             var project = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Ginásio", pro_tipo = "T", pro_status = true };
             var cenproj = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = centre, cpr_proid = project.pro_id, cpr_status = true };
             var member = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Ana Sousa", ind_dtinsert = DateTime.Now };
-            var fee = new spotaxas { tax_id = Guid.NewGuid(), tax_descricao = "Mensal Ginásio", tax_tipo = "Regular", tax_unidmed = "Mensal", tax_unidmedren = "Mensal", tax_cprid = cenproj.cpr_id };
+            var fee = new spotaxas { tax_id = Guid.NewGuid(), tax_descricao = "Mensal Ginásio", tax_tipo = "Regular", tax_unidmed = "Mensal", tax_unidmedren = "Mensal", tax_unidut = "pessoa", tax_cprid = cenproj.cpr_id,
+                tax_inicio = DateTime.Today.AddYears(-1), tax_termino = DateTime.Today.AddYears(1) };
+            var court = new sporecintos { rec_id = Guid.NewGuid(), rec_nome = "Campo 1", rec_status = true };
+            court.sporectaxas.Add(new sporectaxas { rtax_taxid = fee.tax_id, rtax_status = true });
             var enrolment = new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = member.ind_id, ins_cprid = cenproj.cpr_id, ins_txpid = fee.tax_id, ins_status = true,
-                ins_inicio = DateTime.Today.AddDays(-20), ins_termino = DateTime.Today.AddDays(10), ins_jarenovou = 0, ins_jacancelou = false };
+                ins_inicio = DateTime.Today.AddDays(-20), ins_termino = DateTime.Today.AddDays(10), ins_dataultdeb = DateTime.Today.AddDays(-21), ins_jarenovou = 0, ins_jacancelou = false };
             using (var db = EFLoader.LoadInstance())
             {
                 db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro " + centre });
@@ -45,6 +48,7 @@ namespace ESPORT.Tests
                 db.spocenproj.Add(cenproj);
                 db.spoindividuos.Add(member);
                 db.spotaxas.Add(fee);
+                db.sporecintos.Add(court);
                 db.spoinscricoes.Add(enrolment);
                 db.SaveChanges();
             }
@@ -59,10 +63,13 @@ namespace ESPORT.Tests
                 Assert.Equal(enrolment.ins_termino.Value.AddDays(1), renewal.Date.Value.ToLocalTime().Date);
                 Assert.Equal(centre, renewal.CenterId);
                 Assert.Equal("Mensal Ginásio", renewal.Description);
+                var reservations = host.Post("user/getuserreservations/" + member.ind_id, "{}");
+                Assert.True(reservations.Status == 200 && reservations.Body.Contains(renewal.Id.ToString()), reservations.Body);
             }
             finally
             {
-                Delete(("spoinscricoes", "ins_indid", member.ind_id), ("spotaxas", "tax_id", fee.tax_id), ("spocenproj", "cpr_id", cenproj.cpr_id),
+                Delete(("spoinscricoes", "ins_indid", member.ind_id), ("sporectaxas", "rtax_taxid", fee.tax_id), ("sporecintos", "rec_id", court.rec_id),
+                    ("spotaxas", "tax_id", fee.tax_id), ("spocenproj", "cpr_id", cenproj.cpr_id),
                     ("spoprojectos", "pro_id", project.pro_id), ("spocentros", "cen_id", centre), ("spoindividuos", "ind_id", member.ind_id));
             }
         }

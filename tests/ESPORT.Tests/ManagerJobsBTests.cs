@@ -135,8 +135,9 @@ namespace ESPORT.Tests
             try
             {
                 var core = new ContractsCore();
-                var signed = core.Create(new ContractDocsInputParameters { DocId = docId, IndId = e.Ind, InsId = e.Ins, FileBase64 = Convert.ToBase64String(unsigned.Generate()), ImageBase64 = image },
+                Func<ContractResult> sign = () => core.Create(new ContractDocsInputParameters { DocId = docId, IndId = e.Ind, InsId = e.Ins, FileBase64 = Convert.ToBase64String(unsigned.Generate()), ImageBase64 = image },
                     Certificate("s3cret"), "s3cret", Guid.NewGuid(), null);
+                var signed = sign();
                 Assert.True(signed.IsSucceded);
                 string pdf = Encoding.ASCII.GetString(Convert.FromBase64String(signed.FileBase64));
                 Assert.StartsWith("%PDF", pdf);
@@ -150,6 +151,10 @@ namespace ESPORT.Tests
                 Assert.True(preview.IsSigned);
                 Assert.Equal(docId, preview.DocId);
                 Assert.Equal(signed.FileBase64, preview.FileBase64);
+
+                // Signed a second time: refused as already signed, the first signature kept.
+                Assert.Equal(System.Net.HttpStatusCode.ExpectationFailed, Assert.Throws<System.ServiceModel.Web.WebFaultException<string>>(sign).StatusCode);
+                Assert.Equal(signed.FileBase64, core.Read(new ContractDocsInputParameters { DocId = signed.DocId }).FileBase64);
             }
             finally
             {

@@ -266,19 +266,22 @@ namespace ESPORT.Tests
                 Assert.Equal(4, ESPORT.BLL.Dividas.GetEntityDebts(db, true, entId, until, until, null, null, null, true, null).Count());
             }
         }
-        // A timetable with classes on Monday, Wednesday and Saturday: the group-class schedule and the package classes of
-        // the week asked for (from its Wednesday) list the three days, each on its date.
+        // A timetable with classes on Monday, Wednesday and Saturday, of a sub-project: the group-class schedule and the
+        // package classes of the week asked for (from its Wednesday), by project and of every project, list the three
+        // days once, each on its date.
         [Fact]
         public void A_week_of_classes_lists_each_day_of_its_timetable()
         {
             var centre = NewCentre();
-            var proj = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Hidroginastica", pro_tipo = "T", pro_status = true, pro_termino = new DateTime(2024, 12, 31) };
+            var parent = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Aquaticas", pro_tipo = "T", pro_status = true, pro_termino = new DateTime(2024, 12, 31) };
+            var proj = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Hidroginastica", pro_tipo = "T", pro_status = true, pro_termino = new DateTime(2024, 12, 31), pro_hierarquia = parent.pro_id };
             var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = centre, cpr_proid = proj.pro_id, cpr_status = true };
             var hom = new spohorarios_master { hom_id = Guid.NewGuid(), hom_cenid = centre, hom_cprid = cpr.cpr_id, hom_thorid = 3000, hom_status = true, hom_selfservice = true,
                 hom_descricao = "Turma", hom_inicio = new DateTime(2024, 1, 1), hom_termino = new DateTime(2024, 12, 31) };
             using (var db = EFLoader.LoadInstance())
             {
                 db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro" });
+                db.spoprojectos.Add(parent);
                 db.spoprojectos.Add(proj);
                 db.spocenproj.Add(cpr);
                 db.spohorarios_master.Add(hom);
@@ -292,8 +295,11 @@ namespace ESPORT.Tests
                 var group = ((JArray)Ok("schedules/getgroupclassschedule", "{\"CenterId\":\"" + centre + "\",\"Date\":\"2024-05-08T00:00:00\"}")).Single();
                 Assert.Equal(hom.hom_id, (Guid)group["Id"]);
                 Assert.Equal(dates, group["ScheduleDetail"].Select(d => ((DateTime)d["FromDate"]).Date).OrderBy(d => d));
-                var classes = ((JArray)Ok("packageschedule/getclasses", "{\"CenterId\":\"" + centre + "\",\"Date\":\"2024-05-08T00:00:00\",\"RootProjectId\":\"" + proj.pro_id + "\"}")).Single();
-                Assert.Equal(new[] { 1, 3, 6 }, classes["ScheduleDetail"].Select(d => (int)d["WeekDay"]).OrderBy(d => d));
+                foreach (string root in new[] { ",\"RootProjectId\":\"" + proj.pro_id + "\"", "" })
+                {
+                    var classes = ((JArray)Ok("packageschedule/getclasses", "{\"CenterId\":\"" + centre + "\",\"Date\":\"2024-05-08T00:00:00\"" + root + "}")).Single();
+                    Assert.Equal(new[] { 1, 3, 6 }, classes["ScheduleDetail"].Select(d => (int)d["WeekDay"]).OrderBy(d => d));
+                }
             }
             finally
             {
@@ -303,6 +309,7 @@ namespace ESPORT.Tests
                     db.spohorarios_master.Remove(db.spohorarios_master.Find(hom.hom_id));
                     db.spocenproj.Remove(db.spocenproj.Find(cpr.cpr_id));
                     db.spoprojectos.Remove(db.spoprojectos.Find(proj.pro_id));
+                    db.spoprojectos.Remove(db.spoprojectos.Find(parent.pro_id));
                     db.spocentros.Remove(db.spocentros.Find(centre));
                     db.SaveChanges();
                 }
