@@ -57,6 +57,23 @@ INSERT INTO dbo.spoconfmailsms (es_id, es_assunto, es_mensagem, es_podeenviar, e
     (2,    'Os seus dados', '<p>Ola #IND_NOME#, segue em anexo a exportacao dos seus dados.</p>', true, NULL, NULL, false),
     (3,    NULL, NULL, false, 'Codigo de acesso', 'O seu codigo de acesso e #CODIGO_ACESSO#.', true),
     (6001, 'Bem-vindo', '<p>Ola #IND_NOME#, a sua conta foi criada. Entre em #URL#.</p>', true, NULL, NULL, false);
+
+-- The other layouts sent by fixed id: the first login after registration (Message.FirstLogin, 0: register/update), the
+-- registration code by e-mail and SMS (1900: register/sendcode), the SMS of a paid document (9006), the MB WAY payment
+-- link by SMS (MessagesSpecialCases.PaymentMBWayReference, 9007), a prospect's welcome (9011) and the answer to a member
+-- who asks as a prospect (9013) (manageprospect/create), a check-in confirmed (9061 e-mail, 9062 SMS) and cancelled (9063, 9064).
+INSERT INTO dbo.spoconfmailsms (es_id, es_assunto, es_mensagem, es_podeenviar, es_assuntosms, es_mensagemsms, es_podeenviarsms) VALUES
+    (0,    'Registo concluido', '<p>Ola #IND_NOME#, o seu registo esta concluido. Entre em #URL# ou defina a palavra-passe em #RESET_PASS_URL#.</p>', true, NULL, NULL, false),
+    (1900, 'Codigo de registo', '<p>Ola #IND_NOME#, o seu codigo de registo e #CODIGO_REGISTO#. Continue em #LINK_REGISTO#.</p>', true,
+           'Codigo de registo', 'O seu codigo de registo e #CODIGO_REGISTO#.', true),
+    (9006, NULL, NULL, false, 'Pagamento recebido', 'Ola #IND_NOME#, o seu pagamento foi recebido. Obrigado.', true),
+    (9007, NULL, NULL, false, 'Pagamento MB WAY', 'Conclua o seu pagamento MB WAY em ##LINK##.', true),
+    (9011, 'Bem-vindo', '<p>Ola #PRP_NOME#, obrigado pelo seu interesse. Saiba mais em #URL#.</p>', true, NULL, NULL, false),
+    (9013, 'Ja e socio', '<p>Ola #IND_NOME#, o seu e-mail ja pertence a um socio. Entre em #URL#.</p>', true, NULL, NULL, false),
+    (9061, 'Marcacao confirmada', '<p>Ola #IND_NOME#, a sua marcacao em #PRO_NOME# a #HOD_DATAINI# das #HOD_HORAINI# as #HOD_HORAFIM# esta confirmada.</p>', true, NULL, NULL, false),
+    (9062, NULL, NULL, false, 'Marcacao confirmada', 'Marcacao confirmada: #PRO_NOME# a #HOD_DATAINI# das #HOD_HORAINI# as #HOD_HORAFIM#.', true),
+    (9063, 'Marcacao cancelada', '<p>Ola #IND_NOME#, a sua marcacao em #PRO_NOME# a #HOD_DATAINI# das #HOD_HORAINI# as #HOD_HORAFIM# foi cancelada.</p>', true, NULL, NULL, false),
+    (9064, NULL, NULL, false, 'Marcacao cancelada', 'Marcacao cancelada: #PRO_NOME# a #HOD_DATAINI# das #HOD_HORAINI# as #HOD_HORAFIM#.', true);
 ALTER TABLE dbo.spoconfmailsms ALTER COLUMN es_id RESTART WITH 4;
 
 -- Issue 9: the online payment gateways, served here by stubs/PaymentGateways on 127.0.0.1:8086. The payment methods
