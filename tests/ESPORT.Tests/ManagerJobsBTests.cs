@@ -693,5 +693,62 @@ namespace ESPORT.Tests
                 RemoveEnrolment(e);
             }
         }
+
+        // Issue 28: payments/create with a payment method the cart's centre doesn't have answers 404 and leaves the cart's
+        // pending MB reference (online centre ONL, EasyPay V2 at the stand-in) payable.
+        [Fact]
+        public void A_payment_method_the_centre_lacks_is_refused_and_the_pending_MB_reference_still_pays()
+        {
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_email = "socio@example.org", ind_dtinsert = DateTime.Now };
+            var user = new Users { Id = Guid.NewGuid().ToString(), IndId = ind.ind_id, UserName = ind.ind_id.ToString("N"), Status = true };
+            var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Ginasio" };
+            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = "ONL", cpr_proid = pro.pro_id, cpr_status = true };
+            var start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_descricao = "Mensalidade", tax_unidmed = "M", tax_tipo = "M", tax_preco = 25m, tax_ivacod = 4, tax_perciva = 23m,
+                tax_status = true, tax_inicio = start.AddYears(-1), tax_termino = start.AddYears(1) };
+            var ins = new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
+                ins_inicio = start, ins_termino = start.AddMonths(1).AddDays(-1), ins_dataultdeb = start.AddDays(-1), ins_preco = 25m, ins_quant = 1m, ins_ivacod = 4, ins_ivaperc = 23m };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(ind);
+                db.Users.Add(user);
+                db.spoprojectos.Add(pro);
+                db.spocenproj.Add(cpr);
+                db.spotaxas.Add(tax);
+                db.spoinscricoes.Add(ins);
+                db.SaveChanges();
+            }
+            try
+            {
+                using (new PaymentGateways())
+                {
+                    Assert.Equal(200, host.Post("shoppingcart/create?id=" + user.Id, "{\"Type\":1,\"PayDebts\":true}").Status);
+                    int ccm;
+                    using (var db = EFLoader.LoadInstance())
+                        ccm = db.portalcarrinhocompras_master.Single(m => m.ccm_userid == user.Id).ccm_id;
+                    var created = host.Post("payments/create?id=" + ccm + "&tamanho=0&spoconf4400=3", "{\"PaymentMethodId\":1}");
+                    Assert.True(created.Status == 200, created.Body);
+
+                    Assert.Equal(404, host.Post("payments/create?id=" + ccm + "&tamanho=0&spoconf4400=3", "{\"PaymentMethodId\":77}").Status);
+                    var paid = PaymentGateways.Send("POST", "pay/" + WebHost.Read<Payment>(created.Body).Reference);
+                    Assert.Equal("paid", (string)Newtonsoft.Json.Linq.JObject.Parse(paid)["Status"]);
+                }
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.portalcarrinhocompras c USING dbo.portalcarrinhocompras_master m WHERE m.ccm_userid = @p0 AND c.cc_ccmid = m.ccm_id", user.Id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.portalcarrinhocompras_master WHERE ccm_userid = @p0", user.Id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spopagservemissoesdetalhes WHERE psd_indid = @p0", ind.ind_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinscricoes WHERE ins_id = @p0", ins.ins_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spotaxas WHERE tax_id = @p0", tax.tax_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocenproj WHERE cpr_id = @p0", cpr.cpr_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprojectos WHERE pro_id = @p0", pro.pro_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.users WHERE id = @p0", user.Id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", ind.ind_id);
+                }
+            }
+        }
     }
 }

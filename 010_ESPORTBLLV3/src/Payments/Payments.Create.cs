@@ -47,10 +47,6 @@ namespace ESPORT.BLLv3.Payments
             if (master.portalcarrinhocompras == null || !master.portalcarrinhocompras.Any())
                 throw new WebFaultException<string>(ResourceUtilities.GetResourceWithCulture(typeof(Internal), Internal.NaoExistemItensNoCarrinhoDeCompras, request.Language), HttpStatusCode.ExpectationFailed);
 
-            // A pending payment is cancelled at the provider before a new one is asked for.
-            if (master.spoPagServEmissoesDetalhes != null && master.spoPagServEmissoesDetalhes.psd_concluido == 0)
-                ResetCart(master, mbPaymentsDictionary, mbWayDictionary, request.Language);
-
             var cart = ShoppingCartManager.ShoppingCartManager.ReturnList(db, master.ccm_id, request.Language);
             var cenId = master.portalcarrinhocompras.First().cc_cenid;
             var value = cart?.TotalValue ?? master.ccm_valortotal.GetValueOrDefault(0);
@@ -61,6 +57,10 @@ namespace ESPORT.BLLv3.Payments
 
             if (mb == null && mbWay == null && visa == null)
                 throw new WebFaultException<string>(ResourceUtilities.GetResourceWithCulture(typeof(Internal), Internal.OMeioDePagamentoIndicadoNaoEstaDisponivelParaEsteCarrinho, request.Language), HttpStatusCode.NotFound);
+
+            // A pending payment is cancelled at the provider before a new one is asked for.
+            if (master.spoPagServEmissoesDetalhes != null && master.spoPagServEmissoesDetalhes.psd_concluido == 0)
+                ResetCart(master, mbPaymentsDictionary, mbWayDictionary, request.Language);
 
             var entPerson = master.Users?.spoindividuos;
             var entCorp = master.Users?.spoentidades;
