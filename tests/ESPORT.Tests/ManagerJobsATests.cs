@@ -429,5 +429,71 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // Issue 28: the dashboard takes the check-in centre from the member's first activity and answers that centre's
+        // check-in classes of the day. Two activities and a booking in a check-in class at the same centre.
+        [Fact]
+        public void The_dashboard_answers_the_check_in_classes_of_the_centre_of_the_member_activities()
+        {
+            string centre = NewCode(), userId = Guid.NewGuid().ToString();
+            DateTime today = DateTime.Today;
+            Guid indId = Guid.NewGuid(), homId = Guid.NewGuid(), hodId = Guid.NewGuid(), recId = Guid.NewGuid();
+            Guid[] pro = { Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid() }, cpr = { Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid() },
+                tax = { Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid() };
+            string[] kind = { "A", "A", "T" };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro", cen_status = true });
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio Painel", ind_dtinsert = DateTime.Now });
+                db.Users.Add(new Users { Id = userId, UserName = userId, IndId = indId, Status = true });
+                for (int i = 0; i < 3; i++)
+                {
+                    db.spoprojectos.Add(new spoprojectos { pro_id = pro[i], pro_nome = "Projecto " + i, pro_tipo = kind[i], pro_status = true, pro_inicio = today.AddDays(-30), pro_termino = today.AddDays(30) });
+                    db.spocenproj.Add(new spocenproj { cpr_id = cpr[i], cpr_cenid = centre, cpr_proid = pro[i], cpr_status = true, cpr_inicio = today.AddDays(-30), cpr_termino = today.AddDays(30) });
+                    db.spotaxas.Add(new spotaxas { tax_id = tax[i], tax_cprid = cpr[i], tax_descricao = "Taxa " + i, tax_tipo = "M", tax_unidmed = "M", tax_unidut = "pessoa",
+                        tax_preco = 25m, tax_quant = 1m, tax_inicio = today.AddDays(-30), tax_termino = today.AddDays(30) });
+                    db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = indId, ins_txpid = tax[i], ins_cprid = cpr[i], ins_status = true,
+                        ins_inicio = today.AddDays(-30), ins_termino = today.AddDays(30), ins_dataultdeb = today.AddDays(30), ins_preco = 25m, ins_quant = 1m });
+                }
+                var room = new sporecintos { rec_id = recId, rec_cenid = centre, rec_nome = "Estudio", rec_status = true };
+                room.sporectaxas.Add(new sporectaxas { rtax_taxid = tax[2], rtax_status = true });
+                db.sporecintos.Add(room);
+                db.spohorarios_master.Add(new spohorarios_master { hom_id = homId, hom_cenid = centre, hom_cprid = cpr[2], hom_thorid = 3000, hom_status = true,
+                    hom_maxinsc = 10, hom_descricao = "Pilates", hom_inicio = today.AddDays(-30), hom_termino = today.AddDays(30) });
+                db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = hodId, hod_homid = homId, hod_status = true, hod_diasemana = (short)((int)today.DayOfWeek + 1),
+                    hod_horaini = "00:00", hod_horafim = "23:59", hod_lotcheckin = 10 });
+                db.SaveChanges();
+            }
+            try
+            {
+                // Without an MB WAY subscription the recurring payments section is asked for the payment method, at the
+                // centre that sells online.
+                var board = Ok("users/getuserdashboard/" + indId, "{\"UserShoppingInputParameters\":{},\"UserAccessInputParameters\":{},\"CommonInputParameters\":{},"
+                    + "\"UserVouchersInputParameters\":{},\"GroupClassScheduleInputParameters\":{},\"CheckinInputParameters\":{},\"FinancialInputParameters\":{},"
+                    + "\"RecurringPaymentsInputParameters\":{\"GetPaymentMethod\":true,\"CenId\":\"ONL\"}}");
+                var checkin = Assert.Single((JArray)board["Checkins"]);
+                Assert.Equal(homId, (Guid)checkin["Id"]);
+                Assert.Equal("Pilates", (string)checkin["Description"]);
+                Assert.Equal(hodId, (Guid)checkin["CheckinDetail"]["ScheduleId"]);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Remove<sporectaxas>(db, r => tax.Contains(r.rtax_taxid.Value));
+                    Remove<sporecintos>(db, r => r.rec_id == recId);
+                    Remove<spohorarios_detalhe>(db, d => d.hod_id == hodId);
+                    Remove<spohorarios_master>(db, m => m.hom_id == homId);
+                    Remove<spoinscricoes>(db, i => i.ins_indid == indId);
+                    Remove<spotaxas>(db, t => tax.Contains(t.tax_id));
+                    Remove<spocenproj>(db, c => cpr.Contains(c.cpr_id));
+                    Remove<spoprojectos>(db, p => pro.Contains(p.pro_id));
+                    Remove<Users>(db, u => u.Id == userId);
+                    Remove<spoindividuos>(db, i => i.ind_id == indId);
+                    Remove<spocentros>(db, c => c.cen_id == centre);
+                    db.SaveChanges();
+                }
+            }
+        }
     }
 }

@@ -53,6 +53,10 @@ namespace ESPORT.BLLv3.Users
                         Periodicity = p.spotaxas.tax_unidmed,
                         Type = p.spotaxas.tax_tipo,
                         MeasureUnitOfUse = p.spotaxas.tax_unidut,
+                        Center = new Center
+                        {
+                            Id = p.spocenproj.cpr_cenid
+                        },
                     },
                     TaxName = p.spotaxas.tax_descricao,
                     Schedules = p.spoinshorarios.Where(c => c.spohorarios_master.hom_status == true)
