@@ -81,6 +81,16 @@ INSERT INTO dbo.spocentros (cen_id, cen_descricao, cen_empid, cen_status, cen_se
 -- tdo_ncopias: the copies printed.
 INSERT INTO dbo.spotdocumentos (tdo_empid, tdo_deleg, tdo_codtd, tdo_descricao, tdo_layout, tdo_ncopias) VALUES (1, 'ONL', 'VD', 'Fatura-Recibo', 102, 1);
 
+-- Issue 27: what payments/update needs to e-mail the document of a settled cart. The page layout of tdo_layout 102
+-- (layout_vds.lvd_layout: TICKET = the slip, A5, any other = A4); the e-mail (layout 9005) with the regions that the
+-- sender keeps or cuts out (new enrolments, new tickets, other items) and the lists it fills in (#EXTRATO_...#).
+INSERT INTO dbo.layout_vds (lvd_id, lvd_layout) VALUES (102, 'TICKET');
+INSERT INTO dbo.spoconfmailsms (es_id, es_assunto, es_mensagem, es_podeenviar) VALUES (9005, 'Pagamento recebido',
+    '<p>Ola, recebemos o seu pagamento. Segue em anexo o documento emitido.</p>'
+    '##INICIO_REGIAO_NOVAS_INSCRICOES##<p>Inscricoes:</p>#EXTRATO_INSCRICOES#<br />##FIM_REGIAO_NOVAS_INSCRICOES##'
+    '##INICIO_REGIAO_NOVOS_BILHETES##<p>Bilhetes:</p>#EXTRATO_BILHETES#<br />##FIM_REGIAO_NOVOS_BILHETES##'
+    '##INICIO_REGIAO_PAGAMENTO_DIVIDAS##<p>Pagamentos:</p>#EXTRATO_DIVIDAS#<br />##FIM_REGIAO_PAGAMENTO_DIVIDAS##', true);
+
 -- The form queries that BaseManager reads by name (FormulariosTiposQueries): each answers the columns of
 -- FormularioBDContainer (Texto, Valor, Grupo) and ends where the caller appends ORDER BY Texto.
 INSERT INTO dbo.frmformularios_queries (qry_id, qry_status, qry_query) VALUES

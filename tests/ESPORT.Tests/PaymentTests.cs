@@ -132,6 +132,32 @@ namespace ESPORT.Tests
             });
         }
 
+        // Issue 27: the invoice-receipt issued for a settled cart is e-mailed to the member (layout 9005) with its PDF.
+        [Fact]
+        public void A_settled_cart_mails_the_member_its_invoice_receipt()
+        {
+            Func<string> sent = WebServiceTests.MessagingService(out Process ecom);
+            try
+            {
+                Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid), issued: doc =>
+                {
+                    string name = ESPORT.BLL.Documentos.GetDocID(doc.cma_centro, doc.cma_empid, doc.cma_codtd, doc.cma_numero) + ".pdf";
+                    var message = JArray.Parse(sent()).Single(m => (int)m["EsID"] == 9005 && m["WebAttachments"].Any(a => (string)a["Name"] == name));
+                    Assert.Equal("socio@example.org", (string)message["To"]);
+                    string pdf = (string)message["WebAttachments"].Single(a => (string)a["Name"] == name)["AttachmentBase64"];
+                    Assert.Contains("25.00", PrintingTests.PdfText(Convert.FromBase64String(pdf)).Replace(',', '.'));
+                });
+            }
+            finally
+            {
+                if (ecom != null)
+                {
+                    ecom.Kill();
+                    ecom.Dispose();
+                }
+            }
+        }
+
         /// <summary>
         /// The other gateway classes that settle by asking the gateway (MEO, SIBS v1, SIBS SPG v2), each for MB reference and
         /// MB WAY: test-owned configurations that the online centre points at for the test, seen by a fresh web process

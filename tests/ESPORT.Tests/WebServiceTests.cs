@@ -124,7 +124,7 @@ namespace ESPORT.Tests
 
         // The messaging stand-in at the address the web application is configured with: the one running there, else one of
         // our own (handed back in ecom, to be stopped); the answer reads what it was sent.
-        private static Func<string> MessagingService(out Process ecom)
+        internal static Func<string> MessagingService(out Process ecom)
         {
             ecom = null;
             var config = System.Xml.Linq.XDocument.Load(Path.Combine(WebHost.RepositoryRoot(), "web", "ESPORT.Web", "Web.config"));
