@@ -132,7 +132,8 @@ namespace ESPORT.Tests
             });
         }
 
-        // Issue 27: the invoice-receipt issued for a settled cart is e-mailed to the member (layout 9005) with its PDF.
+        // Issue 27: the invoice-receipt issued for a settled cart is e-mailed to the member (layout 9005) with its PDF, and
+        // the payment is told by SMS to the member's mobile (layout 9006).
         [Fact]
         public void A_settled_cart_mails_the_member_its_invoice_receipt()
         {
@@ -146,6 +147,8 @@ namespace ESPORT.Tests
                     Assert.Equal("socio@example.org", (string)message["To"]);
                     string pdf = (string)message["WebAttachments"].Single(a => (string)a["Name"] == name)["AttachmentBase64"];
                     Assert.Contains("25.00", PrintingTests.PdfText(Convert.FromBase64String(pdf)).Replace(',', '.'));
+                    using (var db = EFLoader.LoadInstance())
+                        Assert.Contains(JArray.Parse(sent()), m => (int)m["EsID"] == 9006 && (string)m["To"] == db.spoindividuos.Find(doc.cma_indid).ind_telemovel1);
                 });
             }
             finally
@@ -216,7 +219,8 @@ namespace ESPORT.Tests
         {
             var host = via ?? this.host;
             var start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_nomecartao = "Socio", ind_email = "socio@example.org", ind_dtinsert = DateTime.Now };
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_nomecartao = "Socio", ind_email = "socio@example.org",
+                ind_telemovel1 = "91" + new Random().Next(1000000, 9999999), ind_dtinsert = DateTime.Now };
             var user = new Users { Id = Guid.NewGuid().ToString(), IndId = ind.ind_id, UserName = ind.ind_id.ToString("N"), Status = true };
             var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Ginasio" };
             var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = Centre, cpr_proid = pro.pro_id, cpr_status = true };
