@@ -58,7 +58,7 @@ namespace ESPORT.BLLv3.ContractDocs
         }
 
         /// <summary>
-        /// Keeps the signed document of the enrolment, replacing an earlier one.
+        /// Keeps the signed document of the enrolment; a second one breaks the unique key of its name.
         /// </summary>
         public bool StoreContract(Guid? indId, Guid? insId, string docType, byte[] file, Guid? operId)
         {
