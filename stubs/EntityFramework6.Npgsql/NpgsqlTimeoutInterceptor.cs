@@ -18,13 +18,13 @@ namespace Npgsql
             if (command is NpgsqlCommand && command.CommandTimeout > MaxSeconds) command.CommandTimeout = 0;
         }
 
-        public void NonQueryExecuting(DbCommand command, DbCommandInterceptionContext<int> interceptionContext) => Clamp(command);
         private static void Report<T>(DbCommandInterceptionContext<T> interceptionContext)
         {
             if (interceptionContext.Exception is PostgresException e && e.SqlState == "23505")
                 interceptionContext.Exception = new NpgsqlUniqueKeyException(e);
         }
 
+        public void NonQueryExecuting(DbCommand command, DbCommandInterceptionContext<int> interceptionContext) => Clamp(command);
         public void NonQueryExecuted(DbCommand command, DbCommandInterceptionContext<int> interceptionContext) => Report(interceptionContext);
         public void ReaderExecuting(DbCommand command, DbCommandInterceptionContext<DbDataReader> interceptionContext) => Clamp(command);
         public void ReaderExecuted(DbCommand command, DbCommandInterceptionContext<DbDataReader> interceptionContext)

@@ -88,6 +88,18 @@ namespace ESPORT.Tests
             });
         }
 
+        // Issue 28: payments/create with a payment method the cart's centre doesn't have answers 404 and leaves the cart's
+        // pending MB reference payable.
+        [Fact]
+        public void A_payment_method_the_centre_lacks_is_refused_and_the_pending_MB_reference_still_pays()
+        {
+            Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) =>
+            {
+                Assert.Equal(404, host.Post("payments/create?id=" + ccm + "&tamanho=0&spoconf4400=3", "{\"PaymentMethodId\":77}").Status);
+                Assert.Equal("paid", (string)JObject.Parse(PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid))["Status"]);
+            });
+        }
+
         // Issue 24: the card checkout of the online centre (SIBS SPG v2 at the stand-in), settled as payment method 7 (Visa).
         [Fact]
         public void A_debt_paid_by_card_is_invoiced_once_the_gateway_has_it_paid()
