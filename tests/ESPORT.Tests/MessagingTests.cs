@@ -191,5 +191,72 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // Issue 32: GDPR. users/getuserjsondataasync answers a member's data; users/exportdataasync e-mails the member the
+        // XML export (layout 2, attachment Exportacao.xml); users/anonimizeasync leaves the member ANONIMO, anonymity 2, its
+        // earlier log rows unlinked and a log row of its own.
+        [Fact]
+        public void A_members_data_is_answered_exported_by_e_mail_and_anonymised_with_its_log_row()
+        {
+            Func<string> sent = WebServiceTests.MessagingService(out Process ecom);
+            var indId = Guid.NewGuid();
+            string mail = "rgpd." + indId.ToString("N") + "@example.org", phone = NewPhone(), person = indId.ToString();
+            var earlier = new Log { Timestamp = DateTime.Now, PersonID = person, Message = "Antes" };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Vera Lima", ind_email = mail, ind_telemovel1 = phone, ind_morada1 = "Rua Azul 5", ind_ncont = "123456789", ind_dtinsert = DateTime.Now });
+                db.Users.Add(new Users { Id = Guid.NewGuid().ToString(), UserName = mail, Email = mail, PhoneNumber = phone, IndId = indId, Status = true });
+                db.SaveChanges();
+            }
+            using (var audit = new AuditDataModel())
+            {
+                audit.Logs.Add(earlier);
+                audit.SaveChanges();
+            }
+            try
+            {
+                var data = host.Post("users/getuserjsondataasync", "{\"indId\":\"" + indId + "\"}");
+                Assert.True(data.Status == 200, data.Body);
+                var json = JObject.Parse(WebHost.Read<string>(data.Body));
+                Assert.Equal(new[] { mail, phone, "Rua Azul 5", "123456789", "Vera Lima" },
+                    new[] { "Email", "PhoneNumber", "Address", "VatNumber", "FullName" }.Select(k => (string)json[k]));
+
+                Assert.Equal((200, "true"), host.Post("users/exportdataasync", "{\"indId\":\"" + indId + "\",\"email\":\"" + mail + "\",\"language\":\"pt\"}"));
+                var message = JArray.Parse(sent()).Single(m => (string)m["To"] == mail);
+                Assert.Equal("2 <p>Ola Vera Lima, segue em anexo a exportacao dos seus dados.</p>", message["EsID"] + " " + message["Body"]);
+                var attachment = (JObject)((JArray)message["WebAttachments"]).Single();
+                Assert.Equal("Exportacao.xml", (string)attachment["Name"]);
+                var xml = System.Xml.Linq.XElement.Parse(System.Text.Encoding.UTF8.GetString(Convert.FromBase64String((string)attachment["AttachmentBase64"])));
+                Assert.Equal("Vera Lima", (string)xml.Element("DADOS").Element("ind_nome"));
+
+                Assert.Equal((200, "true"), host.Post("users/anonimizeasync", "{\"indId\":\"" + indId + "\",\"cultureName\":\"pt\"}"));
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var ind = db.spoindividuos.Find(indId);
+                    Assert.Equal(("ANONIMO", (int?)2, (string)null), (ind.ind_nome, ind.ind_anonimo, ind.ind_email));
+                }
+                using (var audit = new AuditDataModel())
+                {
+                    Assert.Equal(" A N O N I M I Z A D O ", audit.Logs.Find(earlier.LogId).PersonID);
+                    var log = audit.Logs.Single(l => l.PersonID == person);
+                    Assert.Equal(("ANONYMIZE", "INDIVIDUALS", "IND_ID:" + indId), (log.Operation, log.Category, log.ActualData));
+                }
+            }
+            finally
+            {
+                if (ecom != null) { ecom.Kill(); ecom.Dispose(); }
+                using (var audit = new AuditDataModel())
+                {
+                    audit.Logs.RemoveRange(audit.Logs.Where(l => l.PersonID == person || l.LogId == earlier.LogId));
+                    audit.SaveChanges();
+                }
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Users.RemoveRange(db.Users.Where(u => u.IndId == indId));
+                    db.spoindividuos.Remove(db.spoindividuos.Find(indId));
+                    db.SaveChanges();
+                }
+            }
+        }
     }
 }
