@@ -330,5 +330,73 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // Issue 32: the portal's content as the back office leaves it: a section with its image and translation, the slides
+        // whose dates hold on the day asked (today by default), and the theme's colours, TTL and logo from the rows given.
+        [Fact]
+        public void Portal_sections_slides_and_theme_answer_the_rows_given()
+        {
+            string sectionId = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            byte[] image = { 1, 2, 3, 4 }, logo = { 9, 8, 7 };
+            int current, over;
+            byte[] oldLogo;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var section = new portalseccoes { Id = sectionId, Title = "Aulas", FormView = "inicio" };
+                section.portalseccoes_images.Add(new portalseccoes_images { Image = image, FileName = "aulas.png", MimeType = "image/png" });
+                section.portalseccoes_traducoes.Add(new portalseccoes_traducoes { Country = "GB", Title = "Classes" });
+                db.portalseccoes.Add(section);
+                var slides = new[]
+                {
+                    new portalslides { sli_status = true, sli_title = "Verao", sli_slideimage = image, sli_startdate = DateTime.Today.AddDays(-1), sli_enddate = DateTime.Today.AddDays(1) },
+                    new portalslides { sli_status = true, sli_title = "Natal", sli_startdate = DateTime.Today.AddDays(-20), sli_enddate = DateTime.Today.AddDays(-10) },
+                };
+                db.portalslides.AddRange(slides);
+                db.portalseccoesapp.Add(new portalseccoesapp { Id = "Special", Title = "Clube", Parameters = "AccentColor=#FF112233|ComplementColor=FF445566|TTL=6" });
+                empresa company = db.empresa.Find(1);
+                oldLogo = company.emp_logoapp;
+                company.emp_logoapp = logo;
+                db.SaveChanges();
+                (current, over) = (slides[0].sli_id, slides[1].sli_id);
+            }
+            try
+            {
+                var answer = host.Post("portalsections/getportalsections/" + sectionId, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                PortalSection read = Assert.Single(WebHost.Read<List<PortalSection>>(answer.Body));
+                Assert.Equal(("Aulas", "inicio", 1, true), (read.Title, read.Form, (int)read.CardSize, read.Published));
+                PortalSectionImage readImage = Assert.Single(read.Images);
+                Assert.Equal(("aulas.png", "image/png", Convert.ToBase64String(image)), (readImage.Name, readImage.MimeType, readImage.Image));
+                SectionTranslation translation = Assert.Single(read.Translations);
+                Assert.Equal(("GB", "Classes"), (translation.LanguageCode, translation.Title));
+
+                answer = host.Post("portalslides/getportalslides", "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                List<PortalSlide> slidesRead = WebHost.Read<List<PortalSlide>>(answer.Body);
+                Assert.Equal(Convert.ToBase64String(image), slidesRead.Single(s => s.Id == current).Image);
+                Assert.DoesNotContain(slidesRead, s => s.Id == over);
+                answer = host.Post("portalslides/getportalslides", "{\"Date\":\"" + DateTime.Today.AddDays(-15).ToString("yyyy-MM-dd") + "\"}");
+                Assert.Equal(new[] { over }, WebHost.Read<List<PortalSlide>>(answer.Body).Select(s => s.Id).Where(id => id == current || id == over));
+
+                answer = host.Post("theme/read", "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                EsportTheme theme = WebHost.Read<EsportTheme>(answer.Body);
+                Assert.Equal(("Clube", "#FF112233", "#FF445566", null, 6), (theme.AppName, theme.AccentColor, theme.ComplementColor, theme.BaseTextColor, theme.TTLHours));
+                Assert.Equal(Convert.ToBase64String(logo), theme.LogoB64);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.portalseccoes_images.RemoveRange(db.portalseccoes_images.Where(i => i.PortalSeccoesId == sectionId));
+                    db.portalseccoes_traducoes.RemoveRange(db.portalseccoes_traducoes.Where(t => t.PsaId == sectionId));
+                    db.portalseccoes.Remove(db.portalseccoes.Find(sectionId));
+                    db.portalslides.RemoveRange(db.portalslides.Where(s => s.sli_id == current || s.sli_id == over));
+                    db.portalseccoesapp.Remove(db.portalseccoesapp.Find("Special"));
+                    db.empresa.Find(1).emp_logoapp = oldLogo;
+                    db.SaveChanges();
+                }
+            }
+        }
     }
 }
