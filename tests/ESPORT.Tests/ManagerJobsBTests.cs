@@ -7,6 +7,7 @@ using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Text;
 using ESPORT.Contracts;
+using ESPORT.Data.Scheduler;
 using ESPORT.DataModel;
 using ESPORT.wscore;
 using Org.BouncyCastle.Asn1.X509;
@@ -696,6 +697,62 @@ namespace ESPORT.Tests
                     db.Database.ExecuteSqlCommand("DELETE FROM dbo.spopagservemissoes WHERE pse_nemissao = @p0", emission);
                 }
                 RemoveEnrolment(e);
+            }
+        }
+
+        // Issue 32: a process updated through the host is read back changed (its app kept), the next id follows it, and a task of it the same.
+        [Fact]
+        public void A_process_and_its_task_updated_are_read_back_changed_and_the_next_id_follows_the_process()
+        {
+            int aprId, prcId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var apr = new spoagendamentoprocessos { apr_app = "ESPORT.Jobs", apr_status = false, apr_scheduledaytype = 1, apr_args = "old", apr_dtinserted = DateTime.Now };
+                db.spoagendamentoprocessos.Add(apr);
+                db.SaveChanges();
+                var prc = new spoprocessos { prc_pshid = apr.apr_id, prc_state = 1, prc_nitens = 10, prc_inicio = DateTime.Today };
+                db.spoprocessos.Add(prc);
+                db.SaveChanges();
+                aprId = apr.apr_id;
+                prcId = prc.prc_id;
+            }
+            try
+            {
+                var hour = DateTime.Today.AddHours(14).AddMinutes(30);
+                var updated = host.Post("processes/update", Json(new ProcessSchedulerRequest { Process = new ProcessScheduler
+                    { PshId = aprId, PshApp = "Other", PshStatus = true, PshScheduledaytype = 3, PshScheduleday = 2, PshSchedulehour = hour, PshArgs = "new" } }));
+                Assert.True(updated.Status == 200, updated.Body);
+                var read = host.Post("processes/read", Json(new ProcessSchedulerRequest { Id = aprId }));
+                Assert.True(read.Status == 200, read.Body);
+                var process = WebHost.Read<List<ProcessScheduler>>(read.Body).Single();
+                Assert.Equal("ESPORT.Jobs", process.PshApp);
+                Assert.True(process.PshStatus);
+                Assert.Equal(3, process.PshScheduledaytype);
+                Assert.Equal(2, process.PshScheduleday);
+                Assert.Equal(hour, process.PshSchedulehour);
+                Assert.Equal("new", process.PshArgs);
+                Assert.Equal((aprId + 1).ToString(), host.Post("processes/getnextid", "{}").Body);
+
+                var task = host.Post("processes/updatetask", Json(new ProcessSchedulerRequest { Task = new ProcessExecution
+                    { PexId = prcId, PexPshid = aprId + 100, PexState = 2, PexResult = 1, PexNitems = 10, PexNitemsok = 9, PexObs = "done", PexStart = DateTime.Today, PexFinish = hour } }));
+                Assert.True(task.Status == 200, task.Body);
+                var readTask = host.Post("processes/readtask", Json(new ProcessSchedulerRequest { Id = prcId }));
+                Assert.True(readTask.Status == 200, readTask.Body);
+                var execution = WebHost.Read<List<ProcessExecution>>(readTask.Body).Single();
+                Assert.Equal(aprId, execution.PexPshid);
+                Assert.Equal((short)2, execution.PexState);
+                Assert.Equal((short)1, execution.PexResult);
+                Assert.Equal(9, execution.PexNitemsok);
+                Assert.Equal("done", execution.PexObs);
+                Assert.Equal(hour, execution.PexFinish);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprocessos WHERE prc_id = @p0", prcId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoagendamentoprocessos WHERE apr_id = @p0", aprId);
+                }
             }
         }
     }
