@@ -112,5 +112,59 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // Issue 32: the active licence rows and the ERP entry read from spoconf 700-706 (name and date of 700, link of 701,
+        // code of 704); the SSO row that start-up reads; a wrong or empty licence key refused.
+        [Fact]
+        public void Licences_the_SSO_row_and_the_licence_check_answer_the_settings_rows()
+        {
+            string tag = Guid.NewGuid().ToString("N");
+            var stamp = DateTime.Today.AddHours(9);
+            var active = new licenciamento { lic_nomeproduto = "Produto " + tag, lic_status = true, lic_licenciado = false, lic_licenca = "Codigo " + tag, lic_link = "https://a.example.org/" + tag };
+            var inactive = new licenciamento { lic_nomeproduto = "Antigo " + tag, lic_status = false };
+            var sso = new spointegracoes { int_tipo = 12, int_ativo = true, int_descricao = "SSO " + tag, int_endpointGET = "https://idp.example.org/" + tag, int_username = "u" + tag };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.licenciamento.Add(active);
+                db.licenciamento.Add(inactive);
+                db.spointegracoes.Add(sso);
+                db.SaveChanges();
+                // Rows 700-706 that the database holds step aside and come back afterwards.
+                db.Database.ExecuteSqlCommand("UPDATE dbo.spoconf SET spo_id = spo_id + 1000000 WHERE spo_id BETWEEN 700 AND 706");
+                for (int i = 0; i < 7; i++)
+                    db.Database.ExecuteSqlCommand("INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor, spo_dtmodified) VALUES (@p0, @p1, @p2, @p3)", 700 + i, "ERP", "Erp" + i + " " + tag, stamp);
+            }
+            try
+            {
+                var all = host.Post("licenses/getlicenses", "{}");
+                Assert.True(all.Status == 200, all.Body);
+                var licenses = WebHost.Read<List<License>>(all.Body);
+                License mine = licenses.Single(l => l.Id == active.lic_id), erp = licenses.Single(l => l.Id == 700);
+                Assert.Equal(("Produto " + tag, "Codigo " + tag, active.lic_link, true, false), (mine.Name, mine.Code, mine.Link, mine.Status, mine.IsLicensed));
+                Assert.DoesNotContain(licenses, l => l.Id == inactive.lic_id);
+                Assert.Equal(("Erp0 " + tag, "Erp1 " + tag, "Erp4 " + tag, true, true, stamp), (erp.Name, erp.Link, erp.Code, erp.Status, erp.IsLicensed, erp.Date));
+                var one = host.Post("licenses/getlicenses/" + active.lic_id, "{}");
+                Assert.Equal(new[] { active.lic_id, 700 }, WebHost.Read<List<License>>(one.Body).Select(l => l.Id));
+
+                Assert.Equal((200, ""), host.Post("configurations/init", "{}"));
+                var answer = host.Post("configurations/getsso", "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var row = WebHost.Read<ESPORT.Interfaces.Config.Integration>(answer.Body);
+                Assert.Equal((sso.int_id, "SSO " + tag, sso.int_endpointGET, "u" + tag), (row.int_id, row.int_descricao, row.int_endpointGET, row.int_username));
+
+                foreach (string key in new[] { "ABCDE-FGHIJ", "" })
+                    Assert.Equal((200, "false"), host.Post("configurations/checklicense", "{\"countryCode\":\"PT\",\"vatNo\":\"500000000\",\"productCode\":\"Produto " + tag + "\",\"license\":\"" + key + "\"}"));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoconf WHERE spo_id BETWEEN 700 AND 706");
+                    db.Database.ExecuteSqlCommand("UPDATE dbo.spoconf SET spo_id = spo_id - 1000000 WHERE spo_id BETWEEN 1000700 AND 1000706");
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.licenciamento WHERE lic_id IN (@p0, @p1)", active.lic_id, inactive.lic_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spointegracoes WHERE int_id = @p0", sso.int_id);
+                }
+            }
+        }
     }
 }
