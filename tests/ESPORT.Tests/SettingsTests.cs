@@ -129,10 +129,11 @@ namespace ESPORT.Tests
                 db.licenciamento.Add(inactive);
                 db.spointegracoes.Add(sso);
                 db.SaveChanges();
-                // Rows 700-706 that the database holds step aside and come back afterwards.
+                // Rows 700-706 that the database holds step aside and come back afterwards; the test's go in from 706 down, so
+                // the entry must read them in id order, not in the order they are stored.
                 db.Database.ExecuteSqlCommand("UPDATE dbo.spoconf SET spo_id = spo_id + 1000000 WHERE spo_id BETWEEN 700 AND 706");
                 for (int i = 0; i < 7; i++)
-                    db.Database.ExecuteSqlCommand("INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor, spo_dtmodified) VALUES (@p0, @p1, @p2, @p3)", 700 + i, "ERP", "Erp" + i + " " + tag, stamp);
+                    db.Database.ExecuteSqlCommand("INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor, spo_dtmodified) VALUES (@p0, @p1, @p2, @p3)", 706 - i, "ERP", "Erp" + (6 - i) + " " + tag, stamp);
             }
             try
             {

@@ -26,9 +26,9 @@ namespace ESPORT.BLLv3.License
                                 Date = e.lic_datalic
                             }).ToList();
 
-            // The entry reads rows by position: 0 gives name and date, 1 the link and 4 the code.
+            // The entry reads rows by position in id order: 0 gives name and date, 1 the link and 4 the code.
             // It counts as active only when all seven rows exist.
-            var licRml = db.spoconf.Where(e => e.spo_id >= 700 && e.spo_id <= 706).ToArray();
+            var licRml = db.spoconf.Where(e => e.spo_id >= 700 && e.spo_id <= 706).OrderBy(e => e.spo_id).ToArray();
 
             if (licRml != null)
             {
