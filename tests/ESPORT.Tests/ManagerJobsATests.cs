@@ -12,18 +12,19 @@ namespace ESPORT.Tests
     // movements, PAR-Q, newsletter, package changes), each run through the running host as callers reach it, against
     // rows the test writes under fresh ids and removes afterwards.
     [Collection("web")]
-    public class ManagerJobsATests
+    public class ManagerJobsATests : IClassFixture<PaymentGateways>
     {
         private readonly WebHost host;
 
-        public ManagerJobsATests(WebHost host)
+        // The gateway stand-in serves the MB WAY mandates (started here when it is not already running).
+        public ManagerJobsATests(WebHost host, PaymentGateways gateways)
         {
             this.host = host;
         }
 
-        private JToken Ok(string route, string json)
+        private JToken Ok(string route, string json, WebHost through = null)
         {
-            var answer = host.Post(route, json);
+            var answer = (through ?? host).Post(route, json);
             Assert.True(answer.Status == 200, route + ": " + answer.Status + " " + answer.Body);
             return JToken.Parse(answer.Body);
         }
@@ -491,6 +492,83 @@ namespace ESPORT.Tests
                     Remove<Users>(db, u => u.Id == userId);
                     Remove<spoindividuos>(db, i => i.ind_id == indId);
                     Remove<spocentros>(db, c => c.cen_id == centre);
+                    db.SaveChanges();
+                }
+            }
+        }
+
+        // Issue 32: a member's MB WAY mandate is made at the gateway of the member's centre (a test-owned EasyPay V2
+        // configuration that takes recurring payments, seen by a fresh web process), read back from it and cancelled
+        // there; the SEPA summary counts the active direct-debit references whose enrolment is still paid by direct
+        // debit at the date asked, and rates the last collection batch up to that date.
+        [Fact]
+        public void A_MB_WAY_mandate_is_made_read_and_cancelled_at_the_gateway_and_SEPA_counts_the_direct_debit_references()
+        {
+            string centre = NewCode();
+            string[] refs = { NewCode(), NewCode() };
+            var indId = Guid.NewGuid();
+            var date = new DateTime(2001, 2, 3, 12, 0, 0);
+            var gateway = new spomeiospagamento_online { mpo_status = true, mpo_provider = "EASYPAY MB WAY V2", mpo_descricao = "MB WAY", mpo_urlautorizacao = PaymentGateways.Url + "easypay/2.0/single",
+                mpo_pspid_tpa = "conta-esport", mpo_userid = "chave-esport", mpo_hashautorizacao = "mbw", mpo_hashretorno = "sale", mpo_recorrente = true };
+            var batch = new spoSDDEmissoes { sdd_tipoficheiro = "REC_COB", sdd_concluida = true, sdd_status = true, sdd_sentido = "E", sdd_data = date, sdd_nregistos = 200, sdd_nregistoserro = 5, sdd_nregistoscancelados = 2 };
+            string sepa = "{\"Date\":\"\\/Date(" + new DateTimeOffset(date).ToUnixTimeMilliseconds() + "+0000)\\/\"}";
+            int before = (int)Ok("sepa/getsepainfo", sepa)["Total"];
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spomeiospagamento_online.Add(gateway);
+                db.SaveChanges();
+                db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro", cen_status = true, cen_MBWaympoid = gateway.mpo_id });
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio Mandato", ind_cenidinsc = centre, ind_dtinsert = DateTime.Now });
+                db.spoSDDEmissoes.Add(batch);
+                // The second reference's enrolment was cancelled before the date.
+                for (int i = 0; i < 2; i++)
+                {
+                    db.spoSDDReferencias.Add(new spoSDDReferencias { ref_mandateId = refs[i], ref_referencia = refs[i], ref_activa = true, ref_indidadesao = indId, ref_cenid = centre, ref_dtinsert = DateTime.Now, ref_dtmodified = DateTime.Now });
+                    db.spoinscricoes.Add(new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = indId, ins_refsdd = refs[i], ins_mpid = 5, ins_status = true, ins_inicio = new DateTime(2000, 1, 1),
+                        ins_jacancelou = i == 1, ins_cancelarem = i == 1 ? new DateTime(2001, 1, 1) : (DateTime?)null, ins_preco = 30m, ins_quant = 1m });
+                }
+                db.SaveChanges();
+            }
+            try
+            {
+                var info = Ok("sepa/getsepainfo", sepa);
+                Assert.Equal(before + 1, (int)info["Total"]);
+                Assert.Equal(97, (int)info["SuccessPercentage"]);
+                Assert.Equal(3, (int)info["Status"]);
+
+                using (var fresh = new WebHost())
+                {
+                    string route = "recurringpayments/{0}/" + indId;
+                    Assert.Equal(417, fresh.Post(string.Format(route, "create"), "{\"PhoneNumber\":\"12345\"}").Status);
+                    var made = Ok(string.Format(route, "create"), "{\"PhoneNumber\":\"912345678\"}", fresh);
+                    Assert.Equal(centre, (string)made["CenId"]);
+                    Assert.Equal("351#912345678", (string)made["Alias"]);
+                    string order = (string)made["ProviderOrderID"];
+                    var held = JArray.Parse(PaymentGateways.Send("GET", "payments")).Single(p => (string)p["Id"] == order);
+                    Assert.Equal("active", (string)held["Status"]);
+
+                    var read = Ok(string.Format(route, "read"), "{}", fresh);
+                    Assert.Equal((int)made["Id"], (int)read["Id"]);
+                    Assert.Equal("912345678", (string)read["PhoneNumber"]);
+                    Assert.True((bool)read["Active"]);
+
+                    var cancelled = Ok(string.Format(route, "delete"), "{}", fresh);
+                    Assert.False((bool)cancelled["Active"]);
+                    Assert.Equal("cancelled", (string)JArray.Parse(PaymentGateways.Send("GET", "payments")).Single(p => (string)p["Id"] == order)["Status"]);
+                    Assert.Equal(404, fresh.Post(string.Format(route, "delete"), "{}").Status);
+                }
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Remove<spoMBWAYSubcriptions>(db, m => m.mbs_indid == indId);
+                    Remove<spoinscricoes>(db, i => i.ins_indid == indId);
+                    Remove<spoSDDReferencias>(db, r => refs.Contains(r.ref_mandateId));
+                    Remove<spoSDDEmissoes>(db, e => e.sdd_id == batch.sdd_id);
+                    Remove<spoindividuos>(db, i => i.ind_id == indId);
+                    Remove<spocentros>(db, c => c.cen_id == centre);
+                    Remove<spomeiospagamento_online>(db, m => m.mpo_id == gateway.mpo_id);
                     db.SaveChanges();
                 }
             }
