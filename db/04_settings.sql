@@ -4,8 +4,10 @@
 -- The company (empresa 1): documents, themes and invoicing read it by id.
 -- emp_softwarecertificatenumber: the number under which the invoicing program is certified, printed on every
 -- document ("Processado por programa certificado nº .../AT").
-INSERT INTO dbo.empresa (emp_id, emp_companyname, emp_businessname, emp_taxregistrationcountry, emp_country, emp_currencycode, emp_softwarecertificatenumber)
-VALUES (1, 'Empresa', 'Empresa', 'PT', 'PT', 'EUR', '9999');
+-- emp_logo: the company's logo, which each printed ticket reads; a plain placeholder, a blank (white) 1x1 PNG.
+INSERT INTO dbo.empresa (emp_id, emp_companyname, emp_businessname, emp_taxregistrationcountry, emp_country, emp_currencycode, emp_softwarecertificatenumber, emp_logo)
+VALUES (1, 'Empresa', 'Empresa', 'PT', 'PT', 'EUR', '9999',
+        decode('89504e470d0a1a0a0000000d49484452000000010000000108000000003a7e9b550000000a4944415478da63f80f00010101001cb08c990000000049454e44ae426082', 'hex'));
 
 -- Text of mail configuration 1 (Companies reads mail_id 1).
 INSERT INTO dbo.mailconfig (mail_id, mail_description, mail_text) VALUES (1, 'Geral', '');
