@@ -155,10 +155,89 @@ namespace ESPORT.Tests
                 Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid), issued: doc =>
                 {
                     string name = ESPORT.BLL.Documentos.GetDocID(doc.cma_centro, doc.cma_empid, doc.cma_codtd, doc.cma_numero) + ".pdf";
-                    var message = JArray.Parse(sent()).Single(m => (int)m["EsID"] == 9005 && m["WebAttachments"].Any(a => (string)a["Name"] == name));
-                    Assert.Equal("socio@example.org", (string)message["To"]);
+                    using (var db = EFLoader.LoadInstance())
+                    {
+                        var member = db.spoindividuos.Find(doc.cma_indid);
+                        var message = JArray.Parse(sent()).Single(m => (int)m["EsID"] == 9005 && (string)m["To"] == member.ind_email && m["WebAttachments"].Any(a => (string)a["Name"] == name));
+                        string pdf = (string)message["WebAttachments"].Single(a => (string)a["Name"] == name)["AttachmentBase64"];
+                        Assert.Contains("25.00", PrintingTests.PdfText(Convert.FromBase64String(pdf)).Replace(',', '.'));
+                        Assert.Contains(JArray.Parse(sent()), m => (int)m["EsID"] == 9006 && (string)m["To"] == member.ind_telemovel1);
+                    }
+                });
+            }
+            finally
+            {
+                if (ecom != null)
+                {
+                    ecom.Kill();
+                    ecom.Dispose();
+                }
+            }
+        }
+
+        // Issue 31: two tickets of tomorrow's event put in the member's cart take two of the event's places (a seat held by
+        // another session is refused to the member), and once the cart is settled the e-mail 9005 lists them with the document.
+        [Fact]
+        public void A_settled_cart_with_tickets_mails_the_member_its_tickets()
+        {
+            DateTime today = DateTime.Today, tomorrow = today.AddDays(1);
+            var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Espetaculos", pro_tipo = "L", pro_status = true };
+            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = Centre, cpr_proid = pro.pro_id, cpr_status = true };
+            var rec = new sporecintos { rec_id = Guid.NewGuid(), rec_cenid = Centre, rec_nome = "Auditorio", rec_lotacao = 10, rec_status = true };
+            var hom = new spohorarios_master { hom_id = Guid.NewGuid(), hom_cenid = Centre, hom_cprid = cpr.cpr_id, hom_recid = rec.rec_id, hom_descricao = "Concerto",
+                hom_status = true, hom_inicio = today.AddMonths(-1), hom_termino = today.AddMonths(1) };
+            var bev = new bileventos { bev_id = Guid.NewGuid(), bev_homid = hom.hom_id, bev_descricao = "Concerto " + Guid.NewGuid().ToString("N"), bev_status = true };
+            var sector = new bilsetores { set_descricao = "Plateia" };
+            var seat = new bilrectipologias_detalhe { tde_status = true, tde_setor = "Plateia", tde_fila = "A", tde_numero = 1 };
+            var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_cprid = cpr.cpr_id, tax_descricao = "Bilhete normal", tax_unidmed = "Unid", tax_tipo = "Pontual", tax_quant = 1m,
+                tax_preco = 10m, tax_ivacod = 4, tax_perciva = 23m, tax_status = true, tax_inicio = today.AddMonths(-1), tax_termino = today.AddMonths(1) };
+            var bil = new portalbilpacotes { bil_status = true, bil_titulo = "Concerto", bil_bevid = bev.bev_id, bil_taxid = tax.tax_id, bil_recid = rec.rec_id,
+                bil_inicio = today.AddMonths(-1), bil_termino = today.AddMonths(1) };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoprojectos.Add(pro);
+                db.spocenproj.Add(cpr);
+                db.sporecintos.Add(rec);
+                db.spohorarios_master.Add(hom);
+                for (short day = 1; day <= 7; day++)
+                    db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom.hom_id, hod_diasemana = day, hod_horaini = "10:00", hod_horafim = "23:00", hod_status = true });
+                db.bileventos.Add(bev);
+                db.bilsetores.Add(sector);
+                db.SaveChanges();
+                seat.tde_setid = sector.set_id;
+                db.bilrectipologias_detalhe.Add(seat);
+                db.spotaxas.Add(tax);
+                db.portalbilpacotes.Add(bil);
+                db.SaveChanges();
+            }
+            Func<string> sent = WebServiceTests.MessagingService(out Process ecom);
+            Func<int> free = () =>
+            {
+                var capacity = host.Post("tickets/geteventcapacity?id=" + bev.bev_id, new JObject { ["Date"] = ESPORT.COM.DateUtils.ToJsonDate(tomorrow) }.ToString());
+                Assert.True(capacity.Status == 200, capacity.Body);
+                var read = WebHost.Read<ESPORT.Contracts.EventCapacity>(capacity.Body);
+                return read.MaxCapacity.Value - read.CurrentOcupation.Value;
+            };
+            string seatBody = "{\"SeatIds\":[" + seat.tde_id + "],\"eventId\":\"" + bev.bev_id + "\"}";
+            try
+            {
+                Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid), fill: user =>
+                {
+                    Assert.Equal(10, free());
+                    Assert.Equal("true", WebHost.Read<string>(host.Post("seats/create?id=" + Guid.NewGuid(), seatBody).Body));
+                    Assert.Equal("false", WebHost.Read<string>(host.Post("seats/create?id=" + user.Id, seatBody).Body));
+                    var tickets = host.Post("shoppingcart/create?id=" + user.Id + "&UserFinal=" + user.IndId,
+                        "{\"Type\":1,\"ticket\":[{\"Id\":" + bil.bil_id + ",\"StartDate\":\"" + tomorrow.ToString("s") + "\",\"Quantity\":2}]}");
+                    Assert.True(tickets.Status == 200, tickets.Body);
+                    Assert.Equal(8, free());
+                    return 20m;
+                }, issued: doc =>
+                {
+                    string name = ESPORT.BLL.Documentos.GetDocID(doc.cma_centro, doc.cma_empid, doc.cma_codtd, doc.cma_numero) + ".pdf";
+                    var message = JArray.Parse(sent()).Single(m => (int)m["EsID"] == 9005 && ((string)m["Body"]).Contains("<td>" + bev.bev_descricao + "</td><td align='center'>Bilhete normal</td>"));
+                    Assert.Contains("<p>Bilhetes:</p><table>", (string)message["Body"]);
                     string pdf = (string)message["WebAttachments"].Single(a => (string)a["Name"] == name)["AttachmentBase64"];
-                    Assert.Contains("25.00", PrintingTests.PdfText(Convert.FromBase64String(pdf)).Replace(',', '.'));
+                    Assert.Contains("45.00", PrintingTests.PdfText(Convert.FromBase64String(pdf)).Replace(',', '.'));
                     using (var db = EFLoader.LoadInstance())
                         Assert.Contains(JArray.Parse(sent()), m => (int)m["EsID"] == 9006 && (string)m["To"] == db.spoindividuos.Find(doc.cma_indid).ind_telemovel1);
                 });
@@ -169,6 +248,21 @@ namespace ESPORT.Tests
                 {
                     ecom.Kill();
                     ecom.Dispose();
+                }
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.billugarestemporarios WHERE ltmp_bevid = @p0", bev.bev_id);
+                    db.portalbilpacotes.Remove(db.portalbilpacotes.Find(bil.bil_id));
+                    db.spotaxas.Remove(db.spotaxas.Find(tax.tax_id));
+                    db.bilrectipologias_detalhe.Remove(db.bilrectipologias_detalhe.Find(seat.tde_id));
+                    db.bilsetores.Remove(db.bilsetores.Find(sector.set_id));
+                    db.bileventos.Remove(db.bileventos.Find(bev.bev_id));
+                    db.spohorarios_detalhe.RemoveRange(db.spohorarios_detalhe.Where(d => d.hod_homid == hom.hom_id));
+                    db.spohorarios_master.Remove(db.spohorarios_master.Find(hom.hom_id));
+                    db.sporecintos.Remove(db.sporecintos.Find(rec.rec_id));
+                    db.spocenproj.Remove(db.spocenproj.Find(cpr.cpr_id));
+                    db.spoprojectos.Remove(db.spoprojectos.Find(pro.pro_id));
+                    db.SaveChanges();
                 }
             }
         }
@@ -225,13 +319,14 @@ namespace ESPORT.Tests
         /// <summary>
         /// A member with a monthly fee of 25.00 owed since the 1st of this month at the online centre: the cart of its
         /// debts, the payment asked of the gateway, then (pay) tells the gateway it was paid, then payments/update, through
-        /// the class's host or the one given; (issued) is handed the invoice-receipt.
+        /// the class's host or the one given; (issued) is handed the invoice-receipt; (fill) puts more in the member's cart
+        /// after its debts and answers what that adds to the cart's total.
         /// </summary>
-        private void Pay(int mpoId, string paymentBody, int mpId, Action<int, spoPagServEmissoesDetalhes> pay, WebHost via = null, Action<spodocumentos_master> issued = null)
+        private void Pay(int mpoId, string paymentBody, int mpId, Action<int, spoPagServEmissoesDetalhes> pay, WebHost via = null, Action<spodocumentos_master> issued = null, Func<Users, decimal> fill = null)
         {
             var host = via ?? this.host;
             var start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_nomecartao = "Socio", ind_email = "socio@example.org",
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_nomecartao = "Socio", ind_email = "socio." + Guid.NewGuid().ToString("N") + "@example.org",
                 ind_telemovel1 = "91" + new Random().Next(1000000, 9999999), ind_dtinsert = DateTime.Now };
             var user = new Users { Id = Guid.NewGuid().ToString(), IndId = ind.ind_id, UserName = ind.ind_id.ToString("N"), Status = true };
             var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Ginasio" };
@@ -257,6 +352,7 @@ namespace ESPORT.Tests
                 Assert.True(cart.Status == 200, cart.Body);
                 using (var db = EFLoader.LoadInstance())
                     ccm = db.portalcarrinhocompras_master.Single(m => m.ccm_userid == user.Id).ccm_id;
+                decimal total = 25m + (fill?.Invoke(user) ?? 0m);
 
                 var created = host.Post("payments/create?id=" + ccm + "&tamanho=0&spoconf4400=3", paymentBody);
                 Assert.True(created.Status == 200, created.Body);
@@ -267,7 +363,7 @@ namespace ESPORT.Tests
                     Assert.Equal((short)2, master.ccm_estado);
                     detail = master.spoPagServEmissoesDetalhes;
                     Assert.Equal(mpoId, detail.psd_mpoid);
-                    Assert.Equal(25m, detail.psd_valormin);
+                    Assert.Equal(total, detail.psd_valormin);
                     Assert.False(string.IsNullOrEmpty(detail.psd_sibsid));
                 }
 
@@ -283,11 +379,11 @@ namespace ESPORT.Tests
                     Assert.Equal(1, master.spoPagServEmissoesDetalhes.psd_concluido);
                     var doc = db.spodocumentos_master.Single(m => m.cma_indid == ind.ind_id);
                     Assert.Equal(Centre, doc.cma_centro);
-                    Assert.Equal(25m, doc.cma_total);
+                    Assert.Equal(total, doc.cma_total);
                     Assert.Equal(ccm, doc.cma_ccmid);
                     var paid = db.spodocumentos_mpag.Single(p => p.mpag_empid == doc.cma_empid && p.mpag_centro == doc.cma_centro && p.mpag_codtd == doc.cma_codtd && p.mpag_numero == doc.cma_numero);
                     Assert.Equal(mpId, paid.mpag_mpid);
-                    Assert.Equal(25m, paid.mpag_valor);
+                    Assert.Equal(total, paid.mpag_valor);
                     var left = new System.Data.Entity.Core.Objects.ObjectParameter("ValorTotalEmDivida", typeof(decimal));
                     Assert.Empty(db.spo_selectDividasIndividuo(true, ind.ind_id, start, start, null, null, ins.ins_id, true, false, null, false, left).ToList());
                     issued?.Invoke(doc);
@@ -303,6 +399,9 @@ namespace ESPORT.Tests
                         "DELETE FROM dbo.spodocumentos_detalhe d USING dbo.spodocumentos_master m WHERE m.cma_indid = @p0 AND d.cde_empid = m.cma_empid AND d.cde_centro = m.cma_centro AND d.cde_codtd = m.cma_codtd AND d.cde_numero = m.cma_numero",
                         "DELETE FROM dbo.spodocumentos_master WHERE cma_indid = @p0",
                         "DELETE FROM dbo.spoutilizacaolivre WHERE ul_indid = @p0",
+                        "DELETE FROM dbo.bilidentificadores b USING dbo.spoinscricoes i WHERE i.ins_indid = @p0 AND b.bid_insid = i.ins_id",
+                        "DELETE FROM dbo.spoinshorarios h USING dbo.spoinscricoes i WHERE i.ins_indid = @p0 AND h.inh_insid = i.ins_id",
+                        "DELETE FROM dbo.spoinscricoes WHERE ins_indid = @p0",
                     })
                         db.Database.ExecuteSqlCommand(sql, ind.ind_id);
                     var master = ccm == null ? null : db.portalcarrinhocompras_master.Find(ccm);
@@ -313,7 +412,6 @@ namespace ESPORT.Tests
                         db.portalcarrinhocompras_master.Remove(master);
                         if (detail != null) db.spoPagServEmissoesDetalhes.Remove(detail);
                     }
-                    db.spoinscricoes.Remove(db.spoinscricoes.Find(ins.ins_id));
                     db.spotaxas.Remove(db.spotaxas.Find(tax.tax_id));
                     db.spocenproj.Remove(db.spocenproj.Find(cpr.cpr_id));
                     db.spoprojectos.Remove(db.spoprojectos.Find(pro.pro_id));
