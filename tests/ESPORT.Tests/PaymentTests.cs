@@ -152,18 +152,7 @@ namespace ESPORT.Tests
             Func<string> sent = WebServiceTests.MessagingService(out Process ecom);
             try
             {
-                Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid), issued: doc =>
-                {
-                    string name = ESPORT.BLL.Documentos.GetDocID(doc.cma_centro, doc.cma_empid, doc.cma_codtd, doc.cma_numero) + ".pdf";
-                    using (var db = EFLoader.LoadInstance())
-                    {
-                        var member = db.spoindividuos.Find(doc.cma_indid);
-                        var message = JArray.Parse(sent()).Single(m => (int)m["EsID"] == 9005 && (string)m["To"] == member.ind_email && m["WebAttachments"].Any(a => (string)a["Name"] == name));
-                        string pdf = (string)message["WebAttachments"].Single(a => (string)a["Name"] == name)["AttachmentBase64"];
-                        Assert.Contains("25.00", PrintingTests.PdfText(Convert.FromBase64String(pdf)).Replace(',', '.'));
-                        Assert.Contains(JArray.Parse(sent()), m => (int)m["EsID"] == 9006 && (string)m["To"] == member.ind_telemovel1);
-                    }
-                });
+                Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid), issued: doc => Mailed(sent, doc, "25.00"));
             }
             finally
             {
@@ -233,13 +222,9 @@ namespace ESPORT.Tests
                     return 20m;
                 }, issued: doc =>
                 {
-                    string name = ESPORT.BLL.Documentos.GetDocID(doc.cma_centro, doc.cma_empid, doc.cma_codtd, doc.cma_numero) + ".pdf";
-                    var message = JArray.Parse(sent()).Single(m => (int)m["EsID"] == 9005 && ((string)m["Body"]).Contains("<td>" + bev.bev_descricao + "</td><td align='center'>Bilhete normal</td>"));
-                    Assert.Contains("<p>Bilhetes:</p><table>", (string)message["Body"]);
-                    string pdf = (string)message["WebAttachments"].Single(a => (string)a["Name"] == name)["AttachmentBase64"];
-                    Assert.Contains("45.00", PrintingTests.PdfText(Convert.FromBase64String(pdf)).Replace(',', '.'));
-                    using (var db = EFLoader.LoadInstance())
-                        Assert.Contains(JArray.Parse(sent()), m => (int)m["EsID"] == 9006 && (string)m["To"] == db.spoindividuos.Find(doc.cma_indid).ind_telemovel1);
+                    string body = (string)Mailed(sent, doc, "45.00")["Body"];
+                    Assert.Contains("<p>Bilhetes:</p><table>", body);
+                    Assert.Contains("<td>" + bev.bev_descricao + "</td><td align='center'>Bilhete normal</td>", body);
                 });
             }
             finally
@@ -313,6 +298,24 @@ namespace ESPORT.Tests
                     db.spomeiospagamento_online.RemoveRange(db.spomeiospagamento_online.Where(m => m.mpo_id == mbRow.mpo_id || m.mpo_id == mbWayRow.mpo_id));
                     db.SaveChanges();
                 }
+            }
+        }
+
+        /// <summary>
+        /// The mail 9005 sent to the document's member with its PDF attached, once the PDF shows the total given and the
+        /// payment was told by SMS 9006 to the member's mobile.
+        /// </summary>
+        private static JToken Mailed(Func<string> sent, spodocumentos_master doc, string total)
+        {
+            string name = ESPORT.BLL.Documentos.GetDocID(doc.cma_centro, doc.cma_empid, doc.cma_codtd, doc.cma_numero) + ".pdf";
+            using (var db = EFLoader.LoadInstance())
+            {
+                var member = db.spoindividuos.Find(doc.cma_indid);
+                var message = JArray.Parse(sent()).Single(m => (int)m["EsID"] == 9005 && (string)m["To"] == member.ind_email && m["WebAttachments"].Any(a => (string)a["Name"] == name));
+                string pdf = (string)message["WebAttachments"].Single(a => (string)a["Name"] == name)["AttachmentBase64"];
+                Assert.Contains(total, PrintingTests.PdfText(Convert.FromBase64String(pdf)).Replace(',', '.'));
+                Assert.Contains(JArray.Parse(sent()), m => (int)m["EsID"] == 9006 && (string)m["To"] == member.ind_telemovel1);
+                return message;
             }
         }
 
