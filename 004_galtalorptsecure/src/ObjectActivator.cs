@@ -28,9 +28,9 @@ namespace galtalor.pt.secure
 
         public static Type GetType(string assembly, string name)
         {
-            // The two values are joined as "assembly, name" and resolved ignoring case. A type
+            // The two values are joined as "name, assembly" and resolved ignoring case. A type
             // that cannot be resolved throws instead of returning null.
-            var strType = string.Join(", ", assembly, name);
+            var strType = string.Join(", ", name, assembly);
             return Type.GetType(strType, true, true);
         }
 
