@@ -77,7 +77,7 @@ namespace eComBox {
             sync ? AsyncHelper.RunSync(() => SubmitWebMessageListAsync(list, submissionId, cancellationToken))
                  : await SubmitWebMessageListAsync(list, submissionId, cancellationToken).ConfigureAwait(false);
 
-        public List<ComStatistics> GetStatistics(int esId, string type, string grId, string EmpPais, string EmpNIF) => GetStatisticsCoreAsync(false, esId, type, grId, EmpPais, EmpNIF, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
+        public List<ComStatistics> GetStatistics(int esId, string type, string grId, string EmpPais, string EmpNIF) => GetStatisticsCoreAsync(true, esId, type, grId, EmpPais, EmpNIF, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
 
         public Task<List<ComStatistics>> GetStatisticsAsync(int esId, string type, string grId, string EmpPais, string EmpNIF) => GetComStatisticsAsync(esId, type, grId, EmpPais, EmpNIF, CancellationToken.None);
 
@@ -87,7 +87,7 @@ namespace eComBox {
             sync ? AsyncHelper.RunSync(() => GetComStatisticsAsync(esId, type, grId, EmpPais, EmpNIF, cancellationToken))
                  : await GetComStatisticsAsync(esId, type, grId, EmpPais, EmpNIF, cancellationToken).ConfigureAwait(false);
 
-        public BlackListPolicy GetPolicy(BlackListLink link) => GetPolicyCoreAsync(false, link, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
+        public BlackListPolicy GetPolicy(BlackListLink link) => GetPolicyCoreAsync(true, link, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
 
         public Task<BlackListPolicy> GetPolicyAsync(BlackListLink link) => GetPolicyCoreAsync(false, link, CancellationToken.None);
 
@@ -97,7 +97,7 @@ namespace eComBox {
             sync ? AsyncHelper.RunSync(() => GetBlackListPolicyAsync(link, cancellationToken))
                  : await GetBlackListPolicyAsync(link, cancellationToken).ConfigureAwait(false);
 
-        public BlackListPolicy SetPolicy(BlackListLink link) => SetPolicyCoreAsync(sync: false, link, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
+        public BlackListPolicy SetPolicy(BlackListLink link) => SetPolicyCoreAsync(sync: true, link, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
 
         public Task<BlackListPolicy> SetPolicyAsync(BlackListLink link) => SetPolicyCoreAsync(sync: false, link, CancellationToken.None);
 
@@ -133,7 +133,7 @@ namespace eComBox {
             };
 
             try {
-                result = await comHttpClient.OperationAsync<Boolean>("AddMessageToQueue", data, 30, default(CancellationToken)).ConfigureAwait(false);
+                result = await comHttpClient.OperationAsync<Boolean>("AddMessageToQueue", data, 30, cancellationToken).ConfigureAwait(false);
             } catch(Exception ex) {
                 // Every failure, including cancellation, reaches callers as a
                 // ComBoxOperationException. The original error is kept as its InnerException.
@@ -153,7 +153,7 @@ namespace eComBox {
 
             ComWebSubmission result;
             try {
-                result = await comHttpClient.OperationAsync<ComWebSubmission>("SubmitMessageList", data, 600, default(CancellationToken)).ConfigureAwait(false);
+                result = await comHttpClient.OperationAsync<ComWebSubmission>("SubmitMessageList", data, 600, cancellationToken).ConfigureAwait(false);
             } catch(Exception ex) {
                 // As with single sends, any failure is rethrown as a ComBoxOperationException
                 // carrying the cause.
@@ -173,7 +173,7 @@ namespace eComBox {
             };
 
             try {
-                return await comHttpClient.OperationAsync<List<ComStatistics>>("GetStatistics", data, 30, default(CancellationToken));
+                return await comHttpClient.OperationAsync<List<ComStatistics>>("GetStatistics", data, 30, cancellationToken);
             } catch(Exception e) {
                 // The exception message names GetComStatistics, while the operation sent to the
                 // service is "GetStatistics".
@@ -193,7 +193,7 @@ namespace eComBox {
             };
 
             try {
-                result = await comHttpClient.OperationAsync<BlackListPolicy>("CheckBlackListPolicy", data, 30, default(CancellationToken));
+                result = await comHttpClient.OperationAsync<BlackListPolicy>("CheckBlackListPolicy", data, 30, cancellationToken);
             } catch(Exception e) {
                 Console.WriteLine(e.Message);
             }
@@ -211,7 +211,7 @@ namespace eComBox {
             };
 
             try {
-                return await comHttpClient.OperationAsync<BlackListPolicy>("SetBlackListRecord", data, 30, default(CancellationToken));
+                return await comHttpClient.OperationAsync<BlackListPolicy>("SetBlackListRecord", data, 30, cancellationToken);
             } catch(Exception e) {
                 Console.WriteLine(e.Message);
                 return null;
