@@ -196,7 +196,7 @@ namespace eComBox
         {
             // Blocks the caller until the statistics arrive. Failures surface as
             // ComBoxOperationException.
-            return GetStatisticsCoreAsync(false, esId, type, grId, EmpPais, EmpNIF, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
+            return GetStatisticsCoreAsync(true, esId, type, grId, EmpPais, EmpNIF, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace eComBox
         {
             // Blocks the caller. A null result means either that the call failed or that the
             // service returned no policy.
-            return GetPolicyCoreAsync(false, link, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
+            return GetPolicyCoreAsync(true, link, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -277,7 +277,7 @@ namespace eComBox
         {
             // Blocks the caller. A null result means either that the call failed or that the
             // service returned no record.
-            return SetPolicyCoreAsync(false, link, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
+            return SetPolicyCoreAsync(true, link, CancellationToken.None).ConfigureAwait(false).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -325,7 +325,7 @@ namespace eComBox
             {
                 // The value 30 here is the same one passed for the statistics and policy calls.
                 // Only the batch call passes a different value.
-                result = await comHttpClient.OperationAsync<bool>("AddMessageToQueue", parms, 30, default(CancellationToken)).ConfigureAwait(false);
+                result = await comHttpClient.OperationAsync<bool>("AddMessageToQueue", parms, 30, cancellationToken).ConfigureAwait(false);
             }
             catch (Exception ex)
             {
@@ -352,7 +352,7 @@ namespace eComBox
             try
             {
                 // The batch call passes 600, twenty times the value used for single-message calls.
-                result = await comHttpClient.OperationAsync<ComWebSubmission>("SubmitMessageList", parms, 600, default(CancellationToken)).ConfigureAwait(false);
+                result = await comHttpClient.OperationAsync<ComWebSubmission>("SubmitMessageList", parms, 600, cancellationToken).ConfigureAwait(false);
             }
             catch (Exception ex)
             {
@@ -377,7 +377,7 @@ namespace eComBox
             };
             try
             {
-                List<ComStatistics> result = await comHttpClient.OperationAsync<List<ComStatistics>>("GetStatistics", parms, 30, default(CancellationToken));
+                List<ComStatistics> result = await comHttpClient.OperationAsync<List<ComStatistics>>("GetStatistics", parms, 30, cancellationToken).ConfigureAwait(false);
                 return result;
             }
             catch (Exception ex)
@@ -404,7 +404,7 @@ namespace eComBox
 
             try
             {
-                result = await comHttpClient.OperationAsync<BlackListPolicy>("CheckBlackListPolicy", parms, 30, default(CancellationToken));
+                result = await comHttpClient.OperationAsync<BlackListPolicy>("CheckBlackListPolicy", parms, 30, cancellationToken).ConfigureAwait(false);
             }
             catch (Exception ex)
             {
@@ -428,7 +428,7 @@ namespace eComBox
 
             try
             {
-                result = await comHttpClient.OperationAsync<BlackListPolicy>("SetBlackListRecord", parms, 30, default(CancellationToken));
+                result = await comHttpClient.OperationAsync<BlackListPolicy>("SetBlackListRecord", parms, 30, cancellationToken).ConfigureAwait(false);
             }
             catch (Exception ex)
             {
