@@ -20,12 +20,13 @@ namespace ESPORT.BLL
         public System.Nullable<bool> CanBeScheduled { get; set; }
 
         /// <summary>
-        /// The contact argument is accepted but not stored, so Contact stays null.
+        /// Nested entry under the parent given by pai; the contact argument is stored in Contact.
         /// </summary>
         public ChooseProfessionals(System.Nullable<System.Guid> proid, System.Nullable<System.Guid> pai, System.String proName, System.String horaini, System.String horaFim, System.String clientDesc, System.String contact, System.Nullable<System.Int32> homThorid, System.Nullable<bool> canBeScheduled)
         {
             this.ProId = proid;
             this.Father = pai;
+            this.Contact = contact;
             this.ProName = proName;
             this.HoraIni = horaini;
             this.HoraFim = horaFim;
@@ -34,12 +35,13 @@ namespace ESPORT.BLL
             this.CanBeScheduled = canBeScheduled;
         }
         /// <summary>
-        /// Top-level entry: Father is null; contact is not stored here either.
+        /// Top-level entry: Father is null; contact is stored in Contact.
         /// </summary>
         public ChooseProfessionals(System.Nullable<System.Guid> proid, System.String proName, System.String horaini, System.String horaFim, System.String clientDesc, System.String contact, System.Nullable<System.Int32> homThorid, System.Nullable<bool> canBeScheduled)
         {
             this.ProId = proid;
             this.Father = null;
+            this.Contact = contact;
             this.ProName = proName;
             this.HoraIni = horaini;
             this.HoraFim = horaFim;
