@@ -458,21 +458,24 @@ namespace ESPORT.BLL
             }
 
             // A fee object is created only when none is attached. Its type, unit and day count are
-            // then copied from the detail's own enrolment, which EndingDate needs. This needs
-            // DocumentDetail.spoinscricoes and its ins_txpid to be present.
+            // then copied from the detail's own enrolment, when it has one, which EndingDate needs.
+            // That copy needs its ins_txpid to be present.
             if (_Inscription.spotaxas == null)
             {
                 _Inscription.spotaxas = new DataModel.spotaxas();
             }
-            _Inscription.spotaxas.tax_id = DocumentDetail.spoinscricoes.ins_txpid.Value;
-            _Inscription.spotaxas.tax_tipo = DocumentDetail.spoinscricoes.spotaxas.tax_tipo;
-            _Inscription.spotaxas.tax_unidmed = DocumentDetail.spoinscricoes.spotaxas.tax_unidmed;
-            _Inscription.spotaxas.tax_ndias = DocumentDetail.spoinscricoes.spotaxas.tax_ndias;
-            _Inscription.spotaxas.tax_diasvalidade = DocumentDetail.spoinscricoes.spotaxas.tax_diasvalidade;
+            if (DocumentDetail.spoinscricoes != null)
+            {
+                _Inscription.spotaxas.tax_id = DocumentDetail.spoinscricoes.ins_txpid.Value;
+                _Inscription.spotaxas.tax_tipo = DocumentDetail.spoinscricoes.spotaxas.tax_tipo;
+                _Inscription.spotaxas.tax_unidmed = DocumentDetail.spoinscricoes.spotaxas.tax_unidmed;
+                _Inscription.spotaxas.tax_ndias = DocumentDetail.spoinscricoes.spotaxas.tax_ndias;
+                _Inscription.spotaxas.tax_diasvalidade = DocumentDetail.spoinscricoes.spotaxas.tax_diasvalidade;
+            }
 
             _logoPath = null;
             _logo = null;
-            _desc = DocumentDetail.spoinscricoes.spotaxas.tax_descricao;
+            _desc = DocumentDetail.spoinscricoes != null ? DocumentDetail.spoinscricoes.spotaxas.tax_descricao : null;
             _sigla = null;
             _cenProjId = _Inscription.ins_cprid;
             _cor = null;
