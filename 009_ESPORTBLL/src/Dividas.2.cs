@@ -37,6 +37,7 @@ namespace ESPORT.BLL
                 // query with _Ins_Id.
                 if (_lstIDs != null)
                 {
+                    dividas = new List<spo_selectDividasEntidade_Result>();
                     foreach (Guid id in _lstIDs)
                     {
                         if (dividas == null)
@@ -63,10 +64,10 @@ namespace ESPORT.BLL
                     EntidadeDivida.HierarchyLevel = 0;
                     rDividas.Add(EntidadeDivida);
 
-                    // This loop only takes rows whose type is not exam and whose unit is not
-                    // season. Exam fees billed per season are handled by the two loops after this
-                    // one, one with a null ins_tipo and one with a non-null ins_tipo.
-                    foreach (var Taxa in DividasEntidade.Where(A => A.ins_txpid != null && A.tax_tipo != Tax_Tipo.Exame.ToString() && A.tax_unidmed != Tax_UnidMed.Epoca.ToString()).Select(p => p.ins_txpid).Distinct().ToList())
+                    // This loop takes every row except exam fees billed per season. Those are
+                    // handled by the two loops after this one, one with a null ins_tipo and one
+                    // with a non-null ins_tipo.
+                    foreach (var Taxa in DividasEntidade.Where(A => A.ins_txpid != null && !(A.tax_tipo == Tax_Tipo.Exame.ToString() && A.tax_unidmed == Tax_UnidMed.Epoca.ToString())).Select(p => p.ins_txpid).Distinct().ToList())
                     {
                         // The oldest charge comes first, ordered by due date and then by start
                         // date. The header below describes itself from that first row, so "from
@@ -466,9 +467,9 @@ namespace ESPORT.BLL
                     IndividuoDivida.HierarchyLevel = 0;
                     rDividas.Add(IndividuoDivida);
 
-                    // This is the same split as for organisations: non-exam and non-season rows
-                    // here, season exams in the two loops below.
-                    foreach (var Taxa in dividas.Where(A => A.ins_indid == Individuo && A.ins_txpid != null && A.tax_tipo != Tax_Tipo.Exame.ToString() && A.tax_unidmed != Tax_UnidMed.Epoca.ToString()).Select(p => p.ins_txpid).Distinct().ToList())
+                    // This is the same split as for organisations: all but season exams here,
+                    // season exams in the two loops below.
+                    foreach (var Taxa in dividas.Where(A => A.ins_indid == Individuo && A.ins_txpid != null && !(A.tax_tipo == Tax_Tipo.Exame.ToString() && A.tax_unidmed == Tax_UnidMed.Epoca.ToString())).Select(p => p.ins_txpid).Distinct().ToList())
                     {
                         var result = dividas.Where(p => p.ins_indid == Individuo && p.ins_txpid == Taxa).OrderBy(x => x.ACOBRAREM).ThenBy(x => x.INICIODIVIDA.Value).ToList();
 
