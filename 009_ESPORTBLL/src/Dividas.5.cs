@@ -174,6 +174,17 @@ namespace ESPORT.BLL
                                 // open line, and the line goes onto the document, before a new
                                 // document replaces it.
                                 CurrentDetail.spodocumentos_justificacao.Add(detailJust);
+                                if (ctx.spoinscricoes.Where(I => I.ins_id == CurrentDetail.cde_insid).FirstOrDefault()?.spotaxas.tax_tipo.ToUpper() == "Regular".ToUpper())
+                                {
+                                    if (CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio) != CurrentDetail.spodocumentos_justificacao.Max(J => J.jus_dttermino))
+                                    {
+                                        CurrentDetail.cde_descricao += " " + Resources.Internal.de + " " + DateUtilities.DayMonth(CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio)) + " " + Resources.Internal.a + " " + DateUtilities.DayMonthYear(CurrentDetail.spodocumentos_justificacao.Max(J => J.jus_dttermino));
+                                    }
+                                    else
+                                    {
+                                        CurrentDetail.cde_descricao += " " + DateUtilities.DayMonthYear(CurrentDetail.spodocumentos_justificacao.Min(J => J.jus_dtinicio));
+                                    }
+                                }
                                 master.spodocumentos_detalhe.Add(CurrentDetail);
                                 masterList.Add(master);
 
@@ -191,6 +202,7 @@ namespace ESPORT.BLL
 
                                 CurrentDetail = new spodocumentos_detalhe()
                                 {
+                                    cde_id = Guid.NewGuid(),
                                     cde_quant = 0,
                                     cde_valordesconto = 0,
                                     cde_valordescquant = 0,
@@ -212,6 +224,9 @@ namespace ESPORT.BLL
                                 master.cma_centro = BillingCenter;
                                 master.cma_codtd = DocumentType;
                                 master.cma_dataemi = DateTime.Now;
+
+                                master.cma_indid = item.fpj_indid;
+                                master.cma_entid = item.fpj_entid;
 
                                 // Entries without a person leave the customer fields empty. An
                                 // entity-only document gets no name or address from this method.
@@ -252,7 +267,7 @@ namespace ESPORT.BLL
 
                                 // Only "Regular" taxes get a period added to the description. The
                                 // comparison ignores case.
-                                if (InsTaxa?.spotaxas.tax_tipo.ToUpper() == "Regular".ToUpper())
+                                if (ctx.spoinscricoes.Where(I => I.ins_id == CurrentDetail.cde_insid).FirstOrDefault()?.spotaxas.tax_tipo.ToUpper() == "Regular".ToUpper())
                                 {
                                     // If the earliest start differs from the latest end, a "from
                                     // to" range is shown. Otherwise a single date is shown.
@@ -270,6 +285,7 @@ namespace ESPORT.BLL
 
                                 CurrentDetail = new spodocumentos_detalhe()
                                 {
+                                    cde_id = Guid.NewGuid(),
                                     cde_quant = 0,
                                     cde_valordesconto = 0,
                                     cde_valordescquant = 0,
@@ -287,9 +303,9 @@ namespace ESPORT.BLL
 
                             taxaSaved = null;
                             // The year is read from the first four characters of fpj_anomes and
-                            // the month from characters six and seven. The value is stored as the
+                            // the month from characters five and six. The value is stored as the
                             // first day of that month.
-                            salvedJusAnoMes = new DateTime(Convert.ToInt32(item.fpj_anomes.Substring(0, 4)), Convert.ToInt32(item.fpj_anomes.Substring(5, 2)), 1);
+                            salvedJusAnoMes = new DateTime(Convert.ToInt32(item.fpj_anomes.Substring(0, 4)), Convert.ToInt32(item.fpj_anomes.Substring(4, 2)), 1);
 
                             // Documents whose type starts with "RE" have no VAT region. The same
                             // test later skips the whole VAT breakdown.
@@ -432,11 +448,14 @@ namespace ESPORT.BLL
                             {
                                 // The breakdown being replaced is attached before the new one is
                                 // created, so that it is kept.
-                                CurrentDetail.spodocumentos_justificacao.Add(detailJust);
+                                if (taxaSaved != null)
+                                {
+                                    CurrentDetail.spodocumentos_justificacao.Add(detailJust);
+                                }
                                 if (InsTaxa.ins_tipo != "Q")
                                 {
                                     taxaSaved = InsTaxa.ins_tipo;
-                                    salvedJusAnoMes = new DateTime(Convert.ToInt32(item.fpj_anomes.Substring(0, 4)), Convert.ToInt32(item.fpj_anomes.Substring(5, 2)), 1);
+                                    salvedJusAnoMes = new DateTime(Convert.ToInt32(item.fpj_anomes.Substring(0, 4)), Convert.ToInt32(item.fpj_anomes.Substring(4, 2)), 1);
                                 }
                                 detailJust = new spodocumentos_justificacao()
                                 {
