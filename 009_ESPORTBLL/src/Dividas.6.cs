@@ -140,8 +140,7 @@ namespace ESPORT.BLL
                 }
 
                 // A failed schedule lookup is swallowed and only leaves the notes without schedule
-                // text. Line 197 later overwrites cde_obs with ins_obs, so this text does not
-                // remain in any case.
+                // text. The inscription notes are later appended after this text.
                 try
                 {
                     List<spo_selectInscricaoHorario_Result> aux = ctx.spo_selectInscricaoHorario(Item.Inscription.ins_id, Item.Inscription.spotaxas.tax_unidut, Item.UDInitialDate, Item.EndingDate).ToList();
@@ -225,7 +224,7 @@ namespace ESPORT.BLL
                     else
                         newDetail.cde_insid = Item.Inscription.ins_id;
                 }
-                newDetail.cde_obs = Item.Inscription.ins_obs;
+                newDetail.cde_obs = string.IsNullOrEmpty(newDetail.cde_obs) ? Item.Inscription.ins_obs : newDetail.cde_obs + Item.Inscription.ins_obs;
                 newDetail.cde_quant = newDetail.cde_quant + Convert.ToDecimal(Item.UDQuantity ?? 0);
                 newDetail.cde_punit = Item.UDUnitPrice;
                 newDetail.cde_valormulta = 0;
@@ -451,7 +450,7 @@ namespace ESPORT.BLL
                                     discount = discount * iDocSignal;
                                 }
                             }
-                            else if (discount < 0)
+                            else if (discount < 0 && item.jus_punit < 0)
                             {
                                 discount = discount * iDocSignal;
                             }
