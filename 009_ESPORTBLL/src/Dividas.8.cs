@@ -1694,7 +1694,7 @@ namespace ESPORT.BLL
                                             decimal PVP = (oInscricao.ins_preco ?? 0) * (oInscricao.ins_quant ?? 0);
                                             if (oInscricao.ins_doccodtd.ToUpper().StartsWith("FA") || oInscricao.ins_doccodtd.ToUpper().StartsWith("ND"))
                                             {
-                                                if (PVP < (oInscricao.ins_japago ?? 0) + (Detalhe.cde_punit * Detalhe.cde_quant + Detalhe.cde_valordesconto + Detalhe.cde_valordescquant))
+                                                if (PVP < (oInscricao.ins_japago ?? 0) + (Detalhe.cde_punit * Detalhe.cde_quant + (Detalhe.cde_valordesconto ?? 0) + (Detalhe.cde_valordescquant ?? 0)))
                                                 {
                                                     transaction.Rollback();
                                                     ctxDoc.Dispose();
@@ -1705,7 +1705,7 @@ namespace ESPORT.BLL
                                             {
                                                 // Credit notes (NC) carry negative values, so the
                                                 // comparison is reversed.
-                                                if (PVP > (oInscricao.ins_japago ?? 0) + (Detalhe.cde_punit * Detalhe.cde_quant + Detalhe.cde_valordesconto + Detalhe.cde_valordescquant))
+                                                if (PVP > (oInscricao.ins_japago ?? 0) + (Detalhe.cde_punit * Detalhe.cde_quant + (Detalhe.cde_valordesconto ?? 0) + (Detalhe.cde_valordescquant ?? 0)))
                                                 {
                                                     transaction.Rollback();
                                                     ctxDoc.Dispose();
@@ -1715,7 +1715,7 @@ namespace ESPORT.BLL
 
 
 
-                                            oInscricao.ins_japago = (oInscricao.ins_japago ?? 0) + (Detalhe.cde_punit * Detalhe.cde_quant + Detalhe.cde_valordesconto + Detalhe.cde_valordescquant);
+                                            oInscricao.ins_japago = (oInscricao.ins_japago ?? 0) + (Detalhe.cde_punit * Detalhe.cde_quant + (Detalhe.cde_valordesconto ?? 0) + (Detalhe.cde_valordescquant ?? 0));
                                             // Marked paid only when the amount paid equals price ×
                                             // quantity exactly.
                                             oInscricao.ins_pago = (oInscricao.ins_preco * oInscricao.ins_quant) == oInscricao.ins_japago ? (short)1 : (short)0;
