@@ -1323,7 +1323,8 @@ namespace ESPORT.BLL
                                                 // This command runs on its own connection, outside
                                                 // the open transaction. It only reads the function
                                                 // result and makes no changes.
-                                                using (SqlCommand command = new SqlCommand("select dbo.spof_selectSessoesPeriodo(@PerInicio,@PerTermino,@TaxTipo,@TaxUnidMed,@NDias,@NSessoesPeriodo)", new SqlConnection(ESportGlobalConnectionString)))
+                                                using (SqlConnection connection = new SqlConnection(ESportGlobalConnectionString))
+                                                using (SqlCommand command = new SqlCommand("select dbo.spof_selectSessoesPeriodo(@PerInicio,@PerTermino,@TaxTipo,@TaxUnidMed,@NDias,@NSessoesPeriodo)", connection))
                                                 {
                                                     command.CommandType = System.Data.CommandType.Text;
 
@@ -1562,7 +1563,8 @@ namespace ESPORT.BLL
                                             {
                                                 object nSessoesRemover = null;
 
-                                                using (SqlCommand command = new SqlCommand("select dbo.spof_selectSessoesPeriodo(@PerInicio,@PerTermino,@TaxTipo,@TaxUnidMed,@NDias,@NSessoesPeriodo)", new SqlConnection(ESportGlobalConnectionString)))
+                                                using (SqlConnection connection = new SqlConnection(ESportGlobalConnectionString))
+                                                using (SqlCommand command = new SqlCommand("select dbo.spof_selectSessoesPeriodo(@PerInicio,@PerTermino,@TaxTipo,@TaxUnidMed,@NDias,@NSessoesPeriodo)", connection))
                                                 {
                                                     command.CommandType = System.Data.CommandType.Text;
 
@@ -2247,10 +2249,9 @@ namespace ESPORT.BLL
                                         //Confirmar que o valor a liquidar não ultrapassa o valor em dívida do documento
                                         decimal ValorInscricao = (oInscricao.ins_preco ?? 0) * (oInscricao.ins_quant ?? 0);
                                         bool ValorValido = true;
-                                        // If any of the discount fields is null, ValorDetalhe
-                                        // becomes null and the comparison is false. The receipt is
-                                        // then accepted and ins_japago ends up null.
-                                        var ValorDetalhe = Detalhe.cde_punit * Detalhe.cde_quant + Detalhe.cde_valordesconto + Detalhe.cde_valordescquant;
+                                        // A discount field that is null counts as zero in
+                                        // ValorDetalhe.
+                                        var ValorDetalhe = Detalhe.cde_punit * Detalhe.cde_quant + (Detalhe.cde_valordesconto ?? 0) + (Detalhe.cde_valordescquant ?? 0);
 
                                         if (oInscricao.ins_doccodtd.ToUpper().StartsWith("FA") || oInscricao.ins_doccodtd.ToUpper().StartsWith("ND"))
                                         {
