@@ -44,7 +44,7 @@ namespace ESPORT.BLL
 			{
 				var results = new List<Spo_selectDividasIndividuo>();
 
-				List<spo_selectDividasIndividuo_Result> debts = null;
+				List<spo_selectDividasIndividuo_Result> debts = new List<spo_selectDividasIndividuo_Result>();
 
 				// When a list of enrolments is given, _Ins_Id is ignored. Each enrolment is
 				// queried on its own and the rows are joined, so a row can appear once per
@@ -81,7 +81,7 @@ namespace ESPORT.BLL
 					results.Add(ind);
 
 					// ADD TAXES that have continuous referencing
-					foreach (var Taxa in d.Where(A => A.ins_txpid != null && A.tax_tipo != Tax_Tipo.G.ToString() && A.tax_unidmed != Tax_UnidMed.Metros.ToString()).Select(p => p.ins_txpid).Distinct())
+					foreach (var Taxa in d.Where(A => A.ins_txpid != null && !(A.tax_tipo == Tax_Tipo.G.ToString() && A.tax_unidmed == Tax_UnidMed.Metros.ToString())).Select(p => p.ins_txpid).Distinct())
 					{
 						// Rows are sorted by the charge date, or by the start date when there is
 						// no charge date, then by start date. The header therefore takes its data
