@@ -227,6 +227,7 @@ namespace ESPORT.BLL
                 var ProgNum = "GESPXXI";
                 cripta = criptoRSA.EncryptString(Data, dataHora, hashDoc, TotalPagar, Prox.TDO_ULTCRIPTA, 1024, ProgNum);
                 var status = cripta.Substring(0, 5).ToUpper() == "ERROR";
+                if (status) throw new InvalidOperationException(cripta);
 
                 Master.cma_cripta = cripta;
                 Master.cma_codvalidacaoserieAT = Prox.TDO_CODVALIDACAOSERIEAT;
@@ -238,6 +239,7 @@ namespace ESPORT.BLL
                 var ProgNum = "GESPXXI";
                 cripta = criptoRSA.EncryptString(Data, dataHora, hashDoc, TotalPagar, "", 1024, ProgNum);
                 var status = cripta.Substring(0, 5).ToUpper() == "ERROR";
+                if (status) throw new InvalidOperationException(cripta);
 
                 Master.cma_cripta = cripta;
                 Master.cma_codvalidacaoserieAT = Prox.TDO_CODVALIDACAOSERIEAT;
