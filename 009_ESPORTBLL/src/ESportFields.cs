@@ -308,31 +308,31 @@ namespace ESPORT.BLL
         private static Type tBilIdentificadores = typeof(ESPORT.DataModel.bilidentificadores);
 
         /// <summary>
-        /// These hold the last record cast for each table. They are static and shared by every
-        /// call.
+        /// These hold the last record cast for each table. They are static, and each thread keeps
+        /// its own copy.
         /// </summary>
-        private static ESPORT.DataModel.empresa rEmpresa = null;
-        private static ESPORT.DataModel.spocentros rCentro = null;
-        private static ESPORT.DataModel.spocartoes rCartao = null;
-        private static ESPORT.DataModel.spoindividuos rIndividuo = null;
-        private static ESPORT.DataModel.spoindividuos rTecnico = null;
-        private static ESPORT.DataModel.spoentidades rEntidade = null;
-        private static ESPORT.DataModel.spotaxas rTaxa = null;
-        private static ESPORT.DataModel.spoprojectos rProjecto = null;
-        private static ESPORT.DataModel.spoinscricoes rInscricao = null;
-        private static ESPORT.DataModel.spohorarios_detalhe rHorarioDetalhe = null;
-        private static ESPORT.DataModel.spohorarios_master rHorarioMaster = null;
-        private static ESPORT.DataModel.spodocumentos_detalhe rDocumentoDetalhe = null;
-        private static ESPORT.DataModel.spodocumentos_master rDocumentoMaster = null;
-        private static ESPORT.DataModel.sporecintos rRecinto = null;
-        private static ESPORT.DataModel.bileventos rBilEventos = null;
-        private static ESPORT.DataModel.bilidentificadores rBilIdentificadores = null;
+        [ThreadStatic] private static ESPORT.DataModel.empresa rEmpresa = null;
+        [ThreadStatic] private static ESPORT.DataModel.spocentros rCentro = null;
+        [ThreadStatic] private static ESPORT.DataModel.spocartoes rCartao = null;
+        [ThreadStatic] private static ESPORT.DataModel.spoindividuos rIndividuo = null;
+        [ThreadStatic] private static ESPORT.DataModel.spoindividuos rTecnico = null;
+        [ThreadStatic] private static ESPORT.DataModel.spoentidades rEntidade = null;
+        [ThreadStatic] private static ESPORT.DataModel.spotaxas rTaxa = null;
+        [ThreadStatic] private static ESPORT.DataModel.spoprojectos rProjecto = null;
+        [ThreadStatic] private static ESPORT.DataModel.spoinscricoes rInscricao = null;
+        [ThreadStatic] private static ESPORT.DataModel.spohorarios_detalhe rHorarioDetalhe = null;
+        [ThreadStatic] private static ESPORT.DataModel.spohorarios_master rHorarioMaster = null;
+        [ThreadStatic] private static ESPORT.DataModel.spodocumentos_detalhe rDocumentoDetalhe = null;
+        [ThreadStatic] private static ESPORT.DataModel.spodocumentos_master rDocumentoMaster = null;
+        [ThreadStatic] private static ESPORT.DataModel.sporecintos rRecinto = null;
+        [ThreadStatic] private static ESPORT.DataModel.bileventos rBilEventos = null;
+        [ThreadStatic] private static ESPORT.DataModel.bilidentificadores rBilIdentificadores = null;
 
         /// <summary>
         /// This holds the list of additional person values, looked up by id instead of by property
         /// name.
         /// </summary>
-        private static List<ESPORT.DataModel.spoindadicionais> rIndAdicionais = null;
+        [ThreadStatic] private static List<ESPORT.DataModel.spoindadicionais> rIndAdicionais = null;
     }
 
     /// <summary>
