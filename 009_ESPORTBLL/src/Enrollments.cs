@@ -437,7 +437,7 @@ namespace ESPORT.BLL
                         }
 
                         //cancelar horarios
-                        db.spoinshorarios.RemoveRange(sDel.spoinshorarios);
+                        ctx.spoinshorarios.RemoveRange(sDel.spoinshorarios);
 
                         //cancelar dividas (iniciais)
                         if (sDel.spoDividasInscricoes != null)
@@ -485,6 +485,9 @@ namespace ESPORT.BLL
                 sCancel.ins_opmodified = opId;
                 sCancel.ins_dtmodified = DateTime.Now;
 
+                foreach (spoinshorarios h in sCancel.spoinshorarios)
+                    _sUpdateInscVagasItemIds += (!String.IsNullOrWhiteSpace(_sUpdateInscVagasItemIds) ? "," : "") + h.inh_homid.ToString();
+
                 // Every detail of every linked schedule master is deactivated, not only the
                 // details booked by this inscription.
                 foreach (var schedule in from inh in sCancel.spoinshorarios
@@ -531,6 +534,9 @@ namespace ESPORT.BLL
                 sCancel.ins_obs = "Marcação de serviço cancelada pelo utente no portal";
                 sCancel.ins_opmodified = opId;
                 sCancel.ins_dtmodified = DateTime.Now;
+
+                foreach (spoinshorarios h in sCancel.spoinshorarios)
+                    _sUpdateInscVagasItemIds += (!String.IsNullOrWhiteSpace(_sUpdateInscVagasItemIds) ? "," : "") + h.inh_homid.ToString();
 
                 foreach (spohorarios_detalhe schedule in from inh in sCancel.spoinshorarios
                                                           let hom = inh.spohorarios_master
@@ -711,15 +717,15 @@ namespace ESPORT.BLL
                     continue;//avanço imediatamente para o próximo
                 }
 
-                // Today is unavailable once the requested time is within one hour of the day's
-                // closing time. Example: closing at "20:00" blocks requests after 19:00.
+                // Today is unavailable once the requested time, or the current time, is within one
+                // hour of the day's closing time. Example: closing at "20:00" blocks requests after 19:00.
                 // hod_horafim must be "HH:mm".
                 if (startDate.Date == DateTime.Today)
                 {
                     var hodHora = validDaysOfWeek.Where(ac => ac == diaSemana).Select(ac => package.bileventos.spohorarios_master.spohorarios_detalhe.FirstOrDefault(p => p.hod_status == true && p.hod_diasemana - 1 == ac).hod_horafim).FirstOrDefault();
                     var horaFimPorDiaSemana = new DateTime(startDate.Year, startDate.Month, startDate.Day, Convert.ToInt32(hodHora.Split(':')[0]), Convert.ToInt32(hodHora.Split(':')[1]), 0).AddHours(-1);
 
-                    if (marcacaoInicio > horaFimPorDiaSemana)
+                    if (marcacaoInicio > horaFimPorDiaSemana || DateTime.Now > horaFimPorDiaSemana)
                     {
                         list.Add(startDate);
                         startDate = startDate.AddDays(1);
