@@ -761,9 +761,9 @@ namespace ESPORT.BLL
 
                     foreach (var VoucherDet in voucherDetailsLst)
                     {
-                        // Matching uses the incoming item's own vod_vouid, not the vouID argument.
-                        // Items must carry the voucher id to be recognised as existing.
-                        var vd = tmp.FirstOrDefault(ts => ts.vod_vouid == VoucherDet.vod_vouid && ts.vod_taxid == VoucherDet.vod_taxid);
+                        // Matching uses the vouID argument and the fee id. Items need not carry
+                        // the voucher id to be recognised as existing.
+                        var vd = tmp.FirstOrDefault(ts => ts.vod_vouid == vouID && ts.vod_taxid == VoucherDet.vod_taxid);
 
                         if (vd == null)
                         {
