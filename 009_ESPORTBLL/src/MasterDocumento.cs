@@ -417,8 +417,8 @@ namespace ESPORT.BLL
                     // Distinct is applied to the related individuals and entities, so each one
                     // gets one lookup entry however many details it has. A null navigation is
                     // skipped in the loops below.
-                    List<spoindividuos> lstIndivFatAgregada = (from d in master.spodocumentos_detalhe where d.spoinscricoes.ins_indid != null select d.spoinscricoes.spoindividuos1).Distinct().ToList();
-                    List<spoentidades> lstEntFatAgregada = (from d in master.spodocumentos_detalhe where d.spoinscricoes.ins_entid != null select d.spoinscricoes.spoentidades1).Distinct().ToList();
+                    List<spoindividuos> lstIndivFatAgregada = (from d in master.spodocumentos_detalhe where d.spoinscricoes != null && d.spoinscricoes.ins_indid != null select d.spoinscricoes.spoindividuos1).Distinct().ToList();
+                    List<spoentidades> lstEntFatAgregada = (from d in master.spodocumentos_detalhe where d.spoinscricoes != null && d.spoinscricoes.ins_entid != null select d.spoinscricoes.spoentidades1).Distinct().ToList();
 
                     foreach (var i in lstIndivFatAgregada)
                     {
@@ -454,7 +454,7 @@ namespace ESPORT.BLL
                     // or entity shares one subtitle. If that person appears again after someone
                     // else, a new subtitle is inserted. The subtitle is a DetalheMaster with only
                     // Texto set and no Detalhe.
-                    if (isFatGeralAgregadoEnt && ((Detalhe.spoinscricoes.ins_indid != null && Detalhe.spoinscricoes.ins_indid != entindId) || (Detalhe.spoinscricoes.ins_entid != null && Detalhe.spoinscricoes.ins_entid != entindId)))
+                    if (isFatGeralAgregadoEnt && Detalhe.spoinscricoes != null && ((Detalhe.spoinscricoes.ins_indid != null && Detalhe.spoinscricoes.ins_indid != entindId) || (Detalhe.spoinscricoes.ins_entid != null && Detalhe.spoinscricoes.ins_entid != entindId)))
                     {
                         DetalheMaster DetalheIndEnt = new DetalheMaster();
 
