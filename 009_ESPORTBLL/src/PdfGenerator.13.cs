@@ -541,12 +541,14 @@ namespace ESPORT.BLL
 				PdfJuntar.Creator = "e@Sport";
 				PdfJuntar.LicenseKey = "YOUR-PDFWRITER-LICENSE-KEY";
 				ficheiroParaReturnar = PathENomeFicheiroACriar;
+				List<System.IO.FileStream> ficheirosAbertos = new List<System.IO.FileStream>();
 				foreach(string fileToMerge in FilesToMerge)
 				{
 					System.IO.FileStream master = null;
 					// Each input is opened for read and write and is not closed inside the loop,
-					// so the files stay open until the streams are collected.
+					// so the files stay open until the merged file has been saved.
 					master = new System.IO.FileStream(fileToMerge, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite);
+					ficheirosAbertos.Add(master);
 					master.Position = 0;
 					dbAutoTrack.PDFWriter.PDFEditor PdfMaster = new dbAutoTrack.PDFWriter.PDFEditor();
 					PdfMaster.ReadPdf(master);
@@ -564,6 +566,8 @@ namespace ESPORT.BLL
 				{
 					PdfJuntar.SavePDF(fs);
 				}
+				foreach (System.IO.FileStream ficheiroAberto in ficheirosAbertos)
+					ficheiroAberto.Dispose();
 			}
 			else
 				ficheiroParaReturnar = FilesToMerge[0];
