@@ -413,10 +413,9 @@ namespace ESPORT.BLL
         {
             try
             {
-                using (MemoryStream ms = new MemoryStream(img))
-                {
-                    return Image.FromStream(ms);
-                }
+                // The stream must stay open for the lifetime of the returned image.
+                MemoryStream ms = new MemoryStream(img);
+                return Image.FromStream(ms);
             }
             catch
             {
