@@ -49,9 +49,9 @@ namespace ESPORT.BLL
                 Image _imageLogo = null;
                 try
                 {
-                    // Reads the logo of company 1, whichever company the document belongs to. Any
+                    // Reads the logo of the company the document belongs to. Any
                     // exception here is swallowed so a bad or missing logo never stops the PDF.
-                    _imageLogo = (Bitmap)new ImageConverter().ConvertFrom(dbT.empresa.Find(1).emp_logo);
+                    _imageLogo = (Bitmap)new ImageConverter().ConvertFrom(dbT.empresa.Find(MasterDoc.Empresa.Empresa.emp_id).emp_logo);
                 }
                 catch (Exception)
                 {
@@ -60,8 +60,8 @@ namespace ESPORT.BLL
 
                 // The description is looked up by company, centre and document type code of the
                 // document being printed.
-                nomeDocumento = dbT.spotdocumentos.FirstOrDefault(p => p.tdo_empid == MasterDoc.Master.cma_empid
-                    && p.tdo_deleg == MasterDoc.Master.cma_centro && p.tdo_codtd == MasterDoc.Master.cma_codtd).tdo_descricao;
+                nomeDocumento = dbT.spotdocumentos.Where(p => p.tdo_empid == MasterDoc.Master.cma_empid
+                    && p.tdo_deleg == MasterDoc.Master.cma_centro && p.tdo_codtd == MasterDoc.Master.cma_codtd).Select(p => p.tdo_descricao).FirstOrDefault() ?? "";
                 // Default number format is centre/type/number, e.g. centre "01", type "FT", number
                 // 42 gives "01/FT/42".
                 string tipoDoc = MasterDoc.Master.cma_centro + "/" + MasterDoc.Master.cma_codtd + "/" + MasterDoc.Master.cma_numero.ToString();
