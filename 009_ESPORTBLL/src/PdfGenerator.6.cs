@@ -392,12 +392,12 @@ namespace ESPORT.BLL
             using (ESDataModel db = EFLoader.LoadInstance())
             {
                 System.Drawing.Image _image = null;
-                // Any failure while loading or converting the logo of empresa 1 leaves _image
+                // Any failure while loading or converting the logo of the document's company leaves _image
                 // null, and the company name is then printed in its place.
                 try
                 {
                     System.Drawing.ImageConverter ic = new System.Drawing.ImageConverter();
-                    _image = (System.Drawing.Bitmap)ic.ConvertFrom((db.empresa.Find(1).emp_logo));
+                    _image = (System.Drawing.Bitmap)ic.ConvertFrom((db.empresa.Find(MasterDoc.Empresa.Empresa.emp_id).emp_logo));
                 }
                 catch (Exception ex)
                 {
@@ -628,9 +628,10 @@ namespace ESPORT.BLL
                 tcelulaFax.Wrap = false;
             }
 
+            Row rc = null;
             if (!string.IsNullOrWhiteSpace(strTelefoneInfo))
             {
-                Row rc = new Row(tableDadosEmp);
+                rc = new Row(tableDadosEmp);
                 rc.Height = (5.0F);
                 rc.Font = editsTablePdfFont;
                 rc.FontSize = 6;
@@ -706,6 +707,10 @@ namespace ESPORT.BLL
             if (rct != null)
             {
                 tableDadosEmp.Rows.Add(rct);
+            }
+            if (rc != null)
+            {
+                tableDadosEmp.Rows.Add(rc);
             }
             if (rcel != null)
             {
