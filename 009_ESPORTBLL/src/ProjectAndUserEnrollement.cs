@@ -227,9 +227,9 @@ namespace ESPORT.BLL
 
         private int _projectEnrollementStep;
 
-        private static string _projectID;
-        private static string _projectCenterID;
-        private static string _projectDesc;
+        private string _projectID;
+        private string _projectCenterID;
+        private string _projectDesc;
         #endregion
 
   
@@ -261,7 +261,7 @@ namespace ESPORT.BLL
                 }
                 else if (_taxa.tax_inicio.HasValue)
                 {
-                    if (_taxa.tax_unidmedren == null || !Tax_UnidMedRen.Horas.ToString().Equals(_taxa.tax_unidmedren.ToString(), StringComparison.OrdinalIgnoreCase))
+                    if (_taxa.tax_unidmedren != null && !Tax_UnidMedRen.Horas.ToString().Equals(_taxa.tax_unidmedren.ToString(), StringComparison.OrdinalIgnoreCase))
                     {
                         // tax_termino and tax_tipo must be set here. Enum.Parse throws if the
                         // stored codes do not match enum member names.
@@ -623,7 +623,7 @@ namespace ESPORT.BLL
 
                             var sUnidMed = TaxUnidMed.ToString();
 
-                            periodos = context.spotaxperiodos.Where(p => sUnidMed.Equals(p.tpe_tipo, StringComparison.InvariantCultureIgnoreCase) && p.tpe_termino >= InitialDate && p.tpe_inicio <= MaxDate).ToList();
+                            periodos = context.spotaxperiodos.Where(p => p.tpe_tipo.ToUpper() == sUnidMed.ToUpper() && p.tpe_termino >= InitialDate && p.tpe_inicio <= MaxDate).ToList();
                         }
 
                         var AuxResultPeriodosGen = periodos.FirstOrDefault(p => p.tpe_inicio <= InitialDate && p.tpe_termino >= InitialDate);
@@ -803,7 +803,7 @@ namespace ESPORT.BLL
 
                                 var sUnidMed = TaxUnidMedRen.ToString();
 
-                                periodos = context.spotaxperiodos.Where(p => sUnidMed.Equals(p.tpe_tipo, StringComparison.InvariantCultureIgnoreCase) && p.tpe_termino >= InitialDate && p.tpe_inicio <= MaxDate).ToList();
+                                periodos = context.spotaxperiodos.Where(p => p.tpe_tipo.ToUpper() == sUnidMed.ToUpper() && p.tpe_termino >= InitialDate && p.tpe_inicio <= MaxDate).ToList();
                             }
 
                             var AuxResultPeriodosRen = periodos.FirstOrDefault(p => p.tpe_inicio <= InitialDate && p.tpe_termino >= InitialDate);
