@@ -35,12 +35,12 @@ namespace ESPORT.BLL
                         }
                         break;
                     case Tax_UnidMed.Meses:
-                        period = InitialDate.AddMonths(12);
+                        period = InitialDate.AddMonths(1);
                         period = new DateTime(period.Value.Year, period.Value.Month, 1);
                         returnDate = period.Value.AddDays(-1);
                         while (returnDate.AddDays(1) < MaxDate && currPeriod <= nPeriodsNext)
                         {
-                            period = returnDate.AddDays(1).AddMonths(12);
+                            period = returnDate.AddDays(1).AddMonths(1);
                             period = new DateTime(period.Value.Year, period.Value.Month, 1);
                             returnDate = period.Value.AddDays(-1);
                             currPeriod++;
