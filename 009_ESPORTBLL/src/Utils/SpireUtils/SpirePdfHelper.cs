@@ -88,7 +88,7 @@ namespace ESPORT.BLL.Utils.SpireUtils
                                             // Only the first bounds rectangle is kept. A tag split
                                             // across lines places its field at the first part
                                             // only.
-                                            var managerSignaturePosition = textFind.TextBounds.FirstOrDefault();
+                                            var managerSignaturePosition = MakeRectangle(textFind.TextBounds.FirstOrDefault(), signatureSize, useFixedSize);
 
                                             if (catchUnhandledExceptions)
                                             {
@@ -183,7 +183,7 @@ namespace ESPORT.BLL.Utils.SpireUtils
                                         // The client case always adds a field, whatever the
                                         // manager-signature argument holds.
                                         case "{ASSINATURA_UTENTE}":
-                                            var clientSignaturePosition = textFind.TextBounds.FirstOrDefault();
+                                            var clientSignaturePosition = MakeRectangle(textFind.TextBounds.FirstOrDefault(), signatureSize, useFixedSize);
 
                                             if (catchUnhandledExceptions)
                                             {
