@@ -400,8 +400,8 @@ namespace ESPORT.BLLv3.AccessControlOffline
                 throw ex;
             }
 
-            // Unlike the checks above, this reads request without a null check.
-            if (request.ManualStart ?? false)
+            // Like the checks above, a null request counts as a scheduled run.
+            if (request?.ManualStart ?? false)
             {
                 spoprocess.prc_result = (short) ProcessoResultado.Sucesso;
                 spoprocess.prc_nitens = n;
@@ -511,18 +511,19 @@ namespace ESPORT.BLLv3.AccessControlOffline
                             SetPassback(offlineMovement);
 
                         
-                        // The passback change is made on the inherited db. Only the movement saved
-                        // through this local context is persisted by this call.
+                        // The passback change is made on the inherited db and saved there once the
+                        // movement has been saved through this local context.
                         db.SaveChanges();
                         i++;
+                        this.db.SaveChanges();
                     }
                     catch (Exception ex)
                     {
-                        // All failures are swallowed. Only duplicate-key errors, meaning a
-                        // movement imported before, are logged; the failed entity stays tracked in
-                        // the context.
-                        if(ex.InnerException?.Message.ToLower().Contains("violation of primary") ?? false)
-                            Logger?.LogException(ex);
+                        // Failures are logged, and the pending changes of both contexts are
+                        // detached so later movements can still be saved.
+                        Logger?.LogException(ex);
+                        DetachPending(db);
+                        DetachPending(this.db);
                     }
                 }
             }
@@ -536,7 +537,7 @@ namespace ESPORT.BLLv3.AccessControlOffline
         {
             // Reports the duration, in whole minutes, of the latest successful file-creation
             // process, or 0 when there is none. A record without an end time throws.
-            var processo= db.spoprocessos.LastOrDefault(p => p.prc_proctipo == (short) ESVariables.Process.CreateAccessControlOfflineFile && p.prc_status == true);
+            var processo= db.spoprocessos.Where(p => p.prc_proctipo == (short) ESVariables.Process.CreateAccessControlOfflineFile && p.prc_status == true && p.prc_result == (short) ProcessoResultado.Sucesso).OrderByDescending(p => p.prc_inicio).FirstOrDefault();
             var tempPro = 0.0;
 
             if (processo != null)
@@ -552,6 +553,12 @@ namespace ESPORT.BLLv3.AccessControlOffline
         }
 
         #region Private methods
+        private static void DetachPending(DbContext context)
+        {
+            foreach (var entry in context.ChangeTracker.Entries().Where(e => e.State != EntityState.Unchanged && e.State != EntityState.Detached).ToList())
+                entry.State = EntityState.Detached;
+        }
+
         private class AccessControlEnrollments
         {
             public Guid? Id { get; set; }
@@ -604,6 +611,7 @@ namespace ESPORT.BLLv3.AccessControlOffline
 
                 if (passbackCtr != null)
                 {
+                    passbackCtr.pbk_data = movementDate;
                     if (offlineMovement.Companion ?? false)
                     {
                         // Entering turns passback on and leaving turns it off. Companion and
