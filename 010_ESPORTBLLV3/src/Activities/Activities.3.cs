@@ -74,7 +74,7 @@ namespace ESPORT.BLLv3.Activities
 						ixd = new FormsAnswers()
 						{
 							resp_bit = iad?.iad_valor == "True",
-							resp_prpid = perg.frmformularios_perguntas_respostaspossiveis.FirstOrDefault(c => c.prp_opcao == "Sim").prp_id,
+							resp_prpid = perg.frmformularios_perguntas_respostaspossiveis.FirstOrDefault(c => c.prp_opcao == "Sim")?.prp_id,
 						};
 						break;
 					case FormulariosTiposPergunta.MultiplaEscolha:
@@ -89,7 +89,7 @@ namespace ESPORT.BLLv3.Activities
 					case FormulariosTiposPergunta.Data:
 						ixd = new FormsAnswers()
 						{
-							resp_data1 = Convert.ToDateTime(iad?.iad_valor),
+							resp_data1 = string.IsNullOrWhiteSpace(iad?.iad_valor) ? (DateTime?)null : Convert.ToDateTime(iad.iad_valor),
 						};
 						break;
 					case FormulariosTiposPergunta.Hora:
@@ -122,7 +122,7 @@ namespace ESPORT.BLLv3.Activities
 							{
 								rblo_filename = iad.iad_valor.Split('|')[0],
 								rblo_blob = bytes,
-								rblo_mimetype = iad.iad_valor.Split('|')[0].Split('.')[1] == "pdf" ? "application/pdf" : "image/" + iad.iad_valor.Split('|')[0].Split('.')[1],
+								rblo_mimetype = iad.iad_valor.Split('|')[0].Split('.').Last() == "pdf" ? "application/pdf" : "image/" + iad.iad_valor.Split('|')[0].Split('.').Last(),
 								rblo_ordem = 1,
 								rblo_perid = perg.per_id,
 								Base64 = Base64,
