@@ -22,10 +22,13 @@ namespace ESPORT.BLLv3.Activities
             // Every hour the whole cache is emptied and the clock restarted, so cached activities
             // are rebuilt at most once per hour. Changes to packages made in between do not show
             // until then.
-            if (CachedTimestamp.AddMinutes(60) < DateTime.Now)
+            lock (_lock)
             {
-                CachedTimestamp = DateTime.Now;
-                CachedActivities.Clear();
+                if (CachedTimestamp.AddMinutes(60) < DateTime.Now)
+                {
+                    CachedTimestamp = DateTime.Now;
+                    CachedActivities.Clear();
+                }
             }
 
             // If the date is missing or cannot be parsed, today is used. The window is always one
@@ -214,9 +217,11 @@ namespace ESPORT.BLLv3.Activities
             }
 
             // Obter os formularios e validar as perguntas obrigatorias desses formularios
+            lock (_lock)
             foreach (var item in data)
             {
                 ActivityForm frmItem = null;
+                item.MandatoryForm = item.FormId != null && query.Any(p => p.pac_id == item.Id && p.pac_formobrigatorio == true);
                 // The form is only loaded when a client is given and the package has a form that
                 // is not already flagged as mandatory. Packages already flagged keep true without
                 // any check.
@@ -255,6 +260,7 @@ namespace ESPORT.BLLv3.Activities
                 }
             }
 
+            lock (_lock)
             foreach (var activity in data)
             {
                 // Adicionar centros a cada actividade
