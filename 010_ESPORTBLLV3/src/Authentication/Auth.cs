@@ -40,10 +40,10 @@ namespace ESPORT.BLLv3.Authentication
                                 new Claim("sid", user.Id.ToString()),
                     };
 
-            // Expiry is set four minutes before now, so with zero clock skew in ValidateToken
-            // these tokens fail the lifetime check as soon as they are issued.
+            // Expiry is set four minutes after now, and ValidateToken checks it with zero clock
+            // skew.
             JwtSecurityToken jwtSecurityToken =
-                new JwtSecurityToken(issuer, audience, claims, null, now.AddMinutes(-4), signingCredentials);
+                new JwtSecurityToken(issuer, audience, claims, null, now.AddMinutes(4), signingCredentials);
 
             JwtSecurityTokenHandler encodedJwt = new JwtSecurityTokenHandler();
 
