@@ -322,7 +322,7 @@ namespace ESPORT.BLLv3.Centers
                               .Where(c => (input.CenId == null || input.CenId == c.cen_id)
                                     && (input.Status == null || c.cen_status == input.Status)
                                     && c.spocenproj.Any(cpr => cpr.spousrprojectos.Any(usr => usr.upr_indid == id
-                                                                                        && ((input.All && (!input.Profiles.Any() || (usr.upr_perfil != null && input.Profiles.Contains(usr.upr_perfil.ToUpper())))) || (usr.upr_perfil != null && usr.upr_perfil != "Nenhuma"))
+                                                                                        && ((input.All && (!input.Profiles.Any() || (usr.upr_perfil != null && input.Profiles.Contains(usr.upr_perfil.ToUpper())))) || (!input.All && usr.upr_perfil != null && usr.upr_perfil != "Nenhuma"))
                                                                                         && cpr.spoprojectos != null
                                                                                         && ((input.Area == null || (int?)cpr.spoprojectos.pro_nivelhierarquia == 0) && (input.Area == null || cpr.spoprojectos.pro_tipo == input.Area))
                                                                                            )))?
@@ -337,7 +337,7 @@ namespace ESPORT.BLLv3.Centers
                     // supplies Type, HierarchyLevel and Profile. When several links qualify, the
                     // first one is used.
                     var cp = item.spocenproj?.FirstOrDefault(cpr => cpr.spousrprojectos.Any(usr => usr.upr_indid == id
-                                                                                         && ((input.All && (!input.Profiles.Any() || (usr.upr_perfil != null && input.Profiles.Contains(usr.upr_perfil.ToUpper())))) || (usr.upr_perfil != null && usr.upr_perfil != "Nenhuma"))
+                                                                                         && ((input.All && (!input.Profiles.Any() || (usr.upr_perfil != null && input.Profiles.Contains(usr.upr_perfil.ToUpper())))) || (!input.All && usr.upr_perfil != null && usr.upr_perfil != "Nenhuma"))
                                                                                          && cpr.spoprojectos != null
                                                                                          && ((input.Area == null || (int?)cpr.spoprojectos?.pro_nivelhierarquia == 0) && (input.Area == null || cpr.spoprojectos.pro_tipo == input.Area))));
 
@@ -459,6 +459,7 @@ namespace ESPORT.BLLv3.Centers
             // (DayOfWeek 3) becomes 4. The same numbering is undone in GetFunctioningHours by
             // subtracting 1.
             int weekDay = ((int)(input.Date ?? DateTime.Today).DayOfWeek) + 1; // 0 -> Domingo, 1 -> Segunda ...
+            DateTime date = input.Date ?? DateTime.Today;
 
             // Null lists become empty ones, so that an empty list means no filter in the query
             // below.
@@ -478,14 +479,14 @@ namespace ESPORT.BLLv3.Centers
                                        && (string.IsNullOrEmpty(input.Area)
                                            || (cp.spoprojectos.pro_tipo == input.Area
                                                && (input.Status == null || cp.spoprojectos.pro_status == input.Status)
-                                               && cp.spoprojectos.pro_termino >= input.Date
+                                               && cp.spoprojectos.pro_termino >= date
                                                && (!input.BySchedule || cp.spohorarios_master.Any(h => h.hom_status == true && h.hom_thorid >= input.ThorMin && h.hom_thorid <= input.ThorMax
-                                                                                                    && h.hom_termino >= input.Date
+                                                                                                    && h.hom_termino >= date
                                                                                                     && (h.hom_insc_ea > 0 || (input.CheckES && h.hom_insc_es > 0))
                                                                                                     && (!input.Today || h.spohorarios_detalhe.Any(p => (int?)p.hod_diasemana == weekDay))))
                                                && (!input.ByWaitingList || cp.spoespera.Any(e => e.esp_status == true && (int?)e.esp_situacao == input.WLSituation
                                                                                               && e.esp_tipo == input.WLType
-                                                                                              && e.esp_dtinsert <= input.Date
+                                                                                              && e.esp_dtinsert <= date
                                                                                               && e.esp_indid != null))
                                                && (!input.CenIdsLst.Any() || input.CenIdsLst.Contains(cp.cpr_cenid))
                                                && (!input.ProIdsLst.Any() || input.ProIdsLst.Contains(cp.cpr_proid.ToString()))))));
