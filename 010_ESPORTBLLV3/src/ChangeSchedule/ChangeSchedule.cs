@@ -79,7 +79,7 @@ namespace ESPORT.BLLv3.ChangeSchedule
                 }
 
                 //Atualiza a data de término dos horários que estão marcados
-                foreach (var itemtoEnd in ins.spoinshorarios.Where(inh => !input.ItemIds.Contains(inh.inh_homid)))
+                foreach (var itemtoEnd in ins.spoinshorarios.Where(inh => !input.IsWaitingList && !input.ItemIds.Contains(inh.inh_homid)))
                 {
                     itemtoEnd.inh_termino = date.AddDays(-1);
                 }
@@ -94,7 +94,7 @@ namespace ESPORT.BLLv3.ChangeSchedule
                     {
                         throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.OsHorariosSelecionadosNaoEstaoDisponiveis, input.Language, null), HttpStatusCode.ExpectationFailed);
                     }
-                    if (date > hor.hom_termino || date < hor.hom_inicio || !hor.spohorarios_detalhe.Any(hod => (hod.hod_status == true && date >= hod.hod_dataini) || date <= hod.hod_datafim))
+                    if (date > hor.hom_termino || date < hor.hom_inicio || !hor.spohorarios_detalhe.Any(hod => hod.hod_status == true && date >= hod.hod_dataini && date <= hod.hod_datafim))
                     {
                         throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.OsHorariosSelecionadosNaoEstaoDisponiveisNaDataSelecionada, input.Language, null), HttpStatusCode.ExpectationFailed);
                     }
@@ -183,6 +183,10 @@ namespace ESPORT.BLLv3.ChangeSchedule
                 foreach (var itemId in input.ItemIds)
                 {
                     var spoespera = db.spoespera.Find(itemId);
+                    if (spoespera == null || spoespera.esp_indid != ins.ins_indid)
+                    {
+                        throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.NaoFoiPossivelRealizarAOperacaoDesejadaPorFavorTenteNovamente, input.Language, null), HttpStatusCode.ExpectationFailed);
+                    }
                     db.spoespera.Remove(spoespera);
                 }
             }
