@@ -224,11 +224,11 @@ namespace ESPORT.BLLv3.Configurations
                     , Translations = cpp.mailconfigtranslations != null ?
                         cpp.mailconfigtranslations.Select( mct => new ESPORT.Interfaces.Config.MailConfigTranslation {
                             LanguageCode = mct.mcf_countryid
-                            , Link = string.IsNullOrEmpty(cpp.mail_description) || !cpp.mail_description.Contains(",Link") || !(cpp.mail_text?.Contains(";;") ?? false)
+                            , Link = string.IsNullOrEmpty(cpp.mail_description) || !cpp.mail_description.Contains(",Link") || !(cpp.mail_text?.Contains(";;") ?? false) || !(mct.mcf_text?.Contains(";;") ?? false)
                             ? ""
                             : mct.mcf_text.Split(new string[] { ";;" }, StringSplitOptions.None)[1]
-                            , Text = string.IsNullOrEmpty(cpp.mail_description) || !cpp.mail_description.Contains(",Link") || !(cpp.mail_text?.Contains(";;") ?? false)
-                            ? ""
+                            , Text = string.IsNullOrEmpty(cpp.mail_description) || !cpp.mail_description.Contains(",Link") || !(cpp.mail_text?.Contains(";;") ?? false) || !(mct.mcf_text?.Contains(";;") ?? false)
+                            ? mct.mcf_text
                             : mct.mcf_text.Split(new string[] { ";;" }, StringSplitOptions.None)[0]
                         }).ToList()
                     : new List<ESPORT.Interfaces.Config.MailConfigTranslation>()
