@@ -30,10 +30,10 @@ namespace ESPORT.BLLv3.Debts
             var debtDate = DateTime.TryParseExact(input.DebtDate?.Replace("\"", string.Empty).ToString(), "s", null, System.Globalization.DateTimeStyles.None, out dt) ?
                 dt : (DateTime.TryParse(input.DebtDate, out dt) ? dt : DateTime.Now);
 
-            // With MinHierarchyLevel the query starts at now and keeps only rows of exactly that
-            // level. Without it, both dates are the debt date.
+            // With MinHierarchyLevel the query starts at now and keeps only rows at that level or
+            // deeper. Without it, both dates are the debt date.
             if (input.MinHierarchyLevel != null)
-                lstDebts = Dividas.GetIndividualDebtsWrapped(db, true, indID, DateTime.Now, debtDate).Where(c => c.HierarchyLevel == input.MinHierarchyLevel.Value).ToList();
+                lstDebts = Dividas.GetIndividualDebtsWrapped(db, true, indID, DateTime.Now, debtDate).Where(c => c.HierarchyLevel >= input.MinHierarchyLevel.Value).ToList();
             else
                 lstDebts = Dividas.GetIndividualDebtsWrapped(db, false, indID, debtDate, debtDate);
 
@@ -70,10 +70,10 @@ namespace ESPORT.BLLv3.Debts
                         {
                             var ThisCaborador = dbt.spoindusers.Where(I => I.inu_indid == ThisColaborador.IdColaborador.Value).FirstOrDefault();
                             // FirstOrDefault yields null when the member has no spoindusers row,
-                            // and reading inu_empid then throws. A null company id falls back to
-                            // company 1.
-                            ThisColaborador.IdEmpresa = ThisCaborador.inu_empid ?? 1;
-                            ThisColaborador.RVerde = ThisCaborador.inu_rverde;
+                            // which is treated like a null company id. A null company id falls back
+                            // to company 1.
+                            ThisColaborador.IdEmpresa = ThisCaborador?.inu_empid ?? 1;
+                            ThisColaborador.RVerde = ThisCaborador?.inu_rverde ?? false;
                         }
                         else
                         {
