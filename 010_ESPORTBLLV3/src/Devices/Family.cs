@@ -143,7 +143,7 @@ namespace ESPORT.BLLv3.Devices
             {
                 foreach (portalcarrinhocompras item in _check.portalcarrinhocompras.Where(c => c.spoinscricoes.ins_indid == FirstUser))
                 {
-                    if (item.cc_pacid != null && item.portalpacotes.portalpacotes_taxas.FirstOrDefault(c=>c.ptax_taxid==item.spoinscricoes.ins_txpid).ptax_desid!=null &&
+                    if (item.cc_pacid != null && item.portalpacotes.portalpacotes_taxas.FirstOrDefault(c=>c.ptax_taxid==item.spoinscricoes.ins_txpid)?.ptax_desid!=null &&
                         item.spoinscricoes.ins_descod!=item.portalpacotes.portalpacotes_taxas.FirstOrDefault(c=>c.ptax_taxid==item.spoinscricoes.ins_txpid).ptax_desid)
                     {
                         item.spoinscricoes.ins_descod = item.portalpacotes.portalpacotes_taxas.FirstOrDefault(c => c.ptax_taxid == item.spoinscricoes.ins_txpid).ptax_desid;
