@@ -181,7 +181,7 @@ namespace ESPORT.BLLv3.Documents
             //RECIBOS
 
             ESPORT.BLL.Ticket tm = new ESPORT.BLL.Ticket();
-            var tickets = tm.PrintTickets(db, master, string.Join(",", master.spodocumentos_detalhe.ToList().Select(p => p.spoinscricoes.ins_id)), null);
+            var tickets = tm.PrintTickets(db, master, string.Join(",", master.spodocumentos_detalhe.ToList().Where(p => p.spoinscricoes != null).Select(p => p.spoinscricoes.ins_id)), null);
 
             foreach (var item in tickets)
             {
@@ -200,12 +200,12 @@ namespace ESPORT.BLLv3.Documents
 
                 documents.Add(new Document()
                 {
-                    PDF = FileUtilities.ToBase64(((List<object>)resultR).First() as byte[])
+                    PDF = (input.DocumentReturnType != 1) ? FileUtilities.ToBase64(((List<object>)resultR).First() as byte[]) : ImageUtilities.ImageToBase64((System.Drawing.Image)((List<object>)resultR).First(), format)
                 });
 
             }
             // Merge
-            if (documents.Count > 1)
+            if (input.DocumentReturnType != 1 && documents.Count > 1)
             {
                 List<string> pdfDocs = new List<string>();
 
@@ -223,7 +223,7 @@ namespace ESPORT.BLLv3.Documents
             }
 
             // Unir em único documento
-            if (input.MergeAllToOne && documents.Count > 1)
+            if (input.MergeAllToOne && input.DocumentReturnType != 1 && documents.Count > 1)
             {
                 List<string> pdfDocs = documents.Select(p => p.PDF).ToList();
 
