@@ -176,7 +176,7 @@ namespace ESPORT.BLLv3.Documents
                 {
                     spoPagServEmissoesDetalhes lclDebts = ObjectUtilities.DeepClone(debts) as spoPagServEmissoesDetalhes;//obter um clone
 
-                    lclDebts.spoPagServEmissoesJustificacoes.ToList().RemoveAll(p => p.psj_ptindid != thirdParty); //remover todas as linhas que são de outro contribuinte
+                    foreach (var line in lclDebts.spoPagServEmissoesJustificacoes.Where(p => p.psj_ptindid != thirdParty).ToList()) lclDebts.spoPagServEmissoesJustificacoes.Remove(line); //remover todas as linhas que são de outro contribuinte
 
                     Int32? companyId = null;
                     using (ESDataModel _entities = EFLoader.LoadInstance())
@@ -206,8 +206,8 @@ namespace ESPORT.BLLv3.Documents
                     {
                         spoPagServEmissoesDetalhes lclDebts = ObjectUtilities.DeepClone(debts) as spoPagServEmissoesDetalhes;//obter um clone
 
-                        lclDebts.spoPagServEmissoesJustificacoes.ToList().RemoveAll(p => (i == 0 ? p.psj_insempid.HasValue : !p.psj_insempid.HasValue)
-                                                         || p.psj_ptindid.HasValue);
+                        foreach (var line in lclDebts.spoPagServEmissoesJustificacoes.Where(p => (i == 0 ? p.psj_insempid.HasValue : !p.psj_insempid.HasValue)
+                                                         || p.psj_ptindid.HasValue).ToList()) lclDebts.spoPagServEmissoesJustificacoes.Remove(line);
 
                         FinancialDocument document = new FinancialDocument(CompanyId.GetValueOrDefault(), DelegationId, i == 0 ? (DocumentId.StartsWith("VD") ? DocumentId : "VD") : (DocumentId.StartsWith("RE") ? DocumentId : "REC"), UserId, ParallelTables, IssueObservations);
                         document.PaymentData = PaymentData;
@@ -227,7 +227,7 @@ namespace ESPORT.BLLv3.Documents
             {
                 spoPagServEmissoesDetalhes lclDebts = ObjectUtilities.DeepClone(debts) as spoPagServEmissoesDetalhes;//obter um clone
 
-                lclDebts.spoPagServEmissoesJustificacoes.ToList().RemoveAll(p => p.psj_ptindid.HasValue); //remover todas as linhas que há contribuinte preenchido
+                foreach (var line in lclDebts.spoPagServEmissoesJustificacoes.Where(p => p.psj_ptindid.HasValue).ToList()) lclDebts.spoPagServEmissoesJustificacoes.Remove(line); //remover todas as linhas que há contribuinte preenchido
 
                 FinancialDocument document = new FinancialDocument(CompanyId.GetValueOrDefault(), DelegationId, DocumentId, UserId, ParallelTables, IssueObservations);
                 document.PaymentData = PaymentData;
