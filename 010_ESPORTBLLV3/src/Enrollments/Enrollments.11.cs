@@ -71,7 +71,7 @@ namespace ESPORT.BLLv3.Enrollments
                 // For monthly-style plans each pass advances one calendar month; for P and R plans
                 // the pass ends by jumping past endDate, so the loop runs once per inscription and
                 // stops early if no billing period matches.
-                while (cur_susini <= inscription.ins_termino)
+                while (cur_susini <= inscription.ins_termino && cur_susini <= endDate)
                 {
                     #region Tipo de suspensão
 
@@ -120,12 +120,12 @@ namespace ESPORT.BLLv3.Enrollments
                     if (inscription.spotaxas.tax_unidmed != Tax_UnidMed.P.ToString() &&
                         inscription.spotaxas.tax_unidmed != Tax_UnidMed.R.ToString())
                     {
-                        cur_susAnoMes = cur_INICIO_AnoMes;
+                        cur_susAnoMes = $"{cur_susini.Value.Year}{cur_susini.Value.Month.ToString().PadLeft(2, '0')}";
                         if (cur_susAnoMes == cur_FIM_AnoMes)
                         {
-                            // When the range lies within a single month, the end is set to the
-                            // later of the plan start and the requested start.
-                            cur_susFim = inscription.ins_inicio > startDate ? inscription.ins_inicio : startDate;
+                            // In the month of the requested end, the end is set to the requested
+                            // end.
+                            cur_susFim = endDate;
                         }
                         else
                         {
@@ -196,8 +196,7 @@ namespace ESPORT.BLLv3.Enrollments
                     }
                     else
                     {
-                        if (suspensionID == null)
-                            suspensionID = Guid.NewGuid();
+                        suspensionID = Guid.NewGuid();
 
                         suspensionLine = new sposuspensoes()
                         {
