@@ -291,9 +291,9 @@ namespace ESPORT.BLLv3.Enrollments
                                 var datauno = (DateTime)dataIndividuo;
                                 if (data.Individual.ind_socion == null)
                                 {
-                                    // The member number taken is the current highest one, not the
-                                    // next free one.
-                                    data.Individual.ind_socion = db.spoindividuos.Max(p => p.ind_socion);
+                                    // The member number taken is the one after the current
+                                    // highest.
+                                    data.Individual.ind_socion = (db.spoindividuos.Max(p => p.ind_socion) ?? 0) + 1;
                                     db.spoindividuos.Attach(data.Individual);
                                     db.SaveChanges();
                                 }
