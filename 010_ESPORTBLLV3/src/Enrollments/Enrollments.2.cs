@@ -74,11 +74,11 @@ namespace ESPORT.BLLv3.Enrollments
                         IsUl = g.IsUl,
                         MinUlAmount = g.tax_ulvalorminimo,
                         IncUlAmount = g.tax_ulvalorinc,
-                        CanEnrollWithSchedules = IsEnrollmentRenewable(date, g.ins_termino, g.Tax.Id,
+                        CanEnrollWithSchedules = g.Tax != null ? IsEnrollmentRenewable(date, g.ins_termino, g.Tax.Id,
                             g.tax_renovapara,
                             g.tax_unidmedren,
                             g.tax_tolantren,
-                            g.tax_tolpostren)
+                            g.tax_tolpostren) : false
                     });
                 }
             }
@@ -98,6 +98,9 @@ namespace ESPORT.BLLv3.Enrollments
 
             var ins = db.spoinscricoes.AsNoTracking()
                 .FirstOrDefault(e => e.ins_id==input.InsId && e.ins_indid == indId);
+
+            if (ins == null)
+                return memberEnrollments;
 
             List<spoinshorarios> insSchedules;
             // Without an explicit RenewFrom the renewal starts the day after the current end date,
@@ -131,7 +134,7 @@ namespace ESPORT.BLLv3.Enrollments
                 ProjectId = ins.spocenproj.cpr_proid,
                 Date = ins.ins_inicio,
                 Renewed = ins.ins_jarenovou == null ? (short)0: ins.ins_jarenovou.Value,
-                IsUl = ins.spotaxas.tax_tipo == "Carregamento" && ins.spotaxas.tax_unidmed == "Valor",
+                IsUl = ins.spotaxas != null && ins.spotaxas.tax_tipo == "Carregamento" && ins.spotaxas.tax_unidmed == "Valor",
                 CanEnrollWithSchedules= canEnrollWithSchedules
             });
 
