@@ -232,8 +232,8 @@ namespace ESPORT.BLLv3.Enrollments
 
             #region #3 Mandatory && Segurada, but not security insurance
 
-            if (taxList.Any(c => lstTax.Any(t => t.TAX_RENAUT == true) ||
-                                 taxList.Any(t => t.TAX_EXIGIR == true)))
+            if (taxList.Any(c => c.TAX_RENAUT == true ||
+                                 c.TAX_EXIGIR == true))
             {
                 spotaxas _taxIns = null;
 
@@ -258,8 +258,8 @@ namespace ESPORT.BLLv3.Enrollments
                     lstEnrolled = new List<spoinscricoes>();
                 }
 
-                foreach (spo_selectInscreverTaxa_Result tax in taxList.Where(c => lstTax.Any(t => t.TAX_RENAUT == true) ||
-                                                                                  taxList.Any(t => t.TAX_EXIGIR == true)))
+                foreach (spo_selectInscreverTaxa_Result tax in taxList.Where(c => c.TAX_RENAUT == true ||
+                                                                                  c.TAX_EXIGIR == true))
                 {
                     lstTax = new List<spo_selectInscreverTaxa_Result>();
 
