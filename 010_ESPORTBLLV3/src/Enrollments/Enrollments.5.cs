@@ -19,12 +19,13 @@ namespace ESPORT.BLLv3.Enrollments
                 DateTime today = DateTime.Today;
                 
                 // A fee that renews into a different fee is checked against the target fee's
-                // rules. If the target id is not found, tax becomes null, and the next line
-                // dereferences it.
+                // rules. If the target id is not found, the period is not valid.
                 if (tax.tax_renovapara != null && tax.tax_renovapara != tax.tax_id)
                 {
                     Guid _id = tax.tax_renovapara.Value;
                     tax = db.spotaxas.FirstOrDefault(c => c.tax_id == _id);
+                    if (tax == null)
+                        return false;
                 }
                 
                 if (tax.tax_unidmedren == Enums.Tax_UnidMedRen.Epoca.ToString())
