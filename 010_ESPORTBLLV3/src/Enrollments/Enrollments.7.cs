@@ -111,7 +111,7 @@ namespace ESPORT.BLLv3.Enrollments
                         ins_despropon4 = item.prd_pontos4,
                         ins_desprocod5 = item.prd_desid5,
                         ins_desproperc5 = item.prd_percdesc5,
-                        ins_despronper5 = item.prd_nperiodos1,
+                        ins_despronper5 = item.prd_nperiodos5,
                         ins_despropon5 = item.prd_pontos5,
                         ins_desprocod6 = item.prd_desid6,
                         ins_desproperc6 = item.prd_percdesc6,
