@@ -25,11 +25,15 @@ namespace ESPORT.BLLv3.Enrollments
                 var date = DateTime.Today;
                 // Only active agreements whose start and end dates include today count, with the
                 // earliest start first, so that the first agreement gets tier 0.
-                var tblFamily = db.spoacordofamiliar.AsNoTracking().Where(p => (p.afa_indid_familiar == indId || p.afa_indid_cabcasal == indId) && (p.afa_status ?? false) && p.afa_inicio <= date && p.afa_termino >= date).OrderBy(p => p.afa_inicio).ThenBy(p => p.afa_dtmodified).Select(p => new
+                var tblFamily = db.spoacordofamiliar.AsNoTracking().Where(p => (p.afa_indid_familiar == indId || p.afa_indid_cabcasal == indId) && (p.afa_status ?? false) && p.afa_inicio <= date && p.afa_termino >= date).GroupBy(p => new
                 {
                     p.afa_indid_cabcasal,
                     p.afa_indid_familiar
-                }).Distinct();
+                }).OrderBy(g => g.Min(p => p.afa_inicio)).ThenBy(g => g.Min(p => p.afa_dtmodified)).Select(g => new
+                {
+                    g.Key.afa_indid_cabcasal,
+                    g.Key.afa_indid_familiar
+                });
 
                 // Only the first head-of-couple id from the ordered family query is matched, while
                 // every family-member id is matched.
