@@ -123,8 +123,9 @@ namespace ESPORT.BLLv3.Enrollments
             // any suspension with an active inscription counts.
             if (lstInscriptions.Any())
             {
+                var insIds = lstInscriptions.Select(i => i.ins_id).ToList();
                 alreadyDone = db.spoinscricoes.Count(p => lstSuspensions.Select(q => q.sus_id).Contains(p.ins_susid ?? Guid.Empty)
-                                                       && (p.ins_status ?? false) && lstInscriptions.Select(i => i.ins_id).Contains(p.ins_susinsid ?? Guid.Empty));
+                                                       && (p.ins_status ?? false) && insIds.Contains(p.ins_susinsid ?? Guid.Empty));
             }
             else
             {
@@ -158,7 +159,7 @@ namespace ESPORT.BLLv3.Enrollments
                 if (from.Month >= 9)
                 {
                     from = new DateTime(startDate.Year, 9, 1, 0, 0, 0);
-                    to = new DateTime(endDate.Year + 1, 8, 31, 23, 59, 59);
+                    to = new DateTime(startDate.Year + 1, 8, 31, 23, 59, 59);
                 }
                 else
                 {
@@ -228,6 +229,7 @@ namespace ESPORT.BLLv3.Enrollments
                     returnValue = returnValue / 6;
                     break;
                 case Tax_UnidMed.Mensal:
+                    break;
                 case Tax_UnidMed.UtilizacaoAnual:
                     returnValue = returnValue / 12;
                     break;
@@ -249,7 +251,7 @@ namespace ESPORT.BLLv3.Enrollments
                                              && (p.epo_especial ?? "") == (inscription.spotaxas.tax_epoespecial ?? "")).Select(p =>
                                           DbFunctions.DiffDays(p.epo_inicio, p.epo_termino)).FirstOrDefault() ?? 0;
                     // Days suspended, counting both ends, over the length of the matching season.
-                    returnValue = (inscription.ins_preco ?? 0) * ((decimal)((sus_terminoper - sus_inicioper).TotalDays + 1) / i);
+                    returnValue = i == 0 ? 0 : (inscription.ins_preco ?? 0) * ((decimal)((sus_terminoper - sus_inicioper).TotalDays + 1) / i);
                     break;
             }
             returnValue = (suspension.tsus_percabater * returnValue).Value;
