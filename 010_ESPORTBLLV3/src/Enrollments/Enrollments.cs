@@ -104,7 +104,7 @@ namespace ESPORT.BLLv3.Enrollments
                     enrollments.Add(new Enrollment
                     {
                         Id = enroll.ins_id,
-                        Description = enroll.spotaxas.tax_descricao,
+                        Description = enroll.spotaxas?.tax_descricao,
                         IndId = enroll.ins_indid,
                         CenterId = enroll.spocenproj.cpr_cenid,
                         CprId = enroll.ins_cprid,
@@ -112,10 +112,10 @@ namespace ESPORT.BLLv3.Enrollments
                         ProjectId = enroll.spocenproj.cpr_proid,
                         Date = enroll.ins_inicio,
                         Renewed = enroll.ins_jarenovou ?? 0,
-                        IsUl = enroll.spotaxas.tax_tipo == "Carregamento" && enroll.spotaxas.tax_unidmed == "Valor",
-                        MinUlAmount = enroll.spotaxas.tax_ulvalorminimo,
-                        IncUlAmount = enroll.spotaxas.tax_ulvalorinc,
-                        CanEnrollWithSchedules = IsEnrollmentRenewable(enroll)
+                        IsUl = enroll.spotaxas != null && enroll.spotaxas.tax_tipo == "Carregamento" && enroll.spotaxas.tax_unidmed == "Valor",
+                        MinUlAmount = enroll.spotaxas != null ? enroll.spotaxas.tax_ulvalorminimo : default,
+                        IncUlAmount = enroll.spotaxas != null ? enroll.spotaxas.tax_ulvalorinc : default,
+                        CanEnrollWithSchedules = enroll.spotaxas != null && IsEnrollmentRenewable(enroll)
                     });
                 }
             }
@@ -156,7 +156,7 @@ namespace ESPORT.BLLv3.Enrollments
                     enrollments.Add(new Enrollment
                     {
                         Id = enroll.ins_id,
-                        Description = enroll.spotaxas.tax_descricao,
+                        Description = enroll.spotaxas?.tax_descricao,
                         IndId = enroll.ins_indid,
                         CenterId = enroll.spocenproj.cpr_cenid,
                         CprId = enroll.ins_cprid,
@@ -164,10 +164,10 @@ namespace ESPORT.BLLv3.Enrollments
                         ProjectId = enroll.spocenproj.cpr_proid,
                         Date = enroll.ins_inicio,
                         Renewed = enroll.ins_jarenovou ?? 0,
-                        IsUl = enroll.spotaxas.tax_tipo == "Carregamento" && enroll.spotaxas.tax_unidmed == "Valor",
-                        MinUlAmount = enroll.spotaxas.tax_ulvalorminimo,
-                        IncUlAmount = enroll.spotaxas.tax_ulvalorinc,
-                        CanEnrollWithSchedules = IsEnrollmentRenewable(enroll)
+                        IsUl = enroll.spotaxas != null && enroll.spotaxas.tax_tipo == "Carregamento" && enroll.spotaxas.tax_unidmed == "Valor",
+                        MinUlAmount = enroll.spotaxas != null ? enroll.spotaxas.tax_ulvalorminimo : default,
+                        IncUlAmount = enroll.spotaxas != null ? enroll.spotaxas.tax_ulvalorinc : default,
+                        CanEnrollWithSchedules = enroll.spotaxas != null && IsEnrollmentRenewable(enroll)
                     });
                 }
             }
