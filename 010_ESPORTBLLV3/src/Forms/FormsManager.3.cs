@@ -79,7 +79,7 @@ namespace ESPORT.BLLv3.Forms
                                         // The card name is the first and last word of the name.
                                         // For example, "Ana Maria Silva" gives "Ana Silva", and a
                                         // single word is kept as it is.
-                                        ind.ind_nomecartao = ind.ind_nome.Split(' ').FirstOrDefault()+
+                                        ind.ind_nomecartao = ind.ind_nome == null ? null : ind.ind_nome.Split(' ').FirstOrDefault()+
                                                              (ind.ind_nome.Split(' ').Count() > 1
                                                                  ? $" {ind.ind_nome.Split(' ').LastOrDefault()}"
                                                                  : "");
