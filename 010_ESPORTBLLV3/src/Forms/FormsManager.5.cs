@@ -326,6 +326,7 @@ namespace ESPORT.BLLv3.Forms
                         break;
                     case FormulariosTiposPergunta.X_CC_Dados_Pessoais_Estado_Civil:
                         queryID = "Estado Civil";
+                        isQuery = true;
                         layout = (int)FormulariosTiposLayout.Combo;
                         break;
                     case FormulariosTiposPergunta.X_CC_Dados_Pessoais_Tipo_Documento:
