@@ -408,9 +408,9 @@ namespace ESPORT.BLLv3.Forms
                 });
             }
             //Todas as perguntas com este grupo atualizam se esta se atualiza
-            else if (perg.per_grphide != grpHide)
+            else if (groupName != null && perg.per_grphide != grpHide)
             {
-                db.frmformularios_perguntas.Where(c => c.per_grp == groupName).ToList().ForEach(c =>
+                db.frmformularios_perguntas.Where(c => c.per_frmid == perg.per_frmid && c.per_grp == groupName).ToList().ForEach(c =>
                 {
                     c.per_grphide = grpHide;
                 });
