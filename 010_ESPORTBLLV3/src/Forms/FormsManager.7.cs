@@ -142,10 +142,10 @@ namespace ESPORT.BLLv3.Forms
                     // Additional fields are numbered by the suffix after "ind_formadicional". With
                     // ind_formadicional1 and ind_formadicional4 present, the next one is
                     // ind_formadicional5. With none present, it starts at 1.
-                    if (mast.spoformularios_detalhe.Any(c => c.frd_nomecampo.ToLower().StartsWith("ind_formadicional")))
+                    if (mast.spoformularios_detalhe.Any(c => c.frd_nomecampo != null && c.frd_nomecampo.ToLower().StartsWith("ind_formadicional")))
                     {
                         // Every matching name must end in an integer, or Convert.ToInt32 throws.
-                        ext = mast.spoformularios_detalhe.Where(c => c.frd_nomecampo.ToLower().StartsWith("ind_formadicional")).Max(c => Convert.ToInt32(c.frd_nomecampo.ToLower().Replace("ind_formadicional", "")));
+                        ext = mast.spoformularios_detalhe.Where(c => c.frd_nomecampo != null && c.frd_nomecampo.ToLower().StartsWith("ind_formadicional")).Max(c => Convert.ToInt32(c.frd_nomecampo.ToLower().Replace("ind_formadicional", "")));
                     }
                     ext++;
 
@@ -219,6 +219,7 @@ namespace ESPORT.BLLv3.Forms
                     else
                     {
                         var etr = mast.spoformularios_detalhe.FirstOrDefault(c => c.frd_nomecampo != null && c.frd_nomecampo.ToUpperInvariant() == campo?.ToUpperInvariant());
+                        det = etr;
                         perg.per_frdid = etr.frd_id;
                         etr.frd_hintcampo = perg.per_explicacao;
                         etr.frd_labelcampo = perg.per_pergunta.Substring(0, Math.Min(80, perg.per_pergunta.Length));
@@ -237,8 +238,7 @@ namespace ESPORT.BLLv3.Forms
                     perg.spoformularios_detalhe.frd_dtmodified = DateTime.Now;
                     perg.spoformularios_detalhe.frd_opmodified = user;
                 }
-                // SetFormDetalhe receives the field that was linked before this call. When the
-                // question was moved to a reused field, that is not the field now linked.
+                // SetFormDetalhe receives the field now linked to the question.
                 SetFormDetalhe(det, perg.tipoEnum);
                 db.SaveChanges();
             }
