@@ -54,9 +54,9 @@ namespace ESPORT.BLLv3.Forms
                         answer = new FormsAnswers() { resp_str = iad?.iad_valor };
                         break;
                     case FormulariosTiposPergunta.Checkbox:
-                        // resp_prpid always points at the option whose text is "Sim". Without such
-                        // an option, FirstOrDefault returns null and .prp_id throws.
-                        answer = new FormsAnswers() { resp_bit = iad?.iad_valor == "True", resp_prpid = question.opcoes.FirstOrDefault(c=>c.prp_opcao == "Sim").prp_id };
+                        // resp_prpid points at the option whose text is "Sim", none without such
+                        // an option.
+                        answer = new FormsAnswers() { resp_bit = iad?.iad_valor == "True", resp_prpid = question.opcoes.FirstOrDefault(c=>c.prp_opcao == "Sim")?.prp_id };
                         break;
                     case FormulariosTiposPergunta.Combo:
                         if (question.per_qryid == "IFO_PAIS")
@@ -85,9 +85,9 @@ namespace ESPORT.BLLv3.Forms
                         answer = new FormsAnswers() { resp_bit = !string.IsNullOrWhiteSpace(iad?.iad_valor), resp_prpid = question.opcoes.FirstOrDefault(c=>c.prp_opcao==iad?.iad_valor)?.prp_id }; 
                         break;
                     case FormulariosTiposPergunta.Data:
-                        // Convert.ToDateTime(null) returns DateTime.MinValue, so a missing answer
-                        // becomes that value rather than null. It uses the current culture.
-                        answer = new FormsAnswers() { resp_data1 = Convert.ToDateTime(iad?.iad_valor) };
+                        // A missing answer is left null. A stored value is parsed with the
+                        // current culture.
+                        answer = new FormsAnswers() { resp_data1 = string.IsNullOrWhiteSpace(iad?.iad_valor) ? (DateTime?)null : Convert.ToDateTime(iad.iad_valor) };
                         break;
                     case FormulariosTiposPergunta.Hora:
                         answer = new FormsAnswers() { resp_hora1 = iad?.iad_valor };
