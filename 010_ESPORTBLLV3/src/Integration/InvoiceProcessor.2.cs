@@ -56,6 +56,7 @@ namespace ESPORT.BLLv3.Integration {
                         // Verificar individuo para atualizar o IND_EXTERNALID
                         if (String.IsNullOrWhiteSpace(indCurrent.IND_EXTERNALID))
                         {
+                            construirDocumento = false;
 
                             // This block only runs when the customer has no external id yet. Once
                             // the id is stored, later documents skip both the lookup and the
@@ -334,20 +335,20 @@ namespace ESPORT.BLLv3.Integration {
                                                 det_total = null,
                                                 det_destotal = null,
                                                 det_somaval = 1,
-                                                det_ivaexterno = item.spoiva.iva_cntnacd,
+                                                det_ivaexterno = item.spoiva?.iva_cntnacd,
                                                 isReceipt = docM.cma_codtd.StartsWith("RE"),
-                                                ser_cntcodigo = item.spoinscricoes.spotaxas.tax_cntcodmulta
+                                                ser_cntcodigo = item.spoinscricoes.spotaxas?.tax_cntcodmulta
                                             };
 
                                             // The penalty code falls back first to the fee code,
                                             // then to the project code.
                                             if (String.IsNullOrWhiteSpace(docLineMulta.ser_cntcodigo))
                                             {
-                                                docLineMulta.ser_cntcodigo = item.spoinscricoes.spotaxas.tax_cntcodigo;
+                                                docLineMulta.ser_cntcodigo = item.spoinscricoes.spotaxas?.tax_cntcodigo;
 
                                                 if (String.IsNullOrWhiteSpace(docLineMulta.ser_cntcodigo))
                                                 {
-                                                    docLineMulta.ser_cntcodigo = item.spoinscricoes.spotaxas.spocenproj.spoprojectos.pro_cntcodigo;
+                                                    docLineMulta.ser_cntcodigo = item.spoinscricoes.spotaxas?.spocenproj.spoprojectos.pro_cntcodigo;
 
                                                 }
                                             }
@@ -395,13 +396,14 @@ namespace ESPORT.BLLv3.Integration {
 
                                     } catch(Exception err)
                                     {
-                                        // A failed VD cancels the created document before
-                                        // throwing. Other types rethrow with the original
+                                        // A failed VD cancels the created document, if any, before
+                                        // throwing. Every type rethrows with the original
                                         // exception as inner.
                                         if (docM.cma_codtd.StartsWith("VD"))
                                         {
-                                            invoiceIntegrator.CancelInvoice( result);
-                                            throw new Exception(msg +"Erro na criação da guia de pagamento");
+                                            if (result != null)
+                                                invoiceIntegrator.CancelInvoice( result);
+                                            throw new Exception(msg +"Erro na criação da guia de pagamento", err);
                                         } else
                                         {
                                             throw new Exception(msg + "Ocorreu um erro na integração de documento", err);
@@ -410,10 +412,10 @@ namespace ESPORT.BLLv3.Integration {
                                     }
                                     if (result != null)
                                     {
-                                        // The absolute local total must equal the external total
-                                        // exactly. On any difference, the external document is
+                                        // The absolute local total must equal the absolute external
+                                        // total exactly. On any difference, the external document is
                                         // cancelled so no unmatched document remains there.
-                                        if (Math.Abs(docM.cma_total.GetValueOrDefault(0)) != result.mas_totalexterno.GetValueOrDefault(0))
+                                        if (Math.Abs(docM.cma_total.GetValueOrDefault(0)) != Math.Abs(result.mas_totalexterno.GetValueOrDefault(0)))
                                         {
                                             // If CancelInvoice throws, its exception escapes in
                                             // place of this one.
@@ -450,9 +452,8 @@ namespace ESPORT.BLLv3.Integration {
                                     if(serieMB && docM.cma_codtd.StartsWith("FA"))
                                     {
                                         // An active MAPE emission is reused when its date's month
-                                        // equals the current month. Only the month number is
-                                        // compared.
-                                        var nEmissao = db.spoPagServEmissoes.FirstOrDefault(c => c.pse_status == true && c.pse_tipoficheiro == "MAPE" && c.pse_data.Month == DateTime.Today.Month);
+                                        // and year equal the current month and year.
+                                        var nEmissao = db.spoPagServEmissoes.FirstOrDefault(c => c.pse_status == true && c.pse_tipoficheiro == "MAPE" && c.pse_data.Month == DateTime.Today.Month && c.pse_data.Year == DateTime.Today.Year);
                                         if(nEmissao == null)
                                         {
                                             int? maxEmissao = null;
@@ -525,14 +526,15 @@ namespace ESPORT.BLLv3.Integration {
                                         nEmissaoD.psd_valormin = result.mas_totalexterno.GetValueOrDefault();
                                         // A missing MB reference aborts before SaveChanges, so the
                                         // emission rows added above are not persisted. The
-                                        // external invoice still exists.
-                                        if (String.IsNullOrWhiteSpace(result.RefMB))
+                                        // external invoice is cancelled.
+                                        if (String.IsNullOrWhiteSpace(result.RefMB) || !Int32.TryParse(result.RefMB, out _))
                                         {
+                                            invoiceIntegrator.CancelInvoice(result);
                                             throw new Exception(msg + "A emissão de referência MB foi ativada mas não foi possível obter a referência MB para fatura integrada");
 
                                         }
-                                        // Convert.ToInt32 throws if the reference is not numeric
-                                        // or does not fit in an int.
+                                        // The reference was checked above to be numeric and fit
+                                        // in an int.
                                         nEmissaoD.psd_referencia = Convert.ToInt32(result.RefMB);
                                         nEmissaoD.psd_idtransacao = result.mas_idexterno.GetHashCode();
                                         
@@ -573,8 +575,8 @@ namespace ESPORT.BLLv3.Integration {
                                             nEmissaoJ.psj_valordesconto = item.cde_valordesconto;
                                             // When no debt matches, the debt value is recomputed
                                             // as quantity times unit price plus the discount
-                                            // value.
-                                            nEmissaoJ.psj_valordivida = op?.Data.VALOREMDIVIDA ?? item.cde_quant * item.cde_punit + item.cde_valordesconto;
+                                            // value; a null discount counts as zero.
+                                            nEmissaoJ.psj_valordivida = op?.Data.VALOREMDIVIDA ?? item.cde_quant * item.cde_punit + (item.cde_valordesconto ?? 0);
                                             nEmissaoJ.psj_valormulta = item.cde_valormulta;
                                             db.spoPagServEmissoesJustificacoes.Add(nEmissaoJ);
                                         }
@@ -616,8 +618,8 @@ namespace ESPORT.BLLv3.Integration {
             catch (Exception err)
             {
                 // Every exception, including those thrown above, is replaced by this generic
-                // message prefixed with msg. The original exception is not kept as inner.
-                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores");
+                // message prefixed with msg. The original exception is kept as inner.
+                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores", err);
 
             }
             return ret;
