@@ -75,6 +75,7 @@ namespace ESPORT.BLLv3.Integration
                         // null.
                         if (string.IsNullOrWhiteSpace(entCurrent.ent_externalid))
                         {
+                            insertIntoIntegration = false;
                             using (Integration integration = new Integration())
                             {
                                 IDataEntity resultSearch = invoiceIntegrator.GetEntity(entCurrent.ent_ncont);
@@ -323,9 +324,9 @@ namespace ESPORT.BLLv3.Integration
                                             det_total = null,
                                             det_destotal = null,
                                             det_somaval = 1,
-                                            det_ivaexterno = det.spoiva.iva_cntnacd,
+                                            det_ivaexterno = det.spoiva?.iva_cntnacd,
                                             isReceipt = master.cma_codtd.StartsWith("RE"),
-                                            ser_cntcodigo = !string.IsNullOrWhiteSpace(det.spoinscricoes.spotaxas.tax_cntcodmulta) ? det.spoinscricoes.spotaxas.tax_cntcodmulta : (!string.IsNullOrWhiteSpace(det.spoinscricoes.spotaxas.tax_cntcodigo) ? det.spoinscricoes.spotaxas.tax_cntcodigo : det.spoinscricoes.spotaxas.spocenproj.spoprojectos.pro_cntcodigo)
+                                            ser_cntcodigo = !string.IsNullOrWhiteSpace(det.spoinscricoes.spotaxas?.tax_cntcodmulta) ? det.spoinscricoes.spotaxas.tax_cntcodmulta : (!string.IsNullOrWhiteSpace(det.spoinscricoes.spotaxas?.tax_cntcodigo) ? det.spoinscricoes.spotaxas.tax_cntcodigo : det.spoinscricoes.spotaxas?.spocenproj.spoprojectos.pro_cntcodigo)
                                         };
                                         invoiceDocument.Details.Add(lineFineDoc);
                                         nordemN++;
@@ -371,11 +372,14 @@ namespace ESPORT.BLLv3.Integration
                                     if (master.cma_codtd.StartsWith("VD"))
                                     {
                                         // invoiceIntegrated is still null here whenever the Create
-                                        // call itself threw, so CancelInvoice receives null.
-                                        invoiceIntegrator.CancelInvoice(invoiceIntegrated);
+                                        // call itself threw, so there is nothing to cancel then.
+                                        if (invoiceIntegrated != null)
+                                        {
+                                            invoiceIntegrator.CancelInvoice(invoiceIntegrated);
+                                        }
 
                                         throw new Exception(msg
-                                            + "Erro na criação da guia de pagamento");
+                                            + "Erro na criação da guia de pagamento", ex);
                                     }
                                     else
                                     {
@@ -394,12 +398,13 @@ namespace ESPORT.BLLv3.Integration
                                     // The absolute value is compared, so a negative local total
                                     // (credit note) still matches a positive external total. A
                                     // null external total never equals a decimal, so it is treated
-                                    // as a mismatch. The thrown exception does not cancel the
-                                    // external document.
+                                    // as a mismatch. The external document is cancelled before
+                                    // the exception is thrown.
                                     if (Math.Abs(master.cma_total ?? 0) != invoiceIntegrated.mas_totalexterno)
                                     {
                                         msg += @"Documento integrado com valor diferente. Cancelar o documento integrado. Valor da Fatura no ESPORT = "
                                             + (master.cma_total ?? 0).ToString("F") + " - Valor da Fatura no Integrador = " + (invoiceIntegrated.mas_totalexterno ?? 0).ToString("F") + Environment.NewLine;
+                                        invoiceIntegrator.CancelInvoice(invoiceIntegrated);
                                         throw new Exception(msg + "Documento integrado com valor diferente");
                                     }
                                 }
@@ -427,10 +432,9 @@ namespace ESPORT.BLLv3.Integration
                                 if (refMB && master.cma_codtd.StartsWith("FA"))
                                 {
                                     // Reuses the active MAPE emission whose date has today's
-                                    // month. The year is not compared, so a batch from the same
-                                    // month of an earlier year also matches.
+                                    // month and year.
                                     var currentGeringSequence = db.spoPagServEmissoes.FirstOrDefault(c => c.pse_status == true && c.pse_tipoficheiro == "MAPE"
-                            && c.pse_data.Month == DateTime.Today.Month);
+                            && c.pse_data.Month == DateTime.Today.Month && c.pse_data.Year == DateTime.Today.Year);
 
                                     if (currentGeringSequence == null)
                                     {
@@ -512,13 +516,14 @@ namespace ESPORT.BLLv3.Integration
                                         psd_valormax = invoiceIntegrated.mas_totalexterno ?? 0,
                                         psd_valormin = invoiceIntegrated.mas_totalexterno ?? 0
                                     };
-                                    if (string.IsNullOrWhiteSpace(invoiceIntegrated.RefMB))
+                                    if (string.IsNullOrWhiteSpace(invoiceIntegrated.RefMB) || !Int32.TryParse(invoiceIntegrated.RefMB, out _))
                                     {
+                                        invoiceIntegrator.CancelInvoice(invoiceIntegrated);
                                         throw new Exception(msg + "A emissão de referência MB foi ativada mas não foi possível obter a referência MB para fatura integrada");
                                     }
 
-                                    // Convert.ToInt32 throws on a non-numeric reference or one
-                                    // above Int32.MaxValue. That aborts the whole save.
+                                    // A non-numeric reference or one above Int32.MaxValue was
+                                    // refused above, cancelling the external invoice.
                                     newDet.psd_referencia = Convert.ToInt32(invoiceIntegrated.RefMB);
                                     // The transaction id is the hash of the external id. Hashes
                                     // are not unique, so two documents can share one value.
@@ -557,9 +562,9 @@ namespace ESPORT.BLLv3.Integration
                                         just.psj_valordesconto = item.cde_valordesconto;
                                         // Fallback debt is quantity times unit price plus the
                                         // stored discount. For example, 2 × 10 + (-3) gives 17 if
-                                        // discounts are stored negative. A null discount makes the
-                                        // whole sum null.
-                                        just.psj_valordivida = currentDiv?.Data.VALOREMDIVIDA ?? ((item.cde_quant * item.cde_punit) + item.cde_valordesconto);
+                                        // discounts are stored negative. A null discount counts as
+                                        // zero.
+                                        just.psj_valordivida = currentDiv?.Data.VALOREMDIVIDA ?? ((item.cde_quant * item.cde_punit) + (item.cde_valordesconto ?? 0));
                                         just.psj_valormulta = item.cde_valormulta;
 
                                         db.spoPagServEmissoesJustificacoes.Add(just);
@@ -593,12 +598,11 @@ namespace ESPORT.BLLv3.Integration
                     }
                 }
             }
-            catch
+            catch (Exception exOuter)
             {
                 // This catch also wraps exceptions thrown inside, so callers always get this
-                // generic text with msg prepended. The inner exception and its stack are dropped
-                // here.
-                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores");
+                // generic text with msg prepended. The inner exception is kept.
+                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores", exOuter);
             }
 
             return validResult;
