@@ -66,6 +66,7 @@ namespace ESPORT.BLLv3.Integration
                             }
                             else
                             {
+                                process = false;
                                 // The lookup uses IND_NCONT, the same value that is sent later as
                                 // VatNo. A match there is linked to this person instead of
                                 // creating a duplicate.
@@ -340,7 +341,7 @@ namespace ESPORT.BLLv3.Integration
 
                                                 if (string.IsNullOrWhiteSpace(docLineMulta.ser_cntcodigo))
                                                 {
-                                                    docLineMulta.ser_cntcodigo = det.spoinscricoes.spotaxas.spocenproj.spoprojectos.pro_cntcodigo;
+                                                    docLineMulta.ser_cntcodigo = det.spoinscricoes.spotaxas?.spocenproj.spoprojectos.pro_cntcodigo;
                                                 }
                                             }
 
@@ -442,7 +443,13 @@ namespace ESPORT.BLLv3.Integration
                                     {
                                         // Adicionar emissão de referências MB
                                         var currentEmission = db.spoPagServEmissoes.FirstOrDefault(c => c.pse_status == true && c.pse_tipoficheiro == "MAPE" &&
-                                                     c.pse_data.Month == DateTime.Today.Month);
+                                                     c.pse_data.Month == DateTime.Today.Month && c.pse_data.Year == DateTime.Today.Year);
+                                        if (currentEmission == null)
+                                        {
+                                            // An emission added earlier in this batch is not yet in the database.
+                                            currentEmission = db.spoPagServEmissoes.Local.FirstOrDefault(c => c.pse_status == true && c.pse_tipoficheiro == "MAPE" &&
+                                                     c.pse_data.Month == DateTime.Today.Month && c.pse_data.Year == DateTime.Today.Year);
+                                        }
                                         if (currentEmission == null)
                                         {
 
@@ -525,14 +532,15 @@ namespace ESPORT.BLLv3.Integration
 
                                         // This check comes after the emission totals were already
                                         // changed. Throwing here stops the save, so those changes
-                                        // are never written.
-                                        if (string.IsNullOrWhiteSpace(outDoc.RefMB))
+                                        // are never written; the external invoice is cancelled.
+                                        if (string.IsNullOrWhiteSpace(outDoc.RefMB) || !Int32.TryParse(outDoc.RefMB, out _))
                                         {
+                                            invoiceIntegrator.CancelInvoice(outDoc);
                                             throw new Exception(msg + "A emissão de referência MB foi ativada mas não foi possível obter a referência MB para fatura integrada");
                                         }
 
-                                        // The reference must be numeric and fit in an int, or
-                                        // Convert.ToInt32 throws and the batch fails.
+                                        // The reference was checked above to be numeric and fit
+                                        // in an int.
                                         detalhe.psd_referencia = Convert.ToInt32(outDoc.RefMB);
                                         // The transaction ID is the string hash code of the
                                         // external ID. Equal IDs give equal values, but different
@@ -584,6 +592,8 @@ namespace ESPORT.BLLv3.Integration
                                 {
                                     master.cma_idexterno = "DOCUMENTO_VALOR0";
                                 }
+
+                                db.SaveChanges();
                             }
 
                             // This is the hash of the list object, not of its contents. It only
@@ -596,9 +606,8 @@ namespace ESPORT.BLLv3.Integration
                             }
                             catch { }
 
-                            // A single save writes every document, person-independent emission and
-                            // justification in this batch together. An exception here leaves the
-                            // external documents already created.
+                            // Each document is saved as soon as it is integrated, so a later failure
+                            // keeps the earlier ones marked. This save writes anything left.
                             db.SaveChanges();
 
                             try
@@ -624,11 +633,11 @@ namespace ESPORT.BLLv3.Integration
                     }
                 }
             }
-            catch
+            catch (Exception exOuter)
             {
                 // caso não exista infomação no porquê de não se integrar os documentos
                 // usar a mensagem por defeito
-                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores");
+                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores", exOuter);
             }
 
             return success;
