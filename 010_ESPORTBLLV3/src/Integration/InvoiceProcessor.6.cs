@@ -71,6 +71,7 @@ namespace ESPORT.BLLv3.Integration
                         //check if entity exists
                         if (string.IsNullOrWhiteSpace(entCurrent.ent_externalid))
                         {
+                            allOk = false;
                             Integration auxIntegration = new Integration();
                             // The lookup in the external system is by tax number (ent_ncont), not
                             // by the local id.
@@ -331,11 +332,11 @@ namespace ESPORT.BLLv3.Integration
                                                 det_total = null,
                                                 det_destotal = null,
                                                 det_somaval = 1,
-                                                det_ivaexterno = docDet.spoiva.iva_cntnacd,
+                                                det_ivaexterno = docDet.spoiva?.iva_cntnacd,
                                                 isReceipt = docPost.cma_codtd.StartsWith("RE"),
-                                                ser_cntcodigo = !string.IsNullOrWhiteSpace(docDet.spoinscricoes.spotaxas.tax_cntcodmulta) ? docDet.spoinscricoes.spotaxas.tax_cntcodmulta
-                                                    : !string.IsNullOrWhiteSpace(docDet.spoinscricoes.spotaxas.tax_cntcodigo) ? docDet.spoinscricoes.spotaxas.tax_cntcodigo
-                                                    : docDet.spoinscricoes.spotaxas.spocenproj.spoprojectos.pro_cntcodigo
+                                                ser_cntcodigo = !string.IsNullOrWhiteSpace(docDet.spoinscricoes.spotaxas?.tax_cntcodmulta) ? docDet.spoinscricoes.spotaxas.tax_cntcodmulta
+                                                    : !string.IsNullOrWhiteSpace(docDet.spoinscricoes.spotaxas?.tax_cntcodigo) ? docDet.spoinscricoes.spotaxas.tax_cntcodigo
+                                                    : docDet.spoinscricoes.spotaxas?.spocenproj.spoprojectos.pro_cntcodigo
                                             };
 
                                             invoice.Details.Add(lineMulta);
@@ -375,10 +376,11 @@ namespace ESPORT.BLLv3.Integration
                                     {
                                         if (docPost.cma_codtd.StartsWith("VD"))
                                         {
-                                            // opDocument is still null at this point, because the
-                                            // create call threw before assigning it.
-                                            invoiceIntegrator.CancelInvoice(opDocument);
-                                            throw new Exception(msg + "Erro na criação da guia de pagamento");
+                                            // opDocument is still null when the create call threw
+                                            // before assigning it; then there is nothing to cancel.
+                                            if (opDocument != null)
+                                                invoiceIntegrator.CancelInvoice(opDocument);
+                                            throw new Exception(msg + "Erro na criação da guia de pagamento", ex);
                                         }
                                         else
                                         {
@@ -423,9 +425,9 @@ namespace ESPORT.BLLv3.Integration
                                     //gerar mb
                                     if (canGenRefs && docPost.cma_codtd.StartsWith("FA"))
                                     {
-                                        // One open "MAPE" issue is reused per calendar month; only
-                                        // the month is compared, not the year.
-                                        var currentPagamServ = db.spoPagServEmissoes.FirstOrDefault(c => c.pse_status == true && c.pse_tipoficheiro == "MAPE" && c.pse_data.Month == DateTime.Today.Month);
+                                        // One open "MAPE" issue is reused per calendar month; both
+                                        // the month and the year are compared.
+                                        var currentPagamServ = db.spoPagServEmissoes.FirstOrDefault(c => c.pse_status == true && c.pse_tipoficheiro == "MAPE" && c.pse_data.Month == DateTime.Today.Month && c.pse_data.Year == DateTime.Today.Year);
 
                                         if (currentPagamServ == null)
                                         {
@@ -501,16 +503,17 @@ namespace ESPORT.BLLv3.Integration
                                         emiDet.psd_valormax = opDocument.mas_totalexterno ?? 0;
                                         emiDet.psd_valormin = opDocument.mas_totalexterno ?? 0;
 
-                                        if (string.IsNullOrWhiteSpace(opDocument.RefMB))
+                                        if (string.IsNullOrWhiteSpace(opDocument.RefMB) || !Int32.TryParse(opDocument.RefMB, out _))
                                         {
-                                            // When references are enabled, an invoice without an
-                                            // MB reference aborts the whole batch after it was
-                                            // already created externally.
+                                            // When references are enabled, an invoice without a
+                                            // numeric MB reference is cancelled externally and
+                                            // aborts the batch.
+                                            invoiceIntegrator.CancelInvoice(opDocument);
                                             throw new Exception(msg + "A emissão de referência MB foi ativada mas não foi possível obter a referência MB para fatura integrada");
                                         }
 
-                                        // The reference must be numeric and fit an Int32, or
-                                        // Convert throws.
+                                        // The reference was checked above to be numeric and fit
+                                        // an Int32.
                                         emiDet.psd_referencia = Convert.ToInt32(opDocument.RefMB);
                                         // The transaction id comes from the hash of the external
                                         // id, so it is not unique and depends on the runtime's
@@ -562,6 +565,8 @@ namespace ESPORT.BLLv3.Integration
                                     // ones that were never integrated.
                                     docPost.cma_idexterno = "DOCUMENTO_VALOR0";
                                 }
+
+                                db.SaveChanges();
                             }
 
                             //save changes
@@ -584,11 +589,11 @@ namespace ESPORT.BLLv3.Integration
                     }
                 }
         }
-            catch (Exception)
+            catch (Exception exOuter)
             {
-                // Every exception, including the ones built above, is re-wrapped without the inner
-                // exception, so callers only see msg and this text.
-                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores");
+                // Every exception, including the ones built above, is re-wrapped with msg and this
+                // text; the original exception is kept as inner.
+                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores", exOuter);
             }
 
         // A null integrator leaves result false without throwing; otherwise the method either
