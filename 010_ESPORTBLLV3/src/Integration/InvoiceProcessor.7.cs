@@ -51,13 +51,16 @@ namespace ESPORT.BLLv3.Integration
                 if (documentsvalid)
                 {
                     //Integrar os vários documentos
+                    spoindividuos paramIndividual = individual;
+                    spoentidades paramEntity = entity;
                     foreach (spodocumentos_master document in list)
                     {
                         try
                         {
-                            // The individual and entity are only filled in while they are null, so
-                            // the customer found for the first document is also used for every
-                            // later document in the same call.
+                            // The individual and entity start again from the values passed in for
+                            // each document and are only filled in while they are null.
+                            individual = paramIndividual;
+                            entity = paramEntity;
                             if (individual == null)
                             {
                                 individual = document.spoindividuos != null ? document.spoindividuos : null;
@@ -313,13 +316,13 @@ namespace ESPORT.BLLv3.Integration
                                             det_total = null,
                                             det_destotal = null,
                                             det_somaval = 1,
-                                            det_ivaexterno = det.spoiva.iva_cntnacd,
+                                            det_ivaexterno = det.spoiva?.iva_cntnacd,
                                             isReceipt = master.cma_codtd.StartsWith("RE"),
-                                            ser_cntcodigo = !string.IsNullOrWhiteSpace(det.spoinscricoes.spotaxas.tax_cntcodmulta)
+                                            ser_cntcodigo = !string.IsNullOrWhiteSpace(det.spoinscricoes.spotaxas?.tax_cntcodmulta)
                                                 ? det.spoinscricoes.spotaxas.tax_cntcodmulta
-                                                : !string.IsNullOrWhiteSpace(det.spoinscricoes.spotaxas.tax_cntcodigo)
+                                                : !string.IsNullOrWhiteSpace(det.spoinscricoes.spotaxas?.tax_cntcodigo)
                                                     ? det.spoinscricoes.spotaxas.tax_cntcodigo
-                                                    : det.spoinscricoes.spotaxas.spocenproj.spoprojectos.pro_cntcodigo
+                                                    : det.spoinscricoes.spotaxas?.spocenproj.spoprojectos.pro_cntcodigo
                                         }
                                         );
                                         editingdesc++;
@@ -356,12 +359,13 @@ namespace ESPORT.BLLv3.Integration
                                 }
                                 catch (Exception e)
                                 {
-                                    // For VD, the external document is cancelled before the error
-                                    // is rethrown.
+                                    // For VD, the external document, if one was created, is
+                                    // cancelled before the error is rethrown.
                                     if (master.cma_codtd.StartsWith("VD"))
                                     {
-                                        invoiceIntegrator.CancelInvoice(iDocument);
-                                        throw new Exception(msg + "Erro na criação da guia de pagamento");
+                                        if (iDocument != null)
+                                            invoiceIntegrator.CancelInvoice(iDocument);
+                                        throw new Exception(msg + "Erro na criação da guia de pagamento", e);
                                     }
                                     throw new Exception(msg + "Ocorreu um erro na integração de documento", e);
                                 }
@@ -456,7 +460,7 @@ namespace ESPORT.BLLv3.Integration
                                 cntr_cntmid = masterCntID
                             });
                             db.SaveChanges();
-                            throw new Exception(msg + "Não existem condições para proceder com a integração de documentos, ver mensagens anteriores");
+                            throw new Exception(msg + "Não existem condições para proceder com a integração de documentos, ver mensagens anteriores", ex);
                         }
                     }
                 }
