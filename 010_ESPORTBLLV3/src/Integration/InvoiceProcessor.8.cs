@@ -111,10 +111,10 @@ namespace ESPORT.BLLv3.Integration
                 // All line amounts and discount amounts are rounded to 2 decimals, with midpoints
                 // rounded away from zero.
                 int decimalsCalc = 2;
-                // det_total adds the two discount values to unit price × quantity, divides by 100,
-                // adds the VAT percent, then multiplies by 100. For example, price 10, quantity 2,
-                // no discounts and 23% gives (20 / 100 + 23) × 100 = 2320. A null product or
-                // discount gives 0 for that part.
+                // det_total adds the two discount values (stored with the opposite sign) to unit
+                // price × quantity, which includes VAT, and takes the VAT out. For example, price
+                // 10, quantity 2, no discounts and 23% gives 20 / 123 × 100 = 16.26. Any null in
+                // the sum gives 0.
                 InvoiceDocumentLine invoiceDetail = new InvoiceDocumentLine
                 {
                     ID = detail.cde_id.ToString(),
@@ -126,7 +126,7 @@ namespace ESPORT.BLLv3.Integration
                     det_ivacategory = detail.spoiva.iva_codtaxa,
                     det_taxadesc = null, // Esta informação não é usada
 
-                    det_total = Math.Round(((((detail.cde_punit * detail.cde_quant) + detail.cde_valordesconto + detail.cde_valordescquant) ?? 0) / amountDecimals + (detail.cde_perciva ?? 0)) * amountDecimals, decimalsCalc, MidpointRounding.AwayFromZero),
+                    det_total = Math.Round((((detail.cde_punit * detail.cde_quant) + detail.cde_valordesconto + detail.cde_valordescquant) ?? 0) / (amountDecimals + (detail.cde_perciva ?? 0)) * amountDecimals, decimalsCalc, MidpointRounding.AwayFromZero),
                     det_destotal = null,
                     det_somaval = 1, //1- Somar ou 2- subtrair
                     det_ivaexterno = detail.spoiva.iva_cntnacd,
