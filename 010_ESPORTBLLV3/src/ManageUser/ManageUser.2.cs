@@ -141,10 +141,9 @@ namespace ESPORT.BLLv3.ManageUser
                             row = new FormsAnswers { resp_str = iad?.iad_valor };
                             break;
                         case FormulariosTiposPergunta.ChkB:
-                            // Checkbox answers always point to the option labelled "Sim".
-                            // FirstOrDefault is dereferenced, so every checkbox question has to
-                            // have that option.
-                            row = new FormsAnswers { resp_bit = iad?.iad_valor == "True", resp_prpid = perg.frmformularios_perguntas_respostaspossiveis.FirstOrDefault(c => c.prp_opcao == "Sim").prp_id };
+                            // Checkbox answers point to the option labelled "Sim", none when the
+                            // question has no such option.
+                            row = new FormsAnswers { resp_bit = iad?.iad_valor == "True", resp_prpid = perg.frmformularios_perguntas_respostaspossiveis.FirstOrDefault(c => c.prp_opcao == "Sim")?.prp_id };
                             break;
                         case FormulariosTiposPergunta.CmbB:
                             // For a combo box the option is found by matching its label to the
@@ -153,10 +152,9 @@ namespace ESPORT.BLLv3.ManageUser
                             row = new FormsAnswers { resp_bit = !string.IsNullOrWhiteSpace(iad?.iad_valor), resp_prpid = perg.frmformularios_perguntas_respostaspossiveis.FirstOrDefault(c => c.prp_opcao == iad?.iad_valor)?.prp_id };
                             break;
                         case FormulariosTiposPergunta.Data:
-                            // Convert on a null string returns the default value, so a missing
-                            // answer becomes DateTime.MinValue (or 0 in the numeric cases below)
-                            // instead of null.
-                            row = new FormsAnswers { resp_data1 = Convert.ToDateTime(iad?.iad_valor) };
+                            // A missing answer is left null; Convert on a null string returns the
+                            // default value, so it becomes 0 in the numeric cases below.
+                            row = new FormsAnswers { resp_data1 = string.IsNullOrWhiteSpace(iad?.iad_valor) ? (DateTime?)null : Convert.ToDateTime(iad.iad_valor) };
                             break;
                         case FormulariosTiposPergunta.Hora:
                             row = new FormsAnswers { resp_hora1 = iad?.iad_valor };
@@ -176,7 +174,7 @@ namespace ESPORT.BLLv3.ManageUser
                             {
                                 var lstBlob = new List<FormsAnswersBlobs>();
                                 // A stored file has the form "name.ext|base64". The mime type is
-                                // taken from the text after the first '.', so "doc.pdf" gives
+                                // taken from the text after the last '.', so "doc.pdf" gives
                                 // application/pdf and "x.jpg" gives image/jpg.
                                 var blob = iad.iad_valor.Split('|')[1];
                                 var bytes = FileUtilities.FromBase64(blob);
@@ -184,7 +182,7 @@ namespace ESPORT.BLLv3.ManageUser
                                 {
                                     rblo_filename = iad.iad_valor.Split('|')[0],
                                     rblo_blob = bytes,
-                                    rblo_mimetype = iad.iad_valor.Split('|')[0].Split('.')[1] == "pdf" ? "application/pdf" : $"image/{iad.iad_valor.Split('|')[0].Split('.')[1]}",
+                                    rblo_mimetype = iad.iad_valor.Split('|')[0].Substring(iad.iad_valor.Split('|')[0].LastIndexOf('.') + 1) == "pdf" ? "application/pdf" : $"image/{iad.iad_valor.Split('|')[0].Substring(iad.iad_valor.Split('|')[0].LastIndexOf('.') + 1)}",
                                     rblo_ordem = 1,
                                     rblo_perid = perg.per_id,
                                     Base64 = blob,
