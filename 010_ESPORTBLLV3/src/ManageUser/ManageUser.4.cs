@@ -98,11 +98,14 @@ namespace ESPORT.BLLv3.ManageUser
             if (formDetails.FirstOrDefault(e => "ind_titular".Equals(e.frd_nomecampo, StringComparison.InvariantCultureIgnoreCase)) is  { frd_visivel: true })
                 person.ind_titular = request.IndNibTitular;
                 
-            // Unlike the gated assignment above, the name is always overwritten here, even when
-            // the form hides ind_nome, so a request without IndNome clears it. The card name is
-            // derived from the same value.
-            person.ind_nome = request.IndNome;
-            person.ind_nomecartao = StringUtilities.GetFirstAndLastName(request.IndNome);
+            // Unlike the gated assignment above, the name is written here whatever the form shows,
+            // but only when the request carries one, so a request without IndNome keeps it. The
+            // card name is derived from the same value.
+            if (!string.IsNullOrWhiteSpace(request.IndNome))
+            {
+                person.ind_nome = request.IndNome;
+                person.ind_nomecartao = StringUtilities.GetFirstAndLastName(request.IndNome);
+            }
 
             // Extra answers are stored only when the field is visible and the submitted text is
             // not blank; a blank answer leaves any earlier stored answer as it was.
