@@ -43,16 +43,16 @@ namespace ESPORT.BLLv3.ManageUser
                 {
                     if (reps.perid != perg.per_grp)
                     {
-                        return null;
+                        return "Resposta Invalida";
                     }
                 }
                 int i = 0;
                 foreach (var c in cpreps)
                 {
                     
-                    if (i != perg.per_grp)
+                    if (c.perid != perg.per_grp)
                     {
-                        return null;
+                        return "Resposta Invalida";
                     }
                     i++;
                 }
@@ -65,11 +65,11 @@ namespace ESPORT.BLLv3.ManageUser
                 var clp = cup.GetPerguntasRespostaObject(db);
                 if (BLLv3.ManageConfiguracoes.ManageConfiguracoes.isFeatureActive(db, FeaturesFields.iSomenteUmaOpcao))
                 {
-                    if (cpreps.Any(c =>
+                    if (cpreps.Count(c =>
                     {
                         int? prpid = c["prpid"];
                         return c["valor"] == true && clp.lstPergs.SelectMany(p => p.frmformularios_perguntas_respostaspossiveis.Where(o => o.prp_grp == perg.per_grp)).Select(x => x.prpid).ToList().Contains(prpid.GetValueOrDefault(-1));
-                    }) == false)
+                    }) != 1)
                     {
                         
                         return "Resposta Invalida";
