@@ -213,7 +213,7 @@ namespace ESPORT.BLLv3.ManageUser
                 throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.ParametroInvalido_0_, request.Language, new List<string> { External.NIF }), HttpStatusCode.ExpectationFailed);
             }
 
-            List<spoindividuos> res = db.spoindividuos.Where(p => p.ind_email == request.Email || p.ind_ncont == (request.VAT ?? "&()&/$")).ToList();
+            List<spoindividuos> res = db.spoindividuos.Where(p => p.ind_email == (request.Email ?? "&()&/$") || p.ind_ncont == (request.VAT ?? "&()&/$")).ToList();
 
             if (res.Count == 1)
             {
