@@ -226,9 +226,9 @@ namespace ESPORT.BLLv3.PaymentMethods
             if (MBProvider2 == null && MBWayProvider2 == null && VisaProvider2 == null)
             {
                 ESPORT.BLLv3.PaymentsMethods.Initialization.InitPaymentInterface(LstMeiosPagamento, lstCens, ref MBProvider2, ref MBWayProvider2, ref VisaProvider2);
-                MBProvider = MBProvider2 != null ? MBProvider2 : new Dictionary<string, IMBPaymentsReferenceRequest>();
-                MBWayProvider = MBWayProvider2 != null ? MBWayProvider2 : new Dictionary<string, IMBWayPaymentsReferenceRequest>();
-                VisaProvider = VisaProvider2 != null ? VisaProvider2 : new Dictionary<string, IVisaPaymentsReferenceRequest>();
+                MBProvider = MBProvider2 = MBProvider2 != null ? MBProvider2 : new Dictionary<string, IMBPaymentsReferenceRequest>();
+                MBWayProvider = MBWayProvider2 = MBWayProvider2 != null ? MBWayProvider2 : new Dictionary<string, IMBWayPaymentsReferenceRequest>();
+                VisaProvider = VisaProvider2 = VisaProvider2 != null ? VisaProvider2 : new Dictionary<string, IVisaPaymentsReferenceRequest>();
             }
         }
 
