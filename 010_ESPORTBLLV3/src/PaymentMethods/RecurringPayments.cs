@@ -215,10 +215,12 @@ namespace ESPORT.BLLv3.PaymentMethods
                         Name = spoIndividuo.ind_nomecartao ?? spoIndividuo.ind_nome
                     };
 
-                    // The returned mandate is not checked for success or null before its ids are
-                    // stored; a null response fails with NullReferenceException, which is logged
-                    // and rethrown.
+                    // A null or unsuccessful response stops the creation before anything is stored;
+                    // the exception is logged and rethrown.
                     var mandate = rf.CreateMBWayMandate(newMBWayMandate);
+
+                    if (mandate == null || !mandate.Success)
+                        throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.NaoFoiPossivelRealizarAOperacaoDesejadaPorFavorTenteNovamente, request.Language), HttpStatusCode.ExpectationFailed);
 
                     mb = new spoMBWAYSubcriptions
                     {
@@ -340,9 +342,12 @@ namespace ESPORT.BLLv3.PaymentMethods
                     TransactionId = mb.mbs_providertransactionid
                 };
 
-                // cancelResult is not inspected: the row is deactivated locally whatever the
-                // provider returns. Only an exception thrown by the call stops the local update.
+                // The row is deactivated locally only when the provider reports a successful
+                // cancellation; otherwise the local update is stopped.
                 var cancelResult = rf.CancelMBWayMandate(newMBWayMandate);
+
+                if (cancelResult == null || !cancelResult.Success)
+                    throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.NaoFoiPossivelRealizarAOperacaoDesejadaPorFavorTenteNovamente, request.Language), HttpStatusCode.ExpectationFailed);
 
                 // Status, modification time and operator are changed together and saved in a
                 // single SaveChanges.
