@@ -229,6 +229,8 @@ namespace ESPORT.BLLv3.Payments
                             if (!string.IsNullOrWhiteSpace(ro.Reference))
                             {
                                 var oldMBPayment = mbPaymentsDictionary.FirstOrDefault(c => c.Value != null && c.Value.MBBaseRequest.MPO_ID == oldMPOID).Value;
+                                if (oldMBPayment != null)
+                                {
                                 var oldMB = oldMBPayment.MBBaseDelete;
 
                                 Shared.Pagamentos.Interfaces.MBReferenceDeleteObject request22 = new MBReferenceDeleteObject();
@@ -256,6 +258,7 @@ namespace ESPORT.BLLv3.Payments
                                     oldMBPayment.DeleteMBReference(request22);
                                 }
                                 catch { }
+                                }
 
                                 servicePayment.psd_datalimite = DateTime.Now.AddMinutes(mbWay.ValidadeMinutos);
                                 servicePayment.psd_entidade = Convert.ToInt32(ro.Entity);
