@@ -47,8 +47,8 @@ namespace ESPORT.BLLv3.PoliticsAndTerms
                                 Translations = cpp.mailconfigtranslations != null ? cpp.mailconfigtranslations.Select(mct => new MailConfigTranslation
                                 {
                                     LanguageCode = mct.mcf_countryid,
-                                    Link = !string.IsNullOrEmpty(cpp.mail_description) && cpp.mail_description.Contains(",Link") && cpp.mail_text?.Contains(";;") == true ? mct.mcf_text.Split(new[] { ";;" }, StringSplitOptions.None)[1] : "",
-                                    Text = !string.IsNullOrEmpty(cpp.mail_description) && cpp.mail_description.Contains(",Link") && cpp.mail_text?.Contains(";;") == true ? mct.mcf_text.Split(new[] { ";;" }, StringSplitOptions.None)[0] : ""
+                                    Link = !string.IsNullOrEmpty(cpp.mail_description) && cpp.mail_description.Contains(",Link") && cpp.mail_text?.Contains(";;") == true && mct.mcf_text?.Contains(";;") == true ? mct.mcf_text.Split(new[] { ";;" }, StringSplitOptions.None)[1] : "",
+                                    Text = !string.IsNullOrEmpty(cpp.mail_description) && cpp.mail_description.Contains(",Link") && cpp.mail_text?.Contains(";;") == true && mct.mcf_text?.Contains(";;") == true ? mct.mcf_text.Split(new[] { ";;" }, StringSplitOptions.None)[0] : mct.mcf_text
                                 }).ToList() : new List<MailConfigTranslation>()
                             };
 
@@ -77,8 +77,8 @@ namespace ESPORT.BLLv3.PoliticsAndTerms
                             Translations = cpp.mailconfigtranslations != null ? cpp.mailconfigtranslations.Select(mct => new MailConfigTranslation
                             {
                                 LanguageCode = mct.mcf_countryid,
-                                Link = !string.IsNullOrEmpty(cpp.mail_description) && cpp.mail_description.Contains(",Link") && cpp.mail_text?.Contains(";;") == true ? mct.mcf_text.Split(new[] { ";;" }, StringSplitOptions.None)[1] : "",
-                                Text = !string.IsNullOrEmpty(cpp.mail_description) && cpp.mail_description.Contains(",Link") && cpp.mail_text?.Contains(";;") == true ? mct.mcf_text.Split(new[] { ";;" }, StringSplitOptions.None)[0] : mct.mcf_text
+                                Link = !string.IsNullOrEmpty(cpp.mail_description) && cpp.mail_description.Contains(",Link") && cpp.mail_text?.Contains(";;") == true && mct.mcf_text?.Contains(";;") == true ? mct.mcf_text.Split(new[] { ";;" }, StringSplitOptions.None)[1] : "",
+                                Text = !string.IsNullOrEmpty(cpp.mail_description) && cpp.mail_description.Contains(",Link") && cpp.mail_text?.Contains(";;") == true && mct.mcf_text?.Contains(";;") == true ? mct.mcf_text.Split(new[] { ";;" }, StringSplitOptions.None)[0] : mct.mcf_text
                             }).ToList() : new List<MailConfigTranslation>()
                         };
                     })
