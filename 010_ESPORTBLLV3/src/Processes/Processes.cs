@@ -58,8 +58,9 @@ namespace ESPORT.BLLv3.Processes
                     {
                         case (int)Shared.Utils.Enums.enumScheduleDayType.Once:
                             // A one-off job runs on its start date at the schedule's hour and
-                            // minute. Without a start date it falls back to the last execution.
-                            nextEmail = a.PshScheduledfrom != null ? ((DateTime)a.PshScheduledfrom).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute) : (DateTime)a.PshLastexecution;
+                            // minute. Without a start date it falls back to the last execution,
+                            // or to now when it never ran.
+                            nextEmail = a.PshScheduledfrom != null ? ((DateTime)a.PshScheduledfrom).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute) : (a.PshLastexecution ?? nextEmail);
                             break;
                         case (int)Shared.Utils.Enums.enumScheduleDayType.EveryDay:
                             // A null start date compares false here, so such jobs go straight to
@@ -71,11 +72,11 @@ namespace ESPORT.BLLv3.Processes
                             else
                             {
                                 // Verificar si la hora es posterior a la actual. Si es así, para hoy, sino para mañana
-                                if (DateTime.Now.Hour > ((DateTime)a.PshSchedulehour).Hour)
+                                if (DateTime.Now > DateTime.Today.AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute))
                                 {
-                                    // Only the hour is compared, so within the scheduled hour the
-                                    // send stays today. At 14:50 with a 14:30 schedule it gives
-                                    // today 14:30.
+                                    // Hour and minute are compared, so once the scheduled time has
+                                    // passed the send moves to tomorrow. At 14:50 with a 14:30
+                                    // schedule it gives tomorrow 14:30.
                                     nextEmail = DateTime.Today.AddDays(1).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute);
                                 }
                                 else
@@ -87,9 +88,9 @@ namespace ESPORT.BLLv3.Processes
                         case (int)Shared.Utils.Enums.enumScheduleDayType.Week:
                             if (DateTime.Today < a.PshScheduledfrom)
                             {
-                                // Adds 8 minus the schedule day. For day 1 that is seven days
-                                // after the start date.
-                                nextEmail = ((DateTime)a.PshScheduledfrom).AddDays(8 - a.PshScheduleday.Value).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute); ;
+                                // Moves from the start date, start date included, to the first
+                                // date whose DayOfWeek (Sunday = 0) equals the schedule day.
+                                nextEmail = ((DateTime)a.PshScheduledfrom).AddDays((a.PshScheduleday.Value - (int)((DateTime)a.PshScheduledfrom).DayOfWeek + 7) % 7).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute); ;
                             }
                             else
                             {
@@ -109,7 +110,7 @@ namespace ESPORT.BLLv3.Processes
                             if (DateTime.Today < a.PshScheduledfrom)
                             {
                                 // A null schedule day takes today's day number in the start month.
-                                nextEmail = new DateTime(((DateTime)a.PshScheduledfrom).Year, ((DateTime)a.PshScheduledfrom).Month, a.PshScheduleday ?? DateTime.Today.Day).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute);
+                                nextEmail = new DateTime(((DateTime)a.PshScheduledfrom).Year, ((DateTime)a.PshScheduledfrom).Month, Math.Min(a.PshScheduleday ?? DateTime.Today.Day, DateTime.DaysInMonth(((DateTime)a.PshScheduledfrom).Year, ((DateTime)a.PshScheduledfrom).Month))).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute);
                             }
                             else
                             {
@@ -118,11 +119,11 @@ namespace ESPORT.BLLv3.Processes
                                 // month.
                                 if (DateTime.Today.Day > a.PshScheduleday && a.PshScheduleday != 0)
                                 {
-                                    nextEmail = new DateTime(DateTime.Today.AddMonths(1).Year, DateTime.Today.AddMonths(1).Month, a.PshScheduleday ?? DateTime.Today.Day).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute);
+                                    nextEmail = new DateTime(DateTime.Today.AddMonths(1).Year, DateTime.Today.AddMonths(1).Month, Math.Min(a.PshScheduleday ?? DateTime.Today.Day, DateTime.DaysInMonth(DateTime.Today.AddMonths(1).Year, DateTime.Today.AddMonths(1).Month))).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute);
                                 }
                                 else
                                 {
-                                    nextEmail = new DateTime(DateTime.Today.Year, DateTime.Today.Month, a.PshScheduleday ?? DateTime.Today.Day).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute);
+                                    nextEmail = new DateTime(DateTime.Today.Year, DateTime.Today.Month, Math.Min(a.PshScheduleday ?? DateTime.Today.Day, DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month))).AddHours(a.PshSchedulehour.Value.Hour).AddMinutes(((DateTime)a.PshSchedulehour).Minute);
 
                                 }
                             }
