@@ -101,7 +101,7 @@ namespace ESPORT.BLLv3.Projects
             List<Project> lstProjects = null;
 
             //Se a lista estiver carregada e estiver no prazo de validade da cache
-            if (AllProjects != null)
+            if (AllProjects != null && input.CenId == null && id == null)
             {
                 //Retorna a lista em cache
                 if ((Timestamp ?? DateTime.MinValue).AddMinutes(TTLMinutes) >= DateTime.Now)
@@ -111,7 +111,7 @@ namespace ESPORT.BLLv3.Projects
             }
 
             //Obter a informação e colocar numa lista
-            lstProjects = db.spoprojectos.AsNoTracking().Where(p => (id == null || p.pro_id == id) && p.pro_nivelhierarquia == 1 && (p.pro_status ?? false) == true && p.pro_tipo == "T" && p.pro_termino >= DateTime.Now && input.CenId == null || p.spocenproj.Any(cp => cp.cpr_cenid == input.CenId && (cp.cpr_status ?? false) == true && cp.cpr_termino >= DateTime.Today)).Select(p => new ProjectProxy
+            lstProjects = db.spoprojectos.AsNoTracking().Where(p => (id == null || p.pro_id == id) && p.pro_nivelhierarquia == 1 && (p.pro_status ?? false) == true && p.pro_tipo == "T" && p.pro_termino >= DateTime.Now && (input.CenId == null || p.spocenproj.Any(cp => cp.cpr_cenid == input.CenId && (cp.cpr_status ?? false) == true && cp.cpr_termino >= DateTime.Today))).Select(p => new ProjectProxy
             {
                 Id = p.pro_id,
                 Name = p.pro_nome,
@@ -139,7 +139,7 @@ namespace ESPORT.BLLv3.Projects
 
             // Only the result without a centre filter is stored. A centre-specific list would
             // leave out projects that later callers expect in the shared cache.
-            if (input.CenId == null)
+            if (input.CenId == null && id == null)
             {
                 //Têm de ser todos, pois serão utilizados para outras pesquisas
                 AllProjects = lstProjects;
