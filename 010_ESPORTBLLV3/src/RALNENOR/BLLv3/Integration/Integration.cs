@@ -56,7 +56,7 @@ namespace ESPORT.BLLv3.Integration
 
             // Settings 700 to 706 are read as one block and used by position: 0 system name, 1
             // endpoint, 2 user name, 3 password, 4 token, 5 seed, 6 ';'-separated additions.
-            spoconf[] dataIntegrationConfig = db.spoconf.Where(e => (e.spo_id >= 700) && (e.spo_id <= 706)).ToArray();
+            spoconf[] dataIntegrationConfig = db.spoconf.Where(e => (e.spo_id >= 700) && (e.spo_id <= 706)).OrderBy(e => e.spo_id).ToArray();
 
             // Any count other than exactly seven rows leaves the integrator null, so a missing or
             // extra setting in the range turns data integration off.
@@ -140,7 +140,7 @@ namespace ESPORT.BLLv3.Integration
             IInvoiceIntegrator integratorToLoad = null;
 
             // Invoice settings 710 to 716 use the same seven-position layout as the data settings.
-            spoconf[] invoiceIntegrationConfig = db.spoconf.Where(e => (e.spo_id >= 710) && (e.spo_id <= 716)).ToArray();
+            spoconf[] invoiceIntegrationConfig = db.spoconf.Where(e => (e.spo_id >= 710) && (e.spo_id <= 716)).OrderBy(e => e.spo_id).ToArray();
 
             // As with data integration, anything but exactly seven rows yields no connector.
             if ((invoiceIntegrationConfig != null) && (invoiceIntegrationConfig.Length == 7))
