@@ -40,12 +40,12 @@ namespace ESPORT.BLLv3.RGPD
         /// <returns></returns>
         public static List<spoindividuos> GetUsersToAnonimize(ESDataModel db, DateTime date, DateTime? date2 = null)
         {
-            // Max over an empty navigation collection gives null in SQL, and comparing null with
-            // <= is false. Individuals with no movements or no documents are therefore never
-            // selected.
+            // Max over an empty navigation collection gives null in SQL, so an empty collection is
+            // checked first. Individuals with no movements or no documents count as inactive on
+            // that criterion.
             var lstIndividualToAnonimize = db.spoindividuos
-                                         .Where(p => p.spomovime.Max(mov => mov.mov_data) <= date                                    // movimentos até à data
-                                                  && p.spodocumentos_master.Max(cma => cma.cma_dataemi) <= date                      // documentos até à data
+                                         .Where(p => (!p.spomovime.Any() || p.spomovime.Max(mov => mov.mov_data) <= date)                                    // movimentos até à data
+                                                  && (!p.spodocumentos_master.Any() || p.spodocumentos_master.Max(cma => cma.cma_dataemi) <= date)                      // documentos até à data
                                                   && p.ind_dtinsert <= date                                                          // data de insert até à data
                                                   && (p.ind_anonimo == null || p.ind_anonimo == 0)                                   // individuos ainda não anonimizados
                                                   && p.ind_colaborador != true                                                       // não colaboradores
@@ -61,10 +61,11 @@ namespace ESPORT.BLLv3.RGPD
                                          .ToList();
 
             // With date2 set, a candidate is kept only when its latest movement, or failing that
-            // its latest document, falls exactly on date or date2. Because equality is exact,
-            // times other than midnight will not match.
+            // its latest document, falls between date and date2, both included.
             if(date2 != null)
             {
+                DateTime rangeStart = date2.Value < date ? date2.Value : date;
+                DateTime rangeEnd = date2.Value < date ? date : date2.Value;
                 var lstIndividualToAnonimizeCopy = new List<spoindividuos>();
 
                 // The loop runs over a copy so that RemoveAll can change the original list during
@@ -75,11 +76,11 @@ namespace ESPORT.BLLv3.RGPD
                     DateTime? maxDateMov = db.spomovime.Where(p => p.mov_indid == ind.ind_id).Max(p => p.mov_data);
                     DateTime? maxDateDoc = db.spodocumentos_master.Where(p => p.cma_indid == ind.ind_id).Max(p => p.cma_dataemi);
 
-                    if(maxDateMov != null && (maxDateMov == date || maxDateMov == date2))
+                    if(maxDateMov != null && maxDateMov >= rangeStart && maxDateMov <= rangeEnd)
                     {
                         ind.ind_ultvisita = maxDateMov;
                     }
-                    else if(maxDateDoc != null && (maxDateDoc == date || maxDateDoc == date2))
+                    else if(maxDateDoc != null && maxDateDoc >= rangeStart && maxDateDoc <= rangeEnd)
                     {
                         ind.ind_ultvisita = maxDateDoc;
                     }
@@ -313,11 +314,13 @@ namespace ESPORT.BLLv3.RGPD
                         int avaId = avaliacao.ava_id;
                         // The assessment date comes from the first schedule of the inscription in
                         // the calendar slot that references this assessment, plus that schedule's
-                        // first start hour. The code assumes the calendar row, the inscription,
-                        // the schedule and the detail row all exist.
+                        // first start hour. When the calendar row, the inscription, the schedule
+                        // or the detail row is missing, today and midnight are used instead.
                         spoavaliacao_calendario avatuacal = db.spoavaliacao_calendario.FirstOrDefault(c => c.aca_avaid1a == avaId || c.aca_avaid1r == avaId || c.aca_avaid2r == avaId || c.aca_avaid3r == avaId);
-                        Guid? insId = (avatuacal.aca_avaid1a == avaId) ? avatuacal.aca_insid1a : ((avatuacal.aca_avaid1r == avaId) ? avatuacal.aca_insid1r : ((avatuacal.aca_avaid2r == avaId) ? avatuacal.aca_insid2r : avatuacal.aca_insid3r));
-                        DateTime ts = (db.spoinscricoes.FirstOrDefault(c => c.ins_id == insId).spohorarios_master.FirstOrDefault().hom_inicio ?? DateTime.Today).Add(TimeSpan.Parse(db.spoinscricoes.FirstOrDefault(c => c.ins_id == insId).spohorarios_master.FirstOrDefault().spohorarios_detalhe.FirstOrDefault().hod_horaini));
+                        Guid? insId = avatuacal == null ? (Guid?)null : ((avatuacal.aca_avaid1a == avaId) ? avatuacal.aca_insid1a : ((avatuacal.aca_avaid1r == avaId) ? avatuacal.aca_insid1r : ((avatuacal.aca_avaid2r == avaId) ? avatuacal.aca_insid2r : avatuacal.aca_insid3r)));
+                        var hom = db.spoinscricoes.FirstOrDefault(c => c.ins_id == insId)?.spohorarios_master.FirstOrDefault();
+                        var horaIni = hom?.spohorarios_detalhe.FirstOrDefault()?.hod_horaini;
+                        DateTime ts = (hom?.hom_inicio ?? DateTime.Today).Add(horaIni != null ? TimeSpan.Parse(horaIni) : TimeSpan.Zero);
 
                         rt += $"<ava_data desc=\"{External.Data}\" format=\"{dateFormat}\">{ts.ToShortDateString()}</ava_data>";
 
@@ -492,7 +495,7 @@ namespace ESPORT.BLLv3.RGPD
             db.Database.ExecuteSqlCommand("UPDATE sposaft SET saft_indid=CASE WHEN saft_indid=@newId THEN @indId ELSE @newId END WHERE saft_indid=@newId OR saft_indid=@indId", indId, newId);
 
             // substitui o ind_id nas mensagens anteriores
-            db.spocontactos.Where(p => p.inf_indid == enq.individual.ind_id && p.spomensanexos.Any(c => c.max_nomeficheirocomextensao.Contains("%[_]INS.pdf") || c.max_nomeficheirocomextensao.Contains("%[_]PARQ.pdf") || c.max_nomeficheirocomextensao.Contains("%[_]SEPA.pdf")) ).ToList().ForEach(p => p.inf_indid = enq.newId);
+            db.spocontactos.Where(p => p.inf_indid == enq.individual.ind_id && p.spomensanexos.Any(c => c.max_nomeficheirocomextensao.EndsWith("_INS.pdf") || c.max_nomeficheirocomextensao.EndsWith("_PARQ.pdf") || c.max_nomeficheirocomextensao.EndsWith("_SEPA.pdf")) ).ToList().ForEach(p => p.inf_indid = enq.newId);
 
             _ = db.SaveChanges();
 
@@ -520,7 +523,7 @@ namespace ESPORT.BLLv3.RGPD
             _ = db.SaveChanges();
 
             // 2. CLONAR TODAS AS INSCRIÇÕES
-            foreach(Guid? inscription in db.spodocumentos_detalhe.Where(p => p.spodocumentos_master.cma_indid == enq.newId).Select(p => p.cde_insid).Distinct().ToList())
+            foreach(Guid? inscription in db.spodocumentos_detalhe.Where(p => p.spodocumentos_master.cma_indid == enq.newId && p.cde_insid != null).Select(p => p.cde_insid).Distinct().ToList())
             {
                 var enz = new 
                 {
@@ -772,7 +775,7 @@ namespace ESPORT.BLLv3.RGPD
 
             string fields = "";
             // informação complementar
-            db.spoformularios_detalhe.Where(p => p.frd_frmid == 10 && p.frd_inicial == true).ToList().ForEach(p => {
+            db.spoformularios_detalhe.Where(p => p.frd_frmid == 10 && p.frd_inicial == true && p.frd_nomecampo != "ind_id" && p.frd_anonimizar == true).ToList().ForEach(p => {
                 fields += (!string.IsNullOrWhiteSpace(fields) ? "," : "");
                 fields += " [" + p.frd_nomecampo.Replace("]", "]]") + "] = null";
             });
