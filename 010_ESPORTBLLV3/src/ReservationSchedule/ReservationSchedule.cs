@@ -170,10 +170,10 @@ namespace ESPORT.BLLv3.ReservationSchedule
                 List<ScheduleDetail> lstReservas = db.spohorarios_master.Where(h => h.hom_status == true && h.hom_cenid == rec.rec_cenid && h.hom_inicio <= date.Date && h.hom_termino >= date.Date && h.hom_thorid >= 3000 && h.hom_thorid <= 5999).SelectMany(h => h.spohorarios_detalhe).Where(hod => hod.hod_recid == rec.rec_id && hod.hod_status != false && hod.hod_dataini <= date.Date && hod.hod_datafim >= date.Date && (hod.hod_diasemana - 1) == (int)date.DayOfWeek).ToList().Select(h =>
                       {
                           // Booking hours are expected as "HH:mm". Another format makes the
-                          // substring or conversion throw. The ranges take the booking's own start
-                          // and end dates, not the requested date.
-                          var hodInicial = new DateTime(h.hod_dataini.Value.Year, h.hod_dataini.Value.Month, h.hod_dataini.Value.Day, Convert.ToInt32(h.hod_horaini.Substring(0, 2)), Convert.ToInt32(h.hod_horaini.Substring(3, 2)), 0);
-                          var hodFinal = new DateTime(h.hod_datafim.Value.Year, h.hod_datafim.Value.Month, h.hod_datafim.Value.Day, Convert.ToInt32(h.hod_horafim.Substring(0, 2)), Convert.ToInt32(h.hod_horafim.Substring(3, 2)), 0);
+                          // substring or conversion throw. The ranges take the requested date with
+                          // the booking's own hours.
+                          var hodInicial = new DateTime(date.Year, date.Month, date.Day, Convert.ToInt32(h.hod_horaini.Substring(0, 2)), Convert.ToInt32(h.hod_horaini.Substring(3, 2)), 0);
+                          var hodFinal = new DateTime(date.Year, date.Month, date.Day, Convert.ToInt32(h.hod_horafim.Substring(0, 2)), Convert.ToInt32(h.hod_horafim.Substring(3, 2)), 0);
 
                           return new ScheduleDetail()
                           {
@@ -296,7 +296,7 @@ namespace ESPORT.BLLv3.ReservationSchedule
                                                             if (taxas.Any(t => t.rtax_hinicio != null &&
                                                                 t.rtax_htermino != null &&
                                                                 t.rtax_hinicio.CompareTo(fromHour) <= 0 &&
-                                                                (t.rtax_htermino == "00:00" || t.rtax_htermino.CompareTo(toHour) >= 0) &&
+                                                                (t.rtax_htermino == "00:00" || t.rtax_htermino.CompareTo(toHour == "00:00" ? "24:00" : toHour) >= 0) &&
                                                                 ((date.DayOfWeek == DayOfWeek.Monday && t.rtax_seg != false) ||
                                                                 (date.DayOfWeek == DayOfWeek.Tuesday && t.rtax_ter != false) ||
                                                                 (date.DayOfWeek == DayOfWeek.Wednesday && t.rtax_qua != false) ||
