@@ -102,9 +102,9 @@ namespace ESPORT.BLLv3.SEPA
                         case (int)ESPORT.Interfaces.Enums.JobSchedulerOpton.EveryDay:
                             if (item.apr_scheduledfrom == null || DateTime.Today >= item.apr_scheduledfrom)
                             {
-                                // Only the hour is compared. Later in the same hour the run is
-                                // still placed today, even after its minute has passed.
-                                if (DateTime.Now.Hour > item.apr_schedulehour.Value.Hour)
+                                // Hour and minute are compared, so once the scheduled time has
+                                // passed the run is placed tomorrow.
+                                if (DateTime.Now > DateTime.Today.AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute))
                                     next = (DateTime.Today.AddDays(1).AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute));
                                 else
                                     next = (DateTime.Today.AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute));
@@ -119,9 +119,9 @@ namespace ESPORT.BLLv3.SEPA
                         case (int)ESPORT.Interfaces.Enums.JobSchedulerOpton.DayOfWeek:
                             if (DateTime.Today < item.apr_scheduledfrom)
                             {
-                                // Adds 8 minus the schedule day to the start date. For example,
-                                // day 3 gives start plus 5 days.
-                                next = item.apr_scheduledfrom.Value.AddDays(8 - item.apr_scheduleday.Value).AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute);
+                                // Moves from the start date to the first date on the schedule day
+                                // of the week, where Sunday counts as 0.
+                                next = item.apr_scheduledfrom.Value.AddDays((item.apr_scheduleday.Value - (int)item.apr_scheduledfrom.Value.DayOfWeek + 7) % 7).AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute);
                             }
                             else
                             {
@@ -142,9 +142,9 @@ namespace ESPORT.BLLv3.SEPA
                         case (int)ESPORT.Interfaces.Enums.JobSchedulerOpton.DayOfMonth:
                             if (DateTime.Today < item.apr_scheduledfrom)
                             {
-                                // new DateTime throws when the day does not exist in that month,
-                                // for example 31 in April.
-                                next = new DateTime(item.apr_scheduledfrom.Value.Year, item.apr_scheduledfrom.Value.Month, item.apr_scheduleday ?? DateTime.Today.Day)
+                                // A day that does not exist in that month, for example 31 in
+                                // April, falls back to the month's last day.
+                                next = new DateTime(item.apr_scheduledfrom.Value.Year, item.apr_scheduledfrom.Value.Month, Math.Min(item.apr_scheduleday ?? DateTime.Today.Day, DateTime.DaysInMonth(item.apr_scheduledfrom.Value.Year, item.apr_scheduledfrom.Value.Month)))
                                     .AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute);
                             }
                             else
@@ -154,12 +154,12 @@ namespace ESPORT.BLLv3.SEPA
                                 if (DateTime.Today.Day > item.apr_scheduleday && item.apr_scheduleday != null)
                                 {
                                     var nextMonth = DateTime.Today.AddMonths(1);
-                                    next = new DateTime(nextMonth.Year, nextMonth.Month, item.apr_scheduleday ?? DateTime.Today.Day)
+                                    next = new DateTime(nextMonth.Year, nextMonth.Month, Math.Min(item.apr_scheduleday ?? DateTime.Today.Day, DateTime.DaysInMonth(nextMonth.Year, nextMonth.Month)))
                                     .AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute);
                                 }
                                 else
                                 {
-                                    next = new DateTime(DateTime.Today.Year, DateTime.Today.Month, item.apr_scheduleday ?? DateTime.Today.Day)
+                                    next = new DateTime(DateTime.Today.Year, DateTime.Today.Month, Math.Min(item.apr_scheduleday ?? DateTime.Today.Day, DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month)))
                                     .AddHours(item.apr_schedulehour.Value.Hour).AddMinutes(item.apr_schedulehour.Value.Minute);
                                 }
                             }
@@ -167,9 +167,9 @@ namespace ESPORT.BLLv3.SEPA
                             break;
                     }
 
-                    // The first item always sets the value, even if it is MinValue. Later items
-                    // replace it only with an earlier, set time.
-                    if (result.NextExecution == null || (next < result.NextExecution && next != DateTime.MinValue))
+                    // Only a set time is taken. Later items replace it only with an earlier,
+                    // set time.
+                    if (next != DateTime.MinValue && (result.NextExecution == null || next < result.NextExecution))
                         result.NextExecution = next;
                 }
             }
