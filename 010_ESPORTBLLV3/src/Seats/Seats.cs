@@ -45,10 +45,11 @@ namespace ESPORT.BLLv3.Seats
             }
 
             // Check if all seats are available and if so, save them in the billugarestemporarios table
-            using (var dcNetTransaction = db.Database.BeginTransaction())
+            using (var dcNetTransaction = db.Database.BeginTransaction(System.Data.IsolationLevel.Serializable))
             {
+                existsOp = db.billugarestemporarios.Any(lu => seatList.Contains(lu.ltmp_tdeid ?? -1) && lu.ltmp_bevid == input.eventId);
                 // Any single clash rejects the whole selection, so a hold is never partial. The
-                // check runs before the transaction opens, so two requests can both pass it.
+                // check is repeated inside the serializable transaction, so two requests cannot both pass it.
                 if (!existsOp)
                 {
                     var seats = from b in db.bilrectipologias_detalhe
