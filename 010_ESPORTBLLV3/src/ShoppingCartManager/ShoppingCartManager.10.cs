@@ -196,7 +196,7 @@ public partial class ShoppingCartManager : BaseManager
             pOldDate : (DateTime?)null
             : null;
         // Only the date part of the start is compared, so any time on OldDate's day matches.
-        List<portalcarrinhocompras> itemsbac = mast.portalcarrinhocompras.Where(c => c.cc_bilid == item.Id && (oldDate == null || c.cc_dtinicio.Value.Date == oldDate)).ToList();
+        List<portalcarrinhocompras> itemsbac = mast.portalcarrinhocompras.Where(c => c.cc_bilid == item.Id && (oldDate == null || c.cc_dtinicio.Value.Date == oldDate.Value.Date)).ToList();
         if (itemsbac == null)
             throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.OItemNaoExisteNoCarrinhoDeCompras, item.Language), HttpStatusCode.NotFound);
         // Iterates a copy because lines are removed from mast.portalcarrinhocompras inside the
