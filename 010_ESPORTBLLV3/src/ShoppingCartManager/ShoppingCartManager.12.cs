@@ -112,7 +112,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         // no active row matches today. EndHour below takes this "HH:mm" text, sets
                         // today's date and uses one hour earlier: "20:30" gives today at 19:30. A
                         // blank or missing time gives a null EndHour.
-                        var _activityEndTime = car.portalbilpacotes.bileventos.spohorarios_master.spohorarios_detalhe
+                        var _activityEndTime = car.portalbilpacotes.bileventos?.spohorarios_master.spohorarios_detalhe
                             .FirstOrDefault(p => p.hod_status == true &&
                                                  p.hod_diasemana - 1 ==
                                                  (int) DateTime.Today.DayOfWeek)?.hod_horafim;
@@ -151,7 +151,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                     {
                                         Id = car.portalbilpacotes.bileventos.bev_id,
                                         Description = car.portalbilpacotes.bileventos.bev_descricao,
-                                        EndHour = !string.IsNullOrEmpty(_activityEndTime)? (DateTime?)new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, Convert.ToInt32(_activityEndTime.Split(':')[0])-1, Convert.ToInt32(_activityEndTime.Split(':')[1]), 0) : null,
+                                        EndHour = !string.IsNullOrEmpty(_activityEndTime)? (DateTime?)new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, (Convert.ToInt32(_activityEndTime.Split(':')[0]) + 23) % 24, Convert.ToInt32(_activityEndTime.Split(':')[1]), 0) : null,
                                     }
                                 : null,
 
@@ -297,7 +297,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                 EnrollmentId = car.cc_insid.Value,
                                 EnrollmentPersonId = car.spoinscricoes.ins_indid.Value,
                                 ChooseDate = car.portalpacotes.pac_inputdatainscricao,
-                                HasContract = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(e => e.ptax_taxid == car.spoinscricoes.ins_txpid).ptax_hasAgreement,
+                                HasContract = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(e => e.ptax_taxid == car.spoinscricoes.ins_txpid)?.ptax_hasAgreement ?? false,
                                 ContractSigned = (car.spoinscricoes.ins_assutente??0)==1,
                                 RecurrentValueText = car.portalpacotes.pac_textovalorrecorrente,
                                 Family = _packagePortalFamily != null ? new Activity()
@@ -348,10 +348,10 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                     PaymentMethod = car.spoinscricoes.spotaxas.tax_mp.HasValue ? car.spoinscricoes.spotaxas.tax_mp.Value : db.spomeiospagamento.First().mp_id,
                                     StartDate = car.spoinscricoes.spotaxas.tax_inicio.Value,
                                     EndDate = car.spoinscricoes.spotaxas.tax_termino.Value,
-                                    Order = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(t => t.ptax_taxid == car.spoinscricoes.ins_txpid).ptax_ordem ?? 1,
-                                    HasAgreement = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(e => e.ptax_taxid == car.spoinscricoes.ins_txpid).ptax_hasAgreement,
-                                    MinimumAge = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(e => e.ptax_taxid == car.spoinscricoes.ins_txpid).spotaxas.tax_idademin ?? 0,
-                                    MaximumAge = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(e => e.ptax_taxid == car.spoinscricoes.ins_txpid).spotaxas.tax_idademax ?? 100,
+                                    Order = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(t => t.ptax_taxid == car.spoinscricoes.ins_txpid)?.ptax_ordem ?? 1,
+                                    HasAgreement = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(e => e.ptax_taxid == car.spoinscricoes.ins_txpid)?.ptax_hasAgreement ?? false,
+                                    MinimumAge = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(e => e.ptax_taxid == car.spoinscricoes.ins_txpid)?.spotaxas.tax_idademin ?? 0,
+                                    MaximumAge = car.portalpacotes.portalpacotes_taxas.FirstOrDefault(e => e.ptax_taxid == car.spoinscricoes.ins_txpid)?.spotaxas.tax_idademax ?? 100,
                                     Center = new Center
                                     {
                                         Description = car.spoinscricoes.spocenproj.spocentros.cen_descricao,
