@@ -112,11 +112,11 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                     // The voucher checks below use the individual whose client group has saft_id
                     // 2. DeleteVoucher needs that individual's id.
-                    if (masterUser.portalcarrinhocompras.Any(p => p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString())))
+                    if (masterUser.portalcarrinhocompras.Any(p => p.portalpacotes != null && p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString())))
                     {
                         var ind2 = db.spoindividuos.FirstOrDefault(p => p.sposaft.saft_id == 2);
 
-                        foreach (var item in masterUser.portalcarrinhocompras.Where(p => p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString())).ToList())
+                        foreach (var item in masterUser.portalcarrinhocompras.Where(p => p.portalpacotes != null && p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString())).ToList())
                         {
                             var removeByAge = false;
                             var removeByMonthOfBirthday = false;
@@ -171,12 +171,12 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     // Voucher-package items are removed for any member whose client group is not
                     // Client_Group.eVoucher. Every cart line sharing the same package goes with
                     // them.
-                    if (masterUser.portalcarrinhocompras.Any(p => p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString()) &&
+                    if (masterUser.portalcarrinhocompras.Any(p => p.portalpacotes != null && p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString()) &&
                         ind.sposaft.saft_id != (int)Client_Group.eVoucher))
                     {
                         removedByDifferentClientGroup = true;
 
-                        var pacIds = masterUser.portalcarrinhocompras.Where(p => p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString()) &&
+                        var pacIds = masterUser.portalcarrinhocompras.Where(p => p.portalpacotes != null && p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString()) &&
                             ind.sposaft.saft_id != (int)Client_Group.eVoucher).Select(p => p.cc_pacid).Distinct().ToList();
 
                         foreach (var pacId in pacIds)
@@ -211,10 +211,10 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     
                     // For each voucher tax, only the line with the highest cc_id is kept. Example:
                     // lines 10, 14 and 12 with the same ins_ptaxid keep line 14.
-                    if (masterUser.portalcarrinhocompras.Any(p => p.portalpacotes.portalpacotes_taxas.Any(p2 => p2.ptax_tipo == Tax_Tipo.eVoucher.ToString())))
+                    if (masterUser.portalcarrinhocompras.Any(p => p.portalpacotes != null && p.portalpacotes.portalpacotes_taxas.Any(p2 => p2.ptax_tipo == Tax_Tipo.eVoucher.ToString())))
                     {
                         foreach (var i in (from p in masterUser.portalcarrinhocompras.ToList()
-                                           where p.portalpacotes.portalpacotes_taxas.Any(p2 => p2.ptax_tipo == Tax_Tipo.eVoucher.ToString())
+                                           where p.portalpacotes != null && p.portalpacotes.portalpacotes_taxas.Any(p2 => p2.ptax_tipo == Tax_Tipo.eVoucher.ToString())
                                            select p.spoinscricoes.ins_ptaxid).Distinct().ToList())
                         {
                             var maxCcId = masterUser.portalcarrinhocompras.Where(p => p.spoinscricoes.ins_ptaxid == i).Max(c => c.cc_id);
@@ -237,16 +237,16 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     {
                         removedByDifferentEnrollmentPeriod = true;
 
-                        var notValidForDatesIds = masterUser.portalcarrinhocompras.Where(p => p.spoinscricoes.ins_termino >= DateTime.Today && (p.spoinscricoes.ins_jacancelou == false || p.spoinscricoes.ins_jacancelou == null))
+                        var notValidForDatesIds = masterUser.portalcarrinhocompras.Where(p => p.portalpacotes != null && p.spoinscricoes.ins_termino >= DateTime.Today && (p.spoinscricoes.ins_jacancelou == false || p.spoinscricoes.ins_jacancelou == null))
                             .Select(p => p.portalpacotes.pac_grupo).Distinct().ToList();
 
                         foreach (var i in notValidForDatesIds)
                         {
-                            var maxCcId = masterUser.portalcarrinhocompras.Where(p => p.portalpacotes.pac_grupo == i).Max(c => c.cc_id);
+                            var maxCcId = masterUser.portalcarrinhocompras.Where(p => p.portalpacotes != null && p.portalpacotes.pac_grupo == i).Max(c => c.cc_id);
                             // pacId is read but never used afterwards.
-                            var pacId = masterUser.portalcarrinhocompras.FirstOrDefault(p => p.portalpacotes.pac_grupo == i).cc_pacid.Value;
+                            var pacId = masterUser.portalcarrinhocompras.FirstOrDefault(p => p.portalpacotes != null && p.portalpacotes.pac_grupo == i).cc_pacid.Value;
 
-                            var dropPrevious = masterUser.portalcarrinhocompras.Where(p => p.portalpacotes.pac_grupo == i && p.cc_id != maxCcId).ToList();
+                            var dropPrevious = masterUser.portalcarrinhocompras.Where(p => p.portalpacotes != null && p.portalpacotes.pac_grupo == i && p.cc_id != maxCcId).ToList();
 
                             foreach (var j in dropPrevious)
                             {
