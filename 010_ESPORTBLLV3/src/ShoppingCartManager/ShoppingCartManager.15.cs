@@ -116,8 +116,8 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     if (ThisColaborador.IdColaborador != null)
                     {
                         spoindusers UsruserColaborador = db.spoindusers.Where(I => I.inu_indid == ThisColaborador.IdColaborador.Value).FirstOrDefault();
-                        ThisColaborador.IdEmpresa = UsruserColaborador.inu_empid ?? 1;
-                        ThisColaborador.RVerde = UsruserColaborador.inu_rverde;
+                        ThisColaborador.IdEmpresa = UsruserColaborador?.inu_empid ?? 1;
+                        ThisColaborador.RVerde = UsruserColaborador != null ? UsruserColaborador.inu_rverde : false;
                     }
                     else
                     {
