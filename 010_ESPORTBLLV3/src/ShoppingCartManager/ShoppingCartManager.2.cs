@@ -198,10 +198,10 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                   hod.hod_dataini <= toDate.Date && hod.hod_datafim >= fromDate.Date &&
                                   hod.hod_diasemana - 1 == (int)fromDate.DayOfWeek).ToList().Select(h =>
                     {
-                        DateTime detailFrom = new DateTime(h.hod_dataini.Value.Year, h.hod_dataini.Value.Month,
-                            h.hod_dataini.Value.Day, Convert.ToInt32(h.hod_horaini.Substring(0, 2)), Convert.ToInt32(h.hod_horaini.Substring(3, 2)), 0);
-                        DateTime detailTo = new DateTime(h.hod_datafim.Value.Year, h.hod_datafim.Value.Month,
-                            h.hod_datafim.Value.Day, Convert.ToInt32(h.hod_horafim.Substring(0, 2)), Convert.ToInt32(h.hod_horafim.Substring(3, 2)), 0);
+                        DateTime detailFrom = new DateTime(fromDate.Year, fromDate.Month,
+                            fromDate.Day, Convert.ToInt32(h.hod_horaini.Substring(0, 2)), Convert.ToInt32(h.hod_horaini.Substring(3, 2)), 0);
+                        DateTime detailTo = new DateTime(fromDate.Year, fromDate.Month,
+                            fromDate.Day, Convert.ToInt32(h.hod_horafim.Substring(0, 2)), Convert.ToInt32(h.hod_horafim.Substring(3, 2)), 0);
 
                         if (h.hod_horafim == "00:00")
                         {
