@@ -130,16 +130,16 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                                      where h.hom_status == true && h.hom_cenid == tax.spocenproj.cpr_cenid && h.hom_inicio <= toDate.Date && h.hom_termino >= fromDate.Date && h.hom_thorid >= 3000 && h.hom_thorid <= 5999
                                                      from hod in h.spohorarios_detalhe
                                                      where (((((hod.spohorarios_master.hom_thorid >= 4000 && hod.spohorarios_master.hom_thorid <= 4999) && hod.hod_indid == inUser.inu_indid) || hod.sposubstituicoes1.Any(sb => sb.sub_status != false && sb.sub_indid_substitui == inUser.inu_indid && sb.sub_dataaula == date.Date)) || hod.spohorarios_master.hom_indid == inUser.inu_indid)
-                                                                && !hod.sposubstituicoes.Any(sb => sb.sub_status != false && sb.sub_hodid_substitui != inUser.inu_indid && sb.sub_dataaula == date.Date)) && hod.hod_status != false && hod.hod_dataini <= date.Date && hod.hod_datafim >= date.Date
+                                                                && !hod.sposubstituicoes.Any(sb => sb.sub_status != false && sb.sub_indid_substitui != inUser.inu_indid && sb.sub_dataaula == date.Date)) && hod.hod_status != false && hod.hod_dataini <= date.Date && hod.hod_datafim >= date.Date
                                                                 && (int?)hod.hod_diasemana - 1 == (int)date.DayOfWeek
                                                      select hod).ToList().Select(hod =>
                                                      {
-                                                         // Slot times combine the detail's start date with
-                                                         // hod_horaini and its end date with hod_horafim, so
-                                                         // a slot spanning several days yields one long
-                                                         // interval, not a daily one. Hours must be "HH:mm".
-                                                         DateTime hodFrom = new DateTime(hod.hod_dataini.Value.Year, hod.hod_dataini.Value.Month, hod.hod_dataini.Value.Day, Convert.ToInt32(hod.hod_horaini.Substring(0, 2)), Convert.ToInt32(hod.hod_horaini.Substring(3, 2)), 0);
-                                                         DateTime hodTo = new DateTime(hod.hod_datafim.Value.Year, hod.hod_datafim.Value.Month, hod.hod_datafim.Value.Day, Convert.ToInt32(hod.hod_horafim.Substring(0, 2)), Convert.ToInt32(hod.hod_horafim.Substring(3, 2)), 0);
+                                                         // Slot times combine the booking date with
+                                                         // hod_horaini and hod_horafim, so each slot is
+                                                         // the daily interval on that date.
+                                                         // Hours must be "HH:mm".
+                                                         DateTime hodFrom = new DateTime(date.Year, date.Month, date.Day, Convert.ToInt32(hod.hod_horaini.Substring(0, 2)), Convert.ToInt32(hod.hod_horaini.Substring(3, 2)), 0);
+                                                         DateTime hodTo = new DateTime(date.Year, date.Month, date.Day, Convert.ToInt32(hod.hod_horafim.Substring(0, 2)), Convert.ToInt32(hod.hod_horafim.Substring(3, 2)), 0);
                                                          if (hod.hod_horafim == "00:00")
                                                              hodTo = hodTo.AddDays(1);
                                                          return new ScheduleDetail()
@@ -159,12 +159,12 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     var conflictList = (from h in db.spohorarios_master
                                         where h.hom_uteid == userId && h.hom_status == true && h.hom_cenid == tax.spocenproj.cpr_cenid && h.hom_thorid >= 3000 && h.hom_thorid <= 5999
                                         from hod in h.spohorarios_detalhe
-                                        where hod.hod_status != false && hod.hod_datafim >= date && hod.hod_dataini <= date
+                                        where hod.hod_status != false && hod.hod_datafim >= date.Date && hod.hod_dataini <= date.Date
                                             && (int?)hod.hod_diasemana - 1 == (int)date.DayOfWeek
                                         select hod).ToList().Select(hod =>
                                         {
-                                            DateTime hodFrom = new DateTime(hod.hod_dataini.Value.Year, hod.hod_dataini.Value.Month, hod.hod_dataini.Value.Day, Convert.ToInt32(hod.hod_horaini.Substring(0, 2)), Convert.ToInt32(hod.hod_horaini.Substring(3, 2)), 0);
-                                            DateTime hodTo = new DateTime(hod.hod_datafim.Value.Year, hod.hod_datafim.Value.Month, hod.hod_datafim.Value.Day, Convert.ToInt32(hod.hod_horafim.Substring(0, 2)), Convert.ToInt32(hod.hod_horafim.Substring(3, 2)), 0);
+                                            DateTime hodFrom = new DateTime(date.Year, date.Month, date.Day, Convert.ToInt32(hod.hod_horaini.Substring(0, 2)), Convert.ToInt32(hod.hod_horaini.Substring(3, 2)), 0);
+                                            DateTime hodTo = new DateTime(date.Year, date.Month, date.Day, Convert.ToInt32(hod.hod_horafim.Substring(0, 2)), Convert.ToInt32(hod.hod_horafim.Substring(3, 2)), 0);
                                             if (hod.hod_horafim == "00:00")
                                                 hodTo = hodTo.AddDays(1);
                                             return new ScheduleDetail()
