@@ -84,7 +84,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                             cc_dtinsert = DateTime.Now,
                             cc_dtmodified = DateTime.Now,
                             cc_valor = Div.FirstOrDefault(c => c.HierarchyLevel == (Div.Any(d => d.HierarchyLevel == 1) ? 1 : 2))?.BillValue ?? 0,
-                            cc_debtdesc = Div.FirstOrDefault(c => c.HierarchyLevel == (Div.Any(d => d.HierarchyLevel == 1) ? 1 : 2))?.DescriptionToPresent ?? Tax.tax_descricao
+                            cc_debtdesc = Div.FirstOrDefault(c => c.HierarchyLevel == (Div.Any(d => d.HierarchyLevel == 1) ? 1 : 2))?.DescriptionToPresent ?? Tax?.tax_descricao
                         });
                         // Marks the cart as holding a new enrolment before the item and the
                         // voucher change are saved together.
