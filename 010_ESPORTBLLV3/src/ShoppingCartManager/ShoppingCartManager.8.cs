@@ -139,6 +139,8 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
             var car = pac.portalpacotes_taxas.Where(c => c.spotaxas.tax_status == true);
 
+            bool reservationReleased = false;
+
             foreach (var item2 in car)
             {
                 spotaxas tax = item2.spotaxas;
@@ -235,8 +237,9 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     // lookup uses the center project stored in setting 4230, its first active MR
                     // fee that has a room, and masters in type range 3000 to 5999. Each of these
                     // links must exist, or the lookup throws.
-                    if (!string.IsNullOrEmpty(pac.pac_codigoAvaliacao))
+                    if (!reservationReleased && !string.IsNullOrEmpty(pac.pac_codigoAvaliacao))
                     {
+                        reservationReleased = true;
                         spoconf cenConf = db.spoconf.Find(4230);
                         if (Guid.TryParse(cenConf?.spo_valor, out Guid cprTemp))
                         {
