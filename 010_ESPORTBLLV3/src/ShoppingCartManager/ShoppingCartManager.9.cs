@@ -96,9 +96,9 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
             if (startDate.Date == DateTime.Today)
             {
-                // Uses the real weekday, not the overridden one; if today has no active schedule
-                // row this dereferences null.
-                string horaFim = bil.bileventos.spohorarios_master.spohorarios_detalhe.FirstOrDefault(p => p.hod_status == true && (p.hod_diasemana - 1) == (int)startDate.DayOfWeek).hod_horafim;
+                // Uses the weekday validated above, which may be the overridden one, so an active
+                // schedule row exists for it.
+                string horaFim = bil.bileventos.spohorarios_master.spohorarios_detalhe.FirstOrDefault(p => p.hod_status == true && (p.hod_diasemana - 1) == DayOfWeek).hod_horafim;
 
                 // hod_horafim is "HH:mm"; sales for today stop one hour before closing, e.g.
                 // closing 20:00 gives a cut-off of 19:00.
