@@ -89,6 +89,11 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 rec = tax?.sporectaxas.FirstOrDefault()?.sporecintos;
             }
 
+            if (tax == null)
+            {
+                throw new WebFaultException<string>(ESPORT.Resources.Utilities.GetResourceWithCulture(typeof(Internal), Internal.NaoFoiEncontradaNenhumaTaxaValidaParaEfetuarAMarcacao, request?.Language), HttpStatusCode.ExpectationFailed);
+            }
+
             int reservationCode = NextReservationCode(10000000);
             
             var reservation = new spohorarios_master
@@ -164,6 +169,11 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             {
                 // If the end hour cannot be parsed, the duration becomes 0 minutes.
                 horaF = horaI;
+            }
+            else if (horaF == TimeSpan.Zero)
+            {
+                // An end of "00:00" means midnight at the end of the day.
+                horaF = TimeSpan.FromDays(1);
             }
 
             var spohorarios_detalhe = new spohorarios_detalhe
