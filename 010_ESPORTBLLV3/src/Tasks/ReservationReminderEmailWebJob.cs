@@ -131,23 +131,36 @@ namespace ESPORT.BLLv3.Tasks
             StartAt = DateTime.Now.Add(_startDelay);
             _logger.LogEntry($"Tarefa de envio de email: {Name} agendada para {StartAt.Value.ToString("dd/MM/yyyy HH:mm:ss")}");
             // This catch only sees exceptions thrown while queuing the task. Faults and
-            // cancellation inside the task stay on _task.
+            // cancellation inside the task are handled within it.
             try
             {
                 _task = Task.Run(async () =>
                 {
-                    await Task.Delay(_startDelay, _cancellationToken);
-                    ReservationReminderEmailProcessor processor = new ReservationReminderEmailProcessor(_model, ConnectionString);
-                    _logger.LogEntry($"Tarefa de envio de email: {Name} será processada agora");
-                    // Running is true only while SendAsync runs, and StopJob picks its log message
-                    // from it.
-                    Running = true;
-                    await processor.SendAsync();
-                    _logger.LogEntry($"Tarefa de envio de email: {Name} concluída");
-                    Running = false;
-                    // Reached only after a successful send, never after cancellation or an
-                    // exception.
-                    completeJobCallback?.Invoke(this);
+                    try
+                    {
+                        await Task.Delay(_startDelay, _cancellationToken);
+                        ReservationReminderEmailProcessor processor = new ReservationReminderEmailProcessor(_model, ConnectionString);
+                        _logger.LogEntry($"Tarefa de envio de email: {Name} será processada agora");
+                        // Running is true only while SendAsync runs, and StopJob picks its log message
+                        // from it.
+                        Running = true;
+                        await processor.SendAsync();
+                        _logger.LogEntry($"Tarefa de envio de email: {Name} concluída");
+                    }
+                    catch (OperationCanceledException)
+                    {
+                        _logger.LogEntry($"Tarefa de envio de email: {Name} cancelada");
+                    }
+                    catch (Exception ex)
+                    {
+                        _logger.LogException(ex);
+                    }
+                    finally
+                    {
+                        Running = false;
+                        // Reached after a send, a cancellation or an exception.
+                        completeJobCallback?.Invoke(this);
+                    }
                 }, _cancellationToken);
             }
             catch (Exception ex)
