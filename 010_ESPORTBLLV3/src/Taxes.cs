@@ -134,7 +134,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = firstDayMonth.AddMonths(2).AddDays(-1),
-                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(1).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.Year.ToString())
+                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(1).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.AddMonths(1).Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.Year.ToString())
                         });
                         firstDayMonth = firstDayMonth.AddMonths(2);
                     }
@@ -147,7 +147,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = firstDayMonth.AddMonths(3).AddDays(-1),
-                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(2).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.Year.ToString())
+                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(2).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.AddMonths(2).Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.Year.ToString())
                         });
                         firstDayMonth = firstDayMonth.AddMonths(3);
                     }
@@ -159,7 +159,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = firstDayMonth.AddMonths(6).AddDays(-1),
-                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(5).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.Year.ToString())
+                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(5).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.AddMonths(5).Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.Year.ToString())
                         });
                         firstDayMonth = firstDayMonth.AddMonths(6);
                     }
@@ -197,12 +197,12 @@ namespace ESPORT.BLLv3
             switch (unidMed)
             {
                 case Tax_UnidMed.FimDeSemana:
-                    // Unlike the overload above, there is no ToList before Select here, so the
-                    // projection is part of the query itself.
-                    PeriodsTax.AddRange(db.spotaxperiodos.AsNoTracking().AsNoTracking().Where(c => c.tpe_tipo == "Semanal" && c.tpe_termino >= enrollmentDate && c.tpe_inicio <= maxDate).Select(c => new Contracts.PaymentPeriod { Date = c.tpe_termino.Value, Description = (Resources.Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.SemanaDe_A_, lang, new List<string>() { (c.tpe_inicio < enrollmentDate) ? enrollmentDate.ToShortDateString() : c.tpe_inicio.Value.ToShortDateString(), c.tpe_termino.Value.ToShortDateString() })) }));
+                    // As in the overload above, ToList runs the query before Select, so the
+                    // projection runs in memory.
+                    PeriodsTax.AddRange(db.spotaxperiodos.AsNoTracking().AsNoTracking().Where(c => c.tpe_tipo == "Semanal" && c.tpe_termino >= enrollmentDate && c.tpe_inicio <= maxDate).ToList().Select(c => new Contracts.PaymentPeriod { Date = c.tpe_termino.Value, Description = (Resources.Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.SemanaDe_A_, lang, new List<string>() { (c.tpe_inicio < enrollmentDate) ? enrollmentDate.ToShortDateString() : c.tpe_inicio.Value.ToShortDateString(), c.tpe_termino.Value.ToShortDateString() })) }));
                     break;
                 case Tax_UnidMed.Quinzena:
-                    PeriodsTax.AddRange(db.spotaxperiodos.AsNoTracking().Where(c => c.tpe_tipo == "Quinzenal" && c.tpe_termino >= enrollmentDate && c.tpe_inicio <= maxDate).Select(c => new Contracts.PaymentPeriod { Date = c.tpe_termino.Value, Description = (Resources.Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.QuinzenaDe_A_, lang, new List<string>() { (c.tpe_inicio < enrollmentDate) ? enrollmentDate.ToShortDateString() : c.tpe_inicio.Value.ToShortDateString(), c.tpe_termino.Value.ToShortDateString() })) }));
+                    PeriodsTax.AddRange(db.spotaxperiodos.AsNoTracking().Where(c => c.tpe_tipo == "Quinzenal" && c.tpe_termino >= enrollmentDate && c.tpe_inicio <= maxDate).ToList().Select(c => new Contracts.PaymentPeriod { Date = c.tpe_termino.Value, Description = (Resources.Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.QuinzenaDe_A_, lang, new List<string>() { (c.tpe_inicio < enrollmentDate) ? enrollmentDate.ToShortDateString() : c.tpe_inicio.Value.ToShortDateString(), c.tpe_termino.Value.ToShortDateString() })) }));
 
                     break;
                 case Tax_UnidMed.Ano:
@@ -249,7 +249,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = firstDayMonth.AddMonths(2).AddDays(-1),
-                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(1).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.Year.ToString())
+                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(1).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.AddMonths(1).Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.Year.ToString())
                         });
                         firstDayMonth = firstDayMonth.AddMonths(2);
                     }
@@ -260,7 +260,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = firstDayMonth.AddMonths(3).AddDays(-1),
-                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(2).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.Year.ToString())
+                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(2).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.AddMonths(2).Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.Year.ToString())
                         });
                         firstDayMonth = firstDayMonth.AddMonths(3);
                     }
@@ -271,7 +271,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = firstDayMonth.AddMonths(6).AddDays(-1),
-                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(5).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.Year.ToString())
+                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(5).Year) ? (firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.AddMonths(5).Year.ToString()) : (firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.Year.ToString())
                         });
                         firstDayMonth = firstDayMonth.AddMonths(6);
                     }
@@ -311,8 +311,8 @@ namespace ESPORT.BLLv3
 
             // Billing resumes the day after the last debit, but never later than today. A last
             // debit on 31 Jan with today 15 Mar gives 1 Feb. A last debit on 20 Mar gives today.
-            // ins_dataultdeb must have a value or .Value throws.
-            var dateLoop = ins.ins_dataultdeb.Value.AddDays(1) < DateTime.Today ? ins.ins_dataultdeb.Value.AddDays(1) : DateTime.Today;
+            // With no debit yet, billing resumes at the enrolment start.
+            var dateLoop = (ins.ins_dataultdeb?.AddDays(1) ?? ins.ins_inicio) < DateTime.Today ? (ins.ins_dataultdeb?.AddDays(1) ?? ins.ins_inicio).Value : DateTime.Today;
             var maxDate = DateTime.Today.AddMonths(18).AddDays(-1);
             
             switch (tax.tax_unidmedEnum)
@@ -406,7 +406,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = dateLoop.AddMonths(2).AddDays(-1),
-                            Description = (dateLoop.Year != dateLoop.AddMonths(1).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(1).Month.ToString() + "/" + dateLoop.Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(1).Month.ToString() + "/" + dateLoop.Year.ToString())
+                            Description = (dateLoop.Year != dateLoop.AddMonths(1).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(1).Month.ToString() + "/" + dateLoop.AddMonths(1).Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(1).Month.ToString() + "/" + dateLoop.Year.ToString())
                         });
                         dateLoop = dateLoop.AddMonths(2);
                     }
@@ -417,7 +417,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = dateLoop.AddMonths(3).AddDays(-1),
-                            Description = (dateLoop.Year != dateLoop.AddMonths(2).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(2).Month.ToString() + "/" + dateLoop.Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(2).Month.ToString() + "/" + dateLoop.Year.ToString())
+                            Description = (dateLoop.Year != dateLoop.AddMonths(2).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(2).Month.ToString() + "/" + dateLoop.AddMonths(2).Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(2).Month.ToString() + "/" + dateLoop.Year.ToString())
                         });
                         dateLoop = dateLoop.AddMonths(3);
                     }
@@ -428,7 +428,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = dateLoop.AddMonths(6).AddDays(-1),
-                            Description = (dateLoop.Year != dateLoop.AddMonths(5).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(5).Month.ToString() + "/" + dateLoop.Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(5).Month.ToString() + "/" + dateLoop.Year.ToString())
+                            Description = (dateLoop.Year != dateLoop.AddMonths(5).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(5).Month.ToString() + "/" + dateLoop.AddMonths(5).Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(5).Month.ToString() + "/" + dateLoop.Year.ToString())
                         });
                         dateLoop = dateLoop.AddMonths(6);
                     }
@@ -464,9 +464,9 @@ namespace ESPORT.BLLv3
                 return PeriodsTax;
             }
 
-            // Resume date is the day after the last debit, capped at today. The field must not be
-            // null.
-            var dateLoop = tax.ins_dataultdeb.Value.AddDays(1) < DateTime.Today ? tax.ins_dataultdeb.Value.AddDays(1) : DateTime.Today;
+            // Resume date is the day after the last debit, or the enrolment start with no debit yet,
+            // capped at today.
+            var dateLoop = (tax.ins_dataultdeb?.AddDays(1) ?? tax.ins_inicio) < DateTime.Today ? (tax.ins_dataultdeb?.AddDays(1) ?? tax.ins_inicio).Value : DateTime.Today;
             var maxDate = DateTime.Today.AddMonths(18).AddDays(-1);
 
             // The unit text must match a Tax_UnidMed name exactly, including case, or Enum.Parse
@@ -554,7 +554,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = dateLoop.AddMonths(2).AddDays(-1),
-                            Description = (dateLoop.Year != dateLoop.AddMonths(1).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(1).Month.ToString() + "/" + dateLoop.Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(1).Month.ToString() + "/" + dateLoop.Year.ToString())
+                            Description = (dateLoop.Year != dateLoop.AddMonths(1).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(1).Month.ToString() + "/" + dateLoop.AddMonths(1).Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(1).Month.ToString() + "/" + dateLoop.Year.ToString())
                         });
                         dateLoop = dateLoop.AddMonths(2);
                     }
@@ -565,7 +565,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = dateLoop.AddMonths(3).AddDays(-1),
-                            Description = (dateLoop.Year != dateLoop.AddMonths(2).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(2).Month.ToString() + "/" + dateLoop.Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(2).Month.ToString() + "/" + dateLoop.Year.ToString())
+                            Description = (dateLoop.Year != dateLoop.AddMonths(2).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(2).Month.ToString() + "/" + dateLoop.AddMonths(2).Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(2).Month.ToString() + "/" + dateLoop.Year.ToString())
                         });
                         dateLoop = dateLoop.AddMonths(3);
                     }
@@ -576,7 +576,7 @@ namespace ESPORT.BLLv3
                         PeriodsTax.Add(new Contracts.PaymentPeriod
                         {
                             Date = dateLoop.AddMonths(6).AddDays(-1),
-                            Description = (dateLoop.Year != dateLoop.AddMonths(5).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(5).Month.ToString() + "/" + dateLoop.Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(5).Month.ToString() + "/" + dateLoop.Year.ToString())
+                            Description = (dateLoop.Year != dateLoop.AddMonths(5).Year) ? (dateLoop.Month.ToString() + "/" + dateLoop.Year.ToString() + "-" + dateLoop.AddMonths(5).Month.ToString() + "/" + dateLoop.AddMonths(5).Year.ToString()) : (dateLoop.Month.ToString() + "-" + dateLoop.AddMonths(5).Month.ToString() + "/" + dateLoop.Year.ToString())
                         });
                         dateLoop = dateLoop.AddMonths(6);
                     }
