@@ -96,7 +96,8 @@ namespace ESPORT.BLLv3.Tickets
                         {
                             Id = p.bileventos.bev_id,
                             Description = p.bileventos.bev_descricao,
-                            EndHour = !string.IsNullOrEmpty(initHour) ? (DateTime?)new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, Convert.ToInt32(initHour.Split(':')[0]) - 1, Convert.ToInt32(initHour.Split(':')[1]), 0) : (DateTime?)null, /*Data Validade do bilhete*/
+                            // One hour before the end; an end hour of zero is midnight closing the day, so 23 here.
+                            EndHour = !string.IsNullOrEmpty(initHour) ? (DateTime?)new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, (Convert.ToInt32(initHour.Split(':')[0]) + 23) % 24, Convert.ToInt32(initHour.Split(':')[1]), 0) : (DateTime?)null, /*Data Validade do bilhete*/
                         } : null,
                         Project = p.spotaxas != null ? new ESPORT.Contracts.Project
                         {
