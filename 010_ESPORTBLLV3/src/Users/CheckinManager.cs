@@ -300,6 +300,10 @@ namespace ESPORT.BLLv3.Users
             var _ul = new decimal?(idi.IND_ULSALDO.GetValueOrDefault(0));
             var _pontos = new int?(idi.IND_PONTOS.GetValueOrDefault(0));
             var rCartao = db.spocartoes.FirstOrDefault(c => c.car_indid == id && (c.car_tipo == null || !"P".Equals(c.car_tipo, StringComparison.OrdinalIgnoreCase)) && c.car_status == true);
+            if (rCartao == null)
+            {
+                throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.NaoFoiPossivelRealizarAOperacaoDesejadaPorFavorTenteNovamente, input.Language), HttpStatusCode.ExpectationFailed);
+            }
             var dispositivo = db.spodispositivos.FirstOrDefault(c => c.dis_id == input.DeviceId);
 
             DateTime? valDateLimit = new DateTime?();
@@ -511,7 +515,7 @@ namespace ESPORT.BLLv3.Users
 
         private bool IsGroupClass(Guid proId, List<spoprojectos> lstPro)
         {
-            var hier = lstPro.FirstOrDefault(c => c.pro_id == lstPro.FirstOrDefault(p => p.pro_id == proId).pro_hierarquia);
+            var hier = lstPro.FirstOrDefault(c => c.pro_id == lstPro.FirstOrDefault(p => p.pro_id == proId)?.pro_hierarquia);
             if (hier != null)
             {
                 if (hier.pro_tipoprojecto == "G")
@@ -659,7 +663,10 @@ namespace ESPORT.BLLv3.Users
 
         private string LoadProjectImage(Guid id)
         {
-            if (projects.TryGetValue(id, out var pp) == true)
+            ProjectProxy pp;
+            bool found;
+            lock (projects) found = projects.TryGetValue(id, out pp);
+            if (found == true)
             {
                 return pp.ImageB64;
             }
@@ -675,7 +682,7 @@ namespace ESPORT.BLLv3.Users
                         ImageB64 = pro.spoproimages?.proi_image != null ? FileUtilities.ToBase64(pro.spoproimages.proi_image) : null
                     };
 
-                    projects.Add(id, np);
+                    lock (projects) projects[id] = np;
                     return np.ImageB64;
                 }
                 else
