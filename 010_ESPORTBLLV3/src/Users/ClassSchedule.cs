@@ -53,7 +53,7 @@ namespace ESPORT.BLLv3.Users
             // Moves the date back to the Sunday of its week, because DayOfWeek counts Sunday as 0.
             // A Wednesday (3) goes back 3 days. The week then runs from this Sunday through
             // endDate, the Saturday six days later.
-            date = date.AddDays(-(int)date.DayOfWeek);
+            date = date.Date.AddDays(-(int)date.DayOfWeek);
 
             var endDate = date.AddDays(6);
 
@@ -68,7 +68,7 @@ namespace ESPORT.BLLv3.Users
             {
                 // Only bookings (1) and reservations (2) that are active or have no status are
                 // loaded. These mark Scheduled, Reserved and MovId and feed the overlap test.
-                LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= date && c.mov_data < endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
+                LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= date && c.mov_data <= endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
 
                 // The check-in procedure is called once per day, so the week gives seven calls.
                 for (var day = date; day <= endDate; day = day.AddDays(1))
@@ -329,10 +329,10 @@ namespace ESPORT.BLLv3.Users
                     sch.Scheduled = LstMov.Any(m => m.mov_hodid == sch.Id && m.mov_checkin == 1);
                     sch.Reserved = LstMov.Any(m => m.mov_hodid == sch.Id && m.mov_checkin == 2);
                     sch.MovId = !LstMov.Any(m => m.mov_hodid == sch.Id && m.mov_checkin == 2) ? (Guid?)null : LstMov.FirstOrDefault(m => m.mov_hodid == sch.Id && m.mov_checkin == 2).mov_id;
-                    // This loop runs over every schedule, so it replaces the CanSchedule set while
-                    // the details were built. The value here tests only the booking flag and the
-                    // check-in window.
-                    sch.CanSchedule = (input.PersonId == null || (l_checkin != null && l_checkin.TMP_TAXTIPO != "NAO_PODE_MARCAR")) && date_durante <= DateTime.Now && date_ate >= DateTime.Now;
+                    // This loop runs over every schedule. For age-filtered schedules it keeps the
+                    // CanSchedule set while the details were built; the value here also tests the
+                    // booking flag and the check-in window.
+                    sch.CanSchedule = ((!input.MinimumAge.HasValue && !input.MaximumAge.HasValue) || sch.CanSchedule == true) && (input.PersonId == null || (l_checkin != null && l_checkin.TMP_TAXTIPO != "NAO_PODE_MARCAR")) && date_durante <= DateTime.Now && date_ate >= DateTime.Now;
                 }
             }
 
@@ -366,7 +366,7 @@ namespace ESPORT.BLLv3.Users
                     date = fCDate;
             }
 
-            date = date.AddDays(-(int)date.DayOfWeek);
+            date = date.Date.AddDays(-(int)date.DayOfWeek);
 
             var endDate = date.AddDays(6);
 
