@@ -17,11 +17,21 @@ namespace ESPORT.BLLv3.Users
 
         /// <summary>
         /// These are process-wide caches shared by all instances and requests, and entries are
-        /// never refreshed or removed. Dictionary is not synchronised, so concurrent first loads
-        /// can collide on Add.
+        /// never refreshed or removed. Reads and writes go through locked helpers on the
+        /// dictionary itself.
         /// </summary>
         private static Dictionary<Guid, ProjectProxy> projects = new Dictionary<Guid, ProjectProxy>();
         private static Dictionary<Guid, string> professorPhotos = new Dictionary<Guid, string>();
+
+        private static bool TryGetCached<TValue>(Dictionary<Guid, TValue> cache, Guid key, out TValue value)
+        {
+            lock (cache) return cache.TryGetValue(key, out value);
+        }
+
+        private static void SetCached<TValue>(Dictionary<Guid, TValue> cache, Guid key, TValue value)
+        {
+            lock (cache) cache[key] = value;
+        }
         class ProjectProxy
         {
             public Guid Id { get; set; }
@@ -48,7 +58,7 @@ namespace ESPORT.BLLv3.Users
 
             //Set Auxiliary DateTime's
 
-            date = date.AddDays(-(int)date.DayOfWeek);
+            date = date.Date.AddDays(-(int)date.DayOfWeek);
             // The week runs Sunday through Saturday. endDate holds midnight on Saturday, so the
             // time filters below compare against that midnight.
             var endDate = date.AddDays(6);
@@ -251,7 +261,8 @@ namespace ESPORT.BLLv3.Users
                 {
                     // Because this query sits inside the centre loop, the same person's bookings
                     // are reloaded for every centre.
-                    LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= now && c.mov_data <= endDate && (c.mov_status == null || c.mov_status.Value))
+                    var startDay = now.Date;
+                    LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= startDay && c.mov_data <= endDate && (c.mov_status == null || c.mov_status.Value))
                         .ToList();
                     // Starts at now, which is not midnight, so the days stepped through are now,
                     // now+1 day, and so on up to endDate. That gives at most two calls.
@@ -294,10 +305,11 @@ namespace ESPORT.BLLv3.Users
                             {
                                 var spo_selectIndividuoHorariosCheckin_Result = LstRes.FirstOrDefault(l => l.TMP_HODID == d.hod_id);
 
-                                // Anchored on the Sunday of now's week. A Sunday slot viewed on
-                                // Saturday therefore falls in the past, not on the next day. A
-                                // null weekday is treated as Sunday.
-                                var aula = new DateTime(now.StartOfWeek(System.DayOfWeek.Sunday).AddDays(d.hod_diasemana - 1 ?? 0).Year, now.StartOfWeek(System.DayOfWeek.Sunday).AddDays(d.hod_diasemana - 1 ?? 0).Month, now.StartOfWeek(System.DayOfWeek.Sunday).AddDays(d.hod_diasemana - 1 ?? 0).Day, Convert.ToInt32(d.hod_horaini.Substring(0, 2)), Convert.ToInt32(d.hod_horaini.Substring(3, 2)), 0);
+                                // Placed on the next occurrence of the slot's weekday on or after
+                                // now's date, so a Sunday slot viewed on Saturday falls on the next
+                                // day. A null weekday is treated as Sunday.
+                                var dia = now.Date.AddDays(((d.hod_diasemana - 1 ?? 0) - (int)now.DayOfWeek + 7) % 7);
+                                var aula = new DateTime(dia.Year, dia.Month, dia.Day, Convert.ToInt32(d.hod_horaini.Substring(0, 2)), Convert.ToInt32(d.hod_horaini.Substring(3, 2)), 0);
                                 DateTime minchk, maxchk;
                                 minchk = aula.AddMinutes(-cen.cen_chkssminantes ?? 0);
                                 maxchk = aula.AddMinutes(-cen.cen_chkssateminantes ?? 0);
@@ -307,10 +319,12 @@ namespace ESPORT.BLLv3.Users
                                 var userClassInfo = (input.GetUserClassInfo && input.PersonId != null && spo_selectIndividuoHorariosCheckin_Result != null) ? this.GetUserClassInfo(input.PersonId.Value, spo_selectIndividuoHorariosCheckin_Result.TMP_INSID) : null;
 
                                 // Slots outside the timetable's dates or after the two-day end are
-                                // dropped. Earlier slots in the week are kept.
+                                // dropped. Slots before the start are dropped too.
                                 if (aula < c.Key.hom_inicio || aula > c.Key.hom_termino)
                                     return null;
                                 else if (aula > endDate)
+                                    return null;
+                                else if (aula < now)
                                     return null;
 
                                 return new ScheduleDetail
@@ -360,7 +374,7 @@ namespace ESPORT.BLLv3.Users
         private string LoadProjectImage(Guid id) {
 
             // Tentar carregar dados do dicionário
-            if (!GroupClassScheduleManager.projects.TryGetValue(id, out ProjectProxy proj))
+            if (!TryGetCached(GroupClassScheduleManager.projects, id, out ProjectProxy proj))
             {
                 //Informação ainda não existe. Tentar carregar da BD.
                 var project = this.db.spoprojectos.AsNoTracking().FirstOrDefault(e => e.pro_id == id);
@@ -373,7 +387,7 @@ namespace ESPORT.BLLv3.Users
                     };
                     // Caches both the image and the initials, so the companion lookup for the same
                     // project is served from memory.
-                    GroupClassScheduleManager.projects.Add(id, proj);
+                    SetCached(GroupClassScheduleManager.projects, id, proj);
                 } 
                 else return null;
             }
@@ -389,7 +403,7 @@ namespace ESPORT.BLLv3.Users
         private string LoadProjectInitials(Guid id) {
 
             // Tentar carregar dados do dicionário
-            if (!GroupClassScheduleManager.projects.TryGetValue(id, out ProjectProxy proj))
+            if (!TryGetCached(GroupClassScheduleManager.projects, id, out ProjectProxy proj))
             {
                 //Informação ainda não existe. Tentar carregar da BD.
                 var project = this.db.spoprojectos.AsNoTracking().FirstOrDefault(e => e.pro_id == id);
@@ -402,7 +416,7 @@ namespace ESPORT.BLLv3.Users
                         Initials = project.pro_sigla,
                         ImageB64 = project.spoproimages?.proi_image != null ? FileUtilities.ToBase64(project.spoproimages.proi_image) : null
                     };
-                    GroupClassScheduleManager.projects.Add(id, proj);
+                    SetCached(GroupClassScheduleManager.projects, id, proj);
                 } 
                 else return null;
             }
@@ -421,7 +435,7 @@ namespace ESPORT.BLLv3.Users
             if (!profId.HasValue) return null;
 
             // Tentar carregar dados do dicionário
-            if (!GroupClassScheduleManager.professorPhotos.TryGetValue(profId.Value, out string photo))
+            if (!TryGetCached(GroupClassScheduleManager.professorPhotos, profId.Value, out string photo))
             {
                 //Informação ainda não existe. Tentar carregar da BD.
                 var image = this.db.spoindividuos.AsNoTracking().FirstOrDefault(e => e.ind_id == profId)?.spoindfotos?.ifo_foto;
@@ -429,7 +443,7 @@ namespace ESPORT.BLLv3.Users
                 // request.
                 if (image!=null) {
                     photo = FileUtilities.ToBase64(image);
-                    GroupClassScheduleManager.professorPhotos.Add(profId.Value, photo);
+                    SetCached(GroupClassScheduleManager.professorPhotos, profId.Value, photo);
                     return photo;
                 } 
                 else return null;
