@@ -34,7 +34,7 @@ namespace ESPORT.BLLv3.Users
 
             // Moves to the Sunday starting the week; e.g. Wednesday the 10th becomes Sunday the
             // 7th.
-            Date = Date.AddDays(-(int)Date.DayOfWeek);
+            Date = Date.Date.AddDays(-(int)Date.DayOfWeek);
 
             var endDate = Date.AddDays(6); //Last of WeekdDate + 6 days
 
@@ -53,9 +53,9 @@ namespace ESPORT.BLLv3.Users
 
             if (input.PersonId != null)
             {
-                // mov_checkin 1 marks a booking, 2 a reservation. The upper bound is exclusive, so
-                // movements on the final day of the week are not loaded.
-                LstMov = db.spomovime.Include(c => c.spohorarios_detalhe).Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= Date && c.mov_data < endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
+                // mov_checkin 1 marks a booking, 2 a reservation. The upper bound is inclusive, so
+                // movements on the final day of the week are loaded.
+                LstMov = db.spomovime.Include(c => c.spohorarios_detalhe).Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= Date && c.mov_data <= endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
 
                 // The procedure runs once per day, so the loop is inclusive of endDate, giving
                 // seven calls.
@@ -137,10 +137,9 @@ namespace ESPORT.BLLv3.Users
 
                 foreach (var sc in s.ScheduleDetail)
                 {
-                    // Second pass over the built details: recomputes booking flags and overwrites
-                    // CanSchedule with a rule that keeps only the fee-type and check-in-window
-                    // tests, so the capacity and overlap tests from the projection do not survive
-                    // into the result.
+                    // Second pass over the built details: recomputes booking flags and narrows
+                    // CanSchedule with the fee-type and check-in-window tests, so the capacity and
+                    // overlap tests from the projection still hold in the result.
                     var tmp = LstRes.FirstOrDefault(l => l.TMP_HODID == null ? false : (l.TMP_HODID == null ? true : l.TMP_HODID == sc.Id));
 
                     var ci = input.GetUserClassInfo && input.PersonId != null && tmp != null ? GetUserClassInfo(input.PersonId.Value, tmp.TMP_INSID) : null;
@@ -155,7 +154,7 @@ namespace ESPORT.BLLv3.Users
                     sc.Scheduled = LstMov.Any(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == 1);
                     sc.Reserved = LstMov.Any(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == 2);
                     sc.MovId = LstMov.Any(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == 2) ? LstMov.FirstOrDefault(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == 2).mov_id : (Guid?)null;
-                    sc.CanSchedule = (input.PersonId == null || (tmp != null && tmp.TMP_TAXTIPO != "NAO_PODE_MARCAR")) && (CheckinHi <= DateTime.Now && CheckinHf >= DateTime.Now);
+                    sc.CanSchedule = sc.CanSchedule && (input.PersonId == null || (tmp != null && tmp.TMP_TAXTIPO != "NAO_PODE_MARCAR")) && (CheckinHi <= DateTime.Now && CheckinHf >= DateTime.Now);
                 }
             }
 
