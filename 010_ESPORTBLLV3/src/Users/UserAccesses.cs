@@ -45,13 +45,15 @@ namespace ESPORT.BLLv3.Users
             if (AccessMessages.Count == 0)
             {
                 var accessesMessages = db.spodispositivosmensagens.AsNoTracking().Select(e => new { code = e.dmsg_cod, msg = e.dmsg_mensagem }).ToArray();
+                var loadedMessages = new Dictionary<string, string>();
                 foreach (var msg in accessesMessages)
                 {
-                    if (!AccessMessages.ContainsKey(msg.code))
+                    if (!loadedMessages.ContainsKey(msg.code))
                     {
-                        AccessMessages.Add(msg.code, msg.msg);
+                        loadedMessages.Add(msg.code, msg.msg);
                     }
                 }
+                AccessMessages = loadedMessages;
             }
 
 
@@ -95,7 +97,9 @@ namespace ESPORT.BLLv3.Users
             // default type, whatever its project or schedule. After that the project type is
             // tested before the schedule's vacancy control, and the last-X-days pass is tested
             // last. Reordering the tests changes the type of entries that match several of them.
-            var movs = db.spomovime.AsNoTracking().Where(m => m.mov_status == true && m.mov_indid == id && m.mov_data != null && m.mov_data >= startDate && m.mov_data <= endDate)
+            var endIsDateOnly = endDate.TimeOfDay == TimeSpan.Zero;
+            var endBound = endIsDateOnly ? endDate.AddDays(1) : endDate;
+            var movs = db.spomovime.AsNoTracking().Where(m => m.mov_status == true && m.mov_indid == id && m.mov_data != null && m.mov_data >= startDate && (endIsDateOnly ? m.mov_data < endBound : m.mov_data <= endBound))
                 .Select(e => new
                 {
                     mov_id = e.mov_id,
@@ -261,9 +265,12 @@ namespace ESPORT.BLLv3.Users
         /// </summary>
         private string LoadProjectImage(Guid id)
         {
-            if (projects.TryGetValue(id, out ProjectProxy result))
+            lock (projects)
             {
-                return result.ImageB64;
+                if (projects.TryGetValue(id, out ProjectProxy result))
+                {
+                    return result.ImageB64;
+                }
             }
 
             var project = db.spoprojectos.AsNoTracking().FirstOrDefault(e => e.pro_id == id);
@@ -275,7 +282,10 @@ namespace ESPORT.BLLv3.Users
                     Initials = project.pro_sigla,
                     ImageB64 = project.spoproimages?.proi_image != null ? FileUtilities.ToBase64(project.spoproimages.proi_image) : null
                 };
-                projects.Add(id, pproxy);
+                lock (projects)
+                {
+                    projects[id] = pproxy;
+                }
                 return pproxy.ImageB64;
             }
             return null;
