@@ -128,7 +128,7 @@ namespace ESPORT.BLLv3.Users
                     FreeUseMinimumValue = p.spotaxas.tax_ulvalorminimo,
                     FreeUseIncrement = p.spotaxas.tax_ulvalorinc,
                     IsEvaluation = p.ins_cprid.HasValue && p.ins_cprid.ToString() == cprId,
-                    PaymentState = p.ins_dataultdeb <= p.ins_inicio ? 0 :
+                    PaymentState = p.ins_dataultdeb == null || p.ins_dataultdeb <= p.ins_inicio ? 0 :
                         p.ins_dataultdeb >= today ? 2 : p.ins_dataultdeb.Value.AddDays(p.spocenproj.spoprojectos.pro_diaentrada ?? p.spocenproj.spocentros.cen_cfgmultadia ?? 0) >= today ? 2 : 1
                 })
                 .OrderBy(p => p.Facility.Name)
