@@ -83,6 +83,14 @@ namespace ESPORT.Tests
             }
         }
 
+        // A fee billed by periods of months: each period ends with its calendar month.
+        [Fact]
+        public void A_monthly_period_ends_with_its_month()
+        {
+            Assert.Equal(new DateTime(2031, 2, 28), ESPORT.BLL.Dividas.LastDayofPeriod(0, new DateTime(2031, 2, 10), new DateTime(2031, 12, 31),
+                ESPORT.Enums.Tax_Tipo.Periodos, ESPORT.Enums.Tax_UnidMed.Meses, null));
+        }
+
         // Issue 14: the next number of a series is one past the highest issued.
         [Fact]
         public void Next_number_of_a_document_series()
