@@ -75,11 +75,10 @@ namespace Shared.Utils.Utilities
         {
             try
             {
-                using (var ms = new MemoryStream(byteArrayIn, 0, byteArrayIn.Length))
-                {
-                    ms.Write(byteArrayIn, 0, byteArrayIn.Length);
-                    return Image.FromStream(ms, true);
-                }
+                // The stream must stay open for the lifetime of the returned image.
+                var ms = new MemoryStream(byteArrayIn, 0, byteArrayIn.Length);
+                ms.Write(byteArrayIn, 0, byteArrayIn.Length);
+                return Image.FromStream(ms, true);
             }
             catch { }
 
@@ -371,10 +370,9 @@ namespace Shared.Utils.Utilities
         {
             try
             {
-                using (var ms = new MemoryStream(img))
-                {
-                    return Image.FromStream(ms);
-                }
+                // The stream must stay open for the lifetime of the returned image.
+                var ms = new MemoryStream(img);
+                return Image.FromStream(ms);
 
             }
             catch { }
