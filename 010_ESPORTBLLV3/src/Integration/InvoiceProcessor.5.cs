@@ -63,6 +63,7 @@ namespace ESPORT.BLLv3.Integration
                         }
                         else
                         {
+                            pass = false;
                             //  3.1
                             var intBL = new Integration();
                             // The customer is looked up in the external system by the value in
@@ -308,10 +309,10 @@ namespace ESPORT.BLLv3.Integration
                                                 det_total = null,
                                                 det_destotal = null,
                                                 det_somaval = 1,
-                                                det_ivaexterno = item.spoiva.iva_cntnacd,
+                                                det_ivaexterno = item.spoiva?.iva_cntnacd,
                                                 isReceipt = master.cma_codtd.StartsWith("RE"),
-                                                ser_cntcodigo = !string.IsNullOrWhiteSpace(item.spoinscricoes.spotaxas.tax_cntcodmulta) ? item.spoinscricoes.spotaxas.tax_cntcodmulta :
-                                                            !string.IsNullOrWhiteSpace(item.spoinscricoes.spotaxas.tax_cntcodigo) ? item.spoinscricoes.spotaxas.tax_cntcodigo : item.spoinscricoes.spotaxas.spocenproj.spoprojectos.pro_cntcodigo,
+                                                ser_cntcodigo = !string.IsNullOrWhiteSpace(item.spoinscricoes.spotaxas?.tax_cntcodmulta) ? item.spoinscricoes.spotaxas.tax_cntcodmulta :
+                                                            !string.IsNullOrWhiteSpace(item.spoinscricoes.spotaxas?.tax_cntcodigo) ? item.spoinscricoes.spotaxas.tax_cntcodigo : item.spoinscricoes.spotaxas?.spocenproj.spoprojectos.pro_cntcodigo,
                                             };
                                             invoiceDocument.Details.Add(descLnAgravamento);
                                             nextLine += 1;
@@ -350,11 +351,12 @@ namespace ESPORT.BLLv3.Integration
                                         // A failure on a VD document asks the integrator to cancel
                                         // before throwing. The document reference may still be
                                         // null at this point because the create call did not
-                                        // return.
+                                        // return; then there is nothing to cancel.
                                         if (master.cma_codtd.StartsWith("VD"))
                                         {
-                                            invoiceIntegrator.CancelInvoice(invoice);
-                                            throw new Exception(msg + "Erro na criação da guia de pagamento");
+                                            if (invoice != null)
+                                                invoiceIntegrator.CancelInvoice(invoice);
+                                            throw new Exception(msg + "Erro na criação da guia de pagamento", e);
                                         }
                                         else
                                         {
@@ -383,8 +385,8 @@ namespace ESPORT.BLLv3.Integration
                                         throw new Exception(msg + "O documento não foi submetido no sistema integrado (nulo)");
                                     }
                                     // These fields are only set after the external document exists
-                                    // and its total matched. Nothing is written to the database
-                                    // until SaveChanges runs after the loop.
+                                    // and its total matched. They are written by the SaveChanges
+                                    // at the end of this document.
                                     master.cma_situacao = 1;
                                     master.cma_situacaodata = DateTime.Now;
                                     master.cma_idexterno = invoice.mas_idexterno.ToString();
@@ -409,8 +411,8 @@ namespace ESPORT.BLLv3.Integration
                                     {
                                         // A single open "MAPE" emission is reused for every
                                         // invoice whose emission date falls in the current month
-                                        // number. The year is not checked.
-                                        var spoPagServEmissaoMB = db.spoPagServEmissoes.FirstOrDefault(c => c.pse_status == true && c.pse_tipoficheiro == "MAPE" && c.pse_data.Month == DateTime.Today.Month);
+                                        // and year.
+                                        var spoPagServEmissaoMB = db.spoPagServEmissoes.FirstOrDefault(c => c.pse_status == true && c.pse_tipoficheiro == "MAPE" && c.pse_data.Month == DateTime.Today.Month && c.pse_data.Year == DateTime.Today.Year);
                                         int numeroEmissao;
                                         if (spoPagServEmissaoMB == null)
                                         {
@@ -489,14 +491,15 @@ namespace ESPORT.BLLv3.Integration
                                         spoPagServEmissaoMbDetalhe.psd_valormin = invoice.mas_totalexterno.GetValueOrDefault();
 
                                         // When ATM references are enabled, an integrated invoice
-                                        // without an ATM reference stops the batch, and nothing is
-                                        // saved.
-                                        if (string.IsNullOrWhiteSpace(invoice.RefMB))
+                                        // without a numeric ATM reference is cancelled and stops
+                                        // the batch; nothing of it is saved.
+                                        if (string.IsNullOrWhiteSpace(invoice.RefMB) || !Int32.TryParse(invoice.RefMB, out _))
                                         {
+                                            invoiceIntegrator.CancelInvoice(invoice);
                                             throw new Exception(msg + "A emissão de referência MB foi ativada mas não foi possível obter a referência MB para fatura integrada");
                                         }
-                                        // The ATM reference must be numeric and fit in an Int32,
-                                        // otherwise Convert throws and the batch is aborted.
+                                        // The ATM reference was checked above to be numeric and
+                                        // fit in an Int32.
                                         spoPagServEmissaoMbDetalhe.psd_referencia = Convert.ToInt32(invoice.RefMB);
                                         // The transaction id is a hash of the external id, so it
                                         // is not guaranteed to be unique.
@@ -546,12 +549,13 @@ namespace ESPORT.BLLv3.Integration
                                 {
                                     master.cma_idexterno = "DOCUMENTO_VALOR0";
                                 }
+
+                                db.SaveChanges();
                             }
 
 
-                            // All documents of the batch are saved together in one call. If any
-                            // document throws before this point, none of the local changes are
-                            // stored, even for documents already created externally.
+                            // Each document is saved as soon as it is integrated, so a later
+                            // failure keeps the earlier ones marked. This save writes anything left.
                             db.SaveChanges();
 
                             result = true;
@@ -571,8 +575,8 @@ namespace ESPORT.BLLv3.Integration
             {
 
                 // Every failure is rethrown with the messages collected so far, so the caller
-                // reads the reason from the exception text.
-                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores");
+                // reads the reason from the exception text; the original is kept as inner.
+                throw new Exception(msg + "Não existem condições para proceder com integração de documentos, ver mensagens alteriores", e);
             }
 
             return result;
