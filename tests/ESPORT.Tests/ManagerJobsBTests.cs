@@ -441,6 +441,35 @@ namespace ESPORT.Tests
         }
 
         [Fact]
+        public void A_forms_date_question_without_a_stored_answer_is_left_empty()
+        {
+            int frmId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var frm = new frmformularios_master { frm_titulo = "Datas", frm_status = true };
+                db.frmformularios_master.Add(frm);
+                db.SaveChanges();
+                db.frmformularios_perguntas.Add(new frmformularios_perguntas { per_frmid = frm.frm_id, per_tipo = 40, per_ordem = 1, per_status = true, per_visivel = true });
+                db.SaveChanges();
+                frmId = frm.frm_id;
+            }
+            try
+            {
+                var answer = host.Post("forms/getform", "{\"FrmId\":" + frmId + "}");
+                Assert.True(answer.Status == 200, answer.Body);
+                Assert.Null(WebHost.Read<FormModel>(answer.Body).DynamicFormAnswers.Single().resp_data1);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.frmformularios_perguntas WHERE per_frmid = @p0", frmId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.frmformularios_master WHERE frm_id = @p0", frmId);
+                }
+            }
+        }
+
+        [Fact]
         public void An_entity_registered_at_a_centre_and_one_at_an_unknown_centre_refused()
         {
             string cen;
