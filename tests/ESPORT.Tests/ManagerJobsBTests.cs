@@ -331,6 +331,11 @@ namespace ESPORT.Tests
                     Assert.Equal("Ana Lopes", ind.ind_nomecartao);
                 }
 
+                // An update that brings no name keeps the stored one.
+                Assert.Equal("true", host.Post("manageuser/update?codeLength=8", Json(new RegisterForm { IndId = indId, IndMorada1 = "Rua Nova 1" })).Body);
+                using (var db = EFLoader.LoadInstance())
+                    Assert.Equal("Ana Costa Lopes", db.spoindividuos.AsNoTracking().Single(i => i.ind_id == indId).ind_nome);
+
                 Assert.Equal(404, host.Post("manageuser/update", Json(new RegisterForm { IndId = Guid.NewGuid(), IndNome = "Ninguem" })).Status);
             }
             finally
@@ -344,6 +349,35 @@ namespace ESPORT.Tests
                         db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", indId);
                     }
                     db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocentros WHERE cen_id = @p0", cen);
+                }
+            }
+        }
+
+        // Issue 35: a member is found for registration by VAT alone, while members without e-mail exist.
+        [Fact]
+        public void A_member_is_found_for_registration_by_VAT_alone()
+        {
+            Guid indId = Guid.NewGuid(), noMail = Guid.NewGuid();
+            string vat = "2" + new Random().Next(10000000, 99999999);
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Rui Contribuinte", ind_ncont = vat, ind_email = indId.ToString("N") + "@example.org", ind_dtinsert = DateTime.Now });
+                db.spoindividuos.Add(new spoindividuos { ind_id = noMail, ind_nome = "Sem Email", ind_dtinsert = DateTime.Now });
+                db.spoindusers.Add(new spoindusers { inu_indid = indId, inu_status = true });
+                db.SaveChanges();
+            }
+            try
+            {
+                var found = host.Post("register/find", Json(new AppUserParameters { Search = AppUserSearch.VatOrEmailForRegister, VAT = vat }));
+                Assert.True(found.Status == 200, found.Body);
+                Assert.Equal(indId, WebHost.Read<AppUser>(found.Body).IndId);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindusers WHERE inu_indid = @p0", indId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0 OR ind_id = @p1", indId, noMail);
                 }
             }
         }
