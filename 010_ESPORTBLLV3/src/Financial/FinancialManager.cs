@@ -596,8 +596,8 @@ namespace ESPORT.BLLv3.Financial
                     {
                         var x = db.spoindusers.AsNoTracking().FirstOrDefault(e => e.inu_indid == (Guid)thisColaborador.IdColaborador);
 
-                        thisColaborador.IdEmpresa = x.inu_empid ?? 1; //caso não pertença a nenhuma empresa faturar à associação, todas as empresas têm de estar ligadas ao Associado
-                        thisColaborador.RVerde = x.inu_rverde;
+                        thisColaborador.IdEmpresa = x?.inu_empid ?? 1; //caso não pertença a nenhuma empresa faturar à associação, todas as empresas têm de estar ligadas ao Associado
+                        thisColaborador.RVerde = x != null ? x.inu_rverde : false;
                     }
                     else
                     {
@@ -845,8 +845,8 @@ namespace ESPORT.BLLv3.Financial
                     {
                         var x = db.spoindusers.AsNoTracking().FirstOrDefault(e => e.inu_indid == (Guid)thisColaborador.IdColaborador);
 
-                        thisColaborador.IdEmpresa = x.inu_empid ?? 1; //caso não pertença a nenhuma empresa faturar à associação, todas as empresas têm de estar ligadas ao Associado
-                        thisColaborador.RVerde = x.inu_rverde;
+                        thisColaborador.IdEmpresa = x?.inu_empid ?? 1; //caso não pertença a nenhuma empresa faturar à associação, todas as empresas têm de estar ligadas ao Associado
+                        thisColaborador.RVerde = x != null ? x.inu_rverde : false;
                     }
                     else
                     {
