@@ -98,7 +98,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                             && hod.hod_indid == professional.inu_indid
                                             || hod.sposubstituicoes1.Any<sposubstituicoes>(sb => sb.sub_status != false && sb.sub_indid_substitui == professional.inu_indid && sb.sub_dataaula == date.Date)
                                             || hod.spohorarios_master.hom_indid == professional.inu_indid) &&
-                                            !hod.sposubstituicoes.Any<sposubstituicoes>(sb => sb.sub_status != false && sb.sub_hodid_substitui != professional.inu_indid && sb.sub_dataaula == date.Date)
+                                            !hod.sposubstituicoes.Any<sposubstituicoes>(sb => sb.sub_status != false && sb.sub_indid_substitui != professional.inu_indid && sb.sub_dataaula == date.Date)
                                             && hod.hod_status != false &&
                                             hod.hod_dataini <= date.Date &&
                                             hod.hod_datafim >= date.Date &&
