@@ -378,11 +378,15 @@ namespace ESPORT.Tests
 
         // Issue 23: at login the guest cart of the session (ShoppingCartTypes.Guest) is merged into the user's cart
         // (ShoppingCartTypes.User); both are the names GetMaster resolves, by session and by user.
-        [Fact]
-        public void At_login_the_guest_carts_items_move_into_the_users_cart()
+        // A line without a package (a ticket or a debt) moves with the others.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void At_login_the_guest_carts_items_move_into_the_users_cart(bool lineWithoutPackage)
         {
             var indId = Guid.NewGuid();
             var insId = Guid.NewGuid();
+            var ins2Id = Guid.NewGuid();
             string userId = Guid.NewGuid().ToString(), session = NewCode();
             int pac, guestCart, userCart;
             using (var db = EFLoader.LoadInstance())
@@ -402,6 +406,11 @@ namespace ESPORT.Tests
                 db.portalpacotes_taxas.Add(new portalpacotes_taxas { ptax_pacid = pac, ptax_tipo = "M", ptax_opinsert = indId, ptax_opmodified = indId });
                 db.spoinscricoes.Add(new spoinscricoes { ins_id = insId, ins_pacid = pac, ins_status = true, ins_inicio = DateTime.Today, ins_preco = 30m, ins_quant = 1m });
                 db.portalcarrinhocompras.Add(new portalcarrinhocompras { cc_ccmid = guestCart, cc_pacid = pac, cc_insid = insId, cc_tipo = "M", cc_qt = 1m, cc_dtinsert = DateTime.Now });
+                if (lineWithoutPackage)
+                {
+                    db.spoinscricoes.Add(new spoinscricoes { ins_id = ins2Id, ins_status = true, ins_inicio = DateTime.Today, ins_termino = DateTime.Today, ins_preco = 10m, ins_quant = 1m });
+                    db.portalcarrinhocompras.Add(new portalcarrinhocompras { cc_ccmid = guestCart, cc_insid = ins2Id, cc_qt = 1m, cc_dtinsert = DateTime.Now });
+                }
                 db.SaveChanges();
             }
             try
@@ -413,15 +422,17 @@ namespace ESPORT.Tests
                     Assert.Equal(userCart, db.portalcarrinhocompras.Single(c => c.cc_insid == insId).cc_ccmid);
                     Assert.False(db.portalcarrinhocompras_master.Any(m => m.ccm_id == guestCart));
                     Assert.Equal(indId, db.spoinscricoes.Single(i => i.ins_id == insId).ins_indid);
+                    if (lineWithoutPackage)
+                        Assert.Equal(userCart, db.portalcarrinhocompras.Single(c => c.cc_insid == ins2Id).cc_ccmid);
                 }
             }
             finally
             {
                 using (var db = EFLoader.LoadInstance())
                 {
-                    Remove<portalcarrinhocompras>(db, c => c.cc_insid == insId);
+                    Remove<portalcarrinhocompras>(db, c => c.cc_insid == insId || c.cc_insid == ins2Id);
                     Remove<portalcarrinhocompras_master>(db, m => m.ccm_id == guestCart || m.ccm_id == userCart);
-                    Remove<spoinscricoes>(db, i => i.ins_id == insId);
+                    Remove<spoinscricoes>(db, i => i.ins_id == insId || i.ins_id == ins2Id);
                     Remove<portalpacotes_taxas>(db, t => t.ptax_pacid == pac);
                     Remove<portalpacotes>(db, p => p.pac_id == pac);
                     Remove<Users>(db, u => u.Id == userId);
