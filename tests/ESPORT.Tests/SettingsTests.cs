@@ -18,9 +18,12 @@ namespace ESPORT.Tests
             this.host = host;
         }
 
-        /// <summary>A member enrolled in one weekly class moves to another: the old one ends the day before, the new one starts.</summary>
-        [Fact]
-        public void A_member_moves_an_enrolment_to_another_class_schedule()
+        /// <summary>A member enrolled in one weekly class moves to another: the old one ends the day before, the new one starts.
+        /// Asked as a waiting-list entry, the old one stays and only the waiting-list row is added.</summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void A_member_moves_an_enrolment_to_another_class_schedule(bool waitingList)
         {
             var today = DateTime.Today;
             var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_dtinsert = DateTime.Now };
@@ -50,8 +53,19 @@ namespace ESPORT.Tests
             try
             {
                 var answer = host.Post("changeschedule/changeuserschedule", "{\"InsId\":\"" + ins.ins_id + "\",\"ItemIds\":[\"" + homs[1] + "\"],\"Date\":\"" + today.ToString("s")
-                    + "\",\"MinDate\":\"" + today.AddDays(-30).ToString("s") + "\",\"Language\":\"pt\"}");
+                    + "\",\"MinDate\":\"" + today.AddDays(-30).ToString("s") + "\",\"IsWaitingList\":" + (waitingList ? "true" : "false") + ",\"Language\":\"pt\"}");
                 Assert.True(answer.Status == 200, answer.Body);
+                if (waitingList)
+                {
+                    Assert.Empty(WebHost.Read<List<Schedule>>(answer.Body));
+                    var newHom = homs[1];
+                    using (var db = EFLoader.LoadInstance())
+                    {
+                        Assert.Equal(ins.ins_termino, db.spoinshorarios.Single(h => h.inh_insid == ins.ins_id).inh_termino);
+                        Assert.True(db.spoespera.Any(w => w.esp_indid == ind.ind_id && w.esp_homid == newHom));
+                    }
+                    return;
+                }
                 Assert.Equal(homs[1], WebHost.Read<List<Schedule>>(answer.Body).Single().Id);
                 using (var db = EFLoader.LoadInstance())
                 {
@@ -65,6 +79,7 @@ namespace ESPORT.Tests
                 using (var db = EFLoader.LoadInstance())
                 {
                     db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinshorarios WHERE inh_insid = @p0", ins.ins_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoespera WHERE esp_indid = @p0", ind.ind_id);
                     foreach (var hom in homs)
                     {
                         db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_detalhe WHERE hod_homid = @p0", hom);
