@@ -130,6 +130,34 @@ namespace ESPORT.Tests
                 }
             }
         }
+        // The centre-project links of an area are answered when the caller leaves the date out (today is meant).
+        [Fact]
+        public void Centre_projects_of_an_area_are_answered_without_a_date()
+        {
+            string area = "A" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Natacao", pro_tipo = area, pro_status = true, pro_termino = DateTime.Today.AddDays(30) };
+            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = "ONL", cpr_proid = pro.pro_id, cpr_status = true };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoprojectos.Add(pro);
+                db.spocenproj.Add(cpr);
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("centers/getcentersprojects", "{\"Area\":\"" + area + "\"}");
+                Assert.True(answer.Status == 200, answer.Body);
+                Assert.Equal(cpr.cpr_id, Assert.Single(WebHost.Read<List<CenterProject>>(answer.Body)).Id);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocenproj WHERE cpr_id = @p0", cpr.cpr_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprojectos WHERE pro_id = @p0", pro.pro_id);
+                }
+            }
+        }
         // Issue 20: a news item without translations has none, beside one with a translation (the nullable side of a
         // LEFT OUTER JOIN keeps its null marker NULL).
         [Fact]
