@@ -74,6 +74,47 @@ namespace ESPORT.Tests
             }
         }
 
+        // An enrolment without a fee is listed (project "M") and renewed (project "T") with no fee data and not renewable.
+        [Fact]
+        public void Enrolments_without_a_fee_are_listed_and_renewed()
+        {
+            string centre = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var projects = new[] { new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Natação", pro_tipo = "M", pro_status = true },
+                new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Ginásio", pro_tipo = "T", pro_status = true } };
+            var cenprojs = projects.Select(p => new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = centre, cpr_proid = p.pro_id, cpr_status = true }).ToArray();
+            var member = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Rita Matos", ind_dtinsert = DateTime.Now };
+            var enrolments = cenprojs.Select(c => new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = member.ind_id, ins_cprid = c.cpr_id, ins_status = true,
+                ins_inicio = DateTime.Today.AddDays(-20), ins_termino = DateTime.Today.AddDays(10), ins_jarenovou = 0, ins_jacancelou = false }).ToArray();
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro " + centre });
+                db.spoprojectos.AddRange(projects);
+                db.spocenproj.AddRange(cenprojs);
+                db.spoindividuos.Add(member);
+                db.spoinscricoes.AddRange(enrolments);
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("enrollments/userenrollments/" + member.ind_id, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                Enrollment listed = WebHost.Read<List<Enrollment>>(answer.Body).Single();
+                Assert.Equal(enrolments[0].ins_id, listed.Id);
+                Assert.Null(listed.Tax);
+                Assert.False(listed.CanEnrollWithSchedules);
+                answer = host.Post("enrollments/renewenrollment/" + member.ind_id, "{\"InsId\":\"" + enrolments[1].ins_id + "\"}");
+                Assert.True(answer.Status == 200, answer.Body);
+                var list = WebHost.Read<List<Enrollment>>(answer.Body);
+                Assert.Equal(2, list.Count);
+                Assert.All(list, e => Assert.False(e.IsUl || e.CanEnrollWithSchedules));
+            }
+            finally
+            {
+                Delete(("spoinscricoes", "ins_indid", member.ind_id), ("spocenproj", "cpr_cenid", centre),
+                    ("spoprojectos", "pro_id", projects[0].pro_id), ("spoprojectos", "pro_id", projects[1].pro_id), ("spocentros", "cen_id", centre), ("spoindividuos", "ind_id", member.ind_id));
+            }
+        }
+
         // While the rows of a raw query are read inside a transaction: a lazy load, a stored function with an out parameter
         // and a write for each row; a smallint column read as Int32; the rollback undoes the writes.
         [Fact]
