@@ -121,6 +121,11 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             {
                 tTo = tFrom;
             }
+            else if (tTo == TimeSpan.Zero)
+            {
+                // An end of "00:00" means midnight at the end of the day.
+                tTo = TimeSpan.FromDays(1);
+            }
 
             var hod = new spohorarios_detalhe()
             {
