@@ -82,7 +82,7 @@ namespace ESPORT.BLLv3.Users
                     CprId = p.ins_cprid,
                     TaxId = p.spotaxas.tax_id,
                     HomId = p.spoinshorarios.Select(c => (Guid?)c.spohorarios_master.hom_id).FirstOrDefault(),
-                    PaymentState = p.ins_dataultdeb <= p.ins_inicio ? 0 :
+                    PaymentState = p.ins_dataultdeb == null || p.ins_dataultdeb <= p.ins_inicio ? 0 :
                         p.ins_dataultdeb >= today ? 2 : p.ins_dataultdeb.Value.AddDays(p.spocenproj.spoprojectos.pro_diaentrada ?? p.spocenproj.spocentros.cen_cfgmultadia ?? 0) >= today ? 2 : 1
                 })
                 .OrderBy(p => p.Project.Name)
