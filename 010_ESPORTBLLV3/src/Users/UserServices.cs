@@ -82,7 +82,7 @@ namespace ESPORT.BLLv3.Users
                     FreeUseValue = p.spotaxas.tax_tipo == Tax_Tipo.Livre.ToString() && p.spotaxas.tax_unidmed == Tax_UnidMed.EpocaDesportiva.ToString() ? ind?.ind_ulsaldo ?? 0 : (decimal?)null,
                     FreeUseMinimumValue = p.spotaxas.tax_ulvalorminimo,
                     FreeUseIncrement = p.spotaxas.tax_ulvalorinc,
-                    PaymentState = p.ins_dataultdeb <= p.ins_inicio ? 0 :
+                    PaymentState = p.ins_dataultdeb == null || p.ins_dataultdeb <= p.ins_inicio ? 0 :
                         p.ins_dataultdeb >= today ? 2 : p.ins_dataultdeb.Value.AddDays(p.spocenproj.spoprojectos.pro_diaentrada ?? p.spocenproj.spocentros.cen_cfgmultadia ?? 0) >= today ? 2 : 1
                 })
                 .OrderBy(p => p.Project.Name)
