@@ -183,7 +183,7 @@ namespace ESPORT.BLLv3.Users
                     Quantity = p.spovouchers.vou_qt ?? 0,
 
                     PaymentState = p.spoinscricoes != null ?
-                        ((p.spoinscricoes.ins_dataultdeb < p.spoinscricoes.ins_inicio)
+                        ((p.spoinscricoes.ins_dataultdeb == null || p.spoinscricoes.ins_dataultdeb < p.spoinscricoes.ins_inicio)
                             ? (int)InscriptionPaymentStatus.AguardaPagamento
                             : (p.spoinscricoes.ins_dataultdeb >= today ||
                                p.spoinscricoes.ins_dataultdeb.Value.AddDays((p.spoinscricoes.spocenproj.spoprojectos.pro_diaentrada
@@ -379,7 +379,7 @@ namespace ESPORT.BLLv3.Users
                     NSubs = (vouchers.spoinscricoes1 == null) ? 0 : vouchers.spoinscricoes1.Count(ins => ins.ins_status == true),
                     Quantity = vouchers.spovouchers.vou_qt ?? 0,
                     PaymentState = (vouchers.spoinscricoes != null) ?
-                        ((vouchers.spoinscricoes.ins_dataultdeb < vouchers.spoinscricoes.ins_inicio)
+                        ((vouchers.spoinscricoes.ins_dataultdeb == null || vouchers.spoinscricoes.ins_dataultdeb < vouchers.spoinscricoes.ins_inicio)
                             ? (int)InscriptionPaymentStatus.AguardaPagamento
                             : (vouchers.spoinscricoes.ins_dataultdeb >= today ||
                                vouchers.spoinscricoes.ins_dataultdeb.Value.AddDays((vouchers.spoinscricoes.spocenproj.spoprojectos.pro_diaentrada 
