@@ -660,7 +660,7 @@ namespace ESPORT.Tests
         public void A_members_accesses_are_listed_with_their_project()
         {
             var e = Enrolment("A", null);
-            var movId = Guid.NewGuid();
+            Guid movId = Guid.NewGuid(), todayId = Guid.NewGuid();
             using (var db = EFLoader.LoadInstance())
             {
                 db.spomovime.Add(new spomovime { mov_id = movId, mov_status = true, mov_indid = e.Ind, mov_cenid = e.Cen, mov_cprid = e.Cpr, mov_data = DateTime.Today.AddDays(-1).AddHours(10),
@@ -675,11 +675,22 @@ namespace ESPORT.Tests
                 Assert.Equal(movId, access.Id);
                 Assert.StartsWith("Projeto ", access.Description);
                 Assert.True(access.Status);
+
+                // With no end date given, the list runs through today: an access made today after midnight is in it.
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.spomovime.Add(new spomovime { mov_id = todayId, mov_status = true, mov_indid = e.Ind, mov_cenid = e.Cen, mov_cprid = e.Cpr, mov_data = DateTime.Today.AddMinutes(1),
+                        mov_sentido = "E", mov_dmsgcod = "OK", mov_dmsgcodreal = "OK" });
+                    db.SaveChanges();
+                }
+                answer = host.Post("user/getuseraccesses/" + e.Ind, "{}");
+                Assert.True(answer.Status == 200, answer.Body);
+                Assert.Contains(WebHost.Read<UserSubscriptionsInfo>(answer.Body).UserAccesses, a => a.Id == todayId);
             }
             finally
             {
                 using (var db = EFLoader.LoadInstance())
-                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spomovime WHERE mov_id = @p0", movId);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spomovime WHERE mov_id = @p0 OR mov_id = @p1", movId, todayId);
                 RemoveEnrolment(e);
             }
         }
