@@ -19,12 +19,13 @@ namespace ESPORT.BLL
         public System.Nullable<bool> CanBeScheduled { get; set; }
 
         /// <summary>
-        /// As in ChooseProfessionals, contact is taken but not kept.
+        /// As in ChooseProfessionals, the contact argument is stored in Contact.
         /// </summary>
         public ChooseSpaces(System.Nullable<System.Guid> proid, System.Nullable<System.Guid> pai, System.String proName, System.String horaini, System.String horaFim, System.String clientDesc, System.String contact, System.Nullable<System.Int32> homThorid, System.Nullable<bool> canBeScheduled)
         {
             this.ProId = proid;
             this.Father = pai;
+            this.Contact = contact;
             this.ProName = proName;
             this.HoraIni = horaini;
             this.HoraFim = horaFim;
@@ -39,6 +40,7 @@ namespace ESPORT.BLL
         {
             this.ProId = proid;
             this.Father = null;
+            this.Contact = contact;
             this.ProName = proName;
             this.HoraIni = horaini;
             this.HoraFim = horaFim;
