@@ -731,9 +731,12 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 23: a member's financial state in euros, with the fee of an open MB reference described from its first period.
-        [Fact]
-        public void A_members_financial_state_is_in_euros_and_describes_the_fee_of_the_MB_reference()
+        // Issue 23: a member's financial state in euros, with the fee of an open MB reference described from its first period;
+        // a fee of type G (not measured in Metros) is among the member's debts as any other.
+        [Theory]
+        [InlineData("M")]
+        [InlineData("G")]
+        public void A_members_financial_state_is_in_euros_and_describes_the_fee_of_the_MB_reference(string taxType)
         {
             var e = Enrolment("A", null);
             var psdId = Guid.NewGuid();
@@ -742,6 +745,7 @@ namespace ESPORT.Tests
             int emission;
             using (var db = EFLoader.LoadInstance())
             {
+                db.Database.ExecuteSqlCommand("UPDATE dbo.spotaxas SET tax_tipo = @p0 WHERE tax_id = @p1", taxType, e.Tax);
                 var pse = new spoPagServEmissoes { pse_data = DateTime.Now, pse_status = true, pse_nregistos = 1, pse_valor = 30m, pse_opinsert = op, pse_dtinsert = DateTime.Now, pse_opmodified = op, pse_dtmodified = DateTime.Now };
                 db.spoPagServEmissoes.Add(pse);
                 db.SaveChanges();
