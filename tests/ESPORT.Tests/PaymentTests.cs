@@ -166,6 +166,7 @@ namespace ESPORT.Tests
 
         // Issue 31: two tickets of tomorrow's event put in the member's cart take two of the event's places (a seat held by
         // another session is refused to the member), and once the cart is settled the e-mail 9005 lists them with the document.
+        // Today's session of the event ends at midnight: the ticket list closes today's sales at 23:00.
         [Fact]
         public void A_settled_cart_with_tickets_mails_the_member_its_tickets()
         {
@@ -189,7 +190,7 @@ namespace ESPORT.Tests
                 db.sporecintos.Add(rec);
                 db.spohorarios_master.Add(hom);
                 for (short day = 1; day <= 7; day++)
-                    db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom.hom_id, hod_diasemana = day, hod_horaini = "10:00", hod_horafim = "23:00", hod_status = true });
+                    db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom.hom_id, hod_diasemana = day, hod_horaini = "10:00", hod_horafim = day == (int)today.DayOfWeek + 1 ? "00:00" : "23:00", hod_status = true });
                 db.bileventos.Add(bev);
                 db.bilsetores.Add(sector);
                 db.SaveChanges();
@@ -210,6 +211,9 @@ namespace ESPORT.Tests
             string seatBody = "{\"SeatIds\":[" + seat.tde_id + "],\"eventId\":\"" + bev.bev_id + "\"}";
             try
             {
+                var listed = host.Post("tickets/gettickets/" + bil.bil_id, "{}");
+                Assert.True(listed.Status == 200, listed.Body);
+                Assert.Equal(today.AddHours(23), WebHost.Read<List<ESPORT.Contracts.Ticket>>(listed.Body).Single().Event.EndHour);
                 Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid), fill: user =>
                 {
                     Assert.Equal(10, free());
@@ -252,58 +256,6 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 35: the ticket list answers when today's session of an event ends at midnight ("00:00"); today's sales
-        // close an hour before, at 23:00.
-        [Fact]
-        public void The_ticket_list_answers_for_an_event_ending_at_midnight_today()
-        {
-            DateTime today = DateTime.Today;
-            var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Espetaculos", pro_tipo = "L", pro_status = true };
-            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = Centre, cpr_proid = pro.pro_id, cpr_status = true };
-            var hom = new spohorarios_master { hom_id = Guid.NewGuid(), hom_cenid = Centre, hom_cprid = cpr.cpr_id, hom_descricao = "Noite", hom_status = true,
-                hom_inicio = today.AddMonths(-1), hom_termino = today.AddMonths(1) };
-            var bev = new bileventos { bev_id = Guid.NewGuid(), bev_homid = hom.hom_id, bev_descricao = "Noite", bev_status = true };
-            var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_cprid = cpr.cpr_id, tax_descricao = "Bilhete", tax_unidmed = "Unid", tax_tipo = "Pontual", tax_quant = 1m,
-                tax_preco = 10m, tax_status = true, tax_inicio = today.AddMonths(-1), tax_termino = today.AddMonths(1) };
-            var bil = new portalbilpacotes { bil_status = true, bil_titulo = "Noite", bil_bevid = bev.bev_id, bil_taxid = tax.tax_id, bil_inicio = today.AddMonths(-1), bil_termino = today.AddMonths(1) };
-            using (var db = EFLoader.LoadInstance())
-            {
-                db.spoprojectos.Add(pro);
-                db.spocenproj.Add(cpr);
-                db.spohorarios_master.Add(hom);
-                db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom.hom_id, hod_diasemana = (short)((int)today.DayOfWeek + 1), hod_horaini = "20:00", hod_horafim = "00:00", hod_status = true });
-                db.bileventos.Add(bev);
-                db.spotaxas.Add(tax);
-                db.portalbilpacotes.Add(bil);
-                db.SaveChanges();
-            }
-            try
-            {
-                var answer = host.Post("tickets/gettickets/" + bil.bil_id, "{}");
-                Assert.True(answer.Status == 200, answer.Body);
-                Assert.Equal(today.AddHours(23), WebHost.Read<List<ESPORT.Contracts.Ticket>>(answer.Body).Single().Event.EndHour);
-            }
-            finally
-            {
-                using (var db = EFLoader.LoadInstance())
-                {
-                    db.portalbilpacotes.Remove(db.portalbilpacotes.Find(bil.bil_id));
-                    db.spotaxas.Remove(db.spotaxas.Find(tax.tax_id));
-                    db.bileventos.Remove(db.bileventos.Find(bev.bev_id));
-                    db.spohorarios_detalhe.RemoveRange(db.spohorarios_detalhe.Where(d => d.hod_homid == hom.hom_id));
-                    db.spohorarios_master.Remove(db.spohorarios_master.Find(hom.hom_id));
-                    db.spocenproj.Remove(db.spocenproj.Find(cpr.cpr_id));
-                    db.spoprojectos.Remove(db.spoprojectos.Find(pro.pro_id));
-                    db.SaveChanges();
-                }
-            }
-        }
-
-        /// <summary>
-        /// The other gateway classes that settle by asking the gateway (MEO, SIBS v1, SIBS SPG v2), each for MB reference and
-        /// MB WAY: test-owned configurations that the online centre points at for the test, seen by a fresh web process
-        /// (the gateways are built once per process). Columns as Initialization reads them for these providers.
-        /// </summary>
         [Theory]
         [InlineData("MEO MB", null, null, "MEO MB WAY", "PAYMENT", "MBWAY")]
         [InlineData("SIBS_MB", "SIBS_MULTIBANCO", "PA", "SIBS_MB_WAY", "MBWAY", "DB")]
