@@ -49,8 +49,8 @@ namespace ESPORT.BLLv3.Users
                 sgnShoppingMasterSector = new List<portalcarrinhocompras_master> { await PortalCarrinhomasterGetAsync(input.Id.Value).ConfigureAwait(false) };
             }
 
-            sgnShoppingMasterSector = sgnShoppingMasterSector.Where(c => c.ccm_estado != 2 ||
-                (c.ccm_estado == 2 && c.spoPagServEmissoesDetalhes != null && c.spoPagServEmissoesDetalhes.psd_mpid != (int)MethodPaymentType.MultiBanco)).ToList();
+            sgnShoppingMasterSector = sgnShoppingMasterSector?.Where(c => c != null && (c.ccm_estado != 2 ||
+                (c.ccm_estado == 2 && c.spoPagServEmissoesDetalhes != null && c.spoPagServEmissoesDetalhes.psd_mpid != (int)MethodPaymentType.MultiBanco))).ToList();
 
             if (sgnShoppingMasterSector != null && sgnShoppingMasterSector.Count > 0)
             {
@@ -112,7 +112,7 @@ namespace ESPORT.BLLv3.Users
                                 SpoServiceId = tickets.Where(t => t.cc_guid_raiz == ticket.cc_guid_raiz).Count() > 1 ? null : ticket.cc_serv,
                                 UnitPrice = ticket.cc_valor / ticket.cc_qtd,
                                 TotalPrice = ticket.cc_valor,
-                                RefundPrice = Math.Round((decimal)((double)ticket.cc_estornado * (100.0 / (double)(ticket.tax_iva_id == 3 ? 106 : (ticket.tax_iva_id == 2 ? 109 : (ticket.tax_iva_id == 1 ? 123 : 100))))), 2)
+                                RefundPrice = Math.Round((decimal)((double)(ticket.cc_estornado ?? 0) * (100.0 / (double)(ticket.tax_iva_id == 3 ? 106 : (ticket.tax_iva_id == 2 ? 109 : (ticket.tax_iva_id == 1 ? 123 : 100))))), 2)
                             });
 
                             if (ticket.cc_estornado != null && ticket.cc_estornado > 0 && ticket.cc_sequencia == 1)
@@ -170,9 +170,9 @@ namespace ESPORT.BLLv3.Users
                                 EventId = activity.cc_evento,
                                 Quantity = activity.spoinscricoes.QuantityNotAllocated,
                                 SpoServiceId = activity.cc_serv,
-                                UnitPrice = (activity.cc_valor - Math.Round((decimal)(activity.cc_valor * (100 / (activity.tax_iva_id == 3 ? 106 : activity.tax_iva_id == 2 ? 109 : activity.tax_iva_id == 1 ? 123 : 100))), 2)) / activity.cc_qtd,
-                                TotalPrice = activity.cc_valor - Math.Round((decimal)(activity.cc_valor * (100 / (activity.tax_iva_id == 3 ? 106 : activity.tax_iva_id == 2 ? 109 : activity.tax_iva_id == 1 ? 123 : 100))), 2),
-                                RefundPrice = Math.Round((decimal)((double)activity.cc_estornado * (100.0 / (double)(activity.tax_iva_id == 3 ? 106 : (activity.tax_iva_id == 2 ? 109 : (activity.tax_iva_id == 1 ? 123 : 100))))), 2),
+                                UnitPrice = Math.Round((decimal)(activity.cc_valor * (100m / (activity.tax_iva_id == 3 ? 106 : activity.tax_iva_id == 2 ? 109 : activity.tax_iva_id == 1 ? 123 : 100))), 2) / activity.cc_qtd,
+                                TotalPrice = Math.Round((decimal)(activity.cc_valor * (100m / (activity.tax_iva_id == 3 ? 106 : activity.tax_iva_id == 2 ? 109 : activity.tax_iva_id == 1 ? 123 : 100))), 2),
+                                RefundPrice = Math.Round((decimal)((double)(activity.cc_estornado ?? 0) * (100.0 / (double)(activity.tax_iva_id == 3 ? 106 : (activity.tax_iva_id == 2 ? 109 : (activity.tax_iva_id == 1 ? 123 : 100))))), 2),
                                 EnrollmentCanceledDate = activity.spoinscricoes.ins_cancel_date,
                                 EnrollmentCanceled = activity.spoinscricoes?.ins_cancel ?? false,
                                 EnrollmentCanceledReason = activity.spoinscricoes?.ins_cancel_reason,
@@ -190,7 +190,7 @@ namespace ESPORT.BLLv3.Users
                         activities.Clear();
                     }
                     //Dívidas/Propinas
-                    List<portalcarrinhocompras> debts = (from a in c.portalcarrinhocompras where a.portalbilpacotes == null && a.portalpacotes == null && (a.spoinscricoes?.spotaxas?.tax_unidut != Tax_UnidUt.Scholarship.ToString() && a.spoinscricoes?.spotaxas?.tax_unidut != Tax_UnidUt.ScientificArea.ToString()) select a).ToList();
+                    List<portalcarrinhocompras> debts = (from a in c.portalcarrinhocompras where a.portalbilpacotes == null && a.portalpacotes == null && a.spoinscricoes != null && (a.spoinscricoes?.spotaxas?.tax_unidut != Tax_UnidUt.Scholarship.ToString() && a.spoinscricoes?.spotaxas?.tax_unidut != Tax_UnidUt.ScientificArea.ToString()) select a).ToList();
                     if (debts.Count > 0) // preenche a lista só com débitos first register
                         debts = debts.Where(a => a.cc_sequencia == 0).ToList();
 
@@ -213,7 +213,7 @@ namespace ESPORT.BLLv3.Users
                                 Year = debt.spoinscricoes.spotaxas.tax_anoformacao,
                                 Quantity = debt.cc_qtd ?? 0M,
                                 Total = debt.cc_valor,
-                                Refund = Math.Round((decimal)((double)debt.cc_estornado * (100.0 / (double)(debt.tax_iva_id == 3 ? 106 : (debt.tax_iva_id == 2 ? 109 : (debt.tax_iva_id == 1 ? 123 : 100))))), 2)
+                                Refund = Math.Round((decimal)((double)(debt.cc_estornado ?? 0) * (100.0 / (double)(debt.tax_iva_id == 3 ? 106 : (debt.tax_iva_id == 2 ? 109 : (debt.tax_iva_id == 1 ? 123 : 100))))), 2)
                             });
 
                             if (debt.cc_estornado != null && debt.cc_estornado > 0 && debt.cc_sequencia == 1)
@@ -247,7 +247,7 @@ namespace ESPORT.BLLv3.Users
                                 UnitPrice = debt.cc_valor / debt.cc_qtd,
                                 Quantity = debt.cc_qtd ?? 0M,
                                 Total = debt.cc_valor,
-                                Refund = Math.Round((decimal)((double)debt.cc_estornado * (100.0 / (double)(debt.tax_iva_id == 3 ? 106 : (debt.tax_iva_id == 2 ? 109 : (debt.tax_iva_id == 1 ? 123 : 100))))), 2)
+                                Refund = Math.Round((decimal)((double)(debt.cc_estornado ?? 0) * (100.0 / (double)(debt.tax_iva_id == 3 ? 106 : (debt.tax_iva_id == 2 ? 109 : (debt.tax_iva_id == 1 ? 123 : 100))))), 2)
                             });
 
                             if (debt.cc_estornado != null && debt.cc_estornado > 0 && debt.cc_sequencia == 1)
@@ -259,7 +259,7 @@ namespace ESPORT.BLLv3.Users
                     }
 
                     //Propinas Adiantadas
-                    List<portalcarrinhocompras> advancedFees = (from a in c.portalcarrinhocompras where a.portalbilpacotes == null && a.portalpacotes == null && (a.spoinscricoes.spotaxas.tax_unidut == Tax_UnidUt.StudentTax.ToString()) select a).ToList();
+                    List<portalcarrinhocompras> advancedFees = (from a in c.portalcarrinhocompras where a.portalbilpacotes == null && a.portalpacotes == null && (a.spoinscricoes?.spotaxas?.tax_unidut == Tax_UnidUt.StudentTax.ToString()) select a).ToList();
                     if (advancedFees.Count > 0) // preenche a lista só com débitos first register Notas + antigo
                         advancedFees = advancedFees.Where(a => a.cc_sequencia == 0).ToList();
 
@@ -284,7 +284,7 @@ namespace ESPORT.BLLv3.Users
                                 UnitPrice = advanceFee.cc_valor / advanceFee.cc_qtd,
                                 Quantity = advanceFee.cc_qtd ?? 0M,
                                 Total = advanceFee.cc_valor,
-                                Refund = Math.Round((decimal)((double)advanceFee.cc_estornado * (100.0 / (double)(advanceFee.tax_iva_id == 3 ? 106 : (advanceFee.tax_iva_id == 2 ? 109 : (advanceFee.tax_iva_id == 1 ? 123 : 100))))), 2)
+                                Refund = Math.Round((decimal)((double)(advanceFee.cc_estornado ?? 0) * (100.0 / (double)(advanceFee.tax_iva_id == 3 ? 106 : (advanceFee.tax_iva_id == 2 ? 109 : (advanceFee.tax_iva_id == 1 ? 123 : 100))))), 2)
                             });
 
                             if (advanceFee.cc_estornado != null && advanceFee.cc_estornado > 0 && advanceFee.cc_sequencia == 1)
@@ -321,7 +321,7 @@ namespace ESPORT.BLLv3.Users
                                 UnitPrice = advanceFee.cc_valor / advanceFee.cc_qtd,
                                 Quantity = advanceFee.cc_qtd ?? 0M,
                                 Total = advanceFee.cc_valor,
-                                Refund = Math.Round((decimal)((double)advanceFee.cc_estornado * (100.0 / (double)(advanceFee.tax_iva_id == 3 ? 106 : (advanceFee.tax_iva_id == 2 ? 109 : (advanceFee.tax_iva_id == 1 ? 123 : 100))))), 2)
+                                Refund = Math.Round((decimal)((double)(advanceFee.cc_estornado ?? 0) * (100.0 / (double)(advanceFee.tax_iva_id == 3 ? 106 : (advanceFee.tax_iva_id == 2 ? 109 : (advanceFee.tax_iva_id == 1 ? 123 : 100))))), 2)
                             });
 
                             if (advanceFee.cc_estornado != null && advanceFee.cc_estornado > 0 && advanceFee.cc_sequencia == 1)
@@ -334,7 +334,7 @@ namespace ESPORT.BLLv3.Users
 
 
                     //Reservas de espaço
-                    List<portalcarrinhocompras> reservations = (from a in c.portalcarrinhocompras where a.portalbilpacotes == null && a.portalpacotes == null && (a.spoinscricoes.spotaxas.tax_unidut != Tax_UnidUt.Scholarship.ToString() && a.spoinscricoes.spotaxas.tax_unidut != Tax_UnidUt.ScientificArea.ToString() && a.spoinscricoes.spotaxas.tax_unidut != Tax_UnidUt.StudentTax.ToString()) where a.cc_desconto_cfg == false select a).ToList();
+                    List<portalcarrinhocompras> reservations = (from a in c.portalcarrinhocompras where a.portalbilpacotes == null && a.portalpacotes == null && a.spoinscricoes != null && (a.spoinscricoes.spotaxas.tax_unidut != Tax_UnidUt.Scholarship.ToString() && a.spoinscricoes.spotaxas.tax_unidut != Tax_UnidUt.ScientificArea.ToString() && a.spoinscricoes.spotaxas.tax_unidut != Tax_UnidUt.StudentTax.ToString()) where a.cc_desconto_cfg == false select a).ToList();
 
                     if (reservations.Count > 0)
                     {
@@ -360,7 +360,7 @@ namespace ESPORT.BLLv3.Users
                             string fSlot_desc = "";
                             string fSlot_markAs = "";
 
-                            if (facility.fac_gmabook != null && facility.fac_gmabook == true)
+                            if (facility != null && facility.fac_gmabook != null && facility.fac_gmabook == true)
                             {
                                 fSlot = Db.spoinstalacoes.Where(x => x.fac_guid == reservation.spoinscricoes.fac_guid.ToString()).Select(x => x).FirstOrDefault() ?? new spoinstalacoes();
                                 fSlot_desc = fSlot.fac_description;
@@ -381,7 +381,7 @@ namespace ESPORT.BLLv3.Users
                             {
                                 CartRootId = reservation.cc_raiz,
                                 InscricaoId = reservation.spoinscricoes.ins_guid,
-                                Facility = new Contracts.Facility
+                                Facility = facility == null ? null : new Contracts.Facility
                                 {
                                     FacilityId = facility.fac_guid,
                                     Name = facilityDescription,
@@ -423,7 +423,7 @@ namespace ESPORT.BLLv3.Users
                                 UnitPrice = reservation.cc_valor / reservation.cc_qtd,
                                 Total = reservation.cc_valor,
                                 MarkAs = markAs,
-                                Refund = Math.Round((decimal)((double)reservation.cc_estornado * (100.0 / (double)(reservation.tax_iva_id == 3 ? 106 : (reservation.tax_iva_id == 2 ? 109 : (reservation.tax_iva_id == 1 ? 123 : 100))))), 2)
+                                Refund = Math.Round((decimal)((double)(reservation.cc_estornado ?? 0) * (100.0 / (double)(reservation.tax_iva_id == 3 ? 106 : (reservation.tax_iva_id == 2 ? 109 : (reservation.tax_iva_id == 1 ? 123 : 100))))), 2)
                             });
 
                             if (reservation.cc_estornado != null && reservation.cc_estornado > 0 && reservation.cc_sequencia == 1)
@@ -469,9 +469,9 @@ namespace ESPORT.BLLv3.Users
                                 StartDate = service.spoinscricoes.spotaxas.spofacilidades.Min(o => o.fal_start),
                                 EndDate = service.spoinscricoes.spotaxas.spofacilidades.Max(o => o.fal_end),
                                 BookingId = service.spoinscricoes.spofacilidades.Where(o => o.rsv_id != null && o.rsv_id != 0).Select(o => o.rsv_id).FirstOrDefault(),
-                                UnitPrice = (service.cc_valor - Math.Round((decimal)(service.cc_valor * (100 / (service.tax_iva_id == 3 ? 106 : service.tax_iva_id == 2 ? 109 : service.tax_iva_id == 1 ? 123 : 100))), 2)) / service.cc_qtd,
-                                Total = service.cc_valor - Math.Round((decimal)(service.cc_valor * (100 / (service.tax_iva_id == 3 ? 106 : service.tax_iva_id == 2 ? 109 : service.tax_iva_id == 1 ? 123 : 100))), 2),
-                                Refund = Math.Round((decimal)((double)service.cc_estornado * (100.0 / (double)(service.tax_iva_id == 3 ? 106 : (service.tax_iva_id == 2 ? 109 : (service.tax_iva_id == 1 ? 123 : 100))))), 2),
+                                UnitPrice = Math.Round((decimal)(service.cc_valor * (100m / (service.tax_iva_id == 3 ? 106 : service.tax_iva_id == 2 ? 109 : service.tax_iva_id == 1 ? 123 : 100))), 2) / service.cc_qtd,
+                                Total = Math.Round((decimal)(service.cc_valor * (100m / (service.tax_iva_id == 3 ? 106 : service.tax_iva_id == 2 ? 109 : service.tax_iva_id == 1 ? 123 : 100))), 2),
+                                Refund = Math.Round((decimal)((double)(service.cc_estornado ?? 0) * (100.0 / (double)(service.tax_iva_id == 3 ? 106 : (service.tax_iva_id == 2 ? 109 : (service.tax_iva_id == 1 ? 123 : 100))))), 2),
                                 MarkAs = service.spoinscricoes.spodocumentos_master != null ? service.spoinscricoes.spodocumentos_master.cma_markas?.markas_description ?? service.spoinscricoes.ins_markas_description : service.spoinscricoes.ins_markas_description
                             });
 
@@ -505,7 +505,7 @@ namespace ESPORT.BLLv3.Users
                     //Ordenação por tipo (Bilhetes, Atividades e depois os restantes)
                     order.Cart.Tickets = order.Cart.Tickets.OrderBy(o => o.Title).ThenBy(o => o.StartDate).ToList();
 
-                    order.Cart.Activities = order.Cart.Activities.Except(order.Cart.Activities.Where(a => a.EnrollmentCanceled && (a.EnrollmentCanceledDate <= a.StartDate || a.EnrollmentCanceledDate < DateTime.Now))).OrderBy(o => o.Title).ThenBy(o => o.StartDate).ToList(); //Order catch -> Ao ordenar as atividades canceladas vão para a 1ª posição da lista -> foi inserido o "except" para as retirar e depois juntar na lista (não quebra a ordenação)
+                    order.Cart.Activities = order.Cart.Activities.Except(order.Cart.Activities.Where(a => a.EnrollmentCanceled && (a.EnrollmentCanceledDate <= a.StartDate || a.EnrollmentCanceledDate < DateTime.Now))).OrderBy(o => o.Title).ThenBy(o => o.StartDate).Concat(order.Cart.Activities.Where(a => a.EnrollmentCanceled && (a.EnrollmentCanceledDate <= a.StartDate || a.EnrollmentCanceledDate < DateTime.Now))).ToList(); //Order catch -> Ao ordenar as atividades canceladas vão para a 1ª posição da lista -> foi inserido o "except" para as retirar e depois juntar na lista (não quebra a ordenação)
 
                     order.Cart.Debts = order.Cart.Debts.OrderBy(o => o.Tax.Description).ToList();
 
