@@ -95,33 +95,33 @@ namespace ESPORT.BLLv3.Users
 				#region New DataModel
 				result.ForEach(c =>
 				{
-					c.Cart.Tickets = c.Cart.Tickets.OrderBy(o => o.Title).ThenBy(o => o.StartDate).ToList();
+					c.Cart.Tickets = c.Cart.Tickets?.OrderBy(o => o.Title).ThenBy(o => o.StartDate).ToList();
 					// Activities whose EnrollmentCanceled is true or null are dropped when the
 					// cancellation date is on or before their start date or already in the past.
-					c.Cart.Activities = c.Cart.Activities
+					c.Cart.Activities = c.Cart.Activities?
 						.Except(c.Cart.Activities.Where(a => a.EnrollmentCanceled != false
 						                                     && (a.EnrollmentCanceledDate <= a.StartDate ||
 						                                         a.EnrollmentCanceledDate < DateTime.Now))
 						).OrderBy(o => o.Title).ThenBy(o => o.StartDate).ToList();
-					c.Cart.Debts = c.Cart.Debts.OrderBy(o => o.Tax.Description).ToList();
-					c.Cart.Reservations = c.Cart.Reservations.OrderBy(g => g.StartDate)
+					c.Cart.Debts = c.Cart.Debts?.OrderBy(o => o.Tax.Description).ToList();
+					c.Cart.Reservations = c.Cart.Reservations?.OrderBy(g => g.StartDate)
 						.ThenBy(h => h.Facility?.Name).ToList();
-					c.Cart.Services = c.Cart.Services.OrderBy(i => i.StartDate).ThenBy(j => j.Tax.Description).ToList();
+					c.Cart.Services = c.Cart.Services?.OrderBy(i => i.StartDate).ThenBy(j => j.Tax.Description).ToList();
 					// Tickets add their summed Quantity, with a null sum counting as 0, while
 					// activities count once per distinct PackageId. For example, two tickets of
 					// quantity 3 and 2 plus four activities over two packages give 5 + 2 = 7.
-					c.Cart.TotalQuantity = (c.Cart.Tickets.Sum(s => s.Quantity) ?? 0)
-										   + c.Cart.Activities.Select(s => s.PackageId).Distinct().Count()
-										   + c.Cart.Debts.Count()
-										   + c.Cart.Reservations.Count()
-										   + c.Cart.Services.Count();
+					c.Cart.TotalQuantity = (c.Cart.Tickets?.Sum(s => s.Quantity) ?? 0)
+										   + (c.Cart.Activities?.Select(s => s.PackageId).Distinct().Count() ?? 0)
+										   + (c.Cart.Debts?.Count() ?? 0)
+										   + (c.Cart.Reservations?.Count() ?? 0)
+										   + (c.Cart.Services?.Count() ?? 0);
 					// This counts ticket lines rather than quantities, so the example above gives
 					// 2 + 2 = 4.
-					c.Cart.TotalItems = c.Cart.Tickets.Count()
-										+ c.Cart.Activities.Select(s => s.PackageId).Distinct().Count()
-										+ c.Cart.Debts.Count()
-										+ c.Cart.Reservations.Count()
-										+ c.Cart.Services.Count();
+					c.Cart.TotalItems = (c.Cart.Tickets?.Count() ?? 0)
+										+ (c.Cart.Activities?.Select(s => s.PackageId).Distinct().Count() ?? 0)
+										+ (c.Cart.Debts?.Count() ?? 0)
+										+ (c.Cart.Reservations?.Count() ?? 0)
+										+ (c.Cart.Services?.Count() ?? 0);
 				});
 				// An order is removed only when every cart list is null or empty.
 				result.RemoveAll(ls => (ls.Cart.Activities == null || ls.Cart.Activities.Count() == 0) &&
