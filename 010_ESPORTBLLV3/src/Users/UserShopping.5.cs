@@ -223,7 +223,7 @@ namespace ESPORT.BLLv3.Users
                 } : null
             }).ToList();
             shoppingCart.Tickets = new List<ShoppingCartTicketItem>();
-            for(var i = date ?? now; i < now; i = i.AddDays(1)) {
+            for(var i = date ?? now; i <= now; i = i.AddDays(1)) {
                 var newTickets = tickets.Where( ticket => shoppingCart.Tickets.Where(_ticket => _ticket.Family == null && _ticket.Title == ticket.Title).FirstOrDefault() is null && ticket.Family is null || ticket.Family is Ticket tk && shoppingCart.Tickets.Where(_ticket => _ticket.Family is Ticket t && t.Title == tk.Title).FirstOrDefault() is null).ToList();
                 shoppingCart.Tickets.AddRange(newTickets);
                 shoppingCart.TotalTickets = shoppingCart.Tickets.Count;
@@ -392,7 +392,7 @@ namespace ESPORT.BLLv3.Users
                     portalbilpacotes = p,
                     cc_qt = m.Quantity,
                     cc_pagarate = m.StartDate ?? now,
-                    cc_cenid = p.bil_proid,
+                    cc_cenid = enrollment.spocentros.cen_id,
                     cc_debtdesc = enrollment.ins_debtdesc ?? ""
                 } : throw new BusinessException("");
             }).ToList();
@@ -461,6 +461,7 @@ namespace ESPORT.BLLv3.Users
                     ReclectorId = input.ReclectorId,
                     VisaCheckoutCallId = input.VisaCheckoutCallId
                 }, MBWayProviders );
+                shoppingCart.Debts.Add(debt);
             });
 
             return shoppingCart;
@@ -618,8 +619,9 @@ namespace ESPORT.BLLv3.Users
                 throw new BusinessException(Resources.Trans.TICKET_DIDNT_START);
             
             var date = ticket.BillDate ?? now;
-            var stock = db.portalbilbilhetessubscritos.Where( m => m.spoinscricoes.ins_estado == "PS" && m.spoinscricoes.ins_pessid != input.Ticket.UserId && m.sbi_bilid == input.Ticket.PackageId && (m.sbi_data ?? DateTime.MinValue).Date == date.Date).ToList();
-            if (ticket.Quantity > (ticket.Tax.Stock - stock.Count()))
+            var day = date.Date;
+            var stock = db.portalbilbilhetessubscritos.Where( m => m.spoinscricoes.ins_estado == "PS" && m.spoinscricoes.ins_pessid != input.Ticket.UserId && m.sbi_bilid == input.Ticket.PackageId && DbFunctions.TruncateTime(m.sbi_data) == day).Count();
+            if (ticket.Quantity > (ticket.Tax.Stock - stock))
                 throw new BusinessException(Resources.Trans.NO_TICKETS_AVAILABLE);
             
             ticket.Id = input.Ticket.Id;
@@ -813,7 +815,9 @@ namespace ESPORT.BLLv3.Users
             if (input.Reservation != null)
             {
                 //somar no carrinho
-                var data_atual = db.spoinscricoes.Where(item => item.ins_id == input.Reservation.EnrollmentId).FirstOrDefault();
+                var data_atual = db.spoinscricoes.Where(item => item.ins_id == input.Reservation.EnrollmentId && item.ins_pessid == input.CurrentUser.Id).FirstOrDefault();
+                if (data_atual is null)
+                    throw new BusinessException("");
                 var qt = data_atual.ins_quant;
                 var preco = data_atual.spotaxas.tax_preco * data_atual.ins_quant ?? 0;
 
@@ -848,7 +852,9 @@ namespace ESPORT.BLLv3.Users
             else if (input.Service != null)
             {
                 //somar no carrinho
-                var data_atual = db.spoinscricoes.Where(item => item.ins_id == input.Service.EnrollmentId).FirstOrDefault();
+                var data_atual = db.spoinscricoes.Where(item => item.ins_id == input.Service.EnrollmentId && item.ins_pessid == input.CurrentUser.Id).FirstOrDefault();
+                if (data_atual is null)
+                    throw new BusinessException("");
                 var qt = data_atual.ins_quant;
                 var preco = data_atual.spotaxas.tax_preco * data_atual.ins_quant ?? 0;
 
@@ -859,7 +865,9 @@ namespace ESPORT.BLLv3.Users
             else if (input.Ticket != null)
             {
                 
-                var data_atual = db.spoinscricoes.Where(item => item.ins_id == input.Ticket.EnrollmentId).FirstOrDefault();
+                var data_atual = db.spoinscricoes.Where(item => item.ins_id == input.Ticket.EnrollmentId && item.ins_pessid == input.CurrentUser.Id).FirstOrDefault();
+                if (data_atual is null)
+                    throw new BusinessException("");
                 var qt = input.Ticket.Quantity;
                 var preco = decimal.Round(data_atual.ins_preco, 2);
 
@@ -870,9 +878,11 @@ namespace ESPORT.BLLv3.Users
             }
             else if (input.Debt != null)
             {
-                var data_atual = db.spoinscricoes.Where(item => item.ins_id == input.Debt.EnrollmentId).FirstOrDefault();
+                var data_atual = db.spoinscricoes.Where(item => item.ins_id == input.Debt.EnrollmentId && item.ins_pessid == input.CurrentUser.Id).FirstOrDefault();
+                if (data_atual is null)
+                    throw new BusinessException("");
                 var qt = input.Debt.Quantity;
-                var preco = decimal.Round(input.Debt.Value, 2);
+                var preco = decimal.Round(data_atual.ins_preco, 2);
 
                 string descricaoDobCC = $"'{data_atual.spotaxas.tax_id} {data_atual.spotaxas.tax_descricao} {input.Debt.BillDate?.ToString("dd-MM-yyyy")}'";
 
