@@ -486,11 +486,10 @@ namespace ESPORT.BLLv3.Users
                                                    // Tickets, Reservations, Debts or Services is
                                                    // enumerated, the grouping runs again over the
                                                    // already materialised lists. The outer
-                                                   // OrderByDescending is deferred as well, so
-                                                   // ShoppingCart itself is rebuilt on every
-                                                   // enumeration.
+                                                   // OrderByDescending is materialised once, so
+                                                   // ShoppingCart itself is built a single time.
                                                    return p;
-                                               }).OrderByDescending(c => c.Id)
+                                               }).OrderByDescending(c => c.Id).ToList()
                     }
                 };
 
