@@ -72,6 +72,20 @@ namespace ESPORT.Tests
                 var held = JArray.Parse(PaymentGateways.Send("GET", "payments")).Single(p => (string)p["Id"] == detail.psd_sibsid);
                 Assert.Equal(detail.psd_referencia.ToString(), (string)held["Reference"]);
                 Assert.Equal(25m, (decimal)held["Amount"]);
+                // The member's orders of a day, the day given JSON-quoted: today's lists the pending order, yesterday's
+                // none.
+                Guid? indId;
+                using (var db = EFLoader.LoadInstance())
+                {
+                    string userId = db.portalcarrinhocompras_master.Find(ccm).ccm_userid;
+                    indId = db.Users.Find(userId).IndId;
+                }
+                foreach (var day in new[] { DateTime.Today, DateTime.Today.AddDays(-1) })
+                {
+                    var orders = host.Post("user/getusershopping/" + indId, "{\"Date\":\"\\\"" + day.ToString("yyyy-MM-dd") + "\\\"\"}");
+                    Assert.True(orders.Status == 200, orders.Body);
+                    Assert.Equal(day == DateTime.Today ? new[] { ccm } : new int[0], JArray.Parse(orders.Body).Select(o => (int)o["Id"]).ToArray());
+                }
                 PaymentGateways.Send("POST", "pay/" + held["Reference"]);
             });
         }

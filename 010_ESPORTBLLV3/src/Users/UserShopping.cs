@@ -56,7 +56,7 @@ namespace ESPORT.BLLv3.Users
                     // "s" pattern is tried first, then a general parse, and the value falls back
                     // to today when neither succeeds.
                     date = DateTime.TryParseExact(input.Date.Replace("\"", ""), "s", null, System.Globalization.DateTimeStyles.None, out DateTime parsedDate)
-                        ? parsedDate : DateTime.TryParse(input.Date, out parsedDate) ? parsedDate : DateTime.Today;
+                        ? parsedDate : DateTime.TryParse(input.Date.Replace("\"", ""), out parsedDate) ? parsedDate : DateTime.Today;
                     // The day filter covers [date, nextDay). If date carries a time of day, the
                     // window runs from that time up to the following midnight, not over the whole
                     // day.
