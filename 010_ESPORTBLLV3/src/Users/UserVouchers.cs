@@ -113,7 +113,7 @@ namespace ESPORT.BLLv3.Users
                     Project = new Project
                     {
                         // se o projeto estiver assoc. a um centro, preencher o projeto none pk nao vem preenchido
-                        Id = p.spoinscricoes?.spocenproj?.spoprojectos?.pro_id ?? p.spovouchers.spotaxas.spocenproj.cpr_proid?? Guid.Empty,
+                        Id = p.spoinscricoes?.spocenproj?.spoprojectos?.pro_id ?? p.spovouchers.spotaxas?.spocenproj?.cpr_proid?? Guid.Empty,
                         Name = p.spoinscricoes?.spocenproj?.spoprojectos?.pro_nome?.Replace("\r\n", "<br />")
                                     ?.Replace("\r", "<br />")
                                     ?.Replace("\n", "<br />") ??
@@ -159,7 +159,7 @@ namespace ESPORT.BLLv3.Users
                         Center = new Center
                         {
                             Id = p.spoinscricoes?.spotaxas?.spocenproj?.cpr_cenid 
-                                ?? p.spovouchers.spotaxas.spocenproj.cpr_cenid,
+                                ?? p.spovouchers.spotaxas?.spocenproj?.cpr_cenid,
                             Description = p.spoinscricoes?.spotaxas?.spocenproj?.spocentros?.cen_descricao ??
                                 p.spovouchers.spotaxas?.spocenproj?.spocentros?.cen_descricao ?? ""
                         },
@@ -232,7 +232,7 @@ namespace ESPORT.BLLv3.Users
             // The external code is matched ignoring case, and only the first matching row is
             // taken.
             var vouchers = db.spovouchers_issued
-                .FirstOrDefault(v => id.Equals(v.voi_idexterno, StringComparison.OrdinalIgnoreCase));
+                .FirstOrDefault(v => v.voi_idexterno.ToUpper() == id.ToUpper());
 
             if (vouchers == null)
             {
@@ -299,7 +299,7 @@ namespace ESPORT.BLLv3.Users
                     Project = new Project
                     {
                         // se o projeto estiver assoc. a um centro, preencher o projeto none pk nao vem preenchido
-                        Id = vouchers.spoinscricoes?.spocenproj?.spoprojectos?.pro_id ?? vouchers.spovouchers.spotaxas.spocenproj.cpr_proid ?? Guid.Empty,
+                        Id = vouchers.spoinscricoes?.spocenproj?.spoprojectos?.pro_id ?? vouchers.spovouchers.spotaxas?.spocenproj?.cpr_proid ?? Guid.Empty,
                         Name = vouchers.spoinscricoes?.spocenproj?.spoprojectos?.pro_nome?.Replace("\r\n", "<br />")
                                     ?.Replace("\r", "<br />")
                                     ?.Replace("\n", "<br />") ??
@@ -345,7 +345,7 @@ namespace ESPORT.BLLv3.Users
                         Center = new Center
                         {
                             Id = vouchers.spoinscricoes?.spotaxas?.spocenproj?.cpr_cenid 
-                                ?? vouchers.spovouchers.spotaxas.spocenproj.cpr_cenid,
+                                ?? vouchers.spovouchers.spotaxas?.spocenproj?.cpr_cenid,
                             Description = vouchers.spoinscricoes?.spotaxas?.spocenproj?.spocentros?.cen_descricao ??
                                 vouchers.spovouchers.spotaxas?.spocenproj?.spocentros?.cen_descricao ?? ""
                         },
