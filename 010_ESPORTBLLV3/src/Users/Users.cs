@@ -202,7 +202,7 @@ namespace ESPORT.BLLv3.Users
                 user.Card = await db.spocartoes.Where(e => e.car_indid == indId).Select(e => new UserCard()
                 {
                     Id = e.car_numero,
-                    Letter = e.car_tipo,
+                    Letter = e.car_visstr,
                     Number = e.car_visnum,
                 }).FirstOrDefaultAsync();
             }
