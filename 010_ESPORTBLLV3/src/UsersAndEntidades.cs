@@ -406,9 +406,8 @@ namespace ESPORT.BLLV3
                 var detalhes = db.spoformularios_detalhe.Where(p => p.spoformularios_master.frm_id == 10 && p.frd_mandatorio == true && (p.frd_pk == true || p.frd_visivel == true)).ToList();
                 foreach (var detalhe in detalhes)
                 {
-                    // Unlike the insert path, there is no reflection read of the value here. Apart
-                    // from the five named text fields, every mandatory field without a default is
-                    // reported as missing, whatever its current value.
+                    // Apart from the five named text fields, a mandatory field without a default
+                    // is reported as missing when its current value, read by reflection, is null.
                     if (!detalhe.frd_nomecampo.ToUpper().Equals("IND_PAIS") && !detalhe.frd_nomecampo.ToUpper().Equals("IND_NCONT") && !detalhe.frd_nomecampo.ToUpper().Equals("IND_NOME") && !detalhe.frd_nomecampo.ToUpper().Equals("IND_CENIDINSC") && !detalhe.frd_nomecampo.ToUpper().Equals("IND_CENIDRECEITA") && string.IsNullOrWhiteSpace(detalhe.frd_default))
                     {
                         if (detalhe.frd_nomecampo.ToUpper().Equals("IND_MORADA1"))
@@ -446,7 +445,7 @@ namespace ESPORT.BLLV3
                                 msg = msg + detalhe.frd_labelcampo + ",";
                             }
                         }
-                        else
+                        else if (myType.GetProperties().FirstOrDefault(p => p.Name == detalhe.frd_nomecampo.ToLower())?.GetValue(_individuo, null) == null)
                         {
                             msg = msg + detalhe.frd_labelcampo + ",";
                         }
@@ -698,7 +697,7 @@ namespace ESPORT.BLLV3
                                 msg = msg + detalhe.frd_labelcampo + ",";
                             }
                         }
-                        else
+                        else if (typeof(spoentidades).GetProperties().FirstOrDefault(p => p.Name == detalhe.frd_nomecampo.ToLower())?.GetValue(_entidade, null) == null)
                         {
                             msg = msg + detalhe.frd_labelcampo + ",";
                         }
@@ -872,8 +871,8 @@ namespace ESPORT.BLLV3
                 var detalhes = db.spoformularios_detalhe.Where(p => p.spoformularios_master.frm_id == 20 && p.frd_mandatorio == true && (p.frd_pk == true || p.frd_visivel == true)).ToList();
                 foreach (var detalhe in detalhes)
                 {
-                    // Apart from the five named text fields, every mandatory field without a
-                    // default is reported as missing, whatever its current value.
+                    // Apart from the five named text fields, a mandatory field without a default
+                    // is reported as missing when its current value is null.
                     if (!detalhe.frd_nomecampo.ToUpper().Equals("ENT_PAIS") && !detalhe.frd_nomecampo.ToUpper().Equals("ENT_NCONT") && !detalhe.frd_nomecampo.ToUpper().Equals("ENT_NOME") && !detalhe.frd_nomecampo.ToUpper().Equals("ENT_CENIDINSC") && !detalhe.frd_nomecampo.ToUpper().Equals("ENT_CENIDRECEITA") && string.IsNullOrWhiteSpace(detalhe.frd_default))
                     {
                         if (detalhe.frd_nomecampo.ToUpper().Equals("ENT_MORADA1"))
@@ -911,7 +910,7 @@ namespace ESPORT.BLLV3
                                 msg = msg + detalhe.frd_labelcampo + ",";
                             }
                         }
-                        else
+                        else if (typeof(spoentidades).GetProperties().FirstOrDefault(p => p.Name == detalhe.frd_nomecampo.ToLower())?.GetValue(_entidade, null) == null)
                         {
                             msg = msg + detalhe.frd_labelcampo + ",";
                         }
@@ -1097,7 +1096,7 @@ namespace ESPORT.BLLV3
             // With the range 100000..199999 and a highest existing number of 100041, the result is
             // 100042. The number is computed from the data read here and is not reserved before
             // the card row is saved.
-            int newCard = db.spocartoes.Where(p => p.car_visnum >= minCard && p.car_visnum <= maxCard).Max(p => p.car_visnum).GetValueOrDefault(0) + 1;
+            int newCard = db.spocartoes.Where(p => p.car_visnum >= minCard && p.car_visnum <= maxCard).Max(p => p.car_visnum).GetValueOrDefault(Math.Max(minCard, 1) - 1) + 1;
 
             return newCard;
         }
