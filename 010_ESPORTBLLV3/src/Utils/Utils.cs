@@ -16,7 +16,14 @@ namespace ESPORT.BLLv3.Utils
         public bool GetDatabaseStatus()
         {
             db.Database.Connection.Open();
-            return db.Database.Connection.State == ConnectionState.Open;      
+            try
+            {
+                return db.Database.Connection.State == ConnectionState.Open;
+            }
+            finally
+            {
+                db.Database.Connection.Close();
+            }
         }
     }
 }
