@@ -38,7 +38,7 @@ namespace ESPORT.BLLv3.Vouchers
             // that the query provider cannot translate.
             return this.db.spovouchers
                 .Where(v => (id == null || v.vou_id == id)
-                     && (string.IsNullOrEmpty(input.Filter) || input.Filter.Equals(v.vou_filtro, StringComparison.OrdinalIgnoreCase))
+                     && (string.IsNullOrEmpty(input.Filter) || input.Filter.ToUpper() == v.vou_filtro.ToUpper())
                      && v.vou_status == true
                      && v.spovouchers_details.Any()
                      && (string.IsNullOrEmpty(input.ExternalId) || input.ExternalId == v.vou_idexterno)
@@ -81,7 +81,7 @@ namespace ESPORT.BLLv3.Vouchers
                         NPeriods = d.vod_periodos ?? 0
                     }).ToList() ?? new List<VoucherDetails>() : new List<VoucherDetails>(),
 
-                    Project = !input.ExcludeDetails ? new Project
+                    Project = !input.ExcludeDetails && v.spocenproj != null ? new Project
                     {
                         Id = v.spocenproj.cpr_proid.Value,
                         Name = v.spocenproj.spoprojectos.pro_nome.Replace("\r\n", "<br />").Replace("\r", "<br />").Replace("\n", "<br />"),
@@ -90,7 +90,7 @@ namespace ESPORT.BLLv3.Vouchers
                         Objectives = v.spocenproj.spoprojectos.pro_objectivos
                     } : null,
 
-                    Tax = !input.ExcludeDetails ? new Tax
+                    Tax = !input.ExcludeDetails && v.vou_taxid.HasValue && v.spotaxas != null ? new Tax
                     {
                         Id = v.vou_taxid.Value,
                         Description = v.spotaxas.tax_descricao,
@@ -102,11 +102,11 @@ namespace ESPORT.BLLv3.Vouchers
                         MeasureUnitOfUse = v.spotaxas.tax_unidut,
                         FreeUseMinimumValue = v.spotaxas.tax_ulvalorminimo,
                         FreeUseIncrement = v.spotaxas.tax_ulvalorinc,
-                        Center = new Center
+                        Center = v.spocenproj != null ? new Center
                         {
                             Id = v.spocenproj.cpr_cenid,
                             Description = v.spocenproj.spocentros.cen_descricao
-                        }
+                        } : null
                     } : null
                 })
                 .ToList() ?? new List<Voucher>();
@@ -121,9 +121,9 @@ namespace ESPORT.BLLv3.Vouchers
         {
             spovouchers objVoucher =
                 !string.IsNullOrEmpty(input.ExternalId)
-                    ? db.spovouchers.FirstOrDefault(v => input.ExternalId.Equals(v.vou_idexterno, StringComparison.OrdinalIgnoreCase))
+                    ? db.spovouchers.FirstOrDefault(v => input.ExternalId.ToUpper() == v.vou_idexterno.ToUpper())
                     : !string.IsNullOrEmpty(input.sku)
-                        ? db.spovouchers.FirstOrDefault(v => input.sku.Equals(v.vou_idexterno, StringComparison.OrdinalIgnoreCase))
+                        ? db.spovouchers.FirstOrDefault(v => input.sku.ToUpper() == v.vou_idexterno.ToUpper())
                         : //Obter por Id
                         db.spovouchers.Find(id);
 
