@@ -23,7 +23,7 @@ namespace ESPORT.BLLv3.WaitingList
             if (date == DateTime.Today)
             {
                 date = DateTime.TryParseExact(input.Date?.Replace("\"", ""), "s", null, DateTimeStyles.None, out var parsedDate) ? parsedDate :
-                        DateTime.TryParse(input.Date, out var parsedDate2) ? parsedDate2 : DateTime.Today;
+                        DateTime.TryParse(input.Date, out var parsedDate2) ? parsedDate2 : DateTime.Now;
             }
 
             var cprId = db.spocenproj.FirstOrDefault(cpr =>
