@@ -830,10 +830,13 @@ namespace ESPORT.Contracts
     [DataContract]
     public class SDDPaymentState
     {
+        [DataMember]
         public DDState State { get; set; }
 
+        [DataMember]
         public DateTime? Date { get; set; }
 
+        [DataMember]
         public List<PaymentItem> PaymentItems { get; set; }
     }
 
