@@ -11,5 +11,10 @@ namespace ESPORT.Contracts {
 
         [DataMember]
         public bool IncludeImages { get; set; } = true;
+
+        [OnDeserializing]
+        private void SetIncludeImagesDefault(StreamingContext context) {
+            IncludeImages = true;
+        }
     }
 }
