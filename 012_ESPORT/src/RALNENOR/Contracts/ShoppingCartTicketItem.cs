@@ -139,6 +139,7 @@ namespace ESPORT.Contracts
         /// <summary>
         /// The translations for the ticket
         /// </summary>
+        [DataMember]
         public List<TicketTranslation> Translations { get; set; }
 
         /// <summary>
