@@ -74,9 +74,9 @@ namespace ESPORT.DataModel
         public static ESDataModel LoadNotLazyInstance()
         {
 
-            // In spite of its name this calls LoadDbcontext, so the context it returns keeps lazy
-            // loading at its default and has the configured timeout.
-            return (ESDataModel)Instance.LoadDbcontext("ESDataModel");
+            // This calls LoadNotLazyDbcontext, so the context it returns has lazy loading turned
+            // off.
+            return (ESDataModel)Instance.LoadNotLazyDbcontext("ESDataModel");
         }
 
         public DbContext LoadNotLazyDbcontext(string contextName)
