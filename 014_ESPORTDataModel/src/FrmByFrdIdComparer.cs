@@ -14,7 +14,7 @@ namespace ESPORT.DataModel
             System.StringComparer.InvariantCultureIgnoreCase.Equals(one.per_frdid, two.per_frdid);
 
         public int GetHashCode(frmformularios_perguntas item) =>
-            System.StringComparer.InvariantCultureIgnoreCase.GetHashCode(item.per_frdid);
+            item.per_frdid == null ? 0 : System.StringComparer.InvariantCultureIgnoreCase.GetHashCode(item.per_frdid);
         
     }
 
