@@ -12,7 +12,7 @@ namespace ESPORT.Enums
         LegalWarning = 100,
         TermsAndConditions = 101,
         COVIDCertificateConsents = 150,
-        CenterSignature = 100,
+        CenterSignature = 1000,
         AccountManagerSignature = 1001,
         ProfessorSignature = 1002,
         PTSignature = 1003,
