@@ -8,9 +8,9 @@ namespace ESPORT.Enums
         /// Only the first three members reuse Tax_UnidMed values; from Mensal on the numbers
         /// differ, so cast by name, never by number.
         /// </summary>
-        Anual           = Tax_UnidMed.Anual          ,
-        Bimestral       = Tax_UnidMed.Bimestral      ,
-        Epoca           = Tax_UnidMed.Epoca          ,
+        Anual           = (int)Tax_UnidMed.Anual          ,
+        Bimestral       = (int)Tax_UnidMed.Bimestral      ,
+        Epoca           = (int)Tax_UnidMed.Epoca          ,
         Mensal          = 3,
         NDias           = 4,
         Semestral       = 5,
