@@ -9,10 +9,10 @@ namespace ESPORT.Interfaces.Enums
         TermsAndConditions = 101,
         COVIDCertificateConsents = 150,
         /// <summary>
-        /// This shares the value 100 with LegalWarning, so the two compare equal and can't be told
-        /// apart once stored.
+        /// Center signature, the first of the per-role signature sequence, kept apart from
+        /// LegalWarning once stored.
         /// </summary>
-        CenterSignature = 100,
+        CenterSignature = 1000,
 
         /// <summary>
         /// Values from 1001 up are per-role signatures. The Ecologic variants repeat the sequence
