@@ -94,10 +94,11 @@ namespace ESPORT.wscore
                         {
                             throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(ESPORT.Resources.Internal), Internal.EstaInscricaoJaTemOContratoAssinado, request.Language), HttpStatusCode.ExpectationFailed);
                         }
+                        initialIsSuccess = false;
                     }
                     result.FileBase64 = Convert.ToBase64String(contractSigned);
-                    // When storing threw a non-duplicate error, initialIsSuccess keeps its value
-                    // from signing, so the result can show success even though nothing was stored.
+                    // When storing threw a non-duplicate error, initialIsSuccess is false, so the
+                    // result does not show success when nothing was stored.
                     result.IsSucceded = initialIsSuccess;
                 }
             }
