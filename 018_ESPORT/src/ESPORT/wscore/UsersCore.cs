@@ -201,12 +201,12 @@ namespace ESPORT.wscore
         {
             using (ESPORT.BLLv3.Users.Users data = new ESPORT.BLLv3.Users.Users())
             {
-                // The token is appended to url unchanged, so url must already end where the token
-                // belongs, for example with "code=".
+                // The token is URL-encoded and appended to url, so url must already end where the
+                // token belongs, for example with "code=".
                 string code = await data.GenerateChangeEmailTokenAsync(indId, userId);
                 // The whole link is HTML-encoded for the e-mail body; ConfirmChangeEmailAsync
                 // HTML-decodes the code it gets back, so the two must change together.
-                var callbackUrl = HttpUtility.HtmlEncode(url + code);
+                var callbackUrl = HttpUtility.HtmlEncode(url + HttpUtility.UrlEncode(code));
                 return await data.SendEmailTokenAsync(indId, userId, newEmail, cultureName, callbackUrl);
 
             }
