@@ -68,9 +68,9 @@ namespace Shared.AccessControl.Devices.DeviceModels {
 
         /// <summary>
         /// Opening type 'A' switches the relay on, 'F' switches it off, and 'T' fires a timed
-        /// pulse. Any other type sends nothing and returns true. Most failures are swallowed and
-        /// also return true; false comes back only from a library exception or a nonzero final
-        /// error.
+        /// pulse. Any other type sends nothing and returns true. False comes back from a library
+        /// exception, a nonzero final error, or any other exception, such as a missing reader or
+        /// node.
         /// </summary>
         public bool OpenDoor(IDevice device, char _Oppening_Type, string way) {
             byte _Error = 0;
@@ -164,7 +164,7 @@ namespace Shared.AccessControl.Devices.DeviceModels {
                     return false;
                 }
             }
-            catch { }
+            catch { return false; }
             return true;
         }
 
@@ -262,10 +262,8 @@ namespace Shared.AccessControl.Devices.DeviceModels {
                         foreach (char c in _returnDevice.keyboardReading) {
                             message += "*";
                         }
-                        // _devices is always null at this point. The resulting exception ends the
-                        // handler in the empty catch, so the key is kept but no reading is added
-                        // on this keypress.
-                        SendMessage(_devices.device as BioKSPDevice, message, true);
+                        // Shows the typed code, masked, on the display of the device's reader.
+                        SendMessage(FindReader(_returnDevice.deviceID), message, true);
                     }
 
                     string _readLenght;
@@ -571,9 +569,8 @@ namespace Shared.AccessControl.Devices.DeviceModels {
         }
 
         private BioKSPNode FindReaderNode(int DeviceID) {
-            // Searches only the first registered reader. A device attached to any later reader is
-            // never found, and its callers then fail on a null node.
-            BioKSPDevice _device = _lstBioKSP.FirstOrDefault();
+            // Searches every registered reader for the node bound to the device.
+            BioKSPDevice _device = FindReader(DeviceID);
             if (_device == null) {
                 return null;
             }
