@@ -199,9 +199,9 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
 
         public void ReadPicture(CitizenCardCitizen citizen)
         {
-            // Needs the ID cached by the constructor or ReadSegments; eid is never fetched lazily
-            // here.
-            PTEID_ByteArray photo = eid.getPhotoObj().getphoto();
+            // Uses the ID cached by the constructor or ReadSegments when present, otherwise asks
+            // the reader for the card again.
+            PTEID_ByteArray photo = (eid ?? readerContext.getEIDCard().getID()).getPhotoObj().getphoto();
             var base64 = Convert.ToBase64String(photo.GetBytes());
             citizen.Picture = base64;
 
@@ -217,10 +217,11 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
             var certificates = new List<CitizenCardCertificate>();
             // Root, CA, signature and authentication certificates are collected in this order, and
             // null ones are skipped below.
-            list.Add(card.getRoot());
-            list.Add(card.getCA());
-            list.Add(card.getSignature());
-            list.Add(card.getAuthentication());
+            var eidCard = card ?? readerContext.getEIDCard();
+            list.Add(eidCard.getRoot());
+            list.Add(eidCard.getCA());
+            list.Add(eidCard.getSignature());
+            list.Add(eidCard.getAuthentication());
             foreach (var item in list)
             {
                 if (item != null)
@@ -433,7 +434,8 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
         }
 
         /// <summary>
-        /// Only the card handle is released; reader context, ID and reader set stay referenced.
+        /// Only the card handle is released and the cached card and ID are cleared; reader context
+        /// and reader set stay referenced.
         /// </summary>
         public void Dispose()
         {
@@ -448,6 +450,9 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
             {
 
             }
+
+            card = null;
+            eid = null;
         }
     }
 }
