@@ -70,6 +70,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Innux
             // attached only then.
             if (Running)
             {
+                innuxTurnStyle.ValueEnteredEvent -= InnuxTurnStyle_ValueEnteredEvent;
                 innuxTurnStyle.ValueEnteredEvent += InnuxTurnStyle_ValueEnteredEvent;
             }
         }
@@ -188,7 +189,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Innux
         }
         public void RemoveReaderFromList(IDevice reader)
         {
-            InnuxReader aux = (InnuxReader)(object)reader;
+            InnuxReader aux = (InnuxReader)(object)reader.device;
             listOfReaders.Remove(aux);
         }
         public void RemoveReaderFromList(InnuxReader reader)
@@ -303,7 +304,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Innux
                 }
             }
 
-            foreach (var item in readersIP)
+            foreach (var item in readersIP.ToList())
             {
                 innuxTurnStyle.GetProperties(item);
             }
