@@ -95,9 +95,8 @@ namespace Shared.AccessControl.Devices.DeviceModels
         {
             bool retVal = false;
 
-            // Both branches pick rele2, so the relay is always rele2 whatever the direction string
-            // is.
-            short whatRelay = (way?.ToUpper().Equals("S")).GetValueOrDefault() && (short)device.rele2 >= 0 ? (short)device.rele2 : (short)device.rele2;
+            // Exit ("S") picks rele2 when it is set; any other direction picks rele.
+            short whatRelay = (way?.ToUpper().Equals("S")).GetValueOrDefault() && (short)device.rele2 >= 0 ? (short)device.rele2 : (short)device.rele;
 
             // Only relays 0 and 1 (Port.S1 and Port.S2) are passed on; any other value returns
             // false without touching the server.
