@@ -20,6 +20,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
         private NuxIO nuxIOTurnLine;
         private List<NuxIOReader> listOfReaders;
         private bool running;
+        private readonly object relayLock = new object();
 
         public bool Running
         {
@@ -77,7 +78,9 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
 
                 if (this.Running)
                 {
-                    // The read handler is attached only after a successful open.
+                    // The read handler is attached only after a successful open, once however
+                    // often the server is started again.
+                    this.nuxIOTurnLine.ValueEnteredEvent -= InnuxTurnLine_ValueEnteredEvent;
                     this.nuxIOTurnLine.ValueEnteredEvent += InnuxTurnLine_ValueEnteredEvent;
                 }
             }            
@@ -175,15 +178,18 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
 
         internal bool ResetReader(NuxIOReader reader)
         {
-            this.nuxIOTurnLine.DestinationAddress = reader.ReaderIP;
+            lock (this.relayLock)
+            {
+                this.nuxIOTurnLine.DestinationAddress = reader.ReaderIP;
 
-            var resetGate1 = this.nuxIOTurnLine.SetRelay((int)NuxIOGate.GATE1, false);
+                var resetGate1 = this.nuxIOTurnLine.SetRelay((int)NuxIOGate.GATE1, false);
 
-            var resetGate2 = this.nuxIOTurnLine.SetRelay((int)NuxIOGate.GATE2, false);
+                var resetGate2 = this.nuxIOTurnLine.SetRelay((int)NuxIOGate.GATE2, false);
 
-            // True only when the two results add up to twice NUXIO_OK.
-            var sum = resetGate1 + resetGate2;
-            return sum == 2 * (int)NuxIOResultCodes.NUXIO_OK;
+                // True only when the two results add up to twice NUXIO_OK.
+                var sum = resetGate1 + resetGate2;
+                return sum == 2 * (int)NuxIOResultCodes.NUXIO_OK;
+            }
         }
 
 
@@ -192,11 +198,14 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
             var isGateOpen = false;
             var readerIP = reader.ReaderIP;
 
-            this.nuxIOTurnLine.DestinationAddress = readerIP;
-            var checkResult = this.nuxIOTurnLine.CheckRelay((int)NuxIOGate.GATE1, ref isGateOpen);
-            // Open is set from the call's result code, so it is true when the check succeeds;
-            // isGateOpen is not read.
-            reader.Open = ((int)checkResult == (int)NuxIOResultCodes.NUXIO_OK);
+            lock (this.relayLock)
+            {
+                this.nuxIOTurnLine.DestinationAddress = readerIP;
+                var checkResult = this.nuxIOTurnLine.CheckRelay((int)NuxIOGate.GATE1, ref isGateOpen);
+                // Open is set from the call's result code, so it is true when the check succeeds;
+                // isGateOpen is not read.
+                reader.Open = ((int)checkResult == (int)NuxIOResultCodes.NUXIO_OK);
+            }
 
             return reader.Open;
         }
@@ -226,11 +235,15 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
         {
             // Must precede SetRelay, because the shared NuxIO sends to whatever address was set
             // last.
-            this.nuxIOTurnLine.DestinationAddress = readerIP;
-            var turnOnGate = true;
-            var resultState = this.nuxIOTurnLine.SetRelay(gate, turnOnGate);
+            bool result;
+            lock (this.relayLock)
+            {
+                this.nuxIOTurnLine.DestinationAddress = readerIP;
+                var turnOnGate = true;
+                var resultState = this.nuxIOTurnLine.SetRelay(gate, turnOnGate);
 
-            var result = (resultState == (int)NuxIOResultCodes.NUXIO_OK);
+                result = (resultState == (int)NuxIOResultCodes.NUXIO_OK);
+            }
 
             // The close is scheduled even when opening failed, and this method returns without
             // waiting for it.
@@ -244,8 +257,11 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
         {
             var turnOnGate = false;
 
-            this.nuxIOTurnLine.DestinationAddress = readerIP;
-            var resultState = this.nuxIOTurnLine.SetRelay(gate, turnOnGate);
+            lock (this.relayLock)
+            {
+                this.nuxIOTurnLine.DestinationAddress = readerIP;
+                var resultState = this.nuxIOTurnLine.SetRelay(gate, turnOnGate);
+            }
 
         }
 
