@@ -69,8 +69,8 @@ namespace Shared.AccessControl.Devices.DeviceModels
         {
             bool retVal = false;
 
-            // Both branches pick rele2, so direction has no effect on the relay chosen.
-            short whatRelay = (way?.ToUpper().Equals("S")).GetValueOrDefault() && (short)device.rele2 >= 0 ? (short)device.rele2 : (short)device.rele2;
+            // Direction "S" picks rele2 when it is set; otherwise rele is used.
+            short whatRelay = (way?.ToUpper().Equals("S")).GetValueOrDefault() && (short)device.rele2 >= 0 ? (short)device.rele2 : (short)device.rele;
 
             // Relays here are numbered from 1, unlike the Innux adapter's 0 and 1; values outside
             // 1 to 2 return false without a call.
