@@ -70,7 +70,7 @@ namespace Shared.AccessControl.Devices.DeviceModels
 
         public void CloseReader()
         {
-            _serialPort1.Close();
+            _serialPort1?.Close();
         }
 
         public bool SendMessage(IDevice device, string message, bool? backLight, short? line)
