@@ -19,6 +19,7 @@ namespace Shared.AccessControl.Devices.DeviceModels
         private static Timer readearTimer = null;
         private IDevice thisDevice = null;
         private bool writing = false;
+        private readonly object portLock = new object();
 
         private bool serial = false;
         private byte comAddress = 0;
@@ -143,6 +144,11 @@ namespace Shared.AccessControl.Devices.DeviceModels
                 thisDevice = device;
                 // Polls every 10 ms; the handler stops the timer while it works so calls do not
                 // overlap.
+                if (readearTimer != null)
+                {
+                    readearTimer.Stop();
+                    readearTimer.Dispose();
+                }
                 readearTimer = new Timer(10);
                 readearTimer.Elapsed += readearTimer_Elapsed;
                 readearTimer.Start();
@@ -192,7 +198,16 @@ namespace Shared.AccessControl.Devices.DeviceModels
                 Target = 0;
 
 
-                int result1 = StaticClassReaderB.Inventory_G2(ref comAddress, InAnt, MaskAdr, MaskLen, MaskData, MaskFlag, AdrTID, LenTID, TIDFlag, daw3, ref Target, ref Totallen1, ref CardNum1, comPortIndex);
+                int result1;
+                lock (portLock)
+                {
+                    if (writing)
+                    {
+                        readearTimer.Start();
+                        return;
+                    }
+                    result1 = StaticClassReaderB.Inventory_G2(ref comAddress, InAnt, MaskAdr, MaskLen, MaskData, MaskFlag, AdrTID, LenTID, TIDFlag, daw3, ref Target, ref Totallen1, ref CardNum1, comPortIndex);
+                }
 
                 // These codes (0x01-0x04 and 0xFB) are the ones whose buffer is parsed; any other
                 // result is ignored until the next poll.
@@ -274,7 +289,10 @@ namespace Shared.AccessControl.Devices.DeviceModels
             if (writing) return false;
 
             readearTimer.Stop();
-            writing = true;
+            lock (portLock)
+            {
+                writing = true;
+            }
 
             try
             {
