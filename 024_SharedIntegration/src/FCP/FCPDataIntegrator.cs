@@ -53,8 +53,11 @@ namespace Shared.Integration.FCP
 
                 int tot = root.Count;
 
+                if (tot == 0)
+                    return desc;
+
                 // The first WS_Message holds an escaped XML document as text. If no such node
-                // matches, Item(0) returns null and this line throws.
+                // matches, the method has already returned 0.
                 XDocument sociInfo = XDocument.Parse(root.Item(0).InnerText);
 
                 XElement dat = sociInfo.Descendants("ListaSocios").Descendants("Socio").Where(el => (string)el.Attribute("Nome") == "Nome").FirstOrDefault();
