@@ -131,9 +131,10 @@ namespace Shared.Integration.FEAP.Helpers
             AddDelivery(creditNote, doc.CustomerParty.Name, doc.CustomerParty.StreetName, doc.CustomerParty.City, doc.CustomerParty.Postal, doc.CustomerParty.CountryId);
             AddPaymentTerms(creditNote, new List<string>() { doc.PaymentTerm });
 
-            // Only the overall tax amount is made absolute here. The subtotals inside TaxInfo are
-            // written with their original sign.
+            // The overall tax amount and the amounts of each subtotal are written as absolute
+            // values.
             AddTaxTotal(creditNote, Math.Abs(doc.mas_ivatotal), doc.TaxInfo);
+            MakeTaxSubtotalsAbsolute(creditNote);
 
             var taxableAmount = doc.TaxInfo.Sum(e => e.TaxableAmount);
 
@@ -148,6 +149,12 @@ namespace Shared.Integration.FEAP.Helpers
             }
 
             return creditNote;
+        }
+
+        private static void MakeTaxSubtotalsAbsolute(XDocument document)
+        {
+            foreach (XElement amount in document.Root.Elements(cac + "TaxTotal").Elements(cac + "TaxSubtotal").Elements().Where(e => e.Name == cbc + "TaxableAmount" || e.Name == cbc + "TaxAmount"))
+                amount.Value = Math.Abs(decimal.Parse(amount.Value, System.Globalization.CultureInfo.InvariantCulture)).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
         }
 
 
