@@ -19,7 +19,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person-by-nif/" + vat);
             // An empty body gives an empty DTO, not null, so callers get a blank object when
             // nothing came back.
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<List<PersonClientDTO>>(objectResponse).FirstOrDefault();
             }
@@ -34,7 +34,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             // The e-mail address goes into the path unescaped.
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person-by-email/" + eMail);
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<List<PersonClientDTO>>(objectResponse).FirstOrDefault();
             }
@@ -49,7 +49,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             // The hash code identifies the person in all person/{hash} routes below.
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person/" + hashcode);
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<List<PersonClientDTO>>(objectResponse).FirstOrDefault();
             }
@@ -63,7 +63,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
         {
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person/" + hashcode + "/portuguese-address");
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<List<PortugueseAddressClientDTO>>(objectResponse).FirstOrDefault();
             }
@@ -77,7 +77,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
         {
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person/" + hashcode + "/document");
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 // The whole list is returned; an empty body gives an empty list, never null.
                 return deserial.Deserialize<List<DocumentClientDTO>>(objectResponse);
@@ -92,7 +92,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
         {
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person/" + hashcode + "/sector-identification");
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<List<SectorIdentificationClientDTO>>(objectResponse);
             }
@@ -106,7 +106,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
         {
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "country/" + id.ToString());
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 // Country and calling-code routes return a single object, not a list.
                 return deserial.Deserialize<CountryClientDTO>(objectResponse);
@@ -121,7 +121,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
         {
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "country-calling-code/" + id.ToString());
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<CountryCallingCodeClientDTO>(objectResponse);
             }
@@ -135,7 +135,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
         {
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person/" + hashcode + "/phone-contact");
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<List<PhoneContactClientDTO>>(objectResponse);
             }
@@ -149,7 +149,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
         {
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person/" + hashcode + "/image");
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<ImageClientDTO>(objectResponse);
             }
@@ -164,7 +164,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person/" + hashcode + "/email-contact");
 
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<List<EmailContactClientDTO>>(objectResponse);
             }
@@ -178,7 +178,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
         {
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "person/" + hashcode + "/consented-clients");
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 // The body is read as one JSON string; an empty body gives an empty string.
                 return deserial.Deserialize<string>(objectResponse);
@@ -194,7 +194,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             // Institutions are looked up like people; the first match is kept.
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "institution-by-nif/" + vat);
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<List<InstitutionClientDTO>>(objectResponse).FirstOrDefault();
             }
@@ -208,7 +208,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
         {
             var deserial = new RestSharp.Serialization.Json.JsonSerializer();
             RestSharp.IRestResponse objectResponse = serviceGet(API_VER + "institution-by-email/" + eMail);
-            if (objectResponse.Content.Length > 0)
+            if (objectResponse.IsSuccessful && objectResponse.Content.Length > 0)
             {
                 return deserial.Deserialize<List<InstitutionClientDTO>>(objectResponse).FirstOrDefault();
             }
