@@ -41,9 +41,9 @@ namespace Shared.Integration.Lorriria.Areas
                 sitiosAreaRequest = CreateSitiosAreaConsult(SitiosMarkers.FREGUESIA, op, freg);
                 if (!string.IsNullOrWhiteSpace(desigSitio))
                 {
-                    // With a parish, desigSitio is matched exactly against the SITIO column in
-                    // upper case, not by Contains against DESIGSITIO as in the branch below.
-                    AddFilter(sitiosAreaRequest, SitiosMarkers.SITIO, op, desigSitio.ToUpper());
+                    // With a parish, desigSitio is matched exactly against the DESIGSITIO column in
+                    // upper case, not by Contains as in the branch below.
+                    AddFilter(sitiosAreaRequest, SitiosMarkers.DESIGSITIO, op, desigSitio.ToUpper());
                 }
             }
             else if (!string.IsNullOrWhiteSpace(sitio))
