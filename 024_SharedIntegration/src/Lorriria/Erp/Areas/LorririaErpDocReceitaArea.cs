@@ -477,12 +477,11 @@ namespace Shared.Integration.Lorriria.Erp.Areas
 
                 response = ParseResponse(respAreaElem);
 
-                // This inspects the payment list of the document that was sent, not of the parsed
-                // response, and throws the first payment's MsgErr even when another entry carried
-                // the error.
-                if (doc.PaymentList is not null) {
-                    if (doc.PaymentList.Any(p => p.MsgErr != "" && p.MsgErr is not null)) {
-                        throw new Exception(doc.PaymentList.FirstOrDefault().MsgErr);
+                // This inspects the payment list of the parsed response and throws the MsgErr of
+                // the first entry that carried an error.
+                if (response?.PaymentList is not null) {
+                    if (response.PaymentList.Any(p => p.MsgErr != "" && p.MsgErr is not null)) {
+                        throw new Exception(response.PaymentList.First(p => p.MsgErr != "" && p.MsgErr is not null).MsgErr);
                     }
                 }
             }
@@ -1160,8 +1159,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
                                 newPayment.NumGuia = Parser.Parse<int>(elem?.Value);
                                 break;
 
-                            // PostPayment checks MsgErr after parsing, but on the request
-                            // document, not on this parsed receipt.
+                            // PostPayment checks MsgErr on this parsed receipt after parsing.
                             case "MSGERR":
                                 newPayment.MsgErr = elem?.Value;
                                 break;
