@@ -58,8 +58,8 @@ namespace Shared.Integration.Lorriria.Erp.Areas
                 // block whatever the validation returns.
                 IsValidResponse(resposeBlock);
 
-                // Every MOTANUL element at any depth becomes one result item.
-                var responseBlock = resposeBlock.Descendants(AREA)?.ToList();
+                // Every MOTANUL element at any depth, except a field nested in a record, becomes one result item.
+                var responseBlock = resposeBlock.Descendants(AREA)?.Where(e => e.Parent == null || e.Parent.Name.LocalName != AREA).ToList();
               
                 result = ParseResponse(responseBlock);
             }
