@@ -99,7 +99,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
                     throw new Exception(message);
                 }
                 // This runs without IsValidResponse; a null response block would throw here.
-                var responseBlock = resposeBlock.Descendants(AREA)?.ToList();
+                var responseBlock = resposeBlock.Descendants(AREA)?.Where(e => !e.Ancestors(AREA).Any()).ToList();
 
                 result = ParseResponse(responseBlock);
             }
