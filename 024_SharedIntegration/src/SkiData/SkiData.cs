@@ -265,22 +265,22 @@ namespace Shared.Integration.SkiData
                         ticketType = item.TagType.Equals("CompanionUser") ? "PC002" : item.TagType.Equals("FreeTransitUser") ? "PC003" : "PC001";
                         // Action "I" is always sent here. item.Date becomes the record's Expire
                         // with second precision.
-                        content += "\"WhitelistRecord\": {\"Expire\": \"" + item.Date.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"UTID\": \"" + item.Tag + "\",\"Action\": \"I\",";
+                        content += "\"WhitelistRecord\": {\"Expire\": \"" + item.Date.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"UTID\": \"" + item.Tag + "\",\"Action\": \"I\"";
 
                         foreach (var itemDetail in item.Detail)
                         {
                             // PORTA is written without quotes, so Door must itself be a valid JSON
                             // value such as a number. The values are concatenated as-is, so a
                             // quote inside them would end the string early.
-                            content += "\"Permission\": {\"EVENTO\": \"" + EventCode + "\", \"PORTA\": " + Door +",\"TICKETTYPE\": \"" + ticketType + "\", \"ID\": \"" + itemDetail.Id.ToString() + "\", \"VALIDADE\": {\"FROM\": \"" + itemDetail.FromDate.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"TO\": \"" + itemDetail.ToDate.ToString("yyyy-MM-ddTHH:mm:ss") + "\"}}";
+                            content += ",\"Permission\": {\"EVENTO\": \"" + EventCode + "\", \"PORTA\": " + Door +",\"TICKETTYPE\": \"" + ticketType + "\", \"ID\": \"" + itemDetail.Id.ToString() + "\", \"VALIDADE\": {\"FROM\": \"" + itemDetail.FromDate.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"TO\": \"" + itemDetail.ToDate.ToString("yyyy-MM-ddTHH:mm:ss") + "\"}}";
                         }
 
                         // Closes the record opened for this item. The trailing '}' after the loop
                         // closes the root object.
-                        content += "}";
+                        content += "},";
                     }
 
-                    content += "}";
+                    content = content.TrimEnd(',') + "}";
                     var data = new ASCIIEncoding().GetBytes(content);
                     var newStream = httpRequest.GetRequestStream();
                     newStream.Write(data, 0, data.Length);
@@ -335,19 +335,19 @@ namespace Shared.Integration.SkiData
                         // The blocking window comes only from the first Detail entry. An item with
                         // an empty Detail throws, and the catch turns the whole batch into one
                         // failure entry.
-                        content += "\"BlacklistRecord\": {\"Expire\": \"" + item.Date.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"UTID\": \"" + item.Tag + "\",\"Action\": \"" + action + "\",\"BlockingType\": 0,\"BlockingReason\": 0,\"From\": \"" + item.Detail[0].FromDate.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"To\": \"" + item.Detail[0].ToDate.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"DisplayMessage\": \"Pagamento em atraso\",";
+                        content += "\"BlacklistRecord\": {\"Expire\": \"" + item.Date.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"UTID\": \"" + item.Tag + "\",\"Action\": \"" + action + "\",\"BlockingType\": 0,\"BlockingReason\": 0,\"From\": \"" + item.Detail[0].FromDate.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"To\": \"" + item.Detail[0].ToDate.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"DisplayMessage\": \"Pagamento em atraso\"";
 
                         foreach (var itemDetail in item.Detail)
                         {
                             // One permission holding only EventCode is written per Detail entry.
                             // Detail ids and dates are not sent here.
-                            content += "\"WhiteListRecord\": {\"Permission\": {\"EVENTO\": \"" + EventCode + "\"}}";
+                            content += ",\"WhiteListRecord\": {\"Permission\": {\"EVENTO\": \"" + EventCode + "\"}}";
                         }
 
-                        content += "}";
+                        content += "},";
                     }
 
-                    content += "}";
+                    content = content.TrimEnd(',') + "}";
                     var data = new ASCIIEncoding().GetBytes(content);
                     var newStream = httpRequest.GetRequestStream();
                     newStream.Write(data, 0, data.Length);
