@@ -149,13 +149,17 @@ namespace Shared.Integration.WsPrimavera
         #region Private Methods
 
         /// <summary>
-        /// The client is only rebuilt when it is missing or Closed. A client in any other state,
-        /// including Faulted, is returned as it is.
+        /// The client is rebuilt when it is missing, Closed or Faulted. A client in any other
+        /// state is returned as it is.
         /// </summary>
         private wsVendasSoapClient GetSoapClient()
         {
-            if (wsPriClient == null || wsPriClient.State == CommunicationState.Closed)
+            if (wsPriClient == null || wsPriClient.State == CommunicationState.Closed || wsPriClient.State == CommunicationState.Faulted)
             {
+                if (wsPriClient != null && wsPriClient.State == CommunicationState.Faulted)
+                {
+                    wsPriClient.Abort();
+                }
                 StartSoapClient();
             }
             return wsPriClient;
