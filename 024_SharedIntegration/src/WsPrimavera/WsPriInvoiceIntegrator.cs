@@ -234,9 +234,13 @@ namespace Shared.Integration.WsPrimavera
         private wsVendasSoapClient GetSoapClient()
         {
             // One client is shared across all instances through a static field and is rebuilt only
-            // when missing or closed, so a faulted client is reused as is.
-            if (wsPriClient == null || wsPriClient.State == CommunicationState.Closed)
+            // when missing, closed or faulted; a faulted client is aborted first.
+            if (wsPriClient == null || wsPriClient.State == CommunicationState.Closed || wsPriClient.State == CommunicationState.Faulted)
             {
+                if (wsPriClient != null && wsPriClient.State == CommunicationState.Faulted)
+                {
+                    wsPriClient.Abort();
+                }
                 this.StartSoapClient();
             }
 
