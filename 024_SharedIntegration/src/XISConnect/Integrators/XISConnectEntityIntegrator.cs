@@ -546,9 +546,9 @@ namespace Shared.Integration.XISConnect.Integrators
                     default:
                         // mapear qualquer outro tipo para NIF
                         xConnectEntity.IdentityDocType = IdentityDocumentType.NIF;
-                        // Only VatNo is replaced here; IdentityDocTypeLocal is left unset for
-                        // unmapped types.
-                        xConnectEntity.VatNo = "000000000";
+                        // Sent as type "1" with a zero number; VatNo keeps its value.
+                        xConnectEntity.IdentityDocTypeLocal = "1";
+                        xConnectEntity.IdentityDocNumber = "000000000";
                         break;
                 }
             }
