@@ -14,7 +14,7 @@ using System.Xml.Serialization;
 namespace Shared.Integration.XISConnect.Service
 {
     /// <summary>
-    /// One shared client per process; the log dictionary is not synchronized, so concurrent calls
+    /// One shared client per process; changes to the log dictionary are locked, but concurrent calls
     /// share and clear it.
     /// </summary>
     public sealed class XISConnectHttpClient : IDisposable
@@ -83,7 +83,10 @@ namespace Shared.Integration.XISConnect.Service
 
             cancellationToken.ThrowIfCancellationRequested();
             // The log only holds entries from the latest call.
-            log.Clear();
+            lock (log)
+            {
+                log.Clear();
+            }
 
             // Call SendAsync method
             HttpResponseMessage response;
@@ -271,8 +274,11 @@ namespace Shared.Integration.XISConnect.Service
             // the same second usually get distinct keys; a repeated key is skipped.
             string code = ticks.Substring(Math.Max(0, ticks.Length - 4));
             textMsg = DateTime.Now + "." + code + " : " + textMsg;
-            if (!log.ContainsKey(textMsg))
-                log.Add(textMsg, ex);
+            lock (log)
+            {
+                if (!log.ContainsKey(textMsg))
+                    log.Add(textMsg, ex);
+            }
         }
         #endregion
         public void Dispose()
