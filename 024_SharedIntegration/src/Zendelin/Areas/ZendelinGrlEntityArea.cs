@@ -385,6 +385,7 @@ namespace Shared.Integration.Zendelin.Areas
                             new XElement("field", new XAttribute("name", GrlEntMarkers.GRLNUMCONTRIB.ToString())),
                             new XElement("field", new XAttribute("name", GrlEntMarkers.GRLNUMFENTI.ToString())),
                             new XElement("field", new XAttribute("name", GrlEntMarkers.GRLNUMIDENT.ToString())),
+                            new XElement("field", new XAttribute("name", GrlEntMarkers.GRLNUMMORA.ToString())),
                             new XElement("field", new XAttribute("name", GrlEntMarkers.GRLNUMPOST.ToString())),
                             new XElement("field", new XAttribute("name", GrlEntMarkers.GRLSEXO.ToString())),
                             new XElement("field", new XAttribute("name", GrlEntMarkers.GRLSITIO.ToString())),
