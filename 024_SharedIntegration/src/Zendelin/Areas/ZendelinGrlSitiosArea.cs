@@ -32,13 +32,13 @@ namespace Shared.Integration.Zendelin.Areas
             {
                 Markers.GrlOperators.TryGetValue("Equals", out oper);
                 consulta = CreateSitiosAreaConsult(SitiosMarkers.FREGUESIA, oper, freg, 1);
-                // With a parish, the name is matched exactly on the SITIO field and not by
-                // Contains on DESIGSITIO. For example, freg "0101" with desigSitio "centro"
-                // filters FREGUESIA = "0101" and SITIO = "CENTRO".
+                // With a parish, the name is matched exactly on the DESIGSITIO field and not by
+                // Contains. For example, freg "0101" with desigSitio "centro"
+                // filters FREGUESIA = "0101" and DESIGSITIO = "CENTRO".
                 if (!string.IsNullOrWhiteSpace(desigSitio) == true)
                 {
                     // The oper still holds the Equals value fetched just above.
-                    AddFilter(consulta, SitiosMarkers.SITIO, oper, desigSitio.ToUpper());
+                    AddFilter(consulta, SitiosMarkers.DESIGSITIO, oper, desigSitio.ToUpper());
                 }
             }
             else if (!string.IsNullOrWhiteSpace(sitio) == true)
