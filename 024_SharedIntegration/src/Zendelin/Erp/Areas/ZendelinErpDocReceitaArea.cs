@@ -490,11 +490,11 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 
                 outDoc = this.ParseResponse(respElem);
 
-                if (doc.PaymentList != null)
+                if (outDoc?.PaymentList != null)
                 {
-                    if (doc.PaymentList.Any(p => p.MsgErr != "" && p.MsgErr != null))
+                    if (outDoc.PaymentList.Any(p => p.MsgErr != "" && p.MsgErr != null))
                     {
-                        throw new Exception(doc.PaymentList.FirstOrDefault().MsgErr);
+                        throw new Exception(outDoc.PaymentList.First(p => p.MsgErr != "" && p.MsgErr != null).MsgErr);
                     }
                 }
             }
