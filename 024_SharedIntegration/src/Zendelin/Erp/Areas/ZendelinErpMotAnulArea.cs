@@ -70,9 +70,9 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 				// The return value is not checked here, so parsing goes ahead whatever it reports.
 				base.IsValidResponse(responseBlock);
 
-				// Every MOTANUL element anywhere under the response block becomes one item in the
-				// list.
-				List<XElement> descendants = responseBlock.Descendants(AREA)?.ToList();
+				// Every MOTANUL element under the response block that is not nested in another
+				// MOTANUL element becomes one item in the list.
+				List<XElement> descendants = responseBlock.Descendants(AREA)?.Where(e => !e.Ancestors(AREA).Any()).ToList();
 
 				result = ParseResponse(descendants);
 			}
