@@ -124,8 +124,8 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 					throw new System.Exception(errorMessage);
 				}
 
-				// Each PRODUTO element under the response block becomes one product.
-				List<XElement> descendants = responseBlock.Descendants(AREA)?.ToList();
+				// Each PRODUTO element with child elements under the response block becomes one product.
+				List<XElement> descendants = responseBlock.Descendants(AREA)?.Where(e => e.HasElements).ToList();
 
 				result = ParseResponse(descendants);
 			}
