@@ -215,5 +215,54 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // With the ERP client ZENDELIN in spoconf 700-706, a member saved a second time, once the ERP's customer
+        // number is stored, updates that customer instead of adding another.
+        [Fact]
+        public void A_member_saved_again_through_the_service_updates_its_Zendelin_customer()
+        {
+            using (var erp = new StandIn("IntegrationServices"))
+            {
+                var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Rui", ind_ncont = "2" + new Random().Next(10000000, 99999999), ind_pais = "PT", ind_morada1 = "Rua Nova 3",
+                    ind_codpostal = "4000-002", ind_dtinsert = DateTime.Now };
+                using (var db = EFLoader.LoadInstance())
+                {
+                    string[] data = { "ZENDELIN", erp.Url + "ace", "esport", "secret", null, "EMP1", "Identity=1" };
+                    for (int i = 0; i < 7; i++)
+                        db.Database.ExecuteSqlCommand("INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES (@p0, 'Integração', @p1)", 700 + i, (object)data[i] ?? DBNull.Value);
+                    db.spoindividuos.Add(ind);
+                    db.SaveChanges();
+                }
+                try
+                {
+                    using (var host = new WebHost())
+                    {
+                        foreach (var name in new[] { "Rui Matos", "Rui Matos Silva" })
+                        {
+                            var answer = host.Post("register/create", "{\"IndId\":\"" + ind.ind_id + "\",\"ind_nome\":\"" + name + "\",\"UpdateType\":7,\"Language\":\"pt\"}");
+                            Assert.True(answer.Status == 200, answer.Body);
+                        }
+                    }
+
+                    // Added first (the stand-in's first customer, 1000, address 1), then changed under that number.
+                    var received = JArray.Parse(erp.Send("GET", "received"));
+                    var sent = received.Where(r => (string)r["Operation"] == "ef_insercao")
+                                       .Select(r => XElement.Parse(XElement.Parse((string)r["Body"]).Descendants("in0").Single().Value)).ToList();
+                    Assert.Equal(new[] { "I", "A" }, sent.Select(s => (string)s.Attribute("oper")));
+                    Assert.Equal("1000", (string)sent[1].Descendants("GRLNUMFENTI").Single());
+                    Assert.Equal("Rui Matos Silva", (string)sent[1].Descendants("GRLNOMEFENTI").Single());
+                    using (var db = EFLoader.LoadInstance())
+                        Assert.Equal("1000.1", db.spoindividuos.Find(ind.ind_id).ind_externalid);
+                }
+                finally
+                {
+                    using (var db = EFLoader.LoadInstance())
+                    {
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoconf WHERE spo_id BETWEEN 700 AND 716");
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", ind.ind_id);
+                    }
+                }
+            }
+        }
     }
 }

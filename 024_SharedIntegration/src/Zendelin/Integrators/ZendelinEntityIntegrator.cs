@@ -195,9 +195,9 @@ namespace Shared.Integration.Zendelin.Integrators
             {
                 var adapter = new ZendelinGrlInsertAdapter();
 
-                // Update calls the insert operation of the adapter with no prior lookup by tax
+                // Update calls the update operation of the adapter with no prior lookup by tax
                 // number, unlike Insert.
-                result = adapter.GrlInsertEntity(data);
+                result = adapter.GrlUpdatetEntity(data);
 
 
                 if (!string.IsNullOrWhiteSpace(result))
