@@ -47,7 +47,7 @@ namespace Shared.Pagamentos.EasyPay
                 result.TryGetValue("capture_date", out dynamic capture_date);
                 result.TryGetValue("status", out dynamic status);
                 result.TryGetValue("payment_type", out dynamic payment_type);
-                ID = ID?.ToString();
+                ID = payment_id?.ToString();
                 // The order key comes from "transaction_key", while ProviderID takes the
                 // provider's own "id".
                 OrderID = _id_?.ToString();
