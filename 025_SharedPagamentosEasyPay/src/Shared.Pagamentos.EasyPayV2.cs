@@ -21,9 +21,9 @@ namespace Shared.Pagamentos.EasyPay
 
             Dictionary<string, object> jsonResult;
 
-            // The body is built by string concatenation, so orderID, requestDate and description
-            // go in unescaped. A quote in the description changes the JSON.
-            string json = "{\"transaction_key\": \"" + orderID + "\", \"capture_date\": \"" + requestDate + "\", \"descriptive\": \"" + description + "\", \"value\": " + value.ToString("F", System.Globalization.CultureInfo.InvariantCulture) + "}";
+            // The body is built by string concatenation, with orderID, requestDate and description
+            // written as escaped JSON strings.
+            string json = "{\"transaction_key\": " + JsonConvert.ToString(orderID ?? "") + ", \"capture_date\": " + JsonConvert.ToString(requestDate ?? "") + ", \"descriptive\": " + JsonConvert.ToString(description ?? "") + ", \"value\": " + value.ToString("F", System.Globalization.CultureInfo.InvariantCulture) + "}";
 
             if (IsDebug) LogEntry("CaptureDD Request => ID: " + orderID + " URL: " + url + ", Body: " + json);
 
@@ -66,9 +66,8 @@ namespace Shared.Pagamentos.EasyPay
                 return true;
             }
 
-            // Reading "message" with the indexer throws KeyNotFoundException when a non-ok answer
-            // carries no message.
-            errMSG = result == null ? null : (dynamic)result["message"];
+            // errMSG stays null when a non-ok answer carries no message.
+            errMSG = result != null && result.ContainsKey("message") ? (dynamic)result["message"] : null;
 
             if (IsDebug) LogEntry("GetDDMandate Request => ID: " + orderID + " URL: " + url + ", Body: " + json);
             return false;
