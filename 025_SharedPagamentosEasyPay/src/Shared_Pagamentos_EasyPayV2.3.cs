@@ -91,9 +91,8 @@ namespace Shared.Pagamentos.EasyPay
             }
             else
             {
-                // Indexing "message" throws KeyNotFoundException when the response has no such
-                // key.
-                errMSG = result == null ? null : result["message"];
+                // errMSG stays null when the response has no "message" key.
+                errMSG = result != null && result.ContainsKey("message") ? result["message"] : null;
                 if (IsDebug)
                     LogEntry("GetDDMandate Request => ID: " + orderID + " URL: " + url + ", Body: " + body);
                 return false;
@@ -147,7 +146,7 @@ namespace Shared.Pagamentos.EasyPay
 
             // Any "message" in the response is read as failure; errMSG is never assigned here, so
             // ErrorMessage stays null even on failure.
-            if (result != null && result["message"] != null)
+            if (result != null && result.ContainsKey("message") && result["message"] != null)
             {
                 return false;
             }
