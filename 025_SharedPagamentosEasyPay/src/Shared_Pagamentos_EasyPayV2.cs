@@ -139,7 +139,7 @@ namespace Shared.Pagamentos.EasyPay
             string json = "{ \"type\": " + JsonConvert.ToString(operationType) + ", \"capture\": { \"transaction_key\": " + JsonConvert.ToString(orderID) + ", \"descriptive\": " + JsonConvert.ToString(WebUtility.UrlDecode(orderDescription)) + " }, " +
             (endDate == null ? "" : "\"expiration_time\": " + JsonConvert.ToString(endDate.Value.ToString("yyyy-MM-dd HH:mm")) + ", ") +
             "\"currency\": " + JsonConvert.ToString(currency) + ", \"customer\": { \"name\": " + JsonConvert.ToString(name) + ", \"email\": " + JsonConvert.ToString(email) + ", \"phone\": " + JsonConvert.ToString(phone) + ", " +
-            (string.IsNullOrWhiteSpace(phoneIndicative) ? "" : "\"phone_indicative\": " + JsonConvert.ToString(phoneIndicative + (phoneIndicative.StartsWith("+") ? "" : "+")) + ", ") +
+            (string.IsNullOrWhiteSpace(phoneIndicative) ? "" : "\"phone_indicative\": " + JsonConvert.ToString((phoneIndicative.StartsWith("+") ? "" : "+") + phoneIndicative) + ", ") +
             "\"fiscal_number\": " + JsonConvert.ToString(NIF_withCountryPrefix) + ", \"language\": " + JsonConvert.ToString(language) + " }, \"key\": " + JsonConvert.ToString(orderID) + ", \"value\": " + value.ToString("F", System.Globalization.CultureInfo.InvariantCulture) + ", \"method\": " + JsonConvert.ToString(paymentMethod) + " }";
 
             var GUID = Guid.NewGuid();
@@ -190,9 +190,8 @@ namespace Shared.Pagamentos.EasyPay
             }
             else
             {
-                // A failed response without "message" throws KeyNotFoundException instead of
-                // returning an error text.
-                errMSG = result == null ? null : (dynamic)result["message"];
+                // errMSG stays null when a failed response has no "message".
+                errMSG = result != null && result.ContainsKey("message") ? (dynamic)result["message"] : null;
                 if (IsDebug)
                     LogEntry(string.Format("GetMBReference Request => ID: {0} Error: {1}", GUID, errMSG));
 
@@ -245,7 +244,7 @@ namespace Shared.Pagamentos.EasyPay
 
             // Any non-null "message" counts as failure; errMSG is never filled here, so callers
             // get a null error text either way.
-            if (result != null && (dynamic)result["message"] != null)
+            if (result != null && result.ContainsKey("message") && (dynamic)result["message"] != null)
             {
                 return false;
             }
