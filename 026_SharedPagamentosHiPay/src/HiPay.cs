@@ -179,7 +179,7 @@ namespace Shared.Pagamentos.HiPay
             }
             else
             {
-                strErro = ("Error code: " + result.ErrorCode) + Environment.NewLine + ("Error description: " + result.ErrorDescription) + Environment.NewLine;
+                strErro = ("Error code: " + result?.ErrorCode) + Environment.NewLine + ("Error description: " + result?.ErrorDescription) + Environment.NewLine;
             }
 
             return success;
