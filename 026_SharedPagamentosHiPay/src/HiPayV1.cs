@@ -130,9 +130,23 @@ namespace Shared.Pagamentos.HiPay
 
             var response = client.Execute(request);
 
-            // If the response has no content, DeserializeObject returns null and the TryGetValue
-            // below throws; this method does not catch it.
-            result = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(response.Content);
+            // If the response has no content or is not JSON, the request is reported as failed.
+            Dictionary<string, object> parsed = null;
+            try
+            {
+                parsed = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(response.Content);
+            }
+            catch (Exception)
+            {
+                parsed = null;
+            }
+            if (parsed == null)
+            {
+                errMSG = response.ErrorMessage;
+                if (IsDebug) LogEntry(String.Format("GetMBReference Request => ID: {0} Error: {1}", orderID, response.ErrorMessage));
+                return false;
+            }
+            result = parsed;
 
             result.TryGetValue("status", out dynamic status);
             // Status "142" is the only response treated as a created order; every other status,
