@@ -73,6 +73,12 @@ namespace Shared.Pagamentos.MEO
         public MBWayListRequestObject MBWayBaseListRequest { get; private set; }
         public MBWayCheckNotificationObject MBWayBaseCheckNotification { get; private set; }
 
+        private static string JsonEscape(string s)
+        {
+            string quoted = JsonConvert.ToString(s ?? "");
+            return quoted.Substring(1, quoted.Length - 2);
+        }
+
         public static bool GetMBReference(
             string url,
             string ApiKey,
@@ -96,7 +102,7 @@ namespace Shared.Pagamentos.MEO
             ServicePointManager.Expect100Continue = true;
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-            string req = "{ \"amount\": " + value.ToString("F", CultureInfo.InvariantCulture) + ", \"client\": { \"name\": \"" + name + "\", \"email\": \"" + email + "\", \"phone\": \"" + phone + "\", \"nif\": \"" + NIF + "\" }, \"currency\": \"" + currency + "\", \"expires\": \"" + (endDate ?? DateTime.Today.AddDays(3)).ToString("yyyy'-'MM'-'dd'T'HH':'mm':'sszz00") + "\", \"items\": [ { \"name\": \"" + WebUtility.UrlDecode(orderDescription) + "\", \"descr\": \"" + WebUtility.UrlDecode(orderDescription) + "\", \"qt\": 1 }], \"ext_invoiceid\": \"" + orderID + "\" }";
+            string req = "{ \"amount\": " + value.ToString("F", CultureInfo.InvariantCulture) + ", \"client\": { \"name\": \"" + JsonEscape(name) + "\", \"email\": \"" + JsonEscape(email) + "\", \"phone\": \"" + JsonEscape(phone) + "\", \"nif\": \"" + JsonEscape(NIF) + "\" }, \"currency\": \"" + JsonEscape(currency) + "\", \"expires\": \"" + (endDate ?? DateTime.Today.AddDays(3)).ToString("yyyy'-'MM'-'dd'T'HH':'mm':'sszz00") + "\", \"items\": [ { \"name\": \"" + JsonEscape(WebUtility.UrlDecode(orderDescription)) + "\", \"descr\": \"" + JsonEscape(WebUtility.UrlDecode(orderDescription)) + "\", \"qt\": 1 }], \"ext_invoiceid\": \"" + JsonEscape(orderID) + "\" }";
             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url + "mb/pay");
             httpWebRequest.Headers["Authorization"] = ApiKey;
             httpWebRequest.Method = "POST";
@@ -216,7 +222,7 @@ namespace Shared.Pagamentos.MEO
             ServicePointManager.Expect100Continue = true;
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-            string req = "{ \"amount\": " + amount.ToString("F", CultureInfo.InvariantCulture) + ", \"method\": \"" + paymentMethod + "\", \"type\": \"" + operationType + "\", \"client\": { \"name\": \"" + name + "\", \"email\": \"" + email + "\", \"phone\": \"" + phone + "\", \"nif\": \"" + NIF + "\" }, \"mbway\": { \"phone\": \"" + phone + "\" }, \"currency\": \"" + currency + "\", \"items\": [ { \"name\": \"" + WebUtility.UrlDecode(orderDescription) + "\", \"descr\": \"" + WebUtility.UrlDecode(orderDescription) + "\", \"qt\": 1 }], \"ext_invoiceid\": \"" + orderID + "\" }";
+            string req = "{ \"amount\": " + amount.ToString("F", CultureInfo.InvariantCulture) + ", \"method\": \"" + JsonEscape(paymentMethod) + "\", \"type\": \"" + JsonEscape(operationType) + "\", \"client\": { \"name\": \"" + JsonEscape(name) + "\", \"email\": \"" + JsonEscape(email) + "\", \"phone\": \"" + JsonEscape(phone) + "\", \"nif\": \"" + JsonEscape(NIF) + "\" }, \"mbway\": { \"phone\": \"" + JsonEscape(phone) + "\" }, \"currency\": \"" + JsonEscape(currency) + "\", \"items\": [ { \"name\": \"" + JsonEscape(WebUtility.UrlDecode(orderDescription)) + "\", \"descr\": \"" + JsonEscape(WebUtility.UrlDecode(orderDescription)) + "\", \"qt\": 1 }], \"ext_invoiceid\": \"" + JsonEscape(orderID) + "\" }";
             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url + "payment");
             httpWebRequest.Headers["Authorization"] = ApiKey;
             httpWebRequest.Method = "POST";

@@ -274,7 +274,8 @@ namespace ESPORT.Tests
         [InlineData("MEO MB", null, null, "MEO MB WAY", "PAYMENT", "MBWAY")]
         [InlineData("SIBS_MB", "SIBS_MULTIBANCO", "PA", "SIBS_MB_WAY", "MBWAY", "DB")]
         [InlineData("SIBS MB SPG V2", "REFERENCE", null, "SIBS MB WAY SPG V2", null, "MBWAY")]
-        public void A_debt_is_invoiced_once_the_gateway_has_it_paid_through_each_gateway_class(string mb, string mbOperation, string mbMethod, string mbWay, string mbWayOperation, string mbWayMethod)
+        [InlineData("MEO MB", null, null, "MEO MB WAY", "PAYMENT", "MBWAY", "Maria \"Mimi\" Santos")]
+        public void A_debt_is_invoiced_once_the_gateway_has_it_paid_through_each_gateway_class(string mb, string mbOperation, string mbMethod, string mbWay, string mbWayOperation, string mbWayMethod, string member = null)
         {
             Func<string, string, string, spomeiospagamento_online> row = (provider, operation, method) => new spomeiospagamento_online { mpo_status = true, mpo_provider = provider,
                 mpo_descricao = provider, mpo_urlautorizacao = PaymentGateways.Url + "gateway/payments/", mpo_urloperacoes = PaymentGateways.Url + "gateway/payments/",
@@ -297,8 +298,8 @@ namespace ESPORT.Tests
                 using (var fresh = new WebHost())
                 {
                     Action<int, spoPagServEmissoesDetalhes> pay = (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid);
-                    Pay(mbRow.mpo_id, "{\"PaymentMethodId\":" + mbRow.mpo_id + "}", 6, pay, fresh);
-                    Pay(mbWayRow.mpo_id, "{\"PaymentMethodId\":" + mbWayRow.mpo_id + ",\"PhoneNumber\":\"912345678\"}", 33, pay, fresh);
+                    Pay(mbRow.mpo_id, "{\"PaymentMethodId\":" + mbRow.mpo_id + "}", 6, pay, fresh, name: member);
+                    Pay(mbWayRow.mpo_id, "{\"PaymentMethodId\":" + mbWayRow.mpo_id + ",\"PhoneNumber\":\"912345678\"}", 33, pay, fresh, name: member);
                 }
             }
             finally
@@ -336,13 +337,13 @@ namespace ESPORT.Tests
         /// A member with a monthly fee of 25.00 owed since the 1st of this month at the online centre: the cart of its
         /// debts, the payment asked of the gateway, then (pay) tells the gateway it was paid, then payments/update, through
         /// the class's host or the one given; (issued) is handed the invoice-receipt; (fill) puts more in the member's cart
-        /// after its debts and answers what that adds to the cart's total.
+        /// after its debts and answers what that adds to the cart's total; (name) is the member's name, if given.
         /// </summary>
-        private void Pay(int mpoId, string paymentBody, int mpId, Action<int, spoPagServEmissoesDetalhes> pay, WebHost via = null, Action<spodocumentos_master> issued = null, Func<Users, decimal> fill = null)
+        private void Pay(int mpoId, string paymentBody, int mpId, Action<int, spoPagServEmissoesDetalhes> pay, WebHost via = null, Action<spodocumentos_master> issued = null, Func<Users, decimal> fill = null, string name = null)
         {
             var host = via ?? this.host;
             var start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_nomecartao = "Socio", ind_email = "socio." + Guid.NewGuid().ToString("N") + "@example.org",
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = name ?? "Socio " + Guid.NewGuid().ToString("N"), ind_nomecartao = "Socio", ind_email = "socio." + Guid.NewGuid().ToString("N") + "@example.org",
                 ind_telemovel1 = "91" + new Random().Next(1000000, 9999999), ind_dtinsert = DateTime.Now };
             var user = new Users { Id = Guid.NewGuid().ToString(), IndId = ind.ind_id, UserName = ind.ind_id.ToString("N"), Status = true };
             var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Ginasio" };
