@@ -46,8 +46,7 @@ namespace Shared.Pagamentos.Interfaces
 		}
 	}
 	/// <summary>
-	/// CRTN and RCTV have no case here, so they fall to the default and yield "UNKNOWN", the same
-	/// text as an unset status.
+	/// Maps each mandate status to its wire name. A value outside the enum yields "UNKNOWN".
 	/// </summary>
 	public static class MandateStatusExtensions
 	{
@@ -65,6 +64,10 @@ namespace Shared.Pagamentos.Interfaces
 					return "EXPR";
 				case MandateStatus.SSPN:
 					return "SSPN";
+				case MandateStatus.CRTN:
+					return "CRTN";
+				case MandateStatus.RCTV:
+					return "RCTV";
 				default:
 					return "UNKNOWN";
 			}
