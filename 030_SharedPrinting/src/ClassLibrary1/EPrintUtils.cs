@@ -133,8 +133,11 @@ namespace Shared.Printing.ClassLibrary1
             }
             // The position is set explicitly so decoding starts at the first byte.
             MemoryStream stream = new MemoryStream(Convert.FromBase64String(_base64)) { Position = 0L };
-            _ = (Bitmap)Image.FromStream(stream);
-            Image image = Image.FromStream(stream);
+            Image image;
+            using (Image decoded = (Bitmap)Image.FromStream(stream))
+            {
+                image = new Bitmap(decoded);
+            }
             stream.Close();
             stream.Dispose();
             return image;
