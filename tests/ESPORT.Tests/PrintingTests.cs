@@ -62,7 +62,12 @@ namespace ESPORT.Tests
                 + "<!--FOOTER--><table><!--REPEAT_IVA--><tr><td>#descricaoIva#</td></tr><!--END_REPEAT_IVA--></table><p>Total #totalDocumento#</p><!--END_FOOTER--></body></html>";
             var result = (List<object>)PrintDocument.Print("e@sport", null, null, Documento, layout, resultType, html);
 
-            AssertNumberAndTotal((byte[])Assert.Single(result));
+            byte[] pdf = (byte[])Assert.Single(result);
+            AssertNumberAndTotal(pdf);
+            // One VAT row per rate, each with its own description: the exempt one and the 23% one.
+            string text = PdfText(pdf);
+            Assert.Contains("0,00", text);
+            Assert.Contains("23,00", text);
         }
 
         private static void AssertNumberAndTotal(byte[] pdf)

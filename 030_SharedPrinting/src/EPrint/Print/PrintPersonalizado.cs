@@ -251,13 +251,13 @@ namespace Shared.Printing.EPrint.Print
 
                                         // On overflow, the last version that fitted (docRemaining)
                                         // is committed as a page and row accumulation restarts
-                                        // empty. Otherwise the current version is kept as the
+                                        // from the row that overflowed. Otherwise the current version is kept as the
                                         // candidate page.
                                         if (DonePage == 1)
                                         {
                                             documentoTotal += docRemaining;
-                                            docCopies = "";
-                                            docRemaining = string.Empty;
+                                            docCopies = FillRowsDetail(detailPage);
+                                            docRemaining = fDocument.header + fDocument.detail.Remove(pDetail, fDocument.detail.IndexOf(REPEAT_DETAIL_END) - pDetail + REPEAT_DETAIL_END.Length).Insert(pDetail, docCopies) + fDocument.footer + SplitedDocument.documentEnd;
                                         }
                                         else
                                             docRemaining = docToBrowser;
@@ -455,7 +455,7 @@ namespace Shared.Printing.EPrint.Print
             // One IVA row per entry, sorted by percentage descending. Each row is inserted at the
             // same index below, so the footer ends up in ascending order.
             foreach (Documentiva _documentIva in _documentHeader.DocumentIva.OrderByDescending(p=>p.percentagemIva))
-                _treatedDocument.ivaRow.Add(FillIVA(_documentHeader));
+                _treatedDocument.ivaRow.Add(FillIVARow(_documentIva));
             _treatedDocument.footer     = FillFooter(_documentHeader);
 
             // Replace IVA
@@ -608,7 +608,7 @@ namespace Shared.Printing.EPrint.Print
         /// <returns></returns>
         public string FillIVA(Header _documentHeader)
         {
-            string _document = SplitedDocument.ivaRow;
+            string _document = SplitedDocument.ivaRow ?? string.Empty;
             // Replaces on the first pass, so later passes find no placeholders left.
             foreach (Documentiva _documentIva in _documentHeader.DocumentIva)
             {
@@ -618,6 +618,20 @@ namespace Shared.Printing.EPrint.Print
                     {
                         _document = _document.Replace("#" + prop.Name + "#", prop.GetValue(_documentHeader.DocumentIva[0], null)?.ToString());
                     }
+                }
+            }
+
+            return _document;
+        }
+
+        private string FillIVARow(Documentiva _documentIva)
+        {
+            string _document = SplitedDocument.ivaRow ?? string.Empty;
+            foreach (PropertyInfo prop in _documentIva.GetType().GetProperties())
+            {
+                if (_document.Contains("#" + prop.Name + "#"))
+                {
+                    _document = _document.Replace("#" + prop.Name + "#", prop.GetValue(_documentIva, null)?.ToString());
                 }
             }
 
