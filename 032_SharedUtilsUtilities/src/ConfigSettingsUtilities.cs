@@ -33,6 +33,10 @@ namespace Shared.Utils.Utilities
             {
                 // The fallback is returned both for a missing key and for text that does not
                 // convert.
+                if (ConfigurationManager.AppSettings[key] == null)
+                {
+                    return fallBackValue;
+                }
                 return Get<T>(key);
             }
             catch (AppSettingNotFoundException)
