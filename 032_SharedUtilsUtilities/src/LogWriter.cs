@@ -57,11 +57,18 @@ namespace Shared.Utils.Utilities
 
         private static void StartLogging()
         {
-            // Blocks until an item arrives. An exception from File.AppendAllText ends this loop
-            // and its task.
+            // Blocks until an item arrives. An exception from File.AppendAllText drops that entry
+            // and the loop goes on with the next one.
             foreach (var logMessage in logMessages.GetConsumingEnumerable())
             {
-                File.AppendAllText(logMessage.Filepath, logMessage.Text);
+                try
+                {
+                    File.AppendAllText(logMessage.Filepath, logMessage.Text);
+                }
+                catch
+                {
+
+                }
             }
         }
 
@@ -135,7 +142,7 @@ namespace Shared.Utils.Utilities
 
 
                 // The "Log created" line is only queued here, so the file may not exist yet. The
-                // synchronous File.Create below makes the file exist for the size check and the
+                // synchronous File.Open below makes the file exist for the size check and the
                 // existence test.
                 if (!File.Exists(filePath))
                 {
@@ -161,7 +168,7 @@ namespace Shared.Utils.Utilities
                     {
                         // A failure here is ignored; the File.Exists test below turns it into the
                         // returned error message.
-                        File.Create(filePath).Dispose();
+                        File.Open(filePath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite).Dispose();
                     }
                     catch
                     {
