@@ -29,8 +29,10 @@ namespace Shared.Utils.Utilities
         {
             T obj = Activator.CreateInstance<T>();
 
-            foreach (PropertyInfo propertyInfo in oldObj.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            foreach (PropertyInfo propertyInfo in typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
+                if (!propertyInfo.CanWrite)
+                    continue;
                 object value = propertyInfo.GetValue(oldObj);
                 propertyInfo.SetValue(obj, value);
             }
