@@ -93,9 +93,17 @@ namespace Shared.Utils.Utilities
 
             public void Clear()
             {
-                // Trim(100) asks the shared cache to drop all its entries, not just this
+                // Removes every entry in the shared cache, not just this
                 // instance's.
-                MemoryCache.Default.Trim(100);
+                List<string> keys = new List<string>();
+                foreach (KeyValuePair<string, object> entry in MemoryCache.Default)
+                {
+                    keys.Add(entry.Key);
+                }
+                foreach (string key in keys)
+                {
+                    MemoryCache.Default.Remove(key);
+                }
             }
         }
     }
