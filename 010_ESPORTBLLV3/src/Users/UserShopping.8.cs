@@ -43,7 +43,7 @@ namespace ESPORT.BLLv3.Users
             {
                 DateTime dt;
                 date = DateTime.TryParseExact(input.Date.Replace("\"", ""), "s", null, System.Globalization.DateTimeStyles.None, out dt) ? dt :
-                    DateTime.TryParse(input.Date, out dt) ? dt : DateTime.Today;
+                    DateTime.TryParse(input.Date.Replace("\"", ""), out dt) ? dt : DateTime.Today;
 
                 nextDay = date.Value.AddDays(1).Date;
             }
