@@ -584,5 +584,53 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // A voucher whose fee belongs to no centre project is in the catalogue, is sold to a member (vouchers/create, no
+        // enrolment), is on the member's list, and is found by its activation code typed in another letter case.
+        [Fact]
+        public void A_voucher_whose_fee_has_no_centre_project_is_listed_sold_and_found_by_its_code_in_any_case()
+        {
+            string sku = NewCode();
+            Guid indId = Guid.NewGuid(), taxId = Guid.NewGuid();
+            int vouId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio Voucher", ind_dtinsert = DateTime.Now });
+                db.spotaxas.Add(new spotaxas { tax_id = taxId, tax_descricao = "Voucher 5 aulas", tax_preco = 40m, tax_tipo = "S", tax_unidmed = "S", tax_status = true,
+                    tax_inicio = DateTime.Today.AddDays(-10), tax_termino = DateTime.Today.AddDays(300) });
+                var voucher = new spovouchers { vou_idexterno = sku, vou_titulo = "5 aulas", vou_status = true, vou_validade = 30, vou_taxid = taxId, vou_tipo = 1 };
+                voucher.spovouchers_details.Add(new spovouchers_details { vod_taxid = taxId, vod_periodos = 1 });
+                db.spovouchers.Add(voucher);
+                db.SaveChanges();
+                vouId = voucher.vou_id;
+            }
+            try
+            {
+                var listed = ((JArray)Ok("vouchers/getvouchers/" + vouId, "{}")).Single();
+                Assert.Equal(taxId, (Guid)listed["Tax"]["Id"]);
+
+                string code = (string)((JArray)Ok("vouchers/create", "{\"sku\":\"" + sku + "\",\"IndId\":\"" + indId + "\"}")).Single()["activationCode"];
+
+                var mine = ((JArray)Ok("user/getuservouchers/" + indId, "{}")).Single();
+                Assert.Equal(code, (string)mine["ExternalId"]);
+                Assert.Equal("Voucher 5 aulas", (string)mine["Tax"]["Description"]);
+
+                var found = ((JArray)Ok("user/getuservouchers?id=" + Uri.EscapeDataString(code.ToLowerInvariant()), "{\"Validate\":true}")).Single();
+                Assert.Equal(code, (string)found["ExternalId"]);
+                Assert.Equal(taxId, (Guid)found["Tax"]["Id"]);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Remove<spovouchers_issued>(db, v => v.voi_vouid == vouId);
+                    Remove<spovouchers_details>(db, d => d.vod_vouid == vouId);
+                    Remove<spovouchers>(db, v => v.vou_id == vouId);
+                    Remove<spotaxas>(db, t => t.tax_id == taxId);
+                    Remove<spoindividuos>(db, i => i.ind_id == indId);
+                    db.SaveChanges();
+                }
+            }
+        }
     }
 }
