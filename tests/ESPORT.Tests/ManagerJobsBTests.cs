@@ -614,6 +614,11 @@ namespace ESPORT.Tests
                 Assert.Equal(e.Cpr, entry.CprId);
                 Assert.Equal("N", entry.Type);
                 Assert.Equal((short)0, entry.Situation);
+
+                // The activity's waiting list with no date given holds the entry added today.
+                var list = host.Post("waitinglist/getwaitinglist", Json(request));
+                Assert.True(list.Status == 200, list.Body);
+                Assert.Equal(added.Id, WebHost.Read<List<UserActivities>>(list.Body).Single().Id);
             }
             finally
             {
