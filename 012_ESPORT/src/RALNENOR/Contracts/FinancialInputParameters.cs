@@ -43,5 +43,13 @@ namespace ESPORT.Contracts
 
         [DataMember]
         public bool IncludePaymentPeriods { get; set; } = true;
+
+        [OnDeserializing]
+        private void SetIncludeDefaults(StreamingContext context)
+        {
+            IncludeFiles = true;
+            IncludeTaxImages = true;
+            IncludePaymentPeriods = true;
+        }
     }
 }
