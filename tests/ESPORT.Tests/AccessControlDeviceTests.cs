@@ -28,6 +28,17 @@ namespace ESPORT.Tests
                 Assert.Equal(7, reading.DeviceId);
                 Assert.Equal("04a1B2", reading.Identifier);
                 Assert.False(reading.Processed);
+
+                // A second turnstile starts the same server again; a card is still one reading.
+                var second = new Device { id = 8, name = "Torniquete 2", IPV4 = "127.0.0.8", port = "S1" };
+                second.device = new InnuxReader(server) { ReaderIP = second.IPV4, ReaderID = second.id, ReaderPort = InnuxReader.Port.S1 };
+                server.AddReaderToList(second);
+                server.StartServer(second);
+                AccessControl.LstReadings = new ConcurrentBag<Reading>();
+                T1000.SimulateReading("127.0.0.8", "0A0B");
+
+                reading = Assert.Single(AccessControl.LstReadings);
+                Assert.Equal(8, reading.DeviceId);
             }
             finally
             {
