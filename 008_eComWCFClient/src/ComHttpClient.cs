@@ -11,8 +11,8 @@ namespace eComWCF.Client
     using System.Threading;
     using System.Threading.Tasks;
     /// <summary>
-    /// A single HttpClient carries the base address and credentials for every call. Because the log
-    /// is shared, concurrent calls clear and fill the same dictionary.
+    /// A single HttpClient carries the base address and credentials for every call. The log is
+    /// shared: changes to it are locked, but concurrent calls clear and fill the same dictionary.
     /// </summary>
     public class ComHttpClient : IDisposable
     {
@@ -97,7 +97,10 @@ namespace eComWCF.Client
             cancellationToken.ThrowIfCancellationRequested();
             // The log holds entries for the most recent call only; it is emptied at the start of
             // each call.
-            this.log.Clear();
+            lock (this.log)
+            {
+                this.log.Clear();
+            }
 
             HttpResponseMessage response;
             try
@@ -289,9 +292,12 @@ namespace eComWCF.Client
             // still collide, the later entry is dropped.
             var last4 = time.Substring(Math.Max(0, time.Length - 4));
             content = DateTime.Now + "." + last4 + " : " + content;
-            if (!this.log.ContainsKey(content))
+            lock (this.log)
             {
-                this.log.Add(content, ex);
+                if (!this.log.ContainsKey(content))
+                {
+                    this.log.Add(content, ex);
+                }
             }
         }
 
