@@ -51,9 +51,8 @@ namespace Shared.Utils.Utilities
             var memoryStream = new MemoryStream(Convert.FromBase64String(_base64)) {Position = 0};
             Bitmap bitmap = (Bitmap)Bitmap.FromStream(memoryStream);
 
-            Image image = Image.FromStream(memoryStream);
-            memoryStream.Close();
-            memoryStream.Dispose();
+            // The stream must stay open for the lifetime of the returned image.
+            Image image = bitmap;
 
             return image;
         }
@@ -65,9 +64,8 @@ namespace Shared.Utils.Utilities
             var memoryStream = new MemoryStream(byteBuffer) { Position = 0 };
             Bitmap bitmap = (Bitmap)Bitmap.FromStream(memoryStream);
 
-            Image image = Image.FromStream(memoryStream);
-            memoryStream.Close();
-            memoryStream.Dispose();
+            // The stream must stay open for the lifetime of the returned image.
+            Image image = bitmap;
 
             return image;
         }
@@ -77,7 +75,6 @@ namespace Shared.Utils.Utilities
             {
                 // The stream must stay open for the lifetime of the returned image.
                 var ms = new MemoryStream(byteArrayIn, 0, byteArrayIn.Length);
-                ms.Write(byteArrayIn, 0, byteArrayIn.Length);
                 return Image.FromStream(ms, true);
             }
             catch { }
@@ -104,10 +101,11 @@ namespace Shared.Utils.Utilities
             {
                 try
                 {
-                    Image img = GetImageFromPath(path);
-
-                    if (img != null)
-                        picBase64 = ImageToBase64(img, ImageFormat.Jpeg);
+                    using (Image img = GetImageFromPath(path))
+                    {
+                        if (img != null)
+                            picBase64 = ImageToBase64(img, ImageFormat.Jpeg);
+                    }
 
                 }
                 catch (Exception e)
