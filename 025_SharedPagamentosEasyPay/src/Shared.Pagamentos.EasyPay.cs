@@ -63,7 +63,7 @@ namespace Shared.Pagamentos.EasyPay
 				return true;
 			}
 			// The gateway's "message" is passed through as the error text.
-			res.ErrorMessage = (result != null) ? result["message"] : null;
+			res.ErrorMessage = (result != null && result.ContainsKey("message")) ? result["message"] : null;
 			if (IsDebug)
 			{
 				LogEntry($"GetMBReference Request => ID: {iD} Error: {res.ErrorMessage}");
