@@ -99,7 +99,7 @@ namespace Shared.Pagamentos.EasyPay
             else
             {
                 // On failure the gateway's own message is passed back unchanged.
-                returnValue.ErrorMessage = responseData?["message"];
+                returnValue.ErrorMessage = responseData != null && responseData.ContainsKey("message") ? responseData["message"] : null;
                 returnValue.Success = false;
                 if (IsDebug)
                 {
@@ -183,7 +183,7 @@ namespace Shared.Pagamentos.EasyPay
             }
             else
             {
-                returnValue.ErrorMessage = responseData?["message"];
+                returnValue.ErrorMessage = responseData != null && responseData.ContainsKey("message") ? responseData["message"] : null;
                 returnValue.Success = false;
                 if (IsDebug)
                 {
