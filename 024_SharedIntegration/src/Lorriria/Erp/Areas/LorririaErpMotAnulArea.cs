@@ -59,7 +59,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
                 IsValidResponse(resposeBlock);
 
                 // Every MOTANUL element at any depth, except a field nested in a record, becomes one result item.
-                var responseBlock = resposeBlock.Descendants(AREA)?.Where(e => e.Parent == null || e.Parent.Name.LocalName != AREA).ToList();
+                var responseBlock = resposeBlock.Descendants(AREA)?.Where(e => !e.Ancestors(AREA).Any()).ToList();
               
                 result = ParseResponse(responseBlock);
             }

@@ -124,8 +124,8 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 					throw new System.Exception(errorMessage);
 				}
 
-				// Each PRODUTO element with child elements under the response block becomes one product.
-				List<XElement> descendants = responseBlock.Descendants(AREA)?.Where(e => e.HasElements).ToList();
+				// Each PRODUTO element under the response block, except a field nested in a product, becomes one product.
+				List<XElement> descendants = responseBlock.Descendants(AREA)?.Where(e => !e.Ancestors(AREA).Any()).ToList();
 
 				result = ParseResponse(descendants);
 			}
