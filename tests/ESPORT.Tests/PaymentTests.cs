@@ -271,10 +271,9 @@ namespace ESPORT.Tests
         }
 
         [Theory]
-        [InlineData("MEO MB", null, null, "MEO MB WAY", "PAYMENT", "MBWAY")]
+        [InlineData("MEO MB", null, null, "MEO MB WAY", "PAYMENT", "MBWAY", "Maria \"Mimi\" Santos")]
         [InlineData("SIBS_MB", "SIBS_MULTIBANCO", "PA", "SIBS_MB_WAY", "MBWAY", "DB")]
         [InlineData("SIBS MB SPG V2", "REFERENCE", null, "SIBS MB WAY SPG V2", null, "MBWAY")]
-        [InlineData("MEO MB", null, null, "MEO MB WAY", "PAYMENT", "MBWAY", "Maria \"Mimi\" Santos")]
         public void A_debt_is_invoiced_once_the_gateway_has_it_paid_through_each_gateway_class(string mb, string mbOperation, string mbMethod, string mbWay, string mbWayOperation, string mbWayMethod, string member = null)
         {
             Func<string, string, string, spomeiospagamento_online> row = (provider, operation, method) => new spomeiospagamento_online { mpo_status = true, mpo_provider = provider,
