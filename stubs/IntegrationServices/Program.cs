@@ -1,4 +1,4 @@
-// Stand-in for the outside systems that 024 (Shared.Integration) talks to, all on one loopback
+// Stand-in for the outside systems that Shared.Integration talks to, all on one loopback
 // HTTP listener with their state in memory:
 //  - the ERP client's SOAP services (LORRIRIA / ZENDELIN): ACE of_validauser, of_consulta,
 //    of_insercao (ef_validauser, ef_consulta, ef_insercao for ZENDELIN) on the GRLENT customer

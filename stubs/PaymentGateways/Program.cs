@@ -1,4 +1,4 @@
-// Stand-in for the payment gateways that the gateway classes of 025-029 call over HTTP, at the
+// Stand-in for the payment gateways that the gateway classes of Shared.Pagamentos.* call over HTTP, at the
 // URLs of table spomeiospagamento_online (point them under this program's address):
 //   EasyPay V2  POST/GET/DELETE .../single[/{id}], .../frequent[/{id}], POST .../capture/{id}, .../refund/{id}
 //   EasyPay V1  GET ...?ep_cin=... (reference, delete, details by ep_doc, listing by o_list_type) and

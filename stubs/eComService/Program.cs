@@ -1,5 +1,5 @@
-// Stand-in for the messaging service (e-mail and SMS queue with blacklist policies) that 007's
-// ComBox and ComBoxExt call through 008's ComHttpClient: POST {url}/{Operation} with Basic
+// Stand-in for the messaging service (e-mail and SMS queue with blacklist policies) that eComBox's
+// ComBox and ComBoxExt call through eComWCF.Client's ComHttpClient: POST {url}/{Operation} with Basic
 // credentials, answered as {"Payload": ...}. It sends nothing: it keeps in memory each message it
 // is given (GET {url}/sent lists them as received, with Status and ReceivedAt added) and the
 // blacklist records set through it.

@@ -19,7 +19,7 @@ namespace ESPORT.Tests
         }
 
         // A member's suspension enrolment (type S) on a fee that counts 8 sessions a month, issued through
-        // Dividas.doInvoiceIssue as 010's Payments calls it: the line deducts the month's sessions
+        // Dividas.doInvoiceIssue as ESPORT.BLLv3's Payments calls it: the line deducts the month's sessions
         // (dbo.spof_selectSessoesPeriodo) and, on its first payment, the suspended enrolment's accumulated sessions go down by them.
         [Fact]
         public void Session_fee_of_a_suspension_deducts_the_sessions_of_the_period()
