@@ -48,7 +48,7 @@ INSERT INTO dbo.spoiva (iva_cod, iva_descricao, iva_valor, iva_status, iva_codre
     (4, 'Normal',      23, true, 'PT', 'NOR');
 ALTER TABLE dbo.spoiva ALTER COLUMN iva_cod RESTART WITH 5;
 
--- Issue 13: the layout of the security-code (NIP) e-mail that user/sendemail sends (UserMailType NIP, layout 9103).
+-- The layout of the security-code (NIP) e-mail that user/sendemail sends (UserMailType NIP, layout 9103).
 INSERT INTO dbo.spoconfmailsms (es_id, es_assunto, es_mensagem, es_podeenviar)
 VALUES (9103, 'Codigo de seguranca', '<p>Ola #IND_NOME#, o seu codigo de seguranca e #CODE#.</p>', true);
 
@@ -78,7 +78,7 @@ INSERT INTO dbo.spoconfmailsms (es_id, es_assunto, es_mensagem, es_podeenviar, e
     (9064, NULL, NULL, false, 'Marcacao cancelada', 'Marcacao cancelada: #PRO_NOME# a #HOD_DATAINI# das #HOD_HORAINI# as #HOD_HORAFIM#.', true);
 ALTER TABLE dbo.spoconfmailsms ALTER COLUMN es_id RESTART WITH 4;
 
--- Issue 9: the online payment gateways, served here by stubs/PaymentGateways on 127.0.0.1:8086. The payment methods
+-- The online payment gateways, served here by stubs/PaymentGateways on 127.0.0.1:8086. The payment methods
 -- that the gateways' payments are recorded under (MP_ID 6 for MB references, 33 for MB WAY, as Initialization sets them; 7 for cards, as payments/update settles them),
 -- the EasyPay V2 configurations (mpo_pspid_tpa = account id, mpo_userid = API key, mpo_password = notification code,
 -- mpo_hashretorno = operation type, mpo_hashautorizacao = method, mpo_nomecertificado = entity), and the centre that
@@ -100,7 +100,7 @@ INSERT INTO dbo.spocentros (cen_id, cen_descricao, cen_empid, cen_status, cen_se
 -- tdo_ncopias: the copies printed.
 INSERT INTO dbo.spotdocumentos (tdo_empid, tdo_deleg, tdo_codtd, tdo_descricao, tdo_layout, tdo_ncopias) VALUES (1, 'ONL', 'VD', 'Fatura-Recibo', 102, 1);
 
--- Issue 27: what payments/update needs to e-mail the document of a settled cart. The page layout of tdo_layout 102
+-- What payments/update needs to e-mail the document of a settled cart. The page layout of tdo_layout 102
 -- (layout_vds.lvd_layout: TICKET = the slip, A5, any other = A4); the e-mail (layout 9005) with the regions that the
 -- sender keeps or cuts out (new enrolments, new tickets, other items) and the lists it fills in (#EXTRATO_...#).
 INSERT INTO dbo.layout_vds (lvd_id, lvd_layout) VALUES (102, 'TICKET');

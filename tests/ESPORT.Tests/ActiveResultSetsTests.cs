@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ESPORT.Tests
 {
-    // Issue 19: the code starts commands (lazy loads, other queries, stored functions) while the rows of another query
+    // The code starts commands (lazy loads, other queries, stored functions) while the rows of another query
     // are still being read, as SQL Server's multiple active result sets let it; the provider stand-in gives it that on
     // PostgreSQL.
     [Collection("web")]

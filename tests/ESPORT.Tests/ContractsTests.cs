@@ -29,7 +29,7 @@ namespace ESPORT.Tests
             Assert.Equal(culture, new GeneralInputParameters { Language = requested }.Language);
         }
 
-        // Issue 24: the contract previewed from the fee's DOCX template, whose frame pDocSigner_Client is the client's
+        // The contract previewed from the fee's DOCX template, whose frame pDocSigner_Client is the client's
         // signature field, is signed with the client's signature image and kept.
         [Fact]
         public void A_contract_previewed_from_a_docx_template_is_signed_by_the_client()

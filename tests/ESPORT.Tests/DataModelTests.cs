@@ -24,7 +24,7 @@ namespace ESPORT.Tests
             return tax;
         }
 
-        // Issue 6: write an individual, read it back over a navigation property with group, sort and paging,
+        // Write an individual, read it back over a navigation property with group, sort and paging,
         // and run a function import with an out parameter.
         [Fact]
         public void Individual_written_and_read_back_through_navigation_group_sort_page_and_function_import()
@@ -60,7 +60,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 14: a monthly fee owes one period per calendar month from the start up to the debts date.
+        // A monthly fee owes one period per calendar month from the start up to the debts date.
         [Fact]
         public void Debts_of_a_member_with_a_monthly_fee()
         {
@@ -91,7 +91,7 @@ namespace ESPORT.Tests
                 ESPORT.Enums.Tax_Tipo.Periodos, ESPORT.Enums.Tax_UnidMed.Meses, null));
         }
 
-        // Issue 14: the next number of a series is one past the highest issued.
+        // The next number of a series is one past the highest issued.
         [Fact]
         public void Next_number_of_a_document_series()
         {
@@ -112,7 +112,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 14: an enrolment gives back its id (INS_ID) and the member number it gave the member (IND_SOCION).
+        // An enrolment gives back its id (INS_ID) and the member number it gave the member (IND_SOCION).
         [Fact]
         public void Enrolment_gives_back_its_out_parameters()
         {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ESPORT.Tests
 {
-    // Issue 10: a member's cart paid by card through the service is issued as an invoice-receipt and, with the
+    // A member's cart paid by card through the service is issued as an invoice-receipt and, with the
     // invoicing settings (spoconf 700-716) naming an ERP, the customer and the document reach the ERP stand-in and
     // the number it gives is stored on the document.
     public class IntegrationTests
@@ -112,7 +112,7 @@ namespace ESPORT.Tests
                         var answer = host.Post("payments/update/" + ccmId, "{\"PaymentMethodId\":" + mpoId + "}");
                         Assert.True(answer.Status == 200, answer.Body);
 
-                        // Issue 24: printed, the document is the ERP's (ef_get), paid by card.
+                        // Printed, the document is the ERP's (ef_get), paid by card.
                         int number;
                         using (var db = EFLoader.LoadInstance())
                             number = db.spodocumentos_master.Single(m => m.cma_indid == ind.ind_id).cma_numero;

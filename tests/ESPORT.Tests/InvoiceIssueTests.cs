@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ESPORT.Tests
 {
-    // Issue 7: a member's debt paid by card and issued as an invoice-receipt through Dividas.doInvoiceIssue,
+    // A member's debt paid by card and issued as an invoice-receipt through Dividas.doInvoiceIssue,
     // with the arguments in the form ESPORT.BLLv3's Payments gives them.
     public class InvoiceIssueTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ESPORT.Tests
 {
-    // Issue 15: the managers written for the facades (indicators, QR codes, service and member schedules, access-control
+    // The managers written for the facades (indicators, QR codes, service and member schedules, access-control
     // movements, PAR-Q, newsletter, package changes), each run through the running host as callers reach it, against
     // rows the test writes under fresh ids and removes afterwards.
     [Collection("web")]
@@ -376,7 +376,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 23: at login the guest cart of the session (ShoppingCartTypes.Guest) is merged into the user's cart
+        // At login the guest cart of the session (ShoppingCartTypes.Guest) is merged into the user's cart
         // (ShoppingCartTypes.User); both are the names GetMaster resolves, by session and by user.
         // A line without a package (a ticket or a debt) moves with the others.
         [Theory]
@@ -442,7 +442,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 28: the dashboard takes the check-in centre from the member's first activity and answers that centre's
+        // The dashboard takes the check-in centre from the member's first activity and answers that centre's
         // check-in classes of the day. Two activities and a booking in a check-in class at the same centre.
         [Fact]
         public void The_dashboard_answers_the_check_in_classes_of_the_centre_of_the_member_activities()
@@ -508,7 +508,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 32: a member's MB WAY mandate is made at the gateway of the member's centre (a test-owned EasyPay V2
+        // A member's MB WAY mandate is made at the gateway of the member's centre (a test-owned EasyPay V2
         // configuration that takes recurring payments, seen by a fresh web process), read back from it and cancelled
         // there; the SEPA summary counts the active direct-debit references whose enrolment is still paid by direct
         // debit at the date asked, and rates the last collection batch up to that date.

@@ -22,7 +22,7 @@ using Xunit;
 
 namespace ESPORT.Tests
 {
-    // Issue 15 (second half): the managers written for the facades of contracts, mPOS traces, a member's activities
+    // The managers written for the facades of contracts, mPOS traces, a member's activities
     // and services, registration and profile updates, and activity plans, each run through its facade.
     [Collection("web")]
     public class ManagerJobsBTests
@@ -353,7 +353,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 35: a member is found for registration by VAT alone, while members without e-mail exist.
+        // A member is found for registration by VAT alone, while members without e-mail exist.
         [Fact]
         public void A_member_is_found_for_registration_by_VAT_alone()
         {
@@ -583,7 +583,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 23: a waiting-list entry is answered with the fields of its row, when added and when read back.
+        // A waiting-list entry is answered with the fields of its row, when added and when read back.
         [Fact]
         public void A_waiting_list_entry_is_answered_with_its_row_when_added_and_when_read()
         {
@@ -631,7 +631,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 23: the entries of the day up to the given hour, counted for a centre.
+        // The entries of the day up to the given hour, counted for a centre.
         [Fact]
         public void The_entries_of_a_centre_are_counted_up_to_the_hour_asked()
         {
@@ -660,7 +660,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 23: a member's accesses of the last days, each with the project it was made for.
+        // A member's accesses of the last days, each with the project it was made for.
         [Fact]
         public void A_members_accesses_are_listed_with_their_project()
         {
@@ -700,7 +700,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 23: a prospect's form carries the consents stored for the prospect.
+        // A prospect's form carries the consents stored for the prospect.
         [Fact]
         public void A_prospects_form_carries_the_prospects_consents()
         {
@@ -736,7 +736,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 23: a member's financial state in euros, with the fee of an open MB reference described from its first period;
+        // A member's financial state in euros, with the fee of an open MB reference described from its first period;
         // a fee of type G (not measured in Metros) is among the member's debts as any other.
         [Theory]
         [InlineData("M")]
@@ -783,7 +783,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 32: a process updated through the host is read back changed (its app kept), the next id follows it, and a task of it the same.
+        // A process updated through the host is read back changed (its app kept), the next id follows it, and a task of it the same.
         [Fact]
         public void A_process_and_its_task_updated_are_read_back_changed_and_the_next_id_follows_the_process()
         {

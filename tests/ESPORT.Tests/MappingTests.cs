@@ -12,7 +12,7 @@ using Xunit;
 
 namespace ESPORT.Tests
 {
-    // Issue 6: jobs through the web host that follow navigations mapped onto the columns that link their tables
+    // Jobs through the web host that follow navigations mapped onto the columns that link their tables
     // (a facility's fees, an operator's profile, a centre's image).
     [Collection("web")]
     public class MappingTests
@@ -158,7 +158,7 @@ namespace ESPORT.Tests
                 }
             }
         }
-        // Issue 20: a news item without translations has none, beside one with a translation (the nullable side of a
+        // A news item without translations has none, beside one with a translation (the nullable side of a
         // LEFT OUTER JOIN keeps its null marker NULL).
         [Fact]
         public void News_without_translations_have_none()
@@ -191,7 +191,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 20: an instructor's fees are those an active link lets him charge (spousrtaxas.utx_taxid); staff and
+        // An instructor's fees are those an active link lets him charge (spousrtaxas.utx_taxid); staff and
         // professionals are answered with their own individual (inu_indid), not the operator who entered them.
         [Fact]
         public void Staff_professionals_and_their_fees()
@@ -243,7 +243,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 20: the offline access file lists each member enrolled in an access fee with the member's card
+        // The offline access file lists each member enrolled in an access fee with the member's card
         // (spoinscricoes.spoindividuos1 is the enrolment's member, ins_indid).
         [Fact]
         public void Offline_access_file_lists_the_enrolled_members_with_their_cards()
@@ -288,7 +288,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 20: each new access-control server is numbered by the database.
+        // Each new access-control server is numbered by the database.
         [Fact]
         public void New_access_control_servers_are_numbered_apart()
         {
@@ -314,7 +314,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 20: a user holds an authenticator key and recovery codes side by side; the key answers, the codes are
+        // A user holds an authenticator key and recovery codes side by side; the key answers, the codes are
         // counted, and a code the key gives now is valid.
         [Fact]
         public void Authenticator_key_and_recovery_codes_of_a_user()

@@ -36,7 +36,7 @@ namespace ESPORT.Tests
             Assert.Equal("a b", MessageComposer.Compose("a ##UNSUBSCRIBE##b", null, null, null, "  "));
         }
 
-        // Issue 27: the layouts sent by fixed id ship with the settings rows, so on a fresh start each route sends its
+        // The layouts sent by fixed id ship with the settings rows, so on a fresh start each route sends its
         // message, as the messaging service stand-in receives it (EsID, To, Body), to the recipients given here.
         private IEnumerable<string> Sent(Func<string> sent, params string[] to) =>
             JArray.Parse(sent()).Where(m => to.Contains((string)m["To"])).Select(m => m["EsID"] + " " + m["To"] + " " + m["Body"]);
@@ -192,7 +192,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 32: GDPR. users/getuserjsondataasync answers a member's data; users/exportdataasync e-mails the member the
+        // GDPR. users/getuserjsondataasync answers a member's data; users/exportdataasync e-mails the member the
         // XML export (layout 2, attachment Exportacao.xml); users/anonimizeasync leaves the member ANONIMO, anonymity 2, its
         // earlier log rows unlinked and a log row of its own.
         [Fact]

@@ -45,7 +45,7 @@ namespace ESPORT.Tests
         }
     }
 
-    // Issue 9: a member's debt put in a cart, paid by MB reference or MB WAY through the gateway configured for the
+    // A member's debt put in a cart, paid by MB reference or MB WAY through the gateway configured for the
     // centre (EasyPay V2, and in the theory below MEO and SIBS, answered by the stand-in), and settled by payments/update once the gateway reports it paid.
     [Collection("web")]
     public class PaymentTests : IClassFixture<PaymentGateways>
@@ -102,7 +102,7 @@ namespace ESPORT.Tests
             });
         }
 
-        // Issue 28: payments/create with a payment method the cart's centre doesn't have answers 404 and leaves the cart's
+        // Payments/create with a payment method the cart's centre doesn't have answers 404 and leaves the cart's
         // pending MB reference payable.
         [Fact]
         public void A_payment_method_the_centre_lacks_is_refused_and_the_pending_MB_reference_still_pays()
@@ -114,7 +114,7 @@ namespace ESPORT.Tests
             });
         }
 
-        // Issue 24: the card checkout of the online centre (SIBS SPG v2 at the stand-in), settled as payment method 7 (Visa).
+        // The card checkout of the online centre (SIBS SPG v2 at the stand-in), settled as payment method 7 (Visa).
         [Fact]
         public void A_debt_paid_by_card_is_invoiced_once_the_gateway_has_it_paid()
         {
@@ -143,7 +143,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 24: the invoice-receipt issued for a settled cart prints in its series' layout (ONL/VD: 102, the Galtalor
+        // The invoice-receipt issued for a settled cart prints in its series' layout (ONL/VD: 102, the Galtalor
         // slip), with the company's certificate number.
         [Fact]
         public void An_issued_invoice_receipt_prints_in_its_series_layout()
@@ -158,7 +158,7 @@ namespace ESPORT.Tests
             });
         }
 
-        // Issue 27: the invoice-receipt issued for a settled cart is e-mailed to the member (layout 9005) with its PDF, and
+        // The invoice-receipt issued for a settled cart is e-mailed to the member (layout 9005) with its PDF, and
         // the payment is told by SMS to the member's mobile (layout 9006).
         [Fact]
         public void A_settled_cart_mails_the_member_its_invoice_receipt()
@@ -178,7 +178,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 31: two tickets of tomorrow's event put in the member's cart take two of the event's places (a seat held by
+        // Two tickets of tomorrow's event put in the member's cart take two of the event's places (a seat held by
         // another session is refused to the member), and once the cart is settled the e-mail 9005 lists them with the document.
         // Today's session of the event ends at midnight: the ticket list closes today's sales at 23:00.
         [Fact]

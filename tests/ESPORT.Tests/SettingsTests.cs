@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ESPORT.Tests
 {
-    // Issue 24: jobs that read the settings rows of db/04_settings.sql (spoconf 4100, the form queries) on a fresh start.
+    // Jobs that read the settings rows of db/04_settings.sql (spoconf 4100, the form queries) on a fresh start.
     [Collection("web")]
     public class SettingsTests
     {
@@ -128,7 +128,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 32: the active licence rows and the ERP entry read from spoconf 700-706 (name and date of 700, link of 701,
+        // The active licence rows and the ERP entry read from spoconf 700-706 (name and date of 700, link of 701,
         // code of 704); the SSO row that start-up reads; a wrong or empty licence key refused.
         [Fact]
         public void Licences_the_SSO_row_and_the_licence_check_answer_the_settings_rows()

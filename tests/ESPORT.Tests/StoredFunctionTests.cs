@@ -6,9 +6,9 @@ using Xunit;
 
 namespace ESPORT.Tests
 {
-    // Issue 14: the rules that jobs rest on in the stored functions of db/03_functions.sql, each through the business
+    // The rules that jobs rest on in the stored functions of db/03_functions.sql, each through the business
     // layer's own call where there is one, else through the ESDataModel method with the arguments its caller gives.
-    // Issue 21: the class timetables of a week, a cart with an activity and the reporting views, through the host.
+    // The class timetables of a week, a cart with an activity and the reporting views, through the host.
     [Collection("web")]
     public class StoredFunctionTests
     {

@@ -110,7 +110,7 @@ namespace ESPORT.Tests
     {
     }
 
-    // Issue 3: a job driven end to end through the running host over HTTP on loopback; issue 13: an e-mail
+    // A job driven end to end through the running host over HTTP on loopback; an e-mail
     // composed from a layout reaches the messaging service stand-in.
     [Collection("web")]
     public class WebServiceTests
@@ -184,7 +184,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 22: a void operation answers 200 with an empty body, so its audit row records it done.
+        // A void operation answers 200 with an empty body, so its audit row records it done.
         [Fact]
         public void A_void_route_answers_200_empty_and_its_audit_row_records_success()
         {
@@ -210,7 +210,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 22: an account operation answers its IdentityResult: success for the member's user, the error for an unknown one.
+        // An account operation answers its IdentityResult: success for the member's user, the error for an unknown one.
         [Fact]
         public void An_account_route_answers_the_identity_result_of_the_operation()
         {
@@ -331,7 +331,7 @@ namespace ESPORT.Tests
             }
         }
 
-        // Issue 32: the portal's content as the back office leaves it: a section with its image and translation, the slides
+        // The portal's content as the back office leaves it: a section with its image and translation, the slides
         // whose dates hold on the day asked (today by default), and the theme's colours, TTL and logo from the rows given.
         [Fact]
         public void Portal_sections_slides_and_theme_answer_the_rows_given()
