@@ -187,8 +187,8 @@ namespace ESPORT.BLL
             // of the entity and reference rows.
             tbDadosMB.Rows.Remove(PagamentoMB);
 
-            int pizza = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
-            PagamentoMB.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(pizza)); //Ajustar tamanho da linha da tabela
+            int linhas = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
+            PagamentoMB.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(linhas)); //Ajustar tamanho da linha da tabela
 
             tbDadosMB.Rows.Add(PagamentoMB);
             tbDadosMB.Rows.Add(MBRowEntidade);
@@ -457,8 +457,8 @@ namespace ESPORT.BLL
 
             tbIVA.Rows.Remove(rowCabecalho);
 
-            int pizza = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
-            rowCabecalho.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(pizza)); //Ajustar tamanho da linha da tabela
+            int linhas = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
+            rowCabecalho.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(linhas)); //Ajustar tamanho da linha da tabela
 
             tbIVA.Rows.Add(rowCabecalho);
 
@@ -475,8 +475,8 @@ namespace ESPORT.BLL
 
             tbIVA.Rows.Remove(rowIsento);
 
-            pizza = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
-            rowIsento.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(pizza)); //Ajustar tamanho da linha da tabela
+            linhas = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
+            rowIsento.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(linhas)); //Ajustar tamanho da linha da tabela
 
             tbIVA.Rows.Add(rowIsento);
 
@@ -490,8 +490,8 @@ namespace ESPORT.BLL
 
             tbIVA.Rows.Remove(rowReduzido);
 
-            pizza = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
-            rowReduzido.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(pizza)); //Ajustar tamanho da linha da tabela
+            linhas = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
+            rowReduzido.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(linhas)); //Ajustar tamanho da linha da tabela
 
             tbIVA.Rows.Add(rowReduzido);
 
@@ -505,8 +505,8 @@ namespace ESPORT.BLL
 
             tbIVA.Rows.Remove(rowIntermedio);
 
-            pizza = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
-            rowIntermedio.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(pizza)); //Ajustar tamanho da linha da tabela
+            linhas = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
+            rowIntermedio.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(linhas)); //Ajustar tamanho da linha da tabela
 
             tbIVA.Rows.Add(rowIntermedio);
 
@@ -520,8 +520,8 @@ namespace ESPORT.BLL
 
             tbIVA.Rows.Remove(rowNormal);
 
-            pizza = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
-            rowNormal.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(pizza)); //Ajustar tamanho da linha da tabela
+            linhas = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(Difrenca / FooterPagina.AlturaLinhaA5)));
+            rowNormal.Height = (FooterPagina.AlturaLinhaA5 * Convert.ToSingle(linhas)); //Ajustar tamanho da linha da tabela
 
             tbIVA.Rows.Add(rowNormal);
 

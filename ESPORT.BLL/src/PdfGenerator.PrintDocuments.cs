@@ -358,20 +358,20 @@ namespace ESPORT.BLL
                                 }
 
                                 GraphicsA5 = pageA5.Graphics;
-                                var bold32 = new Font("Gill Sans MT", 15, FontStyle.Bold);
-                                var bold16 = new Font("Gill Sans MT", 10);
-                                var largeDumrund = new PDFFont(bold32, true);
-                                var smallDumrund = new PDFFont(bold16, true);
+                                var largeFont = new Font("Gill Sans MT", 15, FontStyle.Bold);
+                                var smallFont = new Font("Gill Sans MT", 10);
+                                var largePdfFont = new PDFFont(largeFont, true);
+                                var smallPdfFont = new PDFFont(smallFont, true);
                                 // Texts 0 and 1 are drawn only when at least two entries exist;
                                 // text 1 goes in the larger bold font on the right.
                                 if (MasterDoc.LstDetalhes != null && MasterDoc.LstDetalhes.Count() > 1)
                                 {
-                                    GraphicsA5.DrawString(50, 137, MasterDoc.LstDetalhes.ElementAt(0)?.Texto, PDFColor.Black, smallDumrund, 10);
-                                    GraphicsA5.DrawString(400, 137, MasterDoc.LstDetalhes.ElementAt(1)?.Texto, PDFColor.Black, largeDumrund, 15);
+                                    GraphicsA5.DrawString(50, 137, MasterDoc.LstDetalhes.ElementAt(0)?.Texto, PDFColor.Black, smallPdfFont, 10);
+                                    GraphicsA5.DrawString(400, 137, MasterDoc.LstDetalhes.ElementAt(1)?.Texto, PDFColor.Black, largePdfFont, 15);
                                 }
                                 if (MasterDoc.LstDetalhes != null && MasterDoc.LstDetalhes.Count() > 2)
                                 {
-                                    GraphicsA5.DrawString(50, 158, MasterDoc.LstDetalhes.ElementAt(2)?.Texto, PDFColor.Black, smallDumrund, 10);
+                                    GraphicsA5.DrawString(50, 158, MasterDoc.LstDetalhes.ElementAt(2)?.Texto, PDFColor.Black, smallPdfFont, 10);
                                 }
                                 if (MasterDoc.LstDetalhes != null && MasterDoc.LstDetalhes.Count() > 3)
                                 {
@@ -686,18 +686,18 @@ namespace ESPORT.BLL
                                 }
 
                                 GraphicsA4 = pageA4.Graphics;
-                                var bold32 = new Font("Gill Sans MT", 15, FontStyle.Bold);
-                                var bold16 = new Font("Gill Sans MT", 10);
-                                var largeDumrund = new PDFFont(bold32, true);
-                                var smallDumrund = new PDFFont(bold16, true);
+                                var largeFont = new Font("Gill Sans MT", 15, FontStyle.Bold);
+                                var smallFont = new Font("Gill Sans MT", 10);
+                                var largePdfFont = new PDFFont(largeFont, true);
+                                var smallPdfFont = new PDFFont(smallFont, true);
                                 if (MasterDoc.LstDetalhes != null && MasterDoc.LstDetalhes.Count() > 1)
                                 {
-                                    GraphicsA4.DrawString(50, 265, MasterDoc.LstDetalhes.ElementAt(0)?.Texto, PDFColor.Black, smallDumrund, 10);
-                                    GraphicsA4.DrawString(400, 265, MasterDoc.LstDetalhes.ElementAt(1)?.Texto, PDFColor.Black, largeDumrund, 15);
+                                    GraphicsA4.DrawString(50, 265, MasterDoc.LstDetalhes.ElementAt(0)?.Texto, PDFColor.Black, smallPdfFont, 10);
+                                    GraphicsA4.DrawString(400, 265, MasterDoc.LstDetalhes.ElementAt(1)?.Texto, PDFColor.Black, largePdfFont, 15);
                                 }
                                 if (MasterDoc.LstDetalhes != null && MasterDoc.LstDetalhes.Count() > 2)
                                 {
-                                    GraphicsA4.DrawString(50, 310, MasterDoc.LstDetalhes.ElementAt(2)?.Texto, PDFColor.Black, smallDumrund, 10);
+                                    GraphicsA4.DrawString(50, 310, MasterDoc.LstDetalhes.ElementAt(2)?.Texto, PDFColor.Black, smallPdfFont, 10);
                                 }
                                 if (MasterDoc.LstDetalhes != null && MasterDoc.LstDetalhes.Count() > 3)
                                 {

@@ -140,14 +140,14 @@ namespace ESPORT.BLL.Contracts
             // Builds a runtime subtype of ContractProxy, so one object exposes both the fixed
             // properties and one property per extra form field. The keys must therefore be valid
             // property names.
-            Extender.TypeExtender extendedlass = new Extender.TypeExtender("ContractProxyExtended", typeof(ContractProxy));
+            Extender.TypeExtender extendedClass = new Extender.TypeExtender("ContractProxyExtended", typeof(ContractProxy));
 
             foreach (var item in additions)
             {
-                extendedlass.AddProperty(item.Key, typeof(object), false);
+                extendedClass.AddProperty(item.Key, typeof(object), false);
             }
 
-            var t = extendedlass.FetchType();
+            var t = extendedClass.FetchType();
 
             object res = Activator.CreateInstance(t);
 
