@@ -331,12 +331,12 @@ namespace ESPORT.BLL
                     // widened by its early and late enrolment days, the start moves to the end of
                     // today's season. If today is between seasons, FirstOrDefault returns null and
                     // the catch keeps the original start.
-                    if ((oTax.Taxa.tax_unidmedren.ToUpper() == Tax_UnidMedRen.EPOCAS.ToString().ToUpper()) && (oEpocas.FirstOrDefault(p => p.epo_inicio.AddDays(-(p.epo_diasantinsc ?? 0)) <= pe.INS_INICIO && (p.epo_termino.HasValue && p.epo_termino.Value.AddDays((Int32)(p.epo_diaspostinsc ?? 0)) >= pe.INS_INICIO) && (p.epo_especial == oTax.Taxa.tax_epoespecial)) == null))
+                    if ((oTax.Taxa.tax_unidmedren.ToUpper() == Tax_UnidMedRen.EPOCAS.ToString().ToUpper()) && (oEpocas.FirstOrDefault(p => p.epo_inicio.AddDays(-(p.epo_diasantinsc ?? 0)) <= pe.INS_INICIO && (p.epo_termino.HasValue && p.epo_termino.Value.AddDays(p.epo_diaspostinsc ?? 0) >= pe.INS_INICIO) && (p.epo_especial == oTax.Taxa.tax_epoespecial)) == null))
                     {
                         //se nao estiver atualmente numa epoca
                         try
                         {
-                            pe.INS_INICIO = oEpocas.FirstOrDefault(p => p.epo_inicio.AddDays(-(p.epo_diasantinsc ?? 0)) <= DateTime.Today && (p.epo_termino.HasValue && p.epo_termino.Value.AddDays((Int32)(p.epo_diaspostinsc ?? 0)) >= DateTime.Today) && (p.epo_especial == oTax.Taxa.tax_epoespecial)).epo_termino;
+                            pe.INS_INICIO = oEpocas.FirstOrDefault(p => p.epo_inicio.AddDays(-(p.epo_diasantinsc ?? 0)) <= DateTime.Today && (p.epo_termino.HasValue && p.epo_termino.Value.AddDays(p.epo_diaspostinsc ?? 0) >= DateTime.Today) && (p.epo_especial == oTax.Taxa.tax_epoespecial)).epo_termino;
                         }
                         catch
                         {

@@ -518,7 +518,7 @@ namespace ESPORT.BLL
             {
                 // The logo box is 211.2 points wide, matching the 111.2 + 100 columns of the
                 // company-details table below it.
-                graphics.DrawImage((System.Drawing.Image)_image, 50, 15, Convert.ToSingle(211.2),
+                graphics.DrawImage(_image, 50, 15, Convert.ToSingle(211.2),
                                    HeaderPagina.AlturaLogoNomeEmpresaA5, PictureAlignment.TopLeft, SizeMode.Zoom);
             }
             else

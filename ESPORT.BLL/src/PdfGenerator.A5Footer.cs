@@ -66,7 +66,7 @@ namespace ESPORT.BLL
                 decimal DecMerc =
                     MasterDoc.Master.spodocumentos_detalhe.Sum(D => Math.Round((D.cde_quant ?? 0) * (D.cde_punit ?? 0), 2,
                                              MidpointRounding.AwayFromZero) + (D.cde_valormulta ?? 0));
-                decimal DecDesc = (decimal)(MasterDoc.Master.cma_desconto??0);
+                decimal DecDesc = MasterDoc.Master.cma_desconto??0;
                 // A discount folds into the merchandise total when its sign matches the document
                 // type. For ES, ER and NC a negative discount is added to DecMerc; for every other
                 // type a positive one is. After folding, DecDesc is zero, so the totals block
@@ -91,12 +91,12 @@ namespace ESPORT.BLL
                     }
                 }
 
-                decimal DecValIVA = (decimal)(MasterDoc.Master.cma_ivaisento ?? 0) +
-                                    (decimal)(MasterDoc.Master.cma_ivareduzido ?? 0) +
-                                    (decimal)(MasterDoc.Master.cma_ivaintermedio ?? 0) +
-                                    (decimal)(MasterDoc.Master.cma_ivanormal ?? 0) +
-                                    (decimal)(MasterDoc.Master.cma_ivaoutros ?? 0);
-                decimal DecTotal = (decimal)(MasterDoc.Master.cma_total ?? 0);
+                decimal DecValIVA = (MasterDoc.Master.cma_ivaisento ?? 0) +
+                                    (MasterDoc.Master.cma_ivareduzido ?? 0) +
+                                    (MasterDoc.Master.cma_ivaintermedio ?? 0) +
+                                    (MasterDoc.Master.cma_ivanormal ?? 0) +
+                                    (MasterDoc.Master.cma_ivaoutros ?? 0);
+                decimal DecTotal = MasterDoc.Master.cma_total ?? 0;
                 string DescMP = "";
 
                 // Each payment line is looked up separately against spomeiospagamento, and the
