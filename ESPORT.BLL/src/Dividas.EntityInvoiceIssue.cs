@@ -73,7 +73,7 @@ namespace ESPORT.BLL
                     // Entries with a zero value or a blank description are left out of the amount
                     // received. Payment way 11 is also left out, because it is the entry used for
                     // the change and is rebuilt below.
-                    if (PW.P_Value != 0 && !string.IsNullOrWhiteSpace(PW.P_Description) && PW.P_ID != 11)
+                    if (PW.P_Value != 0 && !string.IsNullOrWhiteSpace(PW.P_Description) && PW.P_ID != (int)PaymentType.TROCO)
                     {
                         T_ILIQUIDO += PW.P_Value;
                     }
@@ -98,7 +98,7 @@ namespace ESPORT.BLL
                 {
                     // Way 11 must exist in spomeiospagamento, or the change row cannot be saved,
                     // so issuing stops before anything is built.
-                    if (ctx.spomeiospagamento.Where(m => m.mp_id == 11).FirstOrDefault() == null)
+                    if (ctx.spomeiospagamento.Where(m => m.mp_id == (int)PaymentType.TROCO).FirstOrDefault() == null)
                     {
                         MessageType = "SYSTEM";
                         WindowTitle = Internal.Emitir;
@@ -108,11 +108,11 @@ namespace ESPORT.BLL
                         return;
                     }
 
-                    var altCambio_autoCreatedPaymentWay = PaymentWaysList.Where(T => T.P_ID == 11).FirstOrDefault();
+                    var altCambio_autoCreatedPaymentWay = PaymentWaysList.Where(T => T.P_ID == (int)PaymentType.TROCO).FirstOrDefault();
                     if (altCambio_autoCreatedPaymentWay == null)
                     {
                         altCambio_autoCreatedPaymentWay = new PaymentData();
-                        altCambio_autoCreatedPaymentWay.P_ID = 11;
+                        altCambio_autoCreatedPaymentWay.P_ID = (int)PaymentType.TROCO;
                         altCambio_autoCreatedPaymentWay.P_Index = PaymentWaysList.Count;
                         altCambio_autoCreatedPaymentWay.P_Value = 0;
                         altCambio_autoCreatedPaymentWay.P_Date = DateTime.Today;
@@ -1808,7 +1808,7 @@ namespace ESPORT.BLL
                                                     if (oInscricao.spotaxas.tax_unidmed != Tax_UnidMed.C.ToString())
                                                     {
                                                         //Utilizador com o Estado alterado para Ativo
-                                                        Individuo.ind_estado = 1;
+                                                        Individuo.ind_estado = (int)EnrollState.EnrollPayd;
                                                         Individuo.ind_dataestado = DateTime.Now;
                                                     }
                                                     else
@@ -1824,7 +1824,7 @@ namespace ESPORT.BLL
                                                         if (Div_de_OInscricao.Data.ACOBRAREM == Div_de_OInscricao.Data.INICIODIVIDA)
                                                         {
                                                             //Utilizador com o Estado alterado para Ativo
-                                                            Individuo.ind_estado = 1;
+                                                            Individuo.ind_estado = (int)EnrollState.EnrollPayd;
                                                             Individuo.ind_dataestado = DateTime.Now;
                                                         }
                                                     }
@@ -1834,7 +1834,7 @@ namespace ESPORT.BLL
                                                     if (oInscricao.spotaxas.tax_unidmed != Tax_UnidMed.C.ToString())
                                                     {
                                                         //Sócio com o Estado alterado para Ativo
-                                                        Entidade.ent_estid = 1;
+                                                        Entidade.ent_estid = (int)EnrollState.EnrollPayd;
                                                         Entidade.ent_dataestado = DateTime.Now;
                                                     }
                                                     else
@@ -1848,22 +1848,22 @@ namespace ESPORT.BLL
                                                         if (Div_de_OInscricao2.Data.ACOBRAREM == Div_de_OInscricao2.Data.INICIODIVIDA)
                                                         {
                                                             //Sócio com o Estado alterado para Ativo
-                                                            Entidade.ent_estid = 1;
+                                                            Entidade.ent_estid = (int)EnrollState.EnrollPayd;
                                                             Entidade.ent_dataestado = DateTime.Now;
                                                         }
                                                     }
                                                 }
                                             }
                                             else if (Individuo != null
-                                                     && (Individuo.ind_estado == 0 || Individuo.ind_estado == 3))
+                                                     && (Individuo.ind_estado == (int)EnrollState.EnrollWait || Individuo.ind_estado == (int)EnrollState.EnrollRenewed))
                                             {
-                                                Individuo.ind_estado = 4;
+                                                Individuo.ind_estado = (int)EnrollState.EnrollNoPayd;
                                                 Individuo.ind_dataestado = DateTime.Now;
                                             }
                                             else if (Entidade != null
-                                                     && (Entidade.ent_estid == 0 || Entidade.ent_estid == 3))
+                                                     && (Entidade.ent_estid == (int)EnrollState.EnrollWait || Entidade.ent_estid == (int)EnrollState.EnrollRenewed))
                                             {
-                                                Entidade.ent_estid = 4;
+                                                Entidade.ent_estid = (int)EnrollState.EnrollNoPayd;
                                                 Entidade.ent_dataestado = DateTime.Now;
                                             }
                                         }

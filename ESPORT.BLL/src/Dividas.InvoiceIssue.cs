@@ -60,7 +60,7 @@ namespace ESPORT.BLL
                 // Se a forma de pagamento indicada for "Utilização Livre" e além desta tiver sido indicada outras formas... NÃO DEVE HAVER ABATIMENTO !!!
                 if (PaymentWaysList != null && PaymentWaysList.Count > 1) // Existe mais que uma forma de pagamento
                 {
-                    var utilizacaolivre = PaymentWaysList.FirstOrDefault(p => p.P_ID == 9); //9 - Utilização Livre
+                    var utilizacaolivre = PaymentWaysList.FirstOrDefault(p => p.P_ID == (int)PaymentType.UL); //9 - Utilização Livre
                     if (utilizacaolivre != null)                                            // Foi indicada a forma de pagamento de Utilização Livre
                     {
                         throw new WebFaultException<string>(Internal.Naopodefetuarpagamentosporutilizacaolivreemconjuntocomoutrosmeiosdepagamento_Corrijaporfavor, HttpStatusCode.ExpectationFailed);
@@ -82,7 +82,7 @@ namespace ESPORT.BLL
                 decimal TotalPaymentWays = 0, TotalDebitarPW_IntoDocs = 0;
                 foreach (var PW in PaymentWaysList)
                 {
-                    if (PW.P_Value != 0 && !string.IsNullOrWhiteSpace(PW.P_Description) && PW.P_ID != 11) //11 - TROCO
+                    if (PW.P_Value != 0 && !string.IsNullOrWhiteSpace(PW.P_Description) && PW.P_ID != (int)PaymentType.TROCO) //11 - TROCO
                     {
                         TotalPaymentWays += PW.P_Value;
                     }
@@ -102,16 +102,16 @@ namespace ESPORT.BLL
                 {
                     // The change payment method must exist in the database before change can be
                     // recorded.
-                    var PWChange = ctx.spomeiospagamento.Where(m => m.mp_id == 11).FirstOrDefault(); //11 - TROCO
+                    var PWChange = ctx.spomeiospagamento.Where(m => m.mp_id == (int)PaymentType.TROCO).FirstOrDefault(); //11 - TROCO
                     if (PWChange == null)
                     {
                         throw new WebFaultException<string>(Internal.OsMeiosDePagamentopossiveisnaoestaocorrectamenteconfigurados_poisnaoexisteconfiguradaaopcao_TROCO_, HttpStatusCode.ExpectationFailed);
                     }
-                    var PWOut = PaymentWaysList.Where(T => T.P_ID == 11).FirstOrDefault();  //11 - TROCO
+                    var PWOut = PaymentWaysList.Where(T => T.P_ID == (int)PaymentType.TROCO).FirstOrDefault();  //11 - TROCO
                     if (PWOut == null)   //11 - TROCO
                     {
                         PWOut = new PaymentData();
-                        PWOut.P_ID = 11;    //11 - TROCO
+                        PWOut.P_ID = (int)PaymentType.TROCO;    //11 - TROCO
                         // A new change line takes the next free index, so it sorts after every
                         // entered payment.
                         PWOut.P_Index = PaymentWaysList.Count;

@@ -39,8 +39,8 @@ namespace ESPORT.BLL
         {
             using (var ctxScope = EFLoader.LoadInstance())
             {
-                SddPayments = ctxScope.spomeiospagamento.FirstOrDefault(f => f.mp_id == 5);
-                MBPayments = ctxScope.spomeiospagamento.FirstOrDefault(f => f.mp_id == 6);
+                SddPayments = ctxScope.spomeiospagamento.FirstOrDefault(f => f.mp_id == (int)PaymentTypes.Sdd);
+                MBPayments = ctxScope.spomeiospagamento.FirstOrDefault(f => f.mp_id == (int)PaymentType.PS);
             }
         }
 
@@ -50,8 +50,8 @@ namespace ESPORT.BLL
         /// </summary>
         public Financial(ref ESDataModel ctxTrx)
         {
-            SddPayments = ctxTrx.spomeiospagamento.FirstOrDefault(f => f.mp_id == 5);
-            MBPayments = ctxTrx.spomeiospagamento.FirstOrDefault(f => f.mp_id == 6);
+            SddPayments = ctxTrx.spomeiospagamento.FirstOrDefault(f => f.mp_id == (int)PaymentTypes.Sdd);
+            MBPayments = ctxTrx.spomeiospagamento.FirstOrDefault(f => f.mp_id == (int)PaymentType.PS);
         }
         #endregion
 
