@@ -486,7 +486,7 @@ namespace ESPORT.BLL
             tbMensagemBens.Columns.Add(Convert.ToSingle(530));
 
             Row rwObs = new Row(tbMensagemBens);
-            rwObs.Height = 15;
+            rwObs.Height = FooterPagina.AlturaLinhaA4;
             rwObs.KeepTogether = true;
 
             Cell ceMensagem;
@@ -517,7 +517,7 @@ namespace ESPORT.BLL
             tbAssinaturaPaginacao.Columns.Add(Convert.ToSingle(90));
 
             Row rwAssinaturaPaginacao = new Row(tbAssinaturaPaginacao);
-            rwAssinaturaPaginacao.Height = 25;
+            rwAssinaturaPaginacao.Height = FooterPagina.AlturaLinhaPaginacaoA4;
             rwAssinaturaPaginacao.KeepTogether = true;
 
             Cell cellAssinatura = rwAssinaturaPaginacao.Cells.Add(strAssinatura);
@@ -550,7 +550,7 @@ namespace ESPORT.BLL
             tbAssinaturaCarimbo.Border = FooterPagina.Bordocabecalhos;
 
             Row rwAssinaturaCarimbo = new Row(tbAssinaturaCarimbo);
-            rwAssinaturaCarimbo.Height = 15;
+            rwAssinaturaCarimbo.Height = FooterPagina.AlturaLinhaA4;
             rwAssinaturaCarimbo.Font = fontCabecalhoPDF;
             rwAssinaturaCarimbo.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 
@@ -561,7 +561,7 @@ namespace ESPORT.BLL
             cellCabecalho.BackColor = FooterPagina.CorFundoCabecalhos;
 
             Row rwCarimboAssinatura = new Row(tbAssinaturaCarimbo);
-            rwCarimboAssinatura.Height = 30;
+            rwCarimboAssinatura.Height = FooterPagina.AlturaAssinaturaCarimboA4;
             rwCarimboAssinatura.Font = fontCabecalhoPDF;
 
             Cell ceCarimbo = rwCarimboAssinatura.Cells.Add("");

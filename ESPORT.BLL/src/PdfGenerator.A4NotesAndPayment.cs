@@ -44,7 +44,7 @@ namespace ESPORT.BLL
 
 
             Row Row1 = new Row(tbObservacoes);
-            Row1.Height = 15;
+            Row1.Height = FooterPagina.AlturaLinhaA4;
             Row1.Font = tableFontBold;
             Row1.BackColor = FooterPagina.CorFundoCabecalhos;
 
@@ -107,7 +107,7 @@ namespace ESPORT.BLL
             tbMeiosPagamento.Columns.Add(4);
 
             Row Row1 = new Row(tbMeiosPagamento);
-            Row1.Height = 15;
+            Row1.Height = FooterPagina.AlturaLinhaA4;
             Row1.Font = tableFontBold;
             Row1.BackColor = FooterPagina.CorFundoCabecalhos;
             Row1.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -170,7 +170,7 @@ namespace ESPORT.BLL
             tbExtenso.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 
             Row Row1 = new Row(tbExtenso);
-            Row1.Height = 15;
+            Row1.Height = FooterPagina.AlturaLinhaA4;
             Row1.Font = tableFont;
             Row1.BackColor = FooterPagina.CorFundoCabecalhos;
 
@@ -240,7 +240,7 @@ namespace ESPORT.BLL
             RowMB1.Cells.Add("", 9, new TableStyle(tableFont, 10, PDFColor.Black));
 
             Row RowMB2 = new Row(tbDadosMbPagamento);
-            RowMB2.Height = 18;
+            RowMB2.Height = FooterPagina.AlturaLogoMB;
             RowMB2.Font = tableFont;
             // The image comes from disk each call; a missing or unreadable file throws here before
             // anything of the panel is drawn.
@@ -248,7 +248,7 @@ namespace ESPORT.BLL
 
             RowMB2.Cells.Add("");
             // The logo cell spans the three left columns of 4, 22 and 4 points.
-            RowMB2.Cells.Add(mbLogo, 18, PictureAlignment.Center, SizeMode.Zoom, null, " ", false, 1, new TableStyle(tableFont, 10, PDFColor.Black)).ContentAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            RowMB2.Cells.Add(mbLogo, FooterPagina.AlturaLogoMB, PictureAlignment.Center, SizeMode.Zoom, null, " ", false, 1, new TableStyle(tableFont, 10, PDFColor.Black)).ContentAlign = System.Drawing.ContentAlignment.MiddleCenter;
             RowMB2.Cells.Add("");
             RowMB2.Cells.Add("");
             // Spans the four columns from the 4-point spacer up to the 58-point column.
@@ -259,12 +259,12 @@ namespace ESPORT.BLL
             RowMB2.Cells.Add("");
 
             Row RowMB3 = new Row(tbDadosMbPagamento);
-            RowMB3.Height = 15;
+            RowMB3.Height = FooterPagina.AlturaLinhaA4;
             RowMB3.Font = tableFont;
             RowMB3.Cells.Add("", 9, new TableStyle(tableFont, 10, PDFColor.Black));
 
             Row RowMB4Entidade = new Row(tbDadosMbPagamento);
-            RowMB4Entidade.Height = 15;
+            RowMB4Entidade.Height = FooterPagina.AlturaLinhaA4;
             RowMB4Entidade.Font = tableFont;
             RowMB4Entidade.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
             RowMB4Entidade.Cells.Add("");
@@ -283,7 +283,7 @@ namespace ESPORT.BLL
             RowMB4Entidade.Cells.Add("");
 
             Row RowMB5Referencia = new Row(tbDadosMbPagamento);
-            RowMB5Referencia.Height = 15;
+            RowMB5Referencia.Height = FooterPagina.AlturaLinhaA4;
             RowMB5Referencia.Font = tableFont;
             RowMB5Referencia.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
             RowMB5Referencia.Cells.Add("");
@@ -303,7 +303,7 @@ namespace ESPORT.BLL
             RowMB5Referencia.Cells.Add("");
 
             Row RowMB6RefenciaUL = new Row(tbDadosMbPagamento);
-            RowMB6RefenciaUL.Height = 15;
+            RowMB6RefenciaUL.Height = FooterPagina.AlturaLinhaA4;
             RowMB6RefenciaUL.Font = tableFont;
             RowMB6RefenciaUL.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
             RowMB6RefenciaUL.Cells.Add("");
@@ -356,8 +356,8 @@ namespace ESPORT.BLL
             tbDadosMbPagamento.Rows.Add(RowMB2);
             float nAltura = tbDadosMbPagamento.Height - altura;
             tbDadosMbPagamento.Rows.Remove(RowMB2);
-            int linhas = Convert.ToInt32(Math.Ceiling(nAltura / 15));
-            RowMB2.Height = 15 * Convert.ToSingle(linhas);
+            int linhas = Convert.ToInt32(Math.Ceiling(nAltura / FooterPagina.AlturaLinhaA4));
+            RowMB2.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(linhas);
 
 
             // Row order here is the drawing order from top to bottom. RowMB1 and RowMB7 are built

@@ -43,7 +43,7 @@ namespace ESPORT.BLL
 			// Cabeçalho da Tabela
 			Row rowHeader = new Row(table);
 			rowHeader.BackColor = PdfGenerator.FooterPagina.CorFundoCabecalhos;
-			rowHeader.Height = 15f;
+			rowHeader.Height = FooterPagina.AlturaLinhaA4;
 			rowHeader.Font = pdfFontCab;
 			rowHeader.TextAlign = TextAlignment.Center;
 			rowHeader.Cells.Add("");
@@ -60,7 +60,7 @@ namespace ESPORT.BLL
 			rowHeader.Cells.Add("");
 			// Linha 1 - Taxa Iva Isento
 			Row row1 = new Row(table);
-			row1.Height = 15f;
+			row1.Height = FooterPagina.AlturaLinhaA4;
 			row1.Font = pdfFont;
 			row1.TextAlign = TextAlignment.Right;
 			row1.Cells.Add("");
@@ -77,7 +77,7 @@ namespace ESPORT.BLL
 			row1.Cells.Add("");
 			// Linha 2 - Taxa Iva Reduzido
 			Row row2 = new Row(table);
-			row2.Height = 15f;
+			row2.Height = FooterPagina.AlturaLinhaA4;
 			row2.Font = pdfFont;
 			row2.TextAlign = TextAlignment.Right;
 			row2.Cells.Add("");
@@ -125,7 +125,7 @@ namespace ESPORT.BLL
 			row2.Cells.Add("");
 			// Linha 3 - Taxa Iva Intermedio
 			Row row3 = new Row(table);
-			row3.Height = 15f;
+			row3.Height = FooterPagina.AlturaLinhaA4;
 			row3.Font = pdfFont;
 			row3.TextAlign = TextAlignment.Right;
 			row3.Cells.Add("");
@@ -162,7 +162,7 @@ namespace ESPORT.BLL
 			row3.Cells.Add("");
 			// Linha 4 - Taxa Iva Normal
 			Row row4 = new Row(table);
-			row4.Height = 15f;
+			row4.Height = FooterPagina.AlturaLinhaA4;
 			row4.Font = pdfFont;
 			row4.TextAlign = TextAlignment.Right;
 			row4.Cells.Add("");
@@ -218,8 +218,8 @@ namespace ESPORT.BLL
 			table.Rows.Remove(rowHeader);
 			// Example: a row measured at 22pt gives Ceiling(22/15) = 2, so its height becomes
 			// 30pt; a row of exactly 15pt stays 15pt.
-			int vezes = Convert.ToInt32(Math.Ceiling(acrescentar / 15));
-			rowHeader.Height = 15f * Convert.ToSingle(vezes);
+			int vezes = Convert.ToInt32(Math.Ceiling(acrescentar / FooterPagina.AlturaLinhaA4));
+			rowHeader.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(vezes);
 			table.Rows.Add(rowHeader);
 
 			// Cumulative table height after the header, i.e. the offset from the table's top to
@@ -230,8 +230,8 @@ namespace ESPORT.BLL
 			table.Rows.Add(row1);
 			acrescentar = table.Height - atualTableHeight;
 			table.Rows.Remove(row1);
-			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / 15));
-			row1.Height = 15f * Convert.ToSingle(vezes);
+			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / FooterPagina.AlturaLinhaA4));
+			row1.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(vezes);
 			table.Rows.Add(row1);
 
 			float yLinha1 = table.Height;
@@ -240,8 +240,8 @@ namespace ESPORT.BLL
 			table.Rows.Add(row2);
 			acrescentar = table.Height - atualTableHeight;
 			table.Rows.Remove(row2);
-			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / 15));
-			row2.Height = 15f * Convert.ToSingle(vezes);
+			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / FooterPagina.AlturaLinhaA4));
+			row2.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(vezes);
 			table.Rows.Add(row2);
 			float yLinha2 = table.Height;
 
@@ -249,8 +249,8 @@ namespace ESPORT.BLL
 			table.Rows.Add(row3);
 			acrescentar = table.Height - atualTableHeight;
 			table.Rows.Remove(row3);
-			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / 15));
-			row3.Height = 15f * Convert.ToSingle(vezes);
+			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / FooterPagina.AlturaLinhaA4));
+			row3.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(vezes);
 			table.Rows.Add(row3);
 
 			float yLinha3 = table.Height;
@@ -259,8 +259,8 @@ namespace ESPORT.BLL
 			table.Rows.Add(row4);
 			acrescentar = table.Height - atualTableHeight;
 			table.Rows.Remove(row4);
-			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / 15));
-			row4.Height = 15f * Convert.ToSingle(vezes);
+			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / FooterPagina.AlturaLinhaA4));
+			row4.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(vezes);
 			table.Rows.Add(row4);
 
 
@@ -319,7 +319,7 @@ namespace ESPORT.BLL
 			table.ContentAlign = ContentAlignment.MiddleLeft;
 			// Linha 1 - Iliquido
 			Row row1 = new Row(table);
-			row1.Height = 15f;
+			row1.Height = FooterPagina.AlturaLinhaA4;
 			row1.Font = pdfFont;
 			row1.Cells.Add("").BackColor = PdfGenerator.FooterPagina.CorFundoCabecalhos;
 			Cell cell1_2 = row1.Cells.Add("Iliquido");
@@ -336,7 +336,7 @@ namespace ESPORT.BLL
 			row1.Cells.Add("");
 			// Linha 2 - Total dos descontos
 			Row row2 = new Row(table);
-			row2.Height = 15f;
+			row2.Height = FooterPagina.AlturaLinhaA4;
 			row2.Font = pdfFont;
 			row2.Cells.Add("").BackColor = PdfGenerator.FooterPagina.CorFundoCabecalhos;
 			Cell cell2_2 = row2.Cells.Add("Total dos descontos");
@@ -353,7 +353,7 @@ namespace ESPORT.BLL
 			row2.Cells.Add("");
 			// Linha 3 - Iva
 			Row row3 = new Row(table);
-			row3.Height = 15f;
+			row3.Height = FooterPagina.AlturaLinhaA4;
 			row3.Font = pdfFont;
 			row3.Cells.Add("").BackColor = PdfGenerator.FooterPagina.CorFundoCabecalhos;
 			Cell cell3_2 = row3.Cells.Add("Total do IVA");
@@ -380,8 +380,8 @@ namespace ESPORT.BLL
 			table.Rows.Add(row1);
 			float acrescentar = table.Height - atualTableHeight;
 			table.Rows.Remove(row1);
-			int vezes = Convert.ToInt32(Math.Ceiling(acrescentar / 15));
-			row1.Height = 15f * Convert.ToSingle(vezes);
+			int vezes = Convert.ToInt32(Math.Ceiling(acrescentar / FooterPagina.AlturaLinhaA4));
+			row1.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(vezes);
 			table.Rows.Add(row1);
 
 			float ylineIliquido = table.Height;
@@ -390,8 +390,8 @@ namespace ESPORT.BLL
 			table.Rows.Add(row2);
 			acrescentar = table.Height - atualTableHeight;
 			table.Rows.Remove(row2);
-			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / 15));
-			row2.Height = 15f * Convert.ToSingle(vezes);
+			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / FooterPagina.AlturaLinhaA4));
+			row2.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(vezes);
 			table.Rows.Add(row2);
 
 			float ylineDespensas = table.Height;
@@ -400,8 +400,8 @@ namespace ESPORT.BLL
 			table.Rows.Add(row3);
 			acrescentar = table.Height - atualTableHeight;
 			table.Rows.Remove(row3);
-			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / 15));
-			row3.Height = 15f * Convert.ToSingle(vezes);
+			vezes = Convert.ToInt32(Math.Ceiling(acrescentar / FooterPagina.AlturaLinhaA4));
+			row3.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(vezes);
 			table.Rows.Add(row3);
 
 			float ylineIva = table.Height;

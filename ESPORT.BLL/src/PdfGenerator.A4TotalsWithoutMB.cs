@@ -51,7 +51,7 @@ namespace ESPORT.BLL
 
             var rowI = new Row(tableIVA);
             rowI.BackColor = FooterPagina.CorFundoCabecalhos;
-            rowI.Height = 15;
+            rowI.Height = FooterPagina.AlturaLinhaA4;
 
             rowI.Font = font_Title;
             rowI.TextAlign = TextAlignment.Center;
@@ -67,7 +67,7 @@ namespace ESPORT.BLL
             rowI.Cells.Add("");
 
             var IVAZero = new Row(tableIVA);
-            IVAZero.Height = 15F;
+            IVAZero.Height = FooterPagina.AlturaLinhaA4;
             IVAZero.Font = font_Normal;
             IVAZero.TextAlign = TextAlignment.Right;
 
@@ -83,7 +83,7 @@ namespace ESPORT.BLL
             IVAZero.Cells.Add("");
 
             var IVARed = new Row(tableIVA);
-            IVARed.Height = 15F;
+            IVARed.Height = FooterPagina.AlturaLinhaA4;
             IVARed.Font = font_Normal;
             IVARed.TextAlign = TextAlignment.Right;
 
@@ -127,7 +127,7 @@ namespace ESPORT.BLL
             IVARed.Cells.Add("");
 
             var IVAInter = new Row(tableIVA);
-            IVAInter.Height = 15F;
+            IVAInter.Height = FooterPagina.AlturaLinhaA4;
             IVAInter.Font = font_Normal;
             IVAInter.TextAlign = TextAlignment.Right;
 
@@ -167,7 +167,7 @@ namespace ESPORT.BLL
             IVAInter.Cells.Add("");
 
             var IVANor = new Row(tableIVA);
-            IVANor.Height = 15F;
+            IVANor.Height = FooterPagina.AlturaLinhaA4;
             IVANor.Font = font_Normal;
             IVANor.TextAlign = TextAlignment.Right;
 
@@ -226,8 +226,8 @@ namespace ESPORT.BLL
             // Rounds the measured header height up to a whole number of 15-point steps, so every
             // row is 15, 30, 45 and so on. For example, a measured 22 gives Math.Ceiling(22 / 15)
             // = 2, so the row becomes 30.
-            int IVAAlturaColICount = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaI / 15));
-            rowI.Height = 15F * Convert.ToSingle(IVAAlturaColICount);
+            int IVAAlturaColICount = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaI / FooterPagina.AlturaLinhaA4));
+            rowI.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(IVAAlturaColICount);
             tableIVA.Rows.Add(rowI);//para ir ao calculo de altura da tabela
             // This is the table height after the header, which is the offset of the line under the
             // header. The later IVAAltura values are the offsets under each following row.
@@ -239,8 +239,8 @@ namespace ESPORT.BLL
             float IVAAlturaColunaZero = tableIVA.Height - IVAAlturaInicialTabela;
             tableIVA.Rows.Remove(IVAZero);
 
-            int IVAAlturaColZCount = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaZero / 15));
-            IVAZero.Height = 15F * Convert.ToSingle(IVAAlturaColZCount);
+            int IVAAlturaColZCount = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaZero / FooterPagina.AlturaLinhaA4));
+            IVAZero.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(IVAAlturaColZCount);
             tableIVA.Rows.Add(IVAZero);//para ir ao calculo de altura da tabela
             float IVAAlturaZero = tableIVA.Height;
             IVAAlturaInicialTabela = tableIVA.Height;
@@ -249,8 +249,8 @@ namespace ESPORT.BLL
             float IVAAlturaColunaRed = tableIVA.Height - IVAAlturaInicialTabela;
             tableIVA.Rows.Remove(IVARed);
 
-            int IVAAlturaColRCount = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaRed / 15));
-            IVARed.Height = 15F * Convert.ToSingle(IVAAlturaColRCount);
+            int IVAAlturaColRCount = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaRed / FooterPagina.AlturaLinhaA4));
+            IVARed.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(IVAAlturaColRCount);
             tableIVA.Rows.Add(IVARed);//para ir ao calculo de altura da tabela
             float IVAAlturaRed = tableIVA.Height;
 
@@ -260,8 +260,8 @@ namespace ESPORT.BLL
             float IVAAlturaColunaI2 = tableIVA.Height - IVAAlturaInicialTabela;
             tableIVA.Rows.Remove(IVAInter);
 
-            int IVAAlturaColI2Count = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaI2 / 15));
-            IVAInter.Height = 15F * Convert.ToSingle(IVAAlturaColI2Count);
+            int IVAAlturaColI2Count = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaI2 / FooterPagina.AlturaLinhaA4));
+            IVAInter.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(IVAAlturaColI2Count);
             tableIVA.Rows.Add(IVAInter);//para ir ao calculo de altura da tabela
 
             float IVAAlturaInter = tableIVA.Height;
@@ -272,8 +272,8 @@ namespace ESPORT.BLL
             float IVAAlturaColunaN = tableIVA.Height - IVAAlturaInicialTabela;
             tableIVA.Rows.Remove(IVANor);
 
-            int IVAAlturaColNCount = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaN / 15));
-            IVANor.Height = 15F * Convert.ToSingle(IVAAlturaColNCount);
+            int IVAAlturaColNCount = Convert.ToInt32(Math.Ceiling(IVAAlturaColunaN / FooterPagina.AlturaLinhaA4));
+            IVANor.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(IVAAlturaColNCount);
             tableIVA.Rows.Add(IVANor);//para ir ao calculo de altura da tabela
             // Starts at the bottom of the footer area and subtracts the signature/pagination and
             // observations tables, each with a 5-point gap. The VAT table's bottom edge is placed
@@ -343,7 +343,7 @@ namespace ESPORT.BLL
             // In every row the label and the spacers around it carry the header background, while
             // the value columns do not.
             var ILiquido = new Row(lastTable);
-            ILiquido.Height = 15;
+            ILiquido.Height = FooterPagina.AlturaLinhaA4;
             ILiquido.Font = font_Normal;
             var rowCellIliquido = ILiquido.Cells.Add("");
             rowCellIliquido.BackColor = FooterPagina.CorFundoCabecalhos;
@@ -362,7 +362,7 @@ namespace ESPORT.BLL
             ILiquido.Cells.Add("");
 
             var rowDescontos = new Row(lastTable);
-            rowDescontos.Height = 15;
+            rowDescontos.Height = FooterPagina.AlturaLinhaA4;
             rowDescontos.Font = font_Normal;
             var rowCellDescontos = rowDescontos.Cells.Add("");
             rowCellDescontos.BackColor = FooterPagina.CorFundoCabecalhos;
@@ -380,7 +380,7 @@ namespace ESPORT.BLL
             rowDescontos.Cells.Add("");
 
             var rowIVA = new Row(lastTable);
-            rowIVA.Height = 15;
+            rowIVA.Height = FooterPagina.AlturaLinhaA4;
             rowIVA.Font = font_Normal;
             var rowCellIVA = rowIVA.Cells.Add("");
             rowCellIVA.BackColor = FooterPagina.CorFundoCabecalhos;
@@ -409,8 +409,8 @@ namespace ESPORT.BLL
             lastTable.Rows.Add(ILiquido);
             float TotalalturacolunaI = lastTable.Height - TotalALturainicial;
             lastTable.Rows.Remove(ILiquido);
-            int TotalalturacolIcount = Convert.ToInt32(Math.Ceiling(TotalalturacolunaI / 15));
-            ILiquido.Height = 15F * Convert.ToSingle(TotalalturacolIcount);
+            int TotalalturacolIcount = Convert.ToInt32(Math.Ceiling(TotalalturacolunaI / FooterPagina.AlturaLinhaA4));
+            ILiquido.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(TotalalturacolIcount);
             lastTable.Rows.Add(ILiquido);
             float TotalAltura1 = lastTable.Height;
 
@@ -418,16 +418,16 @@ namespace ESPORT.BLL
             lastTable.Rows.Add(rowDescontos);
             float TotalalturacolunaD = lastTable.Height - TotalALturainicial;
             lastTable.Rows.Remove(rowDescontos);
-            int TotalalturacolDcount = Convert.ToInt32(Math.Ceiling(TotalalturacolunaD / 15));
-            rowDescontos.Height = 15F * Convert.ToSingle(TotalalturacolDcount);
+            int TotalalturacolDcount = Convert.ToInt32(Math.Ceiling(TotalalturacolunaD / FooterPagina.AlturaLinhaA4));
+            rowDescontos.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(TotalalturacolDcount);
             lastTable.Rows.Add(rowDescontos);
             float TotalAltura2 = lastTable.Height;
             TotalALturainicial = lastTable.Height;
             lastTable.Rows.Add(rowIVA);
             float TotalalturacolunaPT = lastTable.Height - TotalALturainicial;
             lastTable.Rows.Remove(rowIVA);
-            int TotalalturacolPTcount = Convert.ToInt32(Math.Ceiling(TotalalturacolunaPT / 15));
-            rowIVA.Height = 15F * Convert.ToSingle(TotalalturacolPTcount);
+            int TotalalturacolPTcount = Convert.ToInt32(Math.Ceiling(TotalalturacolunaPT / FooterPagina.AlturaLinhaA4));
+            rowIVA.Height = FooterPagina.AlturaLinhaA4 * Convert.ToSingle(TotalalturacolPTcount);
             lastTable.Rows.Add(rowIVA);
             float TotalAltura3 = lastTable.Height;
             //Calcula altura rowtotal

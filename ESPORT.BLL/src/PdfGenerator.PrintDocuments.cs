@@ -550,7 +550,7 @@ namespace ESPORT.BLL
                                         // Fixed A4 footer heights: with ATM data 175 for credit or
                                         // debit notes and 190 for invoices; without it, 160 and
                                         // 175.
-                                        FooterPagina.AlturaFooterA4 = 175;
+                                        FooterPagina.AlturaFooterA4 = FooterPagina.AlturaFooterA4_FAC_NC_NDComMB;
                                     }
                                     else
                                     {
@@ -565,7 +565,7 @@ namespace ESPORT.BLL
                                 {
                                     if (codigoDoc != "FA")
                                     {
-                                        FooterPagina.AlturaFooterA4 = 160;
+                                        FooterPagina.AlturaFooterA4 = FooterPagina.AlturaFooterA4_FAC_NC_NDSemMB;
                                     }
                                     else
                                     {
@@ -589,7 +589,7 @@ namespace ESPORT.BLL
                                     {
                                         // Sales slips need 15 points more footer than the other
                                         // types in this group, for the receipt note.
-                                        FooterPagina.AlturaFooterA4 = 238;
+                                        FooterPagina.AlturaFooterA4 = FooterPagina.AlturaFooterA4_VD_ESComMB;
                                     }
                                     else
                                     {
@@ -603,7 +603,7 @@ namespace ESPORT.BLL
                                 {
                                     if (codigoDoc != "VD")
                                     {
-                                        FooterPagina.AlturaFooterA4 = 228;
+                                        FooterPagina.AlturaFooterA4 = FooterPagina.AlturaFooterA4_VD_ESSemMB;
                                     }
                                     else
                                     {
@@ -623,14 +623,14 @@ namespace ESPORT.BLL
                                 }
                                 else if (MasterDoc.DadosMB != null && !string.IsNullOrWhiteSpace(MasterDoc.DadosMB.Entidade))
                                 {
-                                    FooterPagina.AlturaFooterA4 = 238;
+                                    FooterPagina.AlturaFooterA4 = FooterPagina.AlturaFooterA4_RE_ERComMB;
 
                                     FooterPagina.TopoFooterA4 = altura - FooterPagina.AlturaFooterA4;
                                     CorpoPagina.AlturaDetalhesA4 = altura - (/*TopoPagecorpoDetalhesA4*/235 + FooterPagina.AlturaFooterA4);
                                 }
                                 else
                                 {
-                                    FooterPagina.AlturaFooterA4 = 185;
+                                    FooterPagina.AlturaFooterA4 = FooterPagina.AlturaFooterA4_RE_ERSemMB;
 
                                     FooterPagina.TopoFooterA4 = altura - FooterPagina.AlturaFooterA4;
                                     CorpoPagina.AlturaDetalhesA4 = altura - (/*TopoPagecorpoDetalhesA4*/235 + FooterPagina.AlturaFooterA4);
