@@ -207,8 +207,7 @@ namespace ESPORT.BLL
         private Image GetImageLogoCached()
         {
             // Caches the logo under a fixed key; a null from GetImageLogo means no logo is drawn.
-            var img = ((ICacheService)new InMemoryCache(240)).AddOrGetExisting<Image>("consentReportImageLogo", GetImageLogo);
-            return img;
+            return ((ICacheService)new InMemoryCache(240)).AddOrGetExisting<Image>("consentReportImageLogo", GetImageLogo);
         }
 
         private Image GetImageLogo()

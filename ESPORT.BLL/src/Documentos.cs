@@ -281,8 +281,7 @@ namespace ESPORT.BLL
         /// </summary>
         public static string GetDocID(string cmaCentro, int cmaEmpid, string cmaCodtd, int cmaNumero, string CaracterSplitter )
         {
-            var hashIDDoc = cmaCentro + "." + ("0000" + cmaEmpid.ToString()).Substring(("0000" + cmaEmpid.ToString()).Length - 3) + CaracterSplitter + cmaCodtd + CaracterSplitter + cmaNumero.ToString();
-            return hashIDDoc;
+            return cmaCentro + "." + ("0000" + cmaEmpid.ToString()).Substring(("0000" + cmaEmpid.ToString()).Length - 3) + CaracterSplitter + cmaCodtd + CaracterSplitter + cmaNumero.ToString();
         }
 
         /// <summary>
@@ -291,9 +290,8 @@ namespace ESPORT.BLL
         public static string GetDocSaftID(string cmaCentro, int cmaEmpid, string cmaCodtd, int cmaNumero)
         {
 
-            var hashIDDoc = cmaCodtd + " " + cmaCentro +
+            return cmaCodtd + " " + cmaCentro +
                 ("0000" + cmaEmpid.ToString()).Substring(("0000" + cmaEmpid.ToString()).Length - 3) + "/" + cmaNumero.ToString();
-            return hashIDDoc;
         }
 
         /// <summary>
@@ -303,8 +301,7 @@ namespace ESPORT.BLL
         public static string GetDocPrintID(string cmaCentro, int cmaEmpid, string cmaCodtd, int cmaNumero)
         {
 
-            var hashIDDoc = cmaCentro + "/" + cmaCodtd + "/" + cmaNumero.ToString();
-            return hashIDDoc;
+            return cmaCentro + "/" + cmaCodtd + "/" + cmaNumero.ToString();
         }
 
     }

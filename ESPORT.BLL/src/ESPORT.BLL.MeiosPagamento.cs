@@ -88,8 +88,7 @@ namespace ESPORT.BLL
         {
             try
             {
-                List<spomeiospagamento> allPWays = GetAllPWays();
-                return allPWays;
+                return GetAllPWays();
             }
             catch (Exception ex)
             {

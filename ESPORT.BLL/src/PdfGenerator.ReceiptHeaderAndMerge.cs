@@ -556,8 +556,7 @@ namespace ESPORT.BLL
 					// numbering here.
 					for (int i = 1; i <= PdfMaster.Pages.Count; i++)
 					{
-						dbAutoTrack.PDFWriter.Page thisPage = PdfMaster.GetPage(i);
-						PdfJuntar.AddPage(thisPage);
+						PdfJuntar.AddPage(PdfMaster.GetPage(i));
 					}					
 				}
 

@@ -342,9 +342,7 @@ namespace ESPORT.BLL
                     entidade, entidadeNif, pratDesp,
                     pratDespTempo, pratDespForma, disc, dorId, estadoInt, ultContacto, marcaProximo, formaComunicacao,
                     proximoContacto, notas, pais, nCont, uri, source, medium, campaign, term, content, idparm);
-                Guid? idRetorno = new Guid(idparm.Value.ToString());
-
-                return idRetorno.Value;
+                return new Guid(idparm.Value.ToString());
             }
             catch (Exception ex)
             {
