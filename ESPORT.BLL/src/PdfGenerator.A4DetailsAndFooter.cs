@@ -66,7 +66,7 @@ namespace ESPORT.BLL
             TableStyle estiloRight = new dbAutoTrack.PDFWriter.Graphics.TableStyle(Estilo.Font, 10, PDFColor.Black, TextAlignment.Right);
 
             Row rw = new Row(Tabela, Estilo);
-            rw.Height = 15;
+            rw.Height = CorpoPagina.AlturaLinhasDetalheA4;
             rw.ContentAlign = System.Drawing.ContentAlignment.BottomLeft;
             rw.KeepTogether = true;
 
@@ -82,8 +82,8 @@ namespace ESPORT.BLL
             // Rows grow in 15-unit steps: the row is added once just to measure how much height it
             // takes, removed, then re-added with the height rounded up to a multiple of 15.
             // Example: a measured increase of 31 gives Ceiling(31/15) = 3, so the height is 45.
-            int RepeatLine = Convert.ToInt32(Math.Ceiling((Valor) / 15));
-            rw.Height = (15 * Convert.ToSingle(RepeatLine));
+            int RepeatLine = Convert.ToInt32(Math.Ceiling((Valor) / CorpoPagina.AlturaLinhasDetalheA4));
+            rw.Height = (CorpoPagina.AlturaLinhasDetalheA4 * Convert.ToSingle(RepeatLine));
 
             Tabela.Rows.Add(rw);
 
@@ -96,7 +96,7 @@ namespace ESPORT.BLL
             TableStyle estiloRight = new dbAutoTrack.PDFWriter.Graphics.TableStyle(Estilo.Font, 10, PDFColor.Black, TextAlignment.Right);
 
             Row rw = new Row(Tabela, Estilo);
-            rw.Height = 15;
+            rw.Height = CorpoPagina.AlturaLinhasDetalheA4;
             rw.ContentAlign = System.Drawing.ContentAlignment.TopLeft;
             rw.KeepTogether = true;
 
@@ -111,8 +111,8 @@ namespace ESPORT.BLL
             Tabela.Rows.Add(rw);
             float Valor = (Tabela.Height - valorAnterior);
             Tabela.Rows.Remove(rw);
-            int RepeatLine = Convert.ToInt32(Math.Ceiling((Valor) / 15));
-            rw.Height = (15 * Convert.ToSingle(RepeatLine));
+            int RepeatLine = Convert.ToInt32(Math.Ceiling((Valor) / CorpoPagina.AlturaLinhasDetalheA4));
+            rw.Height = (CorpoPagina.AlturaLinhasDetalheA4 * Convert.ToSingle(RepeatLine));
 
             Tabela.Rows.Add(rw);
 
@@ -125,7 +125,7 @@ namespace ESPORT.BLL
             TableStyle estiloRight = new dbAutoTrack.PDFWriter.Graphics.TableStyle(Estilo.Font, 10, PDFColor.Black, TextAlignment.Right);
 
             Row rw = new Row(Tabela, Estilo);
-            rw.Height = 15;
+            rw.Height = CorpoPagina.AlturaLinhasDetalheA4;
             rw.ContentAlign = System.Drawing.ContentAlignment.TopLeft;
             rw.KeepTogether = true;
 
@@ -186,8 +186,8 @@ namespace ESPORT.BLL
             Tabela.Rows.Remove(rw);
             // Rounds the measured height up to whole 15-unit lines. Example: a delta of 16 becomes
             // 2 lines, so 30. A delta of exactly 15 stays at 15.
-            int RepeatLine = Convert.ToInt32(Math.Ceiling((Valor) / 15));
-            rw.Height = (15 * Convert.ToSingle(RepeatLine));
+            int RepeatLine = Convert.ToInt32(Math.Ceiling((Valor) / CorpoPagina.AlturaLinhasDetalheA4));
+            rw.Height = (CorpoPagina.AlturaLinhasDetalheA4 * Convert.ToSingle(RepeatLine));
 
             Tabela.Rows.Add(rw);
 

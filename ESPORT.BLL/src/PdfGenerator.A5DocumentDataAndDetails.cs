@@ -375,7 +375,7 @@ namespace ESPORT.BLL
             TableStyle s = new TableStyle(Estilo.Font, 8, PDFColor.Black, TextAlignment.Left);
 
             Row row = new Row(Tabela, Estilo);
-            row.Height = 7;
+            row.Height = CorpoPagina.AlturaLinhasDetalheA5;
             row.ContentAlign = ContentAlignment.BottomLeft;
             row.KeepTogether = true;
 
@@ -394,10 +394,10 @@ namespace ESPORT.BLL
 
             Tabela.Rows.Remove(row);
 
-            int iMultSeteMm = Convert.ToInt32(Math.Ceiling(altAcrescentar / 7));
+            int iMultSeteMm = Convert.ToInt32(Math.Ceiling(altAcrescentar / CorpoPagina.AlturaLinhasDetalheA5));
 
             /*ajustar a row a um nr multiplo de 7mm*/
-            row.Height = 7 * Convert.ToSingle(iMultSeteMm);
+            row.Height = CorpoPagina.AlturaLinhasDetalheA5 * Convert.ToSingle(iMultSeteMm);
 
             Tabela.Rows.Add(row);
             //index já contempla esta linha porque foi aqui que foi escrita
@@ -413,7 +413,7 @@ namespace ESPORT.BLL
             TableStyle s = new TableStyle(Estilo.Font, 8, PDFColor.Black, TextAlignment.Left);
 
             Row row = new Row(Tabela, Estilo);
-            row.Height = 7;
+            row.Height = CorpoPagina.AlturaLinhasDetalheA5;
             row.ContentAlign = ContentAlignment.TopLeft;
             row.KeepTogether = true;
 
@@ -429,10 +429,10 @@ namespace ESPORT.BLL
 
             Tabela.Rows.Remove(row);
 
-            int iMultSeteMm = Convert.ToInt32(Math.Ceiling(altAcrescentar / 7));
+            int iMultSeteMm = Convert.ToInt32(Math.Ceiling(altAcrescentar / CorpoPagina.AlturaLinhasDetalheA5));
 
             /*ajustar a row a um nr multiplo de 7mm*/
-            row.Height = 7 * Convert.ToSingle(iMultSeteMm);
+            row.Height = CorpoPagina.AlturaLinhasDetalheA5 * Convert.ToSingle(iMultSeteMm);
 
             Tabela.Rows.Add(row);
             //index já contempla esta linha porque foi aqui que foi escrita
@@ -450,7 +450,7 @@ namespace ESPORT.BLL
             TableStyle sR = new TableStyle(Estilo.Font, 8, PDFColor.Black, TextAlignment.Right);
 
             Row row = new Row(Tabela, Estilo);
-            row.Height = 7;
+            row.Height = CorpoPagina.AlturaLinhasDetalheA5;
             row.ContentAlign = ContentAlignment.TopLeft;
             row.KeepTogether = true;
 
@@ -497,10 +497,10 @@ namespace ESPORT.BLL
 
             Tabela.Rows.Remove(row);
 
-            int iMultSeteMm = Convert.ToInt32(Math.Ceiling(altAcrescentar / 7));
+            int iMultSeteMm = Convert.ToInt32(Math.Ceiling(altAcrescentar / CorpoPagina.AlturaLinhasDetalheA5));
 
             /*ajustar a row a um nr multiplo de 7mm*/
-            row.Height = 7 * Convert.ToSingle(iMultSeteMm);
+            row.Height = CorpoPagina.AlturaLinhasDetalheA5 * Convert.ToSingle(iMultSeteMm);
 
             Tabela.Rows.Add(row);
             //index já contempla esta linha porque foi aqui que foi escrita
