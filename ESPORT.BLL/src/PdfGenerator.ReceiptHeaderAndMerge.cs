@@ -24,7 +24,7 @@ namespace ESPORT.BLL
 			Tabela.Columns.Add(4);
 
 			dbAutoTrack.PDFWriter.Graphics.Row Linha = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			Linha.Height = 10;
+			Linha.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			Linha.Font = FontTitulo;
 			Linha.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			Linha.Cells.Add("");
@@ -39,7 +39,7 @@ namespace ESPORT.BLL
 			Linha.Cells.Add("");
 
 			Linha = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			Linha.Height = 10;
+			Linha.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			Linha.Font = FontTitulo;
 			Linha.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			Linha.Cells.Add("");
@@ -54,7 +54,7 @@ namespace ESPORT.BLL
 			Linha.Cells.Add("");
 
 			Linha = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			Linha.Height = 10;
+			Linha.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			Linha.Font = FontTitulo;
 			Linha.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			Linha.Cells.Add("");
@@ -69,7 +69,7 @@ namespace ESPORT.BLL
 			Linha.Cells.Add("");
 
 			dbAutoTrack.PDFWriter.Graphics.Row LinhaUtente = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			LinhaUtente.Height = 10;
+			LinhaUtente.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			LinhaUtente.Font = FontTitulo;
 			LinhaUtente.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			LinhaUtente.Cells.Add("");
@@ -88,7 +88,7 @@ namespace ESPORT.BLL
 			if (!string.IsNullOrWhiteSpace(MasterDoc.ValorCampoAdicional) && !string.IsNullOrWhiteSpace(MasterDoc.LabelCampoAdicional))
 			{
 				Linha2 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-				Linha2.Height = 10;
+				Linha2.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 				Linha2.Font = FontTitulo;
 				Linha2.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				Linha2.Cells.Add("");
@@ -104,7 +104,7 @@ namespace ESPORT.BLL
 			}
 
 			dbAutoTrack.PDFWriter.Graphics.Row LinhaNIF = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			LinhaNIF.Height = 10;
+			LinhaNIF.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			LinhaNIF.Font = FontTitulo;
 			LinhaNIF.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			LinhaNIF.Cells.Add("");
@@ -127,7 +127,7 @@ namespace ESPORT.BLL
 			LinhaNIF.Cells.Add("");
 
 			dbAutoTrack.PDFWriter.Graphics.Row LinhaNome = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			LinhaNome.Height = 10;
+			LinhaNome.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			LinhaNome.Font = FontTitulo;
 			LinhaNome.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			LinhaNome.Cells.Add("");
@@ -142,7 +142,7 @@ namespace ESPORT.BLL
 			LinhaNome.Cells.Add("");
 
 			dbAutoTrack.PDFWriter.Graphics.Row LinhaMorada = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			LinhaMorada.Height = 10;
+			LinhaMorada.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			LinhaMorada.Font = FontTitulo;
 			LinhaMorada.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			LinhaMorada.Cells.Add("");
@@ -157,7 +157,7 @@ namespace ESPORT.BLL
 			LinhaMorada.Cells.Add("");
 
 			dbAutoTrack.PDFWriter.Graphics.Row LinhaCodPostal = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			LinhaCodPostal.Height = 10;
+			LinhaCodPostal.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			LinhaCodPostal.Font = FontTitulo;
 			LinhaCodPostal.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			LinhaCodPostal.Cells.Add("");
@@ -207,7 +207,7 @@ namespace ESPORT.BLL
 			using (ESPORT.DataModel.ESDataModel univ = ESPORT.DataModel.EFLoader.LoadInstance())
 			{
 				dbAutoTrack.PDFWriter.Graphics.Row Linha = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-				Linha.Height = 10;
+				Linha.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 				Linha.Font = FontTitulo;
 				Linha.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				Linha.BackColor = CorpoPagina.CorFundoCabecalhos;
@@ -234,7 +234,7 @@ namespace ESPORT.BLL
 				if (!string.IsNullOrWhiteSpace(MasterDoc.ViaDescription) || !string.IsNullOrWhiteSpace(MasterDoc.CopyDescription))
 				{
 					Linha2 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-					Linha2.Height = 10;
+					Linha2.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 					Linha2.Font = FontDetalhes1;
 					Linha2.ContentAlign = System.Drawing.ContentAlignment.MiddleCenter;
 					Linha2.BackColor = CorpoPagina.CorFundoCabecalhos;
@@ -262,7 +262,7 @@ namespace ESPORT.BLL
 				}
 
 				dbAutoTrack.PDFWriter.Graphics.Row Linha3 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-				Linha3.Height = 10;
+				Linha3.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 				Linha3.Font = FontTitulo;
 				Linha3.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				Linha3.Cells.Add("");
@@ -315,7 +315,7 @@ namespace ESPORT.BLL
 			if (!string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_businessname))
 			{
 				Linha = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-				Linha.Height = 10;
+				Linha.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 				Linha.Font = FontTitulo;
 				Linha.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				Linha.Cells.Add("");
@@ -331,7 +331,7 @@ namespace ESPORT.BLL
 			if (!string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_companyname))
 			{
 				Linha2 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-				Linha2.Height = 10;
+				Linha2.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 				Linha2.Font = FontTitulo;
 				Linha2.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				Linha2.Cells.Add("");
@@ -342,7 +342,7 @@ namespace ESPORT.BLL
 			}
 
 			dbAutoTrack.PDFWriter.Graphics.Row Linha3 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			Linha3.Height = 10;
+			Linha3.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			Linha3.Font = FontDetalhes1;
 			Linha3.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			Linha3.Cells.Add("");
@@ -352,7 +352,7 @@ namespace ESPORT.BLL
 			Linha3.Cells.Add("");
 
 			dbAutoTrack.PDFWriter.Graphics.Row Linha4 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-			Linha4.Height = 10;
+			Linha4.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 			Linha4.Font = FontDetalhes1;
 			Linha4.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			Linha4.Cells.Add("");
@@ -367,7 +367,7 @@ namespace ESPORT.BLL
 			if (!string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_telephone) || !string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_fax))
 			{
 				Linha5 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-				Linha5.Height = 10;
+				Linha5.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 				Linha5.Font = FontDetalhes1;
 				Linha5.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				if (!string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_telephone) && !string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_fax))
@@ -398,7 +398,7 @@ namespace ESPORT.BLL
 			if (!string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_telephoneinfo))
 			{
 				dbAutoTrack.PDFWriter.Graphics.Row Linha6 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-				Linha6.Height = 10;
+				Linha6.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 				Linha6.Font = FontDetalhes1;
 				Linha6.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				Linha6.Cells.Add("");
@@ -417,7 +417,7 @@ namespace ESPORT.BLL
 				if (!string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_email) && !string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_website))
 				{
 					Linha7 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-					Linha7.Height = 10;
+					Linha7.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 					Linha7.Font = FontDetalhes1;
 					Linha7.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 					Linha7.Cells.Add("");
@@ -427,7 +427,7 @@ namespace ESPORT.BLL
 					Linha7.Cells.Add("");
 
 					Linha8 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-					Linha8.Height = 10;
+					Linha8.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 					Linha8.Font = FontDetalhes1;
 					Linha8.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 					Linha8.Cells.Add("");
@@ -439,7 +439,7 @@ namespace ESPORT.BLL
 				else
 				{
 					Linha7 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-					Linha7.Height = 10;
+					Linha7.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 					Linha7.Font = FontDetalhes1;
 					Linha7.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 					Linha7.Cells.Add("");
@@ -456,7 +456,7 @@ namespace ESPORT.BLL
 			if (!string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_taxregistrationnumber) || MasterDoc.Empresa.Empresa.emp_capital != null)
 			{
 				Linha9 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-				Linha9.Height = 10;
+				Linha9.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 				Linha9.Font = FontDetalhes1;
 				Linha9.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				if (!string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_taxregistrationnumber) && MasterDoc.Empresa.Empresa.emp_capital != null)
@@ -489,7 +489,7 @@ namespace ESPORT.BLL
 			if (!string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_conservatorycity) && !string.IsNullOrWhiteSpace(MasterDoc.Empresa.Empresa.emp_conservatorynumber))
 			{
 				Linha10 = new dbAutoTrack.PDFWriter.Graphics.Row(Tabela);
-				Linha10.Height = 10;
+				Linha10.Height = CorpoPagina.AlturaLinhasHeaderTalao;
 				Linha10.Font = FontDetalhes1;
 				Linha10.ContentAlign = System.Drawing.ContentAlignment.MiddleLeft;
 				Linha10.Cells.Add("");

@@ -282,7 +282,7 @@ namespace ESPORT.BLL
                 Tabela.FontSize = 8;
 
                 Row linhaCabecDoc = new Row(Tabela);
-                linhaCabecDoc.Height = 8;
+                linhaCabecDoc.Height = CorpoPagina.AlturaLinhasDetalheTalao;
                 linhaCabecDoc.Font = FontTitulo2;
                 linhaCabecDoc.FontSize = 8;
                 linhaCabecDoc.ContentAlign = ContentAlignment.MiddleLeft;
@@ -327,7 +327,7 @@ namespace ESPORT.BLL
                     {
                         #region Documento
                         Row linhaDoc = new Row(Tabela);
-                        linhaDoc.Height = 8;
+                        linhaDoc.Height = CorpoPagina.AlturaLinhasDetalheTalao;
                         linhaDoc.Font = FontDetalhes2;
                         linhaDoc.FontSize = 8;
                         linhaDoc.ContentAlign = ContentAlignment.BottomLeft;
@@ -394,7 +394,7 @@ namespace ESPORT.BLL
                         if (!string.IsNullOrWhiteSpace(Detalhe.Detalhe.cde_obs))
                         {
                             Row linhaObs = new Row(Tabela);
-                            linhaObs.Height = 8;
+                            linhaObs.Height = CorpoPagina.AlturaLinhasDetalheTalao;
                             linhaObs.Font = FontDetalhes2;
                             linhaObs.FontSize = 8;
                             linhaObs.ContentAlign = ContentAlignment.BottomLeft;
@@ -436,7 +436,7 @@ namespace ESPORT.BLL
                             Tabela.Rows.Add(LinhaEspaco);
                         }
                         Row linhaTexto = new Row(Tabela);
-                        linhaTexto.Height = 8;
+                        linhaTexto.Height = CorpoPagina.AlturaLinhasDetalheTalao;
                         linhaTexto.Font = FontDetalhes2;
                         linhaTexto.FontSize = 8;
                         linhaTexto.ContentAlign = ContentAlignment.BottomLeft;
@@ -460,7 +460,7 @@ namespace ESPORT.BLL
                         // Blank rows keep the twelve cell layout so the vertical rules still meet
                         // cell boundaries.
                         Row linhaDoc = new Row(Tabela);
-                        linhaDoc.Height = 8;
+                        linhaDoc.Height = CorpoPagina.AlturaLinhasDetalheTalao;
                         linhaDoc.Font = FontDetalhes2;
                         linhaDoc.ContentAlign = ContentAlignment.MiddleLeft;
                         linhaDoc.Cells.Add("");
