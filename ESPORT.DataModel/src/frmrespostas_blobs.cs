@@ -33,16 +33,16 @@ namespace ESPORT.DataModel
 
                 // Same 1024-based scale as maxSizeDesc, applied to the stored byte length. For
                 // example, 2048 bytes gives "2.0 KB".
-                var maxsize = (decimal)rblo_blob.Length;
-                if (maxsize < 1024)
+                var size = (decimal)rblo_blob.Length;
+                if (size < 1024)
                 {
-                    return $"{maxsize} B";
+                    return $"{size} B";
                 }
-                if (maxsize < 1024 * 1024)
+                if (size < 1024 * 1024)
                 {
-                    return $"{(maxsize / 1024):#.0} KB";
+                    return $"{(size / 1024):#.0} KB";
                 }
-                return $"{(maxsize / 1024 / 1024):#.0} MB";
+                return $"{(size / 1024 / 1024):#.0} MB";
             }
         }
 

@@ -65,10 +65,10 @@ namespace ESPORT.DataModel
             set
             {
                 //guardamos o valor que vem do form, maior prob.: 10:00
-                string[] tempString = value.Split(':');
+                string[] timeParts = value.Split(':');
                 // Input with no colon makes the second index throw, and unparseable parts leave
                 // the stored hour unchanged.
-                if (int.TryParse(tempString[0], out int hours) && int.TryParse(tempString[1], out int mins))
+                if (int.TryParse(timeParts[0], out int hours) && int.TryParse(timeParts[1], out int mins))
                     //converter a string para um formato de hora na DB que pode ser guardado
                     apr_schedulehour = DateTime.Now.Date.AddHours(hours).AddMinutes(mins);
             }
