@@ -58,7 +58,7 @@ namespace ESPORT.DataModel
             // Only the timeout is changed, so lazy loading keeps the context's default setting.
             System.Data.Entity.DbContext ret = new ESDataModel(EFFactory.GetEntityConnectionString(contextName));
             ret.Database.CommandTimeout = timeoutSeconds;
-            return (System.Data.Entity.DbContext)ret;
+            return ret;
         }
 
         public DbContext LoadDbContextInstance(string contextName, Type type)
@@ -85,7 +85,7 @@ namespace ESPORT.DataModel
             // No command timeout is set here, so these contexts use the provider's default
             // timeout.
             ret.Configuration.LazyLoadingEnabled = false;
-            return (System.Data.Entity.DbContext)ret;
+            return ret;
 
         }
 
