@@ -30,8 +30,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
             //Generate Soap request inner xml document
             if (doc.IdDoc >= 0)
             {
-                // The cast suggests IdDoc is not an int; its value has to fit an int.
-                areaDocument = CreateInputParam((int)doc.IdDoc, tokenId);
+                areaDocument = CreateInputParam(doc.IdDoc, tokenId);
             }
 
             if (areaDocument != null)
