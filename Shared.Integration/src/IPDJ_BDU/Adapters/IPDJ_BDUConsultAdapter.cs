@@ -229,8 +229,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
             var request_resp = new RestRequest(RestSharp.Method.GET);
             request_resp.AddHeader("content-type", "application/json");
             request_resp.AddHeader("authorization", "Bearer " + DataIntegrationConfig.Token);
-            RestSharp.IRestResponse resp = client.Execute(request_resp);
-            return resp;
+            return client.Execute(request_resp);
         }
 
         private void refreshToken()

@@ -45,9 +45,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
     {
       // The reply wraps a second XML document inside ef_getReturn; a missing element makes the
       // parse throw.
-      var elem = XElement.Parse(XDocument.Parse(soapResult).Descendants("ef_getReturn")?.FirstOrDefault()?.Value);
-
-      return elem;
+      return XElement.Parse(XDocument.Parse(soapResult).Descendants("ef_getReturn")?.FirstOrDefault()?.Value);
     }
 
     /// <summary>

@@ -604,9 +604,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
 
         private static XElement CreateDocEntity()
         {
-            var docEntity = new XElement("DOC_ENTIDADE");
-
-            return docEntity;
+            return new XElement("DOC_ENTIDADE");
         }
 
         public static XElement CreateDocEntity(LorririaErpDocReceita doc)
@@ -657,9 +655,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
 
         public static XElement CreateDocDetail()
         {
-            var docDetail = new XElement("DOC_DETAIL");
-
-            return docDetail;
+            return new XElement("DOC_DETAIL");
         }
 
         /// <summary>
@@ -827,9 +823,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
 
         private static XElement CreateDocHeader()
         {
-            var docHeader = new XElement("DOC_CABECALHO");
-
-            return docHeader;
+            return new XElement("DOC_CABECALHO");
         }
 
         public static XElement CreateDocHeader(LorririaErpDocReceita doc)

@@ -80,9 +80,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
 
             // The return element's text is parsed a second time as XML; a missing element passes
             // null to XElement.Parse, which throws.
-            var docRestResult = XElement.Parse(retRest?.Value);
-
-            return docRestResult;
+            return XElement.Parse(retRest?.Value);
         }
    
         public virtual XDocument CreateInputParam(int iddoc, string tokenId)

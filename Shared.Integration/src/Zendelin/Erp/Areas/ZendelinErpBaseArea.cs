@@ -49,8 +49,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
             // The reply wraps the real data as escaped XML text inside ef_getReturn, so it is
             // parsed a second time. If that element is missing, the value is null and
             // XElement.Parse throws.
-            XElement responseBlock = XElement.Parse(responseDoc.Descendants("ef_getReturn").FirstOrDefault()?.Value);
-            return responseBlock;
+            return XElement.Parse(responseDoc.Descendants("ef_getReturn").FirstOrDefault()?.Value);
         }
 
         /// <summary>
