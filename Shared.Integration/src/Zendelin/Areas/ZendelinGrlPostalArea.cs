@@ -24,7 +24,7 @@ namespace Shared.Integration.Zendelin.Areas
             ZendelinGrlPostal result = null;
 
             string oper = string.Empty;
-            XDocument aceUssd = ZendelinSoapEnvelopeManager.CreateZendelinAceSoapEnvelope();
+            XDocument soapEnvelope = ZendelinSoapEnvelopeManager.CreateZendelinAceSoapEnvelope();
             XDocument consulta = null;
             if (!string.IsNullOrWhiteSpace(numPost) == true)
             {
@@ -48,11 +48,11 @@ namespace Shared.Integration.Zendelin.Areas
 
             if (consulta != null)
             {
-                ZendelinSoapEnvelopeManager.AddConsultBlock(aceUssd, sessionId, consulta.ToString());
+                ZendelinSoapEnvelopeManager.AddConsultBlock(soapEnvelope, sessionId, consulta.ToString());
                 string response = string.Empty;
                 using (var ac = new ZendelinWSConnectionAdapter())
                 {
-                    ac.InsertSoapEnvelopeIntoWebRequest(aceUssd);
+                    ac.InsertSoapEnvelopeIntoWebRequest(soapEnvelope);
                     response = ac.SubmitSoapRequest();
                 }
                 // Parse throws if the response is empty or not well-formed XML.
@@ -99,11 +99,11 @@ namespace Shared.Integration.Zendelin.Areas
                 var grlNumPost = innerBlock.Descendants(GrlPostalMarkers.GRLNUMPOST.ToString()).FirstOrDefault();
                 if (grlNumPost != null)
                 {
-                    int tempDec = 0;
+                    int intValue = 0;
                     // A non-numeric value leaves GrlNumPost at 0, so 0 cannot be told apart from a
                     // bad value.
-                    int.TryParse(grlNumPost.Value, out tempDec);
-                    result.GrlNumPost = tempDec;
+                    int.TryParse(grlNumPost.Value, out intValue);
+                    result.GrlNumPost = intValue;
                 }
                 var grlCodFPost = innerBlock.Descendants(GrlPostalMarkers.GRLCODFPOST.ToString()).FirstOrDefault();
                 if (grlCodFPost != null)

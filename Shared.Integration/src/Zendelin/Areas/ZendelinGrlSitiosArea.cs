@@ -25,7 +25,7 @@ namespace Shared.Integration.Zendelin.Areas
             ZendelinGrlSitios result = null;
 
             string oper = string.Empty;
-            XDocument aceUssd = ZendelinSoapEnvelopeManager.CreateZendelinAceSoapEnvelope();
+            XDocument soapEnvelope = ZendelinSoapEnvelopeManager.CreateZendelinAceSoapEnvelope();
             XDocument consulta = null;
 
             if (!string.IsNullOrWhiteSpace(freg) == true)
@@ -55,12 +55,12 @@ namespace Shared.Integration.Zendelin.Areas
 
             if (consulta != null)
             {
-                ZendelinSoapEnvelopeManager.AddConsultBlock(aceUssd, sessionId, consulta.ToString());
+                ZendelinSoapEnvelopeManager.AddConsultBlock(soapEnvelope, sessionId, consulta.ToString());
 
                 string response = string.Empty;
                 using (var ac = new ZendelinWSConnectionAdapter())
                 {
-                    ac.InsertSoapEnvelopeIntoWebRequest(aceUssd);
+                    ac.InsertSoapEnvelopeIntoWebRequest(soapEnvelope);
                     response = ac.SubmitSoapRequest();
                 }
                 var xdoc = XDocument.Parse(response);

@@ -23,7 +23,7 @@ namespace Shared.Integration.Zendelin.Areas
             ZendelinGrlTpMor result = null;
 
             string oper = string.Empty;
-            XDocument aceUssd = ZendelinSoapEnvelopeManager.CreateZendelinAceSoapEnvelope();
+            XDocument soapEnvelope = ZendelinSoapEnvelopeManager.CreateZendelinAceSoapEnvelope();
             XDocument consulta = null;
             if (!string.IsNullOrWhiteSpace(codTpIdent) == true)
             {
@@ -40,12 +40,12 @@ namespace Shared.Integration.Zendelin.Areas
 
             if (consulta != null)
             {
-                ZendelinSoapEnvelopeManager.AddConsultBlock(aceUssd, sessionId, consulta.ToString());
+                ZendelinSoapEnvelopeManager.AddConsultBlock(soapEnvelope, sessionId, consulta.ToString());
 
                 string response = string.Empty;
                 using (var ac = new ZendelinWSConnectionAdapter())
                 {
-                    ac.InsertSoapEnvelopeIntoWebRequest(aceUssd);
+                    ac.InsertSoapEnvelopeIntoWebRequest(soapEnvelope);
                     response = ac.SubmitSoapRequest();
                 }
                 var xdoc = XDocument.Parse(response);
@@ -85,10 +85,10 @@ namespace Shared.Integration.Zendelin.Areas
                 var grlTpMorada = innerBlock.Descendants(GrlTpMorMarkers.GRLTPMORADA.ToString()).FirstOrDefault();
                 if (grlTpMorada != null)
                 {
-                    int tempDec = 0;
+                    int intValue = 0;
                     // A non-numeric code leaves GrlTpMorada at 0.
-                    int.TryParse(grlTpMorada.Value, out tempDec);
-                    result.GrlTpMorada = tempDec;
+                    int.TryParse(grlTpMorada.Value, out intValue);
+                    result.GrlTpMorada = intValue;
                 }
                 var grlTpMorDesig = innerBlock.Descendants(GrlTpMorMarkers.GRLTPMORDESIG.ToString()).FirstOrDefault();
                 if (grlTpMorDesig != null)
