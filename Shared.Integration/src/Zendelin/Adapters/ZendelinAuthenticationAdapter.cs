@@ -213,10 +213,10 @@ namespace Shared.Integration.Zendelin.Adapters
 
                 XDocument soapEnvelopeDocument = ZendelinSoapEnvelopeManager.CreateZendelinErpSoapEnvelope();
 
-                XDocument stsazIn = CreateStsAutenticaInnerBlock(userName, passWord, empCode);
+                XDocument innerBlock = CreateStsAutenticaInnerBlock(userName, passWord, empCode);
 
                 // The inner request block is embedded as serialised text, not as child elements.
-                ZendelinSoapEnvelopeManager.AddErpAuthElement(soapEnvelopeDocument, stsazIn.ToString());
+                ZendelinSoapEnvelopeManager.AddErpAuthElement(soapEnvelopeDocument, innerBlock.ToString());
 
                 string soapResult = string.Empty;
 
@@ -282,7 +282,7 @@ namespace Shared.Integration.Zendelin.Adapters
             /// </summary>
             private static XDocument CreateStsAutenticaInnerBlock(string userName, string passWord, string empCode)
             {
-                XDocument stsazInnerBlock = new XDocument(
+                XDocument innerBlock = new XDocument(
                       new XElement("requests",
                       new XAttribute("id", 1),
                            new XElement("GET_TOKEN",
@@ -290,7 +290,7 @@ namespace Shared.Integration.Zendelin.Adapters
                                         new XElement("passwd", passWord),
                                         new XElement("dataprovider", empCode))));
 
-                return stsazInnerBlock;
+                return innerBlock;
             }
 
         #endregion

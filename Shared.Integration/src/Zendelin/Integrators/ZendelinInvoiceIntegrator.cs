@@ -74,11 +74,11 @@ namespace Shared.Integration.Zendelin.Integrators
         {
 
             ZendelinErpDocReceita erpInvoice = null;
-            using (var fact = new EsportDocumentToZendelinErpDocTranslator())
+            using (var translator = new EsportDocumentToZendelinErpDocTranslator())
             {
                 // Translation may yield null. In that case nothing is posted and the document
                 // comes back unchanged.
-                erpInvoice = (ZendelinErpDocReceita)fact.Translate(invoice);
+                erpInvoice = (ZendelinErpDocReceita)translator.Translate(invoice);
             }
 
             if (erpInvoice != null)
@@ -179,7 +179,7 @@ namespace Shared.Integration.Zendelin.Integrators
             // observations, so a resend does not repeat it. Observations that were empty are
             // replaced by the sentence alone.
             ZendelinErpDocReceita erpInvoice = null;
-            using (var fact = new EsportDocumentToZendelinErpDocTranslator())
+            using (var translator = new EsportDocumentToZendelinErpDocTranslator())
             {
                 if (string.IsNullOrWhiteSpace(invoice.mas_obs))
                 {
@@ -190,7 +190,7 @@ namespace Shared.Integration.Zendelin.Integrators
                     invoice.mas_obs = invoice.mas_obs + Environment.NewLine + "Os artigos/serviços foram colocados à disposição do adquirente nesta data.";
                 }
                 
-                erpInvoice = (ZendelinErpDocReceita)fact.Translate(invoice);
+                erpInvoice = (ZendelinErpDocReceita)translator.Translate(invoice);
             }
 
             if (erpInvoice != null)
@@ -221,9 +221,9 @@ namespace Shared.Integration.Zendelin.Integrators
         public IDocument CreateReceipt(IDocument receipt)
         {
             ZendelinErpDocReceita erpReceipt = null;
-            using (var fact = new EsportDocumentToZendelinErpDocTranslator())
+            using (var translator = new EsportDocumentToZendelinErpDocTranslator())
             {
-                erpReceipt = (ZendelinErpDocReceita)fact.Translate(receipt);
+                erpReceipt = (ZendelinErpDocReceita)translator.Translate(receipt);
             }
 
             if (erpReceipt != null)
@@ -268,7 +268,7 @@ namespace Shared.Integration.Zendelin.Integrators
         public IDocument CreateIR(IDocument ir)
         {
             ZendelinErpDocReceita erpInvoice = null;
-            using (var fact = new EsportDocumentToZendelinErpDocTranslator())
+            using (var translator = new EsportDocumentToZendelinErpDocTranslator())
             {
                 if (string.IsNullOrWhiteSpace(ir.mas_obs))
                 {
@@ -278,7 +278,7 @@ namespace Shared.Integration.Zendelin.Integrators
                 {
                     ir.mas_obs = ir.mas_obs + Environment.NewLine + "Os artigos/serviços foram colocados à disposição do adquirente nesta data.";
                 }
-                erpInvoice = (ZendelinErpDocReceita)fact.Translate(ir);
+                erpInvoice = (ZendelinErpDocReceita)translator.Translate(ir);
             }
 
             if (erpInvoice != null)
@@ -341,12 +341,12 @@ namespace Shared.Integration.Zendelin.Integrators
         public IDocument CreateNC(IDocument invoice)
         {
             ZendelinErpDocReceita erpInvoice = null;
-            using (var fact = new EsportDocumentToZendelinErpDocTranslator())
+            using (var translator = new EsportDocumentToZendelinErpDocTranslator())
             {
                 // Credit notes are always translated with positive unit values. The
                 // NcPositiveUnitValue setting is not consulted here.
                 var positiveUnitValues = true;
-                erpInvoice = (ZendelinErpDocReceita)fact.Translate(invoice, positiveUnitValues);
+                erpInvoice = (ZendelinErpDocReceita)translator.Translate(invoice, positiveUnitValues);
             }
 
             if (erpInvoice != null)
@@ -373,9 +373,9 @@ namespace Shared.Integration.Zendelin.Integrators
         public IDocument CreateND(IDocument invoice)
         {
             ZendelinErpDocReceita erpInvoice = null;
-            using (var fact = new EsportDocumentToZendelinErpDocTranslator())
+            using (var translator = new EsportDocumentToZendelinErpDocTranslator())
             {
-                erpInvoice = (ZendelinErpDocReceita)fact.Translate(invoice);
+                erpInvoice = (ZendelinErpDocReceita)translator.Translate(invoice);
             }
 
             if (erpInvoice != null)
@@ -413,9 +413,9 @@ namespace Shared.Integration.Zendelin.Integrators
         public IDocument SimulateInvoice(IDocument invoice)
         {
             ZendelinErpDocReceita erpInvoice = null;
-            using (var fact = new EsportDocumentToZendelinErpDocTranslator())
+            using (var translator = new EsportDocumentToZendelinErpDocTranslator())
             {
-                erpInvoice = (ZendelinErpDocReceita)fact.Translate(invoice);
+                erpInvoice = (ZendelinErpDocReceita)translator.Translate(invoice);
             }
 
             if (erpInvoice != null)
