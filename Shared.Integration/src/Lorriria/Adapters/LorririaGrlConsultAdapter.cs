@@ -9,8 +9,8 @@ namespace Shared.Integration.Lorriria.Adapters {
 	/// </summary>
 	public class LorririaGrlConsultAdapter {
 		public LorririaGrlPostal GrlPostalArea(string numPost, string codPost, string desigPost, bool? ativoPost, string sessionId) {
-			var postato = new LorririaGrlPostalArea();
-			return postato.Get(numPost, codPost, desigPost, ativoPost, sessionId);
+			var postal = new LorririaGrlPostalArea();
+			return postal.Get(numPost, codPost, desigPost, ativoPost, sessionId);
 		}
 
 		public LorririaGrlNaci GrlNaciArea(string codNaci, string desigNaci, string sessionId) {
@@ -48,13 +48,13 @@ namespace Shared.Integration.Lorriria.Adapters {
 		/// GrlEntAreaList returns every match for the same filters.
 		/// </summary>
 		public LorririaGrlEntity GrlEntArea(string numfEnti, string numContrib, string numCc, string sessionId) {
-			var numctrb = new LorririaGrlEntityArea();
-			return numctrb.Get(numfEnti, numContrib, numCc, sessionId);
+			var entity = new LorririaGrlEntityArea();
+			return entity.Get(numfEnti, numContrib, numCc, sessionId);
 		}
 
 		public IEnumerable<LorririaGrlEntity> GrlEntAreaList(string numfEnti, string numContrib, string numCc, string sessionId) {
-			var numctrb = new LorririaGrlEntityArea();
-			return numctrb.List(numfEnti, numContrib, numCc, sessionId);
+			var entity = new LorririaGrlEntityArea();
+			return entity.List(numfEnti, numContrib, numCc, sessionId);
 		}
 	}
 }

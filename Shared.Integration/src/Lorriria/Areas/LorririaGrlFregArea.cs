@@ -141,9 +141,9 @@ namespace Shared.Integration.Lorriria.Areas
                 {
                     // A level that is missing leaves the property at its default, while one that
                     // does not parse as an integer is stored as 0.
-                    int tmpInt = 0;
-                    Int32.TryParse(grlNivelFreg.Value, out tmpInt);
-                    result.GrlNivelFreg = tmpInt;
+                    int intValue = 0;
+                    Int32.TryParse(grlNivelFreg.Value, out intValue);
+                    result.GrlNivelFreg = intValue;
                 }
 
                 var grlDesigConcFrg = innerBlock.Descendants(GrlFregMarkers.GRLDESIGCONCFRG.ToString())?.FirstOrDefault();

@@ -108,9 +108,9 @@ namespace Shared.Integration.Lorriria.Areas
                 {
                     // A code that does not parse as an integer becomes 0, so a 0 can mean either a
                     // real code or bad input.
-                    int tmpInt = 0;
-                    Int32.TryParse(grlCodTpIdent.Value, out tmpInt);
-                    result.GrlCodTpIdent = tmpInt;
+                    int intValue = 0;
+                    Int32.TryParse(grlCodTpIdent.Value, out intValue);
+                    result.GrlCodTpIdent = intValue;
                 }
 
                 var grlDesigIdent = innerBlock.Descendants(GrlIdentMarkers.GRLDESIGIDENT.ToString())?.FirstOrDefault();

@@ -1071,8 +1071,8 @@ namespace Shared.Integration.Lorriria.Erp.Areas
                             NumGuia = Parser.Parse<int>(item.Descendants("NUMGUIA")?.FirstOrDefault()?.Value),
                         };
 
-                        var mapArriaCode = Parser.Parse<int>(item.Descendants("MEIOPAG")?.FirstOrDefault()?.Value);
-                        PaymentMeans.TryGetValue(mapArriaCode, out var meioPagCode);
+                        var erpMeioPag = Parser.Parse<int>(item.Descendants("MEIOPAG")?.FirstOrDefault()?.Value);
+                        PaymentMeans.TryGetValue(erpMeioPag, out var meioPagCode);
 
                         // A MEIOPAG code that is missing, unparsable or absent from PaymentMeans
                         // yields 0 from TryGetValue and falls back to MeioPagamento.Outro; a
