@@ -379,14 +379,14 @@ namespace Shared.Integration.XISConnect.Integrators
             entity.ExternalID = entity.Key;
 
             // converter de string para DateTime? o campo BirthdDayLocal
-            DateTime calc;
+            DateTime birthDay;
             if (!string.IsNullOrWhiteSpace(entity.BirthDayLocal))
             {
                 // An unparseable birth date is ignored and BirthDay keeps whatever it held, with
                 // no error raised.
-                if (DateTime.TryParse(entity.BirthDayLocal, out calc))
+                if (DateTime.TryParse(entity.BirthDayLocal, out birthDay))
                 {
-                    entity.BirthDay = calc;
+                    entity.BirthDay = birthDay;
                 }
             }
 
@@ -615,7 +615,7 @@ namespace Shared.Integration.XISConnect.Integrators
         /// </summary>
         private List<XISConnectEntityIdentification> CreateIdentifications(List<XISConnectEntityIdentification> identifications, string type, string value)
         {
-            var calc = new XISConnectEntityIdentification()
+            var identification = new XISConnectEntityIdentification()
             {
                 Number = value,
                 IdentificationNumberType = "0",
@@ -626,12 +626,12 @@ namespace Shared.Integration.XISConnect.Integrators
             {
                 identifications = new List<XISConnectEntityIdentification>()
                 {
-                    calc
+                    identification
                 };
             }
             else
             {
-                identifications.Add(calc);
+                identifications.Add(identification);
             }
             return identifications;
         }
@@ -713,7 +713,7 @@ namespace Shared.Integration.XISConnect.Integrators
         /// </summary>
         private XISConnectContactInfo CreateSimpleContact(string contactType, string info, string designation, string description, bool remove = false, string defaultValue = " ")
         {
-            var calc = new XISConnectContactInfo()
+            var contact = new XISConnectContactInfo()
             {
                 ContactType = contactType,
                 Info = info,
@@ -723,11 +723,11 @@ namespace Shared.Integration.XISConnect.Integrators
 
             if (remove == true)
             {
-                calc.IsForRemove = true;
-                calc.Info = defaultValue;
+                contact.IsForRemove = true;
+                contact.Info = defaultValue;
             }
 
-            return calc;
+            return contact;
         }
 
         private string SetValueIfExists(string value)
