@@ -77,11 +77,11 @@ namespace Shared.Integration.XISConnect.Integrators
             XISConnectEntity subscriber = null;
             // DataEntity is left null on purpose: the container still serialises the credentials
             // that authenticate the request.
-            var XISConnect_Container = new XISConnectEntityContainer()
+            var entityContainer = new XISConnectEntityContainer()
             {
                 DataEntity = null
             };
-            var content = XISConnectManager.MakeHttpContent(XISConnect_Container);
+            var content = XISConnectManager.MakeHttpContent(entityContainer);
             try
             {
                 var xConnectFunction = string.Join("/", "entity", pKey);
@@ -145,7 +145,7 @@ namespace Shared.Integration.XISConnect.Integrators
         private async Task<IEnumerable<IDataEntity>> ListEntitiesAsync(CancellationToken cancellationToken, params string[] args)
         {
             IEnumerable<XISConnectEntity> result = null;
-            var XISConnect_Container = new XISConnectEntityContainer()
+            var entityContainer = new XISConnectEntityContainer()
             {
                 DataEntity = new XISConnectEntity
                 {
@@ -156,7 +156,7 @@ namespace Shared.Integration.XISConnect.Integrators
                     IdentityDocNumber = args[0]
                 }
             };
-            var content = XISConnectManager.MakeHttpContent(XISConnect_Container);
+            var content = XISConnectManager.MakeHttpContent(entityContainer);
             try
             {
                 var xFunction = string.Join("/", "entity", "list");
@@ -410,9 +410,9 @@ namespace Shared.Integration.XISConnect.Integrators
             {
                 // Type "1" copies the document number into VatNo, both here and in the switch
                 // below.
-                if (int.TryParse(entity.IdentityDocTypeLocal, out int calcDocument))
+                if (int.TryParse(entity.IdentityDocTypeLocal, out int docTypeCode))
                 {
-                    if (calcDocument == 1)
+                    if (docTypeCode == 1)
                     {
                         entity.VatNo = entity.IdentityDocNumber;
                     }
