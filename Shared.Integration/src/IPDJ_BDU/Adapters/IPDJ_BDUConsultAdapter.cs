@@ -264,7 +264,7 @@ namespace Shared.Integration.IPDJ_BDU.Adapters
                     // refresh uses the value just returned.
                     DataIntegrationConfig.Additions[0] = jObject.GetValue("refresh_token").ToString();
                     // Stores expiry as now plus expires_in seconds, e.g. expires_in 3600 read at
-                    // 10:00 gives 11:00; line 228 then refreshes from 10:59. It is written with
+                    // 10:00 gives 11:00; the check above then refreshes from 10:59. It is written with
                     // the current culture's format, which Convert.ToDateTime reads back under that
                     // same culture.
                     DataIntegrationConfig.Additions[1] = DateTime.Now.AddSeconds(Double.Parse(jObject.GetValue("expires_in").ToString())).ToLocalTime().ToString();
