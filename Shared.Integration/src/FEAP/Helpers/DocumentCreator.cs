@@ -436,9 +436,9 @@ namespace Shared.Integration.FEAP.Helpers
         public static void AddPaymentTerms(XDocument invoice, IEnumerable<string> notes)
         {
             XElement root = invoice.Root;
-            IList<XElement> temp = notes.Select(e => new XElement(cbc + "Note", e)).ToList();
+            IList<XElement> noteElements = notes.Select(e => new XElement(cbc + "Note", e)).ToList();
             XElement paymentTerms = new XElement(cac + "PaymentTerms");
-            paymentTerms.Add(temp);
+            paymentTerms.Add(noteElements);
             root.Add(paymentTerms);
         }
 
@@ -777,8 +777,7 @@ namespace Shared.Integration.FEAP.Helpers
         /// </summary>
         public static string TakeHash(string crypta)
         {
-            var temp = StringToSignature(crypta);
-            return String.Join("", temp);
+            return String.Join("", StringToSignature(crypta));
         }
         /// <summary>
         /// The iterator is lazy, so a short or null input throws only when the result is
