@@ -79,13 +79,13 @@ namespace Shared.Integration.Lorriria.Adapters {
 			var sessionId = string.Empty;
 			LorririaAuthentication auth = null;
 
-			var SE = LorririaSoapEnvelopeManager.CreateLorririaAceSoapEnvelope();
-			LorririaSoapEnvelopeManager.AddAceAuthElement(SE, user, pass, empcode);
+			var soapEnvelope = LorririaSoapEnvelopeManager.CreateLorririaAceSoapEnvelope();
+			LorririaSoapEnvelopeManager.AddAceAuthElement(soapEnvelope, user, pass, empcode);
 
 			string xmlResult = string.Empty;
 
 			using (var lorriria = new LorririaWSConnectionAdapter(_url)) {
-				lorriria.InsertSoapEnvelopeIntoWebRequest(SE);
+				lorriria.InsertSoapEnvelopeIntoWebRequest(soapEnvelope);
 				xmlResult = lorriria.SubmitSoapRequest();
 			}
 
@@ -136,15 +136,15 @@ namespace Shared.Integration.Lorriria.Adapters {
 			var token = string.Empty;
 			LorririaAuthentication auth = null;
 
-			var SE = LorririaSoapEnvelopeManager.CreateLorririaErpSoapEnvelope();
+			var soapEnvelope = LorririaSoapEnvelopeManager.CreateLorririaErpSoapEnvelope();
 
 			var innerBlock = CreateStsAutenticaInnerBlock(userName, passWord, empCode);
-			LorririaSoapEnvelopeManager.AddErpAuthElement(SE, innerBlock.ToString());
+			LorririaSoapEnvelopeManager.AddErpAuthElement(soapEnvelope, innerBlock.ToString());
 
 			string xmlResult = string.Empty;
 
 			using (var lorriria = new LorririaWSConnectionAdapter(url)) {
-				lorriria.InsertSoapEnvelopeIntoWebRequest(SE);
+				lorriria.InsertSoapEnvelopeIntoWebRequest(soapEnvelope);
 				xmlResult = lorriria.SubmitSoapRequest();
 			}
 
