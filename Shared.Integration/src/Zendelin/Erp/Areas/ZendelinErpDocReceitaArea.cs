@@ -647,11 +647,11 @@ namespace Shared.Integration.Zendelin.Erp.Areas
                             NumGuia = Shared.Utils.Utilities.Parser.Parse<int>(rdp.Descendants("NUMGUIA")?.FirstOrDefault()?.Value, 0)
                         };
 
-                        var cod = Shared.Utils.Utilities.Parser.Parse<int>(rdp.Descendants("MEIOPAG")?.FirstOrDefault()?.Value, 0);
-                        TypeMaps.PaymentMeans.TryGetValue(cod, out int mpa);
+                        var erpMeioPag = Shared.Utils.Utilities.Parser.Parse<int>(rdp.Descendants("MEIOPAG")?.FirstOrDefault()?.Value, 0);
+                        TypeMaps.PaymentMeans.TryGetValue(erpMeioPag, out int meioPagCode);
                         // A code that is zero, not parsed or not in TypeMaps.PaymentMeans leaves
-                        // mpa at 0. The receipt then falls back to TransferenciaBancaria.
-                        receipt.MeioPag = (MeioPagamento)(mpa != 0 ? (short)mpa : (short)MeioPagamento.TransferenciaBancaria);
+                        // meioPagCode at 0. The receipt then falls back to TransferenciaBancaria.
+                        receipt.MeioPag = (MeioPagamento)(meioPagCode != 0 ? (short)meioPagCode : (short)MeioPagamento.TransferenciaBancaria);
 
                         // Block DOC_PAGAMENTO.LINHA_PAG
                         receipt.PaymentLines = new System.Collections.Generic.List<IPaymentLine>();
@@ -739,10 +739,10 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 
                 // Block DOC_RELS
                 doc.IdDocRels = new List<int>();
-                var rdu = respElem.Descendants("DOC_RELS").FirstOrDefault();
-                if (rdu != null)
+                var respRelDocElem = respElem.Descendants("DOC_RELS").FirstOrDefault();
+                if (respRelDocElem != null)
                 {
-                    var respDocRels = rdu.Descendants("DOC_REL").ToList();
+                    var respDocRels = respRelDocElem.Descendants("DOC_REL").ToList();
 
                     foreach (var respDocRel in respDocRels)
                     {
