@@ -19,7 +19,7 @@ namespace Shared.Integration.Lorriria.Areas
         /// </summary>
         public LorririaGrlEntity Get(string numfEnti, string numContrib, string numCc, string sessionId)
         {
-            LorririaGrlEntity entitSiteDetails = null;
+            LorririaGrlEntity entity = null;
             string strOperator = string.Empty;
             XDocument doc = LorririaSoapEnvelopeManager.CreateLorririaAceSoapEnvelope();
             XDocument innerDoc = null;
@@ -78,9 +78,9 @@ namespace Shared.Integration.Lorriria.Areas
                 // of them, and returns null when there are none.
                 var blockList = innerBlock?.Descendants(GrlAreas.GRLENT.ToString()).ToList();
 
-                entitSiteDetails = ParseGrlEntityResult(blockList?.FirstOrDefault());
+                entity = ParseGrlEntityResult(blockList?.FirstOrDefault());
             }
-            return entitSiteDetails;
+            return entity;
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace Shared.Integration.Lorriria.Areas
         /// </summary>
         public IEnumerable<LorririaGrlEntity> List(string numfEnti, string numContrib, string numCc, string sessionId)
         {
-            List<LorririaGrlEntity> lstEntitySiteDetails = null;
+            List<LorririaGrlEntity> entities = null;
             string strOperator = string.Empty;
             XDocument doc = LorririaSoapEnvelopeManager.CreateLorririaAceSoapEnvelope();
             XDocument innerDoc = null;
@@ -144,26 +144,26 @@ namespace Shared.Integration.Lorriria.Areas
 
                 var blockList = innerBlock?.Descendants(GrlAreas.GRLENT.ToString()).ToList();
 
-                lstEntitySiteDetails = ParseGrlSitiosResults(blockList);
+                entities = ParseGrlEntityResults(blockList);
             }
-            return lstEntitySiteDetails;
+            return entities;
         }
 
         /// <summary>
         /// A null or empty input gives an empty list. Each element becomes exactly one non-null
         /// entity, in document order.
         /// </summary>
-        private List<LorririaGrlEntity> ParseGrlSitiosResults(List<XElement> innerBlockList)
+        private List<LorririaGrlEntity> ParseGrlEntityResults(List<XElement> innerBlockList)
         {
-            List<LorririaGrlEntity> lstEntitsSiteDetails = new List<LorririaGrlEntity>();
+            List<LorririaGrlEntity> entities = new List<LorririaGrlEntity>();
             if (innerBlockList != null && innerBlockList.Count > 0)
             {
                 foreach (XElement element in innerBlockList)
                 {
-                    lstEntitsSiteDetails.Add(ParseGrlEntityResult(element));
+                    entities.Add(ParseGrlEntityResult(element));
                 }
             }
-            return lstEntitsSiteDetails;
+            return entities;
         }
 
         /// <summary>
@@ -173,10 +173,10 @@ namespace Shared.Integration.Lorriria.Areas
         /// </summary>
         private LorririaGrlEntity ParseGrlEntityResult(XElement innerBlock)
         {
-            LorririaGrlEntity entitSiteDetails = null;
+            LorririaGrlEntity entity = null;
             if (innerBlock != null)
             {
-                entitSiteDetails = new LorririaGrlEntity();
+                entity = new LorririaGrlEntity();
 
                 XElement grlNumFEnti = innerBlock.Descendants(GrlEntMarkers.GRLNUMFENTI.ToString()).FirstOrDefault();
                 if (grlNumFEnti != null)
@@ -185,49 +185,49 @@ namespace Shared.Integration.Lorriria.Areas
                     // A value that does not parse as an int stores 0. For example, "12A" or ""
                     // both become 0, the same as a real zero.
                     int.TryParse(grlNumFEnti.Value, out grlNumFEntiVal);
-                    entitSiteDetails.GrlNumFEnti = grlNumFEntiVal;
+                    entity.GrlNumFEnti = grlNumFEntiVal;
                 }
 
                 XElement grlTpEnti = innerBlock.Descendants(GrlEntMarkers.GRLTPENTI.ToString()).FirstOrDefault();
                 if (grlTpEnti != null)
                 {
-                    entitSiteDetails.GrlTpEnti = grlTpEnti.Value;
+                    entity.GrlTpEnti = grlTpEnti.Value;
                 }
 
                 XElement grlNomeFEnti = innerBlock.Descendants(GrlEntMarkers.GRLNOMEFENTI.ToString()).FirstOrDefault();
                 if (grlNomeFEnti != null)
                 {
-                    entitSiteDetails.GrlNomeFEnti = grlNomeFEnti.Value;
+                    entity.GrlNomeFEnti = grlNomeFEnti.Value;
                 }
 
                 XElement grlDtNasc = innerBlock.Descendants(GrlEntMarkers.GRLDTNASC.ToString()).FirstOrDefault();
                 if (grlDtNasc != null)
                 {
-                    entitSiteDetails.GrlDtNasc = grlDtNasc.Value;
+                    entity.GrlDtNasc = grlDtNasc.Value;
                 }
 
                 XElement grlSexo = innerBlock.Descendants(GrlEntMarkers.GRLSEXO.ToString()).FirstOrDefault();
                 if (grlSexo != null)
                 {
-                    entitSiteDetails.GrlSexo = grlSexo.Value;
+                    entity.GrlSexo = grlSexo.Value;
                 }
 
                 XElement grlCodCNaci = innerBlock.Descendants(GrlEntMarkers.GRLCODCNACI.ToString()).FirstOrDefault();
                 if (grlCodCNaci != null)
                 {
-                    entitSiteDetails.GrlCodCNaci = grlCodCNaci.Value;
+                    entity.GrlCodCNaci = grlCodCNaci.Value;
                 }
 
                 XElement grlNumContrib = innerBlock.Descendants(GrlEntMarkers.GRLNUMCONTRIB.ToString()).FirstOrDefault();
                 // String fields are set to null when the element is absent, and to "" when the
                 // element is present but empty.
-                entitSiteDetails.GrlNumContrib = grlNumContrib?.Value;
+                entity.GrlNumContrib = grlNumContrib?.Value;
 
                 XElement grlTelefone = innerBlock.Descendants(GrlEntMarkers.GRLTELEFONE.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlTelefone = grlTelefone?.Value;
+                entity.GrlTelefone = grlTelefone?.Value;
 
                 XElement grlEmail = innerBlock.Descendants(GrlEntMarkers.GRLEMAIL.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlEmail = grlEmail?.Value;
+                entity.GrlEmail = grlEmail?.Value;
 
                 XElement grlNumMora = innerBlock.Descendants(GrlEntMarkers.GRLNUMMORA.ToString()).FirstOrDefault();
                 if (grlNumMora != null)
@@ -236,7 +236,7 @@ namespace Shared.Integration.Lorriria.Areas
                     // A value that does not parse as an int stores 0. An absent element leaves the
                     // property untouched.
                     int.TryParse(grlNumMora.Value, out grlNumMoraVal);
-                    entitSiteDetails.GrlNumMora = grlNumMoraVal;
+                    entity.GrlNumMora = grlNumMoraVal;
                 }
 
                 XElement grlTpMorad = innerBlock.Descendants(GrlEntMarkers.GRLTPMORAD.ToString()).FirstOrDefault();
@@ -244,7 +244,7 @@ namespace Shared.Integration.Lorriria.Areas
                 {
                     int grlTpMoradVal = 0;
                     int.TryParse(grlTpMorad.Value, out grlTpMoradVal);
-                    entitSiteDetails.GrlTpMorad = grlTpMoradVal;
+                    entity.GrlTpMorad = grlTpMoradVal;
                 }
 
                 XElement grlCodTpIdent = innerBlock.Descendants(GrlEntMarkers.GRLCODTPIDENT.ToString()).FirstOrDefault();
@@ -252,14 +252,14 @@ namespace Shared.Integration.Lorriria.Areas
                 {
                     int grlCodTpIdentVal = 0;
                     int.TryParse(grlCodTpIdent.Value, out grlCodTpIdentVal);
-                    entitSiteDetails.GrlCodTpIdent = grlCodTpIdentVal;
+                    entity.GrlCodTpIdent = grlCodTpIdentVal;
                 }
 
                 XElement grlNumIdent = innerBlock.Descendants(GrlEntMarkers.GRLNUMIDENT.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlNumIdent = grlNumIdent?.Value;
+                entity.GrlNumIdent = grlNumIdent?.Value;
 
                 XElement grlDesigRuaResid = innerBlock.Descendants(GrlEntMarkers.GRLDESIGRUARESID.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlDesigRuaResid = grlDesigRuaResid?.Value;
+                entity.GrlDesigRuaResid = grlDesigRuaResid?.Value;
 
                 XElement grlSoNumeroResid = innerBlock.Descendants(GrlEntMarkers.GRLSONUMERORESID.ToString()).FirstOrDefault();
                 if (grlSoNumeroResid != null)
@@ -268,7 +268,7 @@ namespace Shared.Integration.Lorriria.Areas
                     int.TryParse(grlSoNumeroResid.Value, out grlSoNumeroResidVal);
                     // A value that does not parse as an int, such as a door number "12B", stores
                     // 0.
-                    entitSiteDetails.GrlSoNumeroResid = grlSoNumeroResidVal;
+                    entity.GrlSoNumeroResid = grlSoNumeroResidVal;
                 }
                 XElement grlNumPost = innerBlock.Descendants(GrlEntMarkers.GRLNUMPOST.ToString()).FirstOrDefault();
                 if (grlNumPost != null)
@@ -277,27 +277,27 @@ namespace Shared.Integration.Lorriria.Areas
                     int.TryParse(grlNumPost.Value, out grlNumPostVal);
                     // A value that does not parse as an int stores 0. The separate GRLCODPOSTRESID
                     // string keeps the code as sent.
-                    entitSiteDetails.GrlNumPost = grlNumPostVal;
+                    entity.GrlNumPost = grlNumPostVal;
                 }
                 XElement grlCodPostResid = innerBlock.Descendants(GrlEntMarkers.GRLCODPOSTRESID.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlCodPostResid = grlCodPostResid?.Value;
+                entity.GrlCodPostResid = grlCodPostResid?.Value;
 
                 XElement grlDesigPostResid = innerBlock.Descendants(GrlEntMarkers.GRLDESIGPOSTRESID.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlDesigPostResid = grlDesigPostResid?.Value;
+                entity.GrlDesigPostResid = grlDesigPostResid?.Value;
                 XElement grlCodFregResid = innerBlock.Descendants(GrlEntMarkers.GRLCODFREGRESID.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlCodFregResid = grlCodFregResid?.Value;
+                entity.GrlCodFregResid = grlCodFregResid?.Value;
                 XElement grlDesigFregResid = innerBlock.Descendants(GrlEntMarkers.GRLDESIGFREGRESID.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlDesigFregResid = grlDesigFregResid?.Value;
+                entity.GrlDesigFregResid = grlDesigFregResid?.Value;
                 XElement grlCodConcResid = innerBlock.Descendants(GrlEntMarkers.GRLCODCONCRESID.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlCodConcResid = grlCodConcResid?.Value;
+                entity.GrlCodConcResid = grlCodConcResid?.Value;
                 XElement grlDesigConcResid = innerBlock.Descendants(GrlEntMarkers.GRLDESIGCONCRESID.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlDesigConcResid = grlDesigConcResid?.Value;
+                entity.GrlDesigConcResid = grlDesigConcResid?.Value;
                 XElement grlSitio = innerBlock.Descendants(GrlEntMarkers.GRLSITIO.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlSitio = grlSitio?.Value;
+                entity.GrlSitio = grlSitio?.Value;
                 XElement grlCodPais = innerBlock.Descendants(GrlEntMarkers.GRLCODPAIS.ToString()).FirstOrDefault();
-                entitSiteDetails.GrlCodPais = grlCodPais?.Value;
+                entity.GrlCodPais = grlCodPais?.Value;
             }
-            return entitSiteDetails;
+            return entity;
         }
 
         /// <summary>

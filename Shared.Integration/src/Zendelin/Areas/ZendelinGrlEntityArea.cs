@@ -168,13 +168,13 @@ namespace Shared.Integration.Zendelin.Areas
                 var innerBlocksList = results?.Descendants(GrlAreas.GRLENT.ToString()).ToList();
                 // A response with no GRLENT records yields an empty list, which is distinct from
                 // the null returned when no criterion was given.
-                result = ParseGrlSitiosResults(innerBlocksList);
+                result = ParseGrlEntityResults(innerBlocksList);
             }
 
             return result;
         }
 
-        private List<ZendelinGrlEntity> ParseGrlSitiosResults(List<XElement> innerBlockList)
+        private List<ZendelinGrlEntity> ParseGrlEntityResults(List<XElement> innerBlockList)
         {
             var result = new List<ZendelinGrlEntity>();
 
