@@ -101,43 +101,42 @@ namespace Shared.Integration.Lorriria.Areas
 
         private LorririaGrlSitios ParseGrlSitioResult(XElement innerBlock)
         {
-            // The variable is named postal but holds a sitio record.
-            LorririaGrlSitios postal = null;
+            LorririaGrlSitios sitio = null;
             if (innerBlock != null)
             {
-                postal = new LorririaGrlSitios();
+                sitio = new LorririaGrlSitios();
 
                 var grlFreguesia = innerBlock.Descendants(GrlSitiosMarkers.GRLFREGUESIA.ToString()).FirstOrDefault();
                 if (grlFreguesia != null)
                 {
-                    postal.GrlFreguesia = grlFreguesia.Value;
+                    sitio.GrlFreguesia = grlFreguesia.Value;
                 }
 
                 var grlSitio = innerBlock.Descendants(GrlSitiosMarkers.GRLSITIO.ToString()).FirstOrDefault();
                 if (grlSitio != null)
                 {
-                    postal.GrlSitio = grlSitio.Value;
+                    sitio.GrlSitio = grlSitio.Value;
                 }
 
                 var grlDesigSitio = innerBlock.Descendants(GrlSitiosMarkers.GRLDESIGSITIO.ToString()).FirstOrDefault();
                 if (grlDesigSitio != null)
                 {
-                    postal.GrlDesigSitio = grlDesigSitio.Value;
+                    sitio.GrlDesigSitio = grlDesigSitio.Value;
                 }
 
                 var grlInformSitio = innerBlock.Descendants(GrlSitiosMarkers.GRLINFORMSITIO.ToString()).FirstOrDefault();
                 if (grlInformSitio != null)
                 {
-                    postal.GrlInformSitio = grlInformSitio.Value;
+                    sitio.GrlInformSitio = grlInformSitio.Value;
                 }
 
                 var grlCodIneSitio = innerBlock.Descendants(GrlSitiosMarkers.GRLCODINESITIO.ToString()).FirstOrDefault();
                 if (grlCodIneSitio != null)
                 {
-                    postal.GrlCodIneSitio = grlCodIneSitio.Value;
+                    sitio.GrlCodIneSitio = grlCodIneSitio.Value;
                 }
             }
-            return postal;
+            return sitio;
         }
 
         /// <summary>
