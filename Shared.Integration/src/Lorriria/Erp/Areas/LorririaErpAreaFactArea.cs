@@ -101,8 +101,8 @@ namespace Shared.Integration.Lorriria.Erp.Areas
       {
         foreach (var el in responseBlock)
         {
-          var artigoTpDoc = ParseAreaFact(el);
-          response.Add(artigoTpDoc);
+          var areaFact = ParseAreaFact(el);
+          response.Add(areaFact);
         }
       }
 

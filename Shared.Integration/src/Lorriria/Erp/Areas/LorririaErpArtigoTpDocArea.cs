@@ -89,7 +89,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
       {
         foreach (var el in responseBlock)
         {
-          var artigoTpDoc = ParseAreaFact(el);
+          var artigoTpDoc = ParseArtigoTpDoc(el);
           response.Add(artigoTpDoc);
         }
       }
@@ -100,7 +100,7 @@ namespace Shared.Integration.Lorriria.Erp.Areas
     /// <summary>
     /// Flags come in as 0/1, and only the value 1 maps to true.
     /// </summary>
-    private LorririaErpArtigoTpDoc ParseAreaFact(XElement elem)
+    private LorririaErpArtigoTpDoc ParseArtigoTpDoc(XElement elem)
     {
       return new LorririaErpArtigoTpDoc
       {

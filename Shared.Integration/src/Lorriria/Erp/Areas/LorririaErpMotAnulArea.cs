@@ -74,15 +74,15 @@ namespace Shared.Integration.Lorriria.Erp.Areas
             {
                 foreach (var item in responseBlock)
                 {
-                    var fact = ParseAreaFact(item);
+                    var motAnul = ParseMotAnul(item);
 
-                    result.Add(fact);
+                    result.Add(motAnul);
                 }
             }
             return result;
         }
 
-        private LorririaErpMotAnul ParseAreaFact(XElement elem)
+        private LorririaErpMotAnul ParseMotAnul(XElement elem)
         {
            
             // A missing or unparsable IDMOTANUL yields 0, and a missing MOTANUL yields null.

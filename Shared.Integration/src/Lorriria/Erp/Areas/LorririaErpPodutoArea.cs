@@ -114,15 +114,15 @@ namespace Shared.Integration.Lorriria.Erp.Areas
             {
                 foreach (var item in responseBlock)
                 {
-                    var fact = ParseAreaFact(item);
+                    var produto = ParseProduto(item);
 
-                    result.Add(fact);
+                    result.Add(produto);
                 }
             }
             return result;
         }
 
-        private LorririaErpProduto ParseAreaFact(XElement elem)
+        private LorririaErpProduto ParseProduto(XElement elem)
         {
 
             return new LorririaErpProduto

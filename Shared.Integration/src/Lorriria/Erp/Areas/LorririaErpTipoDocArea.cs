@@ -113,15 +113,15 @@ namespace Shared.Integration.Lorriria.Erp.Areas
             {
                 foreach (var item in responseBlock)
                 {
-                    var fact = ParseAreaFact(item);
+                    var tipoDoc = ParseTipoDoc(item);
 
-                    result.Add(fact);
+                    result.Add(tipoDoc);
                 }
             }
             return result;
         }
 
-        private LorririaErpTipoDoc ParseAreaFact(XElement elem)
+        private LorririaErpTipoDoc ParseTipoDoc(XElement elem)
         {
 
             // Numeric fields fall back to 0 and text fields to null when their element is missing.

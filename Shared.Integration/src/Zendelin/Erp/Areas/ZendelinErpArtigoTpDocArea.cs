@@ -87,8 +87,8 @@ namespace Shared.Integration.Zendelin.Erp.Areas
                 foreach (var elem in responseBlock)
                 {
                     //  Parses each item of the Xml Response and adds it to the list
-                    ZendelinErpArtigoTpDoc areaFactType = ParseAreaFact(elem);
-                    GetData.Add(areaFactType);
+                    ZendelinErpArtigoTpDoc artigoTpDoc = ParseArtigoTpDoc(elem);
+                    GetData.Add(artigoTpDoc);
                 }
             }
             return GetData;
@@ -99,7 +99,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
         /// The two IVA flags are true only when the value parses as exactly 1, so "0", blanks or
         /// other values all read as false.
         /// </summary>
-        private ZendelinErpArtigoTpDoc ParseAreaFact(XElement elem)
+        private ZendelinErpArtigoTpDoc ParseArtigoTpDoc(XElement elem)
         {
             return new ZendelinErpArtigoTpDoc
             {

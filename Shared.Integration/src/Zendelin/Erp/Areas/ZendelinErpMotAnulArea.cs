@@ -96,7 +96,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 			{
 				foreach (XElement elem in responseBlock)
 				{
-					ZendelinErpMotAnul newdata = ParseAreaFact(elem);
+					ZendelinErpMotAnul newdata = ParseMotAnul(elem);
 					items.Add(newdata);
 				}
 			}
@@ -107,7 +107,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 		/// <summary>
 		/// A missing IDMOTANUL gives the fallback 0, and a missing MOTANUL leaves the text null.
 		/// </summary>
-		private ZendelinErpMotAnul ParseAreaFact(XElement elem)
+		private ZendelinErpMotAnul ParseMotAnul(XElement elem)
 		{
 			ZendelinErpMotAnul unit = new ZendelinErpMotAnul
 			{

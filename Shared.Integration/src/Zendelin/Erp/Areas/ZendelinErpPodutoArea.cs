@@ -146,7 +146,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 			{
 				foreach (XElement elem in responseBlock)
 				{
-					ZendelinErpProduto newdata = ParseAreaFact(elem);
+					ZendelinErpProduto newdata = ParseProduto(elem);
 					items.Add(newdata);
 				}
 			}
@@ -158,7 +158,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 		/// Missing numeric fields fall back to 0, or 0.00M for the unit value. Missing text fields
 		/// stay null.
 		/// </summary>
-		private ZendelinErpProduto ParseAreaFact(XElement elem)
+		private ZendelinErpProduto ParseProduto(XElement elem)
 		{
 			ZendelinErpProduto unit = new ZendelinErpProduto
 			{

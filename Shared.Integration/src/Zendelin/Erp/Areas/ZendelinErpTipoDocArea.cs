@@ -142,7 +142,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 			{
 				foreach (XElement elem in responseBlock)
 				{
-					ZendelinErpTipoDoc newdata = ParseAreaFact(elem);
+					ZendelinErpTipoDoc newdata = ParseTipoDoc(elem);
 					items.Add(newdata);
 				}
 			}
@@ -153,7 +153,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 		/// <summary>
 		/// Numeric fields fall back to 0 when missing. Text fields stay null.
 		/// </summary>
-		private ZendelinErpTipoDoc ParseAreaFact(XElement elem)
+		private ZendelinErpTipoDoc ParseTipoDoc(XElement elem)
 		{
 			ZendelinErpTipoDoc unit = new ZendelinErpTipoDoc
 			{
