@@ -94,7 +94,7 @@ namespace Shared.Integration.Lorriria.Areas
         /// </summary>
         /// <param name="innerBlockList">List of returned results ( in Xml format )to be parsed</param>
         /// <returns></returns>
-        private List<LorririaGrlFreg> ParseGrlSitiosResults(List<XElement> innerBlockList)
+        private List<LorririaGrlFreg> ParseGrlFregResults(List<XElement> innerBlockList)
         {
             var result = new List<LorririaGrlFreg>();
             // A null or empty list gives an empty list, never null.

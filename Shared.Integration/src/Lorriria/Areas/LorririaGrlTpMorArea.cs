@@ -70,7 +70,7 @@ namespace Shared.Integration.Lorriria.Areas
         /// <summary>
         /// Returns an empty list, never null, for null or empty input.
         /// </summary>
-        private List<LorririaGrlTpMor> ParseGrlIdentResults(List<XElement> innerBlockList)
+        private List<LorririaGrlTpMor> ParseGrlTpMorResults(List<XElement> innerBlockList)
         {
             var returnList = new List<LorririaGrlTpMor>();
             if (innerBlockList != null && innerBlockList.Count() > 0)

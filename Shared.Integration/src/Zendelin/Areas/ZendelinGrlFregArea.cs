@@ -98,7 +98,7 @@ namespace Shared.Integration.Zendelin.Areas
         /// </summary>
         /// <param name="innerBlockList">Lista de elementos XML com a resposta do serviço ZENDELIN.</param>
         /// <returns>Lista genérica.</returns>
-        private List<ZendelinGrlFreg> ParseGrlSitiosResults(List<XElement> innerBlockList)
+        private List<ZendelinGrlFreg> ParseGrlFregResults(List<XElement> innerBlockList)
         {
             // Always returns a list, empty for null or empty input, never null.
             List<ZendelinGrlFreg> ret = new List<ZendelinGrlFreg>();

@@ -63,7 +63,7 @@ namespace Shared.Integration.Zendelin.Areas
         /// <summary>
         /// Parses every record; Get uses only the first, so it does not call this.
         /// </summary>
-        private List<ZendelinGrlTpMor> ParseGrlIdentResults(List<XElement> innerBlockList)
+        private List<ZendelinGrlTpMor> ParseGrlTpMorResults(List<XElement> innerBlockList)
         {
             List<ZendelinGrlTpMor> result = new List<ZendelinGrlTpMor>();
             if (innerBlockList != null && innerBlockList.Count > 0)
