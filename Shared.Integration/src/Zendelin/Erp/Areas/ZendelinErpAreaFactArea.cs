@@ -104,8 +104,8 @@ namespace Shared.Integration.Zendelin.Erp.Areas
             {
                 foreach (var elem in responseBlock)
                 {
-                    var erpDUL = ParseAreaFact(elem);
-                    erpList.Add(erpDUL);
+                    var areaFact = ParseAreaFact(elem);
+                    erpList.Add(areaFact);
                 }
             }
 
