@@ -775,7 +775,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
         /// </summary>
         private ZendelinErpDocReceitaLine ParseLine(XElement elem)
         {
-            var taxLine = new ZendelinErpDocReceitaLine()
+            var line = new ZendelinErpDocReceitaLine()
             {
                 IdLinha = Shared.Utils.Utilities.Parser.Parse<int>(elem.Descendants("IDLINHA")?.FirstOrDefault()?.Value, 0),
                 Ordem = Shared.Utils.Utilities.Parser.Parse<int>(elem.Descendants("ORDEM")?.FirstOrDefault()?.Value, 0),
@@ -791,7 +791,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
                 SomaValor = Shared.Utils.Utilities.Parser.Parse<int>(elem.Descendants("SOMAVALOR")?.FirstOrDefault()?.Value, 0),
                 Total = Shared.Utils.Utilities.Parser.Parse<decimal?>(elem.Descendants("TOTAL")?.FirstOrDefault()?.Value, null)
             };
-            return taxLine;
+            return line;
         }
 
         /// <summary>

@@ -109,13 +109,13 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 		/// </summary>
 		private ZendelinErpMotAnul ParseMotAnul(XElement elem)
 		{
-			ZendelinErpMotAnul unit = new ZendelinErpMotAnul
+			ZendelinErpMotAnul motAnul = new ZendelinErpMotAnul
 			{
 				IdMotAnul = Parser.Parse(	elem.Descendants("IDMOTANUL")?.FirstOrDefault()?.Value,0),
 				MotAnul = elem.Descendants("MOTANUL")?.FirstOrDefault()?.Value
 			};
 
-			return unit;
+			return motAnul;
 		}
 		#endregion
 	}

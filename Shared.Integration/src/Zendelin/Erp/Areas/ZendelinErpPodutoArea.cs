@@ -160,7 +160,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 		/// </summary>
 		private ZendelinErpProduto ParseProduto(XElement elem)
 		{
-			ZendelinErpProduto unit = new ZendelinErpProduto
+			ZendelinErpProduto produto = new ZendelinErpProduto
 			{
 				IdProduto = Parser.Parse(elem.Descendants("IDPRODUTO")?.FirstOrDefault()?.Value,0),
 				CodProduto = elem.Descendants("CODPRODUTO")?.FirstOrDefault()?.Value,
@@ -174,7 +174,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 				AbateProduto = Parser.Parse(elem.Descendants("ABATEPRODUTO")?.FirstOrDefault()?.Value,0)
 			};
 
-			return unit;
+			return produto;
 		}
 		#endregion
 	}

@@ -155,7 +155,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 		/// </summary>
 		private ZendelinErpTipoDoc ParseTipoDoc(XElement elem)
 		{
-			ZendelinErpTipoDoc unit = new ZendelinErpTipoDoc
+			ZendelinErpTipoDoc tipoDoc = new ZendelinErpTipoDoc
 			{
 				IdTpDocum = Parser.Parse(elem.Descendants("IDTPDOCUM")?.FirstOrDefault()?.Value,0),
 				TpDocum = elem.Descendants("TPDOCUM")?.FirstOrDefault()?.Value,
@@ -167,7 +167,7 @@ namespace Shared.Integration.Zendelin.Erp.Areas
 				Servico = elem.Descendants("SERVICO")?.FirstOrDefault()?.Value
 			};
 
-			return unit;
+			return tipoDoc;
 		}
 		#endregion
 	}
