@@ -152,21 +152,21 @@ namespace Shared.Integration.XISConnect.Integrators
 
             try
             {
-                XISConnectDocumentList xisContacts = null;
+                XISConnectDocumentList xisDocuments = null;
                 string pathAndQuery = string.Join("/", "document", "list");
-                xisContacts = await XISConnectManager.ConnectClient.OperationAsync<XISConnectDocumentList>(pathAndQuery, content, 60, cancellationToken);
-                if (xisContacts != null)
+                xisDocuments = await XISConnectManager.ConnectClient.OperationAsync<XISConnectDocumentList>(pathAndQuery, content, 60, cancellationToken);
+                if (xisDocuments != null)
                 {
                     // Items returned by the service are filled in place with the derived fields,
                     // the same ones Get sets, so both paths give callers identical shapes.
-                    xisContacts.Items.ForEach(contact =>
+                    xisDocuments.Items.ForEach(document =>
                     {
-                        contact.DocumentType = ResolveToDocumentType(contact.DocType);
-                        contact.ContentID = ResolveToXISConnectExternalID(contact);
-                        contact.Date = ParseLocalDate(contact.DateLocal);
-                        contact.ContentName = ParseContentName(contact.Content);
+                        document.DocumentType = ResolveToDocumentType(document.DocType);
+                        document.ContentID = ResolveToXISConnectExternalID(document);
+                        document.Date = ParseLocalDate(document.DateLocal);
+                        document.ContentName = ParseContentName(document.Content);
                     });
-                    result = xisContacts.Items;
+                    result = xisDocuments.Items;
                 }
 
             }
