@@ -71,7 +71,7 @@ namespace ESPORT.COM
             double cost = 0.0;
             // The SMS body gets no signature or other parts. A null id gets a new GUID, and no
             // attachments are sent.
-            return comBox.CreateMessage(from, to, subject, body, esclass, (short)CommTypes.Gerais, msgId ?? System.Guid.NewGuid().ToString(), msgGroupId ?? System.Guid.NewGuid().ToString(), esid, consid, prodid, cost, startDate, endDate, startHour, endHour, priority, (List<ComWebAttachment>)null, empPais, empNif, userId, userName, entityType, entityId, empId.GetValueOrDefault());
+            return comBox.CreateMessage(from, to, subject, body, esclass, (short)CommTypes.Gerais, msgId ?? System.Guid.NewGuid().ToString(), msgGroupId ?? System.Guid.NewGuid().ToString(), esid, consid, prodid, cost, startDate, endDate, startHour, endHour, priority, null, empPais, empNif, userId, userName, entityType, entityId, empId.GetValueOrDefault());
         }
         /// <summary>
         /// Any exception from the service comes back wrapped, so false only means the service

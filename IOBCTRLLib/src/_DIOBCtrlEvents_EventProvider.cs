@@ -47,7 +47,7 @@ namespace IOBCTRLLib
 				65
 			});
             this.m_ConnectionPointContainer.FindConnectionPoint(ref tempGuid, out tempConnectionPoint);
-            this.m_ConnectionPoint = (IConnectionPoint)tempConnectionPoint;
+            this.m_ConnectionPoint = tempConnectionPoint;
             // Creating the list here, and not in the constructor, keeps it paired with the
             // connection point. Both become non-null together and are both cleared together on the
             // last removal.

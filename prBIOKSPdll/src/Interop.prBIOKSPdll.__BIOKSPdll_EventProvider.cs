@@ -43,7 +43,7 @@ namespace prBIOKSPdll
             // thrown as an exception. m_ConnectionPoint then stays null, the list is not created,
             // and the next add tries the lookup again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref _uuid, out pCP);
-            this.m_ConnectionPoint = (IConnectionPoint)pCP;
+            this.m_ConnectionPoint = pCP;
             // The list is created only after a successful lookup, so a failed lookup on a new
             // provider leaves both fields null and the remove methods still return early.
             this.m_aEventSinkHelpers = new ArrayList();

@@ -132,11 +132,11 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
             // with a positive ID are logged.
             if (readerID > 0)
             {
-                this.EventLogWriter("INNUX TURNLINE Leitura de ( " + ((int)readerID).ToString() + " ) valor de entrada ( " + value + " )", success: true);
+                this.EventLogWriter("INNUX TURNLINE Leitura de ( " + readerID.ToString() + " ) valor de entrada ( " + value + " )", success: true);
 
                 string normalizedValue = removeNonHexCharacters(value);
 
-                this.EventLogWriter("INNUX TURNLINE Leitura de ( " + ((int)readerID).ToString() + " ) valor normalizado ( " + normalizedValue + " )", success: true);
+                this.EventLogWriter("INNUX TURNLINE Leitura de ( " + readerID.ToString() + " ) valor normalizado ( " + normalizedValue + " )", success: true);
                 AccessControl.LstReadings.Add(new Reading() { Id = Guid.NewGuid(), Date = DateTime.Now, DeviceId = readerID, Identifier = normalizedValue, Processed = false });
             }
         }
