@@ -45,20 +45,17 @@ namespace eComBox
                 comUrl += "/";
 
             // Every call made through this client uses the "application/json" content type.
-            var comHttpClient = new ComHttpClient(comUrl, comLogin, comPass, "application/json");
-
-            return comHttpClient;
+            return new ComHttpClient(comUrl, comLogin, comPass, "application/json");
         }
 
         public ComWebAttachment CreateAttachment(string contentBase64, string fileName, string mimeType)
         {
-            var wa = new ComWebAttachment()
+            return new ComWebAttachment()
             {
                 AttachmentBase64 = contentBase64,
                 Name = fileName,
                 MimeType = mimeType
             };
-            return wa;
         }
 
         #region  Creadción del objeto ComWebMessage
@@ -68,7 +65,7 @@ namespace eComBox
         /// </summary>
         public ComWebMessage CreateMessage(string from, string to, string subject, string body, int esclass, short messagetype, string id, string groupId, int esid, int consId, int prodId, double price, string startDate, string endDate, string startHour, string endHour, int priority, List<ComWebAttachment> attachments, string empPais, string empNIF, string userID, string userName, string entityType, string entityID, int empId = 0)
         {
-            var msg = new ComWebMessage()
+            return new ComWebMessage()
             {
                 MessageType = (eCom.Interfaces.ComMessageType)messagetype,
                 ID = id,
@@ -97,8 +94,6 @@ namespace eComBox
                 EntityID = entityID
 
             };
-
-            return msg;
         }
         #endregion
 
@@ -377,8 +372,7 @@ namespace eComBox
             };
             try
             {
-                List<ComStatistics> result = await comHttpClient.OperationAsync<List<ComStatistics>>("GetStatistics", parms, 30, cancellationToken).ConfigureAwait(false);
-                return result;
+                return await comHttpClient.OperationAsync<List<ComStatistics>>("GetStatistics", parms, 30, cancellationToken).ConfigureAwait(false);
             }
             catch (Exception ex)
             {

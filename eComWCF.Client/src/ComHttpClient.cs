@@ -164,8 +164,7 @@ namespace eComWCF.Client
             }
             else
             {
-                var complteMsg = "The Response of operation " + operation + " call was null";
-                LogComplete(complteMsg);
+                LogComplete("The Response of operation " + operation + " call was null");
             }
             return result;
         }

@@ -44,26 +44,22 @@ namespace galtalor.pt.secure
         {
             // A missing or unparsable "encryptedPass" setting counts as false, so the stored
             // password is used as it is.
-            var decrypt = AppConfigSettings.Get<bool>("encryptedPass", false);
-            return ConnectionManager.LoadEFConnectionString(decrypt, connectionName);
+            return ConnectionManager.LoadEFConnectionString(AppConfigSettings.Get<bool>("encryptedPass", false), connectionName);
         }
 
         public static string LoadEF_BlobsConnectionString(string connectionName)
         {
-            var decrypt = AppConfigSettings.Get<bool>("encryptedPass", false);
-            return ConnectionManager.LoadEF_BlobsConnectionString(decrypt, connectionName);
+            return ConnectionManager.LoadEF_BlobsConnectionString(AppConfigSettings.Get<bool>("encryptedPass", false), connectionName);
         }
 
         public static string LoadSqlConnectionString(string connectionName)
         {
-            var decrypt = AppConfigSettings.Get<bool>("encryptedPass", false);
-            return ConnectionManager.LoadSQLConnectionString(decrypt, connectionName);
+            return ConnectionManager.LoadSQLConnectionString(AppConfigSettings.Get<bool>("encryptedPass", false), connectionName);
         }
 
         public static string LoadSqlFromEFConnectionString(string connectionName)
         {
-            var decrypt = AppConfigSettings.Get<bool>("encryptedPass", false);
-            return ConnectionManager.LoadSqlFromEFConnectionString(decrypt, connectionName);
+            return ConnectionManager.LoadSqlFromEFConnectionString(AppConfigSettings.Get<bool>("encryptedPass", false), connectionName);
 
         }
 
@@ -73,8 +69,7 @@ namespace galtalor.pt.secure
         /// </summary>
         public static object CreateInstance(string assembly, string name)
         {
-            var parms = new[] { LoadEFConnectionString(name) };
-            return ObjectActivator.GetInstance(assembly, name, parms);
+            return ObjectActivator.GetInstance(assembly, name, new[] { LoadEFConnectionString(name) });
         }
 
         /// <summary>
@@ -84,8 +79,7 @@ namespace galtalor.pt.secure
         public static object CreateInstance(Type type)
         {
             var name = type.Name;
-            var parms = new[] { LoadEFConnectionString(name) };
-            return ObjectActivator.GetInstance(type, parms);
+            return ObjectActivator.GetInstance(type, new[] { LoadEFConnectionString(name) });
         }
 
         internal static void ClearCachedConnectionStrings()

@@ -22,16 +22,14 @@ namespace galtalor.pt.secure
 
         public static object GetInstance(string assembly, string name, object[] args)
         {
-            var type = GetType(assembly, name);
-            return GetInstance(type, args);
+            return GetInstance(GetType(assembly, name), args);
         }
 
         public static Type GetType(string assembly, string name)
         {
             // The two values are joined as "name, assembly" and resolved ignoring case. A type
             // that cannot be resolved throws instead of returning null.
-            var strType = string.Join(", ", name, assembly);
-            return Type.GetType(strType, true, true);
+            return Type.GetType(string.Join(", ", name, assembly), true, true);
         }
 
     }

@@ -77,15 +77,13 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
                 {
                     // The index is passed as a pointer-sized value, not a real pointer, and is
                     // cast back to a reader number in CardEventsCallback.
-                    IntPtr obj = (IntPtr)i;
-                    readerSet.getReaderByNum(i).SetEventCallback(new PTEID_SetEventDelegate(CardEventsCallback), obj);
+                    readerSet.getReaderByNum(i).SetEventCallback(new PTEID_SetEventDelegate(CardEventsCallback), (IntPtr)i);
                 }
                 return;
             }
 
             readerContext = PTEID_ReaderSet.instance().getReader();
-            IntPtr obj2 = (IntPtr)0;
-            readerContext.SetEventCallback(new PTEID_SetEventDelegate(CardEventsCallback), obj2);
+            readerContext.SetEventCallback(new PTEID_SetEventDelegate(CardEventsCallback), (IntPtr)0);
         }
 
         /// <summary>

@@ -365,8 +365,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Innux
             string returnValue = input == null ? string.Empty : Regex.Replace(input, @"[^0-9a-fA-F]+", string.Empty);
             if (string.IsNullOrEmpty(input))
             {
-                bool success = false;
-                EventLogWriter("INNUX TURNSTYLE Erro ao converter a mensagem de leitura de cartão para uma string válida.", success);
+                EventLogWriter("INNUX TURNSTYLE Erro ao converter a mensagem de leitura de cartão para uma string válida.", false);
             }
 
             return returnValue;

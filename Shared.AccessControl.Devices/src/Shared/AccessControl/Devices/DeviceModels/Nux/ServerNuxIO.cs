@@ -239,8 +239,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
             lock (this.relayLock)
             {
                 this.nuxIOTurnLine.DestinationAddress = readerIP;
-                var turnOnGate = true;
-                var resultState = this.nuxIOTurnLine.SetRelay(gate, turnOnGate);
+                var resultState = this.nuxIOTurnLine.SetRelay(gate, true);
 
                 result = (resultState == (int)NuxIOResultCodes.NUXIO_OK);
             }
@@ -273,8 +272,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Nux
 
             if (string.IsNullOrEmpty(input))
             {
-                bool success = false;
-                this.EventLogWriter("INNUX TURNLINE Erro ao converter a mensagem de leitura de cartão para uma string válida.", success);
+                this.EventLogWriter("INNUX TURNLINE Erro ao converter a mensagem de leitura de cartão para uma string válida.", false);
             }
             return newString;
         }
