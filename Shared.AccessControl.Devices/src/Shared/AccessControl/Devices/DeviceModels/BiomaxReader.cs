@@ -367,7 +367,7 @@ namespace Shared.AccessControl.Devices.DeviceModels {
                                 // Zero means the import succeeded. The identified user id becomes
                                 // a reading, which may be an empty string when the search fails.
                                 if (NDSK_BioMaxFP2NSearchFP(device, sUserFP1, null, ref sUserFIR) == 0) {
-                                    string usrIdentifier = NDSK_IdentifyUser(device, ref sUserFIR, 5).RemoveSpecialCharacters();
+                                    string usrIdentifier = NDSK_IdentifyUser(device, ref sUserFIR, NBioAPI_FIR_SECURITY_LEVEL_NORMAL).RemoveSpecialCharacters();
 
                                     AccessControl.LstReadings.Add(new Reading() {
                                         Id = Guid.NewGuid(),
@@ -716,7 +716,7 @@ namespace Shared.AccessControl.Devices.DeviceModels {
                     bioDevice.FPData.Import(iDataType, iExportType, iExportPurpose, iExportQuality, iDataLength, arFP1, System.Type.Missing);
                 }
 
-                if (bioDevice.FPData.ErrorCode != 0) {
+                if (bioDevice.FPData.ErrorCode != NBioAPIERROR_NONE) {
                     SendMessage(bioDevice, "Falha na importação dos dados biométricos", true);
                     _Error = 2;
                 }
@@ -740,7 +740,7 @@ namespace Shared.AccessControl.Devices.DeviceModels {
                     //Identificação do utilizador de acordo com o padrão FIR
 
                     bioDevice.NSearch.IdentifyUser(sUserFIR, iSecurity);
-                    if (bioDevice.NSearch.ErrorCode != 0)
+                    if (bioDevice.NSearch.ErrorCode != NBioAPIERROR_NONE)
                         SendMessage(bioDevice, " ", true);
                     else
                         sUserID = bioDevice.NSearch.UserID.ToString();
@@ -758,12 +758,12 @@ namespace Shared.AccessControl.Devices.DeviceModels {
         private byte NSDK_AddFIR(BioKSPDevice bioDevice, ref string sUserFIR, int iUserID) {
             string sMessage = string.Empty;
 
-            string sUserID = NDSK_IdentifyUser(bioDevice, ref sUserFIR, 5);
+            string sUserID = NDSK_IdentifyUser(bioDevice, ref sUserFIR, NBioAPI_FIR_SECURITY_LEVEL_NORMAL);
             if (string.IsNullOrWhiteSpace(sUserID))  //Não existe
             {
                 //Adição de dados biométricos à base de dados de utilizador
                 bioDevice.NSearch.AddFIR(sUserFIR, iUserID);
-                if (bioDevice.NSearch.ErrorCode != 0) {
+                if (bioDevice.NSearch.ErrorCode != NBioAPIERROR_NONE) {
                     return 1;
                 }
                 else {
