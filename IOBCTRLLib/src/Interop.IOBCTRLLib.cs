@@ -28,7 +28,7 @@ namespace IOBCTRLLib
         public _DIOBCtrlEvents_BioVerifyEventHandler m_BioVerifyDelegate;
         #endregion
         #region Implementation of _DIOBCtrlEvents
-        public void Keyboard(string a, string b)
+        public void Keyboard(string szIPAddress, string szKey)
         {
             // The null check stops a NullReferenceException from going back to the COM caller when
             // no handler is attached. Every event method below follows the same pattern.
@@ -36,23 +36,23 @@ namespace IOBCTRLLib
             {
                 // Invoke runs every handler combined into the delegate, in order. If one throws,
                 // the rest are skipped and the exception goes to the COM caller.
-                m_KeyboardDelegate.Invoke(a, b);
+                m_KeyboardDelegate.Invoke(szIPAddress, szKey);
                 return;
             }
         }
-        public void Reader(string a, string b, short c)
+        public void Reader(string szIPAddress, string szValue, short nReader)
         {
             if (m_ReaderDelegate != null)
             {
-                m_ReaderDelegate.Invoke(a, b, c);
+                m_ReaderDelegate.Invoke(szIPAddress, szValue, nReader);
                 return;
             }
         }
-        public void Edit(string a, string b)
+        public void Edit(string szIPAddress, string szValue)
         {
             if (m_EditDelegate != null)
             {
-                m_EditDelegate.Invoke(a, b);
+                m_EditDelegate.Invoke(szIPAddress, szValue);
                 return;
             }
         }
@@ -72,43 +72,43 @@ namespace IOBCTRLLib
                 return;
             }
         }
-        public void BoardClosed(string a)
+        public void BoardClosed(string szIPAddress)
         {
             if (m_BoardClosedDelegate != null)
             {
-                m_BoardClosedDelegate.Invoke(a);
+                m_BoardClosedDelegate.Invoke(szIPAddress);
                 return;
             }
         }
-        public void BoardOpen(string a)
+        public void BoardOpen(string szIPAddress)
         {
             if (m_BoardOpenDelegate != null)
             {
-                m_BoardOpenDelegate.Invoke(a);
+                m_BoardOpenDelegate.Invoke(szIPAddress);
                 return;
             }
         }
-        public void Bio(string a, int b)
+        public void Bio(string szIPAddress, int nUserID)
         {
             if (m_BioDelegate != null)
             {
-                m_BioDelegate.Invoke(a, b);
+                m_BioDelegate.Invoke(szIPAddress, nUserID);
                 return;
             }
         }
-        public void BioNew(string a, short b, short c)
+        public void BioNew(string szIPAddress, short nStep, short nQuality)
         {
             if (m_BioNewDelegate != null)
             {
-                m_BioNewDelegate.Invoke(a, b, c);
+                m_BioNewDelegate.Invoke(szIPAddress, nStep, nQuality);
                 return;
             }
         }
-        public void BioVerify(string a, bool b)
+        public void BioVerify(string szIPAddress, bool bMatch)
         {
             if (m_BioVerifyDelegate != null)
             {
-                m_BioVerifyDelegate.Invoke(a, b);
+                m_BioVerifyDelegate.Invoke(szIPAddress, bMatch);
                 return;
             }
         }
