@@ -140,7 +140,7 @@ namespace prBIOKSPdll
             this.m_NodeTimeOutDelegate = null;
         }
 
-        public void AnsActivateBacklight(ref byte Identifier, ref byte Status)
+        public void AnsActivateBacklight(ref byte uiAppId, ref byte uiNodeId)
         {
             // Every forwarder follows this pattern: with no handler attached, the event is ignored
             // and the call returns normally to the control. Removing the null check would throw
@@ -150,253 +150,252 @@ namespace prBIOKSPdll
                 // Parameters are by reference, so any value a handler writes into them is visible
                 // to the caller after the call returns. Handlers should leave them unchanged
                 // unless the control expects a reply through them.
-                this.m_AnsActivateBacklightDelegate(ref Identifier, ref Status);
+                this.m_AnsActivateBacklightDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsActivateDigitalOutput(ref byte Signal, ref byte Status)
+        public void AnsActivateDigitalOutput(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsActivateDigitalOutputDelegate != null)
             {
-                this.m_AnsActivateDigitalOutputDelegate(ref Signal, ref Status);
+                this.m_AnsActivateDigitalOutputDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsActivateRelay(ref byte Signal, ref byte Status)
+        public void AnsActivateRelay(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsActivateRelayDelegate != null)
             {
-                this.m_AnsActivateRelayDelegate(ref Signal, ref Status);
+                this.m_AnsActivateRelayDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
         /// <summary>
-        /// FingerData arrives as a string from the control. It is forwarded without checks, so it
+        /// FPID arrives as a string from the control. It is forwarded without checks, so it
         /// may be empty or null.
         /// </summary>
-        public void AnsAutonomousIdentify(ref byte Result, ref byte UserNumber, ref byte UserMatch, ref string FingerData)
+        public void AnsAutonomousIdentify(ref byte uiAppId, ref byte uiNodeId, ref byte Result, ref string FPID)
         {
             if (this.m_AnsAutonomousIdentifyDelegate != null)
             {
-                this.m_AnsAutonomousIdentifyDelegate(ref Result, ref UserNumber, ref UserMatch, ref FingerData);
+                this.m_AnsAutonomousIdentifyDelegate(ref uiAppId, ref uiNodeId, ref Result, ref FPID);
             }
         }
 
         /// <summary>
-        /// Same as AnsAutonomousIdentify, with an additional Format byte placed before FingerData.
+        /// Same as AnsAutonomousIdentify, with an additional FunctKey byte placed before FPID.
         /// The two events have separate handlers, and attaching one does not receive the other.
         /// </summary>
-        public void AnsAutonomousIdentifyV2(ref byte Result, ref byte UserNumber, ref byte UserMatch, ref byte Format, ref string FingerData)
+        public void AnsAutonomousIdentifyV2(ref byte uiAppId, ref byte uiNodeId, ref byte Result, ref byte FunctKey, ref string FPID)
         {
             if (this.m_AnsAutonomousIdentifyV2Delegate != null)
             {
-                this.m_AnsAutonomousIdentifyV2Delegate(ref Result, ref UserNumber, ref UserMatch, ref Format, ref FingerData);
+                this.m_AnsAutonomousIdentifyV2Delegate(ref uiAppId, ref uiNodeId, ref Result, ref FunctKey, ref FPID);
             }
         }
 
-        public void AnsClearCrashInfo(ref byte Result, ref byte Dummy)
+        public void AnsClearCrashInfo(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsClearCrashInfoDelegate != null)
             {
-                this.m_AnsClearCrashInfoDelegate(ref Result, ref Dummy);
+                this.m_AnsClearCrashInfoDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsClearDisplay(ref byte Identifier, ref byte Status)
+        public void AnsClearDisplay(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsClearDisplayDelegate != null)
             {
-                this.m_AnsClearDisplayDelegate(ref Identifier, ref Status);
+                this.m_AnsClearDisplayDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsDelAllTALog(ref byte Result, ref byte TALogCount, ref byte Lock)
+        public void AnsDelAllTALog(ref byte uiAppId, ref byte uiNodeId, ref byte Result)
         {
             if (this.m_AnsDelAllTALogDelegate != null)
             {
-                this.m_AnsDelAllTALogDelegate(ref Result, ref TALogCount, ref Lock);
+                this.m_AnsDelAllTALogDelegate(ref uiAppId, ref uiNodeId, ref Result);
             }
         }
 
-        public void AnsDisableOptBar(ref byte Result, ref byte Identifier, ref byte Status)
+        public void AnsDisableOptBar(ref byte uiAppId, ref byte uiNodeId, ref byte Status)
         {
             if (this.m_AnsDisableOptBarDelegate != null)
             {
-                this.m_AnsDisableOptBarDelegate(ref Result, ref Identifier, ref Status);
+                this.m_AnsDisableOptBarDelegate(ref uiAppId, ref uiNodeId, ref Status);
             }
         }
 
-        public void AnsEnableOptBar(ref byte Result, ref byte Identifier, ref byte Status)
+        public void AnsEnableOptBar(ref byte uiAppId, ref byte uiNodeId, ref byte Status)
         {
             if (this.m_AnsEnableOptBarDelegate != null)
             {
-                this.m_AnsEnableOptBarDelegate(ref Result, ref Identifier, ref Status);
+                this.m_AnsEnableOptBarDelegate(ref uiAppId, ref uiNodeId, ref Status);
             }
         }
 
-        public void AnsFactoryConfig(ref byte Result, ref byte Register)
+        public void AnsFactoryConfig(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsFactoryConfigDelegate != null)
             {
-                this.m_AnsFactoryConfigDelegate(ref Result, ref Register);
+                this.m_AnsFactoryConfigDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsGetConfig(ref byte Result, ref byte Register, ref byte Value, ref byte Lock)
+        public void AnsGetConfig(ref byte uiAppId, ref byte uiNodeId, ref byte Param, ref byte ValPar)
         {
             if (this.m_AnsGetConfigDelegate != null)
             {
-                this.m_AnsGetConfigDelegate(ref Result, ref Register, ref Value, ref Lock);
+                this.m_AnsGetConfigDelegate(ref uiAppId, ref uiNodeId, ref Param, ref ValPar);
             }
         }
 
-        public void AnsGetConfigNet(ref byte Result, ref byte Register, ref byte Lock, ref string Data)
+        public void AnsGetConfigNet(ref byte uiAppId, ref byte uiNodeId, ref byte Param, ref string ValPar)
         {
             if (this.m_AnsGetConfigNetDelegate != null)
             {
-                this.m_AnsGetConfigNetDelegate(ref Result, ref Register, ref Lock, ref Data);
+                this.m_AnsGetConfigNetDelegate(ref uiAppId, ref uiNodeId, ref Param, ref ValPar);
             }
         }
 
         /// <summary>
-        /// CrashInfoLen and CrashInfoData are forwarded as received, and nothing here checks them
-        /// against each other.
+        /// sInfo is forwarded as received, and nothing here checks it.
         /// </summary>
-        public void AnsGetCrashInfo(ref byte Result, ref byte CrashInfoLen, ref string CrashInfoData)
+        public void AnsGetCrashInfo(ref byte uiAppId, ref byte uiNodeId, ref string sInfo)
         {
             if (this.m_AnsGetCrashInfoDelegate != null)
             {
-                this.m_AnsGetCrashInfoDelegate(ref Result, ref CrashInfoLen, ref CrashInfoData);
+                this.m_AnsGetCrashInfoDelegate(ref uiAppId, ref uiNodeId, ref sInfo);
             }
         }
 
         /// <summary>
-        /// The three firmware bytes are forwarded separately, in the order the control supplies
+        /// The firmware code bytes are forwarded separately, in the order the control supplies
         /// them.
         /// </summary>
-        public void AnsGetFirmwareVersion(ref byte Result, ref byte FW_Ver_Dec, ref byte FW_Ver_Uni, ref byte FW_Ver_Cen)
+        public void AnsGetFirmwareVersion(ref byte uiAppId, ref byte uiNodeId, ref byte Code1, ref byte Code2)
         {
             if (this.m_AnsGetFirmwareVersionDelegate != null)
             {
-                this.m_AnsGetFirmwareVersionDelegate(ref Result, ref FW_Ver_Dec, ref FW_Ver_Uni, ref FW_Ver_Cen);
+                this.m_AnsGetFirmwareVersionDelegate(ref uiAppId, ref uiNodeId, ref Code1, ref Code2);
             }
         }
 
         /// <summary>
-        /// Adds a hardware version byte after the three firmware bytes. It uses its own handler,
-        /// separate from AnsGetFirmwareVersion.
+        /// Adds a third code byte, Code3, after Code1 and Code2. It uses its own handler, separate
+        /// from AnsGetFirmwareVersion.
         /// </summary>
-        public void AnsGetFirmwareVersion3(ref byte Result, ref byte FW_Ver_Dec, ref byte FW_Ver_Uni, ref byte FW_Ver_Cen, ref byte hardwareVersion)
+        public void AnsGetFirmwareVersion3(ref byte uiAppId, ref byte uiNodeId, ref byte Code1, ref byte Code2, ref byte Code3)
         {
             if (this.m_AnsGetFirmwareVersion3Delegate != null)
             {
-                this.m_AnsGetFirmwareVersion3Delegate(ref Result, ref FW_Ver_Dec, ref FW_Ver_Uni, ref FW_Ver_Cen, ref hardwareVersion);
+                this.m_AnsGetFirmwareVersion3Delegate(ref uiAppId, ref uiNodeId, ref Code1, ref Code2, ref Code3);
             }
         }
 
-        public void AnsGetStatusReader(ref byte Result, ref byte Identifier, ref byte ReaderFingerEnroll, ref string ReaderFinger)
+        public void AnsGetStatusReader(ref byte uiAppId, ref byte uiNodeId, ref byte NumReader, ref string CardId)
         {
             if (this.m_AnsGetStatusReaderDelegate != null)
             {
-                this.m_AnsGetStatusReaderDelegate(ref Result, ref Identifier, ref ReaderFingerEnroll, ref ReaderFinger);
+                this.m_AnsGetStatusReaderDelegate(ref uiAppId, ref uiNodeId, ref NumReader, ref CardId);
             }
         }
 
         /// <summary>
-        /// Time-and-attendance log entry with its timestamp split into single bytes. Year fits in
-        /// one byte, so it cannot hold a full four-digit year.
+        /// Time-and-attendance log entry with its result, log numbers, function key and log id
+        /// split into single bytes.
         /// </summary>
-        public void AnsGetTALog1(ref byte Result, ref byte Register, ref byte IntInOut, ref byte Year, ref byte Month, ref byte Day, ref byte WeekDay, ref byte Hour, ref byte Minute, ref byte Second)
+        public void AnsGetTALog1(ref byte uiAppId, ref byte uiNodeId, ref byte Result, ref byte NumLog1, ref byte NumLog2, ref byte FuncKey, ref byte LogID1, ref byte LogID2, ref byte LogID3, ref byte LogID4)
         {
             if (this.m_AnsGetTALog1Delegate != null)
             {
-                this.m_AnsGetTALog1Delegate(ref Result, ref Register, ref IntInOut, ref Year, ref Month, ref Day, ref WeekDay, ref Hour, ref Minute, ref Second);
+                this.m_AnsGetTALog1Delegate(ref uiAppId, ref uiNodeId, ref Result, ref NumLog1, ref NumLog2, ref FuncKey, ref LogID1, ref LogID2, ref LogID3, ref LogID4);
             }
         }
 
         /// <summary>
-        /// Second part of a log entry, forwarded to its own handler. DataLength is passed alongside
-        /// Data1 and Data2, and nothing here checks them against each other.
+        /// Second part of a log entry, forwarded to its own handler. TimeInfo and FPID are passed
+        /// as strings, and nothing here checks them.
         /// </summary>
-        public void AnsGetTALog2(ref byte Result, ref byte Register, ref byte Integer1, ref byte Integer2, ref byte Integer3, ref byte Integer4, ref byte Integer5, ref byte DataType, ref byte DataLength, ref string Data1, ref string Data2)
+        public void AnsGetTALog2(ref byte uiAppId, ref byte uiNodeId, ref byte LogID1, ref byte LogID2, ref byte LogID3, ref byte LogID4, ref byte LogOp, ref byte LogOpResult1, ref byte LogOpResult2, ref string TimeInfo, ref string FPID)
         {
             if (this.m_AnsGetTALog2Delegate != null)
             {
-                this.m_AnsGetTALog2Delegate(ref Result, ref Register, ref Integer1, ref Integer2, ref Integer3, ref Integer4, ref Integer5, ref DataType, ref DataLength, ref Data1, ref Data2);
+                this.m_AnsGetTALog2Delegate(ref uiAppId, ref uiNodeId, ref LogID1, ref LogID2, ref LogID3, ref LogID4, ref LogOp, ref LogOpResult1, ref LogOpResult2, ref TimeInfo, ref FPID);
             }
         }
 
         /// <summary>
-        /// The log count and total each arrive as two separate bytes and are not combined here.
-        /// Read as low and high bytes, LSB 44 with MSB 1 gives 1 * 256 + 44 = 300.
+        /// The log count arrives as two separate bytes, MSByte and LSByte, and is not combined here.
+        /// Read as high and low bytes, MSB 1 with LSB 44 gives 1 * 256 + 44 = 300.
         /// </summary>
-        public void AnsGetTALogCount(ref byte Result, ref byte TALogCount_LSB, ref byte TALogCount_MSB, ref byte TALogTotal_LSB, ref byte TALogTotal_MSB)
+        public void AnsGetTALogCount(ref byte uiAppId, ref byte uiNodeId, ref byte Result, ref byte MSByte, ref byte LSByte)
         {
             // The byte pairs are forwarded unchanged, so a handler combining them must apply the
             // same low/high order.
             if (this.m_AnsGetTALogCountDelegate != null)
             {
-                this.m_AnsGetTALogCountDelegate(ref Result, ref TALogCount_LSB, ref TALogCount_MSB, ref TALogTotal_LSB, ref TALogTotal_MSB);
+                this.m_AnsGetTALogCountDelegate(ref uiAppId, ref uiNodeId, ref Result, ref MSByte, ref LSByte);
             }
         }
 
-        public void AnsHotReset(ref byte Result, ref byte Dummy)
+        public void AnsHotReset(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsHotResetDelegate != null)
             {
-                this.m_AnsHotResetDelegate(ref Result, ref Dummy);
+                this.m_AnsHotResetDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
         /// <summary>
-        /// DataLength is forwarded with the two data strings, and no check against their actual
-        /// lengths is made here.
+        /// NumUART is forwarded with the two strings Ins and Data, and no check on them is made
+        /// here.
         /// </summary>
-        public void AnsInputUART(ref byte Result, ref byte DataType, ref byte DataLength, ref string Data1, ref string Data2)
+        public void AnsInputUART(ref byte uiAppId, ref byte uiNodeId, ref byte NumUART, ref string Ins, ref string Data)
         {
             if (this.m_AnsInputUARTDelegate != null)
             {
-                this.m_AnsInputUARTDelegate(ref Result, ref DataType, ref DataLength, ref Data1, ref Data2);
+                this.m_AnsInputUARTDelegate(ref uiAppId, ref uiNodeId, ref NumUART, ref Ins, ref Data);
             }
         }
 
-        public void AnsLock(ref byte Result, ref byte Register, ref byte SendValue)
+        public void AnsLock(ref byte uiAppId, ref byte uiNodeId, ref byte Status)
         {
             if (this.m_AnsLockDelegate != null)
             {
-                this.m_AnsLockDelegate(ref Result, ref Register, ref SendValue);
+                this.m_AnsLockDelegate(ref uiAppId, ref uiNodeId, ref Status);
             }
         }
 
-        public void AnsOfflineMode(ref byte Result, ref byte Mode, ref byte Dummy)
+        public void AnsOfflineMode(ref byte uiAppId, ref byte uiNodeId, ref byte Status)
         {
             if (this.m_AnsOfflineModeDelegate != null)
             {
-                this.m_AnsOfflineModeDelegate(ref Result, ref Mode, ref Dummy);
+                this.m_AnsOfflineModeDelegate(ref uiAppId, ref uiNodeId, ref Status);
             }
         }
 
-        public void AnsOpticBarrier(ref byte Result, ref byte Status, ref byte Lock)
+        public void AnsOpticBarrier(ref byte uiAppId, ref byte uiNodeId, ref byte Status)
         {
             if (this.m_AnsOpticBarrierDelegate != null)
             {
-                this.m_AnsOpticBarrierDelegate(ref Result, ref Status, ref Lock);
+                this.m_AnsOpticBarrierDelegate(ref uiAppId, ref uiNodeId, ref Status);
             }
         }
 
-        public void AnsOutputUART(ref byte Result, ref byte LastState)
+        public void AnsOutputUART(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsOutputUARTDelegate != null)
             {
-                this.m_AnsOutputUARTDelegate(ref Result, ref LastState);
+                this.m_AnsOutputUARTDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsSendGCR(ref byte Result, ref byte Dummy, ref string ln2, ref string ConfigurationFormat)
+        public void AnsSendGCR(ref byte uiAppId, ref byte uiNodeId, ref string sGCR, ref string sETB)
         {
             if (this.m_AnsSendGCRDelegate != null)
             {
-                this.m_AnsSendGCRDelegate(ref Result, ref Dummy, ref ln2, ref ConfigurationFormat);
+                this.m_AnsSendGCRDelegate(ref uiAppId, ref uiNodeId, ref sGCR, ref sETB);
             }
         }
 
@@ -405,118 +404,118 @@ namespace prBIOKSPdll
         /// untyped Array payload. The handler receives the same Array reference, not a copy made
         /// here.
         /// </summary>
-        public void AnsSendTrama(ref byte Result, ref byte AcceptCmd, ref byte CommandReaderGID, ref short CommandReader, ref Array DataTx, ref short RxFrameLength)
+        public void AnsSendTrama(ref byte uiAppId, ref byte uiNodeId, ref byte OP, ref short NA, ref Array Arg, ref short iNumETB)
         {
             if (this.m_AnsSendTramaDelegate != null)
             {
-                this.m_AnsSendTramaDelegate(ref Result, ref AcceptCmd, ref CommandReaderGID, ref CommandReader, ref DataTx, ref RxFrameLength);
+                this.m_AnsSendTramaDelegate(ref uiAppId, ref uiNodeId, ref OP, ref NA, ref Arg, ref iNumETB);
             }
         }
 
-        public void AnsSetConfig(ref byte Result, ref byte Register, ref byte WriteValue)
+        public void AnsSetConfig(ref byte uiAppId, ref byte uiNodeId, ref byte Param)
         {
             if (this.m_AnsSetConfigDelegate != null)
             {
-                this.m_AnsSetConfigDelegate(ref Result, ref Register, ref WriteValue);
+                this.m_AnsSetConfigDelegate(ref uiAppId, ref uiNodeId, ref Param);
             }
         }
 
-        public void AnsSetConfigNet(ref byte Result, ref byte Register, ref byte Lock)
+        public void AnsSetConfigNet(ref byte uiAppId, ref byte uiNodeId, ref byte Param)
         {
             if (this.m_AnsSetConfigNetDelegate != null)
             {
-                this.m_AnsSetConfigNetDelegate(ref Result, ref Register, ref Lock);
+                this.m_AnsSetConfigNetDelegate(ref uiAppId, ref uiNodeId, ref Param);
             }
         }
 
-        public void AnsSwitchBacklight(ref byte Identifier, ref byte Status)
+        public void AnsSwitchBacklight(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsSwitchBacklightDelegate != null)
             {
-                this.m_AnsSwitchBacklightDelegate(ref Identifier, ref Status);
+                this.m_AnsSwitchBacklightDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsSwitchDigitalOutput(ref byte Signal, ref byte Status)
+        public void AnsSwitchDigitalOutput(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsSwitchDigitalOutputDelegate != null)
             {
-                this.m_AnsSwitchDigitalOutputDelegate(ref Signal, ref Status);
+                this.m_AnsSwitchDigitalOutputDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsSwitchRelay(ref byte Signal, ref byte Status)
+        public void AnsSwitchRelay(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsSwitchRelayDelegate != null)
             {
-                this.m_AnsSwitchRelayDelegate(ref Signal, ref Status);
+                this.m_AnsSwitchRelayDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsTestNodeLink(ref byte Result, ref byte Dummy)
+        public void AnsTestNodeLink(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsTestNodeLinkDelegate != null)
             {
-                this.m_AnsTestNodeLinkDelegate(ref Result, ref Dummy);
+                this.m_AnsTestNodeLinkDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void AnsUserAdd(ref byte Result, ref byte Identifier, ref byte Number)
+        public void AnsUserAdd(ref byte uiAppId, ref byte uiNodeId, ref byte ErrCod)
         {
             if (this.m_AnsUserAddDelegate != null)
             {
-                this.m_AnsUserAddDelegate(ref Result, ref Identifier, ref Number);
+                this.m_AnsUserAddDelegate(ref uiAppId, ref uiNodeId, ref ErrCod);
             }
         }
 
-        public void AnsUserChk(ref byte Result, ref byte Status, ref byte Number)
+        public void AnsUserChk(ref byte uiAppId, ref byte uiNodeId, ref byte ErrCod)
         {
             if (this.m_AnsUserChkDelegate != null)
             {
-                this.m_AnsUserChkDelegate(ref Result, ref Status, ref Number);
+                this.m_AnsUserChkDelegate(ref uiAppId, ref uiNodeId, ref ErrCod);
             }
         }
 
-        public void AnsUserDel(ref byte Result, ref byte UserList, ref byte Identifier)
+        public void AnsUserDel(ref byte uiAppId, ref byte uiNodeId, ref byte ErrCod)
         {
             if (this.m_AnsUserDelDelegate != null)
             {
-                this.m_AnsUserDelDelegate(ref Result, ref UserList, ref Identifier);
+                this.m_AnsUserDelDelegate(ref uiAppId, ref uiNodeId, ref ErrCod);
             }
         }
 
         /// <summary>
         /// Same signature as AnsUserDel, routed to a different handler.
         /// </summary>
-        public void AnsUserDelAll(ref byte Result, ref byte UserList, ref byte Identifier)
+        public void AnsUserDelAll(ref byte uiAppId, ref byte uiNodeId, ref byte ErrCod)
         {
             if (this.m_AnsUserDelAllDelegate != null)
             {
-                this.m_AnsUserDelAllDelegate(ref Result, ref UserList, ref Identifier);
+                this.m_AnsUserDelAllDelegate(ref uiAppId, ref uiNodeId, ref ErrCod);
             }
         }
 
-        public void AnsUserGet(ref byte Result, ref byte Identifier, ref byte UserList, ref byte Number, ref string FingerData)
+        public void AnsUserGet(ref byte uiAppId, ref byte uiNodeId, ref byte ErrCod, ref byte UserNum, ref string UserId)
         {
             if (this.m_AnsUserGetDelegate != null)
             {
-                this.m_AnsUserGetDelegate(ref Result, ref Identifier, ref UserList, ref Number, ref FingerData);
+                this.m_AnsUserGetDelegate(ref uiAppId, ref uiNodeId, ref ErrCod, ref UserNum, ref UserId);
             }
         }
 
-        public void AnsUserNum(ref byte Result, ref byte Identifier, ref byte Users, ref byte UsersEnrolled)
+        public void AnsUserNum(ref byte uiAppId, ref byte uiNodeId, ref byte ErrCod, ref byte UserNum)
         {
             if (this.m_AnsUserNumDelegate != null)
             {
-                this.m_AnsUserNumDelegate(ref Result, ref Identifier, ref Users, ref UsersEnrolled);
+                this.m_AnsUserNumDelegate(ref uiAppId, ref uiNodeId, ref ErrCod, ref UserNum);
             }
         }
 
-        public void AnsWriteDisplay(ref byte LineNumber, ref byte Result)
+        public void AnsWriteDisplay(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsWriteDisplayDelegate != null)
             {
-                this.m_AnsWriteDisplayDelegate(ref LineNumber, ref Result);
+                this.m_AnsWriteDisplayDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
@@ -524,11 +523,11 @@ namespace prBIOKSPdll
         /// Separate from AnsWriteDisplay despite the identical signature. Each needs its own
         /// handler.
         /// </summary>
-        public void AnsWriteDisplay2(ref byte LineNumber, ref byte Result)
+        public void AnsWriteDisplay2(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_AnsWriteDisplay2Delegate != null)
             {
-                this.m_AnsWriteDisplay2Delegate(ref LineNumber, ref Result);
+                this.m_AnsWriteDisplay2Delegate(ref uiAppId, ref uiNodeId);
             }
         }
 
@@ -536,119 +535,118 @@ namespace prBIOKSPdll
         /// IdentificationRequest and IdentificationRequestV2 share one signature but have separate
         /// handlers, so a handler attached to one does not see events raised on the other.
         /// </summary>
-        public void IdentificationRequest(ref byte LineNumber, ref byte Identifier, ref string FingerData)
+        public void IdentificationRequest(ref byte uiAppId, ref byte uiNodeId, ref string FPID)
         {
             if (this.m_IdentificationRequestDelegate != null)
             {
-                this.m_IdentificationRequestDelegate(ref LineNumber, ref Identifier, ref FingerData);
+                this.m_IdentificationRequestDelegate(ref uiAppId, ref uiNodeId, ref FPID);
             }
         }
 
-        public void IdentificationRequestV2(ref byte LineNumber, ref byte Identifier, ref string FingerData)
+        public void IdentificationRequestV2(ref byte uiAppId, ref byte uiNodeId, ref string FPID)
         {
             if (this.m_IdentificationRequestV2Delegate != null)
             {
-                this.m_IdentificationRequestV2Delegate(ref LineNumber, ref Identifier, ref FingerData);
+                this.m_IdentificationRequestV2Delegate(ref uiAppId, ref uiNodeId, ref FPID);
             }
         }
 
         /// <summary>
-        /// Node events identify the terminal by source_num, while the other events use LineNumber
-        /// and Identifier.
+        /// Node events identify the terminal by uiAppId and uiNodeId, as the other events do.
         /// </summary>
-        public void NodeConnected(ref byte src_addr, ref byte source_num, ref byte status, ref byte code)
+        public void NodeConnected(ref byte uiAppId, ref byte uiNodeId, ref byte uiCode1, ref byte uiCode2)
         {
             if (this.m_NodeConnectedDelegate != null)
             {
-                this.m_NodeConnectedDelegate(ref src_addr, ref source_num, ref status, ref code);
+                this.m_NodeConnectedDelegate(ref uiAppId, ref uiNodeId, ref uiCode1, ref uiCode2);
             }
         }
 
-        public void NodeDisconnected(ref byte source_num, ref byte code)
+        public void NodeDisconnected(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_NodeDisconnectedDelegate != null)
             {
-                this.m_NodeDisconnectedDelegate(ref source_num, ref code);
+                this.m_NodeDisconnectedDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void NodeTimeOut(ref byte source_num, ref byte code)
+        public void NodeTimeOut(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_NodeTimeOutDelegate != null)
             {
-                this.m_NodeTimeOutDelegate(ref source_num, ref code);
+                this.m_NodeTimeOutDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void OnCrashInfo(ref byte LineNumber, ref byte Identifier, ref string CrashInfoData)
+        public void OnCrashInfo(ref byte uiAppId, ref byte uiNodeId, ref string sInfo)
         {
             if (this.m_OnCrashInfoDelegate != null)
             {
-                this.m_OnCrashInfoDelegate(ref LineNumber, ref Identifier, ref CrashInfoData);
+                this.m_OnCrashInfoDelegate(ref uiAppId, ref uiNodeId, ref sInfo);
             }
         }
 
-        public void OnDigitalInput(ref byte LineNumber, ref byte Identifier, ref byte Signal)
+        public void OnDigitalInput(ref byte uiAppId, ref byte uiNodeId, ref byte DigInput)
         {
             if (this.m_OnDigitalInputDelegate != null)
             {
-                this.m_OnDigitalInputDelegate(ref LineNumber, ref Identifier, ref Signal);
+                this.m_OnDigitalInputDelegate(ref uiAppId, ref uiNodeId, ref DigInput);
             }
         }
 
-        public void OnFrameDelay(ref byte LineNumber, ref byte Identifier)
+        public void OnFrameDelay(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_OnFrameDelayDelegate != null)
             {
-                this.m_OnFrameDelayDelegate(ref LineNumber, ref Identifier);
+                this.m_OnFrameDelayDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void OnFrameError(ref byte LineNumber, ref byte Identifier)
+        public void OnFrameError(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_OnFrameErrorDelegate != null)
             {
-                this.m_OnFrameErrorDelegate(ref LineNumber, ref Identifier);
+                this.m_OnFrameErrorDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void OnInstructionError(ref byte LineNumber, ref byte Identifier)
+        public void OnInstructionError(ref byte uiAppId, ref byte uiNodeId)
         {
             if (this.m_OnInstructionErrorDelegate != null)
             {
-                this.m_OnInstructionErrorDelegate(ref LineNumber, ref Identifier);
+                this.m_OnInstructionErrorDelegate(ref uiAppId, ref uiNodeId);
             }
         }
 
-        public void OnKey(ref byte LineNumber, ref byte Identifier, ref string KeyStatus)
+        public void OnKey(ref byte uiAppId, ref byte uiNodeId, ref string Key)
         {
             if (this.m_OnKeyDelegate != null)
             {
-                this.m_OnKeyDelegate(ref LineNumber, ref Identifier, ref KeyStatus);
+                this.m_OnKeyDelegate(ref uiAppId, ref uiNodeId, ref Key);
             }
         }
 
-        public void OnStatusDigitalOutput(ref byte LineNumber, ref byte Identifier, ref byte Signal, ref byte Status)
+        public void OnStatusDigitalOutput(ref byte uiAppId, ref byte uiNodeId, ref byte NumOut, ref byte Status)
         {
             if (this.m_OnStatusDigitalOutputDelegate != null)
             {
-                this.m_OnStatusDigitalOutputDelegate(ref LineNumber, ref Identifier, ref Signal, ref Status);
+                this.m_OnStatusDigitalOutputDelegate(ref uiAppId, ref uiNodeId, ref NumOut, ref Status);
             }
         }
 
-        public void OnStatusRelay(ref byte LineNumber, ref byte Identifier, ref byte Signal, ref byte Status)
+        public void OnStatusRelay(ref byte uiAppId, ref byte uiNodeId, ref byte NumRelay, ref byte Status)
         {
             if (this.m_OnStatusRelayDelegate != null)
             {
-                this.m_OnStatusRelayDelegate(ref LineNumber, ref Identifier, ref Signal, ref Status);
+                this.m_OnStatusRelayDelegate(ref uiAppId, ref uiNodeId, ref NumRelay, ref Status);
             }
         }
 
-        public void OnTrack(ref byte LineNumber, ref byte Identifier, ref string Track)
+        public void OnTrack(ref byte uiAppId, ref byte uiNodeId, ref string Track)
         {
             if (this.m_OnTrackDelegate != null)
             {
-                this.m_OnTrackDelegate(ref LineNumber, ref Identifier, ref Track);
+                this.m_OnTrackDelegate(ref uiAppId, ref uiNodeId, ref Track);
             }
         }
 
@@ -667,11 +665,11 @@ namespace prBIOKSPdll
         /// The error number is a short and the description a string. Both are passed through as
         /// received, including a null description.
         /// </summary>
-        public void TCPError(ref short ErrorNumber, ref string ErrorDescription)
+        public void TCPError(ref short Number, ref string Description)
         {
             if (this.m_TCPErrorDelegate != null)
             {
-                this.m_TCPErrorDelegate(ref ErrorNumber, ref ErrorDescription);
+                this.m_TCPErrorDelegate(ref Number, ref Description);
             }
         }
     }
