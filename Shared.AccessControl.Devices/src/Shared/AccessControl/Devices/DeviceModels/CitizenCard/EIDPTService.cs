@@ -72,10 +72,10 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
 
         public void CardEventsCallback(int lRet, uint ulState, IntPtr callbackData)
         {
-            short num = 0;
+            short readerState = 0;
             if ((ulState & 0xFFFFu & 0x100u) != 0)
             {
-                num = 1;
+                readerState = 1;
                 Console.WriteLine("Card inserted");
             }
             else
@@ -85,7 +85,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
 
             ReturnCard?.Invoke(this, new CitizenCardCitizen
             {
-                ReaderState = num
+                ReaderState = readerState
             });
         }
 

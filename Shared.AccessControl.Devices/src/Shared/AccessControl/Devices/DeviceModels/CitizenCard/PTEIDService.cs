@@ -92,11 +92,11 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
         /// </summary>
         public void CardEventsCallback(int lRet, uint ulState, IntPtr callbackData)
         {
-            short num = 0;
+            short readerState = 0;
             // Only bit 0x100 of the low 16 bits of the state decides between inserted and removed.
             if ((ulState & 0xFFFFu & 0x100u) != 0)
             {
-                num = 1;
+                readerState = 1;
                 Console.WriteLine("Card inserted");
             }
             else
@@ -110,11 +110,11 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
             {
                 ReturnCard?.Invoke(this, new CitizenCardCitizen
                 {
-                    ReaderState = num
+                    ReaderState = readerState
                 });
             }
 
-            bool flag = false;
+            bool cardPresent = false;
             // The multi-reader path wins whenever readerSet was filled, and the single-reader
             // branch is then never reached.
             if (readerSet != null)
@@ -122,13 +122,13 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
                 try
                 {
                     // A failing presence query counts as no card and leads to state 3.
-                    flag = readerSet.getReaderByNum((uint)(int)callbackData).isCardPresent();
+                    cardPresent = readerSet.getReaderByNum((uint)(int)callbackData).isCardPresent();
                 }
                 catch
                 {
                 }
 
-                if (flag)
+                if (cardPresent)
                 {
                     try
                     {
@@ -159,13 +159,13 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
             {
                 try
                 {
-                    flag = readerContext.isCardPresent();
+                    cardPresent = readerContext.isCardPresent();
                 }
                 catch
                 {
                 }
 
-                if (flag)
+                if (cardPresent)
                 {
                     try
                     {
@@ -266,9 +266,9 @@ namespace Shared.AccessControl.Devices.DeviceModels.CitizenCard
             PTEID_Pin pinByPinRef = pins.getPinByPinRef(PTEID_Pin.ADDR_PIN);
             // The address PIN is checked with an empty value; the address is read only if this
             // reports success.
-            bool flag = pinByPinRef.verifyPin("", ref remaining, true);           
+            bool pinVerified = pinByPinRef.verifyPin("", ref remaining, true);           
                
-            if (flag)
+            if (pinVerified)
             {
                 pTEID_Address = (card ?? readerContext.getEIDCard()).getAddr();
 

@@ -179,9 +179,9 @@ namespace Shared.AccessControl.Devices.DeviceModels.Innux
         public InnuxReader AddReaderToList(IDevice reader)
         {
             // The device payload must be an InnuxReader, or the cast throws InvalidCastException.
-            InnuxReader aux = (InnuxReader)(object)reader.device;
-            listOfReaders.Add(aux);
-            return aux;
+            InnuxReader innuxReader = (InnuxReader)(object)reader.device;
+            listOfReaders.Add(innuxReader);
+            return innuxReader;
         }
         public void AddReaderToList(InnuxReader reader)
         {
@@ -189,8 +189,8 @@ namespace Shared.AccessControl.Devices.DeviceModels.Innux
         }
         public void RemoveReaderFromList(IDevice reader)
         {
-            InnuxReader aux = (InnuxReader)(object)reader.device;
-            listOfReaders.Remove(aux);
+            InnuxReader innuxReader = (InnuxReader)(object)reader.device;
+            listOfReaders.Remove(innuxReader);
         }
         public void RemoveReaderFromList(InnuxReader reader)
         {
