@@ -19,9 +19,9 @@ namespace eComBox
         {
             // A missing key and a key whose value is empty or whitespace are treated alike, and
             // both throw AppSettingNotFoundException.
-            var tmp = ConfigurationManager.AppSettings[key];
+            var value = ConfigurationManager.AppSettings[key];
 
-            if (string.IsNullOrWhiteSpace(tmp))
+            if (string.IsNullOrWhiteSpace(value))
                 throw new AppSettingNotFoundException(key);
 
             TypeConverter tc = TypeDescriptor.GetConverter(typeof(T));
@@ -30,13 +30,13 @@ namespace eComBox
             {
                 // Parsing uses the invariant culture, so "1.5" reads the same whatever the
                 // machine's locale is.
-                result = tc.ConvertFromInvariantString(tmp);
+                result = tc.ConvertFromInvariantString(value);
             }
             catch (Exception e)
             {
                 // The raw setting text becomes the exception message, and the converter's error is
                 // kept as the inner exception.
-                throw new NotSupportedException(tmp, e);
+                throw new NotSupportedException(value, e);
             }
 
             return (T)result;
