@@ -11,11 +11,11 @@ namespace Galtalor.RSA
     /// </summary>
     public class GaltalorRSA : IAddInterface
     {
-        public string EncryptString(string InvoiceDate, string SystemEntryDate, string InvoiceNo, string GrossTotal, string hash, int dwKeySize, string xmlString)
+        public string EncryptString(string InvoiceDate, string SystemEntryDate, string InvoiceNo, string GrossTotal, string hash, int dwKeySize, string keyContainerName)
         {
             try
             {
-                using (var rsa = new RSACryptoServiceProvider(dwKeySize, new CspParameters { KeyContainerName = xmlString }))
+                using (var rsa = new RSACryptoServiceProvider(dwKeySize, new CspParameters { KeyContainerName = keyContainerName }))
                 {
                     byte[] data = Encoding.UTF8.GetBytes(SignedText(InvoiceDate, SystemEntryDate, InvoiceNo, GrossTotal, hash));
                     return Convert.ToBase64String(rsa.SignData(data, new SHA1CryptoServiceProvider()));

@@ -6,7 +6,7 @@ namespace Galtalor.RSA
         /// Signs the invoice fields with an RSA key of dwKeySize bits.
         /// </summary>
         string EncryptString(
-          string InvoiceDate, string SystemEntryDate, string InvoiceNo, string GrossTotal, string hash, int dwKeySize, string xmlString);
+          string InvoiceDate, string SystemEntryDate, string InvoiceNo, string GrossTotal, string hash, int dwKeySize, string keyContainerName);
 
         /// <summary>
         /// Checks _signedstring against the same invoice fields using key.
