@@ -65,21 +65,21 @@ namespace galtalor.pt.secure
         /// </summary>
         public static string SafeDecrypt(string cipher)
         {
-            var sql = cipher;
+            var plain = cipher;
             if (!string.IsNullOrWhiteSpace(cipher))
             {
                 try
                 {
-                    sql = Decrypt(cipher);
+                    plain = Decrypt(cipher);
                 }
                 catch (Exception)
                 {
                     //fails to decrypt - string is likely not encrypted
-                    sql = cipher;
+                    plain = cipher;
                 }
             }
 
-            return sql;
+            return plain;
         }
 
         /// <summary>
