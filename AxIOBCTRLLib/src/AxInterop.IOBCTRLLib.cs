@@ -102,8 +102,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("GetState", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			short retVal =  ocx.GetState(szIPAddress);
-			return retVal;
+			return ocx.GetState(szIPAddress);
 		}
 
 		/// <summary>
@@ -115,8 +114,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Switch", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			bool retVal =  ocx.Switch(szIPAddress, nType, bOnOff);
-			return retVal;
+			return ocx.Switch(szIPAddress, nType, bOnOff);
 		}
 
 		public virtual bool StartEdit(string szIPAddress, short nX, short nY, short nLength, short nMaxChar, short nConfig)
@@ -125,8 +123,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("StartEdit", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			bool retVal =  ocx.StartEdit(szIPAddress, nX, nY, nLength, nMaxChar, nConfig);
-			return retVal;
+			return ocx.StartEdit(szIPAddress, nX, nY, nLength, nMaxChar, nConfig);
 		}
 
 		public virtual void ClearScreen(string szIPAddress)
@@ -144,8 +141,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("RefreshScreen", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			short retVal =  ocx.RefreshScreen(szIPAddress);
-			return retVal;
+			return ocx.RefreshScreen(szIPAddress);
 		}
 
 		public virtual bool WriteText(string szIPAddress, string szText, short nX, short nY, bool bBlink, bool bReverse)
@@ -154,8 +150,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("WriteText", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			bool retVal =  ocx.WriteText(szIPAddress, szText, nX, nY, bBlink, bReverse);
-			return retVal;
+			return ocx.WriteText(szIPAddress, szText, nX, nY, bBlink, bReverse);
 		}
 
 		/// <summary>
@@ -168,8 +163,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("OpenCom", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			short retVal =  ocx.OpenCom(szIPAddress, nPort);
-			return retVal;
+			return ocx.OpenCom(szIPAddress, nPort);
 		}
 
 		public virtual bool Setup(string szIPAddress, bool bKeyboard, bool bReader, bool bCleanEdit, short nGraphMode)
@@ -178,8 +172,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Setup", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			bool retVal =  ocx.Setup(szIPAddress, bKeyboard, bReader, bCleanEdit, nGraphMode);
-			return retVal;
+			return ocx.Setup(szIPAddress, bKeyboard, bReader, bCleanEdit, nGraphMode);
 		}
 
 		public virtual short ReadIO(string szIPAddress)
@@ -188,8 +181,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ReadIO", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			short retVal =  ocx.ReadIO(szIPAddress);
-			return retVal;
+			return ocx.ReadIO(szIPAddress);
 		}
 
 		public virtual void CloseBoard(string szIPAddress)
@@ -211,8 +203,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SendTemplate", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			short retVal =  ocx.SendTemplate(szIPAddress, bRAM, vTemplate);
-			return retVal;
+			return ocx.SendTemplate(szIPAddress, bRAM, vTemplate);
 		}
 
 		public virtual bool DeleteTemplates(string szIPAddress, bool bRAM)
@@ -221,8 +212,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DeleteTemplates", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			bool retVal =  ocx.DeleteTemplates(szIPAddress, bRAM);
-			return retVal;
+			return ocx.DeleteTemplates(szIPAddress, bRAM);
 		}
 
 		public virtual short VerifyTemplate(string szIPAddress, object vTemplate)
@@ -231,8 +221,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("VerifyTemplate", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			short retVal =  ocx.VerifyTemplate(szIPAddress, vTemplate);
-			return retVal;
+			return ocx.VerifyTemplate(szIPAddress, vTemplate);
 		}
 
 		public virtual short Enroll(string szIPAddress, int nUserID)
@@ -241,8 +230,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Enroll", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			short retVal =  ocx.Enroll(szIPAddress, nUserID);
-			return retVal;
+			return ocx.Enroll(szIPAddress, nUserID);
 		}
 
 		/// <summary>
@@ -255,8 +243,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("GetNewTemplate", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			bool retVal =  ocx.GetNewTemplate(szIPAddress, vTemplate);
-			return retVal;
+			return ocx.GetNewTemplate(szIPAddress, vTemplate);
 		}
 
 		public virtual short GetNumberTemplates(string szIPAddress)
@@ -265,8 +252,7 @@ namespace AxIOBCTRLLib {
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("GetNumberTemplates", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			short retVal =  ocx.GetNumberTemplates(szIPAddress);
-			return retVal;
+			return ocx.GetNumberTemplates(szIPAddress);
 		}
 
 		public virtual void AboutBox()
