@@ -78,8 +78,7 @@ namespace galtalor.pt.secure
         /// </summary>
         public static object CreateInstance(Type type)
         {
-            var name = type.Name;
-            return ObjectActivator.GetInstance(type, new[] { LoadEFConnectionString(name) });
+            return ObjectActivator.GetInstance(type, new[] { LoadEFConnectionString(type.Name) });
         }
 
         internal static void ClearCachedConnectionStrings()
