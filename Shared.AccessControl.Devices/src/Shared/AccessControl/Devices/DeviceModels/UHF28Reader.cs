@@ -342,8 +342,7 @@ namespace Shared.AccessControl.Devices.DeviceModels
                     }
                     else
                     {
-                        string str = GetReturnCodeDesc(result1);
-                        EventLogWriter($"UHF 28 (WriteData_G2) {str}", false);
+                        EventLogWriter($"UHF 28 (WriteData_G2) {GetReturnCodeDesc(result1)}", false);
                     }
 
                     tryC++;

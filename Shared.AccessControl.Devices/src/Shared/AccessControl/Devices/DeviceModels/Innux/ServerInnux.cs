@@ -189,8 +189,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Innux
         }
         public void RemoveReaderFromList(IDevice reader)
         {
-            InnuxReader innuxReader = (InnuxReader)(object)reader.device;
-            listOfReaders.Remove(innuxReader);
+            listOfReaders.Remove((InnuxReader)(object)reader.device);
         }
         public void RemoveReaderFromList(InnuxReader reader)
         {
@@ -269,8 +268,7 @@ namespace Shared.AccessControl.Devices.DeviceModels.Innux
         public bool CheckReader(InnuxReader reader)
         {
             bool on = false;
-            string readerIP = reader.ReaderIP;
-            innuxTurnStyle.GetProperties(readerIP);
+            innuxTurnStyle.GetProperties(reader.ReaderIP);
             // Blocks up to 3 seconds on the shared event, which the STATE handler sets when any
             // controller replies. If the wait times out, or another controller's reply arrives
             // first, readerIPEmCheck will not match and the result is false.
