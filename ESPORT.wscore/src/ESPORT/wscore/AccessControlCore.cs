@@ -12,9 +12,9 @@ namespace ESPORT.wscore
         {
             ESPORT.Contracts.AccessControl result = null;
 
-            using (ESPORT.BLLv3.AccessControl.AccessControl enrollments = new ESPORT.BLLv3.AccessControl.AccessControl())
+            using (ESPORT.BLLv3.AccessControl.AccessControl accessControl = new ESPORT.BLLv3.AccessControl.AccessControl())
             {
-                result = enrollments.GetAccessControlInfo(request);
+                result = accessControl.GetAccessControlInfo(request);
             }
 
             return result;

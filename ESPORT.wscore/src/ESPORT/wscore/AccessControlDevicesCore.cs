@@ -14,9 +14,9 @@ namespace ESPORT.wscore
         {
             IEnumerable<AccessControlDevice> result = null;
             
-            using (AccessControlDevices enrollments = new AccessControlDevices())
+            using (AccessControlDevices devices = new AccessControlDevices())
             {
-                result = enrollments.GetAccessControlDevices(id, request);
+                result = devices.GetAccessControlDevices(id, request);
             }
 
             return result;

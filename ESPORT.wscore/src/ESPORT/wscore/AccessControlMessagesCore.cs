@@ -14,7 +14,7 @@ namespace ESPORT.wscore
         {
             IEnumerable<AccessControlMessages> result = null;
 
-            using (var enrollments = new ESPORT.BLLv3.AccessControlMessages.AccessControlMessages())
+            using (var messages = new ESPORT.BLLv3.AccessControlMessages.AccessControlMessages())
             {
                 int? myId = null;
 
@@ -25,7 +25,7 @@ namespace ESPORT.wscore
 
                 // A null id is passed through unchanged, so the component decides what an absent
                 // id means.
-                result = enrollments.GetAccessControlMessages(myId, request);
+                result = messages.GetAccessControlMessages(myId, request);
             }
 
             return result;

@@ -14,9 +14,9 @@ namespace ESPORT.wscore
         {
             AccessControlMovement result = null;
 
-            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement enrollments = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
+            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement movement = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
             {
-                result = enrollments.GetAccessControlMovement(id, request);
+                result = movement.GetAccessControlMovement(id, request);
             }
 
             return result;
@@ -30,9 +30,9 @@ namespace ESPORT.wscore
         {
             AccessControlMovement result = null;
 
-            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement enrollments = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
+            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement movement = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
             {
-                result = enrollments.SetAccessControlMovement(id, request);
+                result = movement.SetAccessControlMovement(id, request);
             }
 
             return result;
@@ -46,9 +46,9 @@ namespace ESPORT.wscore
         {
             AccessControlMovement result = null;
 
-            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement enrollments = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
+            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement movement = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
             {
-                result = enrollments.SetAccessControlMovement(null, request);
+                result = movement.SetAccessControlMovement(null, request);
             }
 
             return result;
@@ -62,9 +62,9 @@ namespace ESPORT.wscore
         {
             AccessControlMovement result = null;
 
-            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement enrollments = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
+            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement movement = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
             {
-                result = enrollments.UpdateAccessControlMovement(id, request);
+                result = movement.UpdateAccessControlMovement(id, request);
             }
 
             return result;
@@ -74,9 +74,9 @@ namespace ESPORT.wscore
         {
             AccessControlMovement result = null;
 
-            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement enrollments = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
+            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement movement = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
             {
-                result = enrollments.DeleteAccessControlMovement(id, request);
+                result = movement.DeleteAccessControlMovement(id, request);
             }
 
             return result;
@@ -90,9 +90,9 @@ namespace ESPORT.wscore
         {
             IEnumerable<AccessControlMovement> result = null;
 
-            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement enrollments = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
+            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement movement = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
             {
-                result = enrollments.GetAccessControlMovements(request);
+                result = movement.GetAccessControlMovements(request);
             }
 
             return result;
@@ -106,9 +106,9 @@ namespace ESPORT.wscore
         {
             AccessControlProblemSolutionResponse result = null;
 
-            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement enrollments = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
+            using (ESPORT.BLLv3.AccessControlMovement.AccessControlMovement movement = new ESPORT.BLLv3.AccessControlMovement.AccessControlMovement())
             {
-                result = enrollments.GetAccessControlProblemSolution(request.Id, request);
+                result = movement.GetAccessControlProblemSolution(request.Id, request);
             }
 
             return result;

@@ -13,9 +13,9 @@ namespace ESPORT.wscore
         {
             AccessControlOffline result = null;
 
-            using (ESPORT.BLLv3.AccessControlOffline.AccessControlOffline enrollments = new ESPORT.BLLv3.AccessControlOffline.AccessControlOffline())
+            using (ESPORT.BLLv3.AccessControlOffline.AccessControlOffline offline = new ESPORT.BLLv3.AccessControlOffline.AccessControlOffline())
             {
-                result = enrollments.GetAccessControlOffline(id, request);
+                result = offline.GetAccessControlOffline(id, request);
             }
 
             return result;
@@ -29,9 +29,9 @@ namespace ESPORT.wscore
         {
             AccessControlOffline result = null;
 
-            using (ESPORT.BLLv3.AccessControlOffline.AccessControlOffline enrollments = new ESPORT.BLLv3.AccessControlOffline.AccessControlOffline())
+            using (ESPORT.BLLv3.AccessControlOffline.AccessControlOffline offline = new ESPORT.BLLv3.AccessControlOffline.AccessControlOffline())
             {
-                result = enrollments.SetAccessControlOffline(id, request);
+                result = offline.SetAccessControlOffline(id, request);
             }
 
             return result;
@@ -41,9 +41,9 @@ namespace ESPORT.wscore
         {
             AccessControlOffline result = null;
 
-            using (ESPORT.BLLv3.AccessControlOffline.AccessControlOffline enrollments = new ESPORT.BLLv3.AccessControlOffline.AccessControlOffline())
+            using (ESPORT.BLLv3.AccessControlOffline.AccessControlOffline offline = new ESPORT.BLLv3.AccessControlOffline.AccessControlOffline())
             {
-                result = enrollments.UpdateAccessControlOffline(id, request);
+                result = offline.UpdateAccessControlOffline(id, request);
             }
 
             return result;

@@ -19,9 +19,9 @@ namespace ESPORT.wscore
                 eventId = intId;
             }
 
-            using (EventTaxes enrollments = new EventTaxes())
+            using (EventTaxes eventTaxes = new EventTaxes())
             {
-                return enrollments.GetEventTaxes(eventId, request);
+                return eventTaxes.GetEventTaxes(eventId, request);
             }
         }
     }
