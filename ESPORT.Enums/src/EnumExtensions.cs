@@ -25,8 +25,7 @@ namespace ESPORT.Enums
       // combination of flags.
       var x = enumValue.GetType ().GetMember (enumValue.ToString ()).First ();
       // Returns null when the member carries no attribute of that type.
-      var att = x.GetCustomAttribute<TAttribute> ();
-      return att;
+      return x.GetCustomAttribute<TAttribute> ();
     }
 
     /// <summary>
