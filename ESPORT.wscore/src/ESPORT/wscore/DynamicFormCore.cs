@@ -1,6 +1,7 @@
 using ESPORT.BLLv3.Countries;
 using ESPORT.BLLv3.Postal;
 using ESPORT.Contracts;
+using ESPORT.Enums;
 using System.Collections.Generic;
 
 namespace ESPORT.wscore
@@ -14,7 +15,7 @@ namespace ESPORT.wscore
         {
             IEnumerable<FormularioBDContainer> list = null;
 
-            if (request.DynamicFormQuestion == 0)
+            if (request.DynamicFormQuestion == (short)FormulariosTiposQueries.PostalCodes)
             {
                 using (Postal pc = new Postal())
                 {
@@ -23,7 +24,7 @@ namespace ESPORT.wscore
                     list = pc.GetCachedPostalCodes();
                 }
             }
-            else if (request.DynamicFormQuestion == 4)
+            else if (request.DynamicFormQuestion == (short)FormulariosTiposQueries.Countries)
             {
                 using (Countries countries = new Countries())
                 {

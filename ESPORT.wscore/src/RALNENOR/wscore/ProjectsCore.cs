@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ESPORT.BLLv3.Projects;
 using ESPORT.Contracts;
 using ESPORT.DataModel;
+using ESPORT.Enums;
 
 namespace ESPORT.wscore
 {
@@ -32,7 +33,7 @@ namespace ESPORT.wscore
             {
                 // AppType 2 without a tree request takes the GetEsportProjects path; any other
                 // combination uses GetProjects.
-                if (input.AppType == 2 && !input.GetTree)
+                if (input.AppType == (int)AppTypes.ESPORT && !input.GetTree)
                     projects = manager.GetEsportProjects(projectId, input);
                 else
                     projects = manager.GetProjects(projectId, input);
