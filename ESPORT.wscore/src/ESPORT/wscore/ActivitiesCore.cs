@@ -22,16 +22,16 @@ namespace ESPORT.wscore
         /// <param name="request">Parametros de entrada</param>
         public IEnumerable<Activity> Read(string id, ActivityInputParameters request)
         {
-            int? ID = null;
-            if (int.TryParse(id, out int iD))
+            int? activityId = null;
+            if (int.TryParse(id, out int intId))
             {
-                ID = iD;
+                activityId = intId;
             }
 
             IEnumerable<Activity> ret = null;
             using (Activities bll = new Activities())
             {
-                ret = bll.GetActivities(ID, request);
+                ret = bll.GetActivities(activityId, request);
             }
 
             return ret;
@@ -39,16 +39,16 @@ namespace ESPORT.wscore
 
         public IEnumerable<Activity> ActivityFamilies(string id, ActivityInputParameters request)
         {
-            int? ID = null;
-            if (int.TryParse(id, out int iD))
+            int? activityId = null;
+            if (int.TryParse(id, out int intId))
             {
-                ID = iD;
+                activityId = intId;
             }
 
             IEnumerable<Activity> ret = null;
             using (Activities bll = new Activities())
             {
-                ret = bll.GetActivityFamilies(ID, request);
+                ret = bll.GetActivityFamilies(activityId, request);
             }
 
             return ret;
@@ -56,16 +56,16 @@ namespace ESPORT.wscore
 
         public IEnumerable<Activity> ActivityPlans(string id, ActivityInputParameters request)
         {
-            int? ID = null;
-            if (int.TryParse(id, out int iD))
+            int? familyId = null;
+            if (int.TryParse(id, out int intId))
             {
-                ID = iD;
+                familyId = intId;
             }
 
             IEnumerable<Activity> ret = null;
             using (Activities bll = new Activities())
             {
-                ret = bll.GetActivityPlans(ID, request);
+                ret = bll.GetActivityPlans(familyId, request);
             }
 
             return ret;

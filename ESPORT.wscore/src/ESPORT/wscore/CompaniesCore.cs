@@ -14,14 +14,14 @@ namespace ESPORT.wscore
         public IEnumerable<Company> GetCompanies(string id, GeneralInputParameters request)
         {
             List<Company> ret = new List<Company>();
-            int? ID = null;
-            if (int.TryParse(id, out int iD))
+            int? companyId = null;
+            if (int.TryParse(id, out int intId))
             {
-                ID = iD;
+                companyId = intId;
             }
             using (Companies bll = new Companies())
             {
-                ret = bll.GetCompanies(ID)?.ToList() ?? new List<Company>();
+                ret = bll.GetCompanies(companyId)?.ToList() ?? new List<Company>();
             }
             return ret;
         }

@@ -32,14 +32,14 @@ namespace ESPORT.wscore
         public IEnumerable<Configuration> ListConfigurations(string id, GeneralInputParameters request)
         {
             IEnumerable<Configuration> ret = null;
-            int? ID = null;
-            if (int.TryParse(id, out int iD))
+            int? configurationId = null;
+            if (int.TryParse(id, out int intId))
             {
-                ID = iD;
+                configurationId = intId;
             }
             using (Configurations bll = new Configurations())
             {
-                ret = bll.ListConfigurations(ID, false);
+                ret = bll.ListConfigurations(configurationId, false);
             }
             return ret;
         }
@@ -51,14 +51,14 @@ namespace ESPORT.wscore
         public IEnumerable<Configuration> GetConfigurations(string id, GeneralInputParameters request)
         {
             List<Configuration> configs = new List<Configuration>();
-            int? ID = null;
-            if (int.TryParse(id, out int iD))
+            int? configurationId = null;
+            if (int.TryParse(id, out int intId))
             {
-                ID = iD;
+                configurationId = intId;
             }
             using (Configurations bll = new Configurations())
             {
-                foreach (spoconf config in bll.GetConfigurations(ID))
+                foreach (spoconf config in bll.GetConfigurations(configurationId))
                 {
                     configs.Add(new Configuration()
                     {

@@ -10,16 +10,16 @@ namespace ESPORT.wscore
     {
         public List<News> Read(string id, GeneralInputParameters request)
         {
-            Guid? ID = null;
-            if (Guid.TryParse(id, out Guid _id))
+            Guid? newsId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                ID = _id;
+                newsId = guid;
             }
 
             List<News> ret = null;
             using (ESPORT.BLLv3.Financial.News data = new ESPORT.BLLv3.Financial.News())
             {
-                ret = data.GetNews(ID, request);
+                ret = data.GetNews(newsId, request);
             }
 
             return ret;

@@ -11,14 +11,14 @@ namespace ESPORT.wscore
         /// </summary>
         public IEnumerable<Staff> Read(string id, GeneralInputParameters request)
         {
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? staffId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                staffId = guid;
             }
             using (ESPORT.BLLv3.Staff.Staff manager = new ESPORT.BLLv3.Staff.Staff())
             {
-                return manager.GetStaff(idv, request);
+                return manager.GetStaff(staffId, request);
             }
         }
     }

@@ -12,15 +12,15 @@ namespace ESPORT.wscore
         /// <param name="request">Recebe o ID que pretende filtrar</param>
         public List<Ticket> Read(string id, TicketInputParameters request)
         {
-            int? _id = null;
-            if (int.TryParse(id, out int ID))
+            int? ticketId = null;
+            if (int.TryParse(id, out int intId))
             {
-                _id = ID;
+                ticketId = intId;
 
             }
             using (Tickets bll = new Tickets())
             {
-                return bll.GetTickets(_id, request);
+                return bll.GetTickets(ticketId, request);
             }
         }
     }

@@ -13,14 +13,14 @@ namespace ESPORT.wscore
             // ret is only set inside the using block, so the manager is disposed before the result
             // is returned.
             IEnumerable<UserActivities> ret = null;
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? userId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                userId = guid;
             }
             using (ESPORT.BLLv3.Users.UserActivities userActivities = new ESPORT.BLLv3.Users.UserActivities())
             {
-                ret = userActivities.GetUserActivities(idv, request);
+                ret = userActivities.GetUserActivities(userId, request);
             }
             return ret;
         }
@@ -30,14 +30,14 @@ namespace ESPORT.wscore
         /// </summary>
         public IEnumerable<UserActivities> Delete(string id, GeneralInputParameters request, ILogger logger = null)
         {
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? userId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                userId = guid;
             }
             using (ESPORT.BLLv3.Users.UserActivities manager = new ESPORT.BLLv3.Users.UserActivities())
             {
-                return manager.DeleteUserActivities(idv, request, logger);
+                return manager.DeleteUserActivities(userId, request, logger);
             }
         }
     }

@@ -11,14 +11,14 @@ namespace ESPORT.wscore
         /// </summary>
         public IEnumerable<Schedule> Read(string id, GroupClassScheduleInputParameters request)
         {
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? userId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                userId = guid;
             }
             using (ESPORT.BLLv3.Users.UserSchedule manager = new ESPORT.BLLv3.Users.UserSchedule())
             {
-                return manager.GetUserSchedule(idv, request);
+                return manager.GetUserSchedule(userId, request);
             }
         }
     }

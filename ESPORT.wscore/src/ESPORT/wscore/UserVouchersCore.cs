@@ -20,13 +20,13 @@ namespace ESPORT.wscore
             {
                 if(request.Validate == false)
                 {
-                    Guid? ID = null;
-                    if (Guid.TryParse(id, out Guid _id))
+                    Guid? userId = null;
+                    if (Guid.TryParse(id, out Guid guid))
                     {
-                        ID = _id;
+                        userId = guid;
                     }                                        
 
-                    ret = bll.GetUserVouchers(ID, request);
+                    ret = bll.GetUserVouchers(userId, request);
                 }
                 else
                 {
@@ -43,13 +43,13 @@ namespace ESPORT.wscore
         {
             using (UserVouchers ut = new UserVouchers())
             {
-                int? _id = null;
-                if (int.TryParse(id, out int ID))
+                int? voucherId = null;
+                if (int.TryParse(id, out int intId))
                 {
-                    _id = ID;
+                    voucherId = intId;
 
                 }
-                return ut.DeleteVoucher(_id, request, FirstUser);
+                return ut.DeleteVoucher(voucherId, request, FirstUser);
             }                
         }
     }

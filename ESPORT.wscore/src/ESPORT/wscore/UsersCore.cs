@@ -31,32 +31,32 @@ namespace ESPORT.wscore
         {
             // An id that does not parse as a Guid is not rejected; it becomes null and is passed
             // on as "no id", leaving the manager to decide what null means.
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? indId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                indId = guid;
             }
             using (ESPORT.BLLv3.Users.Users manager = new ESPORT.BLLv3.Users.Users())
             {
                 // The result is returned from inside the using block, so the manager is disposed
                 // as soon as this returns; if GetUsers yields lazily, enumerating after disposal
                 // would use a disposed manager.
-                return manager.GetUsers(idv, request);
+                return manager.GetUsers(indId, request);
             }
         }
         
         public async Task<User> GetIndividualCustomerAsync(string id, GeneralInputParameters request)
         {
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? indId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                indId = guid;
             }
             using (ESPORT.BLLv3.Users.Users data = new ESPORT.BLLv3.Users.Users())
             {
                 // Awaited inside the using block so the manager stays alive until the task
                 // completes; returning the task without await would dispose it too early.
-                return await data.GetIndividualCustomerAsync(idv);
+                return await data.GetIndividualCustomerAsync(indId);
             }
         }
         
@@ -65,27 +65,27 @@ namespace ESPORT.wscore
         /// </summary>
         public bool GetUserSDDInCourse(string id, GeneralInputParameters request)
         {
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? indId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                indId = guid;
             }
             using (ESPORT.BLLv3.Users.Users manager = new ESPORT.BLLv3.Users.Users())
             {
-                return manager.GetUserSDDInCourse(idv, request);
+                return manager.GetUserSDDInCourse(indId, request);
             }
         }
         
         public IEnumerable<User> GetUserVisitors(string id, GeneralInputParameters request)
         {
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? indId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                indId = guid;
             }
             using (ESPORT.BLLv3.Users.Users manager = new ESPORT.BLLv3.Users.Users())
             {
-                return manager.GetUserVisitors(idv, request);
+                return manager.GetUserVisitors(indId, request);
             }
         }
         
@@ -94,14 +94,14 @@ namespace ESPORT.wscore
         /// </summary>
         public User SetUserVisitor(string id, User request)
         {
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? indId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                indId = guid;
             }
             using (ESPORT.BLLv3.Users.Users manager = new ESPORT.BLLv3.Users.Users())
             {
-                return manager.SetUserVisitor(idv, request);
+                return manager.SetUserVisitor(indId, request);
             }
         }
         
@@ -364,33 +364,33 @@ namespace ESPORT.wscore
         /// </summary>
         public UserDashboard GetUserDashBoard(string id, UserDashboardParameters userDashboardParameters, ILogger Logger)
         {
-            Guid? idv = null;
-            if (Guid.TryParse(id, out Guid idvv))
+            Guid? indId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                idv = idvv;
+                indId = guid;
             }
             UserDashboard userDashboard = new UserDashboard();
             using (ESPORT.BLLv3.Users.UserShopping shopping = new ESPORT.BLLv3.Users.UserShopping())
             {
-                userDashboard.UserShoppings = shopping.GetUserShopping(idv, userDashboardParameters.UserShoppingInputParameters);
+                userDashboard.UserShoppings = shopping.GetUserShopping(indId, userDashboardParameters.UserShoppingInputParameters);
                 using (ESPORT.BLLv3.Users.UserAccesses userAccess = new ESPORT.BLLv3.Users.UserAccesses())
                 {
-                    userDashboard.UserSubscriptions = userAccess.GetUserAccesses(idv, userDashboardParameters.UserAccessInputParameters);
+                    userDashboard.UserSubscriptions = userAccess.GetUserAccesses(indId, userDashboardParameters.UserAccessInputParameters);
                     using (ESPORT.BLLv3.Users.UserActivities userActivities = new ESPORT.BLLv3.Users.UserActivities())
                     {
-                        userDashboard.UserActivities = userActivities.GetUserActivities(idv, userDashboardParameters.CommonInputParameters);
+                        userDashboard.UserActivities = userActivities.GetUserActivities(indId, userDashboardParameters.CommonInputParameters);
                         using (ESPORT.BLLv3.Users.UserReservations userReservations = new ESPORT.BLLv3.Users.UserReservations())
                         {
-                            userDashboard.UserReservations = userReservations.GetUserReservations(idv, userDashboardParameters.CommonInputParameters);
+                            userDashboard.UserReservations = userReservations.GetUserReservations(indId, userDashboardParameters.CommonInputParameters);
                             using (ESPORT.BLLv3.Users.UserServices userServices = new ESPORT.BLLv3.Users.UserServices())
                             {
-                                userDashboard.UserServices = userServices.GetUserServices(idv, userDashboardParameters.CommonInputParameters);
+                                userDashboard.UserServices = userServices.GetUserServices(indId, userDashboardParameters.CommonInputParameters);
                                 using (ESPORT.BLLv3.Users.UserVouchers userVouchers = new ESPORT.BLLv3.Users.UserVouchers())
                                 {
-                                    userDashboard.UserVoucher = userVouchers.GetUserVouchers(idv, userDashboardParameters.UserVouchersInputParameters);
+                                    userDashboard.UserVoucher = userVouchers.GetUserVouchers(indId, userDashboardParameters.UserVouchersInputParameters);
                                     using (ESPORT.BLLv3.Users.UserSchedule _userSchedule = new ESPORT.BLLv3.Users.UserSchedule())
                                     {
-                                        userDashboard.Schedules = _userSchedule.GetUserSchedule(idv, userDashboardParameters.GroupClassScheduleInputParameters);
+                                        userDashboard.Schedules = _userSchedule.GetUserSchedule(indId, userDashboardParameters.GroupClassScheduleInputParameters);
                                         // The check-in center is taken from the first activity's
                                         // tax center; with no activities, or any link in the chain
                                         // null, check-ins are skipped and Checkins stays unset.
@@ -403,17 +403,17 @@ namespace ESPORT.wscore
                                             userDashboardParameters.CheckinInputParameters.CenterId = centerId;
                                             using (ESPORT.BLLv3.Users.CheckinManager checkinManager = new ESPORT.BLLv3.Users.CheckinManager())
                                             {
-                                                userDashboard.Checkins = checkinManager.UserCheckin_Read(idv, userDashboardParameters.CheckinInputParameters, userDashboardParameters.Conf3070, userDashboardParameters.Conf4300);
+                                                userDashboard.Checkins = checkinManager.UserCheckin_Read(indId, userDashboardParameters.CheckinInputParameters, userDashboardParameters.Conf3070, userDashboardParameters.Conf4300);
                                             }
                                         }
                                         using (FinancialManager f = new FinancialManager())
                                         {
-                                            // Takes a string id; when id did not parse, idv is
+                                            // Takes a string id; when id did not parse, indId is
                                             // null and ToString gives an empty string.
-                                            userDashboard.Financial = f.GetFinancial(idv.ToString(), userDashboardParameters.FinancialInputParameters);
+                                            userDashboard.Financial = f.GetFinancial(indId.ToString(), userDashboardParameters.FinancialInputParameters);
                                             using (ESPORT.BLLv3.PaymentMethods.RecurringPayments rp = new ESPORT.BLLv3.PaymentMethods.RecurringPayments())
                                             {
-                                                userDashboard.RecurringPayments = rp.GetMandate(idv, userDashboardParameters.RecurringPaymentsInputParameters, Logger);
+                                                userDashboard.RecurringPayments = rp.GetMandate(indId, userDashboardParameters.RecurringPaymentsInputParameters, Logger);
                                                 // Reached on every path, since the check-in branch
                                                 // is optional and every other section is always
                                                 // filled.

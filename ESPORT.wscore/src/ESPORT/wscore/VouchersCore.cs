@@ -15,15 +15,15 @@ namespace ESPORT.wscore
         /// <param name="request">Recebe o ID que pretende filtrar</param>
         public List<Voucher> Read(string id, VoucherInputParameters request)
         {
-            int? _id = null;
-            if (int.TryParse(id, out int ID))
+            int? voucherId = null;
+            if (int.TryParse(id, out int intId))
             {
-                _id = ID;
+                voucherId = intId;
 
             }
             using (Vouchers bll = new Vouchers())
             {
-                return bll.GetVouchers(_id, request);
+                return bll.GetVouchers(voucherId, request);
             }
         }
 
@@ -32,14 +32,14 @@ namespace ESPORT.wscore
         /// </summary>
         public List<Voucher> Create(string id, VoucherInputParameters request, Guid UserFinal, Guid FirstUser, List<spoepocas> LstEpo)
         {
-            int? _id = null;
-            if (int.TryParse(id, out int ID))
+            int? voucherId = null;
+            if (int.TryParse(id, out int intId))
             {
-                _id = ID;
+                voucherId = intId;
             }
             using (Vouchers bll = new Vouchers())
             {
-                return bll.CreateVoucher(_id, request, UserFinal, FirstUser, LstEpo);
+                return bll.CreateVoucher(voucherId, request, UserFinal, FirstUser, LstEpo);
             }
         }
     }

@@ -12,15 +12,15 @@ namespace ESPORT.wscore
         /// </summary>
         public IEnumerable<UserActivities> Read(string id, WaitingListInputParameters request)
         {
-            Guid? ID = null;
-            if (Guid.TryParse(id, out Guid _id))
+            Guid? userId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                ID = _id;
+                userId = guid;
             }
 
             using (WaitingList bll = new WaitingList())
             {
-                return bll.GetUserWaitingList(ID, request);
+                return bll.GetUserWaitingList(userId, request);
             }
         }
 
@@ -29,15 +29,15 @@ namespace ESPORT.wscore
         /// </summary>
         public IEnumerable<UserActivities> Create(string id, WaitingListInputParameters request)
         {
-            Guid? ID = null;
-            if (Guid.TryParse(id, out Guid _id))
+            Guid? userId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                ID = _id;
+                userId = guid;
             }
 
             using (WaitingList bll = new WaitingList())
             {
-                return bll.AddToWaitingList(ID, request);
+                return bll.AddToWaitingList(userId, request);
             }
         }
 
@@ -46,15 +46,15 @@ namespace ESPORT.wscore
         /// </summary>
         public IEnumerable<UserActivities> Delete(string id, WaitingListInputParameters request)
         {
-            Guid? ID = null;
-            if (Guid.TryParse(id, out Guid _id))
+            Guid? userId = null;
+            if (Guid.TryParse(id, out Guid guid))
             {
-                ID = _id;
+                userId = guid;
             }
 
             using (WaitingList bll = new WaitingList())
             {
-                return bll.CancelUserWaitingList(ID, request);
+                return bll.CancelUserWaitingList(userId, request);
             }
         }
 
