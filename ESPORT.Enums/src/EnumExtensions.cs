@@ -23,9 +23,9 @@ namespace ESPORT.Enums
     {
       // First throws when the value has no named member, such as an undefined number or a
       // combination of flags.
-      var x = enumValue.GetType ().GetMember (enumValue.ToString ()).First ();
+      var memInfo = enumValue.GetType ().GetMember (enumValue.ToString ()).First ();
       // Returns null when the member carries no attribute of that type.
-      return x.GetCustomAttribute<TAttribute> ();
+      return memInfo.GetCustomAttribute<TAttribute> ();
     }
 
     /// <summary>
