@@ -18,9 +18,9 @@ namespace ESPORT.wscore
         {
             IEnumerable<AccessControlServer> result = null;
 
-            using (AccessControlServers asm = new AccessControlServers())
+            using (AccessControlServers servers = new AccessControlServers())
             {
-                result = asm.SetAccessControlServers(request);
+                result = servers.SetAccessControlServers(request);
             }
 
             return result;
@@ -33,9 +33,9 @@ namespace ESPORT.wscore
         {
             IEnumerable<AccessControlServer> result = null;
 
-            using (AccessControlServers asm = new AccessControlServers())
+            using (AccessControlServers servers = new AccessControlServers())
             {
-                result = asm.GetAccessControlServers(request);
+                result = servers.GetAccessControlServers(request);
             }
 
             return result;

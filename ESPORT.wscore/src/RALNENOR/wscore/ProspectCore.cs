@@ -13,9 +13,9 @@ namespace ESPORT.wscore
         public ProspectForm GetForm(Guid? prpId, string formKey)
         {
             ProspectForm res = null;
-            using (ManageProspect o = new ManageProspect())
+            using (ManageProspect manager = new ManageProspect())
             {
-                res = o.GetProspectForm(prpId, formKey);
+                res = manager.GetProspectForm(prpId, formKey);
             }
             return res;
         }
@@ -26,9 +26,9 @@ namespace ESPORT.wscore
         public ProspectForm CREATE(ProspectForm request, Guid operId, ILogger logger)
         {
             ProspectForm res = null;
-            using (ManageProspect o = new ManageProspect())
+            using (ManageProspect manager = new ManageProspect())
             {
-                res = o.CreateNewProspect(request, operId, logger);
+                res = manager.CreateNewProspect(request, operId, logger);
             }
             return res;
         }
