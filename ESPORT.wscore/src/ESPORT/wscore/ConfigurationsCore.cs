@@ -76,12 +76,12 @@ namespace ESPORT.wscore
         /// </summary>
         public Integration GetSSO(GeneralInputParameters request)
         {
-            Integration configs = new Integration();
+            Integration sso = new Integration();
             using (Configurations bll = new Configurations())
             {
-                configs = bll.GetSSO();
+                sso = bll.GetSSO();
             }
-            return configs;
+            return sso;
         }
 
         /// <summary>

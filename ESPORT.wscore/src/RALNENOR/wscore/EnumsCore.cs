@@ -12,8 +12,8 @@ namespace ESPORT.wscore
         /// </summary>
         public IEnumerable<EnumDescription> GetEnums()
         {
-            EnumHelper er = new EnumHelper();
-            return er.GetAllEnums();
+            EnumHelper enumHelper = new EnumHelper();
+            return enumHelper.GetAllEnums();
         }
     }
 }
