@@ -276,8 +276,7 @@ namespace Shared.Pagamentos.EasyPay
 
             // Dates are passed as null so no expiration is sent. Entity is copied from the request
             // and Reference is a random 9-digit number, not values from the gateway response.
-            var result = new MBWayReferenceRequestResultObject() { Success = GetMBReference(request.RequestUrl, request.AccountId, request.ApiKey, request.OperationType, request.OrderID, request.OrderDescription, null, null, request.Currency, request.Name, request.Email, request.Phone, request.NIF_withCountryPrefix, request.Language, request.Value, request.PaymentMethod, ref RequestID, ref Entity, ref Reference, ref ErrMSG, ref JSONResult, request.PhoneIndicative), ProviderOrderID = RequestID, Entity = request.Entity, Reference = new Random().Next(100000000, 999999999).ToString(), ErrorMessage = ErrMSG, JSONResult = JSONResult };
-            return result;
+            return new MBWayReferenceRequestResultObject() { Success = GetMBReference(request.RequestUrl, request.AccountId, request.ApiKey, request.OperationType, request.OrderID, request.OrderDescription, null, null, request.Currency, request.Name, request.Email, request.Phone, request.NIF_withCountryPrefix, request.Language, request.Value, request.PaymentMethod, ref RequestID, ref Entity, ref Reference, ref ErrMSG, ref JSONResult, request.PhoneIndicative), ProviderOrderID = RequestID, Entity = request.Entity, Reference = new Random().Next(100000000, 999999999).ToString(), ErrorMessage = ErrMSG, JSONResult = JSONResult };
         }
 
         public MBWayReferenceRequestResultObject GetMBWayReferenceTest(MBWayReferenceRequestObject request)

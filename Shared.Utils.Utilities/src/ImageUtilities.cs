@@ -52,9 +52,7 @@ namespace Shared.Utils.Utilities
             Bitmap bitmap = (Bitmap)Bitmap.FromStream(memoryStream);
 
             // The stream must stay open for the lifetime of the returned image.
-            Image image = bitmap;
-
-            return image;
+            return bitmap;
         }
         public static Image GetImageFromBase64(string _base64, out byte[] byteBuffer)
         {
@@ -65,9 +63,7 @@ namespace Shared.Utils.Utilities
             Bitmap bitmap = (Bitmap)Bitmap.FromStream(memoryStream);
 
             // The stream must stay open for the lifetime of the returned image.
-            Image image = bitmap;
-
-            return image;
+            return bitmap;
         }
         public static Image ByteArrayToImage(byte[] byteArrayIn)
         {

@@ -50,8 +50,7 @@ namespace Shared.Printing.ClassLibrary1
                 htmlToPdf.PageWidth = pageWidth;
             }
 
-            var pdfBytes = htmlToPdf.GeneratePdf(_htmlData);
-            return pdfBytes;
+            return htmlToPdf.GeneratePdf(_htmlData);
         }
 
         /// <summary>
