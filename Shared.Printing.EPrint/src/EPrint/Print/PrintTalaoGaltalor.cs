@@ -57,12 +57,12 @@ namespace Shared.Printing.EPrint.Print
 			// 226 points. This overwrites the shared EPrintUtils page size for every later caller.
 			// Without the setting, the current value is kept.
 			EPrintUtils.PSPoint = ConfigurationManager.AppSettings["PrinterHeightCm"] != null
-				? (int)(Convert.ToSingle(ConfigurationManager.AppSettings["PrinterHeightCm"].ToString()) * 28.346457f)
+				? (int)(Convert.ToSingle(ConfigurationManager.AppSettings["PrinterHeightCm"].ToString()) * EPrintUtils.PSPoint_CM)
 				: EPrintUtils.PSPoint;
 			// Same cm-to-points conversion for the width. The width also feeds every column
 			// calculation through PageWidth.
 			EPrintUtils.PSWidth = ConfigurationManager.AppSettings["PrinterWidthCm"] != null
-				? (int)(Convert.ToSingle(ConfigurationManager.AppSettings["PrinterWidthCm"].ToString()) * 28.346457f)
+				? (int)(Convert.ToSingle(ConfigurationManager.AppSettings["PrinterWidthCm"].ToString()) * EPrintUtils.PSPoint_CM)
 				: EPrintUtils.PSWidth;
 		}
 
