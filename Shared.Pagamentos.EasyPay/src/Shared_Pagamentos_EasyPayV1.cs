@@ -8,6 +8,7 @@ using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml;
+using Easypay;
 
 namespace Shared.Pagamentos.EasyPay
 {
@@ -685,7 +686,7 @@ namespace Shared.Pagamentos.EasyPay
                         Value = Value,
                         Taxed = Taxed,
                         Data = Data,
-                        Status = 1
+                        Status = (int)Estado1.Entregue
                     });
                 }
             }

@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using System.Globalization;
 using Shared.Pagamentos.Interfaces;
 using Shared.Utils.Utilities;
+using Easypay;
 
 namespace Shared.Pagamentos.EasyPay
 {
@@ -57,7 +58,7 @@ namespace Shared.Pagamentos.EasyPay
                         Data = date,
                         ProviderID = providerId,
                         OrderID = orderID,
-                        Status = 1
+                        Status = (int)Estado1.Entregue
                     });
                 }
             }

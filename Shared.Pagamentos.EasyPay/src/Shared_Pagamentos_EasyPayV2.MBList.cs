@@ -6,6 +6,7 @@ using System.Net.Security;
 using System.Xml.Serialization;
 using Shared.Pagamentos.Interfaces;
 using Newtonsoft.Json;
+using Easypay;
 
 namespace Shared.Pagamentos.EasyPay
 {
@@ -59,7 +60,7 @@ namespace Shared.Pagamentos.EasyPay
                     DateTime d1 = Convert.ToDateTime(I["date"]);
                     string ProviderID = I["document_number"];
                     string OrderID = I["key"];
-                    lres.Add(new MBListRequestResultObject { Entity = null, Reference = null, Value = Amount, Taxed = Taxed, Data = d1, ProviderID = ProviderID, OrderID = OrderID, Status = 1 });
+                    lres.Add(new MBListRequestResultObject { Entity = null, Reference = null, Value = Amount, Taxed = Taxed, Data = d1, ProviderID = ProviderID, OrderID = OrderID, Status = (int)Estado1.Entregue });
                 }
             }
 
