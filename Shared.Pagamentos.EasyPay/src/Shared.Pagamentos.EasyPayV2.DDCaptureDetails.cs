@@ -16,7 +16,7 @@ namespace Shared.Pagamentos.EasyPay
         {
             string id, orderId, providerId;
             string status, paymentType, captureDate;
-            bool success, success2;
+            bool success, chargeBack;
             DDCaptureDetailsResultObject Result = new DDCaptureDetailsResultObject();
             string error;
             Dictionary<string, object> jsonResult;
@@ -31,13 +31,13 @@ namespace Shared.Pagamentos.EasyPay
             paymentType = "";
             captureDate = "";
             success = false;
-            // success2 is filled by the overload but never copied into the result.
-            success2 = false;
+            // chargeBack is filled by the overload but never copied into the result.
+            chargeBack = false;
             error = null;
             jsonResult = new Dictionary<string, object>();
 
             // Obter detalhes do pagamento
-            CaptureDetailsDD(request.RequestUrl, request.AccountId, request.ApiKey, request.ProviderID, ref id, ref orderId, ref providerId, ref captureDate, ref paymentType, ref status, ref success, ref error, ref jsonResult, ref success2);
+            CaptureDetailsDD(request.RequestUrl, request.AccountId, request.ApiKey, request.ProviderID, ref id, ref orderId, ref providerId, ref captureDate, ref paymentType, ref status, ref success, ref error, ref jsonResult, ref chargeBack);
 
             Result.CaptureDate = captureDate;
             Result.Success = success;
