@@ -42,7 +42,7 @@ namespace Shared.Pagamentos.EasyPay
                 // Absent keys leave the variable null, and the ?. calls below then yield null
                 // instead of throwing.
                 result.TryGetValue("id", out dynamic id);
-                result.TryGetValue("transaction_key", out dynamic _id_);
+                result.TryGetValue("transaction_key", out dynamic transaction_key);
                 result.TryGetValue("payment_id", out dynamic payment_id);
                 result.TryGetValue("capture_date", out dynamic capture_date);
                 result.TryGetValue("status", out dynamic status);
@@ -50,7 +50,7 @@ namespace Shared.Pagamentos.EasyPay
                 ID = payment_id?.ToString();
                 // The order key comes from "transaction_key", while ProviderID takes the
                 // provider's own "id".
-                OrderID = _id_?.ToString();
+                OrderID = transaction_key?.ToString();
                 ProviderID = id?.ToString();
                 CaptureDate = capture_date?.ToString();
                 PaymentType = payment_type?.ToString();

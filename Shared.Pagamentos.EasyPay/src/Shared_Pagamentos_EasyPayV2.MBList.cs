@@ -57,10 +57,10 @@ namespace Shared.Pagamentos.EasyPay
                     catch { }
 
                     // Unlike the amounts, a bad date throws and stops the whole call.
-                    DateTime d1 = Convert.ToDateTime(I["date"]);
+                    DateTime date = Convert.ToDateTime(I["date"]);
                     string ProviderID = I["document_number"];
                     string OrderID = I["key"];
-                    lres.Add(new MBListRequestResultObject { Entity = null, Reference = null, Value = Amount, Taxed = Taxed, Data = d1, ProviderID = ProviderID, OrderID = OrderID, Status = (int)Estado1.Entregue });
+                    lres.Add(new MBListRequestResultObject { Entity = null, Reference = null, Value = Amount, Taxed = Taxed, Data = date, ProviderID = ProviderID, OrderID = OrderID, Status = (int)Estado1.Entregue });
                 }
             }
 
