@@ -7,8 +7,7 @@ namespace Shared.Utils.Utilities
         // Deep clone
         public static T DeepCopy<T>(this T self)
         {
-            var serialized = JsonConvert.SerializeObject(self);
-            return JsonConvert.DeserializeObject<T>(serialized);
+            return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(self));
         }
     }
 }

@@ -365,8 +365,7 @@ namespace Shared.Utils.Utilities
             try
             {
                 // The stream must stay open for the lifetime of the returned image.
-                var ms = new MemoryStream(img);
-                return Image.FromStream(ms);
+                return Image.FromStream(new MemoryStream(img));
 
             }
             catch { }

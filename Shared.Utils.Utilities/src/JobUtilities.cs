@@ -25,9 +25,7 @@ namespace Shared.Utils.Utilities
             if (total == 0)
                 return 100;
 
-            var percentTmp = Math.Min(Math.Round((double)(100 * i) / total), 100);
-
-            return (int)percentTmp;
+            return (int)Math.Min(Math.Round((double)(100 * i) / total), 100);
         }
     }
 

@@ -194,12 +194,10 @@ namespace Shared.Utils.Utilities
                     if (logInfo)
                     {
 
-                        string aux = "@@ Log entry:";
-                        strBuilderToLog.Append(logs).Append(aux);
+                        strBuilderToLog.Append(logs).Append("@@ Log entry:");
 
 
-                        string strInformation = "INFORMATION";
-                        strBuilderToLog.Append(logs).Append(strInformation);
+                        strBuilderToLog.Append(logs).Append("INFORMATION");
                         strBuilderToLog.Append(logs).Append("Date: ").Append(DateTime.Now.ToString(DATETIME_FORMAT)).Append(logs);
                         logToWrite = strBuilderToLog.ToString() + log;
                     }
