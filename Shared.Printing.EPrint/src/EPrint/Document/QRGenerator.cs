@@ -25,14 +25,14 @@ namespace Shared.Printing.EPrint.Document
             using (QRCodeData qrCodeData = qrGenerator.CreateQrCode(value, correctionLevel))
             using (QRCode qrCode = new QRCode(qrCodeData))
             using (Bitmap qrCodeImage = qrCode.GetGraphic(pixelPerModule, _darkColor, _lightColor, true))
-            using (MemoryStream MemoryStrean = new MemoryStream())
+            using (MemoryStream memoryStream = new MemoryStream())
             {
                 // The clone leaves out the last column and the last row of pixels, so the PNG is
                 // one pixel narrower and one pixel shorter than the generated bitmap.
-                var tempsaida = qrCodeImage.Clone(new Rectangle(0, 0, qrCodeImage.Width - 1, qrCodeImage.Height - 1), qrCodeImage.PixelFormat);
+                var croppedImage = qrCodeImage.Clone(new Rectangle(0, 0, qrCodeImage.Width - 1, qrCodeImage.Height - 1), qrCodeImage.PixelFormat);
 
-                tempsaida.Save(MemoryStrean, ImageFormat.Png);
-                finalresult = MemoryStrean.ToArray();
+                croppedImage.Save(memoryStream, ImageFormat.Png);
+                finalresult = memoryStream.ToArray();
             }
             return finalresult;
         }
@@ -46,10 +46,10 @@ namespace Shared.Printing.EPrint.Document
             string final = null;
             if (!string.IsNullOrWhiteSpace(value))
             {
-                var temp = QRCode(value, darkColor, lightColor, correctionLevel, pixelPerModule);
+                var pngBytes = QRCode(value, darkColor, lightColor, correctionLevel, pixelPerModule);
                 try
                 {
-                    final = Shared.Utils.Utilities.FileUtilities.ToBase64(temp);
+                    final = Shared.Utils.Utilities.FileUtilities.ToBase64(pngBytes);
                 }
                 catch (Exception)
                 {
