@@ -71,7 +71,7 @@ namespace Shared.Pagamentos.HiPay
                                     bool teste = false)
         {
             Boolean success = false;
-            Decimal ammount;
+            Decimal amountOut;
             string error;
 
             if(clientEmail == null)
@@ -81,13 +81,13 @@ namespace Shared.Pagamentos.HiPay
 
             using (HiPayMB.CompraFacilWSSoapClient client = new HiPayMB.CompraFacilWSSoapClient((url.StartsWith("https") ? new BasicHttpBinding(BasicHttpSecurityMode.Transport) : new BasicHttpBinding(BasicHttpSecurityMode.None)), new EndpointAddress(url)))
             {
-                success = client.getReferenceMB(callBackURL, cfMerchantId, password, amount, description, clientName, "", "", "", "", orderID, "", clientEmail, -1, daysLimit, false, out strMB, out strEntity, out ammount, out error);
+                success = client.getReferenceMB(callBackURL, cfMerchantId, password, amount, description, clientName, "", "", "", "", orderID, "", clientEmail, -1, daysLimit, false, out strMB, out strEntity, out amountOut, out error);
             }
 
             if (success)
             {
                 strMB = strMB.Replace(" ", "");
-                return ammount == amount;
+                return amountOut == amount;
             }
             else
             {
