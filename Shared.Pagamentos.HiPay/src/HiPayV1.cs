@@ -298,19 +298,19 @@ namespace Shared.Pagamentos.HiPay
                     result.TryGetValue("state", out dynamic status);
                     result.TryGetValue("status", out dynamic code);
                     result.TryGetValue("message", out dynamic message);
-                    result.TryGetValue("transaction_reference", out dynamic odd);
+                    result.TryGetValue("transaction_reference", out dynamic transactionReference);
 
                     // Success needs all three: a transaction reference, state "completed", and
                     // status code 118 or 119. Any other combination is reported with the gateway's
                     // message as the error.
-                    if (odd == null || !(status?.ToString().Equals("completed")) || (!(code?.ToString().Equals("118")) && !(code?.ToString().Equals("119"))))
+                    if (transactionReference == null || !(status?.ToString().Equals("completed")) || (!(code?.ToString().Equals("118")) && !(code?.ToString().Equals("119"))))
                     {
                         // If the gateway sent no "message" field this throws, and the catch below
                         // turns it into an exception result instead of an error message.
                         errMSG = message.ToString();
                         return false;
                     }
-                    strID = odd;
+                    strID = transactionReference;
                     return true;
                 }
                 else{ return false; }
