@@ -100,7 +100,7 @@ namespace Shared.Pagamentos.EasyPay
             string easypayEntity,
             string pass,
             string language,
-            DateTime diasValidade,
+            DateTime endDate,
             ref string entity,
             ref string reference,
             string value,
@@ -115,7 +115,7 @@ namespace Shared.Pagamentos.EasyPay
                  + "&ep_entity=" + easypayEntity + (!string.IsNullOrWhiteSpace(pass) ? "&s_code=" + pass : "")
                  + "&ep_ref_type=auto&ep_country=" + language + "&ep_language=" + language + "&t_value=" + value + "&t_key="
                  + QueryValue(oid) + "&o_name=" + QueryValue(userName) + "&o_max_date="
-                 + diasValidade.ToString("yyyy-MM-dd"));
+                 + endDate.ToString("yyyy-MM-dd"));
 
             var doc = new XmlDocument();
             doc.LoadXml(result);
