@@ -642,7 +642,7 @@ namespace Shared.Pagamentos.EasyPay
                         Data = Data,
                         ProviderID = ProviderID,
                         OrderID = OrderID,
-                        Status = node.SelectSingleNode("ep_status").InnerText == "pago" ? 1 : 0
+                        Status = node.SelectSingleNode("ep_status").InnerText == "pago" ? (int)Estado1.Entregue : 0
                     });
                 }
             }
