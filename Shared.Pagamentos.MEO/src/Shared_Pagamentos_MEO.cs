@@ -141,7 +141,7 @@ namespace Shared.Pagamentos.MEO
             string reference = null;
             string errMsg = null;
             Dictionary<string, object> result = new Dictionary<string, object>();
-            MBReferenceRequestResultObject res = new MBReferenceRequestResultObject
+            return new MBReferenceRequestResultObject
             {
                 Success = GetMBReference(
                     request.RequestUrl,
@@ -167,7 +167,6 @@ namespace Shared.Pagamentos.MEO
                 Reference = reference,
                 ErrorMessage = errMsg
             };
-            return res;
         }
 
         public MBReferenceRequestResultObject GetMBReferenceTest(MBReferenceRequestObject request)
@@ -261,7 +260,7 @@ namespace Shared.Pagamentos.MEO
             string reference = null;
             string errMsg = null;
             Dictionary<string, object> result = new Dictionary<string, object>();
-            MBWayReferenceRequestResultObject res = new MBWayReferenceRequestResultObject
+            return new MBWayReferenceRequestResultObject
             {
                 Success = GetMBWayReference(
                     request.ApiKey,
@@ -288,7 +287,6 @@ namespace Shared.Pagamentos.MEO
                 ErrorMessage = errMsg
 
             };
-            return res;
         }
         public MBWayReferenceRequestResultObject GetMBWayReferenceTest(MBWayReferenceRequestObject request)
         {

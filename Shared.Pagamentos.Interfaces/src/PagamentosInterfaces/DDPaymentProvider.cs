@@ -24,12 +24,10 @@ namespace Shared.Pagamentos.PagamentosInterfaces
         {
             get
             {
-                var providers = new List<string>()
+                return new List<string>()
                 {
                     EASYPAY_DD_V2.Value
                 };
-
-                return providers;
             }
         }
 

@@ -63,7 +63,7 @@ namespace Shared.Pagamentos.PagamentosInterfaces
             {
                 // A new list is built on every call, so a caller that edits it changes only its
                 // own copy.
-                var providers = new List<string>()
+                return new List<string>()
                 {
                     SIBS_MB.Value,
                     EASYPAY_MB.Value,
@@ -74,8 +74,6 @@ namespace Shared.Pagamentos.PagamentosInterfaces
                     SIBS_MB_SPG_V2.Value,
                     SIBS_CHECKDIGIT.Value
                 };
-
-                return providers;
             }
         }
 

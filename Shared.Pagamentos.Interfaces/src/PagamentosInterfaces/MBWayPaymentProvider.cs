@@ -57,7 +57,7 @@ namespace Shared.Pagamentos.PagamentosInterfaces
             {
                 // Only names listed here appear in the returned list. A new provider property
                 // needs its Value added here too.
-                var providers = new List<string>()
+                return new List<string>()
                 {
                     SIBS_MB_WAY.Value,
                     EASYPAY_MB_WAY.Value,
@@ -67,8 +67,6 @@ namespace Shared.Pagamentos.PagamentosInterfaces
                     HIPAY_MB_WAY_V1.Value,
                     SIBS_MB_WAY_SPG_V2.Value
                 };
-
-                return providers;
             }
         }
 
