@@ -10,7 +10,7 @@ namespace Shared.Printing.EPrint.Interfaces
         /// Page number, total pages and copy index are passed so each copy and page header can be
         /// numbered.
         /// </summary>
-        void DrawHeader(Header _header, int _paginaNumero, int _totlPaginas, int _copia, object _graphics);
+        void DrawHeader(Header _header, int _paginaNumero, int _paginasTotal, int _copia, object _graphics);
         object DrawDetails(Header _header, object _graphics);
         object DrawFooter(Header _header, int _paginaNo, int _paginasTotal, object _graphics);
     }
