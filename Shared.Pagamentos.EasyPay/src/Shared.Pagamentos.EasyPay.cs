@@ -24,11 +24,11 @@ namespace Shared.Pagamentos.EasyPay
 			// and null becomes a JSON null. The value uses "F" with the invariant culture, so 12.5
 			// is sent as 12.50 whatever the server's locale. The description is URL-decoded before
 			// it is escaped.
-			string arg = "{ \"type\": " + JsonConvert.ToString(operationType) + ", \"capture\": { \"transaction_key\": " + JsonConvert.ToString(orderID) + ", \"descriptive\": " + JsonConvert.ToString(WebUtility.UrlDecode(orderDescription)) + " }, \"currency\": " + JsonConvert.ToString(currency) + ", \"customer\": { \"name\": " + JsonConvert.ToString(name) + ", \"email\": " + JsonConvert.ToString(email) + ", \"phone\": " + JsonConvert.ToString(phone) + ", \"fiscal_number\": " + JsonConvert.ToString(NIF_withCountryPrefix) + ", \"language\": " + JsonConvert.ToString(language) + " }, \"key\": " + JsonConvert.ToString(orderID) + ", \"value\": " + value.ToString("F", CultureInfo.InvariantCulture) + ", \"method\": " + JsonConvert.ToString(paymentMethod) + " }";
+			string json = "{ \"type\": " + JsonConvert.ToString(operationType) + ", \"capture\": { \"transaction_key\": " + JsonConvert.ToString(orderID) + ", \"descriptive\": " + JsonConvert.ToString(WebUtility.UrlDecode(orderDescription)) + " }, \"currency\": " + JsonConvert.ToString(currency) + ", \"customer\": { \"name\": " + JsonConvert.ToString(name) + ", \"email\": " + JsonConvert.ToString(email) + ", \"phone\": " + JsonConvert.ToString(phone) + ", \"fiscal_number\": " + JsonConvert.ToString(NIF_withCountryPrefix) + ", \"language\": " + JsonConvert.ToString(language) + " }, \"key\": " + JsonConvert.ToString(orderID) + ", \"value\": " + value.ToString("F", CultureInfo.InvariantCulture) + ", \"method\": " + JsonConvert.ToString(paymentMethod) + " }";
 			Guid iD = Guid.NewGuid();
 			if (IsDebug)
 			{
-				LogEntry($"GetMBReference Request => ID: {iD} URL: {url}, Body: {arg}");
+				LogEntry($"GetMBReference Request => ID: {iD} URL: {url}, Body: {json}");
 			}
 			ResolveUrl(ref url, "single");
 			HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
@@ -36,10 +36,10 @@ namespace Shared.Pagamentos.EasyPay
 			httpWebRequest.Headers["ApiKey"] = ApiKey;
 			httpWebRequest.Method = "POST";
 			httpWebRequest.ContentType = "application/json";
-			dynamic obj;
+			dynamic status;
 			using (StreamWriter streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))
 			{
-				streamWriter.Write(arg);
+				streamWriter.Write(json);
 			}
 			using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
 			{
@@ -51,10 +51,10 @@ namespace Shared.Pagamentos.EasyPay
 				streamReader.Close();
 				responseStream.Close();
 			}
-			result.TryGetValue("status", out obj);
-			// Only a status of exactly "ok" counts as success. A missing status leaves obj null,
+			result.TryGetValue("status", out status);
+			// Only a status of exactly "ok" counts as success. A missing status leaves status null,
 			// and the condition then fails.
-			if (obj?.ToString().Equals("ok"))
+			if (status?.ToString().Equals("ok"))
 			{
 				// On success the checkout id and payment page link are copied onto the caller's
 				// result object. This needs both "id" and "method.url" to be in the response.
