@@ -64,17 +64,14 @@ namespace ESPORT.BLLv3.Integration
                         else
                         {
                             pass = false;
-                            //  3.1
                             var intBL = new Integration();
                             // The customer is looked up in the external system by the value in
                             // ENT_NCONT. The same value is later sent as VatNo.
                             IDataEntity docEntity = invoiceIntegrator.GetEntity(entCurrent.ENT_NCONT);
                             if (docEntity is null)
                             {
-                                //  3.2
                                 msg += "Indivíduo não existe no sistema integrado, avançar com inserção de Indivíduo" + Environment.NewLine;
 
-                                //  3.3
                                 var xpto = intBL.GetDataEntity(entCurrent.ENT_ID.GetValueOrDefault(), true);
                                 IOperationResult insertResult = null;
                                 try
@@ -86,7 +83,6 @@ namespace ESPORT.BLLv3.Integration
                                     msg += "Ocorreu um erro na inserção de Indivíduo no sistema integrado, cancelar emissão de documentos" + Environment.NewLine;
                                 }
 
-                                //  3.4
                                 if (insertResult != null && insertResult.IsSuccess)
                                 {
                                     msg += "Indivíduo inserido com sucesso, atualizar IND_EXTERNALID" + Environment.NewLine;
@@ -104,7 +100,6 @@ namespace ESPORT.BLLv3.Integration
                                         msg += "Ocorreu um erro ao atualizar o IND_EXTERNALID de Indivíduo, cancelar emissão de documentos" + Environment.NewLine;
                                     }
 
-                                    //  3.5
                                     if (setResult)
                                     {
                                         msg += "IND_EXTERNALID atualizado com sucesso, avançar com submissão de documentos" + Environment.NewLine;
@@ -113,19 +108,16 @@ namespace ESPORT.BLLv3.Integration
                                     }
                                     else
                                     {
-                                        //  3.6
                                         msg += "Não foi possível atualizar o IND_EXTERNALID de Indivíduo, cancelar emissão de documentos" + Environment.NewLine;
                                     }
                                 }
                                 else
                                 {
-                                    //  3.7
                                     msg += "Não foi possível inserir Indivíduo no sistema integrado, cancelar emissão de documentos" + Environment.NewLine;
                                 }
                             }
                             else
                             {
-                                // 3.8
                                 msg += "Individuo existe no sistema integrado, atualizar IND_EXTERNALID de " + docEntity.FullName + Environment.NewLine;
 
                                 bool setResult = false;
@@ -140,7 +132,6 @@ namespace ESPORT.BLLv3.Integration
                                     msg += "Ocorreu um erro ao atualizar o IND_EXTERNALID de Indivíduo, cancelar emissão de documentos" + Environment.NewLine;
                                 }
 
-                                //  3.9
                                 if (setResult)
                                 {
                                     msg += "IND_EXTERNALID atualizado com sucesso, avançar com submissão de documentos" + Environment.NewLine;
@@ -149,7 +140,6 @@ namespace ESPORT.BLLv3.Integration
                                 }
                                 else
                                 {
-                                    //  3.10
                                     msg += "Não foi possível atualizar o IND_EXTERNALID de Indivíduo, cancelar emissão de documentos" + Environment.NewLine;
                                 }
 
@@ -188,7 +178,6 @@ namespace ESPORT.BLLv3.Integration
                             }
 
 
-                            //  3.11
                             foreach (var doc in activeDocs)
                             {
                                 // The document is loaded again from this context by its four-part
