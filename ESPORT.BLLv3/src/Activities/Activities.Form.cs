@@ -115,10 +115,10 @@ namespace ESPORT.BLLv3.Activities
 					case FormulariosTiposPergunta.Upload:
 						if (!string.IsNullOrWhiteSpace(iad?.iad_valor))
 						{
-							var Base64l = new List<FormsAnswersBlobs>();
+							var blobs = new List<FormsAnswersBlobs>();
 							var Base64 = iad.iad_valor.Split('|')[1];
 							var bytes = FileUtilities.FromBase64(Base64);
-							Base64l.Add(new FormsAnswersBlobs()
+							blobs.Add(new FormsAnswersBlobs()
 							{
 								rblo_filename = iad.iad_valor.Split('|')[0],
 								rblo_blob = bytes,
@@ -131,7 +131,7 @@ namespace ESPORT.BLLv3.Activities
 							ixd = new FormsAnswers()
 							{
 								resp_perid = perg.per_id,
-								Blobs = Base64l,
+								Blobs = blobs,
 							};
 							break;
 						}
@@ -163,7 +163,7 @@ namespace ESPORT.BLLv3.Activities
 					case FormulariosTiposPergunta.Foto:
 						if (ind.ind_foto != null)
 						{
-							var Base64l = new List<FormsAnswersBlobs>();
+							var blobs = new List<FormsAnswersBlobs>();
 							var Base64 = FileUtilities.ToBase64(ind.spoindfotos.ifo_foto);
 							var bytes = ind.spoindfotos.ifo_foto;
 							var fileName = ind.spoindfotos.ifo_nomeficheirocomextensao;
@@ -171,7 +171,7 @@ namespace ESPORT.BLLv3.Activities
 							{
 								fileName = "Foto.png";
 							}
-							Base64l.Add(new FormsAnswersBlobs()
+							blobs.Add(new FormsAnswersBlobs()
 							{
 								rblo_filename = fileName,
 								rblo_blob = bytes,
@@ -184,7 +184,7 @@ namespace ESPORT.BLLv3.Activities
 							ixd = new FormsAnswers()
 							{
 								resp_perid = perg.per_id,
-								Blobs = Base64l,
+								Blobs = blobs,
 							};
 							break;
 						}
@@ -355,7 +355,7 @@ namespace ESPORT.BLLv3.Activities
 
 			foreach (var query in lstPergs.Where(c => c.per_qry == true && c.tipoEnum != FormulariosTiposPergunta.TipoSegmento && c.tipoEnum != FormulariosTiposPergunta.CodConcelho && c.tipoEnum != FormulariosTiposPergunta.CodConcelhoFiscal).Select(c => c.per_qryid).Distinct())
 			{
-				var qur = this.db.frmformularios_queries.FirstOrDefault(c => c.qry_id == query).qry_query;
+				var sql = this.db.frmformularios_queries.FirstOrDefault(c => c.qry_id == query).qry_query;
 				if (query == ESPORT.Enums.FormulariosTiposQueries.Distrito_Concelho.GetEnumDescription())
 				{
 					request.DynamicFormQueries.Add(new FormsQueries()
@@ -377,7 +377,7 @@ namespace ESPORT.BLLv3.Activities
 				request.DynamicFormQueries.Add(new FormsQueries()
 				{
 					QueryId = query,
-					Results = this.db.Database.SqlQuery<FormularioBDContainer>(qur + " ORDER BY Texto").ToList(),
+					Results = this.db.Database.SqlQuery<FormularioBDContainer>(sql + " ORDER BY Texto").ToList(),
 				});
 			}
 

@@ -40,7 +40,7 @@ namespace ESPORT.BLLv3.Activities
             var lst = new List<PaymentPeriod>();
             // Periods are anchored to the first day of the enrollment month, so 17/03/2021 gives
             // 01/03/2021 and the first period covers all of March.
-            var iup = enrollmentDate.AddDays((-enrollmentDate.Day) + 1);
+            var firstDayMonth = enrollmentDate.AddDays((-enrollmentDate.Day) + 1);
             // The window is measured from today, not from the enrollment date. Today 10/01/2024
             // gives a last start of 09/07/2025.
             var maxDate = DateTime.Today.AddMonths(18).AddDays(-1);
@@ -71,47 +71,47 @@ namespace ESPORT.BLLv3.Activities
                 case Enums.Tax_UnidMed.UnidTempo_Dia:
                 case Enums.Tax_UnidMed.UnidTempo_Aula:
                     // The loop tests only the start, so the last period may end after maxDate.
-                    while (iup <= maxDate)
+                    while (firstDayMonth <= maxDate)
                     {
                         lst.Add(new PaymentPeriod()
                         {
-                            Date = iup.AddMonths(1).AddDays(-1),
-                            Description = DateUtilities.MonthAndYear(iup)
+                            Date = firstDayMonth.AddMonths(1).AddDays(-1),
+                            Description = DateUtilities.MonthAndYear(firstDayMonth)
                         });
-                        iup = iup.AddMonths(1);
+                        firstDayMonth = firstDayMonth.AddMonths(1);
                     }
                     break;
                 case Enums.Tax_UnidMed.UnidTempo_Bimestre:
-                    while (iup <= maxDate)
+                    while (firstDayMonth <= maxDate)
                     {
                         lst.Add(new PaymentPeriod()
                         {
-                            Date = iup.AddMonths(2).AddDays(-1),
-                            Description = (iup.Year != iup.AddMonths(1).Year) ? iup.Month.ToString() + "/" + iup.Year.ToString() + "-" + iup.AddMonths(1).Month.ToString() + "/" + iup.AddMonths(1).Year.ToString() : iup.Month.ToString() + "-" + iup.AddMonths(1).Month.ToString() + "/" + iup.Year.ToString()
+                            Date = firstDayMonth.AddMonths(2).AddDays(-1),
+                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(1).Year) ? firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.AddMonths(1).Year.ToString() : firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(1).Month.ToString() + "/" + firstDayMonth.Year.ToString()
                         });
-                        iup = iup.AddMonths(2);
+                        firstDayMonth = firstDayMonth.AddMonths(2);
                     }
                     break;
                 case Enums.Tax_UnidMed.UnidTempo_Trimestre:
-                    while (iup <= maxDate)
+                    while (firstDayMonth <= maxDate)
                     {
                         lst.Add(new PaymentPeriod()
                         {
-                            Date = iup.AddMonths(3).AddDays(-1),
-                            Description = (iup.Year != iup.AddMonths(2).Year) ? iup.Month.ToString() + "/" + iup.Year.ToString() + "-" + iup.AddMonths(2).Month.ToString() + "/" + iup.AddMonths(2).Year.ToString() : iup.Month.ToString() + "-" + iup.AddMonths(2).Month.ToString() + "/" + iup.Year.ToString()
+                            Date = firstDayMonth.AddMonths(3).AddDays(-1),
+                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(2).Year) ? firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.AddMonths(2).Year.ToString() : firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(2).Month.ToString() + "/" + firstDayMonth.Year.ToString()
                         });
-                        iup = iup.AddMonths(3);
+                        firstDayMonth = firstDayMonth.AddMonths(3);
                     }
                     break;
                 case Enums.Tax_UnidMed.UnidTempo_Semestre:
-                    while (iup <= maxDate)
+                    while (firstDayMonth <= maxDate)
                     {
                         lst.Add(new PaymentPeriod()
                         {
-                            Date = iup.AddMonths(6).AddDays(-1),
-                            Description = (iup.Year != iup.AddMonths(5).Year) ? iup.Month.ToString() + "/" + iup.Year.ToString() + "-" + iup.AddMonths(5).Month.ToString() + "/" + iup.AddMonths(5).Year.ToString() : iup.Month.ToString() + "-" + iup.AddMonths(5).Month.ToString() + "/" + iup.Year.ToString()
+                            Date = firstDayMonth.AddMonths(6).AddDays(-1),
+                            Description = (firstDayMonth.Year != firstDayMonth.AddMonths(5).Year) ? firstDayMonth.Month.ToString() + "/" + firstDayMonth.Year.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.AddMonths(5).Year.ToString() : firstDayMonth.Month.ToString() + "-" + firstDayMonth.AddMonths(5).Month.ToString() + "/" + firstDayMonth.Year.ToString()
                         });
-                        iup = iup.AddMonths(6);
+                        firstDayMonth = firstDayMonth.AddMonths(6);
                     }
                     break;
                 case Enums.Tax_UnidMed.UnidTempo_Ano:
@@ -120,7 +120,7 @@ namespace ESPORT.BLLv3.Activities
                     // January.
                     lst.Add(new PaymentPeriod()
                     {
-                        Date = iup.AddYears(1).AddDays(-1),
+                        Date = firstDayMonth.AddYears(1).AddDays(-1),
                         Description = (enrollmentDate.Month != 1) ? enrollmentDate.Year.ToString() + " / " + enrollmentDate.AddYears(1).Year.ToString() : enrollmentDate.Year.ToString() //2021 / 2022 if enrollment is from september 2021
                     });
                     break;
@@ -150,15 +150,15 @@ namespace ESPORT.BLLv3.Activities
                     // Every N days is the one unit counted from the enrollment day itself. With
                     // ndays 30 from 25/05/2021 the first period is 25/05/2021-23/06/2021 and the
                     // next starts 24/06/2021. A null or non-positive ndays yields no periods.
-                    iup = enrollmentDate;
-                    while (iup <= maxDate && (ndays ?? 0) > 0)
+                    firstDayMonth = enrollmentDate;
+                    while (firstDayMonth <= maxDate && (ndays ?? 0) > 0)
                     {
                         lst.Add(new PaymentPeriod()
                         {
-                            Date = iup.AddDays((ndays ?? 0)).AddDays(-1),
-                            Description = iup.ToString("dd/MM/yyyy") + "-" + iup.AddDays((ndays??0)).AddDays(-1).ToString("dd/MM/yyyy") //25/05/2021-24/05/2021 -> 24 ja eh dia inteiro e ele recolhe incluindo a ultima data
+                            Date = firstDayMonth.AddDays((ndays ?? 0)).AddDays(-1),
+                            Description = firstDayMonth.ToString("dd/MM/yyyy") + "-" + firstDayMonth.AddDays((ndays??0)).AddDays(-1).ToString("dd/MM/yyyy") //25/05/2021-24/05/2021 -> 24 ja eh dia inteiro e ele recolhe incluindo a ultima data
                         });
-                        iup = iup.AddDays((ndays ?? 0));
+                        firstDayMonth = firstDayMonth.AddDays((ndays ?? 0));
                     }
                     
                     break;

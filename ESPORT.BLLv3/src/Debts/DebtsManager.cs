@@ -68,12 +68,12 @@ namespace ESPORT.BLLv3.Debts
                         ThisColaborador.IdColaborador = item;
                         if (ThisColaborador.IdColaborador != null)
                         {
-                            var ThisCaborador = dbt.spoindusers.Where(I => I.inu_indid == ThisColaborador.IdColaborador.Value).FirstOrDefault();
+                            var indUser = dbt.spoindusers.Where(I => I.inu_indid == ThisColaborador.IdColaborador.Value).FirstOrDefault();
                             // FirstOrDefault yields null when the member has no spoindusers row,
                             // which is treated like a null company id. A null company id falls back
                             // to company 1.
-                            ThisColaborador.IdEmpresa = ThisCaborador?.inu_empid ?? 1;
-                            ThisColaborador.RVerde = ThisCaborador?.inu_rverde ?? false;
+                            ThisColaborador.IdEmpresa = indUser?.inu_empid ?? 1;
+                            ThisColaborador.RVerde = indUser?.inu_rverde ?? false;
                         }
                         else
                         {

@@ -371,8 +371,8 @@ namespace ESPORT.BLLv3.Enrollments
             {
                 // Only the first active voucher of the fee is issued, at most one per call. A fee
                 // with none issues nothing and still returns true.
-                var vous = tax.spovouchers.FirstOrDefault(p => p.vou_status == true);
-                if (vous != null)
+                var voucher = tax.spovouchers.FirstOrDefault(p => p.vou_status == true);
+                if (voucher != null)
                 {
                     // The voucher is issued as unused and inactive, linked to the enrollment and
                     // to the buying individual or entity. data.IDUSER must have a value, or .Value
@@ -380,8 +380,8 @@ namespace ESPORT.BLLv3.Enrollments
                     db.spovouchers_issued.Add(new spovouchers_issued()
                     {
                         voi_status = false,
-                        voi_vouid = vous.vou_id,
-                        voi_idexterno = vous.vou_idexterno,
+                        voi_vouid = voucher.vou_id,
+                        voi_idexterno = voucher.vou_idexterno,
                         voi_indidvenda = data.Individual?.ind_id,  
                         voi_entidvenda = data.Entity?.ent_id,
                         voi_utilizado = false,

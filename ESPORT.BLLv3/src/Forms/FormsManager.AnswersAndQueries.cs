@@ -29,7 +29,7 @@ namespace ESPORT.BLLv3.Forms
             // With no match in the database, FirstOrDefault yields null, and the reads of ind
             // further down would then throw.
             var ind = indId.HasValue ? db.spoindividuos.AsNoTracking().FirstOrDefault(c => c.ind_id == indId) : new spoindividuos();
-            var iwi = indId.HasValue ? db.spoindadicionais.AsNoTracking().Where(c => c.iad_indid == indId).ToList() : new List<spoindadicionais>();
+            var lstIad = indId.HasValue ? db.spoindadicionais.AsNoTracking().Where(c => c.iad_indid == indId).ToList() : new List<spoindadicionais>();
 
             // The centre and segment are copied onto the model for context. With no individual
             // both are null.
@@ -44,7 +44,7 @@ namespace ESPORT.BLLv3.Forms
             {
                 // Stored additional answers are matched to questions by per_frdid. The first match
                 // wins if several share it.
-                var iad = iwi.FirstOrDefault(c => c.iad_frdid == question.per_frdid);
+                var iad = lstIad.FirstOrDefault(c => c.iad_frdid == question.per_frdid);
                 answer = new FormsAnswers();
                 switch (question.tipoEnum)
                 {
@@ -273,27 +273,27 @@ namespace ESPORT.BLLv3.Forms
         /// </summary>
         List<FormsQueries> GetQueries(IEnumerable<FormQuestions> questions)
         {
-            List<FormsQueries> query = new List<FormsQueries>();
-            foreach (var result in questions.Where(c => c.per_qry && c.tipoEnum != FormulariosTiposPergunta.QuerySegmentoId && c.tipoEnum != FormulariosTiposPergunta.QueryCentroId && c.tipoEnum != FormulariosTiposPergunta.QueryCentroReceitaId).Select(c => c.per_qryid).Distinct())
+            List<FormsQueries> queries = new List<FormsQueries>();
+            foreach (var queryId in questions.Where(c => c.per_qry && c.tipoEnum != FormulariosTiposPergunta.QuerySegmentoId && c.tipoEnum != FormulariosTiposPergunta.QueryCentroId && c.tipoEnum != FormulariosTiposPergunta.QueryCentroReceitaId).Select(c => c.per_qryid).Distinct())
             {
                 // Throws if a question references a query id that has no row in
                 // frmformularios_queries.
-                string Sql = db.frmformularios_queries.FirstOrDefault(c => c.qry_id == result).qry_query;
+                string Sql = db.frmformularios_queries.FirstOrDefault(c => c.qry_id == queryId).qry_query;
                 // Country queries are not run against the database. They get a null Results,
                 // matching the in-memory country list used in GetIndAnswers.
-                if (result == FormulariosTiposQueries.PAIS.GetEnumDescription() || result == FormulariosTiposQueries.PAISPORTIND.GetEnumDescription()) 
+                if (queryId == FormulariosTiposQueries.PAIS.GetEnumDescription() || queryId == FormulariosTiposQueries.PAISPORTIND.GetEnumDescription()) 
                 {
-                    query.Add(new FormsQueries() { QueryId = result, Results = null});
+                    queries.Add(new FormsQueries() { QueryId = queryId, Results = null});
                 }
                 else
                 {
                     // The stored SQL is executed as-is with ORDER BY appended. It must therefore
                     // select a column named Texto that maps to FormularioBDContainer, and must not
                     // already end in ORDER BY.
-                    query.Add(new FormsQueries() { QueryId = result, Results = db.Database.SqlQuery<FormularioBDContainer>(Sql + " ORDER BY Texto").ToList() });
+                    queries.Add(new FormsQueries() { QueryId = queryId, Results = db.Database.SqlQuery<FormularioBDContainer>(Sql + " ORDER BY Texto").ToList() });
                 }
             }
-            return query;
+            return queries;
         }
         #endregion
     }

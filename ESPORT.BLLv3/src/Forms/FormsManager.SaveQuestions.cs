@@ -25,7 +25,7 @@ namespace ESPORT.BLLv3.Forms
         /// </summary>
         public static JsonResult AutoCompleteBD(ESDataModel db, string query, string id, int rows)
         {
-            List<FormularioBDContainer> erg = null;
+            List<FormularioBDContainer> results = null;
 
             string strQuery = db.frmformularios_queries.FirstOrDefault(c => c.qry_id == id).qry_query;
 
@@ -37,7 +37,7 @@ namespace ESPORT.BLLv3.Forms
             // Single quotes in the search term become LIKE wildcards, so "d'Avila" matches
             // "d%Avila" and also "dAvila" or "d Avila". The term goes in as a parameter and is
             // never joined into the SQL text.
-            erg = db.Database.SqlQuery<FormularioBDContainer>(strQuery, new SqlParameter("@query", query.Replace("'", "%"))).ToList();
+            results = db.Database.SqlQuery<FormularioBDContainer>(strQuery, new SqlParameter("@query", query.Replace("'", "%"))).ToList();
             // The reply has the shape { query: 1, suggestions: [...] }. GET is allowed so the
             // lookup can be called from a plain request.
             return new JsonResult
@@ -47,7 +47,7 @@ namespace ESPORT.BLLv3.Forms
                 Data = new
                 {
                     query = 1,
-                    suggestions = erg
+                    suggestions = results
                 },
                 JsonRequestBehavior = JsonRequestBehavior.AllowGet,
                 MaxJsonLength = int.MaxValue

@@ -24,7 +24,7 @@ namespace ESPORT.BLLv3.Integration
             spoentidades entity = null)
         {
             //deve ser sempre 1
-            int values = 1;
+            int quantidadeAgravamento = 1;
             bool result = false;
             if (invoiceIntegrator != null)
             {
@@ -308,7 +308,7 @@ namespace ESPORT.BLLv3.Integration
                                             det_nordem = editingdesc,
                                             det_prodid = 0,
                                             det_descricao = $"{det.cde_descricao} (Agravamento)",
-                                            det_quant = values,
+                                            det_quant = quantidadeAgravamento,
                                             valunit = det.cde_valormulta,
                                             det_perciva = det.cde_perciva,
                                             det_iddesc = det.spodescontos != null && !string.IsNullOrWhiteSpace(det.spodescontos.des_cntacd) ? Convert.ToInt32(det.spodescontos.des_cntacd) : 1,

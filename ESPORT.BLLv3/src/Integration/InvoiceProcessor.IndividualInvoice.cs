@@ -14,7 +14,7 @@ namespace ESPORT.BLLv3.Integration {
 
         public bool IntegrateInvoice(spodocumentos_master docMaster, List<Spo_selectDividasIndividuo> dividas, spo_selectIndividuo_Result indCurrent, Guid user, IInvoiceIntegrator invoiceIntegrator, ref string msg, spomeiospagamento_online currentMBSystem = null)
         {
-            int iVal = 1;
+            int quantidadeAgravamento = 1;
             bool ret = false;
             msg = String.Empty;
             try {
@@ -317,7 +317,7 @@ namespace ESPORT.BLLv3.Integration {
                                        
                                         doc.Details.Add(docLine);
                                         // Each line with a non-zero penalty gets an extra line of
-                                        // quantity iVal (1) whose unit price is the penalty
+                                        // quantity quantidadeAgravamento (1) whose unit price is the penalty
                                         // amount.
                                         if (item.cde_valormulta.GetValueOrDefault() != 0)
                                         {
@@ -327,7 +327,7 @@ namespace ESPORT.BLLv3.Integration {
                                                 det_nordem = nOrd,
                                                 det_prodid = 0,
                                                 det_descricao = item.cde_descricao + " (Agravamento)",
-                                                det_quant = iVal,
+                                                det_quant = quantidadeAgravamento,
                                                 valunit = item.cde_valormulta,
                                                 det_iddesc = item.spodescontos != null && !string.IsNullOrWhiteSpace(item.spodescontos.des_cntacd) ? Convert.ToInt32(item.spodescontos.des_cntacd) : 1,
                                                 det_perciva = item.cde_perciva,

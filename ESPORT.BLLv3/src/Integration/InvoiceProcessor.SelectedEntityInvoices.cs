@@ -21,7 +21,7 @@ namespace ESPORT.BLLv3.Integration
         /// </summary>
         public bool IntegrateInvoices(List<spodocumentos_master> docMasters, List<Spo_selectDividasEntidade> dividas, spo_selectEntidade_Result entCurrent, Guid user, IInvoiceIntegrator invoiceIntegrator, ref string msg, spomeiospagamento_online currentMBSystem = null)
         {
-            int fl = 1;
+            int quantidadeAgravamento = 1;
             var result = false;
             msg = string.Empty;
             try
@@ -72,11 +72,11 @@ namespace ESPORT.BLLv3.Integration
                             {
                                 msg += "Indivíduo não existe no sistema integrado, avançar com inserção de Indivíduo" + Environment.NewLine;
 
-                                var xpto = intBL.GetDataEntity(entCurrent.ENT_ID.GetValueOrDefault(), true);
+                                var entToInsert = intBL.GetDataEntity(entCurrent.ENT_ID.GetValueOrDefault(), true);
                                 IOperationResult insertResult = null;
                                 try
                                 {
-                                    insertResult = invoiceIntegrator.InsertEntity(xpto);
+                                    insertResult = invoiceIntegrator.InsertEntity(entToInsert);
                                 }
                                 catch (Exception e)
                                 {
@@ -290,7 +290,7 @@ namespace ESPORT.BLLv3.Integration
                                                 det_nordem = nextLine,//MAX(cde_nordem) da query nros anteriores
                                                 det_prodid = 0,
                                                 det_descricao = item.cde_descricao + " (Agravamento)",
-                                                det_quant = fl,
+                                                det_quant = quantidadeAgravamento,
                                                 valunit = item.cde_valormulta,
                                                 det_perciva = item.cde_perciva,
                                                 det_iddesc = (item.spodescontos != null && !string.IsNullOrWhiteSpace(item.spodescontos.des_cntacd)) ? Convert.ToInt32(item.spodescontos.des_cntacd) : 1,
