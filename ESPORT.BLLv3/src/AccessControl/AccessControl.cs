@@ -64,7 +64,7 @@ namespace ESPORT.BLLv3.AccessControl
                 var movementsGrouped = this.db.spomovime.Where(m => m.mov_data.HasValue && DbFunctions.AddMinutes(m.mov_data.Value, limit) > date && m.mov_sentido == "E" && m.mov_dmsgcod == "OK" && (m.mov_checkin == null || m.mov_checkin <= 0) && m.mov_cenid == cenId)
                                         .GroupBy(m => new
                                         {
-                                            Id = m.mov_carnumero.HasValue ? (Guid?)null : (Guid?)m.mov_indid ?? m.mov_id
+                                            Id = m.mov_carnumero.HasValue ? (Guid?)null : m.mov_indid ?? m.mov_id
                                         })
                                         .Select(m => m.OrderByDescending(a => a.mov_data).FirstOrDefault());
 
@@ -76,7 +76,7 @@ namespace ESPORT.BLLv3.AccessControl
                 var qEntries = this.db.spomovime.Where(m => m.mov_data.HasValue && m.mov_data > dayBefore && m.mov_data <= date && m.mov_sentido == "E" && m.mov_dmsgcod == "OK" && (m.mov_checkin == null || m.mov_checkin <= 0) && m.mov_cenid == cenId)
                                          .GroupBy(m => new
                                          {
-                                             Id = m.mov_carnumero.HasValue ? (Guid?)null : (Guid?)m.mov_indid ?? m.mov_id
+                                             Id = m.mov_carnumero.HasValue ? (Guid?)null : m.mov_indid ?? m.mov_id
                                          })
                                          .Select(m => m.OrderByDescending(a => a.mov_data).FirstOrDefault());
                 int entryCount = qEntries.Count(m => m.mov_id != null);
@@ -84,7 +84,7 @@ namespace ESPORT.BLLv3.AccessControl
                 var qExits = this.db.spomovime.Where(m => m.mov_data.HasValue && m.mov_data > dayBefore && m.mov_data <= date && m.mov_sentido == "S" && m.mov_dmsgcod == "OK" && (m.mov_checkin == null || m.mov_checkin <= 0) && m.mov_cenid == cenId)
                                          .GroupBy(m => new
                                          {
-                                             Id = m.mov_carnumero.HasValue ? (Guid?)null : (Guid?)m.mov_indid ?? m.mov_id
+                                             Id = m.mov_carnumero.HasValue ? (Guid?)null : m.mov_indid ?? m.mov_id
                                          })
                                          .Select(m => m.OrderByDescending(a => a.mov_data).FirstOrDefault());
                 int exitCount = qExits.Count(m => m.mov_id != null);

@@ -98,7 +98,7 @@ namespace ESPORT.BLLv3.CertificateConsents
                 { "#EMP_POSTALCODE#", c.empresa.emp_postalcode ?? "" },
                 { "#EMP_CITY#", c.empresa.emp_city ?? "" },
                 { "#EMP_DPO#", c.empresa.spoindividuos?.ind_email ?? "" },
-                { "#EMP_CAPITAL#", ((decimal)(c.empresa.emp_capital ?? 0m)).ToString() },
+                { "#EMP_CAPITAL#", (c.empresa.emp_capital ?? 0m).ToString() },
             };
 
             // Each placeholder is replaced everywhere it appears; null company fields become empty

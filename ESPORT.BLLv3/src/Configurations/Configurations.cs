@@ -398,7 +398,7 @@ namespace ESPORT.BLLv3.Configurations
                     {
                         // Any value above zero turns the check off, so "1" and "2" both ignore it
                         // and "0", a missing key or an unparsable value keep it on.
-                        SamlAssertionAlgorithms.IgnoreNotOrAfter = (short)(GetSSOParam<short>("IgnoreNotOrAfter", 0, logger)) > 0;
+                        SamlAssertionAlgorithms.IgnoreNotOrAfter = GetSSOParam<short>("IgnoreNotOrAfter", 0, logger) > 0;
                     }
                     catch (Exception ex)
                     {

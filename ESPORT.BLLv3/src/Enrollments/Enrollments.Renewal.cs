@@ -45,7 +45,7 @@ namespace ESPORT.BLLv3.Enrollments
                     Tax = ins.spotaxas != null ? new ESPORT.Contracts.Tax { Id = ins.spotaxas.tax_id } : null,
                     ins.spocenproj.cpr_proid,
                     ins.ins_inicio,
-                    Renewed = ins.ins_jarenovou == null ? 0 : (short)ins.ins_jarenovou.Value,
+                    Renewed = ins.ins_jarenovou == null ? 0 : ins.ins_jarenovou.Value,
                     IsUl = ins.spotaxas.tax_tipo == "Carregamento" && ins.spotaxas.tax_unidmed == "Valor",
                     ins.spotaxas.tax_ulvalorminimo,
                     ins.spotaxas.tax_ulvalorinc,

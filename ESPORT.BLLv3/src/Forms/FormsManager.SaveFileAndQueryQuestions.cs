@@ -273,7 +273,7 @@ namespace ESPORT.BLLv3.Forms
                 string queryID = null;
                 short? layout = null;
               
-                switch ((FormulariosTiposPergunta)tip.tipoEnum)
+                switch (tip.tipoEnum)
                 {
                     case FormulariosTiposPergunta.X_CC_Localidade_Concelho:
                     case FormulariosTiposPergunta.X_CC_Localidade_Cidade:

@@ -59,7 +59,7 @@ namespace ESPORT.BLLv3.Integration
                 tdo_cntcentro = master.spotdocumentos.tdo_cntcentro,
                 operador = master.cma_opinsert.ToString(),
                 mas_meiopagamento = master.spodocumentos_mpag.FirstOrDefault()?.spomeiospagamento.mp_conta,
-                documento = ESPORT.BLL.Documentos.GetDocID(master.cma_centro, (int)master.cma_empid, master.cma_codtd, (int)master.cma_numero, "-"),
+                documento = ESPORT.BLL.Documentos.GetDocID(master.cma_centro, master.cma_empid, master.cma_codtd, master.cma_numero, "-"),
                 FileBase64 = fileBase64
             };
 
