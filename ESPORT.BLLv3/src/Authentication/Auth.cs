@@ -45,9 +45,7 @@ namespace ESPORT.BLLv3.Authentication
             JwtSecurityToken jwtSecurityToken =
                 new JwtSecurityToken(issuer, audience, claims, null, now.AddMinutes(4), signingCredentials);
 
-            JwtSecurityTokenHandler encodedJwt = new JwtSecurityTokenHandler();
-
-            return encodedJwt.WriteToken(jwtSecurityToken);
+            return new JwtSecurityTokenHandler().WriteToken(jwtSecurityToken);
         }
 
         /// <summary>

@@ -410,8 +410,7 @@ namespace ESPORT.BLLv3.Integration
                                         // external system returns a positive total. Any
                                         // difference, even a cent, cancels the external document
                                         // and stops the batch.
-                                        var totalja28 = Math.Abs(master.cma_total.GetValueOrDefault(0));
-                                        if (totalja28 != outDoc.mas_totalexterno.GetValueOrDefault(0))
+                                        if (Math.Abs(master.cma_total.GetValueOrDefault(0)) != outDoc.mas_totalexterno.GetValueOrDefault(0))
                                         {
                                             msg += "Documento integrado com valor diferente. Cancelar o documento integrado. Valor da Fatura no ESPORT = " + master.cma_total.GetValueOrDefault(0).ToString("F") + " - Valor da Fatura no Integrador = " + outDoc.mas_totalexterno.GetValueOrDefault(0).ToString("F") + Environment.NewLine;
                                             invoiceIntegrator.CancelInvoice(outDoc);

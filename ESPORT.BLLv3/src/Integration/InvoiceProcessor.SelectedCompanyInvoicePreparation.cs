@@ -276,8 +276,7 @@ namespace ESPORT.BLLv3.Integration
         public static DateTime LastDayOfMonth(int monthsNext, DateTime date)
         {
             var firstDayOfTheMonth = new DateTime(date.Year, date.Month, 1);
-            var temporary = firstDayOfTheMonth.AddMonths(1 + monthsNext);
-            return temporary.AddDays(-1);
+            return firstDayOfTheMonth.AddMonths(1 + monthsNext).AddDays(-1);
         }
     }
 }
