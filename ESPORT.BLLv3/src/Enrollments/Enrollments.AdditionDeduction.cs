@@ -133,7 +133,7 @@ namespace ESPORT.BLLv3.Enrollments
             }
 
             // Payment method 20 is company invoicing and needs a responsible entity.
-            if (data.INS_MPID == 20) //Faturação da Empresa
+            if (data.INS_MPID == (int)ESPORT.Enums.PaymentType.FACTEMP) //Faturação da Empresa
             {
                 if (data.INS_RESPENTID == null)
                 {
@@ -208,7 +208,7 @@ namespace ESPORT.BLLv3.Enrollments
             var estado = data.Individual != null ? data.Individual.ind_estado : data.Entity.ent_estid;
             var idestadoinscricao = data.Individual != null ? data.Individual.ind_cenidinsc : data.Entity.ent_cenidinsc;
 
-            if (data.INS_MPID == 5) // Débito Direto Autorizado
+            if (data.INS_MPID == (int)ESPORT.Enums.PaymentType.DD) // Débito Direto Autorizado
             {
                 if (data.Entity != null)
                 {
@@ -457,7 +457,7 @@ namespace ESPORT.BLLv3.Enrollments
                 ins_renovoude = data.INS_RENOVOUDE,
                 ins_jacancelou = false,
                 ins_mpid = data.INS_MPID,
-                ins_mpinicio = (data.INS_MPID == 5 || data.INS_MPID == 20 ? data.INS_INICIO : null),
+                ins_mpinicio = (data.INS_MPID == (int)ESPORT.Enums.PaymentType.DD || data.INS_MPID == (int)ESPORT.Enums.PaymentType.FACTEMP ? data.INS_INICIO : null),
                 ins_nib = NIB,
                 ins_refsdd = RefSDD,
                 ins_sddemissao = data.INS_SDDEMISSAO,

@@ -197,7 +197,7 @@ namespace ESPORT.BLLv3.Enrollments
             //Verifica se o valor liquidado está incorrecto
             if (data.VALOR_LIQUIDADO != null && data.INS_DOCCODTD == null) error += "O @VALOR_LIQUIDADO deve ser NULL, excepto quando se trata de um documento" + System.Environment.NewLine;
             //Verifica se o destinatário da factura (Cliente), está a null
-            if (data.INS_MPID == 20 && data.INS_RESPENTID == null) error += "Se o meio de pagamento é Facturação à empresa, tem de indicar o INS_RESPENTID" + System.Environment.NewLine;
+            if (data.INS_MPID == (int)ESPORT.Enums.PaymentType.FACTEMP && data.INS_RESPENTID == null) error += "Se o meio de pagamento é Facturação à empresa, tem de indicar o INS_RESPENTID" + System.Environment.NewLine;
             // Verifica se o campo INS_COBRADOR está preenchido quando o meio de pagamento é entrega a cobrador
             if (data.INS_MPID == 19 && data.INS_COBRADOR == null) error += "Se o meio de pagamento é Cobrador, tem de indicar o INS_COBRADOR" + System.Environment.NewLine;
             // Verificar as suspensões
