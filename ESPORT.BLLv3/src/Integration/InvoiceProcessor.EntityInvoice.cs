@@ -413,7 +413,7 @@ namespace ESPORT.BLLv3.Integration
                                     throw new Exception(msg + "O documento não foi submetido no sistema integrado (nulo)");
                                 }
 
-                                master.cma_situacao = 1;
+                                master.cma_situacao = (short)DocumentSituation.Normal;
                                 master.cma_situacaodata = DateTime.Now;
                                 master.cma_idexterno = invoiceIntegrated.mas_idexterno.ToString();
                                 // The series is zero-padded to three digits. For example, series 5

@@ -431,7 +431,7 @@ namespace ESPORT.BLLv3.Integration {
                                     }
 
                                     /*Guardar a referencia externa  */
-                                    docM.cma_situacao = 1;
+                                    docM.cma_situacao = (short)DocumentSituation.Normal;
                                     // The state changes below are only persisted by SaveChanges at
                                     // the end. A later throw leaves the local document unchanged
                                     // even though the external one already exists.

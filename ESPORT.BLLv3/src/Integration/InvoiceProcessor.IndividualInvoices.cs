@@ -423,7 +423,7 @@ namespace ESPORT.BLLv3.Integration
 
                                     msg += $"Atualizar o documento na BD, ID externo do documento: {outDoc.mas_idexterno ?? string.Empty}.";
                                     // Grava os IDs externos dos documentos importados para a base de dados do ESPORT
-                                    master.cma_situacao = (short)1;
+                                    master.cma_situacao = (short)DocumentSituation.Normal;
                                     master.cma_situacaodata = DateTime.Now;
                                     master.cma_idexterno = outDoc.mas_idexterno;
                                     // The series is padded to three digits. For example, series 5

@@ -376,7 +376,7 @@ namespace ESPORT.BLLv3.Integration
                                     // These fields are only set after the external document exists
                                     // and its total matched. They are written by the SaveChanges
                                     // at the end of this document.
-                                    master.cma_situacao = 1;
+                                    master.cma_situacao = (short)DocumentSituation.Normal;
                                     master.cma_situacaodata = DateTime.Now;
                                     master.cma_idexterno = invoice.mas_idexterno.ToString();
                                     // The external document number is the series padded to three
