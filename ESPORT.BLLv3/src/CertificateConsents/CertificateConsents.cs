@@ -43,7 +43,7 @@ namespace ESPORT.BLLv3.CertificateConsents
 
             // Template row 150 may be absent; a null text yields an empty string below rather than
             // an error.
-            string text = db.mailconfig.Find(150)?.mail_text;
+            string text = db.mailconfig.Find((int)ESPORT.Enums.MailLayoutTypes.COVIDCertificateConsents)?.mail_text;
 
             string newText = ReplaceText(text, cen);
 

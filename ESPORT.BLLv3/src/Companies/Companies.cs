@@ -20,7 +20,7 @@ namespace ESPORT.BLLv3.Companies
                 // The signature is read once before the loop and attached only to the company
                 // whose id is 1; all others get null, and a missing config row gives an empty
                 // string.
-                var mailSignature = db.mailconfig.FirstOrDefault(e => e.mail_id == 1)?.mail_text ?? string.Empty;
+                var mailSignature = db.mailconfig.FirstOrDefault(e => e.mail_id == (int)ESPORT.Enums.MailLayoutTypes.Signature)?.mail_text ?? string.Empty;
 
                 foreach (var company in companies)
                 {

@@ -203,9 +203,9 @@ namespace ESPORT.BLLv3.Configurations
             ESPORT.Interfaces.Config.Preferences.CompanyMicrosoftSecret = ecomerceConfigs.FirstOrDefault(e => e.spo_id == 2038)?.spo_valor ?? string.Empty;
 
             // Mail Texts
-            ESPORT.Interfaces.Config.Preferences.CompanyMailSignature = db.mailconfig.FirstOrDefault(e => e.mail_id == 1)?.mail_text ?? string.Empty;
-            ESPORT.Interfaces.Config.Preferences.CompanyMailUnsubscribe = db.mailconfig.FirstOrDefault(e => e.mail_id == 2)?.mail_text ?? string.Empty;
-            ESPORT.Interfaces.Config.Preferences.CompanyMailDisclaimer = db.mailconfig.FirstOrDefault(e => e.mail_id == 3)?.mail_text ?? string.Empty;
+            ESPORT.Interfaces.Config.Preferences.CompanyMailSignature = db.mailconfig.FirstOrDefault(e => e.mail_id == (int)E_.MailLayoutTypes.Signature)?.mail_text ?? string.Empty;
+            ESPORT.Interfaces.Config.Preferences.CompanyMailUnsubscribe = db.mailconfig.FirstOrDefault(e => e.mail_id == (int)E_.MailLayoutTypes.BlackList)?.mail_text ?? string.Empty;
+            ESPORT.Interfaces.Config.Preferences.CompanyMailDisclaimer = db.mailconfig.FirstOrDefault(e => e.mail_id == (int)E_.MailLayoutTypes.Disclaimer)?.mail_text ?? string.Empty;
 
             var cpp = db.mailconfig.AsNoTracking().FirstOrDefault(e => e.mail_id == 100);
             // The link form applies only when mail_description contains ",Link" and mail_text
