@@ -62,7 +62,7 @@ namespace ESPORT.BLLv3.Forms
                 return null;
             }
             // Type 5 is the only type that may be saved with an empty question text.
-            if (string.IsNullOrWhiteSpace(pergunta) && tipo != 5)
+            if (string.IsNullOrWhiteSpace(pergunta) && tipo != (short)FormulariosTiposPergunta.Separador)
             {
                 errMSG = "Tem de preencher a pergunta";
                 return null;
