@@ -96,7 +96,7 @@ namespace ESPORT.BLLv3.Documents
             {
                 switch (spotDocumentos.tdo_layout)
                 {
-                    case (short)DocumentLayout.PURO: spotDocumentos.tdo_layout = (short)110; break;
+                    case (short)DocumentLayout.PURO: spotDocumentos.tdo_layout = (short)LayoutTypes.A4; break;
                     case (short)DocumentLayout.VIA01: spotDocumentos.tdo_layout = (short)104; break;
                     case (short)DocumentLayout.VIAS: spotDocumentos.tdo_layout = (short)109; break;
                 }
@@ -161,7 +161,7 @@ namespace ESPORT.BLLv3.Documents
             System.Drawing.Image logo = (company.emp_logo != null ? ImageUtilities.GetImageFromByteArray(company.emp_logo) : null);
             string jsonContent = json;
             DocumentType documentTypeEnum = (DocumentType)spotDocumentos.tdo_layout;
-            int resultTypeEnum = (input.DocumentReturnType == null ? 2 : input.DocumentReturnType.Value);
+            int resultTypeEnum = (input.DocumentReturnType == null ? (int)Shared.Printing.EPrint.Interfaces.ResultType.Stream : input.DocumentReturnType.Value);
 
             var result = PrintDocument.Print(
                 moedaSimbolo,
@@ -175,7 +175,7 @@ namespace ESPORT.BLLv3.Documents
             // DOCUMENTO
             documents.Add(new Document()
             {
-                PDF = (input.DocumentReturnType != 1) ? FileUtilities.ToBase64(((List<object>)result).First() as byte[]) : ImageUtilities.ImageToBase64((System.Drawing.Image)((List<object>)result).First(), format)
+                PDF = (input.DocumentReturnType != (short)Shared.Printing.EPrint.Interfaces.ResultType.BMPFile) ? FileUtilities.ToBase64(((List<object>)result).First() as byte[]) : ImageUtilities.ImageToBase64((System.Drawing.Image)((List<object>)result).First(), format)
             });
 
             //RECIBOS
@@ -188,8 +188,8 @@ namespace ESPORT.BLLv3.Documents
                 string moedaSimboloR = "e@sport";
                 System.Drawing.Image logoR = (company.emp_logo != null ? ImageUtilities.GetImageFromByteArray(company.emp_logo) : null);
                 string jsonContentR = "--FREE_MODEL";
-                DocumentType documentTypeEnumR = (DocumentType)8;
-                int resultTypeEnumR = (input.DocumentReturnType == null ? 2 : input.DocumentReturnType.Value);
+                DocumentType documentTypeEnumR = DocumentType.Personalizado;
+                int resultTypeEnumR = (input.DocumentReturnType == null ? (int)Shared.Printing.EPrint.Interfaces.ResultType.Stream : input.DocumentReturnType.Value);
 
                 var resultR = PrintDocument.Print(
                     moedaSimboloR,
@@ -200,12 +200,12 @@ namespace ESPORT.BLLv3.Documents
 
                 documents.Add(new Document()
                 {
-                    PDF = (input.DocumentReturnType != 1) ? FileUtilities.ToBase64(((List<object>)resultR).First() as byte[]) : ImageUtilities.ImageToBase64((System.Drawing.Image)((List<object>)resultR).First(), format)
+                    PDF = (input.DocumentReturnType != (short)Shared.Printing.EPrint.Interfaces.ResultType.BMPFile) ? FileUtilities.ToBase64(((List<object>)resultR).First() as byte[]) : ImageUtilities.ImageToBase64((System.Drawing.Image)((List<object>)resultR).First(), format)
                 });
 
             }
             // Merge
-            if (input.DocumentReturnType != 1 && documents.Count > 1)
+            if (input.DocumentReturnType != (short)Shared.Printing.EPrint.Interfaces.ResultType.BMPFile && documents.Count > 1)
             {
                 List<string> pdfDocs = new List<string>();
 
@@ -223,7 +223,7 @@ namespace ESPORT.BLLv3.Documents
             }
 
             // Unir em único documento
-            if (input.MergeAllToOne && input.DocumentReturnType != 1 && documents.Count > 1)
+            if (input.MergeAllToOne && input.DocumentReturnType != (short)Shared.Printing.EPrint.Interfaces.ResultType.BMPFile && documents.Count > 1)
             {
                 List<string> pdfDocs = documents.Select(p => p.PDF).ToList();
 
