@@ -37,7 +37,7 @@ namespace ESPORT.BLLv3.Financial
 
             // App types 3 and 4 get the app-specific body text, both for the item and for each
             // translation.
-            bool isApp = (input != null && input.AppType >= 3 && input.AppType <= 4);
+            bool isApp = (input != null && input.AppType >= (short)ESPORT.Enums.AppTypes.iOS && input.AppType <= (short)ESPORT.Enums.AppTypes.Android);
             DateTime today = DateTime.Today;
 
             news = (from p in db.sponoticias.AsNoTracking().Include("sponotimages")
