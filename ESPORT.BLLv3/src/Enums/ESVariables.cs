@@ -1,7 +1,7 @@
 namespace ESPORT.BLLv3
 {
     /// <summary>
-    /// Values stored in spoprocessos by the processes that 010 runs itself.
+    /// Values stored in spoprocessos by the processes that ESPORT.BLLv3 runs itself.
     /// </summary>
     public static class ESVariables
     {
