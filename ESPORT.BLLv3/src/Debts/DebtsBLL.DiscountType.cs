@@ -39,11 +39,11 @@ namespace ESPORT.BLLv3.Debts
             int hashCode = !(obj.NumberOfPeriods == null) ? obj.NumberOfPeriods.GetHashCode() : 0;
 
             //Get hash code for the Percent field.
-            int hashscalarno = !(obj.Percent == null) ? obj.Percent.GetHashCode() : 0;
+            int hashPercent = !(obj.Percent == null) ? obj.Percent.GetHashCode() : 0;
 
             // Addition is order-blind: 3 periods at 10 and 10 periods at 3 share a bucket but stay
             // unequal.
-            return hashCode + hashscalarno;
+            return hashCode + hashPercent;
         }
     }
 

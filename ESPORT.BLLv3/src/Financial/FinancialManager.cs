@@ -311,7 +311,7 @@ namespace ESPORT.BLLv3.Financial
             }).ToList();
 
 
-            List<spocenproj> ofData = null;
+            List<spocenproj> projects = null;
 
             if (financial.UserDebts != null && financial.UserDebts.Any())
             {
@@ -319,7 +319,7 @@ namespace ESPORT.BLLv3.Financial
             }
             else
             {
-                ofData = db.spoinscricoes
+                projects = db.spoinscricoes
                     .AsNoTracking()
                     .Where(e => e.ins_indid == indID
                     && e.ins_status == true
@@ -330,7 +330,7 @@ namespace ESPORT.BLLv3.Financial
                     .Distinct()
                     .ToList();
 
-                financial.QuantityDiscounts = DebtsManager.QuantityDiscounts(ofData);
+                financial.QuantityDiscounts = DebtsManager.QuantityDiscounts(projects);
             }
 
             financial.UpdatePaymentMethods = mb?.psd_mpid == (int)PaymentType.PS && mbWayProviders != null && mbWayProviders.Any(c => c.Value != null && c.Key == mb.spoPagServEmissoesJustificacoes.FirstOrDefault().spoinscricoes.spocenproj.cpr_cenid) ? new List<PaymentMethod> {
@@ -351,9 +351,9 @@ namespace ESPORT.BLLv3.Financial
                 {
                     financial.OnlinePaymentMethods = GetOnlinePaymentMethods(mbProviders, mbWayProviders, financial.UserDebts.Select(e => e.Tax.Center.Id));
                 }
-                else if (ofData != null && ofData.Any())
+                else if (projects != null && projects.Any())
                 {
-                    financial.OnlinePaymentMethods = GetOnlinePaymentMethods(mbProviders, mbWayProviders, ofData.Select(e => e.cpr_cenid));
+                    financial.OnlinePaymentMethods = GetOnlinePaymentMethods(mbProviders, mbWayProviders, projects.Select(e => e.cpr_cenid));
                 }
             }
 
