@@ -344,7 +344,7 @@ namespace ESPORT.BLLv3.Forms
             // adiciona as respostas resultatnes
             foreach (frmformularios_perguntas_respostaspossiveis po in opcoes)
             {
-                ((Action)(() => { frmformularios_perguntas_respostaspossiveis dep = po; short y = x++; dep.prp_ordem = y; }))();
+                po.prp_ordem = x++;
                 po.prp_grp = HttpUtility.UrlDecode(po.prp_grp);
                 po.prp_opcao = HttpUtility.UrlDecode(po.prp_opcao);
                 po.prp_opinsert = user;
