@@ -239,13 +239,13 @@ namespace ESPORT.BLLv3.Forms
                 // The order is renumbered from 0 in the edited question's list order. For example,
                 // three options get prp_ordem 0, 1 and 2 in every version, whatever their old
                 // order was.
-                var gravaInfo = 0;
+                var ordem = 0;
                 foreach (var resp in perg.frmformularios_perguntas_respostaspossiveis)
                 {
                     db.frmformularios_perguntas_respostaspossiveis.Add(new frmformularios_perguntas_respostaspossiveis
                     {
                         prp_perid = alterar.per_id,
-                        prp_ordem = gravaInfo++,
+                        prp_ordem = ordem++,
                         prp_opcao = resp.prp_opcao,
                         prp_explicacao = resp.prp_explicacao,
                         prp_grp = resp.prp_grp,
