@@ -317,7 +317,7 @@ namespace ESPORT.BLLv3.Enrollments
                 // A fee with price 0 or a 100% discount keeps the default last debit date and
                 // stays unpaid; otherwise, outside "S" projects and value top-ups, it counts as
                 // paid up to the end date.
-                if (data.INS_TIPO == null && (data.INS_PRECO != 0 && data.INS_DESPERC != 100))
+                if (data.INS_TIPO == null && (data.INS_PRECO != 0 && data.INS_DESPERC != PERCENTAGEM))
                 {
                     if (!tax.spocenproj.spoprojectos.pro_tipo.Equals("S") && !(tax.tax_tipo.Equals("Carregamento") && tax.tax_unidmed.Equals("Valor")))
                     {
