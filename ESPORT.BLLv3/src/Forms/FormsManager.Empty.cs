@@ -1,6 +1,0 @@
-namespace ESPORT.BLLv3.Forms
-{
-    public partial class FormsManager : BaseManager
-    {
-    }
-}
