@@ -168,7 +168,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
             mast.portalcarrinhocompras.Where(c => lstDebts.Any(p => p.Data.ins_id == c.cc_insid)).ToList().ForEach(c => mast.portalcarrinhocompras.Remove(c));
 
-            //ESPO-680: mostar todos os filhos e pais selecionados no carrinho.
+            //Mostrar todos os filhos e pais selecionados no carrinho.
             var groupedDebts = (from c in lstDebts
                                 where c.HierarchyLevel == 2 && c.BILL == true && c.BillValue != 0 &&
                                 // Permitir formações atravessar anos(!existEnd anos divida)
