@@ -31,7 +31,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             List<spoepocas> LstEpo, List<Schedule> lstHor)
         {
             // Every cart line written here gets a quantity of 1.
-            int ixg = 1;
+            int qt = 1;
 
             Guid? insID = null;
 
@@ -293,9 +293,9 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     {
                         try
                         {
-                            using (Taxes tbX = new Taxes())
+                            using (Taxes taxBLL = new Taxes())
                             {
-                                DateTime infDate = tbX.GetPaymentPeriods(startDate, tax, item.Language).OrderBy(c => c.Date).ToList()[1].Date;
+                                DateTime infDate = taxBLL.GetPaymentPeriods(startDate, tax, item.Language).OrderBy(c => c.Date).ToList()[1].Date;
 
                                 div = Dividas.GetIndividualDebtsWrapped(db, true, userID, DateTime.Now, infDate, null, null, insID, true);
 
@@ -316,7 +316,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         cc_pacid = pac.pac_id,
                         cc_insid = insID,
                         cc_cenid = item.CenterId,
-                        cc_qt = ixg,
+                        cc_qt = qt,
                         cc_dtinicio = startDate,
                         cc_pagarate = fDate,
                         cc_valorul = item.FreeUseValue,

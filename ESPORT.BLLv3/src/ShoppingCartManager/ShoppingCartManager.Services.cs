@@ -29,7 +29,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
         private List<int> AddService(portalcarrinhocompras_master master, ShoppingCartServiceInputParameters item, ShoppingCartInputParameters request, Guid userID, Guid FirstUser, List<spoepocas> LstEpo, ILogger logger)
         {
-            var ixg = 1;
+            var qt = 1;
             var date = DateTime.TryParseExact(item.StartDate.Replace("\"", ""), "s", null, System.Globalization.DateTimeStyles.None, out var startFormatted)
                 ? startFormatted
                 : DateTime.TryParse(item.StartDate, out startFormatted) ? startFormatted : DateTime.MinValue;
@@ -180,7 +180,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             {
                 cc_insid = insid,
                 cc_cenid = activity.cpr_cenid,
-                cc_qt = ixg,
+                cc_qt = qt,
                 cc_dtinicio = hom.hom_inicio,
                 cc_dttermino = hom.hom_termino,
                 cc_hrinicio = hod.hod_horaini,

@@ -26,7 +26,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
         private void ProcessUserDebts(portalcarrinhocompras_master mast, ShoppingCartInputParameters input)
         {
             // Every debt line is stored with this fixed quantity value.
-            int k = 11;
+            int qt = 11;
             var debts = input.UserDebts;
             
             // Refuses to rebuild the cart when any cart of the same user in a waiting,
@@ -55,7 +55,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     cc_dttermino = debt.Until,
                     cc_insid = debt.EnrollmentId,
                     cc_pagarate = debt.Until,
-                    cc_qt = k,
+                    cc_qt = qt,
                     cc_valor = debt.BillValue,
                     cc_debtdesc = debt.Description
                 });

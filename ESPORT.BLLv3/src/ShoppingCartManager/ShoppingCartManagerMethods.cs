@@ -220,8 +220,8 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             {
                 try
                 {
-                    using var ttc = new Taxes();
-                    var payPeriods = ttc.GetPaymentPeriods(date, tax, request.Language);
+                    using var taxBLL = new Taxes();
+                    var payPeriods = taxBLL.GetPaymentPeriods(date, tax, request.Language);
                     // Index 1 takes the second payment period after sorting, not the first. If
                     // fewer than two periods exist, the exception is swallowed and the price stays
                     // at 0.

@@ -178,27 +178,27 @@ namespace ESPORT.BLLv3.Users
                                 // DIA_SEMANA counts from 1 for Sunday, so the occurrence falls
                                 // DIA_SEMANA - 1 days after the week's Sunday. A value of 2 gives
                                 // the Monday. WeekDay below uses the same offset.
-                                var meysdate = date.AddDays((short)(d.DIA_SEMANA) - 1);
+                                var aulaDate = date.AddDays((short)(d.DIA_SEMANA) - 1);
 
                                 // HORAINI must be in "hh:mm" form. The hour is read from
                                 // characters 0-1 and the minute from 3-4, so "18:30" becomes 18
                                 // and 30. Any other layout makes Convert throw.
-                                var meys = new DateTime(meysdate.Year, meysdate.Month, meysdate.Day, Convert.ToInt32(d.HORAINI.Substring(0, 2)), Convert.ToInt32(d.HORAINI.Substring(3, 2)), 0);
+                                var aula = new DateTime(aulaDate.Year, aulaDate.Month, aulaDate.Day, Convert.ToInt32(d.HORAINI.Substring(0, 2)), Convert.ToInt32(d.HORAINI.Substring(3, 2)), 0);
 
                                 // Check-in opens cen_chkssminantes minutes before the class and
                                 // closes cen_chkssateminantes minutes before it. For an 18:30
                                 // class with 60 and 15, the window is 17:30 to 18:15. A missing
                                 // value counts as 0, and the centre row for input.CenterId must
                                 // exist.
-                                var tarde = meys.AddMinutes(-cen.cen_chkssminantes.GetValueOrDefault(0));
+                                var date_durante = aula.AddMinutes(-cen.cen_chkssminantes.GetValueOrDefault(0));
 
-                                var date_ate = meys.AddMinutes(-cen.cen_chkssateminantes.GetValueOrDefault(0));
+                                var date_ate = aula.AddMinutes(-cen.cen_chkssateminantes.GetValueOrDefault(0));
 
                                 return new ScheduleDetail()
                                 {
                                     Id = d.HOD_ID.Value,
-                                    FromDate = meys.Date,
-                                    ToDate = meys.Date,
+                                    FromDate = aula.Date,
+                                    ToDate = aula.Date,
                                     FromHour = d.HORAINI,
                                     ToHour = d.HORAFIM,
                                     WeekDay = (DayOfWeek)(d.DIA_SEMANA - 1),
@@ -207,8 +207,8 @@ namespace ESPORT.BLLv3.Users
                                     Scheduled = LstMov.Any(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == 1),
                                     Reserved = LstMov.Any(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == 2),
                                     MovId = !LstMov.Any(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == 2) ? (Guid?)null : LstMov.FirstOrDefault(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == 2).mov_id,
-                                    StartCheckinDate = tarde <= DateTime.Now || l_checkin == null || l_checkin.TMP_TAXTIPO == "NAO_PODE_MARCAR" || l_checkin.TMP_LOTACTUAL >= l_checkin.TMP_LOTCHECKIN || LstMov.Any(m => m.mov_data == meys.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.HORAFIM, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.HORAINI, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture)) ? (DateTime?)null : tarde,
-                                    CanSchedule = (!input.PersonId.HasValue || (l_checkin != null && l_checkin.TMP_TAXTIPO != "NAO_PODE_MARCAR" && l_checkin.TMP_LOTACTUAL < l_checkin.TMP_LOTCHECKIN && !LstMov.Any(m => m.mov_data == meys.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.HORAFIM, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.HORAINI, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture)))) && (tarde <= DateTime.Now && date_ate >= DateTime.Now && meys >= DateTime.Now)
+                                    StartCheckinDate = date_durante <= DateTime.Now || l_checkin == null || l_checkin.TMP_TAXTIPO == "NAO_PODE_MARCAR" || l_checkin.TMP_LOTACTUAL >= l_checkin.TMP_LOTCHECKIN || LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.HORAFIM, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.HORAINI, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture)) ? (DateTime?)null : date_durante,
+                                    CanSchedule = (!input.PersonId.HasValue || (l_checkin != null && l_checkin.TMP_TAXTIPO != "NAO_PODE_MARCAR" && l_checkin.TMP_LOTACTUAL < l_checkin.TMP_LOTCHECKIN && !LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.HORAFIM, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.HORAINI, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture)))) && (date_durante <= DateTime.Now && date_ate >= DateTime.Now && aula >= DateTime.Now)
                                 };
                             }).ToList();
                     return Schedule;
@@ -401,9 +401,9 @@ namespace ESPORT.BLLv3.Users
                 // In this method, bookings on the Saturday itself (endDate) are included.
                 LstMov = db.spomovime.Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= date && c.mov_data <= endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
 
-                for (var meys = date; meys <= endDate; meys = meys.AddDays(1))
+                for (var day = date; day <= endDate; day = day.AddDays(1))
                 {
-                    LstRes.AddRange(db.spo_selectIndividuoHorariosCheckin(input.CenterId, input.PersonId, meys, true, true, 1));
+                    LstRes.AddRange(db.spo_selectIndividuoHorariosCheckin(input.CenterId, input.PersonId, day, true, true, 1));
                 }
             }
 
