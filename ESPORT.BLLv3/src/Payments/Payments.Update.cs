@@ -155,8 +155,6 @@ namespace ESPORT.BLLv3.Payments
 
                     var mbWay = mb.MBWayBaseRequest;
 
-                    Shared.Pagamentos.Interfaces.MBWayReferenceRequestObject result = new MBWayReferenceRequestObject();
-
                     MBWayReferenceRequestResultObject ro = new MBWayReferenceRequestResultObject();
 
                     int oldMPOID = (servicePayment.psd_mpoid).Value;
@@ -183,7 +181,7 @@ namespace ESPORT.BLLv3.Payments
                     }
                     else
                     {
-                        Shared.Pagamentos.Interfaces.MBWayReferenceRequestObject request2 = new MBWayReferenceRequestObject
+                        Shared.Pagamentos.Interfaces.MBWayReferenceRequestObject referenceRequest = new MBWayReferenceRequestObject
                         {
                             RequestUrl = mbWay.RequestUrl,
                             RequestUrl2 = mbWay.RequestUrl2,
@@ -211,8 +209,6 @@ namespace ESPORT.BLLv3.Payments
                             Value = servicePayment.psd_valormin.Value,
                         };
 
-                        result = request2;
-
                         {
                             int tentativa = 0;
 
@@ -220,7 +216,7 @@ namespace ESPORT.BLLv3.Payments
                             {
                                 try
                                 {
-                                    ro = mb.GetMBWayReference(result);
+                                    ro = mb.GetMBWayReference(referenceRequest);
                                     tentativa += 1;
                                 }
                                 catch { tentativa += 1; }
@@ -233,10 +229,7 @@ namespace ESPORT.BLLv3.Payments
                                 {
                                 var oldMB = oldMBPayment.MBBaseDelete;
 
-                                Shared.Pagamentos.Interfaces.MBReferenceDeleteObject request22 = new MBReferenceDeleteObject();
-                                MBReferenceDeleteResultObject result22 = new MBReferenceDeleteResultObject();
-
-                                Shared.Pagamentos.Interfaces.MBReferenceDeleteObject request23 = new MBReferenceDeleteObject
+                                Shared.Pagamentos.Interfaces.MBReferenceDeleteObject deleteRequest = new MBReferenceDeleteObject
                                 {
                                     RequestUrl = oldMB.RequestUrl,
                                     AccountId = oldMB.AccountId,
@@ -251,11 +244,10 @@ namespace ESPORT.BLLv3.Payments
                                     Reference = (servicePayment.psd_referencia).ToString(),
                                     Value = servicePayment.psd_valormin.Value,
                                 };
-                                request22 = request23;
 
                                 try
                                 {
-                                    oldMBPayment.DeleteMBReference(request22);
+                                    oldMBPayment.DeleteMBReference(deleteRequest);
                                 }
                                 catch { }
                                 }
