@@ -321,7 +321,7 @@ namespace ESPORT.BLLv3.ReservationSchedule
                                                                 // example, 3 bookings with a capacity of 12 give 25.
                                                                 // A null or zero capacity is treated as 1, so a
                                                                 // single booking already gives 100.
-                                                                var vacancy = (int)((splittedSchedules.Count() * 100) / (rec.rec_lotacao != 0 ? rec.rec_lotacao ?? 1 : 1));
+                                                                var vacancy = ((splittedSchedules.Count() * 100) / (rec.rec_lotacao != 0 ? rec.rec_lotacao ?? 1 : 1));
                                                                 // Capped at 100 because overlapping bookings can
                                                                 // exceed the capacity. Any value of 100 blocks
                                                                 // booking through the vacancy check below.

@@ -28,7 +28,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
     {
         private void PayDebts(portalcarrinhocompras_master mast, ShoppingCartInputParameters input)
         {
-            var QUANTIDADEDIVIDA = (Int32)11;
+            var QUANTIDADEDIVIDA = 11;
 
             DateTime dtinicio;
 

@@ -250,7 +250,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                         }).ToList(),
                                     } : null,
 
-                                Value = (decimal)(car.cc_valor ?? (car.spoinscricoes.ins_indid != null ? (ESPORT.BLL.Dividas.GetDebtsValue(db, car.spoinscricoes.ins_indid.Value, car.cc_insid.Value, car.spoinscricoes.ins_inicio.Value) ?? 0) : 0)),
+                                Value = (car.cc_valor ?? (car.spoinscricoes.ins_indid != null ? (ESPORT.BLL.Dividas.GetDebtsValue(db, car.spoinscricoes.ins_indid.Value, car.cc_insid.Value, car.spoinscricoes.ins_inicio.Value) ?? 0) : 0)),
                                 DebtDescription = car.cc_debtdesc
                             });
                     }
@@ -387,8 +387,8 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                         }).ToList()
                                 },
                                 NotAllowedToCancel = car.portalpacotes.portalpacotes_taxas?.FirstOrDefault(pt => pt.ptax_taxid == car.spoinscricoes.ins_txpid)?.ptax_nocancel ?? false,
-                                Value = (decimal)((car.spoinscricoes.spotaxas.tax_unidmed == Tax_UnidMed.Universal.ToString() &&
-                                car.spoinscricoes.spotaxas.tax_tipo == Tax_Tipo.Year.ToString()) ? (decimal)(car.cc_valorul ?? 0): (car.cc_valor ?? (car.spoinscricoes.ins_indid != null ? (ESPORT.BLL.Dividas.GetDebtsValue(db, car.spoinscricoes.ins_indid.Value, car.cc_insid.Value, car.spoinscricoes.ins_inicio.Value) ?? 0) : 0))),
+                                Value = ((car.spoinscricoes.spotaxas.tax_unidmed == Tax_UnidMed.Universal.ToString() &&
+                                car.spoinscricoes.spotaxas.tax_tipo == Tax_Tipo.Year.ToString()) ? (car.cc_valorul ?? 0): (car.cc_valor ?? (car.spoinscricoes.ins_indid != null ? (ESPORT.BLL.Dividas.GetDebtsValue(db, car.spoinscricoes.ins_indid.Value, car.cc_insid.Value, car.spoinscricoes.ins_inicio.Value) ?? 0) : 0))),
                                 DebtDescription = car.cc_debtdesc,
 
 
@@ -472,7 +472,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                          Objectives = car.spoinscricoes.spocenproj.spoprojectos.pro_objectivos
                                      },
 
-                                     Value = (decimal)((car.spoinscricoes.spotaxas.tax_unidmed == Tax_UnidMed.Universal.ToString() && car.spoinscricoes.spotaxas.tax_tipo == Tax_Tipo.Year.ToString()) ? (decimal)(car.cc_valorul ?? 0) : (car.cc_valor ?? (car.spoinscricoes.ins_indid != null ? (ESPORT.BLL.Dividas.GetDebtsValue(db, car.spoinscricoes.ins_indid.Value, car.cc_insid.Value, car.spoinscricoes.ins_inicio.Value) ?? 0) : 0))),
+                                     Value = ((car.spoinscricoes.spotaxas.tax_unidmed == Tax_UnidMed.Universal.ToString() && car.spoinscricoes.spotaxas.tax_tipo == Tax_Tipo.Year.ToString()) ? (car.cc_valorul ?? 0) : (car.cc_valor ?? (car.spoinscricoes.ins_indid != null ? (ESPORT.BLL.Dividas.GetDebtsValue(db, car.spoinscricoes.ins_indid.Value, car.cc_insid.Value, car.spoinscricoes.ins_inicio.Value) ?? 0) : 0))),
 
                                      DebtDescription = car.cc_debtdesc
                                  });
@@ -551,7 +551,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                     Name = car.spoinscricoes.spoinshorarios.FirstOrDefault().spohorarios_master.spohorarios_detalhe.FirstOrDefault().sporecintos.sporecfotos.rfo_nomedoficheirocomextensao,
                                     Image = FileUtilities.ToBase64(car.spoinscricoes.spoinshorarios.FirstOrDefault().spohorarios_master.spohorarios_detalhe.FirstOrDefault().sporecintos.sporecfotos.rfo_foto)
                                 } : null,
-                                Value = (decimal)((car.cc_qt ?? 1) * (car.cc_valor ?? 0)),
+                                Value = ((car.cc_qt ?? 1) * (car.cc_valor ?? 0)),
                                 DebtDescription = car.cc_debtdesc,
                             });
                     }
@@ -629,7 +629,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                     Name = car.spoinscricoes.spocenproj.spoprojectos.spoproimages.proi_nomeficheirocomextensao,
                                     Image = FileUtilities.ToBase64(car.spoinscricoes.spocenproj.spoprojectos.spoproimages.proi_image)
                                 } : null,
-                                Value = (decimal)((car.cc_qt ?? 1) * (car.cc_valor ?? 0)),
+                                Value = ((car.cc_qt ?? 1) * (car.cc_valor ?? 0)),
                                 DebtDescription = car.cc_debtdesc,
                             });
                     }
@@ -690,7 +690,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                     },
                                     PaymentPeriods = Taxes.GetPaymentPeriods(car.spoinscricoes.spotaxas, car.spoinscricoes, lang),
                                 },
-                                Value = (decimal)((car.spoinscricoes.spotaxas.tax_unidmed == Tax_UnidMed.Universal.ToString() && car.spoinscricoes.spotaxas.tax_tipo == Tax_Tipo.Year.ToString()) ? (decimal)(car.cc_valorul ?? 0) : (car.cc_valor ?? (car.spoinscricoes.ins_indid != null ? (ESPORT.BLL.Dividas.GetDebtsValue(db, car.spoinscricoes.ins_indid.Value, car.cc_insid.Value, car.spoinscricoes.ins_inicio.Value) ?? 0) : 0))),
+                                Value = ((car.spoinscricoes.spotaxas.tax_unidmed == Tax_UnidMed.Universal.ToString() && car.spoinscricoes.spotaxas.tax_tipo == Tax_Tipo.Year.ToString()) ? (car.cc_valorul ?? 0) : (car.cc_valor ?? (car.spoinscricoes.ins_indid != null ? (ESPORT.BLL.Dividas.GetDebtsValue(db, car.spoinscricoes.ins_indid.Value, car.cc_insid.Value, car.spoinscricoes.ins_inicio.Value) ?? 0) : 0))),
                                 DebtDescription = car.cc_debtdesc
                             });
                     }

@@ -153,11 +153,11 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
             var div = Dividas.GetIndividualDebtsWrapped(db, true, userID, DateTime.Now, date, default, null, insid);
 
-            if (div.Any<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)(c => c.HierarchyLevel == 1)))
-                div.FirstOrDefault<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)(c => c.HierarchyLevel == 1)).BillValue = div.Where<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)(c => c.HierarchyLevel == 2)).Sum<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, decimal>)(c => c.BillValue));
+            if (div.Any<Spo_selectDividasIndividuo>(c => c.HierarchyLevel == 1))
+                div.FirstOrDefault<Spo_selectDividasIndividuo>(c => c.HierarchyLevel == 1).BillValue = div.Where<Spo_selectDividasIndividuo>(c => c.HierarchyLevel == 2).Sum<Spo_selectDividasIndividuo>(c => c.BillValue);
 
-            if ((div.FirstOrDefault<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)
-                (c => c.HierarchyLevel == (div.Any<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)(d => d.HierarchyLevel == 1)) ? 1 : 2)))?.BillValue ?? 0M) == 0M)
+            if ((div.FirstOrDefault<Spo_selectDividasIndividuo>(
+                c => c.HierarchyLevel == (div.Any<Spo_selectDividasIndividuo>(d => d.HierarchyLevel == 1) ? 1 : 2))?.BillValue ?? 0M) == 0M)
             {
                 try
                 {
@@ -168,8 +168,8 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         var Last_Date = BLL_Taxes.GetPaymentPeriods(date, tax, request.Language).OrderBy(c => c.Date).ToList()[1].Date;
                         div = Dividas.GetIndividualDebtsWrapped(db, true, userID, DateTime.Now, Last_Date, default, null, insid);
 
-                        if (div.Any<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)(c => c.HierarchyLevel == 1)))
-                            div.FirstOrDefault<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)(c => c.HierarchyLevel == 1)).BillValue = div.Where<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)(c => c.HierarchyLevel == 2)).Sum<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, decimal>)(c => c.BillValue));
+                        if (div.Any<Spo_selectDividasIndividuo>(c => c.HierarchyLevel == 1))
+                            div.FirstOrDefault<Spo_selectDividasIndividuo>(c => c.HierarchyLevel == 1).BillValue = div.Where<Spo_selectDividasIndividuo>(c => c.HierarchyLevel == 2).Sum<Spo_selectDividasIndividuo>(c => c.BillValue);
 
                     }
                 }
@@ -188,10 +188,10 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 cc_pagarate = billDate,
                 cc_dtinsert = DateTime.Now,
                 cc_dtmodified = DateTime.Now,
-                cc_valor = div.FirstOrDefault<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)
-                (c => c.HierarchyLevel == (div.Any<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)(d => d.HierarchyLevel == 1)) ? 1 : 2)))?.BillValue ?? 0,
-                cc_debtdesc = div.FirstOrDefault<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)
-                (c => c.HierarchyLevel == (div.Any<Spo_selectDividasIndividuo>((Func<Spo_selectDividasIndividuo, bool>)(d => d.HierarchyLevel == 1)) ? 1 : 2)))?.DescriptionToPresent ?? tax.tax_descricao
+                cc_valor = div.FirstOrDefault<Spo_selectDividasIndividuo>(
+                c => c.HierarchyLevel == (div.Any<Spo_selectDividasIndividuo>(d => d.HierarchyLevel == 1) ? 1 : 2))?.BillValue ?? 0,
+                cc_debtdesc = div.FirstOrDefault<Spo_selectDividasIndividuo>(
+                c => c.HierarchyLevel == (div.Any<Spo_selectDividasIndividuo>(d => d.HierarchyLevel == 1) ? 1 : 2))?.DescriptionToPresent ?? tax.tax_descricao
             };
 
 

@@ -20,17 +20,17 @@ namespace ESPORT.BLLv3.Users
         public async Task<IEnumerable<ESPORT.Contracts.UserShopping>> GetMyCarts(Guid? id, UserShoppingInputParameters input)
         {
             if (id == null)
-                throw new WebFaultException<string>((string)Utilities.GetResourceWithCulture(typeof(Internal), Internal.AIndicacaoDoIdEObrigatoria, input.Language), HttpStatusCode.ExpectationFailed);
+                throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.AIndicacaoDoIdEObrigatoria, input.Language), HttpStatusCode.ExpectationFailed);
 
             spoindividuos ind = await this.db.spoindividuos.FindAsync(id);
             if(ind == null)
-                throw new WebFaultException<string>((string)Utilities.GetResourceWithCulture(typeof(Internal), Internal.OUtenteIndicadoNaoExiste, input.Language), HttpStatusCode.NotFound);
+                throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.OUtenteIndicadoNaoExiste, input.Language), HttpStatusCode.NotFound);
 
             if (string.IsNullOrWhiteSpace(input.UserId))
                 input.UserId = this.db.Users.AsNoTracking().Where(p => p.IndId == id).FirstOrDefault()?.Id;
 
             if (string.IsNullOrWhiteSpace(input.UserId))
-                throw new WebFaultException<string>((string)Utilities.GetResourceWithCulture(typeof(Internal), Internal.OUtenteIndicadoNaoExiste, input.Language), HttpStatusCode.NotFound);
+                throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Internal), Internal.OUtenteIndicadoNaoExiste, input.Language), HttpStatusCode.NotFound);
 
             Dictionary<string, Shared.Pagamentos.Interfaces.IMBWayPaymentsReferenceRequest> MBWayProviders = null;
             Dictionary<string, Shared.Pagamentos.Interfaces.IMBPaymentsReferenceRequest> MBProviders = null;
