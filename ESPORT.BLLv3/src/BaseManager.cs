@@ -87,9 +87,7 @@ namespace ESPORT.BLLv3
             // found, the SQL text is only " ORDER BY Texto".
             queryString += " ORDER BY Texto";
 
-            var countries = db.Database.SqlQuery<FormularioBDContainer>(queryString).ToArray();
-
-            return countries;
+            return db.Database.SqlQuery<FormularioBDContainer>(queryString).ToArray();
         }
 
 
@@ -117,9 +115,7 @@ namespace ESPORT.BLLv3
             var queryString = db.frmformularios_queries.Find(qryKey)?.qry_query ?? "";
             queryString += " ORDER BY Texto";
 
-            var countries = db.Database.SqlQuery<FormularioBDContainer>(queryString).ToArray();
-
-            return countries;
+            return db.Database.SqlQuery<FormularioBDContainer>(queryString).ToArray();
         }
 
 

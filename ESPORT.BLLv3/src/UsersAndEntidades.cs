@@ -1096,9 +1096,7 @@ namespace ESPORT.BLLV3
             // With the range 100000..199999 and a highest existing number of 100041, the result is
             // 100042. The number is computed from the data read here and is not reserved before
             // the card row is saved.
-            int newCard = db.spocartoes.Where(p => p.car_visnum >= minCard && p.car_visnum <= maxCard).Max(p => p.car_visnum).GetValueOrDefault(Math.Max(minCard, 1) - 1) + 1;
-
-            return newCard;
+            return db.spocartoes.Where(p => p.car_visnum >= minCard && p.car_visnum <= maxCard).Max(p => p.car_visnum).GetValueOrDefault(Math.Max(minCard, 1) - 1) + 1;
         }
 
         public static List<spogeneros> GetGenders(ESDataModel db)

@@ -13,8 +13,7 @@ namespace ESPORT.BLLv3.Seats
         /// </summary>
         public string GetSeats(int? id, SectorSeatingInputParameters input)
         {
-            var outConfig = db.bilsetores.FirstOrDefault(s => s.set_id == input.SectorId)?.set_config;
-            return outConfig;
+            return db.bilsetores.FirstOrDefault(s => s.set_id == input.SectorId)?.set_config;
         }
 
         /// <summary>

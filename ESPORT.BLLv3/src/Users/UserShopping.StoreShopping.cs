@@ -893,9 +893,7 @@ namespace ESPORT.BLLv3.Users
             // Limpar os restos de carrinhos de compras sem cabeçalho
             VerifyAndResetShoppings(input.CurrentUser.Id, now);
             // Obtém os carrinhos de compras
-            var shoppings = GetShoppings(input);
-
-            return shoppings;
+            return GetShoppings(input);
         }
     }
 }

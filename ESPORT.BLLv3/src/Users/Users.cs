@@ -433,8 +433,7 @@ namespace ESPORT.BLLv3.Users
 
         public async Task<DataModel.Users> FirstUserAsync(Guid id)
         {
-            var c = await db.Users.FirstOrDefaultAsync(e => e.IndId == id);
-            return c;
+            return await db.Users.FirstOrDefaultAsync(e => e.IndId == id);
         }
 
         /// <summary>
