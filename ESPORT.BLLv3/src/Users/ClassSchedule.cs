@@ -68,7 +68,7 @@ namespace ESPORT.BLLv3.Users
             {
                 // Only bookings (1) and reservations (2) that are active or have no status are
                 // loaded. These mark Scheduled, Reserved and MovId and feed the overlap test.
-                LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= date && c.mov_data <= endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
+                LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == (short)ESPORT.Enums.CheckInStatus.Marcado || c.mov_checkin == (short)ESPORT.Enums.CheckInStatus.Reserva) && c.mov_data >= date && c.mov_data <= endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
 
                 // The check-in procedure is called once per day, so the week gives seven calls.
                 for (var day = date; day <= endDate; day = day.AddDays(1))
@@ -204,9 +204,9 @@ namespace ESPORT.BLLv3.Users
                                     WeekDay = (DayOfWeek)(d.DIA_SEMANA - 1),
                                     MaximumCheckin = d.LOTCHECKIN.GetValueOrDefault(0),
                                     FacilityName = d.REC_NOME,
-                                    Scheduled = LstMov.Any(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == 1),
-                                    Reserved = LstMov.Any(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == 2),
-                                    MovId = !LstMov.Any(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == 2) ? (Guid?)null : LstMov.FirstOrDefault(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == 2).mov_id,
+                                    Scheduled = LstMov.Any(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Marcado),
+                                    Reserved = LstMov.Any(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva),
+                                    MovId = !LstMov.Any(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva) ? (Guid?)null : LstMov.FirstOrDefault(m => m.mov_hodid == d.HOD_ID && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva).mov_id,
                                     StartCheckinDate = date_durante <= DateTime.Now || l_checkin == null || l_checkin.TMP_TAXTIPO == "NAO_PODE_MARCAR" || l_checkin.TMP_LOTACTUAL >= l_checkin.TMP_LOTCHECKIN || LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.HORAFIM, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.HORAINI, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture)) ? (DateTime?)null : date_durante,
                                     CanSchedule = (!input.PersonId.HasValue || (l_checkin != null && l_checkin.TMP_TAXTIPO != "NAO_PODE_MARCAR" && l_checkin.TMP_LOTACTUAL < l_checkin.TMP_LOTCHECKIN && !LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.HORAFIM, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.HORAINI, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture)))) && (date_durante <= DateTime.Now && date_ate >= DateTime.Now && aula >= DateTime.Now)
                                 };
@@ -326,9 +326,9 @@ namespace ESPORT.BLLv3.Users
                     // The class information is fetched only when asked for and only for a person
                     // who has a check-in row for the slot.
                     sch.UserClassInfo = input.GetUserClassInfo && (input.PersonId != null && l_checkin != null) ? GetUserClassInfo(input.PersonId.Value, l_checkin.TMP_INSID) : null;
-                    sch.Scheduled = LstMov.Any(m => m.mov_hodid == sch.Id && m.mov_checkin == 1);
-                    sch.Reserved = LstMov.Any(m => m.mov_hodid == sch.Id && m.mov_checkin == 2);
-                    sch.MovId = !LstMov.Any(m => m.mov_hodid == sch.Id && m.mov_checkin == 2) ? (Guid?)null : LstMov.FirstOrDefault(m => m.mov_hodid == sch.Id && m.mov_checkin == 2).mov_id;
+                    sch.Scheduled = LstMov.Any(m => m.mov_hodid == sch.Id && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Marcado);
+                    sch.Reserved = LstMov.Any(m => m.mov_hodid == sch.Id && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva);
+                    sch.MovId = !LstMov.Any(m => m.mov_hodid == sch.Id && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva) ? (Guid?)null : LstMov.FirstOrDefault(m => m.mov_hodid == sch.Id && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva).mov_id;
                     // This loop runs over every schedule. For age-filtered schedules it keeps the
                     // CanSchedule set while the details were built; the value here also tests the
                     // booking flag and the check-in window.
@@ -399,7 +399,7 @@ namespace ESPORT.BLLv3.Users
             if (input.PersonId != null)
             {
                 // In this method, bookings on the Saturday itself (endDate) are included.
-                LstMov = db.spomovime.Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= date && c.mov_data <= endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
+                LstMov = db.spomovime.Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == (short)ESPORT.Enums.CheckInStatus.Marcado || c.mov_checkin == (short)ESPORT.Enums.CheckInStatus.Reserva) && c.mov_data >= date && c.mov_data <= endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
 
                 for (var day = date; day <= endDate; day = day.AddDays(1))
                 {
@@ -484,9 +484,9 @@ namespace ESPORT.BLLv3.Users
                                                                                       FacilityName = d.rec_nome,
                                                                                       TmpInsId = l_checkin?.TMP_INSID,
                                                                                       FreeUseValue = l_checkin != null && l_checkin.TMP_UL ? l_checkin.TMP_VALORUL : 0,
-                                                                                      Scheduled = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin == 1),
-                                                                                      Reserved = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin == 2),
-                                                                                      MovId = !LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin == 2) ? (Guid?)null : LstMov.FirstOrDefault(m => m.mov_hodid == d.hod_id && m.mov_checkin == 2).mov_id,
+                                                                                      Scheduled = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Marcado),
+                                                                                      Reserved = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva),
+                                                                                      MovId = !LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva) ? (Guid?)null : LstMov.FirstOrDefault(m => m.mov_hodid == d.hod_id && m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva).mov_id,
                                                                                       StartCheckinDate = date_durante <= DateTime.Now || l_checkin == null || LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture)) ?
                                                                                           (DateTime?)null : date_durante,
                                                                                       CanSchedule = (input.PersonId == null || (l_checkin != null && l_checkin.TMP_TAXTIPO != "NAO_PODE_MARCAR" && l_checkin.TMP_LOTACTUAL < l_checkin.TMP_LOTCHECKIN && !LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture))))

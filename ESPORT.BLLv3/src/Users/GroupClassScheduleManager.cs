@@ -92,7 +92,7 @@ namespace ESPORT.BLLv3.Users
             {
                 // Only bookings (1) and reservations (2) in the week count. A null status is
                 // treated as active.
-                LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= date && c.mov_data <= endDate && (c.mov_status == null || c.mov_status.Value))
+                LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == (short)ESPORT.Enums.CheckInStatus.Marcado || c.mov_checkin == (short)ESPORT.Enums.CheckInStatus.Reserva) && c.mov_data >= date && c.mov_data <= endDate && (c.mov_status == null || c.mov_status.Value))
                     .ToList();
                 // The check-in procedure takes one day at a time, so it is called once for each of
                 // the 7 days.
@@ -172,9 +172,9 @@ namespace ESPORT.BLLv3.Users
                                 MaximumCheckin = d.hod_lotcheckin.GetValueOrDefault(0),
                                 TmpInsId = spo_selectIndividuoHorariosCheckin_Result?.TMP_INSID,
                                 FreeUseValue = spo_selectIndividuoHorariosCheckin_Result != null && spo_selectIndividuoHorariosCheckin_Result.TMP_UL ? spo_selectIndividuoHorariosCheckin_Result.TMP_VALORUL : 0,
-                                Scheduled = LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == 1)),
-                                Reserved = LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == 2)),
-                                MovId = !LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == 2)) ? null : (Guid?)LstMov.FirstOrDefault(m => m.mov_hodid == d.hod_id && (m.mov_checkin == 2)).mov_id,
+                                Scheduled = LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Marcado)),
+                                Reserved = LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva)),
+                                MovId = !LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva)) ? null : (Guid?)LstMov.FirstOrDefault(m => m.mov_hodid == d.hod_id && (m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva)).mov_id,
                                 StartCheckinDate = !(minchk > DateTime.Now) || spo_selectIndividuoHorariosCheckin_Result == null || LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture)) ? null : (DateTime?)minchk,
                                 CanSchedule = (input.PersonId == null || (spo_selectIndividuoHorariosCheckin_Result != null && spo_selectIndividuoHorariosCheckin_Result.TMP_TAXTIPO != "NAO_PODE_MARCAR" && spo_selectIndividuoHorariosCheckin_Result.TMP_LOTACTUAL < spo_selectIndividuoHorariosCheckin_Result.TMP_LOTCHECKIN && !LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture)))) && minchk <= DateTime.Now && maxchk >= DateTime.Now && aula >= DateTime.Now,
                             };
@@ -262,7 +262,7 @@ namespace ESPORT.BLLv3.Users
                     // Because this query sits inside the centre loop, the same person's bookings
                     // are reloaded for every centre.
                     var startDay = now.Date;
-                    LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= startDay && c.mov_data <= endDate && (c.mov_status == null || c.mov_status.Value))
+                    LstMov = db.spomovime.AsNoTracking().Include("spohorarios_detalhe").Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == (short)ESPORT.Enums.CheckInStatus.Marcado || c.mov_checkin == (short)ESPORT.Enums.CheckInStatus.Reserva) && c.mov_data >= startDay && c.mov_data <= endDate && (c.mov_status == null || c.mov_status.Value))
                         .ToList();
                     // Starts at now, which is not midnight, so the days stepped through are now,
                     // now+1 day, and so on up to endDate. That gives at most two calls.
@@ -338,9 +338,9 @@ namespace ESPORT.BLLv3.Users
                                     FacilityName = d.rec_nome,
                                     MaximumCheckin = d.hod_lotcheckin.GetValueOrDefault(0),
                                     UserClassInfo = userClassInfo,
-                                    Scheduled = LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == 1)),
-                                    Reserved = LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == 2)),
-                                    MovId = !LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == 2)) ? null : (Guid?)LstMov.FirstOrDefault(m => m.mov_hodid == d.hod_id && (m.mov_checkin == 2)).mov_id,
+                                    Scheduled = LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Marcado)),
+                                    Reserved = LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva)),
+                                    MovId = !LstMov.Any(m => m.mov_hodid == d.hod_id && (m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva)) ? null : (Guid?)LstMov.FirstOrDefault(m => m.mov_hodid == d.hod_id && (m.mov_checkin == (int)ESPORT.Enums.CheckInStatus.Reserva)).mov_id,
                                     StartCheckinDate = !(minchk > DateTime.Now) || spo_selectIndividuoHorariosCheckin_Result == null || LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture)) ? null : (DateTime?)minchk,
                                     CanSchedule = (input.PersonId == null || (spo_selectIndividuoHorariosCheckin_Result != null && spo_selectIndividuoHorariosCheckin_Result.TMP_TAXTIPO != "NAO_PODE_MARCAR" && spo_selectIndividuoHorariosCheckin_Result.TMP_LOTACTUAL < spo_selectIndividuoHorariosCheckin_Result.TMP_LOTCHECKIN && !LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture)))) && minchk <= DateTime.Now && maxchk >= DateTime.Now && aula >= DateTime.Now,
                                 };

@@ -55,7 +55,7 @@ namespace ESPORT.BLLv3.Users
             {
                 // mov_checkin 1 marks a booking, 2 a reservation. The upper bound is inclusive, so
                 // movements on the final day of the week are loaded.
-                LstMov = db.spomovime.Include(c => c.spohorarios_detalhe).Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == 1 || c.mov_checkin == 2) && c.mov_data >= Date && c.mov_data <= endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
+                LstMov = db.spomovime.Include(c => c.spohorarios_detalhe).Where(c => c.mov_indid == input.PersonId && c.mov_checkin != null && (c.mov_checkin == (short)CheckInStatus.Marcado || c.mov_checkin == (short)CheckInStatus.Reserva) && c.mov_data >= Date && c.mov_data <= endDate && (c.mov_status == null || (bool)c.mov_status)).ToList();
 
                 // The procedure runs once per day, so the loop is inclusive of endDate, giving
                 // seven calls.
@@ -122,9 +122,9 @@ namespace ESPORT.BLLv3.Users
                         ToHour = d.hod_horafim,
                         MaximumCheckin = d.hod_lotcheckin ?? 0,
                         FreeUseValue = tmp != null ? (tmp.TMP_UL ? tmp.TMP_VALORUL : 0) : 0,
-                        Scheduled = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin != null && (int)m.mov_checkin == 1),
-                        Reserved = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin != null && (int)m.mov_checkin == 2),
-                        MovId = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin != null && (int)m.mov_checkin == 2) ? LstMov.FirstOrDefault(m => m.mov_hodid == d.hod_id && m.mov_checkin != null && (int)m.mov_checkin == 2).mov_id : (Guid?)null,
+                        Scheduled = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin != null && (int)m.mov_checkin == (int)CheckInStatus.Marcado),
+                        Reserved = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin != null && (int)m.mov_checkin == (int)CheckInStatus.Reserva),
+                        MovId = LstMov.Any(m => m.mov_hodid == d.hod_id && m.mov_checkin != null && (int)m.mov_checkin == (int)CheckInStatus.Reserva) ? LstMov.FirstOrDefault(m => m.mov_hodid == d.hod_id && m.mov_checkin != null && (int)m.mov_checkin == (int)CheckInStatus.Reserva).mov_id : (Guid?)null,
                         StartCheckinDate = CheckinHi > DateTime.Now && tmp != null && tmp.TMP_TAXTIPO != "NAO_PODE_MARCAR" && tmp.TMP_LOTACTUAL < tmp.TMP_LOTCHECKIN && !LstMov.Any(m => m.mov_data == aula.Date && (TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture))) ? CheckinHi : (DateTime?)null,
                         CanSchedule = input.PersonId == null || (tmp != null && tmp.TMP_TAXTIPO != "NAO_PODE_MARCAR" && tmp.TMP_LOTACTUAL < tmp.TMP_LOTCHECKIN && !LstMov.Any(m => m.mov_data == aula.Date && (TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.hod_horaini, "hh\\:mm", CultureInfo.InvariantCulture))) && CheckinHi <= DateTime.Now && CheckinHf >= DateTime.Now && aula >= DateTime.Now)
                     };
@@ -151,9 +151,9 @@ namespace ESPORT.BLLv3.Users
                     DateTime CheckinHf = aula.AddMinutes(-(cen.cen_chkssateminantes ?? 0));
 
                     sc.UserClassInfo = ci;
-                    sc.Scheduled = LstMov.Any(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == 1);
-                    sc.Reserved = LstMov.Any(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == 2);
-                    sc.MovId = LstMov.Any(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == 2) ? LstMov.FirstOrDefault(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == 2).mov_id : (Guid?)null;
+                    sc.Scheduled = LstMov.Any(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == (int)CheckInStatus.Marcado);
+                    sc.Reserved = LstMov.Any(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == (int)CheckInStatus.Reserva);
+                    sc.MovId = LstMov.Any(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == (int)CheckInStatus.Reserva) ? LstMov.FirstOrDefault(c => c.mov_hodid == sc.Id && c.mov_checkin != null && (int)c.mov_checkin == (int)CheckInStatus.Reserva).mov_id : (Guid?)null;
                     sc.CanSchedule = sc.CanSchedule && (input.PersonId == null || (tmp != null && tmp.TMP_TAXTIPO != "NAO_PODE_MARCAR")) && (CheckinHi <= DateTime.Now && CheckinHf >= DateTime.Now);
                 }
             }

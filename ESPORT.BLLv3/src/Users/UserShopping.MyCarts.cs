@@ -80,7 +80,7 @@ namespace ESPORT.BLLv3.Users
                             .Where(p => p.portalcarrinhocompras.Any() && p.ccm_userid == input.UserId && (p.ccm_status == true)
                                 && (p.ccm_valortotal != 0 || (p.ccm_valortotal == 0 && p.ccm_estado == estado))
                                 && (date == null || (p.ccm_dtinsert >= date && p.ccm_dtinsert < nextDay))
-                                && p.ccm_validade.HasValue && p.ccm_validade <= now && p.ccm_estado == 2));
+                                && p.ccm_validade.HasValue && p.ccm_validade <= now && p.ccm_estado == (short)ShoppingCartStatus.Pending));
 
                         allcarts.OrderByDescending(c => c.ccm_dtinsert);
                         break;

@@ -103,7 +103,7 @@ namespace ESPORT.BLLv3.Users
                                        where p.portalcarrinhocompras.Any()
                                        && p.ccm_userid == input.UserId && (p.ccm_status == true) && (p.ccm_valortotal != 0 || p.ccm_valortotal == 0 && p.ccm_estado == estado)
                                        && (date == null || p.ccm_dtinsert >= date && p.ccm_dtinsert < nextDay) && p.ccm_validade.HasValue && p.ccm_validade <= now
-                                       && p.ccm_estado == (short)2
+                                       && p.ccm_estado == (short)ShoppingCartStatus.Pending
                                        select p);
                         carts.OrderByDescending(c => c.ccm_dtinsert);
                         break;
