@@ -114,7 +114,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     // 2. DeleteVoucher needs that individual's id.
                     if (masterUser.portalcarrinhocompras.Any(p => p.portalpacotes != null && p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString())))
                     {
-                        var ind2 = db.spoindividuos.FirstOrDefault(p => p.sposaft.saft_id == 2);
+                        var firstUser = db.spoindividuos.FirstOrDefault(p => p.sposaft.saft_id == 2);
 
                         foreach (var item in masterUser.portalcarrinhocompras.Where(p => p.portalpacotes != null && p.portalpacotes.portalpacotes_taxas.Any(c => c.ptax_tipo == Tax_Tipo.eVoucher.ToString())).ToList())
                         {
@@ -161,7 +161,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                             // releases its first issued voucher.
                             if (removeByAge || removeByMonthOfBirthday || removeByMonthAfterBirthday)
                             {
-                                ESPORT.BLL.Enrollments.DeleteVoucher(db, item.cc_insid.Value, item.spoinscricoes.spovouchers_issued.FirstOrDefault(), false, ind2.ind_id);
+                                ESPORT.BLL.Enrollments.DeleteVoucher(db, item.cc_insid.Value, item.spoinscricoes.spovouchers_issued.FirstOrDefault(), false, firstUser.ind_id);
                                 masterUser.portalcarrinhocompras.Remove(item);
                                 db.portalcarrinhocompras.Remove(item);
                             }

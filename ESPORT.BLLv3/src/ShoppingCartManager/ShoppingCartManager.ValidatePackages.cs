@@ -275,9 +275,9 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     if (mast.portalcarrinhocompras.Any(c => c.spoinscricoes.spotaxas.spotaxsegmentos.Count == 1))
                     {
                         var idOfSegmentAdded = pac.portalpacotes_taxas.FirstOrDefault(c => c.spotaxas.spotaxsegmentos.Count == 1).spotaxas.spotaxsegmentos.FirstOrDefault().txs_segid;
-                        var idOfSegmentAdded2 = mast.portalcarrinhocompras.FirstOrDefault(c => c.spoinscricoes.spotaxas.spotaxsegmentos.Count == 1).spoinscricoes.spotaxas.spotaxsegmentos.FirstOrDefault().txs_segid;
+                        var idOfSegmentInCart = mast.portalcarrinhocompras.FirstOrDefault(c => c.spoinscricoes.spotaxas.spotaxsegmentos.Count == 1).spoinscricoes.spotaxas.spotaxsegmentos.FirstOrDefault().txs_segid;
 
-                        if (idOfSegmentAdded != idOfSegmentAdded2)
+                        if (idOfSegmentAdded != idOfSegmentInCart)
                             throw new WebFaultException<string>(Resources.Utilities.GetResourceWithCulture(typeof(Internal), Internal.JaExisteUmPlanoParaUmSegmentoDiferenteNoCarrinhoDeCompras, request.Language, null), HttpStatusCode.ExpectationFailed);
                     }
                     if (!string.IsNullOrWhiteSpace(mast.ccm_userid))
