@@ -51,10 +51,10 @@ namespace ESPORT.BLLv3.PaymentMethods
             }
 
             List<PaymentMethod> items = new List<PaymentMethod>();
-            var pe = ESPORT.BLLv3.ShoppingCartManager.ShoppingCartManager.ReturnList(db, carrinhoCompras.ccm_id, request.Language, null);
+            var shoppingCart = ESPORT.BLLv3.ShoppingCartManager.ShoppingCartManager.ReturnList(db, carrinhoCompras.ccm_id, request.Language, null);
             // A cart with a zero total gets only the plain finish option, so no provider lookup or
             // venue check runs for it.
-            if (pe.TotalValue == 0)
+            if (shoppingCart.TotalValue == 0)
             {
                 items.Add(new PaymentMethod() { Description = Utilities.GetResourceWithCulture(typeof(Internal), Internal.Concluir, request.Language), Id = 0, PaymentType = (int)PaymentType.ValorNulo });
                 return items;
@@ -62,12 +62,12 @@ namespace ESPORT.BLLv3.PaymentMethods
             List<string> cenIDs = new List<string>();
             // Venue ids are gathered from every kind of cart line and then deduplicated, so one
             // venue with tickets and bookings counts once.
-            cenIDs.AddRange((pe.Tickets.Select(c => c.Center.Id)).Distinct().ToList());
-            cenIDs.AddRange((pe.Activities.Select(c => c.Center.Id)).Distinct().ToList());
-            cenIDs.AddRange((pe.Debts.Select(c => c.Center.Id)).Distinct().ToList());
-            cenIDs.AddRange((pe.Reservations.Select(c => c.Center.Id)).Distinct().ToList());
-            cenIDs.AddRange((pe.Services.Select(c => c.Center.Id)).Distinct().ToList());
-            cenIDs.AddRange((pe.Vouchers.Select(c => c.Center.Id)).Distinct().ToList());
+            cenIDs.AddRange((shoppingCart.Tickets.Select(c => c.Center.Id)).Distinct().ToList());
+            cenIDs.AddRange((shoppingCart.Activities.Select(c => c.Center.Id)).Distinct().ToList());
+            cenIDs.AddRange((shoppingCart.Debts.Select(c => c.Center.Id)).Distinct().ToList());
+            cenIDs.AddRange((shoppingCart.Reservations.Select(c => c.Center.Id)).Distinct().ToList());
+            cenIDs.AddRange((shoppingCart.Services.Select(c => c.Center.Id)).Distinct().ToList());
+            cenIDs.AddRange((shoppingCart.Vouchers.Select(c => c.Center.Id)).Distinct().ToList());
             cenIDs = cenIDs.Distinct().ToList();
 
 

@@ -92,9 +92,9 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     CheckVoucher(s.VoucherCode, d.Language);
                 }
 
-                var ua = tax.spocenproj;
+                var activity = tax.spocenproj;
 
-                if (ua == null || ua.cpr_status != true)
+                if (activity == null || activity.cpr_status != true)
                     throw new WebFaultException<string>(Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.NaoFoiEncontradaNenhumaAreaValidaParaEfetuarAMarcacao, d.Language, null), HttpStatusCode.ExpectationFailed);
 
                 // Only the date part of StartDate is kept; the time comes from FromHour and

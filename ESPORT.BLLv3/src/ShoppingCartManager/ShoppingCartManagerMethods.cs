@@ -81,11 +81,11 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
             // For players selection, the project comes from configuration key 4230, and the fee
             // and venue are then taken from that project, not from the chosen venue.
-            var tar = item?.ScheduleType == ScheduleTypes.PlayersSelection ? db.spocenproj.Find(Guid.Parse(db.spoconf.Find(4230)?.spo_valor)) : tax?.spocenproj;
+            var activity = item?.ScheduleType == ScheduleTypes.PlayersSelection ? db.spocenproj.Find(Guid.Parse(db.spoconf.Find(4230)?.spo_valor)) : tax?.spocenproj;
 
             if (item?.ScheduleType == ScheduleTypes.PlayersSelection)
             {
-                tax = tar.spotaxas.FirstOrDefault(t => t.tax_status == true && t.tax_inicio != null && t.tax_inicio.Value.Date <= date && t.tax_termino >= date && t.tax_unidut == "MR");
+                tax = activity.spotaxas.FirstOrDefault(t => t.tax_status == true && t.tax_inicio != null && t.tax_inicio.Value.Date <= date && t.tax_termino >= date && t.tax_unidut == "MR");
                 rec = tax?.sporectaxas.FirstOrDefault()?.sporecintos;
             }
 
@@ -101,7 +101,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 hom_id = Guid.NewGuid(),
                 hom_cenid = rec.rec_cenid,
                 hom_uteid = userID,
-                hom_cprid = tar.cpr_id,
+                hom_cprid = activity.cpr_id,
                 hom_taxid = tax.tax_id,
                 hom_status = true,
                 hom_evento = false,
@@ -190,7 +190,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 hod_lotcheckin = rec.rec_lotacao,
                 hod_duracao_min = (short)(horaF.TotalMinutes - horaI.TotalMinutes),
                 hod_obs = $"{"Reserva de Recinto"}{(item?.ScheduleType == ScheduleTypes.PlayersSelection ? " para avaliação de modalidades" : "")}",
-                hod_proid = tar.cpr_proid,
+                hod_proid = activity.cpr_proid,
                 hod_opinsert = FirstUser,
                 hod_opmodified = FirstUser,
                 hod_dtinsert = DateTime.Now,
@@ -242,7 +242,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             portalcarrinhocompras i = new portalcarrinhocompras
             {
                 cc_insid = insID,
-                cc_cenid = tar.cpr_cenid,
+                cc_cenid = activity.cpr_cenid,
                 cc_qt = Qt,
                 cc_dtinicio = reservation.hom_inicio,
                 cc_dttermino = reservation.hom_termino,
