@@ -65,7 +65,7 @@ namespace ESPORT.BLLv3.Payments
                     if (master.portalcarrinhocompras != null)
                     {
                         if (master.portalcarrinhocompras.Any(cp => cp.cc_bilid != null)
-                            && (master.ccm_estado == 3 || (master.ccm_estado == 2 && (master.ccm_validade == null || master.ccm_validade < DateTime.Now))))
+                            && (master.ccm_estado == (short)ShoppingCartStatus.Expired || (master.ccm_estado == (short)ShoppingCartStatus.Pending && (master.ccm_validade == null || master.ccm_validade < DateTime.Now))))
                         {
                             try
                             {

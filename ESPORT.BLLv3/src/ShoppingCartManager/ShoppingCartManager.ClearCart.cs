@@ -42,7 +42,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     // Only carts in state 0 or 3 qualify. With an expiry set, it must be past.
                     // Without one, user carts expire 24 hours after insertion and session carts
                     // after the configured minutes.
-                    if ((cart.ccm_estado == 0 || cart.ccm_estado == 3) &&
+                    if ((cart.ccm_estado == (short)ShoppingCartStatus.Current || cart.ccm_estado == (short)ShoppingCartStatus.Expired) &&
                         ((cart.ccm_validade != null && cart.ccm_validade < DateTime.Now) ||
                         (cart.ccm_validade == null && !string.IsNullOrWhiteSpace(cart.ccm_userid) && cart.ccm_dtinsert < DateTime.Now.AddHours(-24)) ||
                         (cart.ccm_validade == null && !string.IsNullOrWhiteSpace(cart.ccm_sessionid) && cart.ccm_dtinsert < DateTime.Now.AddMinutes(-cart_timeout_mins))))
@@ -98,7 +98,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 var cart = dt.portalcarrinhocompras_master.FirstOrDefault(c => c.ccm_id == ccmId);
                 // Only open carts with an expiry and at least one time-limited ticket or package
                 // are touched. The cart stays active, and only its time-limited items go.
-                if (cart != null && cart.ccm_validade != null && cart.ccm_estado == 0 && CartHasCleanableItems(cart))
+                if (cart != null && cart.ccm_validade != null && cart.ccm_estado == (short)ShoppingCartStatus.Current && CartHasCleanableItems(cart))
                 {
                     try
                     {
@@ -135,7 +135,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                           timer != null && timer > 0
                           && c.ccm_status == true
                           && c.ccm_validade.HasValue == true
-                          && c.ccm_estado == 0
+                          && c.ccm_estado == (short)ShoppingCartStatus.Current
                           && c.portalcarrinhocompras.Any(p => p.spoinscricoes != null
                                 && ((p.portalbilpacotes != null && p.portalbilpacotes.bil_tempolimite == true)
                                     || (p.portalpacotes != null && p.portalpacotes.pac_tempolimite == true))))

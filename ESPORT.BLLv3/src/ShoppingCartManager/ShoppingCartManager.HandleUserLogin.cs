@@ -38,11 +38,11 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 // by the user. Estado 2 counts as pending and 3 as expired.
                 hasPendingPayment = db.portalcarrinhocompras_master.Any(c => c.ccm_userid == userId && c.ccm_status == true &&
                     c.portalcarrinhocompras.Any(p => p.cc_pacid != null) &&
-                    c.ccm_estado == 2);
+                    c.ccm_estado == (short)ShoppingCartStatus.Pending);
 
                 hasExpiredPayment = db.portalcarrinhocompras_master.Any(c => c.ccm_userid == userId && c.ccm_status == true &&
                     c.portalcarrinhocompras.Any(p => p.cc_pacid != null) &&
-                    c.ccm_estado == 3);
+                    c.ccm_estado == (short)ShoppingCartStatus.Expired);
 
                 // FirstOrDefault is dereferenced directly, so userId must match an existing user
                 // with a linked spoindividuos row.

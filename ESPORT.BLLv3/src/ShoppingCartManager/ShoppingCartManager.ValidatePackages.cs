@@ -154,7 +154,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                 // A pending cart for the same user (estado 2, still valid, holding a plan) blocks
                 // any new activity sign-up until it is settled.
-                if (!string.IsNullOrWhiteSpace(mast.ccm_userid) && db.portalcarrinhocompras_master.Any(c => c.ccm_userid == mast.ccm_userid && c.portalcarrinhocompras.Any(p => p.cc_pacid != null) && c.ccm_status == true && c.ccm_estado == 2 && c.ccm_validade >= DateTime.Now))
+                if (!string.IsNullOrWhiteSpace(mast.ccm_userid) && db.portalcarrinhocompras_master.Any(c => c.ccm_userid == mast.ccm_userid && c.portalcarrinhocompras.Any(p => p.cc_pacid != null) && c.ccm_status == true && c.ccm_estado == (short)ShoppingCartStatus.Pending && c.ccm_validade >= DateTime.Now))
                     throw new WebFaultException<string>(Resources.Utilities.GetResourceWithCulture(typeof(Internal), Internal.TemUmCarrinhoDeComprasComUmPagamentoPendenteNaoEPossivelInscreverEmNovasAtividadesAteOMesmoEstarRegularizado, request.Language), HttpStatusCode.ExpectationFailed);
 
                 foreach (var item in request.activity)

@@ -169,24 +169,24 @@ namespace ESPORT.BLLv3.Users
                         MBReference = new MBReference
                         {
                             Id = p.spoPagServEmissoesDetalhes?.psd_id,
-                            Entity = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_entidade : null,
-                            Reference = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_referencia.ToString().PadLeft(9, '0') : null,
-                            PaymentLimitDate = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_datalimite : null,
-                            Value = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_valormin : null,
-                            SIBSId = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? p.spoPagServEmissoesDetalhes?.psd_sibsid : null,
-                            PaymentType = p.spoPagServEmissoesDetalhes?.psd_mpid == 6 ? (byte)6 : (byte)33
+                            Entity = p.spoPagServEmissoesDetalhes?.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? p.spoPagServEmissoesDetalhes?.psd_entidade : null,
+                            Reference = p.spoPagServEmissoesDetalhes?.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? p.spoPagServEmissoesDetalhes?.psd_referencia.ToString().PadLeft(9, '0') : null,
+                            PaymentLimitDate = p.spoPagServEmissoesDetalhes?.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? p.spoPagServEmissoesDetalhes?.psd_datalimite : null,
+                            Value = p.spoPagServEmissoesDetalhes?.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? p.spoPagServEmissoesDetalhes?.psd_valormin : null,
+                            SIBSId = p.spoPagServEmissoesDetalhes?.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? p.spoPagServEmissoesDetalhes?.psd_sibsid : null,
+                            PaymentType = p.spoPagServEmissoesDetalhes?.psd_mpid == (int)ESPORT.Enums.PaymentType.PS ? (byte)ESPORT.Enums.PaymentType.PS : (byte)ESPORT.Enums.PaymentType.MBWay
                         },
                         MBWay = new ESPORT.Contracts.MBWay
                         {
-                            PhoneNumber = p.spoPagServEmissoesDetalhes?.psd_mpid == 33 ? p.spoPagServEmissoesDetalhes?.psd_MBWayPhone : null,
-                            SIBSId = p.spoPagServEmissoesDetalhes?.psd_mpid == 33 ? p.spoPagServEmissoesDetalhes?.psd_sibsid : null
+                            PhoneNumber = p.spoPagServEmissoesDetalhes?.psd_mpid == (int)ESPORT.Enums.PaymentType.MBWay ? p.spoPagServEmissoesDetalhes?.psd_MBWayPhone : null,
+                            SIBSId = p.spoPagServEmissoesDetalhes?.psd_mpid == (int)ESPORT.Enums.PaymentType.MBWay ? p.spoPagServEmissoesDetalhes?.psd_sibsid : null
                         },
                         Documents = new List<Contracts.Document>(),
                         Invoice = p.spodocumentos_master != null && p.spodocumentos_master.Count > 0
                                 ? p.spodocumentos_master.Select(c => c.MainInvoice).ToList()
                                 : (p.spoPagServEmissoesDetalhes?.spoPagServDetalhesDocumentos?.Select(c => c.spodocumentos_master.MainInvoice).ToList()),
                         UpdatePaymentMethods = p.ccm_estado != (int)ShoppingCartStatus.Pending
-                        || p.spoPagServEmissoesDetalhes?.psd_mpid != 6 ? new List<PaymentMethod>() :
+                        || p.spoPagServEmissoesDetalhes?.psd_mpid != (int)ESPORT.Enums.PaymentType.PS ? new List<PaymentMethod>() :
                         MBWayProviders == null
                         || !MBWayProviders.Any(c => c.Value.MBWayBaseRequest.CanDelete)
                         || !MBWayProviders.FirstOrDefault(c=> c.Value.MBWayBaseRequest.CanDelete).Value.MBWayBaseRequest.CanDelete ? new List<PaymentMethod> ()
