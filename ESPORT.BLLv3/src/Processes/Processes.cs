@@ -18,7 +18,7 @@ namespace ESPORT.BLLv3.Processes
         public List<ProcessScheduler> GetProcess(ProcessSchedulerRequest request)
         {
             var result = db.spoagendamentoprocessos.Where(p => (request.Id == null || p.apr_id == request.Id) && (request.Filter == null || p.apr_app == request.Filter)
-            && (!request.GetNextEmail || p.apr_prpid == 20000))
+            && (!request.GetNextEmail || p.apr_prpid == (int)ESPORT.Enums.ProcessType.Email))
                 .Select(p => new ProcessScheduler()
                 {
                     PshApp = p.apr_app,

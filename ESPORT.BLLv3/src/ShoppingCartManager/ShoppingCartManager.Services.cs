@@ -263,7 +263,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                     apr_emailid = 9076,
                     apr_status = true,
                     apr_args = SchedulingMailArgsTypes.SchedulingMailArgsType1.GetEnumDescription() + ivInvitation64Base64,
-                    apr_prpid = 20000,
+                    apr_prpid = (int)ProcessType.Email,
                     apr_query = @"SELECT IND_EMAIL, (u.ind_nome) as IND_NOME, (ui.ind_nomecartao) as IND_NOMECARTAO, FORMAT (HOD_DATAINI, 'dd-MM-yyyy') as HOD_DATAINI, HOD_HORAINI, HOD_HORAFIM, TAX_DESCRICAO FROM spoindividuos u, spoindividuos ui, spohorarios_detalhe d, spotaxas t WHERE u.ind_email = '" + sendEmailTo?.Replace("'", "''") +
                     "' and d.hod_id = '" + hod.hod_id.ToString() + "' and t.tax_id = '" + tax.tax_id.ToString() + "' and ui.ind_id = '" + professional.inu_indid.ToString() + "'",
                     apr_filtercolumns = @"IND_NOME;" +

@@ -328,7 +328,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         apr_emailid = 9075,
                         apr_status = true,
                         apr_args = $"{SchedulingMailArgsTypes.Attachment.GetEnumDescription()}{base64}",
-                        apr_prpid = 20000,
+                        apr_prpid = (int)ProcessType.Email,
                         apr_query = $"SELECT IND_EMAIL, IND_NOME, FORMAT (HOD_DATAINI, 'dd-MM-yyyy') as HOD_DATAINI, HOD_HORAINI, HOD_HORAFIM, REC_NOME FROM spoindividuos u, spohorarios_detalhe d, sporecintos r WHERE u.ind_email = '{userEmail?.Replace("'", "''")}' and d.hod_id = '{spohorarios_detalhe.hod_id.ToString()}' and r.rec_id = '{rec.rec_id.ToString()}'",
                         apr_filtercolumns = "IND_NOME;HOD_DATAINI;HOD_HORAINI;HOD_HORAFIM;REC_NOME;",
                         apr_scheduled = true,

@@ -43,7 +43,7 @@ namespace ESPORT.BLLv3.Users
             var forms = db.spoformularios_detalhe.Where(frd => frd.frd_nomecampo != null && fields.Contains(frd.frd_nomecampo.ToUpper())).ToList() ?? new List<spoformularios_detalhe>();
             // Configured only when exactly one form field exists per name and mail config 150
             // exists; a duplicate or missing field makes the count differ and reports false.
-            var isConfigured = forms.Count == fields.Count() && db.mailconfig.Find(150) is not null;
+            var isConfigured = forms.Count == fields.Count() && db.mailconfig.Find((int)MailLayoutTypes.COVIDCertificateConsents) is not null;
             // A missing form field or missing stored value yields an empty string rather than
             // null.
             var id_field = user.spoindadicionais.FirstOrDefault(iad => iad.iad_frdid == forms.FirstOrDefault(f => f.frd_nomecampo.ToUpper() == fields.ElementAt(0))?.frd_id)?.iad_valor ?? "";
