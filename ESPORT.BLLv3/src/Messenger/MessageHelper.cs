@@ -98,7 +98,7 @@ namespace ESPORT.BLLv3.Messenger
             string startSendingHour = null;
             string endSendinghour = null;
 
-            return new eComBox.ComBox().CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)1, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), name, "user", mailTo);
+            return new eComBox.ComBox().CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.Email, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), name, "user", mailTo);
         }
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace ESPORT.BLLv3.Messenger
             eComBox.ComBox target = new eComBox.ComBox();
             // The (short)1 argument marks this as an e-mail; the SMS paths pass 2. The priority is
             // fixed at 2, and the recipient kind is "person".
-            ComWebMessage message = target.CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)1, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ind.ind_nome, "person", mailTo);
+            ComWebMessage message = target.CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.Email, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ind.ind_nome, "person", mailTo);
 
             if (model.es_wkfid != null)
             {
@@ -512,7 +512,7 @@ namespace ESPORT.BLLv3.Messenger
 
             // The sender is the configured SMS originator. The template's SMS subject is used, and
             // no attachments are sent.
-            ComWebMessage message = target.CreateMessage(Interfaces.Config.Preferences.CompanySMSOriginator, smsTo, model.es_assuntosms, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)2, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, startDate, endDate, startHour, endHour, priority, null, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ind.ind_nome, "person", smsTo);
+            ComWebMessage message = target.CreateMessage(Interfaces.Config.Preferences.CompanySMSOriginator, smsTo, model.es_assuntosms, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.SMS, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, startDate, endDate, startHour, endHour, priority, null, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ind.ind_nome, "person", smsTo);
 
             if (model.es_wkfid != null)
             {
@@ -614,7 +614,7 @@ namespace ESPORT.BLLv3.Messenger
 
             eComBox.ComBox target = new eComBox.ComBox();
 
-            ComWebMessage message = target.CreateMessage(Interfaces.Config.Preferences.CompanySMSOriginator, smsTo, model.es_assuntosms, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)2, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startHour, endHour, priority, null, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ind.ind_nome, "person", smsTo);
+            ComWebMessage message = target.CreateMessage(Interfaces.Config.Preferences.CompanySMSOriginator, smsTo, model.es_assuntosms, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.SMS, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startHour, endHour, priority, null, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ind.ind_nome, "person", smsTo);
 
             if (model.es_wkfid != null)
             {
@@ -715,7 +715,7 @@ namespace ESPORT.BLLv3.Messenger
 
             eComBox.ComBox target = new eComBox.ComBox();
 
-            ComWebMessage message = target.CreateMessage(Interfaces.Config.Preferences.CompanySMSOriginator, smsTo, model.es_assuntosms, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)2, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startHour, endHour, priority, null, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ent.ent_nome, "entity", smsTo);
+            ComWebMessage message = target.CreateMessage(Interfaces.Config.Preferences.CompanySMSOriginator, smsTo, model.es_assuntosms, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.SMS, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startHour, endHour, priority, null, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ent.ent_nome, "entity", smsTo);
 
             try
             {
@@ -969,7 +969,7 @@ namespace ESPORT.BLLv3.Messenger
             string endSendinghour = null;
 
             eComBox.ComBox target = new eComBox.ComBox();
-            ComWebMessage message = target.CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)1, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), prp.prp_nome, "prospect", mailTo);
+            ComWebMessage message = target.CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.Email, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), prp.prp_nome, "prospect", mailTo);
 
 
             if (model.es_wkfid != null)
@@ -1125,7 +1125,7 @@ namespace ESPORT.BLLv3.Messenger
             string endSendinghour = null;
 
             eComBox.ComBox target = new eComBox.ComBox();
-            return target.CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)1, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), emp.emp_businessname, "company", mailTo);
+            return target.CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.Email, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), emp.emp_businessname, "company", mailTo);
         }
 
         /// <summary>
@@ -1260,7 +1260,7 @@ namespace ESPORT.BLLv3.Messenger
             string endSendinghour = null;
 
             eComBox.ComBox target = new eComBox.ComBox();
-            return target.CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)1, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ent.ent_nome, "entity", mailTo);
+            return target.CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.Email, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ent.ent_nome, "entity", mailTo);
         }
 
         /// <summary>
