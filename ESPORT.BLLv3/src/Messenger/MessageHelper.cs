@@ -835,8 +835,7 @@ namespace ESPORT.BLLv3.Messenger
                             string barCodeQrCodeBase64 = string.Empty;
                             try
                             {
-                                BLLv3.Users.QRGenerator qrGenerator = new BLLv3.Users.QRGenerator();
-                                barCodeQrCodeBase64 = qrGenerator.QRCodeBase64(card.car_acompanhante);
+                                barCodeQrCodeBase64 = new BLLv3.Users.QRGenerator().QRCodeBase64(card.car_acompanhante);
                             }
                             catch (Exception)
                             {
@@ -1259,8 +1258,7 @@ namespace ESPORT.BLLv3.Messenger
             string startSendingHour = null;
             string endSendinghour = null;
 
-            eComBox.ComBox target = new eComBox.ComBox();
-            return target.CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.Email, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ent.ent_nome, "entity", mailTo);
+            return new eComBox.ComBox().CreateMessage(fromMail, mailTo, model.es_assunto, messageData, model.es_classe != null ? (int)model.es_classe : 0, (short)eCom.Interfaces.ComMessageType.Email, Guid.NewGuid().ToString(), null, model.es_id, model.es_consid != null ? model.es_consid.Value : 0, Interfaces.Config.Preferences.CompanyEcomProduct, 0, sendingDate, untilSendingDate, startSendingHour, endSendinghour, 2, webAttachments, Interfaces.Config.Preferences.CompanyCountry, Interfaces.Config.Preferences.CompanyVatNo, operId.ToString(), ent.ent_nome, "entity", mailTo);
         }
 
         /// <summary>

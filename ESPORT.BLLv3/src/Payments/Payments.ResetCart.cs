@@ -189,9 +189,7 @@ namespace ESPORT.BLLv3.Payments
             };
 
             // Delegates to the Documents manager and turns the result into a list.
-            var documentsBll = new Documents.Documents();
-
-            return documentsBll.GetDocuments(documentId, inputParam).ToList();
+            return new Documents.Documents().GetDocuments(documentId, inputParam).ToList();
         }
 
         #endregion

@@ -538,8 +538,7 @@ namespace ESPORT.BLLv3.Users
                 car.car_acompanhante = (car.car_visnum).ToString() + new string(Enumerable.Repeat(chars, size - car.car_visnum.ToString().Length)
                   .Select(s => s[NextSecureInt(s.Length)]).ToArray());
 
-                var qrCode = new QRGenerator();
-                string qrCodeCardAccResult = qrCode.QRCodeBase64(car.car_acompanhante);
+                string qrCodeCardAccResult = new QRGenerator().QRCodeBase64(car.car_acompanhante);
 
                 try
                 {
@@ -631,9 +630,7 @@ namespace ESPORT.BLLv3.Users
             {
                 if (CryptoHelper.VerifyHashedPassword(user.PasswordHash, oldPassword))
                 {
-                    var newPasswordHash = CryptoHelper.HashPassword(newPassword);
-
-                    user.PasswordHash = newPasswordHash;
+                    user.PasswordHash = CryptoHelper.HashPassword(newPassword);
                     user.SecurityStamp = NewSecurityStamp();
                     // UTC, matching UpdatePasswordInfoAsync.
                     user.LastPasswordChangedDate = DateTime.UtcNow;
@@ -1119,9 +1116,7 @@ namespace ESPORT.BLLv3.Users
             // The payload is protected with a protector created for this purpose, so a token made
             // for one purpose does not unprotect under another. The provider is named after the
             // executing assembly; renaming the assembly changes that name.
-            var protectedBytes = DataProtectionProvider.Create(purpose).Protect(ms.ToArray());
-
-            return Convert.ToBase64String(protectedBytes);
+            return Convert.ToBase64String(DataProtectionProvider.Create(purpose).Protect(ms.ToArray()));
         }
 
         /// <summary>
@@ -1272,8 +1267,7 @@ namespace ESPORT.BLLv3.Users
 
                 // Xml CreateDocument
                 var doc = new XmlDocument();
-                XmlNode docNode = doc.CreateXmlDeclaration("1.0", "UTF-8", null);
-                doc.AppendChild(docNode);
+                doc.AppendChild(doc.CreateXmlDeclaration("1.0", "UTF-8", null));
                 XmlNode personalDataNode = doc.CreateElement("DadosPessoais");
                 doc.AppendChild(personalDataNode);
                 XmlNode userNode = doc.CreateElement("Utilizador");
@@ -1533,8 +1527,7 @@ namespace ESPORT.BLLv3.Users
         /// </summary>
         public Task<string> GetUserModifierAsync(string purpose, string userId)
         {
-            var str = $"{"Totp"}:{purpose}:{userId}";
-            return Task.FromResult(str);
+            return Task.FromResult($"{"Totp"}:{purpose}:{userId}");
         }
 
         /// <summary>
@@ -1618,9 +1611,7 @@ namespace ESPORT.BLLv3.Users
 
             if(!string.IsNullOrWhiteSpace(email))
             {
-                var xmlData = RGPD.RGPD.ExportXML(db, indId.Value);
-
-                var bytes = Encoding.UTF8.GetBytes(xmlData);
+                var bytes = Encoding.UTF8.GetBytes(RGPD.RGPD.ExportXML(db, indId.Value));
 
                 List<ComWebAttachment> attachments = new List<ComWebAttachment>();
 
