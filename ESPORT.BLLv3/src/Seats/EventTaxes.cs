@@ -13,7 +13,7 @@ namespace ESPORT.BLLv3.Seats
         {
             // Inner joins drop any event tax row whose sector or tax no longer exists. A sector
             // with several taxes yields one row per tax.
-            var taxList = (from bth in db.biltaxahorarios
+            return (from bth in db.biltaxahorarios
                            join bs in db.bilsetores on bth.tho_setid equals bs.set_id
                            where bth.tho_bevid == input.EventId
                            join st in db.spotaxas on bth.tho_taxid equals st.tax_id
@@ -26,8 +26,6 @@ namespace ESPORT.BLLv3.Seats
                                Price = st.tax_preco,
                                Quantity = 1
                            }).ToList();
-
-            return taxList;
         }
     }
 }

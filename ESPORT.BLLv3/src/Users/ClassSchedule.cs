@@ -472,7 +472,7 @@ namespace ESPORT.BLLv3.Users
                                                                                   if (aula < c.Key.hom_inicio || aula > c.Key.hom_termino)
                                                                                       return null;
 
-                                                                                  var d_day = new ScheduleDetail
+                                                                                  return new ScheduleDetail
                                                                                   {
                                                                                       Id = d.hod_id,
                                                                                       FromDate = aula.Date,
@@ -492,7 +492,6 @@ namespace ESPORT.BLLv3.Users
                                                                                       CanSchedule = (input.PersonId == null || (l_checkin != null && l_checkin.TMP_TAXTIPO != "NAO_PODE_MARCAR" && l_checkin.TMP_LOTACTUAL < l_checkin.TMP_LOTCHECKIN && !LstMov.Any(m => m.mov_data == aula.Date && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) < TimeSpan.ParseExact(d.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) && TimeSpan.ParseExact(m.spohorarios_detalhe.hod_horafim, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture) > TimeSpan.ParseExact(d.hod_horaini, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture))))
                                                                                       && (date_durante <= DateTime.Now && date_ate >= DateTime.Now && aula >= DateTime.Now)
                                                                                   };
-                                                                                  return d_day;
                                                                               }).Where(d => d != null).ToList();
                                                                               schedule.ProfessorName = c.Key.ind_nome;
                                                                               schedule.ProfessorCardName = c.Key.ind_nomecartao;

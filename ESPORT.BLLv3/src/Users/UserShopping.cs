@@ -135,13 +135,12 @@ namespace ESPORT.BLLv3.Users
                 // A cart whose five collections are all null or empty is dropped. The rest are
                 // ordered newest first by Date and at most two are returned, so an empty list is
                 // possible.
-                var result = items.Except(items.Where(ls =>
+                return items.Except(items.Where(ls =>
                         (ls.Cart.Activities == null || ls.Cart.Activities.Count() == 0) &&
                         (ls.Cart.Tickets == null || ls.Cart.Tickets.Count() == 0) &&
                         (ls.Cart.Debts == null || ls.Cart.Debts.Count() == 0) &&
                         (ls.Cart.Reservations == null || ls.Cart.Reservations.Count() == 0) &&
                     (ls.Cart.Services == null || ls.Cart.Services.Count() == 0))).OrderByDescending(c => c.Date)?.Take(2).ToList();
-                return result;
             }
         }
     }

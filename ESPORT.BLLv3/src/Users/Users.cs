@@ -1314,12 +1314,10 @@ namespace ESPORT.BLLv3.Users
                     { "VatNumber", entity?.ind_ncont ?? string.Empty },
                 };
 
-                var result = JsonConvert.SerializeObject(dict, Newtonsoft.Json.Formatting.Indented, new JsonSerializerSettings
+                return JsonConvert.SerializeObject(dict, Newtonsoft.Json.Formatting.Indented, new JsonSerializerSettings
                 {
                     NullValueHandling = NullValueHandling.Ignore
                 });
-
-                return result;
             }
             return null;
         }
