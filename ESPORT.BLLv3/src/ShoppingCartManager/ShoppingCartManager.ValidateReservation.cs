@@ -38,7 +38,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                 int? userSegmentID = db.spoindividuos.Find(userId)?.ind_segid;
                 sporecintos rec = db.sporecintos.Find(reservation.RecId);
-                var tmpSeg = db.sposaft.FirstOrDefault(s => s.saft_id == 3).saft_indid;
+                var finalConsumer = db.sposaft.FirstOrDefault(s => s.saft_id == 3).saft_indid;
 
                 // B2C accepts only rates that have no segment. B2B accepts rates for the
                 // customer's segment, or any rate if the customer has no segment. In both cases
@@ -230,7 +230,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
                 // A customer whose id equals saft_indid of the sposaft row with id 3 skips the
                 // own-clash check. The capacity check below still applies to that customer.
-                if (userId != tmpSeg && schedulesInUse != null)
+                if (userId != finalConsumer && schedulesInUse != null)
                 {
                     if (schedulesInUse.Any(r => r.Id == userId))
                     {

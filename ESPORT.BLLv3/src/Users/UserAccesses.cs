@@ -120,7 +120,7 @@ namespace ESPORT.BLLv3.Users
                 }).ToList();
 
             var response = new UserSubscriptionsInfo();
-            int c_ng = 0, c_gg = 0, c_ng_c = 0, c_gg_c = 0;
+            int scheduleClassesPastWeek = 0, groupClassesPastWeek = 0, scheduleClassesCurrentWeek = 0, groupClassesCurrentWeek = 0;
             // The four counters stay 0 unless GetWeekMaxPossible is set.
             if (input.GetWeekMaxPossible)
             {
@@ -160,7 +160,7 @@ namespace ESPORT.BLLv3.Users
 
                         // Distinct applies within one day only. A schedule valid on five days adds
                         // 5 to the weekly total.
-                        c_ng += classeslist.Where(p => p.spoinshorarios != null && p.spoinshorarios.Any())
+                        scheduleClassesPastWeek += classeslist.Where(p => p.spoinshorarios != null && p.spoinshorarios.Any())
                             .SelectMany(p => p.spoinshorarios).Select(r => r.spohorarios_master).SelectMany(r => r.spohorarios_detalhe).Distinct().Count();
 
                         var sresults = new List<spo_selectIndividuoHorariosCheckin_Result>();
@@ -174,7 +174,7 @@ namespace ESPORT.BLLv3.Users
                         var cpracs = sresults.GroupBy(r => r.TMP_HOMID).ToList();
                         sresults = new List<spo_selectIndividuoHorariosCheckin_Result>();
                         cpracs.ForEach(r => sresults.Add(r.FirstOrDefault()));
-                        c_gg += sresults != null ? sresults.Count() : 0;
+                        groupClassesPastWeek += sresults != null ? sresults.Count() : 0;
                     }
                 }
                 #endregion
@@ -204,7 +204,7 @@ namespace ESPORT.BLLv3.Users
                                     && (p.ins_jacancelou != true
                                         || (p.ins_jacancelou == true && p.ins_cancelarem >= dt && p.ins_cancelarem > p.ins_inicio))).ToList();
 
-                        c_ng_c += classeslist.Where(p => p.spoinshorarios != null && p.spoinshorarios.Any())
+                        scheduleClassesCurrentWeek += classeslist.Where(p => p.spoinshorarios != null && p.spoinshorarios.Any())
                             .SelectMany(p => p.spoinshorarios).Select(r => r.spohorarios_master).SelectMany(r => r.spohorarios_detalhe).Distinct().Count();
 
                         var sresults = new List<spo_selectIndividuoHorariosCheckin_Result>();
@@ -218,7 +218,7 @@ namespace ESPORT.BLLv3.Users
                         var cpracs = sresults.GroupBy(r => r.TMP_HOMID).ToList();
                         sresults = new List<spo_selectIndividuoHorariosCheckin_Result>();
                         cpracs.ForEach(r => sresults.Add(r.FirstOrDefault()));
-                        c_gg_c += sresults != null ? sresults.Count() : 0;
+                        groupClassesCurrentWeek += sresults != null ? sresults.Count() : 0;
                     }
                 }
                 #endregion
@@ -251,10 +251,10 @@ namespace ESPORT.BLLv3.Users
             }).OrderByDescending(m => m.Date);
 
 
-            response.NScheduleClassesPastWeek = c_ng;
-            response.NGroupClassesPastWeek = c_gg;
-            response.NScheduleClassesCurrentWeek = c_ng_c;
-            response.NGroupClassesCurrentWeek = c_gg_c;
+            response.NScheduleClassesPastWeek = scheduleClassesPastWeek;
+            response.NGroupClassesPastWeek = groupClassesPastWeek;
+            response.NScheduleClassesCurrentWeek = scheduleClassesCurrentWeek;
+            response.NGroupClassesCurrentWeek = groupClassesCurrentWeek;
             response.UserAccesses = UAResult.ToArray();
             return response;
         }
