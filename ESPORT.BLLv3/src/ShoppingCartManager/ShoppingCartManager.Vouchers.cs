@@ -16,8 +16,7 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                 switch (request.Type)
                 {
                     default:
-                        var TaOperations = new global::ESPORT.BLLv3.Vouchers.Vouchers();
-                        var Vou = TaOperations.CreateVoucher(item.VouId, new VoucherInputParameters()
+                        var Vou = new global::ESPORT.BLLv3.Vouchers.Vouchers().CreateVoucher(item.VouId, new VoucherInputParameters()
                         {
                             ExternalId = item.ExternalId,
                             IndId = master.Users?.IndId,
