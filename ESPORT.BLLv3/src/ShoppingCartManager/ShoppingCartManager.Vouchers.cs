@@ -65,10 +65,10 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                         // The issued voucher tied to this sale gets a fresh external id taken from
                         // the first 22 Base64 characters of a new Guid, which is the Guid's 16
                         // bytes without the "==" padding.
-                        var Vou1 = db.spovouchers_issued.FirstOrDefault(v => v.voi_insidvenda == insId);
-                        if(Vou1 != null)
+                        var issuedVoucher = db.spovouchers_issued.FirstOrDefault(v => v.voi_insidvenda == insId);
+                        if(issuedVoucher != null)
                         {
-                            Vou1.voi_idexterno = Convert.ToBase64String(Guid.NewGuid().ToByteArray()).Substring(0, 22);
+                            issuedVoucher.voi_idexterno = Convert.ToBase64String(Guid.NewGuid().ToByteArray()).Substring(0, 22);
                         }
 
                         master.portalcarrinhocompras.Add(new global::ESPORT.DataModel.portalcarrinhocompras()
