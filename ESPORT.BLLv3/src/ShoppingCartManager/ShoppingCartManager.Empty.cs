@@ -1,6 +1,0 @@
-namespace ESPORT.BLLv3.ShoppingCartManager
-{
-    public partial class ShoppingCartManager : BaseManager
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace ESPORT.BLLv3.Users
-{
-    public partial class UserShopping : BaseManager
-    {
-    }
-}
