@@ -40,7 +40,7 @@ namespace ESPORT.Tests
             using (var db0 = EFLoader.LoadInstance())
             {
                 var db = db0;
-                // As Payments.2: the debts up to the enrolment's start, the card line for their total, the member's
+                // As Payments.Update: the debts up to the enrolment's start, the card line for their total, the member's
                 // data, configuration 200 and the seller.
                 var individualusersDebts = ESPORT.BLL.Dividas.GetIndividualDebtsWrapped(db, true, indId, start, start, inscid: insId);
                 var paymentWays = ESPORT.BLL.MeiosPagamento.GetAllPWaysSelfService();
