@@ -252,6 +252,38 @@ namespace ESPORT.Tests
             }
         }
 
+        // A change-email code made for one address confirms only that address: another fails and leaves the e-mail as it was.
+        [Fact]
+        public void A_change_email_code_confirms_only_the_address_it_was_made_for()
+        {
+            string userId = Guid.NewGuid().ToString(), own = "own." + userId + "@example.org", other = "other." + userId + "@example.org";
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.Users.Add(new Users { Id = userId, UserName = "old." + userId, Email = "old." + userId + "@example.org", Status = true });
+                db.SaveChanges();
+            }
+            try
+            {
+                var code = WebHost.Read<string>(host.Post("users/generateonlychangeemailtokenasync", "{\"userId\":\"" + userId + "\",\"newEmail\":\"" + own + "\"}").Body);
+                Func<string, bool> confirm = mail => WebHost.Read<Microsoft.AspNet.Identity.IdentityResult>(host.Post("users/confirmchangeemailasync",
+                    "{\"userId\":\"" + userId + "\",\"newEmail\":\"" + mail + "\",\"code\":\"" + code + "\"}").Body).Succeeded;
+                Assert.False(confirm(other));
+                using (var db = EFLoader.LoadInstance())
+                    Assert.Equal("old." + userId + "@example.org", db.Users.Find(userId).Email);
+                Assert.True(confirm(own));
+                using (var db = EFLoader.LoadInstance())
+                    Assert.Equal((own, own), (db.Users.Find(userId).Email, db.Users.Find(userId).UserName));
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Users.Remove(db.Users.Find(userId));
+                    db.SaveChanges();
+                }
+            }
+        }
+
         [Fact]
         public void A_layout_sent_to_a_member_reaches_the_messaging_service_with_the_address_and_the_markers_filled()
         {

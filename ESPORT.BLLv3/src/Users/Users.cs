@@ -655,16 +655,17 @@ namespace ESPORT.BLLv3.Users
         /// <summary>
         /// The protected token is Base64, which may contain '+', '/' and '='. It is wrapped again
         /// in Base64Url so it survives inside a link. ConfirmChangeEmailAsync undoes the outer
-        /// layer before validating. If no user is found, the result is null.
+        /// layer before validating. If no user is found, the result is null. The new address is part
+        /// of the token's purpose, so the token confirms that address only.
         /// </summary>
-        public async Task<string> GenerateChangeEmailTokenAsync(string indId, string userId)
+        public async Task<string> GenerateChangeEmailTokenAsync(string indId, string userId, string email)
         {
             string code = null;
 
             var user = await FindUserAsync(indId, userId);
             if (user != null)
             {
-                code = Generate("ChangeEmailToken", user);
+                code = Generate("ChangeEmailToken" + email, user);
 
                 code = Base64UrlEncoder.Encode(Encoding.UTF8.GetBytes(code));
             }
@@ -827,7 +828,7 @@ namespace ESPORT.BLLv3.Users
                 // leaving the Base64 token that Validate expects.
                 code = Base64UrlEncoder.Decode(code);
 
-                if (Validate("ChangeEmailToken", code, user))
+                if (Validate("ChangeEmailToken" + email, code, user))
                 {
                     // The new e-mail also becomes the login name. The stamp renewal makes this
                     // change token, and any other Generate token, unusable afterwards.

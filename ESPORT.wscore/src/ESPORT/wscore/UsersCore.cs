@@ -167,13 +167,13 @@ namespace ESPORT.wscore
         }
 
         /// <summary>
-        /// Only produces the token; unlike GenerateChangeEmailTokenAsync, nothing is sent.
+        /// Only produces the token, for newEmail alone; unlike GenerateChangeEmailTokenAsync, nothing is sent.
         /// </summary>
-        public async Task<string> GenerateOnlyChangeEmailTokenAsync(string indId, string userId)
+        public async Task<string> GenerateOnlyChangeEmailTokenAsync(string indId, string userId, string newEmail)
         {
             using (ESPORT.BLLv3.Users.Users data = new ESPORT.BLLv3.Users.Users())
             {
-                return await data.GenerateChangeEmailTokenAsync(indId, userId);
+                return await data.GenerateChangeEmailTokenAsync(indId, userId, newEmail);
             }
         }
 
@@ -203,7 +203,7 @@ namespace ESPORT.wscore
             {
                 // The token is URL-encoded and appended to url, so url must already end where the
                 // token belongs, for example with "code=".
-                string code = await data.GenerateChangeEmailTokenAsync(indId, userId);
+                string code = await data.GenerateChangeEmailTokenAsync(indId, userId, newEmail);
                 // The whole link is HTML-encoded for the e-mail body; ConfirmChangeEmailAsync
                 // HTML-decodes the code it gets back, so the two must change together.
                 var callbackUrl = HttpUtility.HtmlEncode(url + HttpUtility.UrlEncode(code));
