@@ -32,10 +32,11 @@ namespace ESPORT.BLLv3.Users
             // MPO_Descricao contains the provider resource text, compared in upper case. With no
             // such entry, or one whose CanDelete is false, the list comes back empty.
             var MBWayProviders = new Dictionary<string, IMBWayPaymentsReferenceRequest>();
-            // The whole query runs in memory because of AsEnumerable, so the null-conditional
+            // The projection runs in memory because of AsEnumerable, so the null-conditional
             // operators, resource lookups and Taxes.GetPaymentPeriods below work as plain C#.
-            // FirstOrDefault returns null when there is no cart row.
-            return (from a in db.portalcarrinhocompras_master.AsEnumerable()
+            // Only the carts of input.UserId are read, and only cart input.Id when it is given.
+            // FirstOrDefault returns null when there is no such cart row.
+            return (from a in db.portalcarrinhocompras_master.Where(c => c.ccm_userid == input.UserId && (input.Id == null || c.ccm_id == input.Id)).AsEnumerable()
                     select new ESPORT.Contracts.UserShopping()
                     {
                         // Status precedence: a requested Cancelled or Open status wins outright.
