@@ -573,7 +573,7 @@ namespace ESPORT.BLLv3.RGPD
                     ins_respindid = ins.ins_respindid,                 // Responsável monetário de inscrição - individual
                     ins_respentid = ins.ins_respentid,                 // Responsável monetário de inscrição - empresa
                     ins_tsusid = ins.ins_tsusid,                       // Suspensões isentas de quotas!
-                    ins_nib = ins.ins_nib,                             // Consentimento SDD, para débitos automáticos.
+                    ins_nib = "PT50000000000000000000000",             // IBAN não disponível
 
                     // Dados Canceladas ou não
                     ins_jarenovou = 0,                                              //cancelada
