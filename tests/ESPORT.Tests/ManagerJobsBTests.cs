@@ -660,6 +660,54 @@ namespace ESPORT.Tests
             }
         }
 
+        // The class check-ins of the day are counted for the centre asked only, whether it has group classes
+        // (the first centre) or not (the second, counting check-ins on timetables with vacancy control).
+        [Fact]
+        public void The_class_check_ins_of_a_centre_leave_out_other_centres()
+        {
+            string withClass, without;
+            var day = new DateTime(2024, 5, 7);
+            var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Aulas " + Guid.NewGuid().ToString("N").Substring(0, 6), pro_tipoprojecto = "G" };
+            var hom = new spohorarios_master { hom_id = Guid.NewGuid(), hom_status = true, hom_controlovagas = true, hom_thorid = 3000 };
+            using (var db = EFLoader.LoadInstance())
+            {
+                withClass = NewCentre(db);
+                without = NewCentre(db);
+                var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = withClass, cpr_proid = pro.pro_id };
+                hom.hom_cenid = withClass;
+                hom.hom_cprid = cpr.cpr_id;
+                db.spoprojectos.Add(pro);
+                db.spocenproj.Add(cpr);
+                db.spohorarios_master.Add(hom);
+                db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom.hom_id, hod_diasemana = 3, hod_horaini = "10:00", hod_horafim = "11:00", hod_status = true });
+                foreach (var cen in new[] { withClass, without })
+                    db.spomovime.Add(new spomovime { mov_id = Guid.NewGuid(), mov_status = true, mov_cenid = cen, mov_cprid = cpr.cpr_id, mov_homid = hom.hom_id, mov_checkin = 1,
+                        mov_data = day.AddHours(10), mov_sentido = "E", mov_dmsgcod = "OK" });
+                db.SaveChanges();
+            }
+            try
+            {
+                foreach (var cen in new[] { withClass, without })
+                {
+                    var answer = host.Post("accesscontrol/getaccesscontrol", Json(new AccessControlInputParameters { CenId = cen, Date = day.AddHours(15), GetCurrentPeopleClasses = true }));
+                    Assert.True(answer.Status == 200, answer.Body);
+                    Assert.Equal(1, WebHost.Read<ESPORT.Contracts.AccessControl>(answer.Body).PeopleUntilNow);
+                }
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spomovime WHERE mov_homid = @p0", hom.hom_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_detalhe WHERE hod_homid = @p0", hom.hom_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_master WHERE hom_id = @p0", hom.hom_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocenproj WHERE cpr_id = @p0", hom.hom_cprid);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprojectos WHERE pro_id = @p0", pro.pro_id);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocentros WHERE cen_id IN (@p0, @p1)", withClass, without);
+                }
+            }
+        }
+
         // A member's accesses of the last days, each with the project it was made for.
         [Fact]
         public void A_members_accesses_are_listed_with_their_project()

@@ -121,12 +121,12 @@ namespace ESPORT.BLLv3.AccessControl
 
             if (activo)
             {
-                var qCount = this.db.spomovime.Where(c => c.mov_checkin != null && (c.mov_checkin == MovimentoCheckIn.Check || c.mov_checkin == MovimentoCheckIn.CheckInGeral) && c.mov_sentido == "E" && c.mov_dmsgcod == "OK" && c.mov_data.HasValue && c.mov_data >= date.Date && c.mov_data <= date && (c.mov_status == null || c.mov_status.Value) && c.spocenproj != null && c.spocenproj.spoprojectos != null && c.spocenproj.spoprojectos.pro_tipoprojecto == "G");
+                var qCount = this.db.spomovime.Where(c => c.mov_checkin != null && (c.mov_checkin == MovimentoCheckIn.Check || c.mov_checkin == MovimentoCheckIn.CheckInGeral) && c.mov_sentido == "E" && c.mov_dmsgcod == "OK" && c.mov_data.HasValue && c.mov_data >= date.Date && c.mov_data <= date && (c.mov_status == null || c.mov_status.Value) && c.spocenproj != null && c.spocenproj.spoprojectos != null && c.spocenproj.spoprojectos.pro_tipoprojecto == "G" && c.mov_cenid == cenID);
                 count = qCount == null ? 0 : qCount.Count();
             }
             else
             {
-                var qCount = this.db.spomovime.Where(c => c.mov_checkin != null && (c.mov_checkin == MovimentoCheckIn.Check || c.mov_checkin == MovimentoCheckIn.CheckInGeral) && c.mov_sentido == "E" && c.mov_dmsgcod == "OK" && c.mov_data.HasValue && c.mov_data >= date.Date && c.mov_data <= date && (c.mov_status == null || c.mov_status.Value) && (c.spohorarios_master != null && c.spohorarios_master.hom_controlovagas == true || (c.spohorarios_detalhe != null && c.spohorarios_detalhe.spohorarios_master != null && c.spohorarios_detalhe.spohorarios_master.hom_controlovagas == true)));
+                var qCount = this.db.spomovime.Where(c => c.mov_checkin != null && (c.mov_checkin == MovimentoCheckIn.Check || c.mov_checkin == MovimentoCheckIn.CheckInGeral) && c.mov_sentido == "E" && c.mov_dmsgcod == "OK" && c.mov_data.HasValue && c.mov_data >= date.Date && c.mov_data <= date && (c.mov_status == null || c.mov_status.Value) && (c.spohorarios_master != null && c.spohorarios_master.hom_controlovagas == true || (c.spohorarios_detalhe != null && c.spohorarios_detalhe.spohorarios_master != null && c.spohorarios_detalhe.spohorarios_master.hom_controlovagas == true)) && c.mov_cenid == cenID);
                 count = qCount == null ? 0 : qCount.Count();
             }
 
