@@ -47,7 +47,7 @@ namespace ESPORT.BLLv3.Activities
             
             switch (unidMed)
             {
-                case Enums.Tax_UnidMed.UnidTempo_Quinzena: 
+                case Enums.Tax_UnidMed.UnidTempo_SegundaFeira:
                     // The whole table is loaded and then filtered in memory. A period already
                     // running at enrollment shows the enrollment date as its start, while Date
                     // keeps the stored end.
@@ -59,7 +59,7 @@ namespace ESPORT.BLLv3.Activities
                             Description = Resources.Utilities.GetResourceWithCulture(typeof(Resources.Internal), Resources.Internal.SemanaDe_A_, lang, new List<string>() { (c.tpe_inicio < enrollmentDate) ? enrollmentDate.ToShortDateString() : ((DateTime)c.tpe_inicio).ToShortDateString(), ((DateTime)c.tpe_termino).ToShortDateString()})
                         }).ToList());
                     break;
-                case Enums.Tax_UnidMed.UnidTempo_SegundaFeira:
+                case Enums.Tax_UnidMed.UnidTempo_Quinzena:
                     lst.AddRange(db.spotaxperiodos.AsNoTracking().ToList()
                         .Where(c => c.tpe_tipo == "Quinzenal" && c.tpe_termino >= enrollmentDate && c.tpe_inicio <= maxDate)
                         .Select(c=> new PaymentPeriod()
