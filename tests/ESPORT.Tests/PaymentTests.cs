@@ -158,6 +158,29 @@ namespace ESPORT.Tests
             });
         }
 
+        // An issued invoice-receipt with a ticket prints as two documents, the invoice-receipt and the ticket, and as
+        // one when asked to merge all into one.
+        [Fact]
+        public void An_invoice_receipt_with_a_ticket_prints_apart_unless_merged_into_one()
+        {
+            Pay(MBReference, "{\"PaymentMethodId\":1}", 6, (ccm, detail) => PaymentGateways.Send("POST", "pay/" + detail.psd_sibsid), issued: doc =>
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.bilidentificadores.Add(new bilidentificadores { bid_id = Guid.NewGuid(), bid_numero = 1, bid_identificador = "BIL-1", bid_status = true,
+                        bid_insid = db.spoinscricoes.Single(i => i.ins_indid == doc.cma_indid).ins_id });
+                    db.SaveChanges();
+                }
+                string route = "documents/getdocuments/" + doc.cma_empid + "-" + doc.cma_centro + "-" + doc.cma_codtd + "-" + doc.cma_numero;
+                foreach (var (body, count) in new[] { ("{}", 2), ("{\"MergeAllToOne\":true}", 1) })
+                {
+                    var printed = host.Post(route, body);
+                    Assert.True(printed.Status == 200, printed.Body);
+                    Assert.Equal(count, WebHost.Read<List<ESPORT.Contracts.Document>>(printed.Body).Count);
+                }
+            });
+        }
+
         // The invoice-receipt issued for a settled cart is e-mailed to the member (layout 9005) with its PDF, and
         // the payment is told by SMS to the member's mobile (layout 9006).
         [Fact]

@@ -205,7 +205,7 @@ namespace ESPORT.BLLv3.Documents
 
             }
             // Merge
-            if (input.DocumentReturnType != (short)Shared.Printing.EPrint.Interfaces.ResultType.BMPFile && documents.Count > 1)
+            if (input.MergeAllToOne && input.DocumentReturnType != (short)Shared.Printing.EPrint.Interfaces.ResultType.BMPFile && documents.Count > 1)
             {
                 List<string> pdfDocs = new List<string>();
 
