@@ -91,6 +91,21 @@ namespace ESPORT.Tests
                 ESPORT.Enums.Tax_Tipo.Periodos, ESPORT.Enums.Tax_UnidMed.Meses, null));
         }
 
+        // A form question's type sets the input its field is shown with: a date interval a date range, a
+        // legal representative's name or PEC a text box, and the representative's dates a single date.
+        [Theory]
+        [InlineData(ESPORT.Enums.FormulariosTiposPergunta.IntervaloDatas, ESPORT.Enums.HTMLFieldsTypes.HTDateRange)]
+        [InlineData(ESPORT.Enums.FormulariosTiposPergunta.NomeRepresentanteLegal, ESPORT.Enums.HTMLFieldsTypes.HTTextBox)]
+        [InlineData(ESPORT.Enums.FormulariosTiposPergunta.PEC, ESPORT.Enums.HTMLFieldsTypes.HTTextBox)]
+        [InlineData(ESPORT.Enums.FormulariosTiposPergunta.DataNascRepresentanteLegal, ESPORT.Enums.HTMLFieldsTypes.HTDate)]
+        [InlineData(ESPORT.Enums.FormulariosTiposPergunta.DataBIRepresentanteLegal, ESPORT.Enums.HTMLFieldsTypes.HTDate)]
+        public void A_form_questions_type_sets_its_fields_input(ESPORT.Enums.FormulariosTiposPergunta type, ESPORT.Enums.HTMLFieldsTypes input)
+        {
+            var det = new spoformularios_detalhe();
+            ESPORT.BLLv3.Forms.FormsManager.SetFormDetalhe(det, type);
+            Assert.Equal((int)input, det.frd_tipocampo);
+        }
+
         // The next number of a series is one past the highest issued.
         [Fact]
         public void Next_number_of_a_document_series()

@@ -41,16 +41,18 @@ namespace ESPORT.BLLv3.Forms
                     det.frd_tipocampo = (int)HTMLFieldsTypes.HTCheckBox;
                     break;
                 case FormulariosTiposPergunta.IntervaloDatas:
-                    det.frd_tipocampo = (int)HTMLFieldsTypes.HTComboBox;
+                    det.frd_tipocampo = (int)HTMLFieldsTypes.HTDateRange;
                     break;
                 case FormulariosTiposPergunta.Desconto:
                     det.frd_tipocampo = (int)HTMLFieldsTypes.HTDate;
                     break;
                 case FormulariosTiposPergunta.PEC:
                 case FormulariosTiposPergunta.NomeRepresentanteLegal:
+                    det.frd_tipocampo = (int)HTMLFieldsTypes.HTTextBox;
+                    break;
                 case FormulariosTiposPergunta.DataNascRepresentanteLegal:
                 case FormulariosTiposPergunta.DataBIRepresentanteLegal:
-                    det.frd_tipocampo = (int)HTMLFieldsTypes.HTDateRange;
+                    det.frd_tipocampo = (int)HTMLFieldsTypes.HTDate;
                     break;
                 case FormulariosTiposPergunta.CAE:
                 case FormulariosTiposPergunta.NIF:
