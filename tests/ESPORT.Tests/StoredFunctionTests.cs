@@ -316,8 +316,9 @@ namespace ESPORT.Tests
             }
         }
 
-        // A member's cart with a package of one monthly fee: created from today with the enrolment behind it, moved to a
-        // week later (the enrolment made again), then emptied (the enrolment, never billed, cancelled).
+        // A member's cart with a package of one monthly fee: refused with the package twice in one request, created from today
+        // with the enrolment behind it, moved to a week later (the enrolment made again), then emptied (the enrolment, never
+        // billed, cancelled).
         [Fact]
         public void A_cart_with_an_activity_is_created_changed_and_emptied()
         {
@@ -344,9 +345,13 @@ namespace ESPORT.Tests
                 tax.spotaxscategorias.Add(new spotaxscategorias { cat_dataini = new DateTime(1900, 1, 1), cat_datafim = DateTime.Today });
                 db.SaveChanges();
             }
-            string Activity(DateTime from) => "{\"Type\":1,\"activity\":[{\"Id\":" + pac.pac_id + ",\"CenterId\":\"ONL\",\"StartDate\":\"" + from.ToString("s") + "\",\"BillDate\":\"" + from.ToString("s") + "\"}]}";
+            string Activity(DateTime from, int times = 1) => "{\"Type\":1,\"activity\":[" + string.Join(",", Enumerable.Repeat("{\"Id\":" + pac.pac_id + ",\"CenterId\":\"ONL\",\"StartDate\":\"" + from.ToString("s") + "\",\"BillDate\":\"" + from.ToString("s") + "\"}", times)) + "]}";
             try
             {
+                // The same package twice in one request is refused as a repeated item.
+                var twice = host.Post("shoppingcart/create?id=" + user.Id + "&UserFinal=" + ind.ind_id, Activity(start, 2));
+                Assert.True(twice.Status == 417 && twice.Body.Contains("Existem Itens Repetidos"), twice.Status + " " + twice.Body);
+
                 var created = Ok("shoppingcart/create?id=" + user.Id + "&UserFinal=" + ind.ind_id, Activity(start));
                 Assert.Equal(pac.pac_id, (int)created["Activities"].Single()["PackageId"]);
                 using (var db = EFLoader.LoadInstance())

@@ -33,11 +33,10 @@ namespace ESPORT.BLLv3.ShoppingCartManager
             portalbilpacotes bil = null;
             portalpacotes pac = null;
 
-            // The duplicate rejection fires only when both tickets and activities contain repeated
-            // ids; a repeat in just one list is not rejected here.
-            if (request.ticket?.GroupBy(c => c.Id).Select(c => new { key = c.Key, Total = c.Count() }).Where(c => c.Total > 1).Count() > 0)
-                if (request.activity?.GroupBy(c => c.Id).Select(c => new { key = c.Key, Total = c.Count() }).Where(c => c.Total > 1).Count() > 0)
-                    throw new WebFaultException<string>(Resources.Utilities.GetResourceWithCulture(typeof(Internal), Internal.ExistemItensRepetidos, request.Language, null), HttpStatusCode.ExpectationFailed);
+            // A repeated id in either the tickets or the activities rejects the request.
+            if (request.ticket?.GroupBy(c => c.Id).Select(c => new { key = c.Key, Total = c.Count() }).Where(c => c.Total > 1).Count() > 0
+                || request.activity?.GroupBy(c => c.Id).Select(c => new { key = c.Key, Total = c.Count() }).Where(c => c.Total > 1).Count() > 0)
+                throw new WebFaultException<string>(Resources.Utilities.GetResourceWithCulture(typeof(Internal), Internal.ExistemItensRepetidos, request.Language, null), HttpStatusCode.ExpectationFailed);
 
             if (request.ticket != null)
             {
