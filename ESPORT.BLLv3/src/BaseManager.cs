@@ -127,16 +127,15 @@ namespace ESPORT.BLLv3
             // database leaves the list empty, so every call queries again.
             if (!CentersList.Any()|| (CentersListTimestamp.AddMinutes(CentersListTTLMinutes) < DateTime.Now))
             {
-                    // The list is static and shared by every instance. It is cleared and refilled
-                    // in place with no lock, so other callers holding the same reference see it
-                    // change.
-                    CentersList.Clear();
+                    // The list is static and shared by every instance. A reload puts a new, whole
+                    // list in its place, so other callers still holding the old one keep it
+                    // unchanged.
                     var res = db.spocentros.AsNoTracking()
                                            .Where(e => e.cen_status != false)
                                            .ToList();
 
                         CentersListTimestamp = DateTime.Now;
-                        CentersList.AddRange(res);
+                        CentersList = res;
             }
             
             return CentersList;

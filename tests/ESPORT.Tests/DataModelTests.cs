@@ -60,6 +60,22 @@ namespace ESPORT.Tests
             }
         }
 
+        // The active centres that all managers share: one manager finds them stale and reloads them while another
+        // request still walks the list it was given, and that list stays whole.
+        [Fact]
+        public void Centres_reloaded_by_one_manager_leave_the_list_another_walks_whole()
+        {
+            using (var first = new ESPORT.BLLv3.BaseManager())
+            using (var second = new ESPORT.BLLv3.BaseManager())
+            {
+                var walked = first.GetSpocentros();
+                Assert.NotEmpty(walked);
+                ESPORT.BLLv3.BaseManager.CentersListTimestamp = DateTime.Now.AddDays(-1);
+                foreach (var centre in walked)
+                    Assert.NotEmpty(second.GetSpocentros());
+            }
+        }
+
         // A monthly fee owes one period per calendar month from the start up to the debts date.
         [Fact]
         public void Debts_of_a_member_with_a_monthly_fee()
