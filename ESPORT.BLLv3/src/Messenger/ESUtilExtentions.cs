@@ -23,9 +23,9 @@ namespace ESPORT.BLLv3.Messenger
 
         public static bool IsNullableDateTime(this object o)
         {
-            // Boxing unwraps DateTime?, so the runtime type is DateTime and this comparison does
-            // not hold for a boxed value.
-            return o.GetType() == typeof(DateTime?);
+            // Boxing unwraps DateTime?, so a boxed DateTime? that holds a value is a boxed
+            // DateTime and passes this test; a null reference does not.
+            return o is DateTime?;
         }
 
         public static bool IsNumericType(this object o)
