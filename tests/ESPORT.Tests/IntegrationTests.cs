@@ -167,6 +167,62 @@ namespace ESPORT.Tests
             }
         }
 
+        // An organisation with no ERP id, its invoice-receipt sent through InvoiceProcessor.IntegrateInvoices as Payments
+        // sends an organisation's: the organisation reaches the ERP as a customer (number 1000) and the document goes out for it.
+        [Fact]
+        public void An_organisations_invoice_receipt_goes_to_the_ERP_for_the_customer_just_sent()
+        {
+            using (var erp = new StandIn("IntegrationServices"))
+            {
+                var centre = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var ent = new spoentidades { ent_id = Guid.NewGuid(), ent_nome = "Empresa " + centre, ent_ncont = "5" + new Random().Next(10000000, 99999999), ent_pais = "PT",
+                    ent_morada1 = "Rua Torta 2", ent_codpostal = "1000-002", ent_dtinsert = DateTime.Now };
+                var ins = new spoinscricoes { ins_id = Guid.NewGuid(), ins_entid = ent.ent_id, ins_status = true, ins_preco = 25m, ins_quant = 1m };
+                var master = new spodocumentos_master { cma_empid = 1, cma_centro = centre, cma_codtd = "VD", cma_numero = 1, cma_entid = ent.ent_id, cma_total = 25m, cma_dataemi = DateTime.Today };
+                master.spodocumentos_detalhe.Add(new spodocumentos_detalhe { cde_id = Guid.NewGuid(), cde_empid = 1, cde_centro = centre, cde_codtd = "VD", cde_numero = 1, cde_nordem = 1,
+                    cde_descricao = "Mensalidade", cde_quant = 1m, cde_punit = 25m, cde_perciva = 23m, cde_insid = ins.ins_id });
+                using (var db = EFLoader.LoadInstance())
+                {
+                    string[] data = { "LORRIRIA", erp.Url + "ace", "esport", "secret", null, "EMP1", "Identity=1" };
+                    string[] invoicing = { "LORRIRIA", erp.Url + "erp", "esport", "secret", null, "EMP1", erp.Url + "sts;Identity=1" };
+                    for (int i = 0; i < 7; i++)
+                        db.Database.ExecuteSqlCommand("INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES (@p0, 'Integração', @p1), (@p2, 'Integração', @p3)",
+                            700 + i, (object)data[i] ?? DBNull.Value, 710 + i, (object)invoicing[i] ?? DBNull.Value);
+                    db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro " + centre, cen_status = true, cen_empid = 1 });
+                    db.spoentidades.Add(ent);
+                    db.spoinscricoes.Add(ins);
+                    db.spotdocumentos.Add(new spotdocumentos { tdo_empid = 1, tdo_deleg = centre, tdo_codtd = "VD", tdo_descricao = "Fatura-Recibo", tdo_cntcodigo = "007", tdo_layout = 102, tdo_ncopias = 1 });
+                    db.spodocumentos_master.Add(master);
+                    db.SaveChanges();
+                }
+                try
+                {
+                    string msg = null;
+                    using (var db = EFLoader.LoadInstance())
+                    using (var processor = new ESPORT.BLLv3.Integration.InvoiceProcessor())
+                        Assert.True(processor.IntegrateInvoices(db.spodocumentos_master.Where(m => m.cma_centro == centre).ToList(), new System.Collections.Generic.List<ESPORT.BLL.Spo_selectDividasEntidade>(),
+                            db.spo_selectEntidade(ent.ent_id).First(), Guid.Empty, ESPORT.BLLv3.Integration.Integration.InvoiceIntegrator, ref msg));
+
+                    var received = JArray.Parse(erp.Send("GET", "received"));
+                    var document = XElement.Parse(XElement.Parse((string)received.Last(r => (string)r["Operation"] == "ef_set")["Body"]).Descendants("in0").Single().Value);
+                    Assert.Equal("1000", (string)document.Descendants("IDENTIDADE").Single());
+                    using (var db = EFLoader.LoadInstance())
+                        Assert.Equal("1", db.spodocumentos_master.Single(m => m.cma_centro == centre).cma_idexterno);
+                }
+                finally
+                {
+                    using (var db = EFLoader.LoadInstance())
+                    {
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoconf WHERE spo_id BETWEEN 700 AND 716");
+                        foreach (var table in new[] { "spodocumentos_detalhe WHERE cde_centro", "spodocumentos_master WHERE cma_centro", "spotdocumentos WHERE tdo_deleg", "spocentros WHERE cen_id" })
+                            db.Database.ExecuteSqlCommand("DELETE FROM dbo." + table + " = @p0", centre);
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinscricoes WHERE ins_id = @p0", ins.ins_id);
+                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoentidades WHERE ent_id = @p0", ent.ent_id);
+                    }
+                }
+            }
+        }
+
         // XISConnect holds no invoicing client (spoconf 710-716 load none for it): the member is sent as a customer
         // when the service saves the member's data, with spoconf 700-706 naming it.
         [Fact]

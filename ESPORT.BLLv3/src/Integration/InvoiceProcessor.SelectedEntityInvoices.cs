@@ -104,6 +104,7 @@ namespace ESPORT.BLLv3.Integration
                                     {
                                         msg += "IND_EXTERNALID atualizado com sucesso, avançar com submissão de documentos" + Environment.NewLine;
                                         intBL.SetEntExternalID(entCurrent.ENT_ID.GetValueOrDefault(), (string)insertResult.Result);
+                                        entCurrent.ENT_EXTERNALID = (string)insertResult.Result;
                                         pass = true;
                                     }
                                     else
@@ -136,6 +137,7 @@ namespace ESPORT.BLLv3.Integration
                                 {
                                     msg += "IND_EXTERNALID atualizado com sucesso, avançar com submissão de documentos" + Environment.NewLine;
                                     intBL.SetEntExternalID(entCurrent.ENT_ID.GetValueOrDefault(), docEntity.ExternalID);
+                                    entCurrent.ENT_EXTERNALID = docEntity.ExternalID;
                                     pass = true;
                                 }
                                 else
