@@ -68,14 +68,17 @@ namespace ESPORT.BLL.Contracts
                 }
             }
 
-            pDigitalSig.Date = DateTime.Now;
-            pDigitalSig.Location = signature.Location;
-            pDigitalSig.Reason = signature.Reason;
-            pDigitalSig.ContactInfo = signature.SignerName;
-            pDigitalSig.DetachSignature = false;
-            pDigitalSig.RootTrusted = false;
+            if (pDigitalSig != null)
+            {
+                pDigitalSig.Date = DateTime.Now;
+                pDigitalSig.Location = signature.Location;
+                pDigitalSig.Reason = signature.Reason;
+                pDigitalSig.ContactInfo = signature.SignerName;
+                pDigitalSig.DetachSignature = false;
+                pDigitalSig.RootTrusted = false;
+            }
 
-            var signImage = signature.SignatureImage;
+            var signImage = signature?.SignatureImage;
             try
             {
                 pdfDocSigned = SetDocumentSignature(docBytes, signImage, pDigitalSig);
