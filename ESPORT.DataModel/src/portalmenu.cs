@@ -25,9 +25,9 @@ namespace ESPORT.DataModel
         public string pmen_dtmodified { get; set; }
 
         /// <summary>
-        /// Both null and false give "Topo superior"; only an explicit true gives "Topo inferior".
+        /// Both null and false give "Topo inferior"; only an explicit true gives "Topo superior".
         /// </summary>
-        public string menuLevel => pmen_superior == true ? "Topo inferior" : "Topo superior"; 
+        public string menuLevel => pmen_superior == true ? "Topo superior" : "Topo inferior"; 
         /// <summary>
         /// Both null and false give "Esquerda"; only an explicit true gives "Direita".
         /// </summary>
