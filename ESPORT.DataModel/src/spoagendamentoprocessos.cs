@@ -65,10 +65,10 @@ namespace ESPORT.DataModel
             set
             {
                 //guardamos o valor que vem do form, maior prob.: 10:00
-                string[] timeParts = value.Split(':');
-                // Input with no colon makes the second index throw, and unparseable parts leave
-                // the stored hour unchanged.
-                if (int.TryParse(timeParts[0], out int hours) && int.TryParse(timeParts[1], out int mins))
+                string[] timeParts = value?.Split(':');
+                // A null value, input with no colon and unparseable parts leave the stored hour
+                // unchanged.
+                if (timeParts?.Length > 1 && int.TryParse(timeParts[0], out int hours) && int.TryParse(timeParts[1], out int mins))
                     //converter a string para um formato de hora na DB que pode ser guardado
                     apr_schedulehour = DateTime.Now.Date.AddHours(hours).AddMinutes(mins);
             }
