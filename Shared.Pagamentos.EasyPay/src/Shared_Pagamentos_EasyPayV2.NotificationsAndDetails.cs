@@ -64,13 +64,13 @@ namespace Shared.Pagamentos.EasyPay
             bool ChargeBack = false;
 
             mBNotificationResultObject.Success = HandleNotification(request.Body, request.HeaderCode, request.XCode, out ProviderOrderID, out OrderID, out PaymentType, out Ret, out Exception exception, out ChargeBack);
-            // In this overload the OrderID output, not a message, is what gets wrapped as the
-            // exception when none was returned.
-            mBNotificationResultObject.exception = exception == null && !string.IsNullOrWhiteSpace(OrderID) ? new Exception(OrderID) : exception;
+            // In this overload the handler's message comes back in PaymentType, and it is what
+            // gets wrapped as the exception when none was returned.
+            mBNotificationResultObject.exception = exception == null && !string.IsNullOrWhiteSpace(PaymentType) ? new Exception(PaymentType) : exception;
             mBNotificationResultObject.JSONResult = Ret;
             mBNotificationResultObject.PaymentType = PaymentType;
             mBNotificationResultObject.ProviderOrderID = ProviderOrderID;
-            mBNotificationResultObject.PaymentType = PaymentType;
+            mBNotificationResultObject.OrderID = OrderID;
 
             DateTime ts = default;
             if (Ret.TryGetValue("date", out object date) && DateTime.TryParse((dynamic)date, out ts))
@@ -92,11 +92,11 @@ namespace Shared.Pagamentos.EasyPay
             bool ChargeBack = false;
 
             mBWayNotificationResultObject.Success = HandleNotification(request.Body, request.HeaderCode, request.XCode, out ProviderOrderID, out OrderID, out PaymentType, out Ret, out Exception exception, out ChargeBack);
-            mBWayNotificationResultObject.exception = exception == null && !string.IsNullOrWhiteSpace(OrderID) ? new Exception(OrderID) : exception;
+            mBWayNotificationResultObject.exception = exception == null && !string.IsNullOrWhiteSpace(PaymentType) ? new Exception(PaymentType) : exception;
             mBWayNotificationResultObject.JSONResult = Ret;
             mBWayNotificationResultObject.PaymentType = PaymentType;
             mBWayNotificationResultObject.ProviderOrderID = ProviderOrderID;
-            mBWayNotificationResultObject.PaymentType = PaymentType;
+            mBWayNotificationResultObject.OrderID = OrderID;
             DateTime parsedDate = default;
             try
             {
