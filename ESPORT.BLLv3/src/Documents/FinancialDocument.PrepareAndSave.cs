@@ -417,7 +417,7 @@ namespace ESPORT.BLLv3.Documents
                 return;
             using (var documents = new Documents())
             {
-                var document = documents.GetDocuments($"{companyId}-{delegationId}-{documentId}-{documentNumber}", new ESPORT.Contracts.DocumentInputParameters { Language = language }).FirstOrDefault();
+                var document = documents.GetDocuments($"{companyId}-{delegationId}-{documentId}-{documentNumber}", new ESPORT.Contracts.DocumentInputParameters { Language = language, MergeAllToOne = true }).FirstOrDefault();
                 PDF = document?.PDF == null ? null : Convert.FromBase64String(document.PDF);
             }
         }

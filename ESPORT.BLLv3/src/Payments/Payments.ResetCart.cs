@@ -185,7 +185,8 @@ namespace ESPORT.BLLv3.Payments
                 Action = Actions.PreenxerCamposEPedido,
                 DocumentLayout = (short) LayoutTypes.A4,
                 DocumentReturnType = (short) DocumentReturnTypes.Colocar_Meio_Pagamento_Caixa_ND_Certidao_Inscricao,
-                Language = culture
+                Language = culture,
+                MergeAllToOne = true
             };
 
             // Delegates to the Documents manager and turns the result into a list.
