@@ -53,6 +53,17 @@ namespace ESPORT.Tests
             }
         }
 
+        // Invoicing to the ERP stand-in: the ERP client's customer (ACE) service in 700-706, its invoicing service in
+        // 710-716, whose first addition is the token service. spo_id is an identity column, so the fixed ids go in through SQL.
+        private static void InvoiceToErp(ESDataModel db, StandIn erp)
+        {
+            string[] data = { "LORRIRIA", erp.Url + "ace", "esport", "secret", null, "EMP1", "Identity=1" };
+            string[] invoicing = { "LORRIRIA", erp.Url + "erp", "esport", "secret", null, "EMP1", erp.Url + "sts;Identity=1" };
+            for (int i = 0; i < 7; i++)
+                db.Database.ExecuteSqlCommand("INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES (@p0, 'Integração', @p1), (@p2, 'Integração', @p3)",
+                    700 + i, (object)data[i] ?? DBNull.Value, 710 + i, (object)invoicing[i] ?? DBNull.Value);
+        }
+
         [Fact]
         public void A_member_cart_paid_by_card_sends_the_customer_and_the_invoice_receipt_to_the_ERP_and_stores_its_number()
         {
@@ -77,14 +88,7 @@ namespace ESPORT.Tests
                 int mpoId, ccmId;
                 using (var db = EFLoader.LoadInstance())
                 {
-                    // Invoicing to the ERP stand-in: the ERP client's customer (ACE) service in 700-706, its invoicing
-                    // service in 710-716, whose first addition is the token service.
-                    string[] data = { "LORRIRIA", erp.Url + "ace", "esport", "secret", null, "EMP1", "Identity=1" };
-                    string[] invoicing = { "LORRIRIA", erp.Url + "erp", "esport", "secret", null, "EMP1", erp.Url + "sts;Identity=1" };
-                    // spo_id is an identity column, so the fixed ids go in through SQL.
-                    for (int i = 0; i < 7; i++)
-                        db.Database.ExecuteSqlCommand("INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES (@p0, 'Integração', @p1), (@p2, 'Integração', @p3)",
-                            700 + i, (object)data[i] ?? DBNull.Value, 710 + i, (object)invoicing[i] ?? DBNull.Value);
+                    InvoiceToErp(db, erp);
                     var mpo = new spomeiospagamento_online { mpo_status = true, mpo_provider = "SIBS VISA SPG V2", mpo_descricao = "Cartão", mpo_urlautorizacao = gateway.Url + "spg/api/v2/payments",
                         mpo_pspid_tpa = "1", mpo_hashautorizacao = "Bearer token", mpo_password = "client", mpo_currency = "EUR" };
                     db.spomeiospagamento_online.Add(mpo);
@@ -183,11 +187,7 @@ namespace ESPORT.Tests
                     cde_descricao = "Mensalidade", cde_quant = 1m, cde_punit = 25m, cde_perciva = 23m, cde_insid = ins.ins_id });
                 using (var db = EFLoader.LoadInstance())
                 {
-                    string[] data = { "LORRIRIA", erp.Url + "ace", "esport", "secret", null, "EMP1", "Identity=1" };
-                    string[] invoicing = { "LORRIRIA", erp.Url + "erp", "esport", "secret", null, "EMP1", erp.Url + "sts;Identity=1" };
-                    for (int i = 0; i < 7; i++)
-                        db.Database.ExecuteSqlCommand("INSERT INTO dbo.spoconf (spo_id, spo_desc, spo_valor) VALUES (@p0, 'Integração', @p1), (@p2, 'Integração', @p3)",
-                            700 + i, (object)data[i] ?? DBNull.Value, 710 + i, (object)invoicing[i] ?? DBNull.Value);
+                    InvoiceToErp(db, erp);
                     db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro " + centre, cen_status = true, cen_empid = 1 });
                     db.spoentidades.Add(ent);
                     db.spoinscricoes.Add(ins);
