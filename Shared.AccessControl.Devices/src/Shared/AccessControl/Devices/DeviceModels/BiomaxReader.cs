@@ -348,8 +348,8 @@ namespace Shared.AccessControl.Devices.DeviceModels {
 
                             // Enrollment uses two passes. The first sample is stored and a second
                             // sample is requested. The second sample is imported together with the
-                            // first, and enrolling then ends. The result of that import is not
-                            // added to the database here.
+                            // first, the imported template is added to the fingerprint database
+                            // under the node's card, and enrolling then ends.
                             if (_device.enroll.GetValueOrDefault(false)) {
                                 if (string.IsNullOrWhiteSpace(_device.fingerPrint1)) {
                                     _device.fingerPrint1 = sUserFP1;
@@ -357,7 +357,8 @@ namespace Shared.AccessControl.Devices.DeviceModels {
                                 }
                                 else {
                                     string sUserFIR = string.Empty;
-                                    NDSK_BioMaxFP2NSearchFP(device, _device.fingerPrint1, sUserFP1, ref sUserFIR);
+                                    if (NDSK_BioMaxFP2NSearchFP(device, _device.fingerPrint1, sUserFP1, ref sUserFIR) == 0)
+                                        NSDK_AddFIR(device, ref sUserFIR, Convert.ToInt32((object)_device.card));
 
                                     _device.enroll = false;
                                 }
