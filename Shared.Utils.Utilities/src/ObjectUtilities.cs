@@ -34,7 +34,8 @@ namespace Shared.Utils.Utilities
                 if (!propertyInfo.CanWrite)
                     continue;
                 object value = propertyInfo.GetValue(oldObj);
-                propertyInfo.SetValue(obj, value);
+                // An object the property holds, such as a list, is cloned too, so the copy shares none with the original.
+                propertyInfo.SetValue(obj, value == null || value is string || value.GetType().IsValueType ? value : DeepClone(value));
             }
 
             return obj;

@@ -99,6 +99,19 @@ namespace ESPORT.Tests
             }
         }
 
+        // A deep clone of debts copies their detail list too: a detail added to the clone is not added to the original.
+        [Fact]
+        public void A_deep_clone_of_debts_has_its_own_details()
+        {
+            var debts = new ESPORT.BLLv3.ClientDebts.ClientDebts.DebtsMaster { Name = "Socio" };
+            debts.Details.Add(new ESPORT.BLLv3.ClientDebts.ClientDebts.DebtsDetail { Description = "Mensalidade", DebtValue = 25m });
+            var clone = Shared.Utils.Utilities.ObjectUtilities.DeepCloneReflect(debts);
+            clone.Details.Add(new ESPORT.BLLv3.ClientDebts.ClientDebts.DebtsDetail { Description = "Inscricao", DebtValue = 10m });
+            Assert.Equal("Socio", clone.Name);
+            Assert.Equal(2, clone.Details.Count);
+            Assert.Equal("Mensalidade", Assert.Single(debts.Details).Description);
+        }
+
         // A fee billed by periods of months: each period ends with its calendar month.
         [Fact]
         public void A_monthly_period_ends_with_its_month()
