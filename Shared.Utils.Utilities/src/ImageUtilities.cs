@@ -285,8 +285,6 @@ namespace Shared.Utils.Utilities
                     var rect = new Rectangle(new Point(0, top), new Size(image.Width, (int)(heigth * ratio)));
                     var picture = new Bitmap((Bitmap)image);
 
-                    image.Dispose();
-
                     using (var bitMap = new Bitmap(rect.Width, rect.Height))
                     {
                         var graphic = Graphics.FromImage(bitMap);

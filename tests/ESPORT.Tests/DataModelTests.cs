@@ -112,6 +112,18 @@ namespace ESPORT.Tests
             Assert.Equal("Mensalidade", Assert.Single(debts.Details).Description);
         }
 
+        // Resizing an image with a centre crop leaves the caller's image as it was, still usable.
+        [Fact]
+        public void A_centre_cropped_resize_leaves_the_callers_image_usable()
+        {
+            using (var image = new System.Drawing.Bitmap(40, 80))
+            using (var resized = Shared.Utils.Utilities.ImageUtilities.ResizeImageFromImage(image, 20, 20, false, true))
+            {
+                Assert.Equal(new System.Drawing.Size(20, 20), resized.Size);
+                Assert.Equal(new System.Drawing.Size(40, 80), image.Size);
+            }
+        }
+
         // A fee billed by periods of months: each period ends with its calendar month.
         [Fact]
         public void A_monthly_period_ends_with_its_month()
