@@ -886,5 +886,34 @@ namespace ESPORT.Tests
                 }
             }
         }
+
+        // A weekly e-mail job with Sunday stored as 7 and no start date is next sent on the coming Sunday, today included.
+        [Fact]
+        public void A_weekly_email_job_with_Sunday_stored_as_7_is_next_sent_on_the_coming_Sunday()
+        {
+            var hour = DateTime.Today.AddHours(9);
+            int aprId;
+            using (var db = EFLoader.LoadInstance())
+            {
+                var apr = new spoagendamentoprocessos { apr_app = "ESPORT.Jobs", apr_prpid = 20000, apr_status = true, apr_scheduledaytype = 3, apr_scheduleday = 7, apr_schedulehour = hour, apr_dtinserted = DateTime.Now };
+                db.spoagendamentoprocessos.Add(apr);
+                db.SaveChanges();
+                aprId = apr.apr_id;
+            }
+            try
+            {
+                var read = host.Post("processes/read", Json(new ProcessSchedulerRequest { Id = aprId, GetNextEmail = true }));
+                Assert.True(read.Status == 200, read.Body);
+                var sunday = DateTime.Today.AddDays((7 - (int)DateTime.Today.DayOfWeek) % 7);
+                Assert.Equal(sunday.AddHours(9), WebHost.Read<List<ProcessScheduler>>(read.Body).Single().PshNextEmail);
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoagendamentoprocessos WHERE apr_id = @p0", aprId);
+                }
+            }
+        }
     }
 }

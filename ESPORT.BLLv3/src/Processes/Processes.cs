@@ -95,9 +95,10 @@ namespace ESPORT.BLLv3.Processes
                             else
                             {
                                 // Walks forward from today, today included, to the first date
-                                // whose DayOfWeek (Sunday = 0) equals the schedule day.
+                                // whose DayOfWeek (Sunday = 0) equals the schedule day modulo 7,
+                                // as above, so a Sunday stored as 7 is found too.
                                 DateTime nextOne = DateTime.Today;
-                                int? sday = a.PshScheduleday;
+                                int sday = a.PshScheduleday.Value % 7;
                                 while ((int)nextOne.DayOfWeek != sday)
                                 {
                                     nextOne = nextOne.AddDays(1);
