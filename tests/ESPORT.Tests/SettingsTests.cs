@@ -94,6 +94,95 @@ namespace ESPORT.Tests
             }
         }
 
+        /// <summary>A member enrolled 60 days ago in one weekly class of three: the row of class 0 ended 31 days ago, that of class 1 runs from 30 days ago to the enrolment's end.</summary>
+        private static (Guid Ind, Guid Ins, Guid[] Homs, Guid Tax, Guid Cpr, Guid Pro, DateTime? End) EnrolledWithAnEndedSchedule()
+        {
+            var today = DateTime.Today;
+            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_dtinsert = DateTime.Now };
+            var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Natacao" };
+            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = "ONL", cpr_proid = pro.pro_id, cpr_status = true };
+            var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_cprid = cpr.cpr_id, tax_descricao = "Mensalidade", tax_unidmed = "M", tax_tipo = "M", tax_preco = 30m, tax_status = true, tax_nXpsemanahor = 1 };
+            var ins = new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
+                ins_inicio = today.AddDays(-60), ins_termino = today.AddDays(60), ins_preco = 30m, ins_quant = 1m };
+            Guid[] homs = { Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid() };
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(ind);
+                db.spoprojectos.Add(pro);
+                db.spocenproj.Add(cpr);
+                db.spotaxas.Add(tax);
+                db.spoinscricoes.Add(ins);
+                foreach (var hom in homs)
+                {
+                    db.spohorarios_master.Add(new spohorarios_master { hom_id = hom, hom_status = true, hom_cenid = "ONL", hom_cprid = cpr.cpr_id, hom_taxid = tax.tax_id,
+                        hom_descricao = "Aula", hom_inicio = today.AddDays(-90), hom_termino = today.AddDays(90), hom_controlovagas = false });
+                    db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom, hod_status = true, hod_diasemana = 2,
+                        hod_horaini = "10:00", hod_horafim = "11:00", hod_dataini = today.AddDays(-90), hod_datafim = today.AddDays(90) });
+                }
+                db.spoinshorarios.Add(new spoinshorarios { inh_id = Guid.NewGuid(), inh_insid = ins.ins_id, inh_homid = homs[0], inh_inicio = today.AddDays(-60), inh_termino = today.AddDays(-31) });
+                db.spoinshorarios.Add(new spoinshorarios { inh_id = Guid.NewGuid(), inh_insid = ins.ins_id, inh_homid = homs[1], inh_inicio = today.AddDays(-30), inh_termino = ins.ins_termino });
+                db.SaveChanges();
+            }
+            return (ind.ind_id, ins.ins_id, homs, tax.tax_id, cpr.cpr_id, pro.pro_id, ins.ins_termino);
+        }
+
+        private static void RemoveEnrolment((Guid Ind, Guid Ins, Guid[] Homs, Guid Tax, Guid Cpr, Guid Pro, DateTime? End) e)
+        {
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinshorarios WHERE inh_insid = @p0", e.Ins);
+                foreach (var hom in e.Homs)
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_detalhe WHERE hod_homid = @p0", hom);
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_master WHERE hom_id = @p0", hom);
+                }
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinscricoes WHERE ins_id = @p0", e.Ins);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spotaxas WHERE tax_id = @p0", e.Tax);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocenproj WHERE cpr_id = @p0", e.Cpr);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprojectos WHERE pro_id = @p0", e.Pro);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", e.Ind);
+            }
+        }
+
+        private static string Move(Guid ins, Guid hom) => "{\"InsId\":\"" + ins + "\",\"ItemIds\":[\"" + hom + "\"],\"Date\":\"" + DateTime.Today.ToString("s")
+            + "\",\"MinDate\":\"" + DateTime.Today.AddDays(-60).ToString("s") + "\",\"IsWaitingList\":false,\"Language\":\"pt\"}";
+
+        /// <summary>On an enrolment with an earlier, ended class, a move ends only the current class, and cancelling the move
+        /// gives back only that class its end: the earlier one stays ended.</summary>
+        [Fact]
+        public void A_cancelled_move_restores_the_class_it_ended_and_leaves_an_earlier_ended_class_ended()
+        {
+            var today = DateTime.Today;
+            var e = EnrolledWithAnEndedSchedule();
+            try
+            {
+                var moved = host.Post("changeschedule/changeuserschedule", Move(e.Ins, e.Homs[2]));
+                Assert.True(moved.Status == 200, moved.Body);
+                Guid newRow;
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var schedules = db.spoinshorarios.Where(h => h.inh_insid == e.Ins).ToList();
+                    Assert.Equal(today.AddDays(-31), schedules.Single(h => h.inh_homid == e.Homs[0]).inh_termino);
+                    Assert.Equal(today.AddDays(-1), schedules.Single(h => h.inh_homid == e.Homs[1]).inh_termino);
+                    newRow = schedules.Single(h => h.inh_homid == e.Homs[2]).inh_id;
+                }
+
+                var cancelled = host.Post("changeschedule/deleteuserschedule", "{\"InsId\":\"" + e.Ins + "\",\"ItemIds\":[\"" + newRow + "\"],\"IsWaitingList\":false,\"Language\":\"pt\"}");
+                Assert.True(cancelled.Status == 200, cancelled.Body);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var schedules = db.spoinshorarios.Where(h => h.inh_insid == e.Ins).ToList();
+                    Assert.Equal(2, schedules.Count);
+                    Assert.Equal(today.AddDays(-31), schedules.Single(h => h.inh_homid == e.Homs[0]).inh_termino);
+                    Assert.Equal(e.End, schedules.Single(h => h.inh_homid == e.Homs[1]).inh_termino);
+                }
+            }
+            finally
+            {
+                RemoveEnrolment(e);
+            }
+        }
+
         /// <summary>The countries form and the postal codes' dynamic query list the rows of their tables, sorted by text.</summary>
         [Fact]
         public void The_countries_form_and_the_postal_codes_query_list_their_tables_rows()

@@ -79,7 +79,7 @@ namespace ESPORT.BLLv3.ChangeSchedule
                 }
 
                 //Atualiza a data de término dos horários que estão marcados
-                foreach (var itemtoEnd in ins.spoinshorarios.Where(inh => !input.IsWaitingList && !input.ItemIds.Contains(inh.inh_homid)))
+                foreach (var itemtoEnd in ins.spoinshorarios.Where(inh => !input.IsWaitingList && !input.ItemIds.Contains(inh.inh_homid) && !(inh.inh_termino < date)))
                 {
                     itemtoEnd.inh_termino = date.AddDays(-1);
                 }
@@ -177,6 +177,7 @@ namespace ESPORT.BLLv3.ChangeSchedule
             }
 
             DateTime? date = ins.ins_termino;
+            DateTime? endedFrom = ins.ins_termino;
 
             if (input.IsWaitingList)
             {
@@ -194,6 +195,7 @@ namespace ESPORT.BLLv3.ChangeSchedule
             {
                 var inshorario = ins.spoinshorarios.FirstOrDefault(insc => insc.inh_id == input.ItemIds.FirstOrDefault());
                 date = inshorario.inh_termino;
+                endedFrom = inshorario.inh_inicio?.AddDays(-1);
                 foreach (var itemId in input.ItemIds)
                 {
                     inshorario = ins.spoinshorarios.FirstOrDefault(insc => insc.inh_id == itemId);
@@ -202,8 +204,8 @@ namespace ESPORT.BLLv3.ChangeSchedule
                 }
             }
 
-            //atualiza as datas de termino das inscrições em horários, exceto as que estão a ser canceladas
-            foreach (var itemtoEnd in db.spoinshorarios.Where(spoinh => spoinh.inh_insid == ins.ins_id && !input.ItemIds.Contains(spoinh.inh_id)))
+            //atualiza as datas de termino das inscrições em horários terminadas pela troca cancelada (na véspera do seu início), exceto as que estão a ser canceladas
+            foreach (var itemtoEnd in db.spoinshorarios.Where(spoinh => spoinh.inh_insid == ins.ins_id && !input.ItemIds.Contains(spoinh.inh_id) && spoinh.inh_termino >= endedFrom))
             {
                 itemtoEnd.inh_termino = date;
             }
