@@ -18,6 +18,8 @@ namespace ESPORT.BLLv3.ShoppingCartManager
     {
         public static IEnumerable<Configuration> _configurations { get; private set; }
 
+        private static readonly object expiredCartsLocker = new object();
+
         public IEnumerable<Configuration> Config
         {
             get
@@ -343,54 +345,63 @@ namespace ESPORT.BLLv3.ShoppingCartManager
 
         public IEnumerable<string> CheckForExpiredCarts(ILogger logger)
         {
-            if (_isCheckingForExpiredCarts)
-                return new List<string>();
-
-            _isCheckingForExpiredCarts = true;
-
-            string epocas3004ou3005 = Config.FirstOrDefault(e => e.Id == 4008)?.Value;
-
-            int expiryInMinutes = 20;
-
-            int defaultMinutes;
-
-            expiryInMinutes = Int32.TryParse(Config.FirstOrDefault(e => e.Id == 4002)?.Value, out defaultMinutes) ? defaultMinutes : 20;
-
-            DateTime now = DateTime.Now;
-
-            DateTime nowMinus24Hours = now.AddHours(-24);
-
-            DateTime limite = DateTime.Now.AddMinutes(-expiryInMinutes);
-
-            int[] carIDs = db.portalcarrinhocompras_master
-                .Where(e => e.ccm_status && (e.ccm_estado == (int)ShoppingCartStatus.Confirmed || e.ccm_estado == (int)ShoppingCartStatus.Current)
-
-                            && ((e.ccm_validade != null && e.ccm_validade < now) // Carrinhos com Tempo Expirado
-                                || (epocas3004ou3005 == "1" && e.ccm_validade == null && e.ccm_sessionid != null && e.ccm_dtinsert < limite) // Carrinhos Abandonados (Não Logados)
-                                || (epocas3004ou3005 == "1" && e.ccm_validade == null && e.ccm_userid != null && e.ccm_dtinsert < nowMinus24Hours))) // Carrinhos Abandonados (Logados)
-                .Select(e => e.ccm_id).ToArray();
-
-            List<string> removals = new List<string>();
-
-            BaseManager.Logger.LogEntry($"CheckForExpiredCarts {carIDs?.Count() ?? 0} carrinhos para remover");
-
-            if (carIDs.Any())
+            lock (expiredCartsLocker)
             {
-                foreach (int carID in carIDs)
-                {
-                    if (ClearExpiredCart(carID, logger))
-                    {
-                        removals.Add(carID.ToString());
-                    }
-                }
+                if (_isCheckingForExpiredCarts)
+                    return new List<string>();
+
+                _isCheckingForExpiredCarts = true;
             }
 
-            BaseManager.Logger.LogEntry($"CheckForExpiredCarts {removals.Count()} carrinhos removidos");
+            try
+            {
+                string epocas3004ou3005 = Config.FirstOrDefault(e => e.Id == 4008)?.Value;
 
-            BaseManager.Logger.LogEntry($"CheckForExpiredCarts carrinhos removidos: {String.Join(",", removals)}");
+                int expiryInMinutes = 20;
 
-            _isCheckingForExpiredCarts = false;
-            return removals;
+                int defaultMinutes;
+
+                expiryInMinutes = Int32.TryParse(Config.FirstOrDefault(e => e.Id == 4002)?.Value, out defaultMinutes) ? defaultMinutes : 20;
+
+                DateTime now = DateTime.Now;
+
+                DateTime nowMinus24Hours = now.AddHours(-24);
+
+                DateTime limite = DateTime.Now.AddMinutes(-expiryInMinutes);
+
+                int[] carIDs = db.portalcarrinhocompras_master
+                    .Where(e => e.ccm_status && (e.ccm_estado == (int)ShoppingCartStatus.Confirmed || e.ccm_estado == (int)ShoppingCartStatus.Current)
+
+                                && ((e.ccm_validade != null && e.ccm_validade < now) // Carrinhos com Tempo Expirado
+                                    || (epocas3004ou3005 == "1" && e.ccm_validade == null && e.ccm_sessionid != null && e.ccm_dtinsert < limite) // Carrinhos Abandonados (Não Logados)
+                                    || (epocas3004ou3005 == "1" && e.ccm_validade == null && e.ccm_userid != null && e.ccm_dtinsert < nowMinus24Hours))) // Carrinhos Abandonados (Logados)
+                    .Select(e => e.ccm_id).ToArray();
+
+                List<string> removals = new List<string>();
+
+                BaseManager.Logger.LogEntry($"CheckForExpiredCarts {carIDs?.Count() ?? 0} carrinhos para remover");
+
+                if (carIDs.Any())
+                {
+                    foreach (int carID in carIDs)
+                    {
+                        if (ClearExpiredCart(carID, logger))
+                        {
+                            removals.Add(carID.ToString());
+                        }
+                    }
+                }
+
+                BaseManager.Logger.LogEntry($"CheckForExpiredCarts {removals.Count()} carrinhos removidos");
+
+                BaseManager.Logger.LogEntry($"CheckForExpiredCarts carrinhos removidos: {String.Join(",", removals)}");
+
+                return removals;
+            }
+            finally
+            {
+                _isCheckingForExpiredCarts = false;
+            }
         }
     }
 }
