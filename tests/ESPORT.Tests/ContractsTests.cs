@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -27,6 +28,35 @@ namespace ESPORT.Tests
         public void TheRequestedLanguageResolvesToASupportedCulture(string requested, string culture)
         {
             Assert.Equal(culture, new GeneralInputParameters { Language = requested }.Language);
+        }
+
+        // A contract PDF read from its file (no bytes given) is closed again by each job that reads it, whether the job
+        // refuses it for lacking the client's signature placeholder or ticks its consents, so the file can be opened alone.
+        [Fact]
+        public void A_contract_pdf_read_from_its_file_is_left_closed_by_the_signature_and_consent_jobs()
+        {
+            var doc = new dbAutoTrack.PDFWriter.Document();
+            var page = new dbAutoTrack.PDFWriter.Page(dbAutoTrack.PDFWriter.PageSize.A4);
+            page.Graphics.DrawString(60, 600, "Contrato de adesao", null, new dbAutoTrack.PDFWriter.PDFFont("Arial", 10), 10);
+            doc.Pages.Add(page);
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, doc.Generate());
+            try
+            {
+                var generator = new ESPORT.BLL.Contracts.PdfGenerator();
+                Action closed = () => new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+                using (var image = new Bitmap(120, 40))
+                    Assert.Equal("Assinatura não encontrada no ficheiro PDF.", Assert.Throws<Exception>(() => generator.SetDocumentSignatureImage(null, path, image)).Message);
+                closed();
+                Assert.Equal("Assinatura não encontrada no ficheiro PDF.", Assert.Throws<Exception>(() => generator.SetDocumentSignaturesAndParQFields(null, path)).Message);
+                closed();
+                Assert.StartsWith("%PDF", Encoding.ASCII.GetString(generator.SetConsentsChecks(null, path, new List<string> { "1" }, new List<string> { "1" })));
+                closed();
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         // The contract previewed from the fee's DOCX template, whose frame pDocSigner_Client is the client's

@@ -260,7 +260,7 @@ namespace ESPORT.BLL.Contracts
                     doc = new System.IO.MemoryStream(docBytes);
                 }
 
-                oPDFEditor.ReadPdf(doc);
+                using (doc) oPDFEditor.ReadPdf(doc);
 
                 Keys = new List<string> { "{ASSINATURA_UTENTE}", "{A-SUA-ASSINATURA-VAI-FICAR-AQUI}", "{A-ASSINATURA-DIGITAL-VAI-FICAR-AQUI}" };
                 PendingTextList = new List<PendingText>();
@@ -445,7 +445,7 @@ namespace ESPORT.BLL.Contracts
                     doc = new System.IO.MemoryStream(docBytes);
                 }
 
-                oPDFEditor.ReadPdf(doc);
+                using (doc) oPDFEditor.ReadPdf(doc);
 
                 Keys = new List<string> {
                     "{ASSINATURA_GESTOR}", "{ASSINATURA_UTENTE}", "{ASSINATURAS}",
@@ -686,7 +686,7 @@ namespace ESPORT.BLL.Contracts
                     doc = new System.IO.MemoryStream(docBytes);
                 }
 
-                oPDFEditor.ReadPdf(doc);
+                using (doc) oPDFEditor.ReadPdf(doc);
 
                 Keys = new List<string> { };
                 // Each id becomes a placeholder of the form "{cons_<id>}". An empty list gives no
