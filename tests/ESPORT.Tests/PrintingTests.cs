@@ -51,6 +51,22 @@ namespace ESPORT.Tests
             AssertNumberAndTotal(pdf as byte[] ?? Convert.FromBase64String((string)pdf));
         }
 
+        // Two documents merged into the TX model: each PDF holds its own document's number and not the other's.
+        [Fact]
+        public void EachDocumentMergedIntoATxTemplatePrintsAsItsOwnPdf()
+        {
+            byte[] txModel = Encoding.Unicode.GetBytes("Documento «numeroDocumento»");
+            string documentos = Documento.TrimEnd(']') + "," + Documento.Replace("200000193", "200000194").Substring(1);
+            var result = (List<object>)PrintDocument.Print("e@sport", null, Path.GetTempPath(), documentos, DocumentType.Personalizado, ResultType.ByteArray, null, txModel);
+
+            Assert.Equal(2, result.Count);
+            string first = PdfText((byte[])result[0]), second = PdfText((byte[])result[1]);
+            Assert.Contains("200000193", first);
+            Assert.DoesNotContain("200000194", first);
+            Assert.Contains("200000194", second);
+            Assert.DoesNotContain("200000193", second);
+        }
+
         [Theory]
         // Both read the PDF's bytes: PdfGenerator asks PDF in Base64, Documents asks Personalizado as a Stream.
         [InlineData(DocumentType.PDF, ResultType.Base64)]

@@ -131,10 +131,9 @@ namespace Shared.Printing.EPrint.Print
                         // this document.
                         for (int _copia = 1; _copia <= _document.copiasDocumento; _copia++)
                         {
-                            // The whole list is re-serialized so the merge sees the certification
-                            // lines set above; every merge receives all documents, not just this
-                            // one.
-                            _documentos = JsonConvert.SerializeObject(documentos);
+                            // This document alone is serialized, as a one-item list, so the merge
+                            // sees its certification line set above and no other document.
+                            _documentos = JsonConvert.SerializeObject(new List<Header> { _document });
                             // A SavePath ending in ".pdf" is used as is, so every copy writes the
                             // same file. Otherwise the document ID, with "/" replaced by "_", is
                             // appended.
