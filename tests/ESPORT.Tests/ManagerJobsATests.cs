@@ -442,6 +442,71 @@ namespace ESPORT.Tests
             }
         }
 
+        // At login a voucher package line whose voucher sets no age percentage stays in the cart of a member of the voucher
+        // client group, with its issued voucher, and nothing is reported as removed.
+        [Fact]
+        public void At_login_a_voucher_without_an_age_rule_stays_in_the_cart()
+        {
+            var indId = Guid.NewGuid();
+            var insId = Guid.NewGuid();
+            var taxId = Guid.NewGuid();
+            string userId = Guid.NewGuid().ToString(), session = NewCode();
+            int pac, vouId, cart;
+            using (var db = EFLoader.LoadInstance())
+            {
+                db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio Voucher", ind_dtinsert = DateTime.Now });
+                db.Users.Add(new Users { Id = userId, UserName = userId, IndId = indId, Status = true });
+                db.spotaxas.Add(new spotaxas { tax_id = taxId, tax_descricao = "Voucher 5 aulas", tax_preco = 40m, tax_tipo = "eVoucher", tax_unidmed = "S", tax_status = true });
+                var package = new portalpacotes { pac_status = true, pac_titulo = "Voucher", pac_opinsert = indId, pac_opmodified = indId };
+                db.portalpacotes.Add(package);
+                var voucher = new spovouchers { vou_idexterno = NewCode(), vou_titulo = "5 aulas", vou_status = true, vou_validade = 30, vou_taxid = taxId, vou_tipo = 1 };
+                voucher.spovouchers_details.Add(new spovouchers_details { vod_taxid = taxId, vod_periodos = 1 });
+                db.spovouchers.Add(voucher);
+                var guest = new portalcarrinhocompras_master { ccm_status = true, ccm_sessionid = session, ccm_estado = 0, ccm_dtinsert = DateTime.Now };
+                db.portalcarrinhocompras_master.Add(guest);
+                db.SaveChanges();
+                pac = package.pac_id;
+                vouId = voucher.vou_id;
+                cart = guest.ccm_id;
+                db.Database.ExecuteSqlCommand("INSERT INTO dbo.sposaft (saft_id, saft_indid) VALUES (1, @p0)", indId);
+                db.portalpacotes_taxas.Add(new portalpacotes_taxas { ptax_pacid = pac, ptax_taxid = taxId, ptax_tipo = "eVoucher", ptax_opinsert = indId, ptax_opmodified = indId });
+                db.spoinscricoes.Add(new spoinscricoes { ins_id = insId, ins_pacid = pac, ins_txpid = taxId, ins_status = true, ins_inicio = DateTime.Today, ins_preco = 40m, ins_quant = 1m });
+                db.spovouchers_issued.Add(new spovouchers_issued { voi_vouid = vouId, voi_insidvenda = insId, voi_status = true, voi_datavenda = DateTime.Today, voi_opinsert = indId, voi_opmodified = indId });
+                db.portalcarrinhocompras.Add(new portalcarrinhocompras { cc_ccmid = cart, cc_pacid = pac, cc_vouid = vouId, cc_insid = insId, cc_tipo = "eVoucher", cc_qt = 1m, cc_dtinsert = DateTime.Now });
+                db.SaveChanges();
+            }
+            try
+            {
+                var answer = host.Post("shoppingcart/handlecartlogin", "{\"userId\":\"" + userId + "\",\"sessionId\":\"" + session + "\",\"L\":\"pt\"}");
+                Assert.True(answer.Status == 200 && answer.Body == "null", answer.Status + " " + answer.Body);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    Assert.Equal(userId, db.portalcarrinhocompras.Single(c => c.cc_insid == insId).portalcarrinhocompras_master.ccm_userid);
+                    Assert.True(db.spoinscricoes.Single(i => i.ins_id == insId).ins_status);
+                    Assert.True(db.spovouchers_issued.Any(v => v.voi_insidvenda == insId));
+                }
+            }
+            finally
+            {
+                using (var db = EFLoader.LoadInstance())
+                {
+                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.sposaft WHERE saft_indid = @p0", indId);
+                    Remove<portalcarrinhocompras>(db, c => c.cc_insid == insId);
+                    Remove<portalcarrinhocompras_master>(db, m => m.ccm_id == cart);
+                    Remove<spovouchers_issued>(db, v => v.voi_vouid == vouId);
+                    Remove<spoinscricoes>(db, i => i.ins_id == insId);
+                    Remove<portalpacotes_taxas>(db, t => t.ptax_pacid == pac);
+                    Remove<portalpacotes>(db, p => p.pac_id == pac);
+                    Remove<spovouchers_details>(db, d => d.vod_vouid == vouId);
+                    Remove<spovouchers>(db, v => v.vou_id == vouId);
+                    Remove<spotaxas>(db, t => t.tax_id == taxId);
+                    Remove<Users>(db, u => u.Id == userId);
+                    Remove<spoindividuos>(db, i => i.ind_id == indId);
+                    db.SaveChanges();
+                }
+            }
+        }
+
         // The dashboard takes the check-in centre from the member's first activity and answers that centre's
         // check-in classes of the day. Two activities and a booking in a check-in class at the same centre.
         [Fact]

@@ -123,8 +123,8 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                             var removeByMonthAfterBirthday = false;
 
                             // lstNotFit holds the voucher details with a positive vod_ageperc. If
-                            // that list is empty, All is true for each check, so the item is
-                            // always removed.
+                            // that list is empty, the voucher has no such rule and the checks below
+                            // keep the item.
                             var lstNotFit = item.spovouchers.spovouchers_details.Where(c => c.vod_ageperc != null && c.vod_ageperc > 0).ToList() ?? new List<spovouchers_details>();
                             // lstIns holds the member's current, non-insurance, non-mandatory
                             // voucher enrollments that are not only in this cart. Its tax_idade,
@@ -139,19 +139,19 @@ namespace ESPORT.BLLv3.ShoppingCartManager
                                 c.spotaxas.tax_tipo != null && c.spotaxas.tax_tipo == Tax_Tipo.eVoucher.ToString() && (c.spotaxas.tax_seguro == null || c.spotaxas.tax_seguro == false) &&
                                 (c.spotaxas.tax_obrigatoria == null || c.spotaxas.tax_obrigatoria == false)).ToList();
 
-                            if (lstNotFit.All(x => lstIns.All(p => p.spotaxas.tax_idade != x.vod_ageperc)))
+                            if (lstNotFit.Any() && lstNotFit.All(x => lstIns.All(p => p.spotaxas.tax_idade != x.vod_ageperc)))
                             {
                                 removeByAge = true;
                                 removedByBirthdateNotOnVoucher = true;
                             }
 
-                            if (lstNotFit.All(x => lstIns.All(p => p.spotaxas.tax_mesaniversario != x.vod_ageperc)))
+                            if (lstNotFit.Any() && lstNotFit.All(x => lstIns.All(p => p.spotaxas.tax_mesaniversario != x.vod_ageperc)))
                             {
                                 removeByMonthOfBirthday = true;
                                 removedByTaxCategoriesNotOnVoucher = true;
                             }
 
-                            if (lstNotFit.All(x => lstIns.All(p => p.spotaxas.tax_mesapaniversario != x.vod_ageperc)))
+                            if (lstNotFit.Any() && lstNotFit.All(x => lstIns.All(p => p.spotaxas.tax_mesapaniversario != x.vod_ageperc)))
                             {
                                 removeByMonthAfterBirthday = true;
                                 removedByTaxGroupsNotOnVoucher = true;
