@@ -183,6 +183,31 @@ namespace ESPORT.Tests
             }
         }
 
+        /// <summary>A member moving back to a class whose row on the enrolment ended earlier gets a new row of it from the move's day.</summary>
+        [Fact]
+        public void A_member_moves_back_to_a_class_that_ended_earlier_on_the_enrolment()
+        {
+            var today = DateTime.Today;
+            var e = EnrolledWithAnEndedSchedule();
+            try
+            {
+                var moved = host.Post("changeschedule/changeuserschedule", Move(e.Ins, e.Homs[0]));
+                Assert.True(moved.Status == 200, moved.Body);
+                Assert.Equal(e.Homs[0], WebHost.Read<List<Schedule>>(moved.Body).Single().Id);
+                using (var db = EFLoader.LoadInstance())
+                {
+                    var schedules = db.spoinshorarios.Where(h => h.inh_insid == e.Ins).ToList();
+                    Assert.Equal(today.AddDays(-1), schedules.Single(h => h.inh_homid == e.Homs[1]).inh_termino);
+                    Assert.Equal(today.AddDays(-31), schedules.Single(h => h.inh_homid == e.Homs[0] && h.inh_inicio < today).inh_termino);
+                    Assert.Equal(e.End, schedules.Single(h => h.inh_homid == e.Homs[0] && h.inh_inicio == today).inh_termino);
+                }
+            }
+            finally
+            {
+                RemoveEnrolment(e);
+            }
+        }
+
         /// <summary>The countries form and the postal codes' dynamic query list the rows of their tables, sorted by text.</summary>
         [Fact]
         public void The_countries_form_and_the_postal_codes_query_list_their_tables_rows()

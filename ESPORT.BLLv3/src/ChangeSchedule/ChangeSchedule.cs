@@ -108,7 +108,7 @@ namespace ESPORT.BLLv3.ChangeSchedule
                         }
                     }
 
-                    if (!ins.spoinshorarios.Any(inh => inh.spohorarios_master == hor))
+                    if (!ins.spoinshorarios.Any(inh => inh.spohorarios_master == hor && !(inh.inh_termino < date)))
                     {
                         if (input.IsWaitingList)
                         {
