@@ -576,7 +576,7 @@ namespace ESPORT.Tests
         // A member's MB WAY mandate is made at the gateway of the member's centre (a test-owned EasyPay V2
         // configuration that takes recurring payments, seen by a fresh web process), read back from it and cancelled
         // there; the SEPA summary counts the active direct-debit references whose enrolment is still paid by direct
-        // debit at the date asked, and rates the last collection batch up to that date.
+        // debit at the date asked, rates the last collection batch up to that date, and finds a weekly job's next run.
         [Fact]
         public void A_MB_WAY_mandate_is_made_read_and_cancelled_at_the_gateway_and_SEPA_counts_the_direct_debit_references()
         {
@@ -587,6 +587,9 @@ namespace ESPORT.Tests
             var gateway = new spomeiospagamento_online { mpo_status = true, mpo_provider = "EASYPAY MB WAY V2", mpo_descricao = "MB WAY", mpo_urlautorizacao = PaymentGateways.Url + "easypay/2.0/single",
                 mpo_pspid_tpa = "conta-esport", mpo_userid = "chave-esport", mpo_hashautorizacao = "mbw", mpo_hashretorno = "sale", mpo_recorrente = true };
             var batch = new spoSDDEmissoes { sdd_tipoficheiro = "REC_COB", sdd_concluida = true, sdd_status = true, sdd_sentido = "E", sdd_data = date, sdd_nregistos = 200, sdd_nregistoserro = 5, sdd_nregistoscancelados = 2 };
+            // A weekly collection job with Sunday stored as 7.
+            var job = new spoagendamentoprocessos { apr_app = "ESPORT.Jobs", apr_prpid = 20001, apr_status = true, apr_scheduled = true, apr_scheduledaytype = 4, apr_scheduleday = 7,
+                apr_schedulehour = DateTime.Today.AddHours(9), apr_dtinserted = DateTime.Now };
             string sepa = "{\"Date\":\"\\/Date(" + new DateTimeOffset(date).ToUnixTimeMilliseconds() + "+0000)\\/\"}";
             int before = (int)Ok("sepa/getsepainfo", sepa)["Total"];
             using (var db = EFLoader.LoadInstance())
@@ -596,6 +599,7 @@ namespace ESPORT.Tests
                 db.spocentros.Add(new spocentros { cen_id = centre, cen_descricao = "Centro", cen_status = true, cen_MBWaympoid = gateway.mpo_id });
                 db.spoindividuos.Add(new spoindividuos { ind_id = indId, ind_nome = "Socio Mandato", ind_cenidinsc = centre, ind_dtinsert = DateTime.Now });
                 db.spoSDDEmissoes.Add(batch);
+                db.spoagendamentoprocessos.Add(job);
                 // The second reference's enrolment was cancelled before the date.
                 for (int i = 0; i < 2; i++)
                 {
@@ -611,6 +615,7 @@ namespace ESPORT.Tests
                 Assert.Equal(before + 1, (int)info["Total"]);
                 Assert.Equal(97, (int)info["SuccessPercentage"]);
                 Assert.Equal(3, (int)info["Status"]);
+                Assert.Equal(DateTime.Today.AddDays((7 - (int)DateTime.Today.DayOfWeek) % 7), ReadDate(info["NextExecution"]));
 
                 using (var fresh = new WebHost())
                 {
@@ -642,6 +647,7 @@ namespace ESPORT.Tests
                     Remove<spoinscricoes>(db, i => i.ins_indid == indId);
                     Remove<spoSDDReferencias>(db, r => refs.Contains(r.ref_mandateId));
                     Remove<spoSDDEmissoes>(db, e => e.sdd_id == batch.sdd_id);
+                    Remove<spoagendamentoprocessos>(db, a => a.apr_id == job.apr_id);
                     Remove<spoindividuos>(db, i => i.ind_id == indId);
                     Remove<spocentros>(db, c => c.cen_id == centre);
                     Remove<spomeiospagamento_online>(db, m => m.mpo_id == gateway.mpo_id);

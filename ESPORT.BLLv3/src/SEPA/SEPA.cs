@@ -125,10 +125,11 @@ namespace ESPORT.BLLv3.SEPA
                             }
                             else
                             {
-                                int day = item.apr_scheduleday.Value;
+                                int day = item.apr_scheduleday.Value % 7;
                                 var firstDate = DateTime.Today;
-                                // DayOfWeek counts Sunday as 0. If today already matches, today is
-                                // used even when the hour has passed.
+                                // DayOfWeek counts Sunday as 0, and the day is taken modulo 7 as
+                                // above, so a Sunday stored as 7 is found too. If today already
+                                // matches, today is used even when the hour has passed.
                                 while ((int)firstDate.DayOfWeek != day)
                                 {
                                     firstDate = firstDate.AddDays(1);
