@@ -26,76 +26,39 @@ namespace ESPORT.Tests
         public void A_member_moves_an_enrolment_to_another_class_schedule(bool waitingList)
         {
             var today = DateTime.Today;
-            var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_dtinsert = DateTime.Now };
-            var pro = new spoprojectos { pro_id = Guid.NewGuid(), pro_nome = "Natacao" };
-            var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = "ONL", cpr_proid = pro.pro_id, cpr_status = true };
-            var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_cprid = cpr.cpr_id, tax_descricao = "Mensalidade", tax_unidmed = "M", tax_tipo = "M", tax_preco = 30m, tax_status = true, tax_nXpsemanahor = 1 };
-            var ins = new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
-                ins_inicio = today.AddDays(-30), ins_termino = today.AddDays(60), ins_preco = 30m, ins_quant = 1m };
-            Guid[] homs = { Guid.NewGuid(), Guid.NewGuid() };
-            using (var db = EFLoader.LoadInstance())
-            {
-                db.spoindividuos.Add(ind);
-                db.spoprojectos.Add(pro);
-                db.spocenproj.Add(cpr);
-                db.spotaxas.Add(tax);
-                db.spoinscricoes.Add(ins);
-                foreach (var hom in homs)
-                {
-                    db.spohorarios_master.Add(new spohorarios_master { hom_id = hom, hom_status = true, hom_cenid = "ONL", hom_cprid = cpr.cpr_id, hom_taxid = tax.tax_id,
-                        hom_descricao = "Aula", hom_inicio = today.AddDays(-30), hom_termino = today.AddDays(90), hom_controlovagas = false });
-                    db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom, hod_status = true, hod_diasemana = 2,
-                        hod_horaini = "10:00", hod_horafim = "11:00", hod_dataini = today.AddDays(-30), hod_datafim = today.AddDays(90) });
-                }
-                db.spoinshorarios.Add(new spoinshorarios { inh_id = Guid.NewGuid(), inh_insid = ins.ins_id, inh_homid = homs[0], inh_inicio = today.AddDays(-30), inh_termino = ins.ins_termino });
-                db.SaveChanges();
-            }
+            var e = Enrolled(2, -30, (0, -30, 60));
             try
             {
-                var answer = host.Post("changeschedule/changeuserschedule", "{\"InsId\":\"" + ins.ins_id + "\",\"ItemIds\":[\"" + homs[1] + "\"],\"Date\":\"" + today.ToString("s")
-                    + "\",\"MinDate\":\"" + today.AddDays(-30).ToString("s") + "\",\"IsWaitingList\":" + (waitingList ? "true" : "false") + ",\"Language\":\"pt\"}");
+                var answer = host.Post("changeschedule/changeuserschedule", Move(e.Ins, e.Homs[1], waitingList));
                 Assert.True(answer.Status == 200, answer.Body);
                 if (waitingList)
                 {
                     Assert.Empty(WebHost.Read<List<Schedule>>(answer.Body));
-                    var newHom = homs[1];
+                    var newHom = e.Homs[1];
                     using (var db = EFLoader.LoadInstance())
                     {
-                        Assert.Equal(ins.ins_termino, db.spoinshorarios.Single(h => h.inh_insid == ins.ins_id).inh_termino);
-                        Assert.True(db.spoespera.Any(w => w.esp_indid == ind.ind_id && w.esp_homid == newHom));
+                        Assert.Equal(e.End, db.spoinshorarios.Single(h => h.inh_insid == e.Ins).inh_termino);
+                        Assert.True(db.spoespera.Any(w => w.esp_indid == e.Ind && w.esp_homid == newHom));
                     }
                     return;
                 }
-                Assert.Equal(homs[1], WebHost.Read<List<Schedule>>(answer.Body).Single().Id);
+                Assert.Equal(e.Homs[1], WebHost.Read<List<Schedule>>(answer.Body).Single().Id);
                 using (var db = EFLoader.LoadInstance())
                 {
-                    var schedules = db.spoinshorarios.Where(h => h.inh_insid == ins.ins_id).ToList();
-                    Assert.Equal(today.AddDays(-1), schedules.Single(h => h.inh_homid == homs[0]).inh_termino);
-                    Assert.Equal(today, schedules.Single(h => h.inh_homid == homs[1]).inh_inicio);
+                    var schedules = db.spoinshorarios.Where(h => h.inh_insid == e.Ins).ToList();
+                    Assert.Equal(today.AddDays(-1), schedules.Single(h => h.inh_homid == e.Homs[0]).inh_termino);
+                    Assert.Equal(today, schedules.Single(h => h.inh_homid == e.Homs[1]).inh_inicio);
                 }
             }
             finally
             {
-                using (var db = EFLoader.LoadInstance())
-                {
-                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinshorarios WHERE inh_insid = @p0", ins.ins_id);
-                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoespera WHERE esp_indid = @p0", ind.ind_id);
-                    foreach (var hom in homs)
-                    {
-                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_detalhe WHERE hod_homid = @p0", hom);
-                        db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_master WHERE hom_id = @p0", hom);
-                    }
-                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinscricoes WHERE ins_id = @p0", ins.ins_id);
-                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spotaxas WHERE tax_id = @p0", tax.tax_id);
-                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spocenproj WHERE cpr_id = @p0", cpr.cpr_id);
-                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoprojectos WHERE pro_id = @p0", pro.pro_id);
-                    db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoindividuos WHERE ind_id = @p0", ind.ind_id);
-                }
+                RemoveEnrolment(e);
             }
         }
 
-        /// <summary>A member enrolled 60 days ago in one weekly class of three: the row of class 0 ended 31 days ago, that of class 1 runs from 30 days ago to the enrolment's end.</summary>
-        private static (Guid Ind, Guid Ins, Guid[] Homs, Guid Tax, Guid Cpr, Guid Pro, DateTime? End) EnrolledWithAnEndedSchedule()
+        /// <summary>A member enrolled from <paramref name="started"/> days ago to 60 days ahead, with <paramref name="classes"/> weekly classes on
+        /// offer and a schedule row for each of <paramref name="rows"/>: the class, and the days from today that its row starts and ends.</summary>
+        private static (Guid Ind, Guid Ins, Guid[] Homs, Guid Tax, Guid Cpr, Guid Pro, DateTime? End) Enrolled(int classes, int started, params (int Class, int From, int To)[] rows)
         {
             var today = DateTime.Today;
             var ind = new spoindividuos { ind_id = Guid.NewGuid(), ind_nome = "Socio " + Guid.NewGuid().ToString("N"), ind_dtinsert = DateTime.Now };
@@ -103,8 +66,8 @@ namespace ESPORT.Tests
             var cpr = new spocenproj { cpr_id = Guid.NewGuid(), cpr_cenid = "ONL", cpr_proid = pro.pro_id, cpr_status = true };
             var tax = new spotaxas { tax_id = Guid.NewGuid(), tax_cprid = cpr.cpr_id, tax_descricao = "Mensalidade", tax_unidmed = "M", tax_tipo = "M", tax_preco = 30m, tax_status = true, tax_nXpsemanahor = 1 };
             var ins = new spoinscricoes { ins_id = Guid.NewGuid(), ins_indid = ind.ind_id, ins_txpid = tax.tax_id, ins_cprid = cpr.cpr_id, ins_status = true,
-                ins_inicio = today.AddDays(-60), ins_termino = today.AddDays(60), ins_preco = 30m, ins_quant = 1m };
-            Guid[] homs = { Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid() };
+                ins_inicio = today.AddDays(started), ins_termino = today.AddDays(60), ins_preco = 30m, ins_quant = 1m };
+            var homs = Enumerable.Range(0, classes).Select(i => Guid.NewGuid()).ToArray();
             using (var db = EFLoader.LoadInstance())
             {
                 db.spoindividuos.Add(ind);
@@ -119,8 +82,8 @@ namespace ESPORT.Tests
                     db.spohorarios_detalhe.Add(new spohorarios_detalhe { hod_id = Guid.NewGuid(), hod_homid = hom, hod_status = true, hod_diasemana = 2,
                         hod_horaini = "10:00", hod_horafim = "11:00", hod_dataini = today.AddDays(-90), hod_datafim = today.AddDays(90) });
                 }
-                db.spoinshorarios.Add(new spoinshorarios { inh_id = Guid.NewGuid(), inh_insid = ins.ins_id, inh_homid = homs[0], inh_inicio = today.AddDays(-60), inh_termino = today.AddDays(-31) });
-                db.spoinshorarios.Add(new spoinshorarios { inh_id = Guid.NewGuid(), inh_insid = ins.ins_id, inh_homid = homs[1], inh_inicio = today.AddDays(-30), inh_termino = ins.ins_termino });
+                foreach (var row in rows)
+                    db.spoinshorarios.Add(new spoinshorarios { inh_id = Guid.NewGuid(), inh_insid = ins.ins_id, inh_homid = homs[row.Class], inh_inicio = today.AddDays(row.From), inh_termino = today.AddDays(row.To) });
                 db.SaveChanges();
             }
             return (ind.ind_id, ins.ins_id, homs, tax.tax_id, cpr.cpr_id, pro.pro_id, ins.ins_termino);
@@ -131,6 +94,7 @@ namespace ESPORT.Tests
             using (var db = EFLoader.LoadInstance())
             {
                 db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoinshorarios WHERE inh_insid = @p0", e.Ins);
+                db.Database.ExecuteSqlCommand("DELETE FROM dbo.spoespera WHERE esp_indid = @p0", e.Ind);
                 foreach (var hom in e.Homs)
                 {
                     db.Database.ExecuteSqlCommand("DELETE FROM dbo.spohorarios_detalhe WHERE hod_homid = @p0", hom);
@@ -144,8 +108,8 @@ namespace ESPORT.Tests
             }
         }
 
-        private static string Move(Guid ins, Guid hom) => "{\"InsId\":\"" + ins + "\",\"ItemIds\":[\"" + hom + "\"],\"Date\":\"" + DateTime.Today.ToString("s")
-            + "\",\"MinDate\":\"" + DateTime.Today.AddDays(-60).ToString("s") + "\",\"IsWaitingList\":false,\"Language\":\"pt\"}";
+        private static string Move(Guid ins, Guid hom, bool waitingList = false) => "{\"InsId\":\"" + ins + "\",\"ItemIds\":[\"" + hom + "\"],\"Date\":\"" + DateTime.Today.ToString("s")
+            + "\",\"MinDate\":\"" + DateTime.Today.AddDays(-60).ToString("s") + "\",\"IsWaitingList\":" + (waitingList ? "true" : "false") + ",\"Language\":\"pt\"}";
 
         /// <summary>On an enrolment with an earlier, ended class, a move ends only the current class, and cancelling the move
         /// gives back only that class its end: the earlier one stays ended.</summary>
@@ -153,7 +117,7 @@ namespace ESPORT.Tests
         public void A_cancelled_move_restores_the_class_it_ended_and_leaves_an_earlier_ended_class_ended()
         {
             var today = DateTime.Today;
-            var e = EnrolledWithAnEndedSchedule();
+            var e = Enrolled(3, -60, (0, -60, -31), (1, -30, 60));
             try
             {
                 var moved = host.Post("changeschedule/changeuserschedule", Move(e.Ins, e.Homs[2]));
@@ -188,7 +152,7 @@ namespace ESPORT.Tests
         public void A_member_moves_back_to_a_class_that_ended_earlier_on_the_enrolment()
         {
             var today = DateTime.Today;
-            var e = EnrolledWithAnEndedSchedule();
+            var e = Enrolled(3, -60, (0, -60, -31), (1, -30, 60));
             try
             {
                 var moved = host.Post("changeschedule/changeuserschedule", Move(e.Ins, e.Homs[0]));
